@@ -1,0 +1,44 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace RenvaVel
+{
+	public static class FrameworkElementExtensions
+	{
+		public static void PropagateMouseWheel(this FrameworkElement scroll)
+		{
+			scroll.PreviewMouseWheel += scroll_MouseWheel;
+		}
+
+		public static void StopPropagateMouseWheel(this FrameworkElement scroll)
+		{
+			scroll.PreviewMouseWheel -= scroll_MouseWheel;
+		}
+
+		/// <summary>
+		/// Scrolls the nearest logical-ancestor ScrollViewer by one line per event, whatever the
+		/// delta size. The sender itself is skipped, and a zero delta scrolls down.
+		/// </summary>
+		static void scroll_MouseWheel(object sender, MouseWheelEventArgs e)
+		{
+			DependencyObject parent = sender as FrameworkElement;
+			while (parent != null)
+			{
+				parent = System.Windows.LogicalTreeHelper.GetParent(parent);
+				if (parent is ScrollViewer)
+				{
+					if (e.Delta > 0)
+					{
+						((ScrollViewer)parent).LineUp();
+					}
+					else
+					{
+						((ScrollViewer)parent).LineDown();
+					}
+					break;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
+using System.Windows.Data;
+using System.Windows.Markup;
+using WPFLocalizeExtension.Engine;
+
+namespace RenvaVel
+{
+  /// <summary>
+  /// Multi-binding converter. value[0] is the regular expression pattern and value[1] is the text
+  /// it is tested against; the result is a localized status line.
+  /// </summary>
+  public class ToolTipRegexValidationConverter : MarkupExtension, IMultiValueConverter
+  {
+    private static ToolTipRegexValidationConverter _converter = (ToolTipRegexValidationConverter) null;
+
+    public override object ProvideValue(IServiceProvider serviceProvider) => (object) ToolTipRegexValidationConverter._converter ?? (object) (ToolTipRegexValidationConverter._converter = new ToolTipRegexValidationConverter());
+
+    public object Convert(object[] value, Type targetType, object parameter, CultureInfo culture)
+    {
+      // If either binding source is null, an empty string comes back and no localized message is
+      // shown.
+      if (value[0] == null || value[1] == null)
+        return (object) "";
+      string obj;
+      // The "no match" text is loaded first so that a failed match, and an exception caught below,
+      // both fall through to it.
+      Babl.TryGetString("NoMatchFound", out obj);
+      try
+      {
+        if (string.IsNullOrEmpty(value[0] as string))
+        {
+          // A pattern that is an empty string, or that is not a string at all, gives the "NoValue"
+          // text.
+          Babl.TryGetString("NoValue", out obj);
+          return (object) obj;
+        }
+        // A pattern that does not parse, or a non-string value[1] that passes null to Match,
+        // throws; the catch swallows that and returns the "no match" text.
+        Regex regex = new Regex(value[0] as string);
+        string str = value[1] as string;
+        Match match = regex.Match(str);
+        if (match.Success)
+        {
+          Babl.TryGetString("MatchFound", out obj);
+          // Example: pattern "\d+" against "ab12" gives the localized match text, then " : 12".
+          // Only the first match is shown.
+          return (object) string.Format("{0} : {1}", (object) obj, (object) match);
+        }
+      }
+      catch
+      {
+      }
+      return (object) obj;
+    }
+
+    public object[] ConvertBack(
+      object value,
+      Type[] targetTypes,
+      object parameter,
+      CultureInfo culture)
+    {
+      throw new NotSupportedException();
+    }
+  }
+}

@@ -1,0 +1,31 @@
+using System.Runtime.InteropServices;
+using System.Text;
+
+namespace DraneTia
+{
+    /// <summary>
+    /// ODBC Wrapper for native API calls
+    /// </summary>
+
+    public static class OdbcWrapper
+    {
+        /// <summary>
+        /// Return codes follow ODBC: 0 is SQL_SUCCESS, 100 is SQL_NO_DATA when the list ends, and
+        /// -1 is SQL_ERROR.
+        /// </summary>
+        [DllImport("odbc32.dll")]
+        public static extern int SQLDataSources(
+            long EnvHandle,
+            long Direction,
+            StringBuilder ServerName,
+            long ServerNameBufferLenIn,
+            ref long ServerNameBufferLenOut,
+            StringBuilder Driver,
+            long DriverBufferLenIn,
+            ref long DriverBufferLenOut);
+
+        [DllImport("odbc32.dll")]
+        public static extern int SQLAllocEnv(ref long EnvHandle);
+    }
+
+}

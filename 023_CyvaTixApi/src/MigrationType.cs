@@ -1,0 +1,12 @@
+namespace CyvaTixApi
+{
+    /// <summary>
+    /// None first keeps it as the default zero value.
+    /// </summary>
+    public enum MigrationType
+    {
+        None,
+        ToDb,
+        ToFs
+    }
+}

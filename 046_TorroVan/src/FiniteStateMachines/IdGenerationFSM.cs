@@ -1,0 +1,12 @@
+namespace TorroVan.FiniteStateMachines
+{
+	/// <summary>
+	/// Declares no states or events of its own.
+	/// </summary>
+	public class IdGenerationFSM : FSM
+	{
+		public IdGenerationFSM()
+		{
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace TorroVan.FiniteStateMachines
+{
+	public class ServerFSM : FSM
+	{
+		/// <summary>
+		/// Declares no states or events of its own.
+		/// </summary>
+		public ServerFSM()
+		{
+		}
+	}
+}

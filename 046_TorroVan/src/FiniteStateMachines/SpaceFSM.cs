@@ -1,0 +1,38 @@
+using System;
+
+namespace TorroVan.FiniteStateMachines
+{
+	/// <summary>
+	/// Active and Inactive lifecycle of a space; delete ends it from either state.
+	/// </summary>
+	public class SpaceFSM : FSM
+	{
+		public static readonly String STATE_ACTIVE = "Active";
+		public static readonly String STATE_INACTIVE = "Inactive";
+
+		public static readonly String EVENT_CREATE = "create";
+		public static readonly String EVENT_DESACTIVATE = "desactivate";
+		public static readonly String EVENT_UPDATE = "update";
+		public static readonly String EVENT_DELETE = "delete";
+		public static readonly String EVENT_REACTIVATE = "reactivate";
+
+		public SpaceFSM()
+		{
+			// Transitions follow the state they belong to, so keep each block directly after its
+			// AddSimpleState.
+			FSMContext initialContext = Start();
+			AddTransition(initialContext, EVENT_CREATE, STATE_ACTIVE);
+
+			AddSimpleState(initialContext, STATE_ACTIVE);
+			AddTransition(initialContext, EVENT_DESACTIVATE, STATE_INACTIVE);
+			AddTransition(initialContext, EVENT_UPDATE, STATE_ACTIVE);
+			AddTransition(initialContext, EVENT_DELETE, FSM_END);
+
+			AddSimpleState(initialContext, STATE_INACTIVE);
+			AddTransition(initialContext, EVENT_REACTIVATE, STATE_ACTIVE);
+			// Update leaves the space inactive; only reactivate returns it to Active.
+			AddTransition(initialContext, EVENT_UPDATE, STATE_INACTIVE);
+			AddTransition(initialContext, EVENT_DELETE, FSM_END);
+		}
+	}
+}

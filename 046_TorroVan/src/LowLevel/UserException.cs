@@ -1,0 +1,13 @@
+namespace TorroVan.LowLevel
+{
+    public class UserException : RemoteException
+    {
+        public UserException(string message) : base(message)
+        {
+        }
+
+        public UserException(Error message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using Newtonsoft.Json;
+using TorroVan.LowLevel;
+
+namespace TorroVan.Messages
+{
+
+	/// <summary>
+	/// Request to synchronise the signatures of one object version.
+	/// </summary>
+	[Serializable]
+	public class MDocumentSignatureSynchronizationRequest : IMessage
+	{
+		#region Declaration
+
+			[JsonProperty(PropertyName = "object")]
+			public MCode Object;
+
+			[JsonProperty(PropertyName = "version")]
+			public MCode Version;
+
+		#endregion
+		#region Constructors
+
+			public MDocumentSignatureSynchronizationRequest()
+			{
+				InitializeSpecificFields();
+			}
+
+			/// <summary>
+			/// Deep-copies both codes by their runtime type; a null code stays null.
+			/// </summary>
+			public MDocumentSignatureSynchronizationRequest(MDocumentSignatureSynchronizationRequest toCopy)
+			{
+
+				Object = toCopy.Object != null ? (MCode)System.Activator.CreateInstance(toCopy.Object.GetType(), toCopy.Object) : null;
+
+				Version = toCopy.Version != null ? (MCode)System.Activator.CreateInstance(toCopy.Version.GetType(), toCopy.Version) : null;
+			}
+
+		#endregion
+		#region IMessage Members
+
+			public virtual void Initialize()
+			{
+
+				InitializeSpecificFields();
+			}
+
+		#endregion
+		private void InitializeSpecificFields()
+		{
+
+		}
+	}
+}

@@ -1,0 +1,45 @@
+using System;
+using TorroVan.LowLevel;
+
+namespace TorroVan.Messages
+{
+
+	/// <summary>
+	/// User reference with no fields beyond the base; only its type name tells it apart.
+	/// </summary>
+	[Serializable]
+	public class MEventLogReferenceUser : MEventLogReference
+	{
+		#region Declaration
+
+		#endregion
+		#region Constructors
+
+			public MEventLogReferenceUser()
+			{
+				InitializeSpecificFields();
+			}
+
+			/// <summary>
+			/// Everything is copied by the base constructor.
+			/// </summary>
+			public MEventLogReferenceUser(MEventLogReferenceUser toCopy) : base(toCopy)
+			{
+			}
+
+		#endregion
+		#region IMessage Members
+
+			public override void Initialize()
+			{
+				base.Initialize();
+				InitializeSpecificFields();
+			}
+
+		#endregion
+		private void InitializeSpecificFields()
+		{
+
+		}
+	}
+}

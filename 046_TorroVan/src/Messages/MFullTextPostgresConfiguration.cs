@@ -1,0 +1,43 @@
+namespace TorroVan.Messages
+{
+	using TorroVan.JsonAttributes;
+	using TorroVan.LowLevel;
+	using Newtonsoft.Json;
+	using System;
+
+	/// <summary>
+	/// Settings for the "postgres" engine. The table space names are copied verbatim.
+	/// </summary>
+	[Serializable]
+	public class MFullTextPostgresConfiguration : MFullTextConfiguration
+	{
+		[JsonProperty(PropertyName = "tableTableSpace")]
+		public string TableTableSpace;
+		[JsonProperty(PropertyName = "indexTableSpace")]
+		public string IndexTableSpace;
+
+		public MFullTextPostgresConfiguration()
+		{
+			InitializeSpecificFields();
+		}
+
+		public MFullTextPostgresConfiguration(MFullTextPostgresConfiguration toCopy) : base(toCopy)
+		{
+			TableTableSpace = toCopy.TableTableSpace;
+			IndexTableSpace = toCopy.IndexTableSpace;
+		}
+
+		/// <summary>
+		/// The base reset runs first, then this class's own, which currently sets nothing.
+		/// </summary>
+		public override void Initialize()
+		{
+			base.Initialize();
+			InitializeSpecificFields();
+		}
+
+		private void InitializeSpecificFields()
+		{
+		}
+	}
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Collections.Generic;
+using TorroVan.LowLevel;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace TorroVan.Messages
+{
+	/// <summary>
+	/// Object that contains format specification for XML
+	/// </summary>
+	[Serializable]
+	public class MImportXMLFormat : MImportFormat
+	{
+
+		/// <summary>
+		/// XSLT file to be applied to xml input file
+		/// </summary>
+		[JsonProperty(PropertyName="xslt")]
+		public string	Xslt;
+
+		/// <summary>
+		/// xpath expression to split input file
+		/// </summary>
+		[JsonProperty(PropertyName="xpath")]
+		public string	Xpath;
+
+		/// <summary>
+		/// variables
+		/// </summary>
+		[JsonProperty(PropertyName="variables")]
+		public IList<MImportXMLFormatVariable>	Variables = new List<MImportXMLFormatVariable>();
+
+		/// <summary>
+		/// Default constructor initiatilizes with empty document / default values for basic and
+		/// extended field types.
+		/// </summary>
+		public MImportXMLFormat() :
+				base()
+		{
+			InitializeSpecificFields();
+		}
+
+		/// <summary>
+		/// MImportXMLFormat Copy Constructor, make a copy of another MImportXMLFormat object
+		/// </summary>
+		public MImportXMLFormat(MImportXMLFormat toCopy ):
+				base((MImportFormat)toCopy )
+		{
+			Xslt = (string)toCopy.Xslt;
+			Xpath = (string)toCopy.Xpath;
+			// Makes a new list, but the variable objects are shared with the original, so editing
+			// a variable on the copy also edits the original.
+			Variables = new List<MImportXMLFormatVariable>(toCopy.Variables);
+		}
+
+		public override void Initialize() {
+			base.Initialize();
+			InitializeSpecificFields();
+			return;
+		}
+		void InitializeSpecificFields() {
+			return;
+		}
+
+	}
+}

@@ -1,0 +1,36 @@
+#pragma warning disable 1591
+
+namespace TorroVan.Messages {
+	using TorroVan.LowLevel;
+	using TorroVan.Protocols;
+	using TorroVan.Types;
+	using TorroVan.Pagination;
+	using System;
+	using System.Net.Sockets;
+	using System.Xml.Serialization;
+	using Newtonsoft.Json;
+	using Newtonsoft.Json.Linq;
+	
+	[global::System.Serializable()]
+	public partial class MSIBatchCreateData : MSIBatchUpdateData {
+		[JsonProperty(PropertyName = "job")]
+		public MCode Job;
+		
+		public MSIBatchCreateData() {
+			this.InitializeSpecificFields();
+		}
+		
+		public MSIBatchCreateData(MSIBatchCreateData toCopy) : base((MSIBatchUpdateData)toCopy) {
+			this.Job = toCopy.Job != null? (MCode)Activator.CreateInstance(toCopy.Job.GetType(), new object[] { toCopy.Job }): null;
+		}
+		
+		public override void Initialize() {
+			base.Initialize();
+			this.InitializeSpecificFields();
+		}
+		
+		private void InitializeSpecificFields() {
+		}
+	}
+}
+#pragma warning restore 1591

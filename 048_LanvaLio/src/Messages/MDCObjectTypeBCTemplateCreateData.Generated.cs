@@ -1,0 +1,36 @@
+using LanvaLio.Types;
+using Newtonsoft.Json;
+using System;
+
+namespace LanvaLio.Messages {
+	[Serializable]
+	public class MDCObjectTypeBCTemplateCreateData : MDCObjectTypeBCTemplateBaseInfo {
+		[JsonProperty(PropertyName = "binaryData")]
+		public BinaryData BinaryData { get; set; } = new BinaryData();
+
+		public MDCObjectTypeBCTemplateCreateData() {
+			InitializeSpecificFields();
+		}
+
+		/// <summary>
+		/// Only the base fields are copied; BinaryData keeps the fresh instance from its
+		/// initializer and is not taken from toCopy.
+		/// </summary>
+		public MDCObjectTypeBCTemplateCreateData(MDCObjectTypeBCTemplateCreateData toCopy)
+			: base(toCopy) {
+		}
+
+
+        /// <summary>
+        /// Base defaults run before this class's own, so anything set here would win over the base.
+        /// </summary>
+        public override void Initialize() {
+			base.Initialize();
+          InitializeSpecificFields();
+        }
+
+
+        private void InitializeSpecificFields() {
+        }
+    }
+}

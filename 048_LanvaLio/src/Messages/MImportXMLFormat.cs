@@ -1,0 +1,62 @@
+using System;
+using System.Collections.Generic;
+using Newtonsoft.Json;
+using LanvaLio.Enums;
+
+namespace LanvaLio.Messages
+{
+	[Serializable]
+	public class MImportXMLFormat : MImportFormat
+	{
+#region Constructors
+
+		public MImportXMLFormat() : base()
+		{
+			InitializeSpecificFields();
+		}
+
+		public MImportXMLFormat(MImportXMLFormat toCopy) : base(toCopy)
+		{
+			Xslt = toCopy.Xslt;
+			Xpath = toCopy.Xpath;
+			// This copies the list only. The variable objects are shared with the original, and a
+			// null Variables value throws here.
+			Variables = new List<MImportXMLFormatVariable>(toCopy.Variables);
+		}
+
+#endregion
+
+#region Public Properties
+
+		[JsonProperty(PropertyName = "xslt")]
+		public string Xslt { get; set; }
+		
+		[JsonProperty(PropertyName = "xpath")]
+		public string Xpath { get; set; }
+		
+		/// <summary>
+		/// List variable definitions
+		/// </summary>
+		[JsonProperty(PropertyName = "variables")]
+		public IList<MImportXMLFormatVariable> Variables { get; set; } = new List<MImportXMLFormatVariable>();
+#endregion
+
+#region Public Methods
+
+		public override void Initialize()
+		{
+			base.Initialize ();
+			InitializeSpecificFields();
+		}
+
+#endregion
+
+#region Private Methods
+		private void InitializeSpecificFields()
+		{
+		}
+
+#endregion
+
+	}
+}

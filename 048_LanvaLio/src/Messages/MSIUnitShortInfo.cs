@@ -1,0 +1,63 @@
+using System;
+using Newtonsoft.Json;
+
+// ReSharper disable RedundantArgumentDefaultValue
+namespace LanvaLio.Messages
+{
+    /// <summary> Base information of a unit </summary>
+    [Serializable]
+    public class MSIUnitShortInfo : MSIUnitUpdateData
+    {
+        #region Constructors
+
+        /// <summary> Default constructor </summary>
+        public MSIUnitShortInfo()
+        {
+            // Base unit data is initialized before this line.
+            InitializeSpecificFields();
+        }
+
+        /// <summary> Copy constructor </summary>
+        public MSIUnitShortInfo(MSIUnitShortInfo toCopy)
+            : base(toCopy)
+        {
+            // Keeps the runtime type of Id. A null Id stays null.
+            if (toCopy.Id != null)
+                Id = (MCode) Activator.CreateInstance(toCopy.Id.GetType(), toCopy.Id);
+        }
+
+        #endregion
+        
+        #region Public Properties
+
+        /// <summary> Unit identifier </summary>
+        [JsonProperty(PropertyName = "id")]
+        public MCode Id { get; set; }
+
+        #endregion
+
+        #region Base Overrides
+
+        /// <inheritdoc />
+        public override void Initialize()
+        {
+            // The Id is not cleared by Initialize.
+            base.Initialize();
+            InitializeSpecificFields();
+        }
+
+        #endregion
+
+        #region Private Functions
+
+        /// <summary>
+        /// Nothing to set at this level.
+        /// </summary>
+        private void InitializeSpecificFields()
+        {
+
+        }
+
+        #endregion
+    }
+}

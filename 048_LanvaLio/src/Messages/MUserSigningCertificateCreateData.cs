@@ -1,0 +1,46 @@
+namespace LanvaLio.Messages
+{
+    using System;
+
+    using Newtonsoft.Json;
+
+    /// <summary>
+    /// Certificate creation payload carrying the raw certificate bytes alongside the base info.
+    /// </summary>
+    [Serializable]
+    public class MUserSigningCertificateCreateData : MUserSigningCertificateBaseInfo
+    {
+        public MUserSigningCertificateCreateData() :
+            base()
+        {
+            InitializeSpecificFields();
+        }
+
+        /// <summary>
+        /// BinaryData is not copied here, so the copy keeps the fresh empty BinaryData from its
+        /// initializer, not the source's data.
+        /// </summary>
+        public MUserSigningCertificateCreateData(MUserSigningCertificateCreateData toCopy) :
+            base(toCopy)
+        {
+        }
+
+        [JsonProperty(PropertyName = "binaryData")]
+        public Types.BinaryData BinaryData { get; set; } = new Types.BinaryData();
+
+        #region Initialize
+
+        public override void Initialize()
+        {
+            base.Initialize();
+            InitializeSpecificFields();
+        }
+
+        private void InitializeSpecificFields()
+        {
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,28 @@
+using System;
+using Newtonsoft.Json;
+
+namespace LanvaLio.Messages {
+
+    /// <summary>
+    /// Event log detail with no fields of its own. Only the base fields are copied.
+    /// </summary>
+    [Serializable]
+    public class MWFEventLogDetailUnassign : MWFEventLogDetail {
+	    public MWFEventLogDetailUnassign() {
+		    InitializeSpecificFields();
+	    }
+
+	    public MWFEventLogDetailUnassign(MWFEventLogDetailUnassign toCopy) : base(toCopy) {
+			
+	    }
+
+	    public override void Initialize() {
+		    base.Initialize();
+		    InitializeSpecificFields();
+	    }
+
+	    private void InitializeSpecificFields() {
+		    
+	    }    
+    }
+}

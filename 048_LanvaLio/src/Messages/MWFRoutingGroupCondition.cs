@@ -1,0 +1,64 @@
+using LanvaLio.Enums;
+using Newtonsoft.Json;
+using System;
+using System.Collections.Generic;
+
+namespace LanvaLio.Messages
+{
+    /// <summary>
+    /// Message WF ROUTING GROUP CONDITION
+    /// </summary>
+    [Serializable]
+    public class MWFRoutingGroupCondition : IMessage
+    {
+        /// <summary>
+        /// Constructeur for serialization actions
+        /// </summary>
+        public MWFRoutingGroupCondition() : base()
+        {
+           // The Or operator default is applied here because deserialization does not run the
+           // initializers in the same way, so Initialize exists to reapply it.
+           InitializeSpecificFields();
+        }
+
+        /// <summary>
+        /// Constructor to copy an existing object
+        /// </summary>
+        /// <param name="toCopy">Object to copy.</param>
+        public MWFRoutingGroupCondition(MWFRoutingGroupCondition toCopy)
+        {
+            // The copy constructor skips InitializeSpecificFields, so a null operator stays null
+            // instead of becoming Or.
+            Operator = toCopy.Operator;
+            // A shallow copy: the list is new, but the condition objects inside are shared with
+            // the source, so editing one changes both.
+            Fields = new List<MWFRoutingFieldCondition>(toCopy.Fields);
+        }
+
+        /// <summary>
+        /// Fields
+        /// </summary>
+        [JsonProperty(PropertyName = "fields")]
+        public IList<MWFRoutingFieldCondition> Fields { get; set; } = new List<MWFRoutingFieldCondition>();
+
+        /// <summary>
+        /// Operator
+        /// </summary>
+        [JsonProperty(PropertyName = "operator")]
+        public EWorkflowRoutingConditionOperator? Operator { get; set; }
+
+        /// <summary>
+        /// From serialization default values are not set, this method needs to be called manually to set the default values
+        /// </summary>
+        public virtual void Initialize()
+        {
+            InitializeSpecificFields();
+        }
+
+        private void InitializeSpecificFields()
+        {
+            // When no operator is given, the field conditions in this group are combined with Or.
+            Operator = EWorkflowRoutingConditionOperator.Or;
+        }
+    }
+}

@@ -1,0 +1,72 @@
+using LanvaLio.Serialization.JsonAttributes;
+using Newtonsoft.Json;
+using PulseDotNetCore;
+using System;
+
+namespace LanvaLio.Messages
+{
+    /// <summary>
+    /// MXSAConfigurationCreateData
+    /// </summary>
+    [Serializable]
+    public class MXSAConfigurationCreateData : MXSAConfigurationData
+    {
+        #region members
+
+        /// <summary>
+        /// code
+        /// </summary>
+        [JsonProperty(PropertyName = "code")]
+        public MCode Code { get; set; }
+        /// <summary>
+        /// binary
+        /// </summary>
+        [JsonProperty(PropertyName = "binary")]
+        public Types.BinaryData Binary { get; set; } = new Types.BinaryData();
+
+        #endregion
+
+        #region constructors
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public MXSAConfigurationCreateData() : base()
+        {
+            // Labels and Descriptions come from the base; Binary starts as a fresh BinaryData and
+            // Code starts null.
+            this.InitializeSpecificFields();
+        }
+
+        /// <summary>
+        /// Copy constructor
+        /// </summary>
+        /// <param name="toCopy"></param>
+        public MXSAConfigurationCreateData(MXSAConfigurationCreateData toCopy) : base(toCopy)
+        {
+            // Uses the runtime type so a subclass of MCode keeps its subtype. Binary is not
+            // copied, so the copy keeps its own fresh empty BinaryData.
+            this.Code = toCopy.Code != null ? (MCode)Activator.CreateInstance(toCopy.Code.GetType(), toCopy.Code) : null;
+        }
+
+        #endregion
+
+		#region methods
+
+        /// <summary>
+        /// Initialisation method
+        /// </summary>
+        public override void Initialize()
+        {
+            // Base labels and descriptions are set up before the create fields.
+            base.Initialize();
+            this.InitializeSpecificFields();
+        }
+
+        private void InitializeSpecificFields()
+        {
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,74 @@
+using LanvaLio.Serialization.JsonAttributes;
+using Newtonsoft.Json;
+using PulseDotNetCore;
+using System;
+
+namespace LanvaLio.Messages
+{
+    /// <summary>
+    /// MXSAVersionCreateData
+    /// </summary>
+    [Serializable]
+    public class MXSAVersionCreateData : MXSAVersionUpdateData
+    {
+        #region members
+
+        /// <summary>
+        /// name
+        /// </summary>
+        [JsonProperty(PropertyName = "name")]
+        public string Name { get; set; }
+        /// <summary>
+        /// binary
+        /// </summary>
+        [JsonProperty(PropertyName = "binary")]
+        public Types.BinaryData Binary { get; set; } = new Types.BinaryData();
+
+        #endregion
+
+        #region constructors
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        public MXSAVersionCreateData() : base()
+        {
+            // Name starts null and Binary starts as a fresh BinaryData.
+            this.InitializeSpecificFields();
+        }
+
+        /// <summary>
+        /// Copy constructor
+        /// </summary>
+        /// <param name="toCopy"></param>
+        public MXSAVersionCreateData(MXSAVersionCreateData toCopy) : base(toCopy)
+        {
+            // Binary is not copied, so the copy keeps its own empty BinaryData instead of the
+            // content of the source.
+            this.Name = toCopy.Name;
+        }
+
+        #endregion
+
+		#region methods
+
+        /// <summary>
+        /// Initialisation method
+        /// </summary>
+        public override void Initialize()
+        {
+            // Runs the setup of MXSAVersionUpdateData and MXSAVersionData first.
+            base.Initialize();
+            this.InitializeSpecificFields();
+        }
+
+        /// <summary>
+        /// Holds no defaults yet.
+        /// </summary>
+        private void InitializeSpecificFields()
+        {
+        }
+
+        #endregion
+    }
+}
