@@ -238,10 +238,8 @@ namespace IPSx.Scripting
             if (startIndex < 0)
                 return "";
 
-            // This clamps the length whenever the range reaches the last character, not only when
-            // it would run past the end. For "abcde" with start 1 and length 3, 1+3 > 4 holds and
-            // length is reset to 4, so the call returns "bcde" rather than "bcd".
-            if (startIndex + length > input.Length - 1)
+            // A range that runs past the end is cut at the last character.
+            if (startIndex + length > input.Length)
                 length = input.Length - startIndex;
 
             if (startIndex < input.Length)
@@ -408,14 +406,9 @@ namespace IPSx.Scripting
             // stripped.
             var p = input.Split(Path.DirectorySeparatorChar);
             var filepath = p[0];
-            foreach (var pp in p)
-            { 
-                // Pieces are compared by value, so any later piece equal to the first one is
-                // dropped from the result.
-                if (pp != p[0])
-                {
-                    filepath += @"\" + Filename(pp, replace);
-                }
+            for (int i = 1; i < p.Length; i++)
+            {
+                filepath += @"\" + Filename(p[i], replace);
             }
             return filepath;
         }
