@@ -10,7 +10,7 @@ namespace Pdf
         static int ShowSyntax()
         {
             Console.WriteLine("pdf /c:count /s:input.pdf /d:pages.txt /pw:password");
-            Console.WriteLine("pdf /c:print /s:input.pdf /d:output%d.jpg /ry:resolution /q:quality /pw:password");
+            Console.WriteLine("pdf /c:print /s:input.pdf /d:output%d.jpg /rx:resolution /j:quality /pw:password");
             return 1;
         }
 
