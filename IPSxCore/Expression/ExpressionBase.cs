@@ -292,9 +292,11 @@ namespace IPSxCore.Expression
             switch (_operator)
             {
                 case Operators.Operand:
-                case Operators.Assign:
                 case Operators.Variable:
                     return _variable == null ? _value : EvaluateReference(scope);
+                case Operators.Assign:
+                    // A value given as text (the wizard's literal) is taken as a value of the node's type.
+                    return _variable == null ? Convert(_value) : EvaluateReference(scope);
                 case Operators.Not:
                 case Operators.IsFalse:
                     return !ToBoolean(Terms[0].EvaluateNode(scope));
