@@ -378,7 +378,7 @@ namespace IPSxCore.Expression
         {
             MethodInfo best = null;
             int bestScore = -1;
-            foreach (MethodInfo method in typeof(IPSx.Scripting.Script).GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+            foreach (MethodInfo method in ExpressionParser.ScriptMethods)
             {
                 ParameterInfo[] parameters = method.GetParameters();
                 if (method.Name != name || parameters.Length != arguments.Count) continue;

@@ -33,7 +33,7 @@ namespace IPSxCore.Expression
 
         private const string BuiltInIsNullOrEmpty = "IsNullOrEmpty";
 
-        private static readonly MethodInfo[] ScriptMethods = typeof(IPSx.Scripting.Script)
+        internal static readonly MethodInfo[] ScriptMethods = typeof(IPSx.Scripting.Script)
             .GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)
             .Where(m => !m.IsSpecialName).ToArray();
 
@@ -90,6 +90,7 @@ namespace IPSxCore.Expression
                 catch (ParseException x)
                 {
                     message = x.Message;
+                    target.SetLeaf(null, null, null);
                 }
                 ErrorMessage = message ?? "";
                 return message == null;
