@@ -95,26 +95,48 @@ namespace IDRSNET
         {
             var format = colorMode == ColorMode.Binary ? PixelFormat.Format1bppIndexed
                 : colorMode == ColorMode.RGB ? PixelFormat.Format24bppRgb : PixelFormat.Format8bppIndexed;
-            m_bitmap = new Bitmap((int)width, (int)height, format);
-            if (format == PixelFormat.Format8bppIndexed)
-            {
-                var palette = m_bitmap.Palette;
-                for (int i = 0; i < palette.Entries.Length; i++)
-                    palette.Entries[i] = Color.FromArgb(i, i, i);
-                m_bitmap.Palette = palette;
-            }
+            m_bitmap = NewBitmap((int)width, (int)height, format);
             // Every format's white is all bits set: index 1 of black/white, 255 of the gray ramp.
             var data = m_bitmap.LockBits(new Rectangle(0, 0, m_bitmap.Width, m_bitmap.Height), ImageLockMode.WriteOnly, format);
             var row = Enumerable.Repeat((byte)0xFF, Math.Abs(data.Stride)).ToArray();
             for (int y = 0; y < data.Height; y++)
                 Marshal.Copy(row, 0, data.Scan0 + y * data.Stride, row.Length);
             m_bitmap.UnlockBits(data);
-            m_bitmap.SetResolution(resolution, resolution);
+            SetResolution(m_bitmap, resolution, resolution);
+        }
+
+        /// <summary>A bitmap; an indexed one gets the gray ramp from black (0) to white.</summary>
+        internal static Bitmap NewBitmap(int width, int height, PixelFormat format)
+        {
+            var bitmap = new Bitmap(width, height, format);
+            if (format == PixelFormat.Format1bppIndexed || format == PixelFormat.Format8bppIndexed)
+            {
+                var palette = bitmap.Palette;
+                int last = palette.Entries.Length - 1;
+                for (int i = 0; i <= last; i++)
+                    palette.Entries[i] = Color.FromArgb(i * 255 / last, i * 255 / last, i * 255 / last);
+                bitmap.Palette = palette;
+            }
+            return bitmap;
+        }
+
+        /// <summary>A file may name no resolution (0); the bitmap then keeps its default.</summary>
+        internal static void SetResolution(Bitmap bitmap, float x, float y)
+        {
+            if (x > 0 && y > 0)
+                bitmap.SetResolution(x, y);
         }
 
         internal CImage(Bitmap bitmap)
         {
             m_bitmap = bitmap;
+        }
+
+        internal CImage Copy()
+        {
+            var bitmap = m_bitmap.Clone(new Rectangle(0, 0, m_bitmap.Width, m_bitmap.Height), m_bitmap.PixelFormat);
+            SetResolution(bitmap, m_bitmap.HorizontalResolution, m_bitmap.VerticalResolution);
+            return new CImage(bitmap);
         }
 
         public ColorMode ColorMode
@@ -155,23 +177,26 @@ namespace IDRSNET
 
         public uint GetPageCount(string path)
         {
-            using (var image = Open(path))
-                return (uint)PageCount(image);
+            var data = Read(path);
+            if (TiffFile.IsTiff(data))
+                return (uint)TiffFile.PageCount(data);
+            using (Open(data, path))
+                return 1;
         }
 
         /// <summary>Loads page pageIndex (from 0) of the file.</summary>
         public CImage LoadImage(string path, uint pageIndex = 0)
         {
-            using (var image = Open(path))
+            var data = Read(path);
+            bool tiff = TiffFile.IsTiff(data);
+            if (pageIndex >= (tiff ? TiffFile.PageCount(data) : 1))
+                throw new CIDRSException(IDRS_ERROR.IDRS_ERROR_INVALID_ARGS, "Page " + pageIndex + " is beyond the end of " + path);
+            if (tiff)
+                return new CImage(TiffFile.Load(data, (int)pageIndex));
+            using (var image = Open(data, path))
             {
-                if (pageIndex >= PageCount(image))
-                    throw new CIDRSException(IDRS_ERROR.IDRS_ERROR_INVALID_ARGS, "Page " + pageIndex + " is beyond the end of " + path);
-                if (pageIndex > 0)
-                    image.SelectActiveFrame(FrameDimension.Page, (int)pageIndex);
                 // A copy of the page, so the file and its stream are let go.
-                var bitmap = image.Clone(new Rectangle(0, 0, image.Width, image.Height), image.PixelFormat);
-                bitmap.SetResolution(image.HorizontalResolution, image.VerticalResolution);
-                return new CImage(bitmap);
+                return new CImage(image).Copy();
             }
         }
 
@@ -190,11 +215,7 @@ namespace IDRSNET
                             rgb.Save(path, Codec(System.Drawing.Imaging.ImageFormat.Jpeg), quality);
                     break;
                 case ImageFormat.Tiff:
-                    var compression = image.ColorMode == ColorMode.Binary ? TiffSaveOptions.BitonalCompression : TiffSaveOptions.ColorCompression;
-                    var parameters = new EncoderParameters(1);
-                    parameters.Param[0] = new EncoderParameter(Encoder.Compression,
-                        (long)(compression == TiffCompression.CcittG4 && image.ColorMode == ColorMode.Binary ? EncoderValue.CompressionCCITT4 : EncoderValue.CompressionLZW));
-                    bitmap.Save(path, Codec(System.Drawing.Imaging.ImageFormat.Tiff), parameters);
+                    TiffFile.Save(image, path, image.ColorMode == ColorMode.Binary ? TiffSaveOptions.BitonalCompression : TiffSaveOptions.ColorCompression);
                     break;
                 case ImageFormat.Bmp:
                     bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
@@ -204,24 +225,29 @@ namespace IDRSNET
             }
         }
 
-        private static Bitmap Open(string path)
+        private static byte[] Read(string path)
         {
             if (!File.Exists(path))
                 throw new CIDRSException(IDRS_ERROR.IDRS_ERROR_FILE_OPEN, "Cannot open " + path);
-            var stream = new MemoryStream(File.ReadAllBytes(path));
+            return File.ReadAllBytes(path);
+        }
+
+        private static Bitmap Open(byte[] data, string path)
+        {
+            // Only the formats read here by their signature: the JPEG decoder would skip bytes up
+            // to the first JPEG marker, so a file that only holds a JPEG inside (a PDF) would pass.
+            bool known = data.Length > 4 && ((data[0] == 'B' && data[1] == 'M') || (data[0] == 0xFF && data[1] == 0xD8)
+                || (data[0] == 0x89 && data[1] == 'P' && data[2] == 'N' && data[3] == 'G') || (data[0] == 'G' && data[1] == 'I' && data[2] == 'F'));
             try
             {
-                return new Bitmap(stream);
+                if (known)
+                    return new Bitmap(new MemoryStream(data));
             }
-            catch (ArgumentException ex)
+            catch (Exception ex)
             {
                 throw new CIDRSException(IDRS_ERROR.IDRS_ERROR_UNSUPPORTED_FORMAT, "Unsupported image format: " + path, ex);
             }
-        }
-
-        private static int PageCount(Image image)
-        {
-            return image.FrameDimensionsList.Contains(FrameDimension.Page.Guid) ? image.GetFrameCount(FrameDimension.Page) : 1;
+            throw new CIDRSException(IDRS_ERROR.IDRS_ERROR_UNSUPPORTED_FORMAT, "Unsupported image format: " + path);
         }
 
         private static ImageCodecInfo Codec(System.Drawing.Imaging.ImageFormat format)
@@ -229,10 +255,10 @@ namespace IDRSNET
             return ImageCodecInfo.GetImageEncoders().First(codec => codec.FormatID == format.Guid);
         }
 
-        private static Bitmap ToRgb(Bitmap source)
+        internal static Bitmap ToRgb(Bitmap source)
         {
             var rgb = new Bitmap(source.Width, source.Height, PixelFormat.Format24bppRgb);
-            rgb.SetResolution(source.HorizontalResolution, source.VerticalResolution);
+            CImage.SetResolution(rgb, source.HorizontalResolution, source.VerticalResolution);
             using (var graphics = Graphics.FromImage(rgb))
                 graphics.DrawImage(source, new Rectangle(0, 0, source.Width, source.Height));
             return rgb;
