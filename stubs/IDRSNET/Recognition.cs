@@ -5,6 +5,12 @@ using System.Threading;
 
 namespace IDRSNET
 {
+    public enum BarcodeType
+    {
+        CODE128,
+        TwoDimensional_Datamatrix,
+    }
+
     public class CBasePage : WrapperGlue
     {
         internal CImage m_sourceImage;
