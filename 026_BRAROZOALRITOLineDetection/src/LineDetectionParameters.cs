@@ -143,7 +143,8 @@ namespace BRAROZO.ALRITO.LineDetection
         public void ReadValues(Node node)
         {
             // A missing key resets the field to false or 0, not to the constructor default, so a
-            // node without these keys turns both searches off and every threshold to zero.
+            // node without these keys turns both searches off and every threshold to zero. The
+            // reference resolutions fall back to 300 dots/inch, as the rescaling divides by them.
             try
             {
                 // The out argument writes straight into the field, so each fallback assignment
@@ -172,10 +173,10 @@ namespace BRAROZO.ALRITO.LineDetection
                     _MinLineLength = 0;
 
                 if (!node.TryGetValue("RefHorizontalResolution", out _RefHorizontalResolution))
-                    _RefHorizontalResolution = 0;
+                    _RefHorizontalResolution = 300;
 
                 if (!node.TryGetValue("RefVerticalResolution", out _RefVerticalResolution))
-                    _RefVerticalResolution = 0;
+                    _RefVerticalResolution = 300;
             }
             catch (Exception ex)
             {
