@@ -1,8 +1,7 @@
-using BRAROZO.ALRITO.Design2.BasicTypes;
 using BRAROZO.ALRITO.Design2.Utilities;
 using BRAROZO.ALRITO.CAT;
 using BRAROZO.ALRITO.LineDetection;
-using BRAROZO.ALRITO.LineDetection.AnchorPointDetection;
+using static BRAROZO.ALRITO.LineDetection.AnchorPointDetection;
 using BRAROZO.ALRITO.Serializer;
 using System;
 using System.Collections.Generic;
@@ -371,24 +370,24 @@ namespace BRAROZO.ALRITO.Design2
                     anchorPoint = anchorPointList2Normed[i];
                     switch (anchorPoint.AnchorPointType)
                     {
-                        case AnchorPointType.CornerBottmomLeft:
+                        case AnchorPointType.Corner_bottom_left:
                             {
                                 // The points are added as copies, so later changes to a bucket
                                 // leave the normalised list unchanged.
                                 apl2_CornerBottomLeft.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.CornerBottmomRight:
+                        case AnchorPointType.Corner_bottom_right:
                             {
                                 apl2_CornerBottomRight.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.CornerTopLeft:
+                        case AnchorPointType.Corner_top_left:
                             {
                                 apl2_CornerTopLeft.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.CornerTopRight:
+                        case AnchorPointType.Corner_top_right:
                             {
                                 apl2_CornerTopRight.Add(anchorPoint.Copy());
                             }
@@ -398,22 +397,22 @@ namespace BRAROZO.ALRITO.Design2
                                 apl2_Cross.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.EdgeBottom:
+                        case AnchorPointType.Edge_bottom:
                             {
                                 apl2_EdgeBottom.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.EdgeLeft:
+                        case AnchorPointType.Edge_left:
                             {
                                 apl2_EdgeLeft.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.EdgeRight:
+                        case AnchorPointType.Edge_right:
                             {
                                 apl2_EdgeRight.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.EdgeTop:
+                        case AnchorPointType.Edge_top:
                             {
                                 apl2_EdgeTop.Add(anchorPoint.Copy());
                             }
@@ -467,22 +466,22 @@ namespace BRAROZO.ALRITO.Design2
                     anchorPoint = anchorPointList2Normed[i];
                     switch (anchorPoint.AnchorPointType)
                     {
-                        case AnchorPointType.CornerBottmomLeft:
+                        case AnchorPointType.Corner_bottom_left:
                             {
                                 apl2_CornerBottomLeft.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.CornerBottmomRight:
+                        case AnchorPointType.Corner_bottom_right:
                             {
                                 apl2_CornerBottomRight.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.CornerTopLeft:
+                        case AnchorPointType.Corner_top_left:
                             {
                                 apl2_CornerTopLeft.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.CornerTopRight:
+                        case AnchorPointType.Corner_top_right:
                             {
                                 apl2_CornerTopRight.Add(anchorPoint.Copy());
                             }
@@ -492,22 +491,22 @@ namespace BRAROZO.ALRITO.Design2
                                 apl2_Cross.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.EdgeBottom:
+                        case AnchorPointType.Edge_bottom:
                             {
                                 apl2_EdgeBottom.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.EdgeLeft:
+                        case AnchorPointType.Edge_left:
                             {
                                 apl2_EdgeLeft.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.EdgeRight:
+                        case AnchorPointType.Edge_right:
                             {
                                 apl2_EdgeRight.Add(anchorPoint.Copy());
                             }
                             break;
-                        case AnchorPointType.EdgeTop:
+                        case AnchorPointType.Edge_top:
                             {
                                 apl2_EdgeTop.Add(anchorPoint.Copy());
                             }

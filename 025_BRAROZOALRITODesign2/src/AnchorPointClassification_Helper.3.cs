@@ -1158,7 +1158,6 @@ namespace BRAROZO.ALRITO.Design2
 
         #region Enumerator_Scheme_Class
 
-        enum AllowedDirections { ALL, Q1, Q2, Q3, Q4, Q1Q2, Q2Q3, Q3Q4, Q1Q4 }
 
         #region GEOMETRIC_ANGLES_DISTANCES
 

@@ -7,7 +7,6 @@ using System.Windows;
 using BRAROZO.ALRITO.Design2;
 using BRAROZO.ALRITO.LineDetection;
 using BRAROZO.ALRITO.Serializer;
-using BRAROZO.ALRITO.Serializer.Geometric;
 using BRAROZO.ALRITO.Design2.Utilities;
 
 using Point = System.Windows.Point;
@@ -449,31 +448,31 @@ namespace BRAROZO.ALRITO.Design2
                apl2 = new AnchorPointList();
                switch ( at_1a )
                {
-                  case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                  case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                      apl2 = apl2_CornerBottomLeft.Copy();
                      break;
-                  case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                  case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                      apl2 = apl2_CornerBottomRight.Copy();
                      break;
-                  case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                  case AnchorPointDetection.AnchorPointType.Corner_top_left:
                      apl2 = apl2_CornerTopLeft.Copy();
                      break;
-                  case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                  case AnchorPointDetection.AnchorPointType.Corner_top_right:
                      apl2 = apl2_CornerTopRight.Copy();
                      break;
                   case AnchorPointDetection.AnchorPointType.Cross:
                      apl2 = apl2_Cross.Copy();
                      break;
-                  case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                  case AnchorPointDetection.AnchorPointType.Edge_bottom:
                      apl2 = apl2_EdgeBottom.Copy();
                      break;
-                  case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                  case AnchorPointDetection.AnchorPointType.Edge_left:
                      apl2 = apl2_EdgeLeft.Copy();
                      break;
-                  case AnchorPointDetection.AnchorPointType.EdgeRight:
+                  case AnchorPointDetection.AnchorPointType.Edge_right:
                      apl2 = apl2_EdgeRight.Copy();
                      break;
-                  case AnchorPointDetection.AnchorPointType.EdgeTop:
+                  case AnchorPointDetection.AnchorPointType.Edge_top:
                      apl2 = apl2_EdgeTop.Copy();
                      break;
                }
@@ -519,31 +518,31 @@ namespace BRAROZO.ALRITO.Design2
                      apl2_second = new AnchorPointList();
                      switch ( at_1b )
                      {
-                        case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                        case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                            apl2_second = apl2_CornerBottomLeft.Copy();
                            break;
-                        case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                        case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                            apl2_second = apl2_CornerBottomRight.Copy();
                            break;
-                        case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                        case AnchorPointDetection.AnchorPointType.Corner_top_left:
                            apl2_second = apl2_CornerTopLeft.Copy();
                            break;
-                        case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                        case AnchorPointDetection.AnchorPointType.Corner_top_right:
                            apl2_second = apl2_CornerTopRight.Copy();
                            break;
                         case AnchorPointDetection.AnchorPointType.Cross:
                            apl2_second = apl2_Cross.Copy();
                            break;
-                        case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                        case AnchorPointDetection.AnchorPointType.Edge_bottom:
                            apl2_second = apl2_EdgeBottom.Copy();
                            break;
-                        case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                        case AnchorPointDetection.AnchorPointType.Edge_left:
                            apl2_second = apl2_EdgeLeft.Copy();
                            break;
-                        case AnchorPointDetection.AnchorPointType.EdgeRight:
+                        case AnchorPointDetection.AnchorPointType.Edge_right:
                            apl2_second = apl2_EdgeRight.Copy();
                            break;
-                        case AnchorPointDetection.AnchorPointType.EdgeTop:
+                        case AnchorPointDetection.AnchorPointType.Edge_top:
                            apl2_second = apl2_EdgeTop.Copy();
                            break;
                      }
@@ -619,31 +618,31 @@ namespace BRAROZO.ALRITO.Design2
                            apl2_third = new AnchorPointList();
                            switch ( at_1c )
                            {
-                              case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                              case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                                  apl2_third = apl2_CornerBottomLeft.Copy();
                                  break;
-                              case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                              case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                                  apl2_third = apl2_CornerBottomRight.Copy();
                                  break;
-                              case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                              case AnchorPointDetection.AnchorPointType.Corner_top_left:
                                  apl2_third = apl2_CornerTopLeft.Copy();
                                  break;
-                              case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                              case AnchorPointDetection.AnchorPointType.Corner_top_right:
                                  apl2_third = apl2_CornerTopRight.Copy();
                                  break;
                               case AnchorPointDetection.AnchorPointType.Cross:
                                  apl2_third = apl2_Cross.Copy();
                                  break;
-                              case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                              case AnchorPointDetection.AnchorPointType.Edge_bottom:
                                  apl2_third = apl2_EdgeBottom.Copy();
                                  break;
-                              case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                              case AnchorPointDetection.AnchorPointType.Edge_left:
                                  apl2_third = apl2_EdgeLeft.Copy();
                                  break;
-                              case AnchorPointDetection.AnchorPointType.EdgeRight:
+                              case AnchorPointDetection.AnchorPointType.Edge_right:
                                  apl2_third = apl2_EdgeRight.Copy();
                                  break;
-                              case AnchorPointDetection.AnchorPointType.EdgeTop:
+                              case AnchorPointDetection.AnchorPointType.Edge_top:
                                  apl2_third = apl2_EdgeTop.Copy();
                                  break;
                            }

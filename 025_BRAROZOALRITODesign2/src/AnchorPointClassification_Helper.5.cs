@@ -4,10 +4,6 @@
 
 using BRAROZO.ALRITO.LineDetection;
 
-using BRAROZO.ALRITO.Design2.BusinessLogic.IMAGE_INTERPRETATION_HELPERS;
-using BRAROZO.ALRITO.Design2.Configuration;
-using BRAROZO.ALRITO.Design2.Drawing;
-using BRAROZO.ALRITO.Design2.UserControls.AnchorPointMatchingDesigner;
 using BRAROZO.ALRITO.Design2.Utilities;
 using System;
 using System.Collections.Generic;
@@ -84,31 +80,31 @@ namespace BRAROZO.ALRITO.Design2
        // check below.
        switch (anchorPointType1)
        {
-        case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+        case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
          apl2 = apl2_CornerBottomLeft.Copy();
          break;
-        case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+        case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
          apl2 = apl2_CornerBottomRight.Copy();
          break;
-        case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+        case AnchorPointDetection.AnchorPointType.Corner_top_left:
          apl2 = apl2_CornerTopLeft.Copy();
          break;
-        case AnchorPointDetection.AnchorPointType.CornerTopRight:
+        case AnchorPointDetection.AnchorPointType.Corner_top_right:
          apl2 = apl2_CornerTopRight.Copy();
          break;
         case AnchorPointDetection.AnchorPointType.Cross:
          apl2 = apl2_Cross.Copy();
          break;
-        case AnchorPointDetection.AnchorPointType.EdgeBottom:
+        case AnchorPointDetection.AnchorPointType.Edge_bottom:
          apl2 = apl2_EdgeBottom.Copy();
          break;
-        case AnchorPointDetection.AnchorPointType.EdgeLeft:
+        case AnchorPointDetection.AnchorPointType.Edge_left:
          apl2 = apl2_EdgeLeft.Copy();
          break;
-        case AnchorPointDetection.AnchorPointType.EdgeRight:
+        case AnchorPointDetection.AnchorPointType.Edge_right:
          apl2 = apl2_EdgeRight.Copy();
          break;
-        case AnchorPointDetection.AnchorPointType.EdgeTop:
+        case AnchorPointDetection.AnchorPointType.Edge_top:
          apl2 = apl2_EdgeTop.Copy();
          break;
        }
@@ -171,31 +167,31 @@ namespace BRAROZO.ALRITO.Design2
         AnchorPointList apl2_1 = new AnchorPointList();
         switch (anchorPointType2)
         {
-         case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+         case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
           apl2_1 = apl2_CornerBottomLeft.Copy();
           break;
-         case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+         case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
           apl2_1 = apl2_CornerBottomRight.Copy();
           break;
-         case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+         case AnchorPointDetection.AnchorPointType.Corner_top_left:
           apl2_1 = apl2_CornerTopLeft.Copy();
           break;
-         case AnchorPointDetection.AnchorPointType.CornerTopRight:
+         case AnchorPointDetection.AnchorPointType.Corner_top_right:
           apl2_1 = apl2_CornerTopRight.Copy();
           break;
          case AnchorPointDetection.AnchorPointType.Cross:
           apl2_1 = apl2_Cross.Copy();
           break;
-         case AnchorPointDetection.AnchorPointType.EdgeBottom:
+         case AnchorPointDetection.AnchorPointType.Edge_bottom:
           apl2_1 = apl2_EdgeBottom.Copy();
           break;
-         case AnchorPointDetection.AnchorPointType.EdgeLeft:
+         case AnchorPointDetection.AnchorPointType.Edge_left:
           apl2_1 = apl2_EdgeLeft.Copy();
           break;
-         case AnchorPointDetection.AnchorPointType.EdgeRight:
+         case AnchorPointDetection.AnchorPointType.Edge_right:
           apl2_1 = apl2_EdgeRight.Copy();
           break;
-         case AnchorPointDetection.AnchorPointType.EdgeTop:
+         case AnchorPointDetection.AnchorPointType.Edge_top:
           apl2_1 = apl2_EdgeTop.Copy();
           break;
         }
@@ -287,31 +283,31 @@ namespace BRAROZO.ALRITO.Design2
          AnchorPointList apl2_2 = new AnchorPointList();
          switch (anchorPointType3)
          {
-          case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+          case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
            apl2_2 = apl2_CornerBottomLeft.Copy();
            break;
-          case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+          case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
            apl2_2 = apl2_CornerBottomRight.Copy();
            break;
-          case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+          case AnchorPointDetection.AnchorPointType.Corner_top_left:
            apl2_2 = apl2_CornerTopLeft.Copy();
            break;
-          case AnchorPointDetection.AnchorPointType.CornerTopRight:
+          case AnchorPointDetection.AnchorPointType.Corner_top_right:
            apl2_2 = apl2_CornerTopRight.Copy();
            break;
           case AnchorPointDetection.AnchorPointType.Cross:
            apl2_2 = apl2_Cross.Copy();
            break;
-          case AnchorPointDetection.AnchorPointType.EdgeBottom:
+          case AnchorPointDetection.AnchorPointType.Edge_bottom:
            apl2_2 = apl2_EdgeBottom.Copy();
            break;
-          case AnchorPointDetection.AnchorPointType.EdgeLeft:
+          case AnchorPointDetection.AnchorPointType.Edge_left:
            apl2_2 = apl2_EdgeLeft.Copy();
            break;
-          case AnchorPointDetection.AnchorPointType.EdgeRight:
+          case AnchorPointDetection.AnchorPointType.Edge_right:
            apl2_2 = apl2_EdgeRight.Copy();
            break;
-          case AnchorPointDetection.AnchorPointType.EdgeTop:
+          case AnchorPointDetection.AnchorPointType.Edge_top:
            apl2_2 = apl2_EdgeTop.Copy();
            break;
          }

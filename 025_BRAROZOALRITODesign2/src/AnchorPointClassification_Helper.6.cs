@@ -741,31 +741,31 @@ namespace BRAROZO.ALRITO.Design2
 
                 switch (apType)
                 {
-                    case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                    case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                         list = apl2_CornerBottomLeft.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                    case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                         list = apl2_CornerBottomRight.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                    case AnchorPointDetection.AnchorPointType.Corner_top_left:
                         list = apl2_CornerTopLeft.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                    case AnchorPointDetection.AnchorPointType.Corner_top_right:
                         list = apl2_CornerTopRight.Copy();
                         break;
                     case AnchorPointDetection.AnchorPointType.Cross:
                         list = apl2_Cross.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                    case AnchorPointDetection.AnchorPointType.Edge_bottom:
                         list = apl2_EdgeBottom.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                    case AnchorPointDetection.AnchorPointType.Edge_left:
                         list = apl2_EdgeLeft.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.EdgeRight:
+                    case AnchorPointDetection.AnchorPointType.Edge_right:
                         list = apl2_EdgeRight.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.EdgeTop:
+                    case AnchorPointDetection.AnchorPointType.Edge_top:
                         list = apl2_EdgeTop.Copy();
                         break;
                     // An anchor type that is not listed leaves the list empty, so no match can

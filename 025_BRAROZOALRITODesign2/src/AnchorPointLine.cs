@@ -8,7 +8,6 @@ using System.Windows.Media;
 
 using BRAROZO.ALRITO.LineDetection;
 
-using Zendelor.LibDGraph2.Interop;
 using BRAROZO.ALRITO.Design2.Utilities;
 using BRAROZO.ALRITO.DEnhancement.Interop;
 using BRAROZO.ALRITO.PEXResults;

@@ -6,7 +6,7 @@ using BRAROZO.ALRITO.Design2.Utilities;
 using BRAROZO.ALRITO.Design2.Utilities.CustomExceptions;
 using BRAROZO.ALRITO.Imaging;
 using BRAROZO.ALRITO.LineDetection;
-using BRAROZO.ALRITO.LineDetection.AnchorPointDetection;
+using static BRAROZO.ALRITO.LineDetection.AnchorPointDetection;
 using BRAROZO.ALRITO.PEXResults;
 using System.Windows;
 using System.Windows.Media;
@@ -828,31 +828,31 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                 // listed here leaves an empty candidate list, so the method returns false.
                 switch (apType)
                 {
-                    case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                    case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                         apl2 = apl2_CornerBottomLeft.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                    case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                         apl2 = apl2_CornerBottomRight.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                    case AnchorPointDetection.AnchorPointType.Corner_top_left:
                         apl2 = apl2_CornerTopLeft.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                    case AnchorPointDetection.AnchorPointType.Corner_top_right:
                         apl2 = apl2_CornerTopRight.Copy();
                         break;
                     case AnchorPointDetection.AnchorPointType.Cross:
                         apl2 = apl2_Cross.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                    case AnchorPointDetection.AnchorPointType.Edge_bottom:
                         apl2 = apl2_EdgeBottom.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                    case AnchorPointDetection.AnchorPointType.Edge_left:
                         apl2 = apl2_EdgeLeft.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.EdgeRight:
+                    case AnchorPointDetection.AnchorPointType.Edge_right:
                         apl2 = apl2_EdgeRight.Copy();
                         break;
-                    case AnchorPointDetection.AnchorPointType.EdgeTop:
+                    case AnchorPointDetection.AnchorPointType.Edge_top:
                         apl2 = apl2_EdgeTop.Copy();
                         break;
                 }
@@ -967,31 +967,31 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                     ap2 = anchorPointList2Norm[i];
                     switch (ap2.AnchorPointType)
                     {
-                        case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                        case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                             apl2_CornerBottomLeft.Add(ap2.Copy());
                             break;
-                        case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                        case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                             apl2_CornerBottomRight.Add(ap2.Copy());
                             break;
-                        case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                        case AnchorPointDetection.AnchorPointType.Corner_top_left:
                             apl2_CornerTopLeft.Add(ap2.Copy());
                             break;
-                        case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                        case AnchorPointDetection.AnchorPointType.Corner_top_right:
                             apl2_CornerTopRight.Add(ap2.Copy());
                             break;
                         case AnchorPointDetection.AnchorPointType.Cross:
                             apl2_Cross.Add(ap2.Copy());
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                        case AnchorPointDetection.AnchorPointType.Edge_bottom:
                             apl2_EdgeBottom.Add(ap2.Copy());
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                        case AnchorPointDetection.AnchorPointType.Edge_left:
                             apl2_EdgeLeft.Add(ap2.Copy());
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeRight:
+                        case AnchorPointDetection.AnchorPointType.Edge_right:
                             apl2_EdgeRight.Add(ap2.Copy());
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeTop:
+                        case AnchorPointDetection.AnchorPointType.Edge_top:
                             apl2_EdgeTop.Add(ap2.Copy());
                             break;
                     }
@@ -1388,31 +1388,31 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                     switch (ap1_type)
                     {
                         #region anchorpointtypes
-                        case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                        case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                             apl2 = apl2_CornerBottomLeft.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                        case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                             apl2 = apl2_CornerBottomRight.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                        case AnchorPointDetection.AnchorPointType.Corner_top_left:
                             apl2 = apl2_CornerTopLeft.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                        case AnchorPointDetection.AnchorPointType.Corner_top_right:
                             apl2 = apl2_CornerTopRight.Copy();
                             break;
                         case AnchorPointDetection.AnchorPointType.Cross:
                             apl2 = apl2_Cross.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                        case AnchorPointDetection.AnchorPointType.Edge_bottom:
                             apl2 = apl2_EdgeBottom.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                        case AnchorPointDetection.AnchorPointType.Edge_left:
                             apl2 = apl2_EdgeLeft.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeRight:
+                        case AnchorPointDetection.AnchorPointType.Edge_right:
                             apl2 = apl2_EdgeRight.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeTop:
+                        case AnchorPointDetection.AnchorPointType.Edge_top:
                             apl2 = apl2_EdgeTop.Copy();
                             break;
                             #endregion
@@ -1456,31 +1456,31 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                                 switch (ap1Next_Type)
                                 {
                                     #region anchorpointtypes
-                                    case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                                    case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                                         apl2_Next = apl2_CornerBottomLeft.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                                    case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                                         apl2_Next = apl2_CornerBottomRight.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                                    case AnchorPointDetection.AnchorPointType.Corner_top_left:
                                         apl2_Next = apl2_CornerTopLeft.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                                    case AnchorPointDetection.AnchorPointType.Corner_top_right:
                                         apl2_Next = apl2_CornerTopRight.Copy();
                                         break;
                                     case AnchorPointDetection.AnchorPointType.Cross:
                                         apl2_Next = apl2_Cross.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                                    case AnchorPointDetection.AnchorPointType.Edge_bottom:
                                         apl2_Next = apl2_EdgeBottom.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                                    case AnchorPointDetection.AnchorPointType.Edge_left:
                                         apl2_Next = apl2_EdgeLeft.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.EdgeRight:
+                                    case AnchorPointDetection.AnchorPointType.Edge_right:
                                         apl2_Next = apl2_EdgeRight.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.EdgeTop:
+                                    case AnchorPointDetection.AnchorPointType.Edge_top:
                                         apl2_Next = apl2_EdgeTop.Copy();
                                         break;
                                         #endregion
@@ -1570,31 +1570,31 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                                                 switch (ap1NextNext_Type)
                                                 {
                                                     #region anchorpointtypes
-                                                    case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                                                    case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                                                         apl2_NextNext = apl2_CornerBottomLeft.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                                                    case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                                                         apl2_NextNext = apl2_CornerBottomRight.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                                                    case AnchorPointDetection.AnchorPointType.Corner_top_left:
                                                         apl2_NextNext = apl2_CornerTopLeft.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                                                    case AnchorPointDetection.AnchorPointType.Corner_top_right:
                                                         apl2_NextNext = apl2_CornerTopRight.Copy();
                                                         break;
                                                     case AnchorPointDetection.AnchorPointType.Cross:
                                                         apl2_NextNext = apl2_Cross.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                                                    case AnchorPointDetection.AnchorPointType.Edge_bottom:
                                                         apl2_NextNext = apl2_EdgeBottom.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                                                    case AnchorPointDetection.AnchorPointType.Edge_left:
                                                         apl2_NextNext = apl2_EdgeLeft.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.EdgeRight:
+                                                    case AnchorPointDetection.AnchorPointType.Edge_right:
                                                         apl2_NextNext = apl2_EdgeRight.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.EdgeTop:
+                                                    case AnchorPointDetection.AnchorPointType.Edge_top:
                                                         apl2_NextNext = apl2_EdgeTop.Copy();
                                                         break;
                                                         #endregion
@@ -1809,31 +1809,31 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                     switch (ap1_type)
                     {
                         #region anchorpointtypes
-                        case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                        case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                             apl2 = apl2_CornerBottomLeft.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                        case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                             apl2 = apl2_CornerBottomRight.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                        case AnchorPointDetection.AnchorPointType.Corner_top_left:
                             apl2 = apl2_CornerTopLeft.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                        case AnchorPointDetection.AnchorPointType.Corner_top_right:
                             apl2 = apl2_CornerTopRight.Copy();
                             break;
                         case AnchorPointDetection.AnchorPointType.Cross:
                             apl2 = apl2_Cross.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                        case AnchorPointDetection.AnchorPointType.Edge_bottom:
                             apl2 = apl2_EdgeBottom.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                        case AnchorPointDetection.AnchorPointType.Edge_left:
                             apl2 = apl2_EdgeLeft.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeRight:
+                        case AnchorPointDetection.AnchorPointType.Edge_right:
                             apl2 = apl2_EdgeRight.Copy();
                             break;
-                        case AnchorPointDetection.AnchorPointType.EdgeTop:
+                        case AnchorPointDetection.AnchorPointType.Edge_top:
                             apl2 = apl2_EdgeTop.Copy();
                             break;
                             #endregion
@@ -1870,31 +1870,31 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                                 switch (ap1Next_Type)
                                 {
                                     #region anchorpointtypes
-                                    case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                                    case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                                         apl2_Next = apl2_CornerBottomLeft.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                                    case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                                         apl2_Next = apl2_CornerBottomRight.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                                    case AnchorPointDetection.AnchorPointType.Corner_top_left:
                                         apl2_Next = apl2_CornerTopLeft.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                                    case AnchorPointDetection.AnchorPointType.Corner_top_right:
                                         apl2_Next = apl2_CornerTopRight.Copy();
                                         break;
                                     case AnchorPointDetection.AnchorPointType.Cross:
                                         apl2_Next = apl2_Cross.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                                    case AnchorPointDetection.AnchorPointType.Edge_bottom:
                                         apl2_Next = apl2_EdgeBottom.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                                    case AnchorPointDetection.AnchorPointType.Edge_left:
                                         apl2_Next = apl2_EdgeLeft.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.EdgeRight:
+                                    case AnchorPointDetection.AnchorPointType.Edge_right:
                                         apl2_Next = apl2_EdgeRight.Copy();
                                         break;
-                                    case AnchorPointDetection.AnchorPointType.EdgeTop:
+                                    case AnchorPointDetection.AnchorPointType.Edge_top:
                                         apl2_Next = apl2_EdgeTop.Copy();
                                         break;
                                         #endregion
@@ -1968,31 +1968,31 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                                                 switch (ap1NextNext_Type)
                                                 {
                                                     #region anchorpointtypes
-                                                    case AnchorPointDetection.AnchorPointType.CornerBottomLeft:
+                                                    case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
                                                         apl2_NextNext = apl2_CornerBottomLeft.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.CornerBottomRight:
+                                                    case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
                                                         apl2_NextNext = apl2_CornerBottomRight.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.CornerTopLeft:
+                                                    case AnchorPointDetection.AnchorPointType.Corner_top_left:
                                                         apl2_NextNext = apl2_CornerTopLeft.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.CornerTopRight:
+                                                    case AnchorPointDetection.AnchorPointType.Corner_top_right:
                                                         apl2_NextNext = apl2_CornerTopRight.Copy();
                                                         break;
                                                     case AnchorPointDetection.AnchorPointType.Cross:
                                                         apl2_NextNext = apl2_Cross.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.EdgeBottom:
+                                                    case AnchorPointDetection.AnchorPointType.Edge_bottom:
                                                         apl2_NextNext = apl2_EdgeBottom.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.EdgeLeft:
+                                                    case AnchorPointDetection.AnchorPointType.Edge_left:
                                                         apl2_NextNext = apl2_EdgeLeft.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.EdgeRight:
+                                                    case AnchorPointDetection.AnchorPointType.Edge_right:
                                                         apl2_NextNext = apl2_EdgeRight.Copy();
                                                         break;
-                                                    case AnchorPointDetection.AnchorPointType.EdgeTop:
+                                                    case AnchorPointDetection.AnchorPointType.Edge_top:
                                                         apl2_NextNext = apl2_EdgeTop.Copy();
                                                         break;
                                                         #endregion

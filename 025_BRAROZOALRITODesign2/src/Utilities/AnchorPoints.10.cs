@@ -29,8 +29,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 // search anchorpoints right
                 #region search anchorpoints right
                 anchorpointsNegXNegY.Add(anchorpoint);
-                pointTypes.Add(AnchorPointDetection.AnchorPointType.TopRight);
-                pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionTop);
+                pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_top_right);
+                pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                 // Any null from SearchNextAnchorPoint ends the whole method with null. Groups
                 // already added to resultList stay in the caller's list, because it is the same
                 // object passed by ref.
@@ -50,8 +50,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 pointTypes.Clear();
                 // The bottom search is independent of the right search. Both start from the
                 // starting corner, so their results can be combined pairwise below.
-                pointTypes.Add(AnchorPointDetection.AnchorPointType.BottomLeft);
-                pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionLeft);
+                pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_left);
+                pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                 anchorpointsPosXPosY = SearchNextAnchorPoint(anchorpointlist,
                     anchorpointsNegXNegY[0], NextPartnerType.Bottom,
                     anchorpointsNegXNegY[0], NextPartnerType.Bottom,
@@ -78,23 +78,23 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // corner. For example, TopRight with TJunctionLeft expects
                             // TJunctionRight.
                             pointTypes.Clear();
-                            if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight &&
-                                anchorpointsPosXPosY[j].AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+                            if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right &&
+                                anchorpointsPosXPosY[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                                 {
-                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.BottomRight);
+                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
                                 }
-                            else if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight &&
-                                anchorpointsPosXPosY[j].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionLeft)
+                            else if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right &&
+                                anchorpointsPosXPosY[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
                                 {
-                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionRight);
+                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                                 }
-                            else if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionTop &&
-                                anchorpointsPosXPosY[j].AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+                            else if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top &&
+                                anchorpointsPosXPosY[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                                 {
-                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionBottom);
+                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                                 }
-                            else if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionTop &&
-                                anchorpointsPosXPosY[j].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionLeft)
+                            else if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top &&
+                                anchorpointsPosXPosY[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
                                 {
                                     pointTypes.Add(AnchorPointDetection.AnchorPointType.Cross);
                                 }
@@ -125,7 +125,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             {
                                 // result list in case of no distance
                                 missingAnchroPoint = new AnchorPoint();
-                                missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.Missed;
+                                missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                                 AddToResultList(ref resultList, anchorpointsNegXNegY[0], anchorpointsTemp2[p], anchorpointsPosXPosY[j], missingAnchroPoint,
                                     minDistCombination);
                             }
@@ -140,15 +140,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // With no bottom partner, the bottom-right corner is searched straight
                         // below the right partner. Both corner and junction types are accepted,
                         // because the shape of the missing side is unknown.
-                        if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight)
+                        if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
                             {
-                                pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionRight);
-                                pointTypes.Add(AnchorPointDetection.AnchorPointType.BottomRight);
+                                pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_right);
+                                pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
                             }
-                        else if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionTop)
+                        else if (anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
                             {
                                 pointTypes.Add(AnchorPointDetection.AnchorPointType.Cross);
-                                pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionBottom);
+                                pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                             }
                         anchorpointsTemp = SearchNextAnchorPoint(anchorpointlist,
                             anchorpointsTemp2[p], NextPartnerType.Bottom,
@@ -164,7 +164,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int pointFirstRightIndex = 0; pointFirstRightIndex < anchorpointsTemp.Count; pointFirstRightIndex++)
                         {
                             missingAnchroPoint = new AnchorPoint();
-                            missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.Missed;
+                            missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             // The missing corner is the bottom-left slot, since only right and
                             // bottom-right were found.
                             AddToResultList(ref resultList, anchorpointsNegXNegY[0], anchorpointsTemp2[p], missingAnchroPoint, anchorpointsTemp[pointFirstRightIndex],
@@ -179,14 +179,14 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         pointTypes.Clear();
                         // This mirrors the previous branch. With no right partner, the
                         // bottom-right corner is searched to the right of the bottom partner.
-                        if (anchorpointsPosXPosY[p].AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+                        if (anchorpointsPosXPosY[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                         {
-                            pointTypes.Add(AnchorPointDetection.AnchorPointType.BottomRight);
-                            pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionBottom);
+                            pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
+                            pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                         }
-                        else if (anchorpointsPosXPosY[p].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionLeft)
+                        else if (anchorpointsPosXPosY[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
                         {
-                            pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionRight);
+                            pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                             pointTypes.Add(AnchorPointDetection.AnchorPointType.Cross);
                         }
                         anchorpointsTemp = SearchNextAnchorPoint(anchorpointlist,
@@ -200,7 +200,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int pointSecondRightIndex = 0; pointSecondRightIndex < anchorpointsTemp.Count; pointSecondRightIndex++)
                         {
                             missingAnchroPoint = new AnchorPoint();
-                            missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.Missed;
+                            missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             // The Missed placeholder takes the top-right slot here.
                             AddToResultList(ref resultList, anchorpointsNegXNegY[0], missingAnchroPoint, anchorpointsPosXPosY[p], anchorpointsTemp[pointSecondRightIndex],
                                 minDistCombination);
@@ -240,8 +240,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 // search anchorpoints left
                 #region search anchorpoints left
                 anchorpointsNegXNegY.Add(anchorpoint);
-                pointTypes.Add(AnchorPointDetection.AnchorPointType.TopLeft);
-                pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionTop);
+                pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
+                pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                 // Note the reversed roles compared with the top-left method. Here anchorpointsTemp
                 // holds the left partners, anchorpointsTemp2 the bottom partners, and
                 // anchorpointsPosXPosY the bottom-left results.
@@ -260,8 +260,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 // search anchorpoints bottom
                 #region search anchorpoints bottom
                 pointTypes.Clear();
-                pointTypes.Add(AnchorPointDetection.AnchorPointType.BottomRight);
-                pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionRight);
+                pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
+                pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                 anchorpointsTemp2 = SearchNextAnchorPoint(anchorpointlist,
                     anchorpointsNegXNegY[0], NextPartnerType.Bottom,
                     anchorpointsNegXNegY[0], NextPartnerType.Bottom,
@@ -285,23 +285,23 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // search only BottomRight/TJunctionRight. So one branch always
                             // matches, giving a single expected bottom-left type.
                             pointTypes.Clear();
-                            if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft &&
-                                anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+                            if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left &&
+                                anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
                                 {
-                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.BottomLeft);
+                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_left);
                                 }
-                            else if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft &&
-                                anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionRight)
+                            else if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left &&
+                                anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
                                 {
-                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionLeft);
+                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                                 }
-                            else if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionTop &&
-                                anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+                            else if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top &&
+                                anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
                                 {
-                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionBottom);
+                                    pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                                 }
-                            else if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionTop &&
-                                anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionRight)
+                            else if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top &&
+                                anchorpointsTemp2[p].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
                                 {
                                     pointTypes.Add(AnchorPointDetection.AnchorPointType.Cross);
                                 }
@@ -332,7 +332,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             {
                                 // result list in case of neg x/y & no distance
                                 missingAnchroPoint = new AnchorPoint();
-                                missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.Missed;
+                                missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                                 AddToResultList(ref resultList, anchorpointsTemp[j], anchorpointsNegXNegY[0], missingAnchroPoint, anchorpointsTemp2[p],
                                     minDistCombination);
                             }
@@ -346,14 +346,14 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         pointTypes.Clear();
                         // With no bottom partner, the bottom-left corner is searched below the
                         // left partner, accepting either the corner or the junction form.
-                        if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft)
+                        if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
                             {
-                                pointTypes.Add(AnchorPointDetection.AnchorPointType.BottomLeft);
-                                pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionLeft);
+                                pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_left);
+                                pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                             }
-                        else if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionTop)
+                        else if (anchorpointsTemp[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
                             {
-                                pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionBottom);
+                                pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                                 pointTypes.Add(AnchorPointDetection.AnchorPointType.Cross);
                             }
                         anchorpointsPosXPosY = SearchNextAnchorPoint(anchorpointlist,
@@ -370,7 +370,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int leftPointLeftBottomIndex = 0; leftPointLeftBottomIndex < anchorpointsPosXPosY.Count; leftPointLeftBottomIndex++)
                         {
                             missingAnchroPoint = new AnchorPoint();
-                            missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.Missed;
+                            missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, anchorpointsTemp[j], anchorpointsNegXNegY[0], anchorpointsPosXPosY[leftPointLeftBottomIndex], missingAnchroPoint,
                                 minDistCombination);
                         }
@@ -383,14 +383,14 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         pointTypes.Clear();
                         // With no left partner, the bottom-left corner is searched to the left of
                         // the bottom partner.
-                        if (anchorpointsTemp2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+                        if (anchorpointsTemp2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
                         {
-                            pointTypes.Add(AnchorPointDetection.AnchorPointType.BottomLeft);
-                            pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionBottom);
+                            pointTypes.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_left);
+                            pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                         }
-                        else if (anchorpointsTemp2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.TJunctionRight)
+                        else if (anchorpointsTemp2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
                         {
-                            pointTypes.Add(AnchorPointDetection.AnchorPointType.TJunctionLeft);
+                            pointTypes.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                             pointTypes.Add(AnchorPointDetection.AnchorPointType.Cross);
                         }
                         anchorpointsPosXPosY = SearchNextAnchorPoint(anchorpointlist,
@@ -407,7 +407,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int leftPointLeftBottomIndex = 0; leftPointLeftBottomIndex < anchorpointsPosXPosY.Count; leftPointLeftBottomIndex++)
                         {
                             missingAnchroPoint = new AnchorPoint();
-                            missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.Missed;
+                            missingAnchroPoint.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, missingAnchroPoint, anchorpointsNegXNegY[0], anchorpointsPosXPosY[leftPointLeftBottomIndex], anchorpointsTemp2[j],
                                 minDistCombination);
                         }

@@ -395,7 +395,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // get direction from reference 1 to this
                             directionRef1 = GetDirection(referenceAnchorPoint1, anchorpointlist[i]);
                             // check for no match
-                            if (directionRef1 == AnchorPointDetection.LineDirections.NoDirection)
+                            if (directionRef1 == AnchorPointDetection.LineDirections.undefined)
                             {
                                 return null;
                             }
@@ -420,7 +420,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // get direction from reference 2 to this
                             directionRef2 = GetDirection(referenceAnchorPoint2, anchorpointlist[i]);
                             // check for no match
-                            if (directionRef2 == AnchorPointDetection.LineDirections.NoDirection)
+                            if (directionRef2 == AnchorPointDetection.LineDirections.undefined)
                             {
                                 return null;
                             }

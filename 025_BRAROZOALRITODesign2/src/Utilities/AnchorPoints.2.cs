@@ -59,22 +59,22 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				ap_y = -1;
 				switch (type)
 				{
-					case AnchorPointDetection.AnchorPointType.BottomLeft:
+					case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
 						// Corner and edge positions come from the horizontal line's rectangle.
 						// Right and bottom sides use the last pixel inside it: X 10 and Width 50
 						// give x 59.
 						ap_x = ap.HorizontalLine.X;
 						ap_y = ap.HorizontalLine.Y + ap.HorizontalLine.Height - 1;
 						break;
-					case AnchorPointDetection.AnchorPointType.BottomRight:
+					case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
 						ap_x = ap.HorizontalLine.X + ap.HorizontalLine.Width - 1;
 						ap_y = ap.HorizontalLine.Y + ap.HorizontalLine.Height - 1;
 						break;
-					case AnchorPointDetection.AnchorPointType.TopLeft:
+					case AnchorPointDetection.AnchorPointType.Corner_top_left:
 						ap_x = ap.HorizontalLine.X;
 						ap_y = ap.HorizontalLine.Y;
 						break;
-					case AnchorPointDetection.AnchorPointType.TopRight:
+					case AnchorPointDetection.AnchorPointType.Corner_top_right:
 						ap_x = ap.HorizontalLine.X + ap.HorizontalLine.Width - 1;
 						ap_y = ap.HorizontalLine.Y;
 						break;
@@ -84,19 +84,19 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						ap_x = ap.ReferencePoint.X;
 						ap_y = ap.ReferencePoint.Y;
 						break;
-					case AnchorPointDetection.AnchorPointType.EdgeBottom:
+					case AnchorPointDetection.AnchorPointType.Edge_bottom:
 						ap_x = ap.ReferencePoint.X;
 						ap_y = ap.HorizontalLine.Y + ap.HorizontalLine.Height - 1;
 						break;
-					case AnchorPointDetection.AnchorPointType.EdgeLeft:
+					case AnchorPointDetection.AnchorPointType.Edge_left:
 						ap_x = ap.HorizontalLine.X;
 						ap_y = ap.ReferencePoint.Y;
 						break;
-					case AnchorPointDetection.AnchorPointType.EdgeRight:
+					case AnchorPointDetection.AnchorPointType.Edge_right:
 						ap_x = ap.HorizontalLine.X + ap.HorizontalLine.Width - 1;
 						ap_y = ap.ReferencePoint.Y;
 						break;
-					case AnchorPointDetection.AnchorPointType.EdgeTop:
+					case AnchorPointDetection.AnchorPointType.Edge_top:
 						ap_x = ap.ReferencePoint.X;
 						ap_y = ap.HorizontalLine.Y;
 						break;
@@ -414,14 +414,14 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				// The rectangle is shortened toward the line end that touches the mark's corner,
 				// so the corner stays where it was drawn.
 				rect_new = new Int32Rect(rect_old.X, rect_old.Y, rect_old.Width, rect_old.Height);
-				if (direction == AnchorPointDetection.LineDirections.Horizontal)
+				if (direction == AnchorPointDetection.LineDirections.horizontal)
 				{
 					switch (type)
 					{
-						case AnchorPointDetection.AnchorPointType.BottomLeft:
+						case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
 							rect_new.Width = displayLineLength;
 							break;
-						case AnchorPointDetection.AnchorPointType.BottomRight:
+						case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
 							// For lines that end at the right, X moves by the cut amount to keep
 							// the right end fixed. Width 100 and length 30 give diff 70, so X
 							// grows by 70. A length larger than the width makes diff negative, and
@@ -430,10 +430,10 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 							rect_new.Width = displayLineLength;
 							rect_new.X = rect_new.X + diff;
 							break;
-						case AnchorPointDetection.AnchorPointType.TopLeft:
+						case AnchorPointDetection.AnchorPointType.Corner_top_left:
 							rect_new.Width = displayLineLength;
 							break;
-						case AnchorPointDetection.AnchorPointType.TopRight:
+						case AnchorPointDetection.AnchorPointType.Corner_top_right:
 							diff = rect_new.Width - displayLineLength;
 							rect_new.Width = displayLineLength;
 							rect_new.X = rect_new.X + diff;
@@ -446,46 +446,46 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 							// right.
 							rect_new.X = rect_new.X + (diff / 2);
 							break;
-						case AnchorPointDetection.AnchorPointType.EdgeBottom:
+						case AnchorPointDetection.AnchorPointType.Edge_bottom:
 							diff = rect_new.Width - displayLineLength;
 							rect_new.Width = displayLineLength;
 							rect_new.X = rect_new.X + (diff / 2);
 							break;
-						case AnchorPointDetection.AnchorPointType.EdgeLeft:
+						case AnchorPointDetection.AnchorPointType.Edge_left:
 							rect_new.Width = displayLineLength;
 							break;
-						case AnchorPointDetection.AnchorPointType.EdgeRight:
+						case AnchorPointDetection.AnchorPointType.Edge_right:
 							diff = rect_new.Width - displayLineLength;
 							rect_new.Width = displayLineLength;
 							rect_new.X = rect_new.X + diff;
 							break;
-						case AnchorPointDetection.AnchorPointType.EdgeTop:
+						case AnchorPointDetection.AnchorPointType.Edge_top:
 							diff = rect_new.Width - displayLineLength;
 							rect_new.Width = displayLineLength;
 							rect_new.X = rect_new.X + (diff / 2);
 							break;
 					}
 				}
-				else if (direction == AnchorPointDetection.LineDirections.Vertical)
+				else if (direction == AnchorPointDetection.LineDirections.vertical)
 				{
 					switch (type)
 					{
-						case AnchorPointDetection.AnchorPointType.BottomLeft:
+						case AnchorPointDetection.AnchorPointType.Corner_bottom_left:
 							// Lines that end at the bottom move Y down by the cut amount, so their
 							// lower end stays fixed.
 							diff = rect_new.Height - displayLineLength;
 							rect_new.Height = displayLineLength;
 							rect_new.Y = rect_new.Y + diff;
 							break;
-						case AnchorPointDetection.AnchorPointType.BottomRight:
+						case AnchorPointDetection.AnchorPointType.Corner_bottom_right:
 							diff = rect_new.Height - displayLineLength;
 							rect_new.Height = displayLineLength;
 							rect_new.Y = rect_new.Y + diff;
 							break;
-						case AnchorPointDetection.AnchorPointType.TopLeft:
+						case AnchorPointDetection.AnchorPointType.Corner_top_left:
 							rect_new.Height = displayLineLength;
 							break;
-						case AnchorPointDetection.AnchorPointType.TopRight:
+						case AnchorPointDetection.AnchorPointType.Corner_top_right:
 							rect_new.Height = displayLineLength;
 							break;
 						case AnchorPointDetection.AnchorPointType.Cross:
@@ -493,22 +493,22 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 							rect_new.Height = displayLineLength;
 							rect_new.Y = rect_new.Y + (diff / 2);
 							break;
-						case AnchorPointDetection.AnchorPointType.EdgeBottom:
+						case AnchorPointDetection.AnchorPointType.Edge_bottom:
 							diff = rect_new.Height - displayLineLength;
 							rect_new.Height = displayLineLength;
 							rect_new.Y = rect_new.Y + diff;
 							break;
-						case AnchorPointDetection.AnchorPointType.EdgeLeft:
+						case AnchorPointDetection.AnchorPointType.Edge_left:
 							diff = rect_new.Height - displayLineLength;
 							rect_new.Height = displayLineLength;
 							rect_new.Y = rect_new.Y + (diff / 2);
 							break;
-						case AnchorPointDetection.AnchorPointType.EdgeRight:
+						case AnchorPointDetection.AnchorPointType.Edge_right:
 							diff = rect_new.Height - displayLineLength;
 							rect_new.Height = displayLineLength;
 							rect_new.Y = rect_new.Y + (diff / 2);
 							break;
-						case AnchorPointDetection.AnchorPointType.EdgeTop:
+						case AnchorPointDetection.AnchorPointType.Edge_top:
 							rect_new.Height = displayLineLength;
 							break;
 					}
@@ -534,19 +534,19 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
 			try
 			{
-				if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft)
+				if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
 				{
 					retVal = CheckCoordinates_reference_top_left(reference_anchorpoint, anchorpoint, thresholdOffset);
 				}
-				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight)
+				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
 				{
 					retVal = CheckCoordinates_reference_top_right(reference_anchorpoint, anchorpoint, thresholdOffset);
 				}
-				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
 				{
 					retVal = CheckCoordinates_reference_bottom_left(reference_anchorpoint, anchorpoint, thresholdOffset);
 				}
-				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
 				{
 					retVal = CheckCoordinates_reference_bottom_right(reference_anchorpoint, anchorpoint, thresholdOffset);
 				}
@@ -554,19 +554,19 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				{
 					retVal = CheckCoordinates_reference_cross(reference_anchorpoint, anchorpoint, partnerType, thresholdOffset);
 				}
-				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop)
+				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
 				{
 					retVal = CheckCoordinates_reference_edge_top(reference_anchorpoint, anchorpoint, thresholdOffset);
 				}
-				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
 				{
 					retVal = CheckCoordinates_reference_edge_left(reference_anchorpoint, anchorpoint, thresholdOffset);
 				}
-				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight)
+				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
 				{
 					retVal = CheckCoordinates_reference_edge_right(reference_anchorpoint, anchorpoint, thresholdOffset);
 				}
-				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+				else if (reference_anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 				{
 					retVal = CheckCoordinates_reference_edge_bottom(reference_anchorpoint, anchorpoint, thresholdOffset);
 				}
@@ -597,7 +597,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				// Points meant to lie in the same column as the reference must match its vertical
 				// line X within the threshold. They must also not sit lower than the reference,
 				// since Y grows downward in image coordinates.
-				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
 				{
 					if (Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 					{
@@ -609,7 +609,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						retVal = false;
 					}
 				}
-				else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
+				else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
 				{
 					// Points on the other side may lie anywhere to the right, but never to the
 					// left of the reference and never below it.
@@ -623,7 +623,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						retVal = false;
 					}
 				}
-				else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+				else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 				{
 					if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 					{
@@ -664,7 +664,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				// Mirrors the bottom left check: partners must lie left of the bottom right
 				// reference and not below it, with the threshold applied only where a shared
 				// column or row is expected.
-				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
+				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
 				{
 					if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 					{
@@ -676,7 +676,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						retVal = false;
 					}
 				}
-				else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight)
+				else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
 				{
 					if (Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 					{
@@ -688,7 +688,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						retVal = false;
 					}
 				}
-				else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+				else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left || anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 				{
 					if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 					{

@@ -30,7 +30,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 			{
 				// A TopLeft may not have a larger X or a larger Y than the reference. Equal values
 				// pass on both axes.
-				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft)
+				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
 				{
 					if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 					{
@@ -47,7 +47,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				else
 				{
 					// A TopRight may not have a smaller X or a larger Y than the reference.
-					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight)
+					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
 					{
 						if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 						{
@@ -64,7 +64,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					else
 					{
 						// A BottomLeft may not have a larger X or a smaller Y than the reference.
-						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
 						{
 							if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 							{
@@ -82,7 +82,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						{
 							// A BottomRight may not have a smaller X or a smaller Y than the
 							// reference.
-							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
 							{
 								if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 								{
@@ -101,7 +101,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 								// An EdgeTop must share the reference X within thresholdOffset and
 								// may not have a larger Y. For example, with a threshold of 3, X
 								// values of 100 and 103 pass, and 100 and 104 fail.
-								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop)
+								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
 								{
 									if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 									{
@@ -119,7 +119,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 								{
 									// An EdgeLeft may not have a larger X and must share the
 									// reference Y within thresholdOffset.
-									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
 									{
 										if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 										{
@@ -137,7 +137,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 									{
 										// An EdgeRight may not have a smaller X and must share the
 										// reference Y within thresholdOffset.
-										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight)
+										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
 										{
 											if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 											{
@@ -155,7 +155,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 										{
 											// An EdgeBottom must share the reference X within
 											// thresholdOffset and may not have a smaller Y.
-											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 											{
 												if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 												{
@@ -285,7 +285,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 			bool result = true;
 			try
 			{
-				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft)
+				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
 				{
 					if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 					{
@@ -301,7 +301,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				}
 				else
 				{
-					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop)
+					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
 					{
 						if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 						{
@@ -317,7 +317,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					}
 					else
 					{
-						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight)
+						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
 						{
 							if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 							{
@@ -333,7 +333,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						}
 						else
 						{
-							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight)
+							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
 							{
 								if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 								{
@@ -351,7 +351,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 							{
 								// The bottom corners must share the reference Y within
 								// thresholdOffset. Their X is still one-sided.
-								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
 								{
 									if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 									{
@@ -367,7 +367,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 								}
 								else
 								{
-									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
 									{
 										if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 										{
@@ -385,7 +385,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 									{
 										// EdgeLeft here is one-sided on both axes: X not larger
 										// and Y not larger than the reference.
-										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
 										{
 											if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 											{
@@ -403,7 +403,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 										{
 											// An EdgeBottom against an EdgeBottom is checked only
 											// on Y. Its X may lie at any distance.
-											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 											{
 												if (System.Math.Abs(anchorpoint.HorizontalLine.Y - reference_anchorpoint.HorizontalLine.Y) > thresholdOffset)
 												{
@@ -460,7 +460,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 			bool result = true;
 			try
 			{
-				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft)
+				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
 				{
 					if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 					{
@@ -478,7 +478,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				{
 					// A BottomLeft must line up on X within thresholdOffset and may not have a
 					// smaller Y.
-					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
 					{
 						if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 						{
@@ -494,7 +494,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					}
 					else
 					{
-						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight)
+						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
 						{
 							if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 							{
@@ -512,7 +512,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						{
 							// EdgeTop here is one-sided on both axes: X not smaller and Y not
 							// larger than the reference.
-							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop)
+							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
 							{
 								if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 								{
@@ -528,7 +528,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 							}
 							else
 							{
-								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight)
+								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
 								{
 									if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 									{
@@ -562,7 +562,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 									}
 									else
 									{
-										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
 										{
 											if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 											{
@@ -578,7 +578,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 										}
 										else
 										{
-											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 											{
 												if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 												{
@@ -596,7 +596,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 											{
 												// An EdgeLeft against an EdgeLeft is checked only on
 												// X. Its Y may lie at any distance.
-												if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+												if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
 												{
 													if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 													{
@@ -636,7 +636,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 			bool result = true;
 			try
 			{
-				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft)
+				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
 				{
 					if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 					{
@@ -652,7 +652,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				}
 				else
 				{
-					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop)
+					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
 					{
 						if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 						{
@@ -668,7 +668,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					}
 					else
 					{
-						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight)
+						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
 						{
 							if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 							{
@@ -686,7 +686,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						{
 							// An EdgeLeft may not have a larger X and must share the reference Y
 							// within thresholdOffset.
-							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
 							{
 								if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 								{
@@ -702,7 +702,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 							}
 							else
 							{
-								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
 								{
 									if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 									{
@@ -718,7 +718,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 								}
 								else
 								{
-									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
 									{
 										if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 										{
@@ -736,7 +736,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 									{
 										// An EdgeRight against an EdgeRight is checked only on X.
 										// Its Y may lie at any distance.
-										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight)
+										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
 										{
 											if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 											{
@@ -745,7 +745,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 										}
 										else
 										{
-											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 											{
 												if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 												{
@@ -811,7 +811,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 			bool result = true;
 			try
 			{
-				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft)
+				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
 				{
 					if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 					{
@@ -827,7 +827,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				}
 				else
 				{
-					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight)
+					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
 					{
 						if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 						{
@@ -843,7 +843,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					}
 					else
 					{
-						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
 						{
 							if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 							{
@@ -859,7 +859,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						}
 						else
 						{
-							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
 							{
 								if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 								{
@@ -875,7 +875,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 							}
 							else
 							{
-								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
 								{
 									if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 									{
@@ -891,7 +891,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 								}
 								else
 								{
-									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight)
+									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
 									{
 										if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 										{
@@ -925,7 +925,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 										}
 										else
 										{
-											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+											if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 											{
 												if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 												{
@@ -943,7 +943,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 											{
 												// An EdgeTop against an EdgeTop is checked only on
 												// Y. Its X may lie at any distance.
-												if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop)
+												if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
 												{
 													if (System.Math.Abs(anchorpoint.HorizontalLine.Y - reference_anchorpoint.HorizontalLine.Y) > thresholdOffset)
 													{
@@ -987,7 +987,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 			{
 				// TopRight and EdgeTop must share the reference Y within thresholdOffset and may
 				// not have a smaller X.
-				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopRight)
+				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
 				{
 					if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 					{
@@ -1003,7 +1003,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				}
 				else
 				{
-					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop)
+					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
 					{
 						if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 						{
@@ -1021,7 +1021,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					{
 						// BottomLeft and EdgeLeft must share the reference X within
 						// thresholdOffset and may not have a smaller Y.
-						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
 						{
 							if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 							{
@@ -1037,7 +1037,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						}
 						else
 						{
-							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
 							{
 								if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 								{
@@ -1053,7 +1053,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 							}
 							else
 							{
-								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
 								{
 									if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 									{
@@ -1069,7 +1069,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 								}
 								else
 								{
-									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight)
+									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
 									{
 										if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 										{
@@ -1085,7 +1085,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 									}
 									else
 									{
-										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 										{
 											if (anchorpoint.VerticalLine.X < reference_anchorpoint.VerticalLine.X)
 											{
@@ -1150,7 +1150,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 			{
 				// TopLeft and EdgeTop may not have a larger X and must share the reference Y
 				// within thresholdOffset.
-				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft)
+				if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
 				{
 					if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 					{
@@ -1166,7 +1166,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				}
 				else
 				{
-					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeTop)
+					if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
 					{
 						if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 						{
@@ -1182,7 +1182,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					}
 					else
 					{
-						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomLeft)
+						if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
 						{
 							if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 							{
@@ -1198,7 +1198,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						}
 						else
 						{
-							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+							if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
 							{
 								if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 								{
@@ -1216,7 +1216,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 							{
 								// BottomRight and EdgeRight must share the reference X within
 								// thresholdOffset and may not have a smaller Y.
-								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+								if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
 								{
 									if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 									{
@@ -1232,7 +1232,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 								}
 								else
 								{
-									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeRight)
+									if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
 									{
 										if (System.Math.Abs(anchorpoint.VerticalLine.X - reference_anchorpoint.VerticalLine.X) > thresholdOffset)
 										{
@@ -1248,7 +1248,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 									}
 									else
 									{
-										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+										if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
 										{
 											if (anchorpoint.VerticalLine.X > reference_anchorpoint.VerticalLine.X)
 											{

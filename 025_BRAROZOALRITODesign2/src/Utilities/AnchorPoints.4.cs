@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using BRAROZO.ALRITO.LineDetection;
-using BRAROZO.ALRITO.LineDetection.SortingAndFilteration;
 using BRAROZO.ALRITO.Design2.OMR;
 
 namespace BRAROZO.ALRITO.Design2.Utilities
@@ -135,10 +134,10 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                         // A result of -1 leaves the method at once, so the list may stay only
                         // partly merged.
-                        double distX = GetDistance(anchorPoint1, anchorPoint2, AnchorPointDetection.LineDirections.Horizontal);
+                        double distX = GetDistance(anchorPoint1, anchorPoint2, AnchorPointDetection.LineDirections.horizontal);
                         if (distX == -1)
                             return;
-                        double distY = GetDistance(anchorPoint1, anchorPoint2, AnchorPointDetection.LineDirections.Vertical);
+                        double distY = GetDistance(anchorPoint1, anchorPoint2, AnchorPointDetection.LineDirections.vertical);
                         if (distY == -1)
                             return;
 
@@ -153,7 +152,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             newHorzLinePos.Height = Math.Abs(Math.Max(anchorPoint1.HorizontalLine.Y + anchorPoint1.HorizontalLine.Height, anchorPoint2.HorizontalLine.Y + anchorPoint2.HorizontalLine.Height) - newHorzLinePos.Y);
                             // An empty rect from ChangeAnchorPointLength also stops all merging
                             // for the rest of the list.
-                            newHorzLinePos = ChangeAnchorPointLength(newHorzLinePos, anchorPoint1.AnchorPointType, AnchorPointDetection.LineDirections.Horizontal, displayLineLength);
+                            newHorzLinePos = ChangeAnchorPointLength(newHorzLinePos, anchorPoint1.AnchorPointType, AnchorPointDetection.LineDirections.horizontal, displayLineLength);
                             if (newHorzLinePos == Int32Rect.Empty)
                                 return;
                             Int32Rect newVertLinePos = new Int32Rect();
@@ -161,7 +160,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             newVertLinePos.Y = Math.Min(anchorPoint1.VerticalLine.Y, anchorPoint2.VerticalLine.Y);
                             newVertLinePos.Width = Math.Abs(Math.Max(anchorPoint1.VerticalLine.X + anchorPoint1.VerticalLine.Width, anchorPoint2.VerticalLine.X + anchorPoint2.VerticalLine.Width) - newVertLinePos.X);
                             newVertLinePos.Height = Math.Abs(Math.Max(anchorPoint1.VerticalLine.Y + anchorPoint1.VerticalLine.Height, anchorPoint2.VerticalLine.Y + anchorPoint2.VerticalLine.Height) - newVertLinePos.Y);
-                            newVertLinePos = ChangeAnchorPointLength(newVertLinePos, anchorPoint1.AnchorPointType, AnchorPointDetection.LineDirections.Vertical, displayLineLength);
+                            newVertLinePos = ChangeAnchorPointLength(newVertLinePos, anchorPoint1.AnchorPointType, AnchorPointDetection.LineDirections.vertical, displayLineLength);
                             if (newVertLinePos == Int32Rect.Empty)
                                 return;
 
@@ -263,9 +262,9 @@ namespace BRAROZO.ALRITO.Design2.Utilities
             int distance = -1;
             try
             {
-                if (direction == AnchorPointDetection.LineDirections.Horizontal)
+                if (direction == AnchorPointDetection.LineDirections.horizontal)
                     distance = Math.Abs(anchorpoint1.HorizontalLine.Y - anchorpoint2.HorizontalLine.Y);
-                else if (direction == AnchorPointDetection.LineDirections.Vertical)
+                else if (direction == AnchorPointDetection.LineDirections.vertical)
                     distance = Math.Abs(anchorpoint1.VerticalLine.X - anchorpoint2.VerticalLine.X);
             }
             catch (Exception ex)
@@ -288,11 +287,11 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 int diffY = Math.Abs(anchorpoint1.HorizontalLine.Y - anchorpoint2.HorizontalLine.Y);
                 int diffX = Math.Abs(anchorpoint1.VerticalLine.X - anchorpoint2.VerticalLine.X);
                 if (diffY > diffX)
-                    return AnchorPointDetection.LineDirections.Vertical;
+                    return AnchorPointDetection.LineDirections.vertical;
                 else if (diffY < diffX)
-                    return AnchorPointDetection.LineDirections.Horizontal;
+                    return AnchorPointDetection.LineDirections.horizontal;
                 else
-                    return AnchorPointDetection.LineDirections.None;
+                    return AnchorPointDetection.LineDirections.undefined;
             }
             catch (Exception ex)
             {
@@ -312,9 +311,9 @@ namespace BRAROZO.ALRITO.Design2.Utilities
             double distance = -1;
             try
             {
-                if (direction == AnchorPointDetection.LineDirections.Horizontal)
+                if (direction == AnchorPointDetection.LineDirections.horizontal)
                     distance = Math.Abs(anchorpoint1.VerticalLine.X - anchorpoint2.VerticalLine.X);
-                else if (direction == AnchorPointDetection.LineDirections.Vertical)
+                else if (direction == AnchorPointDetection.LineDirections.vertical)
                     distance = Math.Abs(anchorpoint1.HorizontalLine.Y - anchorpoint2.HorizontalLine.Y);
             }
             catch (Exception ex)
@@ -334,23 +333,23 @@ namespace BRAROZO.ALRITO.Design2.Utilities
             bool bHasPartner = false;
             try
             {
-                if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.bottom_left)
+                if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                     bHasPartner = HasPartnerAnchorPoints_AnchorPoint_bottom_left(list, anchorpoint, thresholdOffset);
-                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.bottom_right)
+                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
                     bHasPartner = HasPartnerAnchorPoints_AnchorPoint_bottom_right(list, anchorpoint, thresholdOffset);
-                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.top_left)
+                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
                     bHasPartner = HasPartnerAnchorPoints_AnchorPoint_top_left(list, anchorpoint, thresholdOffset);
-                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.top_right)
+                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
                     bHasPartner = HasPartnerAnchorPoints_AnchorPoint_top_right(list, anchorpoint, thresholdOffset);
-                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.cross)
+                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
                     bHasPartner = HasPartnerAnchorPoints_AnchorPoint_cross(list, anchorpoint, thresholdOffset);
-                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.edge_bottom)
+                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                     bHasPartner = HasPartnerAnchorPoints_AnchorPoint_edge_bottom(list, anchorpoint, thresholdOffset);
-                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.edge_left)
+                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
                     bHasPartner = HasPartnerAnchorPoints_AnchorPoint_edge_left(list, anchorpoint, thresholdOffset);
-                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.edge_right)
+                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
                     bHasPartner = HasPartnerAnchorPoints_AnchorPoint_edge_right(list, anchorpoint, thresholdOffset);
-                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.edge_top)
+                else if (anchorpoint.AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
                     bHasPartner = HasPartnerAnchorPoints_AnchorPoint_edge_top(list, anchorpoint, thresholdOffset);
 
             }
@@ -377,8 +376,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 List<AnchorPointDetection.AnchorPointType> types = new List<AnchorPointDetection.AnchorPointType>();
 
-                types.Add(AnchorPointDetection.AnchorPointType.bottom_right);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_bottom);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                 AnchorPointList bottomList2 = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Right, anchorpoint, AnchorPoints.NextPartnerType.Right, types, thresholdOffset);
                 // A null search result means no partner at all, even if the other direction would
                 // have found one.
@@ -390,8 +389,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 // The same list instance is reused, so it must be cleared before each new set of
                 // types is added.
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.edge_left);
-                types.Add(AnchorPointDetection.AnchorPointType.top_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
                 AnchorPointList leftList2 = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Top, anchorpoint, AnchorPoints.NextPartnerType.Top, types, thresholdOffset);
                 if (leftList2 == null) return false;
                 if (leftList2.Count > 0)
@@ -422,16 +421,16 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 List<AnchorPointDetection.AnchorPointType> types = new List<AnchorPointDetection.AnchorPointType>();
 
-                types.Add(AnchorPointDetection.AnchorPointType.bottom_left);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_bottom);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                 AnchorPointList leftList1 = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Left, anchorpoint, AnchorPoints.NextPartnerType.Left, types, thresholdOffset);
                 if (leftList1 == null) return false;
                 if (leftList1.Count > 0)
                     bfind1 = true;
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.top_right);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_top_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                 AnchorPointList rightList1 = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Top, anchorpoint, AnchorPoints.NextPartnerType.Top, types, thresholdOffset);
                 if (rightList1 == null) return false;
                 if (rightList1.Count > 0)
@@ -464,8 +463,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 List<AnchorPointDetection.AnchorPointType> types = new List<AnchorPointDetection.AnchorPointType>();
 
-                types.Add(AnchorPointDetection.AnchorPointType.edge_bottom);
-                types.Add(AnchorPointDetection.AnchorPointType.cross);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
+                types.Add(AnchorPointDetection.AnchorPointType.Cross);
 
                 AnchorPointList bottomList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Bottom, anchorpoint, AnchorPoints.NextPartnerType.Bottom, types, thresholdOffset);
                 // Null from any of the four searches ends the check with false, so later
@@ -476,24 +475,24 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.edge_left);
-                types.Add(AnchorPointDetection.AnchorPointType.cross);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Cross);
                 AnchorPointList leftList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Left, anchorpoint, AnchorPoints.NextPartnerType.Left, types, thresholdOffset);
                 if (leftList == null) return false;
                 if (leftList.Count > 0)
                     bfind2 = true;
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.edge_right);
-                types.Add(AnchorPointDetection.AnchorPointType.cross);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Cross);
                 AnchorPointList rightList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Right, anchorpoint, AnchorPoints.NextPartnerType.Right, types, thresholdOffset);
                 if (rightList == null) return false;
                 if (rightList.Count > 0)
                     bfind3 = true;
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.edge_top);
-                types.Add(AnchorPointDetection.AnchorPointType.cross);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_top);
+                types.Add(AnchorPointDetection.AnchorPointType.Cross);
                 AnchorPointList topList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Top, anchorpoint, AnchorPoints.NextPartnerType.Top, types, thresholdOffset);
                 if (topList == null) return false;
                 if (topList.Count > 0)
@@ -527,8 +526,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 List<AnchorPointDetection.AnchorPointType> types = new List<AnchorPointDetection.AnchorPointType>();
 
-                types.Add(AnchorPointDetection.AnchorPointType.bottom_left);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_bottom);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
 
                 AnchorPointList leftList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Left, anchorpoint, AnchorPoints.NextPartnerType.Left, types, thresholdOffset);
                 if (leftList == null) return false;
@@ -537,16 +536,16 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.bottom_right);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_bottom);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                 AnchorPointList rightList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Right, anchorpoint, AnchorPoints.NextPartnerType.Right, types, thresholdOffset);
                 if (rightList == null) return false;
                 if (rightList.Count > 0)
                     bfind2 = true;
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.cross);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_top);
+                types.Add(AnchorPointDetection.AnchorPointType.Cross);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                 AnchorPointList topList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Top, anchorpoint, AnchorPoints.NextPartnerType.Top, types, thresholdOffset);
                 if (topList == null) return false;
                 if (topList.Count > 0)
@@ -578,8 +577,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 List<AnchorPointDetection.AnchorPointType> types = new List<AnchorPointDetection.AnchorPointType>();
 
-                types.Add(AnchorPointDetection.AnchorPointType.bottom_left);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                 AnchorPointList botList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Bottom, anchorpoint, AnchorPoints.NextPartnerType.Bottom, types, thresholdOffset);
                 if (botList == null) return false;
                 if (botList.Count > 0)
@@ -587,16 +586,16 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.edge_right);
-                types.Add(AnchorPointDetection.AnchorPointType.cross);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Cross);
                 AnchorPointList rightList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Right, anchorpoint, AnchorPoints.NextPartnerType.Right, types, thresholdOffset);
                 if (rightList == null) return false;
                 if (rightList.Count > 0)
                     bfind2 = true;
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.top_left);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                 AnchorPointList topList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Top, anchorpoint, AnchorPoints.NextPartnerType.Top, types, thresholdOffset);
                 if (topList == null) return false;
                 if (topList.Count > 0)
@@ -629,8 +628,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 List<AnchorPointDetection.AnchorPointType> types = new List<AnchorPointDetection.AnchorPointType>();
 
-                types.Add(AnchorPointDetection.AnchorPointType.bottom_right);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                 AnchorPointList botList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Bottom, anchorpoint, AnchorPoints.NextPartnerType.Bottom, types, thresholdOffset);
                 if (botList == null) return false;
                 if (botList.Count > 0)
@@ -638,16 +637,16 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.edge_left);
-                types.Add(AnchorPointDetection.AnchorPointType.cross);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_left);
+                types.Add(AnchorPointDetection.AnchorPointType.Cross);
                 AnchorPointList leftList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Left, anchorpoint, AnchorPoints.NextPartnerType.Left, types, thresholdOffset);
                 if (leftList == null) return false;
                 if (leftList.Count > 0)
                     bfind2 = true;
 
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.top_right);
-                types.Add(AnchorPointDetection.AnchorPointType.edge_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Corner_top_right);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                 AnchorPointList topList = SearchNextAnchorPoint(list, anchorpoint, AnchorPoints.NextPartnerType.Top, anchorpoint, AnchorPoints.NextPartnerType.Top, types, thresholdOffset);
                 if (topList == null) return false;
                 if (topList.Count > 0)

@@ -33,7 +33,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 List<AnchorPointDetection.AnchorPointType> listtype = new List<AnchorPointDetection.AnchorPointType>();
 
                 // search anchor points bottom
-                listtype.Add(AnchorPointDetection.AnchorPointType.EdgeBottom);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                 listtype.Add(AnchorPointDetection.AnchorPointType.Cross);
                 resultsearch_bottom = SearchNextAnchorPoint(list, anchorpoint, NextPartnerType.Bottom, anchorpoint, NextPartnerType.Bottom, listtype, thresholdOffset);
                 // Null signals a failed search, not an empty one, so the check returns false at
@@ -52,8 +52,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 // search anchor points left
                 listtype.Clear();
-                listtype.Add(AnchorPointDetection.AnchorPointType.TopLeft);
-                listtype.Add(AnchorPointDetection.AnchorPointType.EdgeTop);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                 resultsearch_left = SearchNextAnchorPoint(list, anchorpoint, NextPartnerType.Left, anchorpoint, NextPartnerType.Left, listtype, thresholdOffset);
                 if (resultsearch_left == null)
                 {
@@ -69,8 +69,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 // search anchor points right
                 listtype.Clear();
-                listtype.Add(AnchorPointDetection.AnchorPointType.TopRight);
-                listtype.Add(AnchorPointDetection.AnchorPointType.EdgeTop);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Corner_top_right);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                 resultsearch_right = SearchNextAnchorPoint(list, anchorpoint, NextPartnerType.Right, anchorpoint, NextPartnerType.Right, listtype, thresholdOffset);
                 if (resultsearch_right == null)
                 {
@@ -116,8 +116,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 List<AnchorPointDetection.AnchorPointType> listtype = new List<AnchorPointDetection.AnchorPointType>();
 
                 // search anchor points bottom
-                listtype.Add(AnchorPointDetection.AnchorPointType.BottomLeft);
-                listtype.Add(AnchorPointDetection.AnchorPointType.EdgeLeft);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_left);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                 resultsearch_bottom = SearchNextAnchorPoint(list, anchorpoint, NextPartnerType.Bottom, anchorpoint, NextPartnerType.Bottom, listtype, thresholdOffset);
                 if (resultsearch_bottom == null)
                 {
@@ -133,8 +133,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 // search anchor points right
                 listtype.Clear();
-                listtype.Add(AnchorPointDetection.AnchorPointType.TopRight);
-                listtype.Add(AnchorPointDetection.AnchorPointType.EdgeTop);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Corner_top_right);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                 resultsearch_right = SearchNextAnchorPoint(list, anchorpoint, NextPartnerType.Right, anchorpoint, NextPartnerType.Right, listtype, thresholdOffset);
                 if (resultsearch_right == null)
                 {
@@ -180,8 +180,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 List<AnchorPointDetection.AnchorPointType> listtype = new List<AnchorPointDetection.AnchorPointType>();
 
                 // search anchor points bottom
-                listtype.Add(AnchorPointDetection.AnchorPointType.BottomRight);
-                listtype.Add(AnchorPointDetection.AnchorPointType.EdgeRight);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                 resultsearch_bottom = SearchNextAnchorPoint(list, anchorpoint, NextPartnerType.Bottom, anchorpoint, NextPartnerType.Bottom, listtype, thresholdOffset);
                 if (resultsearch_bottom == null)
                 {
@@ -197,8 +197,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 // search anchor points left
                 listtype.Clear();
-                listtype.Add(AnchorPointDetection.AnchorPointType.TopLeft);
-                listtype.Add(AnchorPointDetection.AnchorPointType.EdgeTop);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
+                listtype.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                 resultsearch_left = SearchNextAnchorPoint(list, anchorpoint, NextPartnerType.Left, anchorpoint, NextPartnerType.Left, listtype, thresholdOffset);
                 if (resultsearch_left == null)
                 {
@@ -248,19 +248,19 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 for (int i = 0; i < anchorpointlist.Count; i++)
                 {
                     type = anchorpointlist[i].AnchorPointType;
-                    if (type == AnchorPointDetection.AnchorPointType.TopLeft)
+                    if (type == AnchorPointDetection.AnchorPointType.Corner_top_left)
                     {
                         SearchConnectedAnchorPointReferences_top_left(ref returnlist, anchorpointlist, anchorpointlist[i], minDistCombination, thresholdOffset);
                     }
-                    else if (type == AnchorPointDetection.AnchorPointType.TopRight)
+                    else if (type == AnchorPointDetection.AnchorPointType.Corner_top_right)
                     {
                         SearchConnectedAnchorPointReferences_top_right(ref returnlist, anchorpointlist, anchorpointlist[i], minDistCombination, thresholdOffset);
                     }
-                    else if (type == AnchorPointDetection.AnchorPointType.BottomLeft)
+                    else if (type == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                     {
                         SearchConnectedAnchorPointReferences_bottom_left(ref returnlist, anchorpointlist, anchorpointlist[i], minDistCombination, thresholdOffset);
                     }
-                    else if (type == AnchorPointDetection.AnchorPointType.BottomRight)
+                    else if (type == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
                     {
                         SearchConnectedAnchorPointReferences_bottom_right(ref returnlist, anchorpointlist, anchorpointlist[i], minDistCombination, thresholdOffset);
                     }
@@ -268,19 +268,19 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     {
                         SearchConnectedAnchorPointReferences_cross(ref returnlist, anchorpointlist, anchorpointlist[i], minDistCombination, thresholdOffset);
                     }
-                    else if (type == AnchorPointDetection.AnchorPointType.EdgeTop)
+                    else if (type == AnchorPointDetection.AnchorPointType.Edge_top)
                     {
                         SearchConnectedAnchorPointReferences_edge_top(ref returnlist, anchorpointlist, anchorpointlist[i], minDistCombination, thresholdOffset);
                     }
-                    else if (type == AnchorPointDetection.AnchorPointType.EdgeLeft)
+                    else if (type == AnchorPointDetection.AnchorPointType.Edge_left)
                     {
                         SearchConnectedAnchorPointReferences_edge_left(ref returnlist, anchorpointlist, anchorpointlist[i], minDistCombination, thresholdOffset);
                     }
-                    else if (type == AnchorPointDetection.AnchorPointType.EdgeRight)
+                    else if (type == AnchorPointDetection.AnchorPointType.Edge_right)
                     {
                         SearchConnectedAnchorPointReferences_edge_right(ref returnlist, anchorpointlist, anchorpointlist[i], minDistCombination, thresholdOffset);
                     }
-                    else if (type == AnchorPointDetection.AnchorPointType.EdgeBottom)
+                    else if (type == AnchorPointDetection.AnchorPointType.Edge_bottom)
                     {
                         SearchConnectedAnchorPointReferences_edge_bottom(ref returnlist, anchorpointlist, anchorpointlist[i], minDistCombination, thresholdOffset);
                     }
@@ -320,8 +320,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 startList.Add(anchorpoint);
 
                 // search tr_top_destinations
-                listType.Add(AnchorPointDetection.AnchorPointType.TopLeft);
-                listType.Add(AnchorPointDetection.AnchorPointType.EdgeLeft);
+                listType.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
+                listType.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                 tr_top_destinations = SearchNextAnchorPoint(anchorpointlist, startList[0], NextPartnerType.Top, startList[0], NextPartnerType.Top, listType, thresholdOffset);
                 if (tr_top_destinations == null)
                 {
@@ -333,8 +333,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 // search tr_right_destinations
                 listType.Clear();
-                listType.Add(AnchorPointDetection.AnchorPointType.BottomRight);
-                listType.Add(AnchorPointDetection.AnchorPointType.EdgeBottom);
+                listType.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
+                listType.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                 tr_right_destinations = SearchNextAnchorPoint(anchorpointlist, startList[0], NextPartnerType.Right, startList[0], NextPartnerType.Right, listType, thresholdOffset);
                 if (tr_right_destinations == null)
                 {
@@ -358,19 +358,19 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // while an edge junction on either side means the lines continue, so
                             // the corner is an EdgeTop, EdgeRight or Cross junction. Exactly one
                             // type is ever searched per pair.
-                            if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft && tr_right_destinations[j].AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+                            if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left && tr_right_destinations[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
                             {
-                                listType.Add(AnchorPointDetection.AnchorPointType.TopRight);
+                                listType.Add(AnchorPointDetection.AnchorPointType.Corner_top_right);
                             }
-                            else if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft && tr_right_destinations[j].AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+                            else if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left && tr_right_destinations[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
-                                listType.Add(AnchorPointDetection.AnchorPointType.EdgeTop);
+                                listType.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                             }
-                            else if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft && tr_right_destinations[j].AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+                            else if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left && tr_right_destinations[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
                             {
-                                listType.Add(AnchorPointDetection.AnchorPointType.EdgeRight);
+                                listType.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                             }
-                            else if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft && tr_right_destinations[j].AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+                            else if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left && tr_right_destinations[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
                                 listType.Add(AnchorPointDetection.AnchorPointType.Cross);
                             }
@@ -398,7 +398,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                 // placeholder stands in for the top-right slot and the three known
                                 // corners are still offered as a combination.
                                 node = new AnchorPoint();
-                                node.AnchorPointType = AnchorPointDetection.AnchorPointType.Undefined;
+                                node.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                                 AddToResultList(ref resultList, tr_top_destinations[i], node, startList[0], tr_right_destinations[j], minDistCombination);
                             }
                         }
@@ -412,15 +412,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // A TopLeft partner means the upper line ends there, so the corner to its
                         // right is a TopRight or an EdgeTop. An EdgeLeft partner means a line
                         // continues to the right, so the corner is a Cross or an EdgeRight.
-                        if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.TopLeft)
+                        if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_left)
                         {
-                            listType.Add(AnchorPointDetection.AnchorPointType.TopRight);
-                            listType.Add(AnchorPointDetection.AnchorPointType.EdgeTop);
+                            listType.Add(AnchorPointDetection.AnchorPointType.Corner_top_right);
+                            listType.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                         }
-                        else if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeLeft)
+                        else if (tr_top_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
                         {
                             listType.Add(AnchorPointDetection.AnchorPointType.Cross);
-                            listType.Add(AnchorPointDetection.AnchorPointType.EdgeRight);
+                            listType.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                         }
                         // Only a top partner exists: search rightward from it for the fourth
                         // corner, and use an Undefined placeholder for the missing bottom-right
@@ -435,7 +435,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int k = 0; k < tl_destinations.Count; k++)
                         {
                             node = new AnchorPoint();
-                            node.AnchorPointType = AnchorPointDetection.AnchorPointType.Undefined;
+                            node.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, tr_top_destinations[i], tl_destinations[k], startList[0], node, minDistCombination);
                         }
                     }
@@ -448,15 +448,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // A BottomRight partner means the right line ends there, so the corner
                         // above it is an EdgeRight or a TopRight. An EdgeBottom partner means a
                         // vertical line continues upward, so the corner is a Cross or an EdgeTop.
-                        if (tr_right_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.BottomRight)
+                        if (tr_right_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_right)
                         {
-                            listType.Add(AnchorPointDetection.AnchorPointType.EdgeRight);
-                            listType.Add(AnchorPointDetection.AnchorPointType.TopRight);
+                            listType.Add(AnchorPointDetection.AnchorPointType.Edge_right);
+                            listType.Add(AnchorPointDetection.AnchorPointType.Corner_top_right);
                         }
-                        else if (tr_right_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.EdgeBottom)
+                        else if (tr_right_destinations[i].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                         {
                             listType.Add(AnchorPointDetection.AnchorPointType.Cross);
-                            listType.Add(AnchorPointDetection.AnchorPointType.EdgeTop);
+                            listType.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                         }
                         // Only a right partner exists: search upward from it for the fourth
                         // corner, and use an Undefined placeholder for the missing top-left slot.
@@ -468,7 +468,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int k = 0; k < tl_destinations.Count; k++)
                         {
                             node = new AnchorPoint();
-                            node.AnchorPointType = AnchorPointDetection.AnchorPointType.Undefined;
+                            node.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, node, tl_destinations[k], startList[0], tr_right_destinations[i], minDistCombination);
                         }
                     }

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using BRAROZO.ALRITO.LineDetection;
-using BRAROZO.Utility;
-using BRAROZO.ALRITO.Enums;
 using BRAROZO.ALRITO.Serializer;
-using BRAROZO.Entitys;
 
 namespace BRAROZO.ALRITO.Design2.Utilities
 {    
@@ -34,8 +31,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 helpTopList.Add(anchorpoint);
                 // A partner to the left of a bottom-right mark may be a topleft or a left mark.
                 // This list is reused, cleared and refilled before each later search.
-                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.topleft);
-                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.left);
+                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_left);
+                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
 
                 coincidencesHorizontal = SearchNextAnchorPoint(anchorpointlist,
                                             helpTopList[0],
@@ -54,8 +51,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 // A partner above may be a topright or a bottomleft mark.
                 anchorTypeList.Clear();
-                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.topright);
-                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomleft);
+                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Corner_top_right);
+                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Edge_right);
 
                 coincidencesVertical = SearchNextAnchorPoint(anchorpointlist,
                                             helpTopList[0],
@@ -84,21 +81,21 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // gives bottomright. If the pair fits none of the four cases, the list
                             // stays empty for this search.
                             anchorTypeList.Clear();
-                            if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.topright && coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.topleft)
+                            if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right && coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                             {
-                                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomright);
+                                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
                             }
-                            else if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.topright && coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.left)
+                            else if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right && coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
-                                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomcenter);
+                                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                             }
-                            else if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.bottomleft && coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.topleft)
+                            else if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right && coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                             {
-                                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomleftinner);
+                                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                             }
-                            else if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.bottomleft && coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.left)
+                            else if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right && coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
-                                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.centerleft);
+                                anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Cross);
                             }
 
                             // The diagonal mark has to lie to the left of the upper partner and
@@ -130,7 +127,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             else
                             {
                                 dummyAP = new AnchorPoint();    
-                                dummyAP.AnchorPointType = AnchorPointDetection.AnchorPointType.missing;
+                                dummyAP.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                                 AddToResultList(ref resultList, dummyAP, coincidencesVertical[iVert], coincidencesHorizontal[iHor], helpTopList[0], minDistCombination);
                             }
                         }
@@ -144,15 +141,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // Without a left partner, the diagonal kind cannot be narrowed to one
                         // type, so both types that fit the upper partner's kind are accepted.
                         anchorTypeList.Clear();
-                        if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.topright)
+                        if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_top_right)
                         {
-                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomcenter);
-                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomright);
+                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Edge_top);
+                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
                         }
-                        else if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.bottomleft)
+                        else if (coincidencesVertical[iVert].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
                         {
-                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.centerleft);
-                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomleftinner);
+                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Cross);
+                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                         }
 
                         // Only the upper partner serves as the reference here, and the search goes
@@ -176,7 +173,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int iLeft = 0; iLeft < helpLeftList.Count; iLeft++)
                         {
                             dummyAP = new AnchorPoint();
-                            dummyAP.AnchorPointType = AnchorPointDetection.AnchorPointType.missing;
+                            dummyAP.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, helpLeftList[iLeft], coincidencesVertical[iVert], dummyAP, helpTopList[0], minDistCombination);
                         }
                     }
@@ -190,15 +187,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // partner, and both diagonal types that fit its kind are accepted.
                         anchorTypeList.Clear();
 
-                        if (coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.topleft)
+                        if (coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                         {
-                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomleftinner);
-                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomright);
+                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Edge_left);
+                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
                         }
-                        else if (coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.left)
+                        else if (coincidencesHorizontal[iHor].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                         {
-                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.centerleft);
-                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.bottomcenter);
+                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Cross);
+                            anchorTypeList.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                         }
 
                         helpLeftList = SearchNextAnchorPoint(anchorpointlist,
@@ -220,7 +217,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int iLeft = 0; iLeft < helpLeftList.Count; iLeft++)
                         {                            
                             dummyAP = new AnchorPoint();
-                            dummyAP.AnchorPointType = AnchorPointDetection.AnchorPointType.missing;
+                            dummyAP.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, helpLeftList[iLeft], dummyAP, coincidencesHorizontal[iHor], helpTopList[0], minDistCombination);
                         }
                     }

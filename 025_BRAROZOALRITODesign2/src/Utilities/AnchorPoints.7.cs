@@ -33,8 +33,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 //ref anchor point situated on the right side of anchor point
                 List<AnchorPointDetection.AnchorPointType> types = new List<AnchorPointDetection.AnchorPointType>();
                 resultList0.Add(anchorpoint);
-                types.Add(AnchorPointDetection.AnchorPointType.Right);
-                types.Add(AnchorPointDetection.AnchorPointType.Right_Border);
+                types.Add(AnchorPointDetection.AnchorPointType.Cross);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_right);
 
                 // Only Right and Right_Border points are accepted as the right-hand partner. A
                 // null result ends the whole method with null, so case 2 is never tried either.
@@ -47,8 +47,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 //ref anchor point situated on the bottom side of anchor point
                 types.Clear();
-                types.Add(AnchorPointDetection.AnchorPointType.Right);
-                types.Add(AnchorPointDetection.AnchorPointType.Lower_Border);
+                types.Add(AnchorPointDetection.AnchorPointType.Cross);
+                types.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                 // Only Right and Lower_Border points are accepted as the partner below. An empty
                 // list is not an abort: it leads to the branches that fill one corner with a
                 // placeholder.
@@ -78,21 +78,21 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // Right with Right expects Right. If the pair matches none of the four
                             // branches, types stays empty for this search.
                             types.Clear();
-                            if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Right)
+                            if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
                             {
-                                types.Add(AnchorPointDetection.AnchorPointType.Right);
+                                types.Add(AnchorPointDetection.AnchorPointType.Cross);
                             }
-                            else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Lower_Border)
+                            else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
-                                types.Add(AnchorPointDetection.AnchorPointType.Lower_Border);
+                                types.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                             }
-                            else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right_Border && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Right)
+                            else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
                             {
-                                types.Add(AnchorPointDetection.AnchorPointType.Right_Border);
+                                types.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                             }
-                            else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right_Border && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Lower_Border)
+                            else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
-                                types.Add(AnchorPointDetection.AnchorPointType.Main);
+                                types.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
                             }
 
                             // The diagonal corner is searched from both sides: below the right
@@ -122,7 +122,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                 // stands in for it. The cell is still recorded with three real
                                 // corners.
                                 AnchorPoint tmpAnchor = new AnchorPoint();
-                                tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.Undefined;
+                                tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                                 AddToResultList(ref resultList, resultList0[0], resultList2[j], resultList1[k], tmpAnchor, minDistCombination); // add with undefined AnchorPoint
                                 isCrossFound = true;
                             }
@@ -140,15 +140,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // Each right partner type allows two diagonal types. A Right partner
                         // admits Right or Lower_Border, and a Right_Border partner admits
                         // Right_Border or Main.
-                        if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right)
+                        if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
                         {
-                            types.Add(AnchorPointDetection.AnchorPointType.Right);
-                            types.Add(AnchorPointDetection.AnchorPointType.Lower_Border);
+                            types.Add(AnchorPointDetection.AnchorPointType.Cross);
+                            types.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
                         }
-                        else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right_Border)
+                        else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_right)
                         {
-                            types.Add(AnchorPointDetection.AnchorPointType.Right_Border);
-                            types.Add(AnchorPointDetection.AnchorPointType.Main);
+                            types.Add(AnchorPointDetection.AnchorPointType.Edge_right);
+                            types.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
                         }
                         resultListD = SearchNextAnchorPoint(anchorpointlist, resultList2[j], NextPartnerType.Bottom, resultList2[j], NextPartnerType.Bottom, types, thresholdOffset);
 
@@ -163,7 +163,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int l = 0; l < resultListD.Count; l++)
                         {
                             AnchorPoint tmpAnchor = new AnchorPoint();
-                            tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.Undefined;
+                            tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, resultList0[0], resultList2[j], tmpAnchor, resultListD[l], minDistCombination); // add with undefined AnchorPoint
                             isCrossFound = true;
                         }
@@ -177,15 +177,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     for (int j = 0; j < resultList1.Count; j++)
                     {
                         types.Clear();
-                        if (resultList1[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right)
+                        if (resultList1[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
                         {
-                            types.Add(AnchorPointDetection.AnchorPointType.Right);
-                            types.Add(AnchorPointDetection.AnchorPointType.Right_Border);
+                            types.Add(AnchorPointDetection.AnchorPointType.Cross);
+                            types.Add(AnchorPointDetection.AnchorPointType.Edge_right);
                         }
-                        else if (resultList1[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Lower_Border)
+                        else if (resultList1[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_bottom)
                         {
-                            types.Add(AnchorPointDetection.AnchorPointType.Lower_Border);
-                            types.Add(AnchorPointDetection.AnchorPointType.Main);
+                            types.Add(AnchorPointDetection.AnchorPointType.Edge_bottom);
+                            types.Add(AnchorPointDetection.AnchorPointType.Corner_bottom_right);
                         }
 
                         // If both partner lists are empty, none of the three branches runs,
@@ -200,7 +200,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int l = 0; l < resultListD.Count; l++)
                         {
                             AnchorPoint tmpAnchor = new AnchorPoint();
-                            tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.Undefined;
+                            tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, resultList0[0], tmpAnchor, resultList1[j], resultListD[l], minDistCombination); // add with undefined AnchorPoint
                             isCrossFound = true;
                         }
@@ -223,8 +223,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     //now we will start searching while this point has the top parter lines as start point.
                     resultListD.Add(anchorpoint);
                     types.Clear();
-                    types.Add(AnchorPointDetection.AnchorPointType.Right);
-                    types.Add(AnchorPointDetection.AnchorPointType.Upper_Border);
+                    types.Add(AnchorPointDetection.AnchorPointType.Cross);
+                    types.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                     // Partners above the given point may be Right or Upper_Border points.
                     resultList2 = SearchNextAnchorPoint(anchorpointlist, resultListD[0], NextPartnerType.Top, resultListD[0], NextPartnerType.Top, types, thresholdOffset);
 
@@ -235,8 +235,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                     //now search for the left partner
                     types.Clear();
-                    types.Add(AnchorPointDetection.AnchorPointType.Right);
-                    types.Add(AnchorPointDetection.AnchorPointType.Left_Border);
+                    types.Add(AnchorPointDetection.AnchorPointType.Cross);
+                    types.Add(AnchorPointDetection.AnchorPointType.Edge_left);
 
                     // Partners to the left of the given point may be Right or Left_Border points.
                     resultList1 = SearchNextAnchorPoint(anchorpointlist, resultListD[0], NextPartnerType.Left, resultListD[0], NextPartnerType.Left, types, thresholdOffset);
@@ -259,21 +259,21 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                 // The expected type of the start corner is derived like the
                                 // diagonal in case 1. For example, Upper_Border with Left_Border
                                 // expects Gaptilt.
-                                if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Right)
+                                if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
                                 {
-                                    types.Add(AnchorPointDetection.AnchorPointType.Right);
+                                    types.Add(AnchorPointDetection.AnchorPointType.Cross);
                                 }
-                                else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Left_Border)
+                                else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
                                 {
-                                    types.Add(AnchorPointDetection.AnchorPointType.Left_Border);
+                                    types.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                                 }
-                                else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Upper_Border && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Right)
+                                else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
                                 {
-                                    types.Add(AnchorPointDetection.AnchorPointType.Upper_Border);
+                                    types.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                                 }
-                                else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Upper_Border && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Left_Border)
+                                else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top && resultList1[k].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
                                 {
-                                    types.Add(AnchorPointDetection.AnchorPointType.Gaptilt);
+                                    types.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
                                 }
 
                                 // The start corner must lie left of the upper partner and above
@@ -298,7 +298,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                 {
                                     //combination is not compatible ==> MissASP
                                     AnchorPoint tmpAnchor = new AnchorPoint();
-                                    tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.Undefined;
+                                    tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                                     AddToResultList(ref resultList, tmpAnchor, resultList2[j], resultList1[k], resultListD[0], minDistCombination); // add with undefined AnchorPoint
                                     isCrossFound = true;
                                 }
@@ -315,15 +315,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             types.Clear();
                             // An upper partner typed Right admits a start corner typed Right or
                             // Left_Border. An Upper_Border partner admits Upper_Border or Gaptilt.
-                            if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right)
+                            if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
                             {
-                                types.Add(AnchorPointDetection.AnchorPointType.Right);
-                                types.Add(AnchorPointDetection.AnchorPointType.Left_Border);
+                                types.Add(AnchorPointDetection.AnchorPointType.Cross);
+                                types.Add(AnchorPointDetection.AnchorPointType.Edge_left);
                             }
-                            else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Upper_Border)
+                            else if (resultList2[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_top)
                             {
-                                types.Add(AnchorPointDetection.AnchorPointType.Upper_Border);
-                                types.Add(AnchorPointDetection.AnchorPointType.Gaptilt);
+                                types.Add(AnchorPointDetection.AnchorPointType.Edge_top);
+                                types.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
                             }
 
                             //try to search the missed anchor point
@@ -338,7 +338,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             {
                                 //combination good --> compatible, add to resultList
                                 AnchorPoint tmpAnchor = new AnchorPoint();
-                                tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.Undefined;
+                                tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                                 AddToResultList(ref resultList, resultList0[l], resultList2[j], tmpAnchor, resultListD[0], minDistCombination); // add with undefined AnchorPoint
                                 isCrossFound = true;
                             }
@@ -354,15 +354,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             types.Clear();
                             // A left partner typed Right admits a start corner typed Right or
                             // Upper_Border. A Left_Border partner admits Left_Border or Gaptilt.
-                            if (resultList1[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Right)
+                            if (resultList1[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Cross)
                             {
-                                types.Add(AnchorPointDetection.AnchorPointType.Right);
-                                types.Add(AnchorPointDetection.AnchorPointType.Upper_Border);
+                                types.Add(AnchorPointDetection.AnchorPointType.Cross);
+                                types.Add(AnchorPointDetection.AnchorPointType.Edge_top);
                             }
-                            else if (resultList1[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Left_Border)
+                            else if (resultList1[j].AnchorPointType == AnchorPointDetection.AnchorPointType.Edge_left)
                             {
-                                types.Add(AnchorPointDetection.AnchorPointType.Left_Border);
-                                types.Add(AnchorPointDetection.AnchorPointType.Gaptilt);
+                                types.Add(AnchorPointDetection.AnchorPointType.Edge_left);
+                                types.Add(AnchorPointDetection.AnchorPointType.Corner_top_left);
                             }
 
                             resultList0 = SearchNextAnchorPoint(anchorpointlist, resultList1[j], NextPartnerType.Top, resultList1[j], NextPartnerType.Top, types, thresholdOffset);
@@ -376,7 +376,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             {
                                 //combination good --> compatible, add to resultList
                                 AnchorPoint tmpAnchor = new AnchorPoint();
-                                tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.Undefined;
+                                tmpAnchor.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                                 AddToResultList(ref resultList, resultList0[l], tmpAnchor, resultList1[j], resultListD[0], minDistCombination); // add with undefined AnchorPoint
                                 isCrossFound = true;
                             }

@@ -25,8 +25,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 bottomValues.Add(anchorpoint);
                 // The first search looks upward from the starting point and accepts only Top or
                 // VerticalMiddle points as the top partner.
-                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Top);
-                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.VerticalMiddle);
+                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Cross);
+                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_top);
                 // result are all connected top direction anchorpoints from current bottom anchorpoint
                 leftRValues = SearchNextAnchorPoint(anchorpointlist, bottomValues[0], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Top, bottomValues[0], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Top, anchorPointTypes, thresholdOffset);
                 // Null means the search could not be done, and the method gives up at once. An
@@ -38,8 +38,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 // find left anchorpoint
                 anchorPointTypes.Clear();
                 // Only Bottom or HorizontalMiddle points are accepted as the left partner.
-                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Bottom);
-                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.HorizontalMiddle);
+                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_bottom);
+                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_left);
                 // result are all connected left direction anchorpoints from current bottom anchorpoint
                 leftValues = SearchNextAnchorPoint(anchorpointlist, bottomValues[0], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Left, bottomValues[0], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Left, anchorPointTypes, thresholdOffset);
                 if (leftValues == null)
@@ -59,25 +59,25 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // The closing point's expected type depends on both partner types. If
                             // a pair matches none of the four cases, the filter stays empty and
                             // the search still runs with it.
-                            if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Top &&
-                                leftValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Bottom)
+                            if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Cross &&
+                                leftValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
-                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Top);
+                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Cross);
                             }
-                            else if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Top &&
-                                leftValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.HorizontalMiddle)
+                            else if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Cross &&
+                                leftValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                             {
-                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.TopBottomBorder);
+                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_left);
                             }
-                            else if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.VerticalMiddle &&
-                                leftValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Bottom)
+                            else if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_top &&
+                                leftValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
-                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.VerticalMiddle);
+                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_top);
                             }
-                            else if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.VerticalMiddle &&
-                                leftValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.HorizontalMiddle)
+                            else if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_top &&
+                                leftValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                             {
-                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.LeftRightBorder);
+                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Corner_top_left);
                             }
                             // The closing corner must lie left of the top partner and above the
                             // left partner, so each partner is searched in the other branch's
@@ -107,7 +107,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                 // its slot, so the combination still carries four points and the
                                 // pair of real partners is kept.
                                 noAP = new BRAROZO.ALRITO.LineDetection.AnchorPoint();
-                                noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.TheoreticalPart;
+                                noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.None;
                                 AddToResultList(ref resultList, noAP, leftRValues[i], leftValues[j], bottomValues[0], minDistCombination);
                             }
                         }
@@ -122,15 +122,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         anchorPointTypes.Clear();
                         // Each top partner type allows two closing types, because without a left
                         // partner the second condition that would narrow the choice is absent.
-                        if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Top)
+                        if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Cross)
                         {
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Top);
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.TopBottomBorder);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Cross);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_left);
                         }
-                        else if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.VerticalMiddle)
+                        else if (leftRValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_top)
                         {
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.VerticalMiddle);
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.LeftRightBorder);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_top);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Corner_top_left);
                         }
                         newRValues = SearchNextAnchorPoint(anchorpointlist, leftRValues[i], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Left, leftRValues[i], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Left, anchorPointTypes, thresholdOffset);
                         if (newRValues == null)
@@ -140,7 +140,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int j = 0; j < newRValues.Count; j++)
                         {
                             noAP = new BRAROZO.ALRITO.LineDetection.AnchorPoint();
-                            noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.TheoreticalPart;
+                            noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.None;
                             // The placeholder takes the left-partner slot, so the slot order
                             // matches the case where both partners were found.
                             AddToResultList(ref resultList, newRValues[j], leftRValues[i], noAP, bottomValues[0], minDistCombination);
@@ -156,15 +156,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         anchorPointTypes.Clear();
                         // A Bottom left partner allows Top or VerticalMiddle as the closing point,
                         // and a HorizontalMiddle one allows either border type.
-                        if (leftValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Bottom)
+                        if (leftValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_bottom)
                         {
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Top);
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.VerticalMiddle);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Cross);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_top);
                         }
-                        else if (leftValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.HorizontalMiddle)
+                        else if (leftValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                         {
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.TopBottomBorder);
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.LeftRightBorder);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_left);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Corner_top_left);
                         }
                         newRValues = SearchNextAnchorPoint(anchorpointlist, leftValues[i], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Top, leftValues[i], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Top, anchorPointTypes, thresholdOffset);
                         if (newRValues == null)
@@ -174,7 +174,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int j = 0; j < newRValues.Count; j++)
                         {
                             noAP = new BRAROZO.ALRITO.LineDetection.AnchorPoint();
-                            noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.TheoreticalPart;
+                            noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.None;
                             // The placeholder takes the top-partner slot.
                             AddToResultList(ref resultList, newRValues[j], noAP, leftValues[i], bottomValues[0], minDistCombination);
                         }
@@ -214,8 +214,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 leftValues.Add(anchorpoint);
                 // The rightward search accepts only Top or HorizontalBorder points as the right
                 // partner.
-                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Top);
-                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.HorizontalBorder);
+                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Cross);
+                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_right);
                 rightValues = SearchNextAnchorPoint(anchorpointlist, leftValues[0], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Right, leftValues[0], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Right, anchorPointTypes, thresholdOffset);
                 // A null result aborts the method with null, while an empty list means no right
                 // partner.
@@ -227,8 +227,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 anchorPointTypes.Clear();
                 // Only TopBottomBorder or HorizontalMiddle points are accepted as the bottom
                 // partner.
-                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.TopBottomBorder);
-                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.HorizontalMiddle);
+                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_left);
+                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_left);
                 bottomValues = SearchNextAnchorPoint(anchorpointlist, leftValues[0], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Bottom, leftValues[0], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Bottom, anchorPointTypes, thresholdOffset);
                 if (bottomValues == null)
                 {
@@ -246,25 +246,25 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             anchorPointTypes.Clear();
                             // The closing type depends on both the right and bottom partner types.
                             // A pair that matches no case leaves the filter empty.
-                            if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Top &&
-                                bottomValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopBottomBorder)
+                            if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Cross &&
+                                bottomValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_left)
                             {
-                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Top);
+                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Cross);
                             }
-                            else if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Top &&
-                                bottomValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.HorizontalMiddle)
+                            else if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Cross &&
+                                bottomValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                             {
-                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Bottom);
+                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_bottom);
                             }
-                            else if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.HorizontalBorder &&
-                                bottomValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopBottomBorder)
+                            else if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_right &&
+                                bottomValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_left)
                             {
-                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.HorizontalBorder);
+                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_right);
                             }
-                            else if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.HorizontalBorder &&
-                                bottomValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.HorizontalMiddle)
+                            else if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_right &&
+                                bottomValues[j].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                             {
-                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.VerticalHorizontalBorder);
+                                anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_right);
                             }
 
                             // The closing corner lies below the right partner and right of the
@@ -291,7 +291,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                 // A TheoreticalPart placeholder keeps the fourth slot filled when
                                 // no closing point was found.
                                 noAP = new BRAROZO.ALRITO.LineDetection.AnchorPoint();
-                                noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.TheoreticalPart;
+                                noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.None;
                                 AddToResultList(ref resultList, leftValues[0], rightValues[i], bottomValues[j], noAP, minDistCombination);
                             }
                         }
@@ -306,15 +306,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         anchorPointTypes.Clear();
                         // Each right partner type allows two closing types, because no bottom
                         // partner narrows the choice.
-                        if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Top)
+                        if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Cross)
                         {
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Top);
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Bottom);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Cross);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_bottom);
                         }
-                        else if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.HorizontalBorder)
+                        else if (rightValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_right)
                         {
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.HorizontalBorder);
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.VerticalHorizontalBorder);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_right);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_right);
                         }
                         newRValues = SearchNextAnchorPoint(anchorpointlist, rightValues[i], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Bottom, rightValues[i], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Bottom, anchorPointTypes, thresholdOffset);
                         if (newRValues == null)
@@ -324,7 +324,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int j = 0; j < newRValues.Count; j++)
                         {
                             noAP = new BRAROZO.ALRITO.LineDetection.AnchorPoint();
-                            noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.TheoreticalPart;
+                            noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, leftValues[0], rightValues[i], noAP, newRValues[j], minDistCombination);
                         }
                     }
@@ -339,15 +339,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // A TopBottomBorder bottom partner allows Top or HorizontalBorder as the
                         // closing point, and a HorizontalMiddle one allows Bottom or
                         // VerticalHorizontalBorder.
-                        if (bottomValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopBottomBorder)
+                        if (bottomValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Edge_left)
                         {
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Top);
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.HorizontalBorder);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Cross);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_right);
                         }
-                        else if (bottomValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.HorizontalMiddle)
+                        else if (bottomValues[i].AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_left)
                         {
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Bottom);
-                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.VerticalHorizontalBorder);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Edge_bottom);
+                            anchorPointTypes.Add(LineDetection.AnchorPointDetection.AnchorPointType.Corner_bottom_right);
                         }
                         newRValues = SearchNextAnchorPoint(anchorpointlist, bottomValues[i], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Right, bottomValues[i], BRAROZO.ALRITO.Design2.Utilities.AnchorPoints.NextPartnerType.Right, anchorPointTypes, thresholdOffset);
                         if (newRValues == null)
@@ -357,7 +357,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int j = 0; j < newRValues.Count; j++)
                         {
                             noAP = new BRAROZO.ALRITO.LineDetection.AnchorPoint();
-                            noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.TheoreticalPart;
+                            noAP.AnchorPointType = LineDetection.AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList, leftValues[0], noAP, bottomValues[i], newRValues[j], minDistCombination);
                         }
                     }

@@ -38,9 +38,9 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 // Search top right partner
                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                    .partwayright);
+                    .Edge_right);
                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                    .cornertopright);
+                    .Corner_top_right);
 
                 // The start point is passed as both reference point with the same direction, so
                 // this is a plain single-direction search upward from the bottom right corner.
@@ -64,9 +64,9 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 // Search bottom left partner
                 anchorPointTypesToSearch.Clear();
                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                    .crossing);
+                    .Cross);
                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                    .partwayleft);
+                    .Edge_left);
 
                 // The type list was cleared and refilled first. Otherwise the right-edge types
                 // from the upward search would also be accepted as a bottom left partner.
@@ -101,40 +101,40 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // pair's type does not carry over.
                             anchorPointTypesToSearch.Clear();
                             if (anchorpointTopTopPartners[i].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.partwayright &&
+                                AnchorPointDetection.AnchorPointType.Edge_right &&
                                 anchorpointLeftLeftPartners[j].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.crossing)
+                                AnchorPointDetection.AnchorPointType.Cross)
                             {
                                 // Top right partway right, bottom left crossing: top left crossing
                                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .crossing);
+                                    .Cross);
                             }
                             else if (anchorpointTopTopPartners[i].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.partwayright &&
+                                AnchorPointDetection.AnchorPointType.Edge_right &&
                                 anchorpointLeftLeftPartners[j].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.partwayleft)
+                                AnchorPointDetection.AnchorPointType.Edge_left)
                             {
                                 // Top right partway right, bottom left partway left: top left partway left
                                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwayleft);
+                                    .Edge_left);
                             }
                             else if (anchorpointTopTopPartners[i].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.cornertopright &&
+                                AnchorPointDetection.AnchorPointType.Corner_top_right &&
                                 anchorpointLeftLeftPartners[j].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.crossing)
+                                AnchorPointDetection.AnchorPointType.Cross)
                             {
                                 // Top right corner, bottom left crossing: top left partway top
                                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwaytop);
+                                    .Edge_top);
                             }
                             else if (anchorpointTopTopPartners[i].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.cornertopright &&
+                                AnchorPointDetection.AnchorPointType.Corner_top_right &&
                                 anchorpointLeftLeftPartners[j].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.partwayleft)
+                                AnchorPointDetection.AnchorPointType.Edge_left)
                             {
                                 // Top right corner, bottom left partway left: top left corner
                                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .cornertopleft);
+                                    .Corner_top_left);
                             }
 
                             // Both known corners are passed, each with its own direction: left
@@ -177,7 +177,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                 // never share a placeholder object.
                                 partwaytopleft = new AnchorPoint();
                                 partwaytopleft.AnchorPointType = AnchorPointDetection.
-                                    AnchorPointType.undetermined;
+                                    AnchorPointType.None;
                                 AddToResultList(ref resultList,
                                     partwaytopleft,
                                     anchorpointTopTopPartners[i],
@@ -199,22 +199,22 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // Without a bottom left partner, two types are accepted for the top left
                         // corner. The choice depends only on the top right type.
                         if (anchorpointTopTopPartners[k].AnchorPointType ==
-                            AnchorPointDetection.AnchorPointType.partwayright)
+                            AnchorPointDetection.AnchorPointType.Edge_right)
                         {
                             // Top right partway right: top left crossing or partway left
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .crossing);
+                                    .Cross);
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwayleft);
+                                    .Edge_left);
                         }
                         else if (anchorpointTopTopPartners[k].AnchorPointType ==
-                            AnchorPointDetection.AnchorPointType.cornertopright)
+                            AnchorPointDetection.AnchorPointType.Corner_top_right)
                         {
                             // Top right corner: top left partway top or corner
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwaytop);
+                                    .Edge_top);
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .cornertopleft);
+                                    .Corner_top_left);
                         }
                         // The same top right candidate is passed twice with Left, so this is a
                         // single-direction search along the top line of the cell.
@@ -238,7 +238,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // A new placeholder is made on every pass so that each combination
                             // owns its own bottom left point.
                             partwaytopleft = new AnchorPoint();
-                            partwaytopleft.AnchorPointType = AnchorPointDetection.AnchorPointType.undetermined;
+                            partwaytopleft.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList,
                                         anchorPointTopPartner[i],
                                         anchorpointTopTopPartners[k],
@@ -259,22 +259,22 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // The two accepted top left types depend only on whether the bottom left
                         // junction is a crossing or a partway left.
                         if (anchorpointLeftLeftPartners[k].AnchorPointType ==
-                            AnchorPointDetection.AnchorPointType.crossing)
+                            AnchorPointDetection.AnchorPointType.Cross)
                         {
                             // Bottom left crossing: top left crossing or partway top
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .crossing);
+                                    .Cross);
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwaytop);
+                                    .Edge_top);
                         }
                         else if (anchorpointLeftLeftPartners[k].AnchorPointType ==
-                            AnchorPointDetection.AnchorPointType.partwayleft)
+                            AnchorPointDetection.AnchorPointType.Edge_left)
                         {
                             // Bottom left partway left: top left partway left or corner
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwayleft);
+                                    .Edge_left);
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .cornertopleft);
+                                    .Corner_top_left);
                         }
                         // The same bottom left candidate is passed twice with Top, so this is a
                         // single-direction search up the left line of the cell.
@@ -296,7 +296,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int i = 0; i < anchorPointTopPartner.Count; i++)
                         {
                             partwaytopleft = new AnchorPoint();
-                            partwaytopleft.AnchorPointType = AnchorPointDetection.AnchorPointType.undetermined;
+                            partwaytopleft.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList,
                                         anchorPointTopPartner[i],
                                         partwaytopleft,
@@ -349,11 +349,11 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 // Search top right partner
                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                    .partwaytop);
+                    .Edge_top);
                 // The start point is the top left corner, and this search goes right along the top
                 // line. It accepts a partway top junction or the table's top right corner.
                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                    .cornertopright);
+                    .Corner_top_right);
 
                 // The start point is passed twice with Right, so this is a single-direction
                 // search.
@@ -376,9 +376,9 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 // The type list is cleared first so the top-line types are not accepted when
                 // searching downward.
                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                    .crossing);
+                    .Cross);
                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                    .partwaybottom);
+                    .Edge_bottom);
 
                 // This search goes down from the start point along the left line. The candidates
                 // found become the bottom left corner.
@@ -410,40 +410,40 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                             // right type depends on both corner types.
                             anchorPointTypesToSearch.Clear();
                             if (anchorpointRightRightPartners[i].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.partwaytop &&
+                                AnchorPointDetection.AnchorPointType.Edge_top &&
                                 anchorpointBottomBottomPartners[j].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.crossing)
+                                AnchorPointDetection.AnchorPointType.Cross)
                             {
                                 // Top right partway top, bottom left crossing: bottom right crossing
                                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .crossing);
+                                    .Cross);
                             }
                             else if (anchorpointRightRightPartners[i].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.partwaytop &&
+                                AnchorPointDetection.AnchorPointType.Edge_top &&
                                 anchorpointBottomBottomPartners[j].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.partwaybottom)
+                                AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
                                 // Top right partway top, bottom left partway bottom: bottom right partway bottom
                                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwaybottom);
+                                    .Edge_bottom);
                             }
                             else if (anchorpointRightRightPartners[i].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.cornertopright &&
+                                AnchorPointDetection.AnchorPointType.Corner_top_right &&
                                 anchorpointBottomBottomPartners[j].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.crossing)
+                                AnchorPointDetection.AnchorPointType.Cross)
                             {
                                 // Top right corner, bottom left crossing: bottom right partway right
                                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwayright);
+                                    .Edge_right);
                             }
                             else if (anchorpointRightRightPartners[i].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.cornertopright &&
+                                AnchorPointDetection.AnchorPointType.Corner_top_right &&
                                 anchorpointBottomBottomPartners[j].AnchorPointType ==
-                                AnchorPointDetection.AnchorPointType.partwaybottom)
+                                AnchorPointDetection.AnchorPointType.Edge_bottom)
                             {
                                 // Top right corner, bottom left partway bottom: bottom right corner
                                 anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .cornerbottomright);
+                                    .Corner_bottom_right);
                             }
 
                             // Down from the top right candidate and right from the bottom left
@@ -484,7 +484,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                 // placeholder takes its slot so the cell is still recorded.
                                 anchorpointBottomLeft = new AnchorPoint();
                                 anchorpointBottomLeft.AnchorPointType = AnchorPointDetection.
-                                    AnchorPointType.undetermined;
+                                    AnchorPointType.None;
                                 AddToResultList(ref resultList,
                                         anchorpoint,
                                         anchorpointRightRightPartners[i],
@@ -506,22 +506,22 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // The two accepted bottom right types depend only on the top right
                         // junction type.
                         if (anchorpointRightRightPartners[i].AnchorPointType ==
-                            AnchorPointDetection.AnchorPointType.partwaytop)
+                            AnchorPointDetection.AnchorPointType.Edge_top)
                         {
                             // Top right partway top: bottom right crossing or partway bottom
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .crossing);
+                                    .Cross);
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwaybottom);
+                                    .Edge_bottom);
                         }
                         else if (anchorpointRightRightPartners[i].AnchorPointType ==
-                            AnchorPointDetection.AnchorPointType.cornertopright)
+                            AnchorPointDetection.AnchorPointType.Corner_top_right)
                         {
                             // Top right corner: bottom right partway right or corner
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwayright);
+                                    .Edge_right);
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .cornerbottomright);
+                                    .Corner_bottom_right);
                         }
                         // The same point is passed twice with Bottom, so this searches down the
                         // right line of the cell.
@@ -543,7 +543,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int j = 0; j < anchorpointBottomList.Count; j++)
                         {
                             anchorpointBottomLeft = new AnchorPoint();
-                            anchorpointBottomLeft.AnchorPointType = AnchorPointDetection.AnchorPointType.undetermined;
+                            anchorpointBottomLeft.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList,
                                     anchorpoint,
                                     anchorpointRightRightPartners[i],
@@ -564,22 +564,22 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         // The two accepted bottom right types depend only on the bottom left
                         // junction type.
                         if (anchorpointBottomBottomPartners[i].AnchorPointType ==
-                            AnchorPointDetection.AnchorPointType.crossing)
+                            AnchorPointDetection.AnchorPointType.Cross)
                         {
                             // Bottom left crossing: bottom right crossing or partway right
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .crossing);
+                                    .Cross);
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwayright);
+                                    .Edge_right);
                         }
                         else if (anchorpointBottomBottomPartners[i].AnchorPointType ==
-                            AnchorPointDetection.AnchorPointType.partwaybottom)
+                            AnchorPointDetection.AnchorPointType.Edge_bottom)
                         {
                             // Bottom left partway bottom: bottom right partway bottom or corner
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .partwaybottom);
+                                    .Edge_bottom);
                             anchorPointTypesToSearch.Add(AnchorPointDetection.AnchorPointType
-                                    .cornerbottomright);
+                                    .Corner_bottom_right);
                         }
                         // The same point is passed twice with Right, so this is a single-direction
                         // search.
@@ -602,7 +602,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         for (int j = 0; j < anchorpointBottomList.Count; j++)
                         {
                             anchorpointBottomLeft = new AnchorPoint();
-                            anchorpointBottomLeft.AnchorPointType = AnchorPointDetection.AnchorPointType.undetermined;
+                            anchorpointBottomLeft.AnchorPointType = AnchorPointDetection.AnchorPointType.None;
                             AddToResultList(ref resultList,
                                         anchorpoint,
                                         anchorpointBottomLeft,

@@ -250,10 +250,10 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 // Every branch compares against TopLeftNotNeeded for all four corners. A missing
                 // corner is replaced by its diagonal or adjacent neighbour, so the averaged spans
                 // still run across the page.
-                if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                    (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                    (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                    (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded))
+                if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                    (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                    (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                    (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None))
                 {
                     int verticalDistanceLeft = CalculateVerticalDistance(top_left, bottom_left);
                     verticalDistance2 = CalculateVerticalDistance(top_right, bottom_right);
@@ -263,10 +263,10 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     // truncated. For example, 10 + 11 + 12 + 12 = 45 gives 11, not 11.25.
                     diameter = (verticalDistanceLeft + verticalDistance2 + horizontalDistance1 + horizontalDistance2) / 4;
                 }
-                else if ((top_left.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded))
+                else if ((top_left.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None))
                 {
                     int verticalDistanceLeft = CalculateVerticalDistance(top_right, bottom_left);
                     verticalDistance2 = CalculateVerticalDistance(top_right, bottom_right);
@@ -274,10 +274,10 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     horizontalDistance2 = CalculateHorizontalDistance(bottom_left, bottom_right);
                     diameter = (verticalDistanceLeft + verticalDistance2 + horizontalDistance1 + horizontalDistance2) / 4;
                 }
-                else if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (top_right.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded))
+                else if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (top_right.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None))
                 {
                     int verticalDistanceLeft = CalculateVerticalDistance(top_left, bottom_left);
                     verticalDistance2 = CalculateVerticalDistance(top_left, bottom_right);
@@ -285,10 +285,10 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     horizontalDistance2 = CalculateHorizontalDistance(bottom_left, bottom_right);
                     diameter = (verticalDistanceLeft + verticalDistance2 + horizontalDistance1 + horizontalDistance2) / 4;
                 }
-                else if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_left.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded))
+                else if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_left.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None))
                 {
                     int verticalDistanceLeft = CalculateVerticalDistance(top_left, bottom_right);
                     verticalDistance2 = CalculateVerticalDistance(top_right, bottom_right);
@@ -296,10 +296,10 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     horizontalDistance2 = CalculateHorizontalDistance(top_left, bottom_right);
                     diameter = (verticalDistanceLeft + verticalDistance2 + horizontalDistance1 + horizontalDistance2) / 4;
                 }
-                else if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_right.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded))
+                else if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_right.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.None))
                 {
                     int verticalDistanceLeft = CalculateVerticalDistance(top_left, bottom_left);
                     verticalDistance2 = CalculateVerticalDistance(top_right, bottom_left);
@@ -307,10 +307,10 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     horizontalDistance2 = CalculateHorizontalDistance(bottom_left, top_right);
                     diameter = (verticalDistanceLeft + verticalDistance2 + horizontalDistance1 + horizontalDistance2) / 4;
                 }
-                else if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (top_right.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_left.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded))
+                else if ((top_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (top_right.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_left.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None))
                 {
                     // With two diagonal corners missing, only the single remaining diagonal pair
                     // is measured, both vertically and horizontally.
@@ -318,10 +318,10 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     horizontalDistance1 = CalculateHorizontalDistance(top_left, bottom_right);
                     diameter = (verticalDistanceLeft + horizontalDistance1) / 2;
                 }
-                else if ((top_left.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded) &&
-                         (bottom_right.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.TopLeftNotNeeded))
+                else if ((top_left.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (top_right.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_left.AnchorPointType != LineDetection.AnchorPointDetection.AnchorPointType.None) &&
+                         (bottom_right.AnchorPointType == LineDetection.AnchorPointDetection.AnchorPointType.None))
                 {
                     int verticalDistanceLeft = CalculateVerticalDistance(top_right, bottom_left);
                     horizontalDistance1 = CalculateHorizontalDistance(bottom_left, top_right);
