@@ -17,6 +17,18 @@ namespace BRAROZO.ALRITO.Imaging
 
     private byte[] _Pixels = new byte[0];
 
+    public Image()
+    {
+    }
+
+    /// <summary>
+    /// A grey copy of a binary image: black pixels 0, white 255.
+    /// </summary>
+    public Image(ImageBin imageBin)
+    {
+      SetPixelArray(PixelArrayFormat.Y800, imageBin.GetPixelArray(PixelArrayFormat.Y800), imageBin.Width, imageBin.Height, imageBin.XResolution, imageBin.YResolution);
+    }
+
     public void SetPixelArray(PixelArrayFormat format, byte[] pixelArray, int width, int height, double xResolution, double yResolution)
     {
       if (pixelArray == null)

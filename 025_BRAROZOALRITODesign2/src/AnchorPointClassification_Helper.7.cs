@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows;
 
 using BRAROZO.ALRITO.Design2.Utilities;
+using CustomExceptions = BRAROZO.ALRITO.Design2.Utilities.CustomExceptions;
 
 using BRAROZO.ALRITO.Serializer;
 using BRAROZO.ALRITO.Imaging;

@@ -2501,7 +2501,7 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                     // Checked values are joined with ';' in zone order. Example: values "A" and
                     // "C" checked give "A;C". An empty CheckBoxValue leaves resultValue empty, so
                     // the next value is appended without a separator.
-                    case GroupZone.ResultOutputFormats.CheckBoxValue:
+                    case GroupZone.ResultOutputFormats.ConcatenateValues:
                     {
                         var list = groupZone.SingleZoneList;
                         for (int i = 0; i < list.Count; i++)

@@ -129,7 +129,7 @@ namespace BRAROZO.ALRITO.Design2.OMR
                     imageOfSingleZone = (Image)((ImageBase)imageOfSingleZone).CopyRect(singleZoneRect);
                     imageOfSingleZone_Binarized = imageOfSingleZone.CreateSharedImageBin();
                     }
-                else if (singleZone.BoundingBoxBehaviour != SingleZone.BoxBehaviour.FixedOnPage)
+                else if (singleZone.BoundingBoxBehaviour != SingleZone.BoxBehaviour.OriginalSize)
                     {
                     // Only FitToBlackPixel and FixedOnPage are accepted; any other value throws.
                     throw new UnknownTypeException(singleZone.BoundingBoxBehaviour.ToString(), "IRIS.ALRITO.Design2.OMR.SingleZone.BoxBehaviour");
@@ -1016,7 +1016,7 @@ namespace BRAROZO.ALRITO.Design2.OMR
                     // wie bei useReferenceImageFromFile, 
                     // gleicher Aufruf wie bei UseReferenzImage
                     }
-                else if (singleZone.BoundingBoxBehaviour == SingleZone.BoxBehaviour.FixedOnPage &&
+                else if (singleZone.BoundingBoxBehaviour == SingleZone.BoxBehaviour.OriginalSize &&
                     useReferenceImageFromFile)
                     {
                     // Referenzbild wird über Dateipfad geladen
@@ -1032,7 +1032,7 @@ namespace BRAROZO.ALRITO.Design2.OMR
                     singleZone = ProcessSingleZone_UseOriginalSizeWithReferenceImage(singleZone, imageComplete,
                         dpiFactorX, dpiFactorY, scaleFactorX, scaleFactorY);
                     }
-                else if (singleZone.BoundingBoxBehaviour == SingleZone.BoxBehaviour.FixedOnPage &&
+                else if (singleZone.BoundingBoxBehaviour == SingleZone.BoxBehaviour.OriginalSize &&
                     useReferenceImageFromBuffer)
                     {
                     // Referenzbild wird aus einem ByteArray gelesen

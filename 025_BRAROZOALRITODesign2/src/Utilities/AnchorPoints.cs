@@ -62,8 +62,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 LineDetectionParameters lineDetectionParameters = anchorPointDetectionParameters.LineDetectionParameters;
                 var anchorPointDetection = new AnchorPointDetection();
                 anchorPointList_Result = anchorPointDetection.SearchAnchorPoints(
-                    imagePreprocessed: imagePreprocessed,
-                    lineDetectionParameters: lineDetectionParameters
+                    image: imagePreprocessed,
+                    parameters: lineDetectionParameters
                     );
 
 
