@@ -3,7 +3,6 @@ using System.Windows;
 using BRAROZO.ALRITO.Serializer;
 using BRAROZO.ALRITO.Design2.Utilities.CustomExceptions;
 using System.Diagnostics;
-using System.Windows.Ink;
 
 namespace BRAROZO.ALRITO.Design2.OMR
 {
