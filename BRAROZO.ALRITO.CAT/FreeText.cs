@@ -19,14 +19,22 @@ namespace BRAROZO.ALRITO.CAT.FreeText
 
     public void ReadValues(Node node)
     {
-      Pages.Clear();
-      for (int i = 0; i < node.GetSubnodeCount("Page"); i++)
+      ReadSubnodes(node, "Page", Pages);
+    }
+
+    /// <summary>
+    /// Replaces the list's items by those read from the subnodes of that name.
+    /// </summary>
+    internal static void ReadSubnodes<T>(Node node, string name, List<T> list) where T : ISerialisable, new()
+    {
+      list.Clear();
+      for (int i = 0; i < node.GetSubnodeCount(name); i++)
       {
-        Node pageNode;
-        node.TryGetSubnode("Page", i, out pageNode);
-        Page page = new Page();
-        page.ReadValues(pageNode);
-        Pages.Add(page);
+        Node subnode;
+        node.TryGetSubnode(name, i, out subnode);
+        T item = new T();
+        item.ReadValues(subnode);
+        list.Add(item);
       }
     }
 
@@ -45,15 +53,7 @@ namespace BRAROZO.ALRITO.CAT.FreeText
 
     public void ReadValues(Node node)
     {
-      Segments.Clear();
-      for (int i = 0; i < node.GetSubnodeCount("Segment"); i++)
-      {
-        Node segmentNode;
-        node.TryGetSubnode("Segment", i, out segmentNode);
-        Segment segment = new Segment();
-        segment.ReadValues(segmentNode);
-        Segments.Add(segment);
-      }
+      FreeText.ReadSubnodes(node, "Segment", Segments);
     }
 
     public void WriteValues(Node node)
