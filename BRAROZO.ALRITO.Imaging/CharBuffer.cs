@@ -8,17 +8,12 @@ namespace BRAROZO.ALRITO.Imaging
   /// </summary>
   public class CharBuffer : IDisposable
   {
-    public CharBuffer() : this(0) { }
-
-    public CharBuffer(int size)
+    public CharBuffer()
     {
-      Size = size;
-      Buffer = Marshal.AllocHGlobal(Math.Max(size, 1));
+      Buffer = Marshal.AllocHGlobal(1);
     }
 
     public IntPtr Buffer { get; private set; }
-
-    public int Size { get; private set; }
 
     public void Dispose()
     {

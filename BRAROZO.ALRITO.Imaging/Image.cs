@@ -80,11 +80,6 @@ namespace BRAROZO.ALRITO.Imaging
       return _Pixels[y * Width + x];
     }
 
-    public void SetPixel(int x, int y, byte value)
-    {
-      _Pixels[y * Width + x] = value;
-    }
-
     public override ImageBase Copy()
     {
       Image copy = new Image();

@@ -14,11 +14,6 @@ namespace Docutec.LibDGraph2.Interop
 
     public DGraph(byte[] buffer)
     {
-      LoadFromBinaryBuffer(buffer);
-    }
-
-    public void LoadFromBinaryBuffer(byte[] buffer)
-    {
       if (buffer == null)
       {
         throw new ArgumentNullException("buffer");
