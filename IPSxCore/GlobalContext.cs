@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using IPSx.Api;
+
+namespace IPSxCore
+{
+    /// <summary>
+    /// The state of a flow run (Instance: the current one; each data flow holds its own) and the
+    /// process-wide capture options, plus the event hub: listeners registered here get the events
+    /// sent by name (SendEvent).
+    /// </summary>
+    public partial class GlobalContext
+    {
+        private static readonly object Sync = new object();
+        private static readonly List<IEventListener> Listeners = new List<IEventListener>();
+
+        public GlobalContext()
+        {
+            Initialize();
+        }
+
+        /// <summary>The context of the current run.</summary>
+        public static GlobalContext Instance { get; set; } = new GlobalContext();
+
+        #region Process-wide options
+
+        public static bool AutoCreateBatch { get; set; }
+        public static bool AutoCreateDocument { get; set; }
+        public static bool AutoCreateFolder { get; set; }
+        public static bool TemporaryStorage { get; set; }
+        public static bool BackgroundProcessing { get; set; }
+        public static bool InDesign { get; set; }
+        public static bool IsWatchedFolder { get; set; }
+        public static bool KeepOriginal { get; set; }
+
+        /// <summary>Image indexes start at this value (outputs compare against it for the first image).</summary>
+        public static int FirstIndex { get; set; } = 1;
+
+        public static DateTime StartTime { get; set; } = DateTime.UtcNow;
+
+        #endregion
+
+        #region Run state
+
+        public bool IsScanning { get; set; }
+        public bool IsPreScanning { get; set; }
+        public bool IsExporting { get; set; }
+        public bool IsCancelling { get; set; }
+        public bool IsReadingStorage { get; set; }
+        public bool IsProcessingStorage { get; set; }
+        public bool IsSortingStorage { get; set; }
+        public bool EndInError { get; set; }
+        public bool InvalidImageSkipped { get; set; }
+        public bool Separator { get; set; }
+        public bool Rear { get; set; }
+        public bool Duplex { get; set; }
+        public int Sides { get; set; } = 1;
+        public long MinSize { get; set; }
+        public long MaxSize { get; set; }
+        public int PageIndex { get; set; }
+        public int PageCount { get; set; }
+        public int ImageIndex { get; set; }
+        public int ImageCount { get; set; }
+        public int ImageTotalCount { get; set; }
+        public int DocumentIndex { get; set; }
+        public int DocumentCount { get; set; }
+        public int FastlinkIndex { get; set; }
+        public string ImprinterStartIndex { get; set; }
+        public string Caption { get; set; }
+
+        /// <summary>Back to the state of a new run.</summary>
+        public void Initialize()
+        {
+            IsScanning = IsPreScanning = IsExporting = IsCancelling = false;
+            IsReadingStorage = IsProcessingStorage = IsSortingStorage = false;
+            EndInError = InvalidImageSkipped = Separator = Rear = false;
+            PageIndex = PageCount = ImageIndex = ImageCount = ImageTotalCount = 0;
+            DocumentIndex = DocumentCount = FastlinkIndex = 0;
+        }
+
+        #endregion
+
+        /// <summary>A stream context of its own (the designer's previews), on a new run state.</summary>
+        public static StreamContext NewTemporaryStreamContext()
+        {
+            return new StreamContext(new GlobalContext()) { IsImporting = true };
+        }
+
+        #region Events
+
+        public static void Register(IEventListener listener)
+        {
+            if (listener == null)
+                return;
+            lock (Sync)
+                if (!Listeners.Contains(listener))
+                    Listeners.Add(listener);
+        }
+
+        public static void Register(object listener)
+        {
+            Register(listener as IEventListener);
+        }
+
+        public static void Unregister(object listener)
+        {
+            lock (Sync)
+                Listeners.Remove(listener as IEventListener);
+        }
+
+        /// <summary>
+        /// Sends the event to the registered listeners in order, until one handles it (returns
+        /// true). True when a listener handled it.
+        /// </summary>
+        public static bool SendEvent(string name, object parameter)
+        {
+            IEventListener[] listeners;
+            lock (Sync)
+                listeners = Listeners.ToArray();
+            foreach (var listener in listeners)
+            {
+                try
+                {
+                    if (listener.OnEvent(name, parameter))
+                        return true;
+                }
+                catch (Exception e)
+                {
+                    Log.TraceException(e, "Event " + name);
+                }
+            }
+            return false;
+        }
+
+        #endregion
+    }
+
+    /// <summary>
+    /// The stream a plug-in works on during a run (document-model side, issue F3): here only as
+    /// far as IPluginContext and GlobalContext need it.
+    /// </summary>
+    public partial class StreamContext
+    {
+        public const int StatusStop = -1;
+
+        public StreamContext(GlobalContext global)
+        {
+            Global = global;
+        }
+
+        public GlobalContext Global { get; }
+
+        public int Status { get; set; }
+
+        public bool IsImporting { get; set; }
+    }
+}
