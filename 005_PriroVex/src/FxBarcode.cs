@@ -7,8 +7,8 @@ using System.Windows.Media;
 using System.Xml;
 using Aspose.BarCode;
 using Aspose.BarCode.Generation;
-using MiviRiaCore;
-using MiviRiaCore.Expression;
+using IPSxCore;
+using IPSxCore.Expression;
 using WPFLocalizeExtension.Engine;
 
 namespace PriroVex

@@ -4,7 +4,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 
 using RenvaVel;
-using MiviRiaCore;
+using IPSxCore;
 
 using WPFLocalizeExtension.Engine;
 

@@ -8,8 +8,8 @@ using System.Linq;
 using System.Text;
 using System.Windows.Media.Imaging;
 using System.Xml;
-using MiviRiaCore;
-using MiviRiaCore.Expression;
+using IPSxCore;
+using IPSxCore.Expression;
 using WPFLocalizeExtension.Engine;
 
 namespace PriroVex

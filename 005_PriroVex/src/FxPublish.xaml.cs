@@ -1,6 +1,6 @@
 using RenvaVel;
-using MiviRiaCore;
-using MiviRiaCore.Expression;
+using IPSxCore;
+using IPSxCore.Expression;
 using WPFLocalizeExtension.Engine;
 using System;
 using System.Windows;

@@ -1,4 +1,4 @@
-using MiviRiaCore;
+using IPSxCore;
 using RenvaVel;
 using System.Windows;
 using System.Windows.Controls;

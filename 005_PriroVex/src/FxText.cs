@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Xml;
 
-using MiviRiaCore.Expression;
+using IPSxCore.Expression;
 
 namespace PriroVex
 {

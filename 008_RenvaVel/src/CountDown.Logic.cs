@@ -2,7 +2,7 @@ using GalaSoft.MvvmLight.Messaging;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using MiviRiaCore;
+using IPSxCore;
 using MiviRiaAPL;
 using MiviRiaStaticClasses;
 using WPFLocalizeExtension.Engine;

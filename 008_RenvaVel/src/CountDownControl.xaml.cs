@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
-using MiviRiaCore;
+using IPSxCore;
 using MiviRiaAPL;
 using MiviRiaStaticClasses;
 using GalaSoft.MvvmLight.Messaging;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Threading;
-using MiviRiaCore;
+using IPSxCore;
 using MiviRiaAPL;
 using MiviRiaStaticClasses;
 using WPFLocalizeExtension.Engine;

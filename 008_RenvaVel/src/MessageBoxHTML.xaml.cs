@@ -1,4 +1,4 @@
-using MiviRiaCore;
+using IPSxCore;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,4 +1,4 @@
-using MiviRiaCore;
+using IPSxCore;
 using System;
 using System.IO;
 using System.Security.Cryptography;

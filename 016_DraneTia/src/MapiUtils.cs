@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Text;
-using MiviRiaCore;
+using IPSxCore;
 using WPFLocalizeExtension.Engine;
 
 namespace DraneTia

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using MiviRiaCore;
+using IPSxCore;
 using CyvaTixApi;
 
 namespace CyvaTix

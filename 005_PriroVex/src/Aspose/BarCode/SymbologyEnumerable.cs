@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using MiviRiaCore.Barcodes;
+using IPSxCore.Barcodes;
 
 namespace Aspose.BarCode
 {
