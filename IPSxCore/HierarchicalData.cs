@@ -65,7 +65,14 @@ namespace IPSxCore
 
         public virtual bool HasError => false;
 
-        public virtual object Clone() => MemberwiseClone();
+        /// <summary>A copy with the same values, outside the tree (no parent) and without listeners.</summary>
+        public virtual object Clone()
+        {
+            var copy = (HierarchicalData)MemberwiseClone();
+            copy.parent = null;
+            copy.PropertyChanged = null;
+            return copy;
+        }
 
         /// <summary>The nearest parent (not this item) of type T, or null.</summary>
         public T FindAncestorOfType<T>() where T : class

@@ -261,11 +261,16 @@ namespace IPSxCore
 
         #region Copy
 
-        /// <summary>A new settings of the same plug-in with the same values (made by the factory, then Copy).</summary>
+        /// <summary>
+        /// A new settings of the same plug-in with the same values (made by the factory, then
+        /// Copy), with a guid of its own and no parent.
+        /// </summary>
         public override object Clone()
         {
-            var copy = Factory?.CreateSettings() ?? (Settings)MemberwiseClone();
+            var copy = Factory?.CreateSettings() ?? (Settings)base.Clone();
             copy.Copy(this);
+            copy.Guid = Guid.NewGuid();
+            copy.IsModified = false;
             return copy;
         }
 
