@@ -44,6 +44,12 @@ namespace IPSxCore
         public static IContext Context { get; set; }
 
         public static IWizard Wizard { get; set; }
+
+        /// <summary>Raises the script event for the node through the current context (nothing without one).</summary>
+        public static void SendEvent(object node, ScriptEvent scriptEvent)
+        {
+            Context?.SendEvent(new ScriptEventArg { eventType = scriptEvent, node = node });
+        }
     }
 
     /// <summary>

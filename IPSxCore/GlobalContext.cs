@@ -78,6 +78,29 @@ namespace IPSxCore
             DocumentIndex = DocumentCount = FastlinkIndex = 0;
         }
 
+        /// <summary>Writes the run's state as an HTML page (the scanning/export report, the error report of the console).</summary>
+        public void GenerateReport(string path)
+        {
+            var rows = new List<KeyValuePair<string, object>>
+            {
+                new KeyValuePair<string, object>("Start", StartTime.ToLocalTime()),
+                new KeyValuePair<string, object>("End", DateTime.Now),
+                new KeyValuePair<string, object>("Documents", DocumentCount),
+                new KeyValuePair<string, object>("Pages", PageCount),
+                new KeyValuePair<string, object>("Images", ImageTotalCount > 0 ? ImageTotalCount : ImageCount),
+                new KeyValuePair<string, object>("Cancelled", IsCancelling),
+                new KeyValuePair<string, object>("Error", EndInError),
+            };
+            var html = new System.Text.StringBuilder();
+            html.Append("<html><head><meta charset=\"utf-8\"><title>").Append(System.Net.WebUtility.HtmlEncode(Caption ?? SystemVariables.ApplicationName)).Append("</title></head><body>");
+            html.Append("<h1>").Append(System.Net.WebUtility.HtmlEncode(Caption ?? SystemVariables.ApplicationName)).Append("</h1><table>");
+            foreach (var row in rows)
+                html.Append("<tr><th>").Append(row.Key).Append("</th><td>").Append(System.Net.WebUtility.HtmlEncode(Convert.ToString(row.Value, System.Globalization.CultureInfo.InvariantCulture))).Append("</td></tr>");
+            html.Append("</table></body></html>");
+            FileIO.PrepareWrite(path, CopyFlags.CreateDirectory);
+            System.IO.File.WriteAllText(path, html.ToString());
+        }
+
         #endregion
 
         /// <summary>A stream context of its own (the designer's previews), on a new run state.</summary>

@@ -21,6 +21,12 @@ namespace IPSxCore
         bool HasError { get; }
 
         object Clone();
+
+        /// <summary>The nearest parent of type T, or null.</summary>
+        T FindAncestorOfType<T>() where T : class;
+
+        /// <summary>Refreshes what shows the item (all its properties changed).</summary>
+        void Update();
     }
 
     public abstract partial class HierarchicalData : IHierarchicalData, INotifyPropertyChanged, ICloneable
@@ -81,6 +87,11 @@ namespace IPSxCore
                 if (item is T found)
                     return found;
             return null;
+        }
+
+        public virtual void Update()
+        {
+            OnPropertyChanged(string.Empty);
         }
 
         protected virtual void OnPropertyChanged(string propertyName)

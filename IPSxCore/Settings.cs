@@ -125,6 +125,9 @@ namespace IPSxCore
             }
         }
 
+        /// <summary>The item shown with these settings (e.g. its data source entry), refreshed when they change.</summary>
+        public IHierarchicalData Friend { get; set; }
+
         /// <summary>True while Read runs: changes made by reading do not mark the settings modified.</summary>
         public bool IsReading { get; set; }
 

@@ -91,6 +91,11 @@ namespace IPSxCore
             return null;
         }
 
+        public void Update()
+        {
+            OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(string.Empty));
+        }
+
         /// <summary>Creates the settings of the named plug-in, gives it the guid and appends it; null when no such plug-in is loaded.</summary>
         public Settings AddPlugin(string pluginName, Guid guid)
         {

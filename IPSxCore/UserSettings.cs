@@ -115,17 +115,17 @@ namespace IPSxCore
 
         public UserData UserData { get; } = new UserData();
 
-        public long ScannedPages { get; set; }
-        public long ExportedPages { get; set; }
-
+        /// <summary>Counts pages scanned, in the totals and in the counters since the last reset.</summary>
         public void AddScannedPages(long count)
         {
-            ScannedPages += count;
+            UserData.ScannedPages += count;
+            UserData.ScannedPagesStats += count;
         }
 
         public void AddExportedPages(long count)
         {
-            ExportedPages += count;
+            UserData.ExportedPages += count;
+            UserData.ExportedPagesStats += count;
         }
 
         /// <summary>Marks an achievement reached (once) and tells UserData.AchievementDoneCallback.</summary>
@@ -239,6 +239,9 @@ namespace IPSxCore
     {
         private readonly HashSet<string> done = new HashSet<string>();
 
+        /// <summary>The current user's (UserSettings.Current's).</summary>
+        public static UserData Current => UserSettings.Current.UserData;
+
         /// <summary>Told of each achievement when it is first reached.</summary>
         public static Action<string> AchievementDoneCallback { get; set; }
 
@@ -248,6 +251,12 @@ namespace IPSxCore
         public int AchievementsCount { get; set; } = 10;
 
         public int AchievementsDone => done.Count;
+
+        /// <summary>Pages scanned and exported in all, and since the statistics were last reset.</summary>
+        public long ScannedPages { get; set; }
+        public long ExportedPages { get; set; }
+        public long ScannedPagesStats { get; set; }
+        public long ExportedPagesStats { get; set; }
 
         public bool IsDone(string name) => done.Contains(name);
 
@@ -264,14 +273,27 @@ namespace IPSxCore
                 return;
             if (element.HasAttribute("userName"))
                 UserName = element.GetAttribute("userName");
+            ScannedPages = ReadCount(element, "scannedPages");
+            ExportedPages = ReadCount(element, "exportedPages");
+            ScannedPagesStats = ReadCount(element, "scannedPagesStats");
+            ExportedPagesStats = ReadCount(element, "exportedPagesStats");
             foreach (XmlElement achievement in element.SelectNodes("Achievement"))
                 done.Add(achievement.InnerText);
+        }
+
+        private static long ReadCount(XmlElement element, string name)
+        {
+            return long.TryParse(element.GetAttribute(name), NumberStyles.Integer, CultureInfo.InvariantCulture, out var value) ? value : 0;
         }
 
         internal void Write(XmlWriter xml)
         {
             xml.WriteStartElement("UserData");
             xml.WriteAttributeString("userName", UserName ?? "");
+            xml.WriteAttributeString("scannedPages", ScannedPages.ToString(CultureInfo.InvariantCulture));
+            xml.WriteAttributeString("exportedPages", ExportedPages.ToString(CultureInfo.InvariantCulture));
+            xml.WriteAttributeString("scannedPagesStats", ScannedPagesStats.ToString(CultureInfo.InvariantCulture));
+            xml.WriteAttributeString("exportedPagesStats", ExportedPagesStats.ToString(CultureInfo.InvariantCulture));
             foreach (var name in done)
                 xml.WriteElementString("Achievement", name);
             xml.WriteEndElement();
