@@ -83,8 +83,14 @@ namespace IPSxCore
         /// <summary>The nearest parent (not this item) of type T, or null.</summary>
         public T FindAncestorOfType<T>() where T : class
         {
-            for (var item = Parent; item != null; item = item.Parent)
-                if (item is T found)
+            return FindAncestorOfType<T>(this);
+        }
+
+        /// <summary>The nearest parent of the item (not the item itself) of type T, or null.</summary>
+        internal static T FindAncestorOfType<T>(IHierarchicalData item) where T : class
+        {
+            for (var parent = item.Parent; parent != null; parent = parent.Parent)
+                if (parent is T found)
                     return found;
             return null;
         }

@@ -85,10 +85,7 @@ namespace IPSxCore
 
         public T FindAncestorOfType<T>() where T : class
         {
-            for (var item = Parent; item != null; item = item.Parent)
-                if (item is T found)
-                    return found;
-            return null;
+            return HierarchicalData.FindAncestorOfType<T>(this);
         }
 
         public void Update()

@@ -170,32 +170,34 @@ namespace IPSxCore
 
         public static void Undo()
         {
-            Change change;
-            lock (Sync)
-            {
-                if (UndoStack.Count == 0)
-                    return;
-                change = UndoStack[UndoStack.Count - 1];
-                UndoStack.RemoveAt(UndoStack.Count - 1);
-                RedoStack.Add(change);
-            }
+            var change = Move(UndoStack, RedoStack);
+            if (change == null)
+                return;
             change.Undo();
             UndoEvent?.Invoke(change);
         }
 
         public static void Redo()
         {
-            Change change;
-            lock (Sync)
-            {
-                if (RedoStack.Count == 0)
-                    return;
-                change = RedoStack[RedoStack.Count - 1];
-                RedoStack.RemoveAt(RedoStack.Count - 1);
-                UndoStack.Add(change);
-            }
+            var change = Move(RedoStack, UndoStack);
+            if (change == null)
+                return;
             change.Redo();
             RedoEvent?.Invoke(change);
+        }
+
+        /// <summary>Moves the last change of one stack onto the other; null when the first is empty.</summary>
+        private static Change Move(List<Change> from, List<Change> to)
+        {
+            lock (Sync)
+            {
+                if (from.Count == 0)
+                    return null;
+                var change = from[from.Count - 1];
+                from.RemoveAt(from.Count - 1);
+                to.Add(change);
+                return change;
+            }
         }
 
         /// <summary>CanExecute handler of the Undo command (WPF).</summary>
