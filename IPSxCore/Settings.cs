@@ -187,7 +187,8 @@ namespace IPSxCore
 
         /// <summary>
         /// Reads the element the reader stands on: every attribute goes through SetOption; child
-        /// elements are skipped. The reader ends on the element's end tag, or after an empty element.
+        /// elements are skipped. The reader ends on the element's last node (its end tag, or the
+        /// element itself when empty), so the caller's next Read moves past it.
         /// </summary>
         public virtual void Read(XmlReader xml)
         {
@@ -205,10 +206,7 @@ namespace IPSxCore
                 }
 
                 if (xml.IsEmptyElement)
-                {
-                    xml.Read();
                     return;
-                }
 
                 int depth = xml.Depth;
                 while (xml.Read() && xml.Depth > depth)

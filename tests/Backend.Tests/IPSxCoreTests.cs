@@ -114,6 +114,8 @@ public class IPSxCoreTests
                 var settings = new StampSettings();
                 settings.Read(xml);
                 read.Add(settings);
+                // As the callers do (InputType.Read): the next node after the element.
+                xml.Read();
             }
         }
 
