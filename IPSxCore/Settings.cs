@@ -195,6 +195,8 @@ namespace IPSxCore
             IsReading = true;
             try
             {
+                // The base attributes are read here too: a plug-in's SetOption may not pass them on.
+                ReadBase(xml);
                 if (xml.HasAttributes)
                 {
                     for (int i = 0; i < xml.AttributeCount; i++)
