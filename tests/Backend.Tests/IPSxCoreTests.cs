@@ -48,7 +48,8 @@ public class IPSxCoreTests
                     Image = value;
                     return true;
             }
-            return base.SetOption(name, value);
+            // As the DraneTia settings: other names are not passed to the base.
+            return false;
         }
 
         public override void Copy(Settings other)
