@@ -1,0 +1,110 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+
+namespace IPSxCore
+{
+    // Document-model types (issue F3) written here only as far as Settings and SettingsCollection
+    // need them to compile: a tree item with a parent, children, a display name and change
+    // notification. F3 completes them (they are partial).
+
+    public partial interface IHierarchicalData
+    {
+        IHierarchicalData Parent { get; set; }
+
+        IList Children { get; }
+
+        string DisplayName { get; set; }
+
+        bool IsSelected { get; set; }
+
+        bool HasError { get; }
+
+        object Clone();
+
+        /// <summary>The nearest parent of type T, or null.</summary>
+        T FindAncestorOfType<T>() where T : class;
+
+        /// <summary>Refreshes what shows the item (all its properties changed).</summary>
+        void Update();
+    }
+
+    public abstract partial class HierarchicalData : IHierarchicalData, INotifyPropertyChanged, ICloneable
+    {
+        private IHierarchicalData parent;
+        private string displayName;
+        private bool isSelected;
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public virtual IHierarchicalData Parent
+        {
+            get => parent;
+            set
+            {
+                parent = value;
+                OnPropertyChanged("Parent");
+            }
+        }
+
+        public virtual IList Children => null;
+
+        public virtual string DisplayName
+        {
+            get => displayName;
+            set
+            {
+                displayName = value;
+                OnPropertyChanged("DisplayName");
+            }
+        }
+
+        public virtual bool IsSelected
+        {
+            get => isSelected;
+            set
+            {
+                isSelected = value;
+                OnPropertyChanged("IsSelected");
+            }
+        }
+
+        public virtual bool HasError => false;
+
+        /// <summary>A copy with the same values, outside the tree (no parent) and without listeners.</summary>
+        public virtual object Clone()
+        {
+            var copy = (HierarchicalData)MemberwiseClone();
+            copy.parent = null;
+            copy.PropertyChanged = null;
+            return copy;
+        }
+
+        /// <summary>The nearest parent (not this item) of type T, or null.</summary>
+        public T FindAncestorOfType<T>() where T : class
+        {
+            return FindAncestorOfType<T>(this);
+        }
+
+        /// <summary>The nearest parent of the item (not the item itself) of type T, or null.</summary>
+        internal static T FindAncestorOfType<T>(IHierarchicalData item) where T : class
+        {
+            for (var parent = item.Parent; parent != null; parent = parent.Parent)
+                if (parent is T found)
+                    return found;
+            return null;
+        }
+
+        public virtual void Update()
+        {
+            OnPropertyChanged(string.Empty);
+        }
+
+        protected virtual void OnPropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        public override string ToString() => DisplayName ?? base.ToString();
+    }
+}
