@@ -389,17 +389,19 @@ namespace DrareNo.Base
     }
 
     /// <summary>A connection of a configuration: its attributes, its target wrapper and its rule sets.</summary>
-    public abstract class ConnectionBase
+    public abstract class ConnectionBase : Node
     {
         public ConfigBase Config { get; }
-        public string Name { get; set; } = "(Default)";
         public Wrapper Target { get; set; }
         public List<RuleSetBase> RuleSets { get; } = new List<RuleSetBase>();
 
         protected ConnectionBase(ConfigBase config)
         {
             Config = config;
+            Name = "(Default)";
         }
+
+        public override NodeType GetNodeType() => NodeType.Connection;
 
         /// <summary>A copy of the connection with copies of its rule sets.</summary>
         protected ConnectionBase(ConnectionBase connection)
@@ -470,18 +472,20 @@ namespace DrareNo.Base
     }
 
     /// <summary>A rule set: the rules run, in order, for an object of its type (all types when empty).</summary>
-    public abstract class RuleSetBase
+    public abstract class RuleSetBase : Node
     {
         public ConfigBase Config { get; }
-        public int Id { get; set; }
-        public string Name { get; set; } = "(Default)";
-        public string Type { get; set; } = "";
+        public new int Id { get; set; }
         public List<RuleBase> Rules { get; } = new List<RuleBase>();
 
         protected RuleSetBase(ConfigBase config)
         {
             Config = config;
+            Name = "(Default)";
+            Type = "";
         }
+
+        public override NodeType GetNodeType() => NodeType.RuleSet;
 
         protected RuleSetBase(RuleSetBase ruleSet)
         {
@@ -526,10 +530,10 @@ namespace DrareNo.Base
     }
 
     /// <summary>A rule: the connector's own attributes, field expressions and event fragments.</summary>
-    public abstract class RuleBase
+    public abstract class RuleBase : Node
     {
         public ConfigBase Config { get; }
-        public int Id { get; set; }
+        public new int Id { get; set; }
         public int Counter { get; set; }
         public List<Field> Fields { get; } = new List<Field>();
         public Dictionary<string, string> Fragments { get; set; } = new Dictionary<string, string>();
@@ -538,6 +542,8 @@ namespace DrareNo.Base
         {
             Config = config;
         }
+
+        public override NodeType GetNodeType() => NodeType.Rule;
 
         protected RuleBase(RuleBase rule)
         {
@@ -548,9 +554,12 @@ namespace DrareNo.Base
                 Fields.Add(new Field(field.Label, field.Value));
         }
 
-        protected abstract string GetAttribute(string label);
+        /// <summary>The value of one of the configuration's rule attributes (null: not written).</summary>
+        protected virtual string GetAttribute(string label) => null;
 
-        public abstract void SetAttribute(string label, string value);
+        public virtual void SetAttribute(string label, string value)
+        {
+        }
 
         internal void Read(XmlElement element)
         {

@@ -200,7 +200,10 @@ namespace DrareNo
         Rule, RULE = Rule
     }
 
-    /// <summary>A node of the target system's tree (folder, cabinet...), or of the setup tree.</summary>
+    /// <summary>
+    /// A node of the target system's tree (folder, cabinet...), or of the setup dialogs' tree, where
+    /// connections, rule sets and rules are nodes too (GetNodeType tells which).
+    /// </summary>
     public class Node
     {
         public string Id { get; set; }
@@ -211,10 +214,8 @@ namespace DrareNo
         public string Icon { get; set; }
         public bool IsRoot { get; set; }
         public bool Selectable { get; set; } = true;
-        public NodeType NodeType { get; set; }
-        public object Tag { get; set; }
 
-        public NodeType GetNodeType() => NodeType;
+        public virtual NodeType GetNodeType() => NodeType.None;
 
         public override string ToString() => Name;
     }
