@@ -203,8 +203,6 @@ namespace DrareNo.Base
                     {
                         if (!connection.Target.Connect())
                             return GetLastError() != null ? false : Fail(ErrorCode.CannotConnect, "Cannot connect", "Connection '" + connection.Name + "' failed");
-                        foreach (var rule in ruleSet.Rules)
-                            rule.Counter++;
                         result &= connection.Target.AddObject(ruleSet, _evaluator, _fields, list);
                     }
                 }

@@ -79,7 +79,7 @@ namespace DrareNo.Base
         /// <summary>
         /// Overwrite policies. A rule stores its policy as the number, so a name used by a
         /// connector's configuration as "0".."5" carries that number; the other names have numbers
-        /// of their own.
+        /// of their own. The upper-case and OverWrite* names are other spellings of the same policies.
         /// </summary>
         public enum OverWrite
         {
@@ -90,8 +90,8 @@ namespace DrareNo.Base
             Larger = 4,
             Smaller = 5, OverwriteSameType = 5,
             Ignore = 10, Rename, Version, Update, Fail, Yes, No, content, IfExists, NewOnly,
-            NEVER, IGNORE, RENAME, UPDATE,
-            OverWriteException, OverWriteIgnore, OverWriteRename, OverWriteReplace, OverWriteUpdate
+            NEVER = Never, IGNORE = Ignore, RENAME = Rename, UPDATE = Update,
+            OverWriteException = Never, OverWriteIgnore = Ignore, OverWriteRename = Rename, OverWriteReplace = Replace, OverWriteUpdate = Update
         }
 
         readonly List<string> _log = new List<string>();
