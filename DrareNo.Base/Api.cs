@@ -53,22 +53,28 @@ namespace DrareNo.Base
 
         bool Fail(Exception exception)
         {
-            Logger.TraceException(exception);
-            if (exception is ICException ic)
-                return Fail(ic.Code, ic.Message, ic.Detail);
-            return Fail(ErrorCode.Unexpected, "Unexpected error", exception.Message);
+            _lastError = ErrorMessage.From(exception);
+            return false;
         }
 
-        /// <summary>Reads the configuration file; logfile receives the log lines, trcfile the trace of created objects.</summary>
+        /// <summary>
+        /// Reads the configuration file; logfile receives the log lines, trcfile the trace of
+        /// created objects. A file that does not exist yet starts an empty configuration, which
+        /// Setup can fill and write there.
+        /// </summary>
         public bool Initialize(string config, string logfile, string trcfile)
         {
             ClearLastError();
             try
             {
-                if (!File.Exists(config))
-                    return Fail(ErrorCode.MissingConfiguration, "Missing configuration", "Configuration file not found: " + config);
                 Config.SetLogFiles(logfile, trcfile);
-                Config.Load(config);
+                if (File.Exists(config))
+                    Config.Load(config);
+                else
+                {
+                    Config.FileName = config;
+                    Config.Warn(ErrorCode.MissingConfiguration, "Missing configuration", "New configuration: " + config);
+                }
                 _initialized = true;
                 return true;
             }
@@ -127,21 +133,13 @@ namespace DrareNo.Base
             ClearLastError();
             try
             {
-                switch ((label ?? "").ToLowerInvariant())
+                if (String.Equals(label, "key", StringComparison.OrdinalIgnoreCase))
                 {
-                    case "key":
-                        _key = value;
-                        return true;
-                    case "unittest":
-                        Config.UnitTest = Tools.CreateLogical(value);
-                        return true;
-                    case "interactive":
-                        Config.IsInteractive = Tools.CreateLogical(value);
-                        return true;
-                    case "basedirectory":
-                        Config.BaseDirectory = value;
-                        return true;
+                    _key = value;
+                    return true;
                 }
+                if (Config.SetParameter(label, value))
+                    return true;
                 var handled = false;
                 foreach (var connection in Config.Connections)
                     handled |= connection.Target.SetParameter(label, value);
@@ -323,10 +321,7 @@ namespace DrareNo.Base
             }
             catch (Exception exception)
             {
-                Logger.TraceException(exception);
-                _lastError = exception is ICException ic
-                    ? new ErrorMessage(ErrorLevel.Error, ic.Code, ic.Message, ic.Detail)
-                    : new ErrorMessage(ErrorLevel.Error, ErrorCode.Unexpected, "Unexpected error", exception.Message);
+                _lastError = ErrorMessage.From(exception);
                 return failed;
             }
         }
@@ -414,6 +409,39 @@ namespace DrareNo.Api
 {
     using DrareNo.Base;
 
+    /// <summary>What the host's handles share: the loaded connector class and the last error of the handle itself.</summary>
+    public abstract class Facade<T> where T : class
+    {
+        protected T _api;
+        protected ErrorMessage _error;
+
+        /// <summary>False, with the error kept, until a connector has been loaded.</summary>
+        protected bool Loaded()
+        {
+            _error = null;
+            if (_api != null)
+                return true;
+            _error = new ErrorMessage(ErrorLevel.Error, ErrorCode.NotConfigured, "No connector", "Load has not been called");
+            return false;
+        }
+
+        protected bool Create(string target, string baseDirectory, string className)
+        {
+            _error = null;
+            try
+            {
+                _api = Connectors.Create<T>(target, baseDirectory, className);
+                return true;
+            }
+            catch (Exception exception)
+            {
+                _api = null;
+                _error = ErrorMessage.From(exception);
+                return false;
+            }
+        }
+    }
+
     /// <summary>
     /// Finds a connector assembly: a path to an existing file, or a name looked up (ignoring case)
     /// in the base directory and beside this assembly as given, with ".dll", and as
@@ -465,47 +493,19 @@ namespace DrareNo.Api
     /// OutputApi, every other call goes to it. Parameters set before Load are handed on at Load.
     /// Errors are kept for GetLastError.
     /// </summary>
-    public class Output
+    public class Output : Facade<OutputBaseApi>
     {
-        OutputBaseApi _api;
-        ErrorMessage _error;
         readonly List<KeyValuePair<string, string>> _parameters = new List<KeyValuePair<string, string>>();
-
-        bool Fail(Exception exception)
-        {
-            Logger.TraceException(exception);
-            _error = exception is ICException ic
-                ? new ErrorMessage(ErrorLevel.Error, ic.Code, ic.Message, ic.Detail)
-                : new ErrorMessage(ErrorLevel.Error, ErrorCode.Unexpected, "Unexpected error", exception.Message);
-            return false;
-        }
-
-        bool Loaded()
-        {
-            _error = null;
-            if (_api != null)
-                return true;
-            _error = new ErrorMessage(ErrorLevel.Error, ErrorCode.NotConfigured, "No connector", "Load has not been called");
-            return false;
-        }
 
         public bool Load(string target)
         {
-            _error = null;
-            try
-            {
-                var baseDirectory = _parameters.LastOrDefault(p => p.Key.Equals("baseDirectory", StringComparison.OrdinalIgnoreCase)).Value;
-                _api = Connectors.Create<OutputBaseApi>(target, baseDirectory, "OutputApi");
-                foreach (var parameter in _parameters)
-                    _api.SetParameter(parameter.Key, parameter.Value);
-                _api.ClearLastError();
-                return true;
-            }
-            catch (Exception exception)
-            {
-                _api = null;
-                return Fail(exception);
-            }
+            var baseDirectory = _parameters.LastOrDefault(p => p.Key.Equals("baseDirectory", StringComparison.OrdinalIgnoreCase)).Value;
+            if (!Create(target, baseDirectory, "OutputApi"))
+                return false;
+            foreach (var parameter in _parameters)
+                _api.SetParameter(parameter.Key, parameter.Value);
+            _api.ClearLastError();
+            return true;
         }
 
         public ErrorMessage GetLastError() => _error ?? _api?.GetLastError();
@@ -534,38 +534,9 @@ namespace DrareNo.Api
     }
 
     /// <summary>The host's handle on a connector's configuration side (its ConfigApi).</summary>
-    public class Config
+    public class Config : Facade<ConfigBaseApi>
     {
-        ConfigBaseApi _api;
-        ErrorMessage _error;
-
-        bool Loaded()
-        {
-            _error = null;
-            if (_api != null)
-                return true;
-            _error = new ErrorMessage(ErrorLevel.Error, ErrorCode.NotConfigured, "No connector", "Load has not been called");
-            return false;
-        }
-
-        public bool Load(string target)
-        {
-            _error = null;
-            try
-            {
-                _api = Connectors.Create<ConfigBaseApi>(target, null, "ConfigApi");
-                return true;
-            }
-            catch (Exception exception)
-            {
-                Logger.TraceException(exception);
-                _api = null;
-                _error = exception is ICException ic
-                    ? new ErrorMessage(ErrorLevel.Error, ic.Code, ic.Message, ic.Detail)
-                    : new ErrorMessage(ErrorLevel.Error, ErrorCode.Unexpected, "Unexpected error", exception.Message);
-                return false;
-            }
-        }
+        public bool Load(string target) => Create(target, null, "ConfigApi");
 
         public ErrorMessage GetLastError() => _error ?? _api?.GetLastError();
 

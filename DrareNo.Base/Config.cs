@@ -108,6 +108,24 @@ namespace DrareNo.Base
         public string BaseDirectory { get; set; }
         public bool UnitTest { get; set; }
 
+        /// <summary>The framework's own parameters (unitTest, interactive, baseDirectory); false for any other.</summary>
+        public bool SetParameter(string label, string value)
+        {
+            switch ((label ?? "").ToLowerInvariant())
+            {
+                case "unittest":
+                    UnitTest = Tools.CreateLogical(value);
+                    return true;
+                case "interactive":
+                    IsInteractive = Tools.CreateLogical(value);
+                    return true;
+                case "basedirectory":
+                    BaseDirectory = value;
+                    return true;
+            }
+            return false;
+        }
+
         /// <summary>The configuration file's text as last read or written.</summary>
         public string ConfigurationXml { get; private set; }
 

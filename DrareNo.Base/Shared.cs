@@ -66,6 +66,15 @@ namespace DrareNo
             Text = text ?? "";
         }
 
+        /// <summary>The error an exception reports (its code and texts for an ICException), traced on the way.</summary>
+        public static ErrorMessage From(System.Exception exception)
+        {
+            Logger.TraceException(exception);
+            return exception is ICException ic
+                ? new ErrorMessage(ErrorLevel.Error, ic.Code, ic.Message, ic.Detail)
+                : new ErrorMessage(ErrorLevel.Error, ErrorCode.Unexpected, "Unexpected error", exception.Message);
+        }
+
         public ErrorCode GetCode() => Code;
         public ErrorLevel GetLevel() => Level;
         public string GetMessage() => Message;

@@ -71,17 +71,8 @@ namespace DrareNo.Base
                 case "showfiles":
                     ShowFiles = Tools.CreateLogical(value);
                     return true;
-                case "basedirectory":
-                    Config.BaseDirectory = value;
-                    return true;
-                case "unittest":
-                    Config.UnitTest = Tools.CreateLogical(value);
-                    return true;
-                case "interactive":
-                    Config.IsInteractive = Tools.CreateLogical(value);
-                    return true;
             }
-            return false;
+            return Config.SetParameter(label, value);
         }
 
         public virtual string GetParameter(string label)
