@@ -107,7 +107,7 @@ namespace DrareNo.Base
                 var key = _key ?? Ini.GetValue(RegistrationFile, Config.Name, "key", null);
                 if (String.IsNullOrEmpty(key) || !Config.CheckSoftwareKey(key))
                     return Fail(ErrorCode.NotAuthorized, "Not registered",
-                        String.Format("No valid software key for {0} (hardware key {1:x8})", Config.Name, (uint) Config.GetHardwareKey()));
+                        String.Format("No valid software key for {0} (hardware key {1:x8})", Config.Name, Config.GetHardwareKey()));
                 Ini.WriteValue(RegistrationFile, Config.Name, "key", key);
                 return true;
             }

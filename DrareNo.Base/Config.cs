@@ -63,6 +63,7 @@ namespace DrareNo.Base
     /// sets of rules. Read from and written to the configuration file:
     /// <code>
     /// &lt;config target="DrareNo.X.dll"&gt;
+    ///   &lt;option name="formatId"&gt;value&lt;/option&gt;
     ///   &lt;type name="Invoice"&gt;&lt;field label="Number"/&gt;&lt;/type&gt;
     ///   &lt;connection name="(Default)" server="..."&gt;
     ///     &lt;ruleset name="(Default)" type="Invoice"&gt;
@@ -104,6 +105,10 @@ namespace DrareNo.Base
         public List<string> RuleAttrs { get; }
         public List<ConnectionBase> Connections { get; } = new List<ConnectionBase>();
         public List<Fragment> Fragments { get; } = new List<Fragment>();
+
+        /// <summary>Settings of the whole configuration (&lt;option name="..."&gt;value&lt;/option&gt;).</summary>
+        public Dictionary<string, string> Options { get; } = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
         public string FileName { get; set; }
         public string BaseDirectory { get; set; }
         public bool UnitTest { get; set; }
@@ -159,7 +164,7 @@ namespace DrareNo.Base
         /// A number that identifies this machine: a hash of the machine name and the first network
         /// adapter's physical address.
         /// </summary>
-        public int GetHardwareKey()
+        public uint GetHardwareKey()
         {
             var text = Environment.MachineName.ToUpperInvariant();
             try
@@ -178,7 +183,7 @@ namespace DrareNo.Base
             uint hash = 2166136261;
             foreach (var c in Encoding.UTF8.GetBytes(text))
                 hash = (hash ^ c) * 16777619;
-            return (int) (hash & 0x7fffffff);
+            return hash;
         }
 
         public static uint Lrotl(uint value, int shift)
@@ -253,12 +258,12 @@ namespace DrareNo.Base
             Log(ErrorLevel.Warning, text);
         }
 
-        public void Warn(ErrorCode code, string title, string text)
+        public void Warn(ErrorCode code, string title, Exception exception)
         {
-            Warn(code, title, text, null);
+            Warn(code, title, exception?.Message, exception);
         }
 
-        public void Warn(ErrorCode code, string title, string text, Exception exception)
+        public void Warn(ErrorCode code, string title, string text, Exception exception = null)
         {
             Log(ErrorLevel.Warning, Describe(code, title, text, exception));
         }
@@ -268,13 +273,8 @@ namespace DrareNo.Base
             Err(code, title, exception?.Message, exception);
         }
 
-        public void Err(ErrorCode code, string title, string text)
-        {
-            Err(code, title, text, null);
-        }
-
         /// <summary>Logs the error and keeps it as the last error the host reads.</summary>
-        public void Err(ErrorCode code, string title, string text, Exception exception)
+        public void Err(ErrorCode code, string title, string text, Exception exception = null)
         {
             LastError = new ErrorMessage(ErrorLevel.Error, code, title, text ?? exception?.Message);
             Log(ErrorLevel.Error, Describe(code, title, text, exception));
@@ -351,6 +351,9 @@ namespace DrareNo.Base
             ConfigurationXml = root.OuterXml;
             Types.Clear();
             Connections.Clear();
+            Options.Clear();
+            foreach (var option in root.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "option"))
+                Options[option.GetAttribute("name")] = option.InnerText;
             foreach (var type in root.ChildNodes.OfType<XmlElement>().Where(e => e.Name == "type"))
             {
                 var t = new Type(type.GetAttribute("name"));
@@ -374,6 +377,13 @@ namespace DrareNo.Base
             {
                 writer.WriteStartElement("config");
                 writer.WriteAttributeString("target", GetType().Assembly.GetName().Name + ".dll");
+                foreach (var option in Options)
+                {
+                    writer.WriteStartElement("option");
+                    writer.WriteAttributeString("name", option.Key);
+                    writer.WriteString(option.Value ?? "");
+                    writer.WriteEndElement();
+                }
                 foreach (var type in Types)
                 {
                     writer.WriteStartElement("type");

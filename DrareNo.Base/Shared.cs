@@ -5,6 +5,18 @@ using System.Globalization;
 using System.IO;
 using System.Text;
 
+namespace DrareNo.Base
+{
+    /// <summary>Kinds of node in the setup dialogs' configuration tree.</summary>
+    public enum NodeType
+    {
+        None = 0,
+        Connection, CONNECTION = Connection,
+        RuleSet, RULESET = RuleSet, RULE_SET = RuleSet,
+        Rule, RULE = Rule
+    }
+}
+
 namespace DrareNo
 {
     /// <summary>
@@ -87,7 +99,14 @@ namespace DrareNo
     public class ICException : System.Exception
     {
         public ErrorCode Code { get; }
+        public ErrorLevel Level { get; } = ErrorLevel.Error;
         public string Detail { get; }
+
+        public ICException(ErrorLevel level, ErrorCode code, string title)
+            : this(code, title, null, null)
+        {
+            Level = level;
+        }
 
         public ICException(ErrorCode code, string title)
             : this(code, title, null, null)
@@ -200,15 +219,6 @@ namespace DrareNo
         }
     }
 
-    /// <summary>Kinds of node in the setup dialogs' configuration tree.</summary>
-    public enum NodeType
-    {
-        None = 0,
-        Connection, CONNECTION = Connection,
-        RuleSet, RULESET = RuleSet, RULE_SET = RuleSet,
-        Rule, RULE = Rule
-    }
-
     /// <summary>
     /// A node of the target system's tree (folder, cabinet...), or of the setup dialogs' tree, where
     /// connections, rule sets and rules are nodes too (GetNodeType tells which).
@@ -224,7 +234,7 @@ namespace DrareNo
         public bool IsRoot { get; set; }
         public bool Selectable { get; set; } = true;
 
-        public virtual NodeType GetNodeType() => NodeType.None;
+        public virtual DrareNo.Base.NodeType GetNodeType() => DrareNo.Base.NodeType.None;
 
         public override string ToString() => Name;
     }
@@ -238,7 +248,8 @@ namespace DrareNo
         public string Value { get; set; }
         public string Language { get; set; }
         public string Link { get; set; }
-        public List<string> List { get; set; }
+        /// <summary>The id of the value list the field takes its values from (GetList).</summary>
+        public string List { get; set; }
         public bool Required { get; set; }
         public bool Multiple { get; set; }
         public bool Multiline { get; set; }

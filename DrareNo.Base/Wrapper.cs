@@ -202,7 +202,10 @@ namespace DrareNo.Base
         public virtual Node GetNode(string id) => null;
         public virtual string GetPath(string id) => id;
         public virtual List<string> GetList(string id) => new List<string>();
-        public virtual List<ObjectType> GetObjectTypes(string id = null) => new List<ObjectType>();
+        public virtual List<ObjectType> GetObjectTypes(string id) => new List<ObjectType>();
+
+        /// <summary>The object types at the top (no id).</summary>
+        public List<ObjectType> GetObjectTypes() => GetObjectTypes(null);
         public virtual List<ObjectClass> GetObjectClasses(string id) => new List<ObjectClass>();
         public virtual List<IndexField> GetIndexFields(string id) => new List<IndexField>();
 
@@ -241,7 +244,7 @@ namespace DrareNo.Base
         public int ProxyPort { get; set; }
         public bool ProxyBypass { get; set; }
         public string ProxyBypassList { get; set; } = "";
-        public IWebProxy Proxy { get; set; }
+        public WebProxy Proxy { get; set; }
 
         protected WebWrapper(ConfigBase config)
             : base(config)
@@ -277,7 +280,7 @@ namespace DrareNo.Base
             String.IsNullOrEmpty(ProxyHost) ? "" : ProxyPort > 0 ? "http://" + ProxyHost + ":" + ProxyPort : "http://" + ProxyHost;
 
         /// <summary>The configured proxy, or none when no proxy host is set.</summary>
-        public IWebProxy GetProxy()
+        public WebProxy GetProxy()
         {
             if (Proxy != null)
                 return Proxy;
@@ -339,7 +342,7 @@ namespace DrareNo.Base
         public string OAuthToken { get; set; }
         public string OAuthRefreshToken { get; set; }
         public long ExpiresAt;
-        public IWebProxy Proxy { get; set; }
+        public WebProxy Proxy { get; set; }
         public ErrorMessage LastError { get; private set; }
 
         protected OAuthBrokerDelegateBase(string consumerKey, string consumerSecret, string callback)

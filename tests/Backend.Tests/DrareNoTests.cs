@@ -71,6 +71,7 @@ public class DrareNoTests
     {
         var file = Path.Combine(Path.GetTempPath(), "drareno-config-" + Guid.NewGuid() + ".xml");
         var config = new TestConfig { FileName = file };
+        config.Options["formatId"] = "7";
         config.Types.Add(new DrareNo.Base.Type("Invoice"));
         config.Types[0].Fields.Add(new Field("Number", ""));
         var connection = (TestConfig.Connection) config.AddConnection();
@@ -90,6 +91,7 @@ public class DrareNoTests
             var read = new TestConfig();
             read.Load(file);
             Assert.Contains("target=\"Backend.Tests.dll\"", File.ReadAllText(file));
+            Assert.Equal("7", read.Options["formatId"]);
             Assert.Equal("Number", read.Types[0].Fields[0].Label);
             var c = (TestConfig.Connection) read.Connections[0];
             Assert.Equal("/srv/out", c.Server);
