@@ -144,14 +144,6 @@ namespace DrareNo.Base
 
         protected abstract ConnectionBase CreateConnection(ConfigBase config);
 
-        /// <summary>Adds a new, empty connection (setup dialogs).</summary>
-        public ConnectionBase AddConnection()
-        {
-            var connection = CreateConnection(this);
-            Connections.Add(connection);
-            return connection;
-        }
-
         #region Licence
 
         /// <summary>The connector's licence check: true only for the software key issued for this machine.</summary>

@@ -251,7 +251,6 @@ namespace DrareNo.Base
         public int Length => Value?.Length ?? 0;
         public Color Color { get; set; } = Color.Black;
         public FontStyle Style { get; set; } = FontStyle.Regular;
-        public bool IsExpression { get; set; }
         public List<Token> Tokens { get; } = new List<Token>();
     }
 
@@ -278,7 +277,7 @@ namespace DrareNo.Base
             {
                 if (match.Index > pos)
                     root.Tokens.Add(new Token { Value = text.Substring(pos, match.Index - pos), StartIndex = pos });
-                root.Tokens.Add(new Token { Value = match.Value, StartIndex = match.Index, Color = Color.Blue, Style = FontStyle.Bold, IsExpression = true });
+                root.Tokens.Add(new Token { Value = match.Value, StartIndex = match.Index, Color = Color.Blue, Style = FontStyle.Bold });
                 pos = match.Index + match.Length;
             }
             if (pos < text.Length)

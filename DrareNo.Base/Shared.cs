@@ -88,9 +88,7 @@ namespace DrareNo
         }
 
         public ErrorCode GetCode() => Code;
-        public ErrorLevel GetLevel() => Level;
         public string GetMessage() => Message;
-        public string GetText() => Text;
 
         public override string ToString() => String.Format("{0}::{1}::{2}", Code, Message, Text);
     }
@@ -141,8 +139,6 @@ namespace DrareNo
         static string _file;
         static SourceLevels _levels = SourceLevels.All;
 
-        public static string FilePath => _file;
-
         public static void StartTracing(string application, SourceLevels levels, string directory, string file, string context, int level)
         {
             lock (Lock)
@@ -154,17 +150,6 @@ namespace DrareNo
                 _file = Path.Combine(directory, file);
             }
             TraceVerbose("Logger.StartTracing:: " + application + " " + context + " level " + level);
-        }
-
-        /// <summary>Directs the trace to one file (the facade's trcfile), or nowhere for an empty path.</summary>
-        public static void StartTracing(string file)
-        {
-            lock (Lock)
-            {
-                _file = String.IsNullOrEmpty(file) ? null : Path.GetFullPath(file);
-                if (_file != null)
-                    Directory.CreateDirectory(Path.GetDirectoryName(_file));
-            }
         }
 
         public static void StopTracing(string application)
@@ -300,9 +285,7 @@ namespace DrareNo
     {
         public string Id { get; set; }
         public string UserName { get; set; }
-        public string Name { get; set; }
-        public string Email { get; set; }
 
-        public override string ToString() => UserName ?? Name ?? Id;
+        public override string ToString() => UserName ?? Id;
     }
 }

@@ -149,13 +149,6 @@ namespace DrareNo.Base
             DoReset();
         }
 
-        /// <summary>Forgets the validation, so that changed settings are checked again at the next Connect.</summary>
-        public void Invalidate()
-        {
-            DoInvalidate();
-            _valid = false;
-        }
-
         public virtual bool IsConnected() => _connected;
         public bool IsValid() => _valid;
         public bool IsLogged() => _logged;

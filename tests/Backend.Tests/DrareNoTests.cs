@@ -74,7 +74,8 @@ public class DrareNoTests
         config.Options["formatId"] = "7";
         config.Types.Add(new DrareNo.Base.Type("Invoice"));
         config.Types[0].Fields.Add(new Field("Number", ""));
-        var connection = (TestConfig.Connection) config.AddConnection();
+        var connection = new TestConfig.Connection(config);
+        config.Connections.Add(connection);
         connection.Server = "/srv/out";
         var ruleSet = connection.CreateRuleSet();
         ruleSet.Type = "Invoice";
