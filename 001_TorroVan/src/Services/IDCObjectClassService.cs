@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using TorroVan.Messages;
 using TorroVan.Types;
 using TorroVan;
-using TorroVan.Constants;
 
 namespace TorroVan.Services
 {

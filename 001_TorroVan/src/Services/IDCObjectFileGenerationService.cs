@@ -1,7 +1,6 @@
 using TorroVan.Messages;
 using TorroVan.Types;
 using TorroVan;
-using TorroVan.Constants;
 
 namespace TorroVan.Services
 {

@@ -10,6 +10,11 @@ namespace TorroVan.FiniteStateMachines
     /// </summary>
     public class FSM
     {
+        /// <summary>
+        /// Target of the transitions that end the object's life: the null state.
+        /// </summary>
+        public const string FSM_END = null;
+
         private Dictionary<string, FSMSimpleState> NameToSimpleState;
         private LinkedList<FSMTransition> StartTransitions;
 

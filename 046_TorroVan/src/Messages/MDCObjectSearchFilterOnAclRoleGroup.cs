@@ -1,6 +1,4 @@
 using TorroVan.LowLevel;
-using TorroVan.CustomHttpClient;
-using TorroVan.MessageJsonConverters;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TorroVan.LowLevel;
-using TorroVan.PluginFramework;
 using Newtonsoft.Json;
 
 namespace TorroVan.Messages

@@ -2,9 +2,7 @@
 
 namespace TorroVan.Messages {
 	using TorroVan.LowLevel;
-	using TorroVan.Protocols;
 	using TorroVan.Types;
-	using TorroVan.Pagination;
 	using System;
 	using System.Net.Sockets;
 	using System.Xml.Serialization;

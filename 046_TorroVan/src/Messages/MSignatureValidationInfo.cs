@@ -1,6 +1,5 @@
 using System;
 using TorroVan.LowLevel;
-using TorroVan.PluginFramework;
 using Newtonsoft.Json;
 
 namespace TorroVan.Messages

@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using TorroVan.Callbacks;
 
 namespace TorroVan.Messages
 {

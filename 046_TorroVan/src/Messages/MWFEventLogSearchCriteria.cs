@@ -3,7 +3,6 @@ using TorroVan.LowLevel;
 using log4net;
 using Newtonsoft.Json;
 using System.Xml.Serialization;
-using TorroVan.Callbacks;
 
 namespace TorroVan.Messages
 {

@@ -1,9 +1,6 @@
-using TorroVan.BusinessLogic;
-using TorroVan.Data.Util;
 using TorroVan.LowLevel;
 using TorroVan.Messages;
 using TorroVan.Types;
-using TorroVan.Types.Structures;
 
 
 

@@ -3,7 +3,6 @@ using System.Runtime.Serialization.Json;
 using System.Web;
 using TorroVan.LowLevel;
 using TorroVan.Messages;
-using TorroVan.Services.Integration;
 using TorroVan.Types;
 
 namespace TorroVan.Services.API

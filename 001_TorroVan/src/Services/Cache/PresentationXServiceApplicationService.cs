@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using TorroVan.Services.API;
 using TorroVan.Messages;
-using TorroVan.BusinessLogic;
-using TorroVan.Types.Structures;
-using TorroVan.Data.Util;
 using TorroVan.Types;
 using TorroVan.DataCache;
 

@@ -7,7 +7,6 @@ namespace TorroVan.Services.Cache
     using TorroVan.DataCache;
     using TorroVan.Messages;
     using TorroVan.Types;
-    using IRISService;
 
     /// <summary>
     /// Wraps an IDCObjectTypeService and keeps document type infos in memory, both one by one in

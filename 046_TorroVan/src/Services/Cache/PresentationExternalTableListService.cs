@@ -6,7 +6,6 @@ namespace TorroVan.Services.Cache
     using TorroVan;
     using TorroVan.DataCache;
     using TorroVan.Messages;
-    using IRISService;
 	
     /// <summary>
     /// Wraps an IExternalTableListService and caches loaded table infos by code.

@@ -4,7 +4,6 @@ namespace TorroVan.Services.Cache
 
     using TorroVan;
     using TorroVan.Messages;
-    using IRISService;
 	
     /// <summary>
     /// Pure pass-through wrapper with no cache; every call reaches the file system service.

@@ -7,7 +7,6 @@ namespace TorroVan.Services.Cache
 
     using TorroVan.Messages;
     using TorroVan.Types;
-    using IRISService;
 
     /// <summary>
     /// Wraps an IFullTextService and caches only the engine capabilities.

@@ -7,7 +7,6 @@ namespace TorroVan.Services.Cache
     using TorroVan.DataCache;
     using TorroVan.Messages;
     using TorroVan.Types;
-    using IRISService;
 	
     /// <summary>
     /// Wraps an IImportBatchService and caches full batch infos loaded by code.

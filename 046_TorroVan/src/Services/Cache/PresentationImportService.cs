@@ -6,7 +6,6 @@ namespace TorroVan.Services.Cache
     using TorroVan.DataCache;
     using TorroVan.Messages;
     using TorroVan.Types;
-    using IRISService;
 	
     /// <summary>
     /// Wraps an IImportService and caches job infos by code.

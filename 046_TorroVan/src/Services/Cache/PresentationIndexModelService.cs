@@ -6,7 +6,6 @@ namespace TorroVan.Services.Cache
     using TorroVan;
     using TorroVan.DataCache;
     using TorroVan.Messages;
-    using IRISService;
 	
     /// <summary>
     /// Wraps an IIndexModelService and caches index models both by code and as the full list from

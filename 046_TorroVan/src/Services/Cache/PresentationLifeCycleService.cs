@@ -6,7 +6,6 @@ namespace TorroVan.Services.Cache
     using TorroVan;
     using TorroVan.DataCache;
     using TorroVan.Messages;
-    using IRISService;
 	
     /// <summary>
     /// Wraps an ILifeCycleService and caches lifecycle infos by code.

@@ -6,11 +6,9 @@ using System.Web.Security;
 
 using TorroVan;
 using TorroVan.DataCache;
-using TorroVan.Events;
 using TorroVan.Messages;
 using TorroVan.Security;
 using TorroVan.Services;
-using TorroVan.Services.Validation;
 using TorroVan.Types;
 
 namespace TorroVan.Services.Cache

@@ -5,7 +5,6 @@ using TorroVan;
 using TorroVan.DataCache;
 using TorroVan.Messages;
 using TorroVan.Services;
-using TorroVan.Services.Validation;
 using TorroVan.Types;
 
 namespace TorroVan.Services.Cache

@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.Security;
 
 using TorroVan;
-using TorroVan.Events;
 using TorroVan.Messages;
 using TorroVan.Security;
 using TorroVan.Services;

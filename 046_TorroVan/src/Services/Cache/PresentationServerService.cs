@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.Security;
 
 using TorroVan;
-using TorroVan.Events;
 using TorroVan.Messages;
 using TorroVan.Security;
 using TorroVan.Services;

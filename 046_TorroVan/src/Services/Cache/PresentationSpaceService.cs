@@ -4,7 +4,6 @@ using System.Web.Security;
 
 using TorroVan;
 using TorroVan.DataCache;
-using TorroVan.Events;
 using TorroVan.Messages;
 using TorroVan.Services;
 

@@ -1,7 +1,6 @@
 using TorroVan.DataCache;
 using TorroVan.Messages;
 using TorroVan.Services;
-using TorroVan.Services.Validation;
 using TorroVan.Types;
 
 namespace TorroVan.Services.Cache

@@ -141,7 +141,7 @@ namespace TorroVan.Services.Proprietary
          this.Connection.SendGet<object>(
              "/database/code({database})/workflowexecution/retry({workflowexecution})",
              new[] { "workflowexecution" },
-             new IMessage[] { pWorkflowexecution });
+             new IMessage[] { pWorkflowexecution }, new string[0], new IMessage[0]);
       }
 
       /// <inheritdoc />

@@ -185,7 +185,7 @@ namespace TorroVan.Services.Proprietary
          return this.Connection.SendGet<MWFNode>(
             "/database/code({database})/workflow/node/code({node})",
             new string[] { "node" },
-            new IMessage[] { pNode });
+            new IMessage[] { pNode }, new string[0], new IMessage[0]);
       }
 
       /// <inheritdoc />

@@ -92,7 +92,7 @@ namespace TorroVan.Services.Proprietary
          return this.Connection.SendGet<MWFTask>(
             "/database/code({database})/workflowtask/code({workflowtask})",
             new string[] { "workflowtask" },
-            new IMessage[] { pWorkflowtask });
+            new IMessage[] { pWorkflowtask }, new string[0], new IMessage[0]);
       }
 
       /// <inheritdoc />
