@@ -996,11 +996,9 @@ namespace TorroVan.LowLevel
             SessionTokens tokens = si.Tokens;
             if (tokens != null)
             {
-                // DateTime.Now.Ticks / 10^7 gives seconds since 0001-01-01 in local time. That
-                // count is compared with the "exp" value stored from the JWT, plus a 60-second
-                // margin. When the comparison holds, the session is logged in again before the
-                // header is built.
-                if (DateTime.Now.Ticks / 10000000L < tokens.AccessTokenExpiration + 60L)
+                // The JWT "exp" is in Unix seconds. When the token expires within the next 60
+                // seconds, the session is logged in again before the header is built.
+                if (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 60L > tokens.AccessTokenExpiration)
                 {
                     RenewAuthorization();
                     // RenewAuthorization replaces sessionInformation with a new object. That
@@ -1018,6 +1016,8 @@ namespace TorroVan.LowLevel
         private void RenewAuthorization()
         {
             SessionInformation si = GetSessionInformation();
+            // The login request goes out without the expired token, so it does not renew again.
+            si.Tokens = null;
             if (si.getMode() == SessionInformation.DBSA_LOGIN)
             {
                 LoginAsDatabasesAdministrator(si.getLogin(), si.getPasswordRSA(), si.getDataLanguage());
@@ -1123,10 +1123,10 @@ namespace TorroVan.LowLevel
                     statusCode));
                 }
 
-                // Only 408 and 503 fall through to the retry handling below. Because of that, the
-                // 403 SSO branch further down is never reached with statusCode 403.
+                // Only 408, 503 and, with SSO on, 403 fall through to the retry handling below.
                 switch (statusCode)
                 {
+                    case 403 when SSO:
                     case 408:
                     case 503:
                         break;

@@ -100,7 +100,7 @@ namespace TorroVan.LowLevel
             {
                 return false;
             }
-            return ReservedObjects.RESERVED_USER_DATABASES_SYSTEM_ADMINISTRATOR.Equals(login);
+            return ReservedObjects.RESERVED_USER_DATABASES_SYSTEM_ADMINISTRATOR.Code.Equals(login);
         }
 
         public override bool Equals(object o)

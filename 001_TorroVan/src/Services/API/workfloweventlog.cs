@@ -48,9 +48,7 @@ namespace TorroVan.Services.API
 		/// </summary>
 		public static TorroVan.Messages.MWFEventLogInfo Load( TorroVan.Messages.MCode wfEventLog_, TorroVan.LowLevel.Connection connection_)
 		{
-			// The name "wfEventLog" differs in case from the {wfeventlog} placeholder. Keep both
-			// spellings as they stand.
-			return connection_.SendGet<TorroVan.Messages.MWFEventLogInfo>("/database/code({database})/workfloweventlog/code({wfeventlog})", new string[] {"wfEventLog"}, new TorroVan.LowLevel.IMessage[] {wfEventLog_}, new string[] {}, new TorroVan.LowLevel.IMessage[] {});
+			return connection_.SendGet<TorroVan.Messages.MWFEventLogInfo>("/database/code({database})/workfloweventlog/code({wfeventlog})", new string[] {"wfeventlog"}, new TorroVan.LowLevel.IMessage[] {wfEventLog_}, new string[] {}, new TorroVan.LowLevel.IMessage[] {});
 		}
 	}
 }

@@ -40,9 +40,7 @@ namespace TorroVan.Services.Proprietary
     /// <see cref="IWorkflowEventLogService.Load"/>
     public MWFEventLogInfo Load(MCode pWfEventLog)
     {
-      // The bound name "wfEventLog" differs in case from the "{wfeventlog}" placeholder, so this
-      // load depends on the connection matching names without regard to case.
-      return Connection.SendGet<MWFEventLogInfo>("/database/code({database})/workfloweventlog/code({wfeventlog})", new String[] { "wfEventLog" }
+      return Connection.SendGet<MWFEventLogInfo>("/database/code({database})/workfloweventlog/code({wfeventlog})", new String[] { "wfeventlog" }
             , new LowLevel.IMessage[] { pWfEventLog }, new String[0], new LowLevel.IMessage[0]);
     }
   }

@@ -1,4 +1,4 @@
-namespace TorroVan.API.TorroVan.Services.Cache
+namespace TorroVan.Services.Cache
 {
     /// <summary>
     /// Forwards every call to the wrapped service unchanged.
