@@ -1,0 +1,200 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using TorroVan.LowLevel;
+using TorroVan.Messages;
+using TorroVan.Services;
+using TorroVan.Tools;
+using TorroVan.Types;
+using Xunit;
+
+/// <summary>
+/// Starts the TorroVan stand-in server (stubs/TorroVanServer) on a free loopback port, once for
+/// the test class. Its database name holds characters the path codec must escape.
+/// </summary>
+public sealed class TorroVanServerFixture : IDisposable
+{
+    public const string Database = "Dé mo_1";
+    public const string User = "alice";
+    public const string Password = "s3cret";
+
+    private readonly Process process;
+
+    public TorroVanServerFixture()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+
+        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TorroVanServer.exe");
+        // The token lives 62 s: 2 s more than the client's renewal margin.
+        string args = Port + " --database \"" + Database + ":EN,FR\" --user " + User + ":" + Password + " --token-lifetime 62";
+        bool mono = Type.GetType("Mono.Runtime") != null;
+        process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args)
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true,
+            CreateNoWindow = true
+        });
+        string line = process.StandardOutput.ReadLine();
+        if (line == null || !line.Contains("listening"))
+        {
+            throw new InvalidOperationException("The TorroVan stand-in server did not start: " + line);
+        }
+    }
+
+    public int Port { get; }
+
+    public string Server => "http://127.0.0.1:" + Port;
+
+    public IServiceFactory Connect(string password = Password)
+    {
+        return APIFactory.CreateFactoryFactory(new ConnectionInformations(Server, Database, User, password, null, false, "EN", false), false);
+    }
+
+    public void Dispose()
+    {
+        if (!process.HasExited)
+        {
+            process.Kill();
+        }
+        process.Dispose();
+    }
+}
+
+public class TorroVanTests : IClassFixture<TorroVanServerFixture>
+{
+    private readonly TorroVanServerFixture server;
+
+    public TorroVanTests(TorroVanServerFixture server)
+    {
+        this.server = server;
+    }
+
+    private static string TempFile(int size)
+    {
+        string path = Path.Combine(Path.GetTempPath(), "torrovan-" + Guid.NewGuid().ToString("N") + ".txt");
+        var bytes = new byte[size];
+        new Random(size).NextBytes(bytes);
+        File.WriteAllBytes(path, bytes);
+        return path;
+    }
+
+    private static byte[] ReadAll(BinaryData data)
+    {
+        using (var ms = new MemoryStream())
+        {
+            data.GetReadingStream().CopyTo(ms);
+            return ms.ToArray();
+        }
+    }
+
+    [Fact]
+    public void CreateLoadAndDownloadObjectThroughTheFactory()
+    {
+        string file = TempFile(5000);
+        try
+        {
+            IServiceFactory factory = server.Connect();
+            Assert.True(factory.IsConnected);
+            Assert.Equal(TorroVanServerFixture.Database, factory.Session.getDatabaseName());
+            IDCObjectService objects = factory.GetService<IDCObjectService>();
+
+            MCode code = DCObjectBuilder.getNewInstance()
+                .addObjectType("INVOICE")
+                .addLabel("EN", "Invoice 42")
+                .addIndexValue("MAIN", 0, "NUMBER", "42")
+                .addBinaryData(new FileInfo(file))
+                .create(objects);
+
+            MDCObjectShortInfo shortInfo = objects.LoadShortInfo(code);
+            Assert.Equal(code, shortInfo.Code);
+            Assert.Equal("INVOICE", shortInfo.Properties.ObjectType.Code);
+            Assert.Equal("Invoice 42", shortInfo.Properties.Labels.Single().Value);
+            Assert.NotNull(objects.LoadIndexCardInfo(code).IndexCard);
+
+            MDCObjectInfo info = objects.Load(code);
+            Assert.Equal(Path.GetFileName(file), info.RootVersion.BinaryInfo.BaseInfo.OriginalFileName);
+            Assert.Equal("text/plain", info.RootVersion.BinaryInfo.BaseInfo.MimeType);
+            Assert.Equal(info.RootVersion.Code, objects.LoadFullInfo(code).RootVersion.Code);
+
+            using (BinaryData downloaded = objects.DownloadVersion(code, info.RootVersion.Code))
+            {
+                Assert.Equal(Path.GetFileName(file), downloaded.OriginalFileName);
+                Assert.Equal(File.ReadAllBytes(file), ReadAll(downloaded));
+            }
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    [Fact]
+    public void LargeFileUploadSendsChunksThenCreatesWithTheFileId()
+    {
+        // Three chunks of at most 786,432 bytes.
+        string file = TempFile(1600000);
+        try
+        {
+            IServiceFactory factory = server.Connect();
+            ((ConnectionWeb)factory.Connection).UseLargeFileUploadProtocol = true;
+            IDCObjectService objects = factory.GetService<IDCObjectService>();
+
+            MCode code = DCObjectBuilder.getNewInstance().addObjectType("SCAN").addBinaryData(new FileInfo(file)).create(objects);
+
+            MDCObjectInfo info = objects.Load(code);
+            Assert.Equal(1600000L, info.RootVersion.BinaryInfo.BaseInfo.FileSize);
+            using (BinaryData downloaded = objects.DownloadVersion(code, info.RootVersion.Code))
+            {
+                Assert.Equal(File.ReadAllBytes(file), ReadAll(downloaded));
+            }
+        }
+        finally
+        {
+            File.Delete(file);
+        }
+    }
+
+    [Fact]
+    public void ServerErrorsReachTheCallerWithTheirNature()
+    {
+        var login = Assert.Throws<TorroVanRestApiException>(() => server.Connect("wrong"));
+        Assert.Equal(401, login.ResponseCode);
+        Assert.Equal(MServerError.NATURE_SECURITY, login.ServerError.Nature);
+
+        IDCObjectService objects = server.Connect().GetService<IDCObjectService>();
+        var missing = Assert.Throws<TorroVanRestApiException>(() => objects.Load(new MCode("NO_SUCH/OBJECT")));
+        Assert.Equal(404, missing.ResponseCode);
+        Assert.Equal(MServerError.NATURE_UNKNOWN_INSTANCE, missing.ServerError.Nature);
+        Assert.Equal("Unknown object 'NO_SUCH/OBJECT'", missing.Message);
+    }
+
+    [Fact]
+    public void PathCodesKeepLettersAndDigitsAndEscapeEverythingElse()
+    {
+        Assert.Equal("D_C3_A9_20mo__1_2Fx", TorroVanPathParameterCodec.EncodePathParameter("Dé mo_1/x", Encoding.UTF8));
+        Assert.Equal("Dé mo_1/x", TorroVanPathParameterCodec.DecodePathParameter("D_C3_A9_20mo__1_2Fx", Encoding.UTF8));
+        Assert.Throws<ArgumentException>(() => TorroVanPathParameterCodec.DecodePathParameter("abc_4", Encoding.UTF8));
+    }
+
+    [Fact]
+    public void TokenCloseToItsExpiryIsRenewedBeforeTheCall()
+    {
+        IServiceFactory factory = server.Connect();
+        string first = factory.Session.Tokens.AccessToken;
+        // The server's tokens live 62 s, so 2 s later they are inside the 60 s renewal margin.
+        Thread.Sleep(2500);
+
+        MCode code = DCObjectBuilder.getNewInstance().addObjectType("NOTE").create(factory.GetService<IDCObjectService>());
+
+        Assert.NotNull(code.Code);
+        Assert.NotEqual(first, factory.Session.Tokens.AccessToken);
+    }
+}
