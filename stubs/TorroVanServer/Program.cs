@@ -163,6 +163,20 @@ namespace TorroVanServer
                     Handle(request, response);
                     response.WriteTo(stream);
                 }
+                // Closing with unread bytes pending would reset the connection under the client's
+                // feet: end the sending side, then drain what the client still sends.
+                try
+                {
+                    client.Client.Shutdown(SocketShutdown.Send);
+                    client.ReceiveTimeout = 5000;
+                    var rest = new byte[4096];
+                    while (stream.Read(rest, 0, rest.Length) > 0)
+                    {
+                    }
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 

@@ -189,8 +189,8 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
     {
         IServiceFactory factory = server.Connect();
         string first = factory.Session.Tokens.AccessToken;
-        // The server's tokens live 62 s, so 2 s later they are inside the 60 s renewal margin.
-        Thread.Sleep(2500);
+        // The server's tokens live 62 s (whole seconds), so 3.5 s later they are inside the 60 s renewal margin.
+        Thread.Sleep(3500);
 
         MCode code = DCObjectBuilder.getNewInstance().addObjectType("NOTE").create(factory.GetService<IDCObjectService>());
 
