@@ -16,7 +16,7 @@ namespace TorroVan.Messages
         /// Contains the preprocessor settings for the IDRS rendition engine.
         /// </summary>
         [JsonProperty("preProcessSettings")]
-        public MRenditionSettingsIDRSPreProcess PreProcessSettings;
+        public MRenditionSettingsIDRS15PreProcess PreProcessSettings;
 
         /// <summary>
         /// Contains the ocr settings for the IDRS rendition engine.
@@ -54,7 +54,7 @@ namespace TorroVan.Messages
         public MRenditionSettingsIDRS(MRenditionSettingsIDRS toCopy)
         {
             PreProcessSettings = toCopy.PreProcessSettings == null? 
-                   null:(MRenditionSettingsIDRSPreProcess)Activator.CreateInstance(toCopy.PreProcessSettings.GetType(), toCopy.PreProcessSettings);
+                   null:(MRenditionSettingsIDRS15PreProcess)Activator.CreateInstance(toCopy.PreProcessSettings.GetType(), toCopy.PreProcessSettings);
             
             OcrSettings = toCopy.OcrSettings == null? 
                    null:(MRenditionSettingsIDRSOcr)Activator.CreateInstance(toCopy.OcrSettings.GetType(), toCopy.OcrSettings);
