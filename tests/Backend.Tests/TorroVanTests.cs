@@ -9,6 +9,7 @@ using System.Threading;
 using TorroVan.LowLevel;
 using TorroVan.Messages;
 using TorroVan.Services;
+using TorroVan.Services.Cache;
 using TorroVan.Tools;
 using TorroVan.Types;
 using Xunit;
@@ -196,5 +197,22 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
 
         Assert.NotNull(code.Code);
         Assert.NotEqual(first, factory.Session.Tokens.AccessToken);
+    }
+    [Fact]
+    public void FactoryFindsEveryCacheAndServicesFillTheirPathPlaceholders()
+    {
+        IServiceFactory factory = server.Connect();
+        Assert.IsType<PresentationWFNTUploadService>(factory.GetCacheService<IWFNTUploadService>());
+
+        // The stand-in has no event-log route: its answer names the path the client built.
+        var error = Assert.Throws<TorroVanRestApiException>(() => factory.GetService<IWorkflowEventLogService>().Load(new MCode("EV1")));
+        Assert.EndsWith("/workfloweventlog/code(EV1)", error.Details);
+    }
+
+    [Fact]
+    public void OnlyTheDatabasesAdministratorIsLoggedOnTheAdminDatabase()
+    {
+        Assert.True(new SessionInformation(SessionInformation.DBSA_LOGIN, null, "dbsa", "pw", null, "EN").isLoggedOnAdminDatabase());
+        Assert.False(new SessionInformation(SessionInformation.DBSA_LOGIN, null, "alice", "pw", null, "EN").isLoggedOnAdminDatabase());
     }
 }
