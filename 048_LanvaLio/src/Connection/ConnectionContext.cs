@@ -3,7 +3,6 @@ using System.Globalization;
 using System.Linq;
 using LanvaLio.Extensions;
 using LanvaLio.Enums;
-using LanvaLio.ExceptionHandling;
 using LanvaLio.Messages;
 using LanvaLio.Services;
 

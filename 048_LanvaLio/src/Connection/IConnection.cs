@@ -1,6 +1,6 @@
 using System;
 using System.Threading.Tasks;
-using LanvaLio.Types;
+using TorroVan.Types;
 using LanvaLio.Messages;
 
 namespace LanvaLio.Connection

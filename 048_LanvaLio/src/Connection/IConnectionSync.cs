@@ -1,4 +1,4 @@
-using LanvaLio.Types;
+using TorroVan.Types;
 using LanvaLio.Messages;
 
 namespace LanvaLio.Connection

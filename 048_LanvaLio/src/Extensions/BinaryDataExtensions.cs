@@ -1,7 +1,7 @@
 using System.Net.Http;
 using System.Net.Http.Headers;
 using HeyRed.Mime;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Extensions
 {

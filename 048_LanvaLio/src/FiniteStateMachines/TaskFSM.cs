@@ -1,6 +1,5 @@
 using System;
-using LanvaLio.Types;
-using LanvaLio.FiniteStateMachines.FSM;
+using TorroVan.Types;
 
 namespace LanvaLio.FiniteStateMachines
 {

@@ -1,5 +1,4 @@
-using LanvaLio.Types;
-using LanvaLio.FiniteStateMachines.FSM;
+using TorroVan.Types;
 
 namespace LanvaLio.FiniteStateMachines
 {

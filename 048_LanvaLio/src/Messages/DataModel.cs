@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
 using LanvaLio.Enums;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Messages
 {

@@ -32,7 +32,7 @@ namespace LanvaLio.Messages {
 		//-->QueryLanguage
 		/// <summary>Property QueryLanguage </summary>
 		[JsonProperty(PropertyName = "queryLanguage")]
-		public LanvaLio.Enums.ELanguage QueryLanguage { get; set; }
+		public ELanguage QueryLanguage { get; set; }
 		//<--QueryLanguage
 
 				

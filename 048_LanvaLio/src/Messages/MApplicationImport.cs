@@ -1,5 +1,5 @@
 using LanvaLio.Enums;
-using LanvaLio.Types;
+using TorroVan.Types;
 using Newtonsoft.Json;
 using System;
 using System.ComponentModel.DataAnnotations;

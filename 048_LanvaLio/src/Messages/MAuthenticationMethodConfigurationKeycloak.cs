@@ -42,7 +42,7 @@ namespace LanvaLio.Messages {
 		//-->ConnectionGrantType
 		/// <summary>Property ConnectionGrantType </summary>
 		[JsonProperty(PropertyName = "connectionGrantType")]
-		public LanvaLio.Enums.EKeycloakConnectionGrantType ConnectionGrantType { get; set; }
+		public EKeycloakConnectionGrantType ConnectionGrantType { get; set; }
 		//<--ConnectionGrantType
 
 		

@@ -132,28 +132,28 @@ namespace LanvaLio.Messages {
 		//-->Referrals
 		/// <summary>Property Referrals </summary>
 		[JsonProperty(PropertyName = "referrals")]
-		public LanvaLio.Enums.ELDAPReferralsHandling? Referrals { get; set; }
+		public ELDAPReferralsHandling? Referrals { get; set; }
 		//<--Referrals
 
 		
 		//-->AuthenticationLevel
 		/// <summary>Property AuthenticationLevel </summary>
 		[JsonProperty(PropertyName = "authenticationLevel")]
-		public LanvaLio.Enums.ELDAPAuthenticationLevel? AuthenticationLevel { get; set; }
+		public ELDAPAuthenticationLevel? AuthenticationLevel { get; set; }
 		//<--AuthenticationLevel
 
 		
 		//-->Protocol
 		/// <summary>Property Protocol </summary>
 		[JsonProperty(PropertyName = "protocol")]
-		public LanvaLio.Enums.ELDAPProtocol? Protocol { get; set; }
+		public ELDAPProtocol? Protocol { get; set; }
 		//<--Protocol
 
 		
 		//-->AliasDereference
 		/// <summary>Property AliasDereference </summary>
 		[JsonProperty(PropertyName = "aliasDereference")]
-		public LanvaLio.Enums.ELDAPAliasDereference? AliasDereference { get; set; }
+		public ELDAPAliasDereference? AliasDereference { get; set; }
 		//<--AliasDereference
 
 		

@@ -26,7 +26,7 @@ namespace LanvaLio.Messages {
 		public MAuthorityListBaseData(MAuthorityListBaseData toCopy) {
 			
 			Autoid = toCopy.Autoid;
-			Languages = new System.Collections.Generic.List< LanvaLio.Enums.ELanguage >(toCopy.Languages);
+			Languages = new System.Collections.Generic.List< ELanguage >(toCopy.Languages);
 			Labels = new System.Collections.Generic.List< MLocalizedLabel >(toCopy.Labels);
 			Descriptions = new System.Collections.Generic.List< MLocalizedDescription >(toCopy.Descriptions);
 		}
@@ -35,7 +35,7 @@ namespace LanvaLio.Messages {
 		public bool Autoid { get; set; }
 
 		[JsonProperty(PropertyName = "languages")]
-		public System.Collections.Generic.IList< LanvaLio.Enums.ELanguage > Languages { get; set; } = new System.Collections.Generic.List< LanvaLio.Enums.ELanguage >();
+		public System.Collections.Generic.IList< ELanguage > Languages { get; set; } = new System.Collections.Generic.List< ELanguage >();
 
 		[JsonProperty(PropertyName = "labels")]
 		public System.Collections.Generic.IList< MLocalizedLabel > Labels { get; set; } = new System.Collections.Generic.List< MLocalizedLabel >();

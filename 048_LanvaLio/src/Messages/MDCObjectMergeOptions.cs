@@ -1,7 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using LanvaLio.Types;
+using TorroVan.Types;
 using LanvaLio.Enums;
 
 

@@ -62,7 +62,7 @@ namespace LanvaLio.Messages
         /// EDCObjectSearchFilterRetentionHoldMode
         /// </summary>
         [JsonProperty(PropertyName = "holdMode")]
-        public Enums.EDCObjectSearchFilterRetentionHoldMode HoldMode { get; set; }
+        public EDCObjectSearchFilterRetentionHoldMode HoldMode { get; set; }
 
         /// <summary>
         /// True to filter the expired objects.
@@ -109,7 +109,7 @@ namespace LanvaLio.Messages
         {
             // All is the hold mode used when none is chosen, and expired objects stay hidden
             // unless ShowExpired is set.
-            HoldMode = Enums.EDCObjectSearchFilterRetentionHoldMode.All;
+            HoldMode = EDCObjectSearchFilterRetentionHoldMode.All;
             ShowExpired = false;
         }
         #endregion

@@ -64,7 +64,7 @@ namespace LanvaLio.Messages
         /// The language of the 'rawQueryString' content.
         /// </summary>
         [JsonProperty(PropertyName = "queryLanguage")]
-        public Enums.ELanguage? QueryLanguage { get; set; }
+        public ELanguage? QueryLanguage { get; set; }
 
         /// <summary>
         /// True if a 'language' has been specified.
@@ -76,7 +76,7 @@ namespace LanvaLio.Messages
         /// EDCObjectSearchFilterEditMode
         /// </summary>
         [JsonProperty(PropertyName = "editMode")]
-        public Enums.EDCObjectSearchFilterEditMode EditMode { get; set; }
+        public EDCObjectSearchFilterEditMode EditMode { get; set; }
 
         /// <summary>
         /// The mime type, as a string, such as received by the client (on upload, or, eg, from instance page).
@@ -183,7 +183,7 @@ namespace LanvaLio.Messages
             // Every Show flag starts true, and the edit mode starts as Open.
             ShowRawQueryString = true;
             ShowQueryLanguage = true;
-            EditMode = Enums.EDCObjectSearchFilterEditMode.Open;
+            EditMode = EDCObjectSearchFilterEditMode.Open;
             ShowMimeType = true;
             ShowSize = true;
             ShowCreationDate = true;

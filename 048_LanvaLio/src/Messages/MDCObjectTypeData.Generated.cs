@@ -80,7 +80,7 @@ namespace LanvaLio.Messages {
 		/// edit modes always carry a value and default to Manual.
 		/// </summary>
 		[JsonProperty(PropertyName = "canHaveRetention")]
-		public LanvaLio.Enums.EDCObjectTypeRetentionMode CanHaveRetention { get; set; }
+		public EDCObjectTypeRetentionMode CanHaveRetention { get; set; }
 		[JsonProperty(PropertyName = "isRetentionChosen")]
 		public bool IsRetentionChosen { get; set; }
 		[JsonProperty(PropertyName = "defaultRetention")]
@@ -96,21 +96,21 @@ namespace LanvaLio.Messages {
 		[JsonProperty(PropertyName = "levelsToDeploy")]
 		public int LevelsToDeploy { get; set; }
 		[JsonProperty(PropertyName = "decorationEditMode")]
-		public Enums.EDCObjectTypeDecorationMode DecorationEditMode { get; set; }
+		public EDCObjectTypeDecorationMode DecorationEditMode { get; set; }
 		[JsonProperty(PropertyName = "decorationComputeMode")]
-		public Enums.EDCObjectTypeDecorationComputeMode? DecorationComputeMode { get; set; }
+		public EDCObjectTypeDecorationComputeMode? DecorationComputeMode { get; set; }
 		[JsonProperty(PropertyName = "labelEditMode")]
-		public Enums.EDCObjectTypeLabelEditMode LabelEditMode { get; set; }
+		public EDCObjectTypeLabelEditMode LabelEditMode { get; set; }
 		[JsonProperty(PropertyName = "labelComputeMode")]
-		public Enums.EDCObjectTypeLabelComputeMode? LabelComputeMode { get; set; }
+		public EDCObjectTypeLabelComputeMode? LabelComputeMode { get; set; }
 		[JsonProperty(PropertyName = "labelIndexFields")]
 		public IList<MCode> LabelIndexFields { get; set; } = new List<MCode>();
 		[JsonProperty(PropertyName = "labelIndexFieldSeparator")]
 		public string LabelIndexFieldSeparator { get; set; }
 		[JsonProperty(PropertyName = "aclEditMode")]
-		public Enums.EDCObjectTypeAclEditMode AclEditMode { get; set; }
+		public EDCObjectTypeAclEditMode AclEditMode { get; set; }
 		[JsonProperty(PropertyName = "aclComputeMode")]
-		public Enums.EDCObjectTypeAclComputeMode? AclComputeMode { get; set; }
+		public EDCObjectTypeAclComputeMode? AclComputeMode { get; set; }
 		[JsonProperty(PropertyName = "aclIndexFields")]
 		public IList<MCode> AclIndexFields { get; set; } = new List<MCode>();
 		[JsonProperty(PropertyName = "aclDefault")]
@@ -223,9 +223,9 @@ namespace LanvaLio.Messages {
 			IsRetentionChosen = true;
 			StartRentention = false;
 			LevelsToDeploy = 0;
-			DecorationEditMode = Enums.EDCObjectTypeDecorationMode.Manual;
-			LabelEditMode = Enums.EDCObjectTypeLabelEditMode.Manual;
-			AclEditMode = Enums.EDCObjectTypeAclEditMode.Manual;
+			DecorationEditMode = EDCObjectTypeDecorationMode.Manual;
+			LabelEditMode = EDCObjectTypeLabelEditMode.Manual;
+			AclEditMode = EDCObjectTypeAclEditMode.Manual;
         }
     }
 }

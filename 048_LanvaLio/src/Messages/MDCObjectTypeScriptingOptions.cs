@@ -1,6 +1,6 @@
 using System;
 using Newtonsoft.Json;
-using LanvaLio.Types;
+using TorroVan.Types;
 using LanvaLio.Enums;
 
 namespace LanvaLio.Messages

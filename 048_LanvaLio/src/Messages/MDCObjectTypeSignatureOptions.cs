@@ -1,7 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using LanvaLio.Types;
+using TorroVan.Types;
 using LanvaLio.Enums;
 
 namespace LanvaLio.Messages

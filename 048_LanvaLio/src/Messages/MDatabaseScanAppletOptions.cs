@@ -47,7 +47,7 @@ namespace LanvaLio.Messages
         /// Gets or sets the ThumbnailsViewerLocation
         /// </summary>
         [JsonProperty(PropertyName = "thumbnailsViewerLocation")]
-        public Enums.EScanAppletThumbnailsViewerLocation ThumbnailsViewerLocation { get; set; }
+        public EScanAppletThumbnailsViewerLocation ThumbnailsViewerLocation { get; set; }
 
         /// <summary>
         /// Gets or sets the ThumbnailsScalingMethod
@@ -101,13 +101,13 @@ namespace LanvaLio.Messages
         /// Gets or sets the ConfigurationStore
         /// </summary>
         [JsonProperty(PropertyName = "configurationStore")]
-        public Enums.EScanAppletConfigurationStore? ConfigurationStore { get; set; }
+        public EScanAppletConfigurationStore? ConfigurationStore { get; set; }
 
         /// <summary>
         /// Gets or sets the ConfigurationMode
         /// </summary>
         [JsonProperty(PropertyName = "configurationMode")]
-        public Enums.EScanAppletConfigurationMode? ConfigurationMode { get; set; }
+        public EScanAppletConfigurationMode? ConfigurationMode { get; set; }
 
         /// <summary>
         /// Gets or sets the ConfigurationURL
@@ -138,7 +138,7 @@ namespace LanvaLio.Messages
         {
             // Only the fields listed below get a default. Width and height are both 128, so
             // default thumbnails are square.
-            ThumbnailsViewerLocation = Enums.EScanAppletThumbnailsViewerLocation.South;
+            ThumbnailsViewerLocation = EScanAppletThumbnailsViewerLocation.South;
             ThumbnailsScalingMethod = Enums.EScanAppletScalingMethod.Speed;
             ThumbnailsWidth = 128;
             ThumbnailsHeight = 128;
@@ -148,8 +148,8 @@ namespace LanvaLio.Messages
             MaxNumberOfDocuments = -1;
             MaxNumberOfPages = -1;
             MaxNumberOfPagesPerDocument = -1;
-            ConfigurationStore = Enums.EScanAppletConfigurationStore.Local;
-            ConfigurationMode = Enums.EScanAppletConfigurationMode.ReadWrite;
+            ConfigurationStore = EScanAppletConfigurationStore.Local;
+            ConfigurationMode = EScanAppletConfigurationMode.ReadWrite;
             // Same port value as the default in MDatabaseScanOptions. Change both together if they
             // must stay in step.
             DesktopClientPort = 9009;

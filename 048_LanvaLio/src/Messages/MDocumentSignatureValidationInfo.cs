@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using LanvaLio.Common;
-using LanvaLio.Types;
-using LanvaLio.Validation;
+using TorroVan.Types;
 using LanvaLio.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -1,7 +1,5 @@
 using System;
-using LanvaLio.Common;
-using LanvaLio.Types;
-using LanvaLio.Validation;
+using TorroVan.Types;
 using LanvaLio.Serialization;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

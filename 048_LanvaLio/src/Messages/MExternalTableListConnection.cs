@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using LanvaLio.Serialization.Uscore;
 using LanvaLio.Enums;
 
 namespace LanvaLio.Messages

@@ -1,7 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using LanvaLio.Serialization.Uscore;
-using LanvaLio.Serialization.JsonConverters;
 using Newtonsoft.Json.Converters;
 
 namespace LanvaLio.Messages

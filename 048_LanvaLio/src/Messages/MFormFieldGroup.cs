@@ -1,6 +1,5 @@
 using System;
 using Newtonsoft.Json;
-using LanvaLio.Serialization.Uscore;
 
 namespace LanvaLio.Messages
 {

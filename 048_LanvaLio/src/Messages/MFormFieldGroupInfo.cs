@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json;
-using LanvaLio.Serialization.Uscore;
 using LanvaLio.Enums;
 
 namespace LanvaLio.Messages

@@ -1,7 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using LanvaLio.Serialization.JsonAttributes;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Messages
 {

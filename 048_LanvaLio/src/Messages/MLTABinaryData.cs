@@ -1,7 +1,7 @@
 namespace LanvaLio.Messages
 {
     using System;
-	using LanvaLio.Types;
+	using TorroVan.Types;
 
 
 

@@ -1,9 +1,6 @@
 using System;
 using LanvaLio;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Validation;
-using LanvaLio.Client;
-using LanvaLio.Commons.Logging;
 using Newtonsoft.Json;
 using System.Net.Http;
 
@@ -64,10 +61,10 @@ namespace LanvaLio.Messages
         public MCode Creator { get; set; }
 
         [JsonProperty(PropertyName = "versionType")]
-        public LanvaLio.Enums.EDCObjectVersionType VersionType { get; set; }
+        public EDCObjectVersionType VersionType { get; set; }
 
         [JsonProperty(PropertyName = "language")]
-        public LanvaLio.Enums.ELanguage? Language { get; set; }
+        public ELanguage? Language { get; set; }
 
         [JsonProperty(PropertyName = "vo")]
         public bool? Vo { get; set; }

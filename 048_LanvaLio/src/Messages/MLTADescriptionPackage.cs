@@ -1,9 +1,6 @@
 using System;
 using LanvaLio;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Validation;
-using LanvaLio.Client;
-using LanvaLio.Commons.Logging;
 using Newtonsoft.Json;
 using System.Net.Http;
 
@@ -27,7 +24,7 @@ namespace LanvaLio.Messages
             this.Database = toCopy.Database;
             this.Version = toCopy.Version;
             // Enum values are copied, so this list is fully independent of the source.
-            this.Languages = new System.Collections.Generic.List<LanvaLio.Enums.ELanguage>(toCopy.Languages);
+            this.Languages = new System.Collections.Generic.List<ELanguage>(toCopy.Languages);
             // Only the list is new; the MLTAUserGroup objects are shared with the source.
             this.UserGroups = new System.Collections.Generic.List<MLTAUserGroup>(toCopy.UserGroups);
         }
@@ -42,7 +39,7 @@ namespace LanvaLio.Messages
         public string Version { get; set; }
 
         [JsonProperty(PropertyName = "languages")]
-        public System.Collections.Generic.IList<LanvaLio.Enums.ELanguage> Languages { get; set; } = new System.Collections.Generic.List<LanvaLio.Enums.ELanguage>();
+        public System.Collections.Generic.IList<ELanguage> Languages { get; set; } = new System.Collections.Generic.List<ELanguage>();
 
         [JsonProperty(PropertyName = "userGroups")]
         public System.Collections.Generic.IList<MLTAUserGroup> UserGroups { get; set; } = new System.Collections.Generic.List<MLTAUserGroup>();

@@ -1,9 +1,6 @@
 using System;
 using LanvaLio;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Validation;
-using LanvaLio.Client;
-using LanvaLio.Commons.Logging;
 using Newtonsoft.Json;
 using System.Net.Http;
 
@@ -33,7 +30,7 @@ namespace LanvaLio.Messages
         /// Not nullable: a value missing from JSON leaves the enum at its default, not null.
         /// </summary>
         [JsonProperty(PropertyName = "language")]
-        public LanvaLio.Enums.ELanguage Language { get; set; }
+        public ELanguage Language { get; set; }
 
         public virtual void Initialize()
         {

@@ -1,9 +1,6 @@
 using System;
 using LanvaLio;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Validation;
-using LanvaLio.Client;
-using LanvaLio.Commons.Logging;
 using Newtonsoft.Json;
 using System.Net.Http;
 

@@ -1,9 +1,6 @@
 using System;
 using LanvaLio;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Validation;
-using LanvaLio.Client;
-using LanvaLio.Commons.Logging;
 using Newtonsoft.Json;
 using System.Net.Http;
 
@@ -49,7 +46,7 @@ namespace LanvaLio.Messages
         /// Nullable, so a request with no type is distinct from the enum's default value.
         /// </summary>
         [JsonProperty(PropertyName = "type")]
-        public LanvaLio.Enums.ELTARequestType? Type { get; set; }
+        public ELTARequestType? Type { get; set; }
 
         public virtual void Initialize()
         {

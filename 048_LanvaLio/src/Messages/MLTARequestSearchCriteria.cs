@@ -1,9 +1,6 @@
 using System;
 using LanvaLio;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Validation;
-using LanvaLio.Client;
-using LanvaLio.Commons.Logging;
 using Newtonsoft.Json;
 using System.Net.Http;
 
@@ -43,7 +40,7 @@ namespace LanvaLio.Messages
         public MLTATransferID Transfer { get; set; }
 
         [JsonProperty(PropertyName = "type")]
-        public LanvaLio.Enums.ELTARequestType? Type { get; set; }
+        public ELTARequestType? Type { get; set; }
 
         /// <summary>
         /// Min and max bounds are independent and may each be null. Nothing here checks that a min

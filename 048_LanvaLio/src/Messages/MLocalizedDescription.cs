@@ -27,7 +27,7 @@ namespace LanvaLio.Messages {
 		/// <summary>
 		/// MLocalizedDescription constructor for specific fields.
 		/// </summary>
-		public MLocalizedDescription(LanvaLio.Enums.ELanguage language, string description) {
+		public MLocalizedDescription(ELanguage language, string description) {
 			// This constructor sets both inherited fields directly, so Language and Value are
 			// never left at defaults.
 			Language = language;

@@ -30,7 +30,7 @@ namespace LanvaLio.Messages {
 		/// Language for this localized item.
 		/// </summary>
 		[JsonProperty(PropertyName = "language")]
-		public LanvaLio.Enums.ELanguage Language { get; set; }
+		public ELanguage Language { get; set; }
 		
 		/// <summary>
 		/// Initialize all the message fields to their default value.

@@ -27,7 +27,7 @@ namespace LanvaLio.Messages {
 		/// <summary>
 		/// MLocalizedLabel constructor for specific fields.
 		/// </summary>
-		public MLocalizedLabel(LanvaLio.Enums.ELanguage language, string label) {
+		public MLocalizedLabel(ELanguage language, string label) {
 			// Sets the inherited Language and Value directly.
 			Language = language;
 			Value = label;

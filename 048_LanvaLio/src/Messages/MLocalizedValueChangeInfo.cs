@@ -33,7 +33,7 @@ namespace LanvaLio.Messages {
 		/// Language for which the change has been requested.
 		/// </summary>
 		[JsonProperty(PropertyName = "language")]
-		public LanvaLio.Enums.ELanguage Language { get; set; }
+		public ELanguage Language { get; set; }
 		
 		/// <summary>
 		/// Associated Value Change Information.

@@ -1,6 +1,5 @@
 namespace LanvaLio.Messages
 {
-    using LanvaLio.Attributes;
     using System;
     using System.Collections.Generic;
 

@@ -79,7 +79,7 @@ namespace LanvaLio.Messages
             // An empty or whitespace-only language falls back to English. Any other text is turned
             // into an ELanguage by ParseEnumMemberValue, and that call decides what happens to an
             // unknown value.
-            this.Language = (String.IsNullOrWhiteSpace(language) ? LanvaLio.Enums.ELanguage.English : (ELanguage)language.ParseEnumMemberValue<String>(typeof(ELanguage)));
+            this.Language = (String.IsNullOrWhiteSpace(language) ? ELanguage.English : (ELanguage)language.ParseEnumMemberValue<String>(typeof(ELanguage)));
             // Whitespace-only is treated like null, so an empty string never becomes an OnBehalfOf
             // code and no identity switch is requested.
             this.OnBehalfOf = (String.IsNullOrWhiteSpace(onBehalfOf) ? null : new MCode { Code = onBehalfOf });
@@ -103,7 +103,7 @@ namespace LanvaLio.Messages
         public MLogin(String userName, String password, String language)
         {
             // Same language rule as the other constructor: blank text means English.
-            this.Language = (String.IsNullOrWhiteSpace(language) ? LanvaLio.Enums.ELanguage.English : (ELanguage)language.ParseEnumMemberValue<String>(typeof(ELanguage)));
+            this.Language = (String.IsNullOrWhiteSpace(language) ? ELanguage.English : (ELanguage)language.ParseEnumMemberValue<String>(typeof(ELanguage)));
             // Database and OnBehalfOf stay null in this form, so the request names no database.
             this.User = new MCode(userName);
             this.Password = password;

@@ -1,9 +1,6 @@
 using System;
 using LanvaLio;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Validation;
-using LanvaLio.Client;
-using LanvaLio.Commons.Logging;
 using Newtonsoft.Json;
 using System.Net.Http;
 
@@ -38,7 +35,7 @@ namespace LanvaLio.Messages
         /// Not nullable: when missing from JSON it keeps the enum's default.
         /// </summary>
         [JsonProperty(PropertyName = "state")]
-        public LanvaLio.Enums.EMicroThesaurusState State { get; set; }
+        public EMicroThesaurusState State { get; set; }
 
         [JsonProperty(PropertyName = "labels")]
         public System.Collections.Generic.IList<MLocalizedLabel> Labels { get; set; } = new System.Collections.Generic.List<MLocalizedLabel>();

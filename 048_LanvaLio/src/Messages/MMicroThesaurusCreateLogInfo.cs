@@ -1,9 +1,6 @@
 using System;
 using LanvaLio;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Validation;
-using LanvaLio.Client;
-using LanvaLio.Commons.Logging;
 using Newtonsoft.Json;
 using System.Net.Http;
 
@@ -43,7 +40,7 @@ namespace LanvaLio.Messages
         public System.Collections.Generic.IList<MLocalizedDescription> Descriptions { get; set; } = new System.Collections.Generic.List<MLocalizedDescription>();
 
         [JsonProperty(PropertyName = "state")]
-        public LanvaLio.Enums.EMicroThesaurusState State { get; set; }
+        public EMicroThesaurusState State { get; set; }
 
         public virtual void Initialize()
         {

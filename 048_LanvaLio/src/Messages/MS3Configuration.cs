@@ -71,7 +71,7 @@ namespace LanvaLio.Messages
 		/// Region
 		/// </summary>
 		[JsonProperty(PropertyName = "region")]
-		public LanvaLio.Enums.ES3Region Region { get; set; }
+		public ES3Region Region { get; set; }
 		#endregion
 
 		#region Initialization Methods

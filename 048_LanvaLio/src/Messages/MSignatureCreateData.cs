@@ -1,5 +1,5 @@
 using System;
-using LanvaLio.Types;
+using TorroVan.Types;
 using Newtonsoft.Json;
 
 // ReSharper disable RedundantArgumentDefaultValue

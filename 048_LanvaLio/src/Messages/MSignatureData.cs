@@ -1,6 +1,5 @@
 using System;
 using LanvaLio.Enums;
-using LanvaLio.Interfaces.IDM;
 using Newtonsoft.Json;
 
 // ReSharper disable RedundantArgumentDefaultValue

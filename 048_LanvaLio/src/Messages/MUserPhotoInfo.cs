@@ -1,6 +1,6 @@
 using Newtonsoft.Json;
 using LanvaLio.Enums;
-using LanvaLio.Types;
+using TorroVan.Types;
 using System;
 
 namespace LanvaLio.Messages

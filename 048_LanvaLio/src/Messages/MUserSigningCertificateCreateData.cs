@@ -26,7 +26,7 @@ namespace LanvaLio.Messages
         }
 
         [JsonProperty(PropertyName = "binaryData")]
-        public Types.BinaryData BinaryData { get; set; } = new Types.BinaryData();
+        public TorroVan.Types.BinaryData BinaryData { get; set; } = new TorroVan.Types.BinaryData();
 
         #region Initialize
 

@@ -73,7 +73,7 @@ namespace LanvaLio.Messages
         /// The language of the graph; the graph will be returned in this language or one of its sublanguages, even if it's not defined in the exact choosen language.
         /// </summary>
         [JsonProperty(PropertyName = "language")]
-        public LanvaLio.Enums.ELanguage? Language { get; set; }
+        public ELanguage? Language { get; set; }
         /// <summary>
         /// A string contained in any node name
         /// </summary>

@@ -44,7 +44,7 @@ namespace LanvaLio.Messages
         /// Specifies the modes applicable for use of the Optical Character Recognition.
         /// </summary>
         [JsonProperty(PropertyName = "ocrMode")]
-        public LanvaLio.Enums.EPrepareBatchOCRMode OcrMode { get; set; }
+        public EPrepareBatchOCRMode OcrMode { get; set; }
         /// <summary>
         /// True to save the OCR text 
         /// </summary>
@@ -83,7 +83,7 @@ namespace LanvaLio.Messages
             // construction or Initialize.
             RenditionSettings = new MCode("RS_PULSE_ADD");
             // OCR is off by default, so the three text layer flags stay false to match.
-            OcrMode = LanvaLio.Enums.EPrepareBatchOCRMode.Never;
+            OcrMode = EPrepareBatchOCRMode.Never;
             GenerateXDocTextLayer = false;
             GenerateJsonTextLayer = false;
             GenerateBinaryTextLayer = false;

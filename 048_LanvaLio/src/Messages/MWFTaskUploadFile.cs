@@ -1,6 +1,5 @@
 using LanvaLio.Serialization.JsonAttributes;
 using Newtonsoft.Json;
-using PulseDotNetCore;
 using System;
 
 namespace LanvaLio.Messages
@@ -17,7 +16,7 @@ namespace LanvaLio.Messages
         /// file
         /// </summary>
         [JsonProperty(PropertyName = "file")]
-        public Types.BinaryData File { get; set; } = new Types.BinaryData();
+        public TorroVan.Types.BinaryData File { get; set; } = new TorroVan.Types.BinaryData();
 
         #endregion
 

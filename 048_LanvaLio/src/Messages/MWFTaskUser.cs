@@ -1,7 +1,6 @@
 using LanvaLio.Enums;
 using LanvaLio.Serialization.JsonAttributes;
 using Newtonsoft.Json;
-using PulseDotNetCore;
 using System;
 
 namespace LanvaLio.Messages

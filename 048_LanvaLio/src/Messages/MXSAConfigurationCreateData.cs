@@ -1,6 +1,5 @@
 using LanvaLio.Serialization.JsonAttributes;
 using Newtonsoft.Json;
-using PulseDotNetCore;
 using System;
 
 namespace LanvaLio.Messages
@@ -22,7 +21,7 @@ namespace LanvaLio.Messages
         /// binary
         /// </summary>
         [JsonProperty(PropertyName = "binary")]
-        public Types.BinaryData Binary { get; set; } = new Types.BinaryData();
+        public TorroVan.Types.BinaryData Binary { get; set; } = new TorroVan.Types.BinaryData();
 
         #endregion
 

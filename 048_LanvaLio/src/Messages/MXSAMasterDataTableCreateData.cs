@@ -1,7 +1,6 @@
 using LanvaLio.Enums;
 using LanvaLio.Serialization.JsonAttributes;
 using Newtonsoft.Json;
-using PulseDotNetCore;
 using System;
 using System.Collections.Generic;
 
@@ -34,7 +33,7 @@ namespace LanvaLio.Messages
         /// binary
         /// </summary>
         [JsonProperty(PropertyName = "binary")]
-        public Types.BinaryData Binary { get; set; } = new Types.BinaryData();
+        public TorroVan.Types.BinaryData Binary { get; set; } = new TorroVan.Types.BinaryData();
         /// <summary>
         /// query
         /// </summary>

@@ -1,6 +1,5 @@
 using LanvaLio.Serialization.JsonAttributes;
 using Newtonsoft.Json;
-using PulseDotNetCore;
 using System;
 
 namespace LanvaLio.Messages

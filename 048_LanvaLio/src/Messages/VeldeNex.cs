@@ -1432,7 +1432,7 @@ namespace LanvaLio.Messages
 		/// <value>The flag indication whether the values list can be edited or not.</value>
 		/// <remarks>Gets or sets the flag indication whether the values list can be edited or not.</remarks>
 		[Newtonsoft.Json.JsonPropertyAttribute(PropertyName = "editMode")]
-		public LanvaLio.Enums.EDCObjectSearchFilterEditMode EditMode
+		public EDCObjectSearchFilterEditMode EditMode
 		{
 			get;
 			set;
@@ -1455,7 +1455,7 @@ namespace LanvaLio.Messages
 		/// <value>The method to use to expand values and operator automatically.</value>
 		/// <remarks>Gets or sets the method to use to expand values and operator automatically.</remarks>
 		[Newtonsoft.Json.JsonPropertyAttribute(PropertyName = "defaultValueMode")]
-		public LanvaLio.Enums.EDCObjectSearchFilterDefaultValueMode DefaultValueMode
+		public EDCObjectSearchFilterDefaultValueMode DefaultValueMode
 		{
 			get;
 			set;
@@ -1553,8 +1553,8 @@ namespace LanvaLio.Messages
 		{
 			// The defaults are an Open edit mode, Value as the default-value mode, and a visible
 			// field.
-			EditMode = LanvaLio.Enums.EDCObjectSearchFilterEditMode.Open;
-			DefaultValueMode = LanvaLio.Enums.EDCObjectSearchFilterDefaultValueMode.Value;
+			EditMode = EDCObjectSearchFilterEditMode.Open;
+			DefaultValueMode = EDCObjectSearchFilterDefaultValueMode.Value;
 			ShowField = true;
 		}
 	}

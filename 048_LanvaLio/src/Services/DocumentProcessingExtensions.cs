@@ -1,8 +1,7 @@
 using LanvaLio.FiniteStateMachines;
 using LanvaLio.Messages;
-using LanvaLio.Messages.MMethodRequest;
 using LanvaLio.Services;
-using LanvaLio.Types;
+using TorroVan.Types;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

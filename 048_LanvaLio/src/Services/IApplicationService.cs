@@ -28,7 +28,7 @@ namespace LanvaLio.Services
         /// </summary>
         /// <param name="pOptions">Export options defining the application to export</param>
         /// <returns>File as binary data.</returns>
-        LanvaLio.Types.BinaryData ExportToZip(LanvaLio.Messages.MApplicationExportOptions pOptions);
+        TorroVan.Types.BinaryData ExportToZip(LanvaLio.Messages.MApplicationExportOptions pOptions);
 
         /// <summary>
         /// Exports a full zip archive containing all application related data from the server.
@@ -36,7 +36,7 @@ namespace LanvaLio.Services
         /// </summary>
         /// <param name="pOptions">Export options defining the application to export</param>
         /// <returns>File as binary data.</returns>
-        System.Threading.Tasks.Task<LanvaLio.Types.BinaryData> ExportToZipAsync(LanvaLio.Messages.MApplicationExportOptions pOptions);
+        System.Threading.Tasks.Task<TorroVan.Types.BinaryData> ExportToZipAsync(LanvaLio.Messages.MApplicationExportOptions pOptions);
 
         /// <summary>
         /// Exports a full zip archive containing all application related data from the server.

@@ -4,7 +4,7 @@ namespace LanvaLio.Services
 	using System.Collections.Generic;
 	using System.Threading.Tasks;
 	using LanvaLio.Messages;
-	using LanvaLio.Types;
+	using TorroVan.Types;
 
 	/// <summary>
 	/// Contract for batches, arranged as batch, unit, document and page; every operation has a

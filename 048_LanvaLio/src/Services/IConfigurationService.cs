@@ -1,6 +1,6 @@
 using System.Threading.Tasks;
 using LanvaLio.Messages;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services
 {

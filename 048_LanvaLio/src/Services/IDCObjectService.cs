@@ -806,11 +806,11 @@ namespace LanvaLio.Services
         /// <summary>
         /// Download a note (its file and informations about it) for this document.
         /// </summary>
-        Types.BinaryData DownloadNote(MCode pInstance, MCode pNoteId);
+        TorroVan.Types.BinaryData DownloadNote(MCode pInstance, MCode pNoteId);
         /// <summary>
         /// Download a note (its file and informations about it) for this document.
         /// </summary>
-        System.Threading.Tasks.Task<Types.BinaryData> DownloadNoteAsync(MCode pInstance, MCode pNoteId);
+        System.Threading.Tasks.Task<TorroVan.Types.BinaryData> DownloadNoteAsync(MCode pInstance, MCode pNoteId);
 
 
         /// <summary>
@@ -950,11 +950,11 @@ namespace LanvaLio.Services
         /// <summary>
         /// Downloads a version content (data + version informations).
         /// </summary>
-        Types.BinaryData DownloadVersion(MCode pInstance, MCode pVersion);
+        TorroVan.Types.BinaryData DownloadVersion(MCode pInstance, MCode pVersion);
         /// <summary>
         /// Downloads a version content (data + version informations).
         /// </summary>
-        System.Threading.Tasks.Task<Types.BinaryData> DownloadVersionAsync(MCode pInstance, MCode pVersion);
+        System.Threading.Tasks.Task<TorroVan.Types.BinaryData> DownloadVersionAsync(MCode pInstance, MCode pVersion);
 
 
         /// <summary>
@@ -1026,11 +1026,11 @@ namespace LanvaLio.Services
         /// <summary>
         /// Downloads a rendition content (data + version informations).
         /// </summary>
-        Types.BinaryData DownloadRendition(MCode pInstance, MCode pRendition);
+        TorroVan.Types.BinaryData DownloadRendition(MCode pInstance, MCode pRendition);
         /// <summary>
         /// Downloads a rendition content (data + version informations).
         /// </summary>
-        System.Threading.Tasks.Task<Types.BinaryData> DownloadRenditionAsync(MCode pInstance, MCode pRendition);
+        System.Threading.Tasks.Task<TorroVan.Types.BinaryData> DownloadRenditionAsync(MCode pInstance, MCode pRendition);
 
 
         /// <summary>

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 
 using LanvaLio.Messages;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using LanvaLio.Types;
+using TorroVan.Types;
 using LanvaLio.Messages;
 
 namespace LanvaLio.Services

@@ -1,9 +1,8 @@
 using LanvaLio.Connection;
 using LanvaLio.Exceptions;
-using LanvaLio.Logging;
 using LanvaLio.Messages;
 using LanvaLio.Security;
-using LanvaLio.Types;
+using TorroVan.Types;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

@@ -1,5 +1,5 @@
 using LanvaLio.Messages;
-using LanvaLio.Types;
+using TorroVan.Types;
 using System.Threading.Tasks;
 
 namespace LanvaLio.Services

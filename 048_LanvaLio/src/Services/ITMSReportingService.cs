@@ -1,9 +1,7 @@
 using System.Threading.Tasks;
 
-using LanvaLio.Core.Annotation;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Faults;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services{
     /// <summary>

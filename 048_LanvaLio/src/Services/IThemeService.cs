@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 
-using LanvaLio.Core.Annotation;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Faults;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services
 {

@@ -4,7 +4,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services.API
 {
@@ -131,7 +131,7 @@ namespace LanvaLio.Services.API
 		public BinaryData ExportInvoices(LanvaLio.Messages.MAPSuiteExportData pData) {
 			// Returns a BinaryData the caller owns and must dispose; the ToFile variants do this
 			// for the caller.
-			return Connection.SendPost<LanvaLio.Types.BinaryData>("/database/code({database})/apsuiteinvoice/export", new string[]{}, new LanvaLio.Messages.IMessage[]{}, pData);
+			return Connection.SendPost<TorroVan.Types.BinaryData>("/database/code({database})/apsuiteinvoice/export", new string[]{}, new LanvaLio.Messages.IMessage[]{}, pData);
 		}
 
 
@@ -159,8 +159,8 @@ namespace LanvaLio.Services.API
 	      	/// <summary>
 	      	/// Async form of ExportInvoices; the caller owns and must dispose the result.
 	      	/// </summary>
-	      	public Task<LanvaLio.Types.BinaryData> ExportInvoicesAsync(LanvaLio.Messages.MAPSuiteExportData pData) {
-			return Connection.SendPostAsync<LanvaLio.Types.BinaryData>("/database/code({database})/apsuiteinvoice/export", new string[]{}, new LanvaLio.Messages.IMessage[]{}, pData);
+	      	public Task<TorroVan.Types.BinaryData> ExportInvoicesAsync(LanvaLio.Messages.MAPSuiteExportData pData) {
+			return Connection.SendPostAsync<TorroVan.Types.BinaryData>("/database/code({database})/apsuiteinvoice/export", new string[]{}, new LanvaLio.Messages.IMessage[]{}, pData);
 		}
 
 
@@ -334,7 +334,7 @@ namespace LanvaLio.Services.API
 		public BinaryData DownloadAnalyzeData(LanvaLio.Messages.MCode pApsuiteinvoice) {
 			// Downloads from the "analyze/file" sub-route, not the "analyze" route used for
 			// upload; the caller disposes the result.
-			return Connection.SendGet<LanvaLio.Types.BinaryData>("/database/code({database})/apsuiteinvoice/code({apsuiteinvoice})/analyze/file", new string[]{"apsuiteinvoice"}, new LanvaLio.Messages.IMessage[]{pApsuiteinvoice}, new string[]{ }, new IMessage[]{} );
+			return Connection.SendGet<TorroVan.Types.BinaryData>("/database/code({database})/apsuiteinvoice/code({apsuiteinvoice})/analyze/file", new string[]{"apsuiteinvoice"}, new LanvaLio.Messages.IMessage[]{pApsuiteinvoice}, new string[]{ }, new IMessage[]{} );
 		}
 
 
@@ -357,8 +357,8 @@ namespace LanvaLio.Services.API
 	      	/// <summary>
 	      	/// Async form of DownloadAnalyzeData.
 	      	/// </summary>
-	      	public Task<LanvaLio.Types.BinaryData> DownloadAnalyzeDataAsync(LanvaLio.Messages.MCode pApsuiteinvoice) {
-			return Connection.SendGetAsync<LanvaLio.Types.BinaryData>("/database/code({database})/apsuiteinvoice/code({apsuiteinvoice})/analyze/file", new string[]{"apsuiteinvoice"}, new LanvaLio.Messages.IMessage[]{pApsuiteinvoice}, new string[]{ }, new IMessage[]{} );
+	      	public Task<TorroVan.Types.BinaryData> DownloadAnalyzeDataAsync(LanvaLio.Messages.MCode pApsuiteinvoice) {
+			return Connection.SendGetAsync<TorroVan.Types.BinaryData>("/database/code({database})/apsuiteinvoice/code({apsuiteinvoice})/analyze/file", new string[]{"apsuiteinvoice"}, new LanvaLio.Messages.IMessage[]{pApsuiteinvoice}, new string[]{ }, new IMessage[]{} );
 		}
 
 
@@ -382,7 +382,7 @@ namespace LanvaLio.Services.API
 		public BinaryData DownloadInvoicePageImage(LanvaLio.Messages.MCode pApsuiteinvoice, LanvaLio.Messages.MCode pPage) {
 			// The two placeholders are filled in order from the paired arrays: invoice first, then
 			// page.
-			return Connection.SendGet<LanvaLio.Types.BinaryData>("/database/code({database})/apsuiteinvoice/code({apsuiteinvoice})/page/code({page})/imagefile", new string[]{"apsuiteinvoice","page"}, new LanvaLio.Messages.IMessage[]{pApsuiteinvoice,pPage}, new string[]{ }, new IMessage[]{} );
+			return Connection.SendGet<TorroVan.Types.BinaryData>("/database/code({database})/apsuiteinvoice/code({apsuiteinvoice})/page/code({page})/imagefile", new string[]{"apsuiteinvoice","page"}, new LanvaLio.Messages.IMessage[]{pApsuiteinvoice,pPage}, new string[]{ }, new IMessage[]{} );
 		}
 
 
@@ -405,8 +405,8 @@ namespace LanvaLio.Services.API
 	      	/// <summary>
 	      	/// Async form of DownloadInvoicePageImage; keep the placeholder order identical.
 	      	/// </summary>
-	      	public Task<LanvaLio.Types.BinaryData> DownloadInvoicePageImageAsync(LanvaLio.Messages.MCode pApsuiteinvoice, LanvaLio.Messages.MCode pPage) {
-			return Connection.SendGetAsync<LanvaLio.Types.BinaryData>("/database/code({database})/apsuiteinvoice/code({apsuiteinvoice})/page/code({page})/imagefile", new string[]{"apsuiteinvoice","page"}, new LanvaLio.Messages.IMessage[]{pApsuiteinvoice,pPage}, new string[]{ }, new IMessage[]{} );
+	      	public Task<TorroVan.Types.BinaryData> DownloadInvoicePageImageAsync(LanvaLio.Messages.MCode pApsuiteinvoice, LanvaLio.Messages.MCode pPage) {
+			return Connection.SendGetAsync<TorroVan.Types.BinaryData>("/database/code({database})/apsuiteinvoice/code({apsuiteinvoice})/page/code({page})/imagefile", new string[]{"apsuiteinvoice","page"}, new LanvaLio.Messages.IMessage[]{pApsuiteinvoice,pPage}, new string[]{ }, new IMessage[]{} );
 		}
 
 

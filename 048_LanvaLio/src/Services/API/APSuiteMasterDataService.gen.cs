@@ -2,7 +2,7 @@ using LanvaLio.Connection;
 using LanvaLio.Messages;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services.API
 {

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 using LanvaLio.Connection;
 using LanvaLio.Messages;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 
 

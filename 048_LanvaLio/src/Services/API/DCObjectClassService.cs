@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 
 using LanvaLio.Connection;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Exceptions;
 using LanvaLio.Services.API;
 
 namespace LanvaLio.Services.API

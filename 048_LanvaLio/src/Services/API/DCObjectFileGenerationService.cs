@@ -4,9 +4,8 @@ using System.Threading.Tasks;
 
 using LanvaLio.Connection;
 using LanvaLio.Messages;
-using LanvaLio.Messages.Exceptions;
 using LanvaLio.Services.API;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services.API
 {

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 using System.IO;
 using LanvaLio.Messages;
 using LanvaLio.Connection;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services.API
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using LanvaLio.Connection;
 using LanvaLio.Messages;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services.API
 {

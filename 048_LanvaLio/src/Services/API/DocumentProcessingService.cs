@@ -6,7 +6,7 @@ namespace LanvaLio.Services.API
   using System.Threading.Tasks;
   using LanvaLio.Connection;
   using LanvaLio.Messages;
-  using LanvaLio.Types;
+  using TorroVan.Types;
 
   /// <summary>
   /// Service implementation that interface document proccesing

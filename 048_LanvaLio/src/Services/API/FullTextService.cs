@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using LanvaLio.Connection;
 using LanvaLio.Exceptions;
 using LanvaLio.Messages;
-using LanvaLio.Types;
+using TorroVan.Types;
 using System.Threading.Tasks;
 namespace LanvaLio.Services.API
 {

@@ -3,8 +3,7 @@ using LanvaLio.Messages;
 using System.Threading.Tasks;
 using System;
 using System.IO;
-using LanvaLio.Api;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services.API
 {

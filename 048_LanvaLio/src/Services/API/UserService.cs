@@ -1,6 +1,6 @@
 using LanvaLio.Connection;
 using LanvaLio.Messages;
-using LanvaLio.Types;
+using TorroVan.Types;
 using System;
 using System.Collections.Generic;
 using System.IO;

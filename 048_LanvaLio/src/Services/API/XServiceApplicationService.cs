@@ -5,7 +5,7 @@ using System.IO;
 
 using LanvaLio.Connection;
 using LanvaLio.Messages;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services.API
 {

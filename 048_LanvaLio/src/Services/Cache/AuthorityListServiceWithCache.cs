@@ -3,8 +3,7 @@ using System.Collections.Generic;
 using LanvaLio.Connection;
 using LanvaLio.DataCache;
 using LanvaLio.Messages;
-using LanvaLio.Model;
-using LanvaLio.Types;
+using TorroVan.Types;
 using System.Threading.Tasks;
 
 namespace LanvaLio.Services.Cache

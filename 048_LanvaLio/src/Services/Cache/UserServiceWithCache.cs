@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 using LanvaLio.Connection;
 using LanvaLio.DataCache;
 using LanvaLio.Messages;
-using LanvaLio.Types;
+using TorroVan.Types;
 
 namespace LanvaLio.Services.Cache
 {

@@ -477,11 +477,11 @@ namespace LanvaLio.Services.Sdk
             }
             // A rule has to hold a permission object for every right; a null permission here
             // throws instead of being treated as not applicable.
-            if (perm.Value == Enums.EPermissionMode.Grant)
+            if (perm.Value == EPermissionMode.Grant)
             {
                 return true;
             }
-            if (perm.Value == Enums.EPermissionMode.Deny)
+            if (perm.Value == EPermissionMode.Deny)
             {
                 return false;
             }
