@@ -111,8 +111,9 @@ namespace LanvaLioServer
                             Error(response, 404, "3", "Unknown instance " + owner);
                             return;
                         }
-                        string code = data.Value<string>("code") ?? (++next).ToString();
-                        data["code"] = code;
+                        // Messages carry their code as {"code": ...}; one the client didn't choose is made here.
+                        string code = data["code"]?.Value<string>("code") ?? (++next).ToString();
+                        data["code"] = new JObject { ["code"] = code };
                         if (data["state"] == null) data["state"] = new JObject { ["value"] = "active" };
                         Objects[path + "/code(" + code + ")"] = data;
                         Json(response, new JObject { ["code"] = code });

@@ -213,5 +213,19 @@ namespace LanvaLio.Enums
         /// </summary>
         [EnumMember(Value = "yp")]
         PreviousYear,
+        // The operators that compare against nothing: blank, current, mine, delegation, work
+        // and their negations.
+        Blank,
+        NonBlank,
+        Current,
+        NonCurrent,
+        Mine,
+        NonMine,
+        MyDelegation,
+        NonMyDelegation,
+        MyWork,
+        NonMyWork,
+        MyGroupsWork,
+        NonMyGroupsWork,
     }
 }

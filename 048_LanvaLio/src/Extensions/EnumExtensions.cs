@@ -52,7 +52,7 @@ namespace LanvaLio.Extensions
         /// <param name="enumType">The enum type.</param>
         /// <returns>The parsed enum, or if not found throws an exception.</returns>
         /// <exception cref="InvalidOperationException">The enum doesn't have the given value.</exception>
-        public static object ParseEnumMemberValue<TV>(object value, Type enumType)
+        public static object ParseEnumMemberValue<TV>(this object value, Type enumType)
         {
             if (value == null)
             {

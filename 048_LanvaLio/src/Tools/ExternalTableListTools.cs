@@ -118,9 +118,9 @@ namespace LanvaLio.Tools
                 ComparisonMode = EExternalTableListFilterComparisonMode.AccentInsensitive,
                 Value = query
             };
-            // Only BeginWith maps to StartsWith. Every other match mode, including exact ones,
+            // Only Start maps to StartsWith. Every other match mode, including exact ones,
             // falls back to Contains.
-            if (matchMode == EFormFieldMatchMode.BeginWith)
+            if (matchMode == EFormFieldMatchMode.Start)
             {
                 filter.Operator = EExternalTableListFilterOperator.StartsWith;
             }

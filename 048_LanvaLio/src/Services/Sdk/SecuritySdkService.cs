@@ -500,7 +500,7 @@ namespace LanvaLio.Services.Sdk
         private async Task<bool> IsRuleCoveringResource(MSecurityRule rule, BaseResource resource, MCode objectType)
         {
             Enums.ESecurityResourceSelection dr = rule.ResourceSelection;
-            if (dr == Enums.ESecurityResourceSelection.All)
+            if (dr == Enums.ESecurityResourceSelection.AllResources)
             {
                 return true;
             }

@@ -1,0 +1,127 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using LanvaLio.Connection;
+using LanvaLio.Exceptions;
+using LanvaLio.Messages;
+using LanvaLio.Services;
+using Xunit;
+
+namespace Backend.Tests
+{
+    /// <summary>
+    /// Starts the LanvaLio stand-in server (stubs/LanvaLioServer) on a free loopback port.
+    /// </summary>
+    public sealed class LanvaLioServerFixture : IDisposable
+    {
+        readonly Process server;
+
+        public LanvaLioServerFixture()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Url = new Uri($"http://127.0.0.1:{port}/");
+            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LanvaLioServer.exe");
+            server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} --user alice:secret:alice@example.com --token-lifetime 32")
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            });
+            server.StandardOutput.ReadLine();
+        }
+
+        public Uri Url { get; }
+
+        public Connection SignIn(string database = "DEMO")
+        {
+            var connection = new Connection(Url);
+            connection.SignInUser(null, null, "alice", "secret");
+            connection.Context.Database = database;
+            return connection;
+        }
+
+        public void Dispose()
+        {
+            server.Kill();
+        }
+    }
+
+    public class LanvaLioTests : IClassFixture<LanvaLioServerFixture>
+    {
+        readonly LanvaLioServerFixture server;
+
+        public LanvaLioTests(LanvaLioServerFixture server)
+        {
+            this.server = server;
+        }
+
+        [Fact]
+        public void ImportsABatchThroughAnActiveChannel()
+        {
+            using (var connection = server.SignIn("IMPORT"))
+            {
+                Assert.Equal("alice", connection.CurrentUser);
+                var factory = new ServiceFactory(connection);
+                var channels = factory.GetService<IImportChannelService>();
+                channels.Create(new MImportChannelCreateData { Code = new MCode("SCAN") });
+                channels.Create(new MImportChannelCreateData { Code = new MCode("OLD") });
+                factory.GetService<IImportChannelService>().Desactivate(new MCode("OLD"));
+                var active = channels.Search(new MImportChannelSearchCriteria { State = new MState("active") });
+                Assert.Equal(new[] { "SCAN" }, active.Select(c => c.Code.Code));
+
+                var imports = factory.GetService<IStandardImportBatchService>();
+                string file = Path.GetTempFileName();
+                File.WriteAllText(file, "%PDF-1.4 test");
+                MCode batch = imports.StartCreateBatch(new MSIBatchCreateData { ImportChannel = active[0].Code });
+                MCode unit = imports.AddUnit(batch, new MSIUnitCreateData());
+                MCode document = imports.AddDocument(batch, unit, new MSIDocumentCreateData());
+                imports.UploadDocumentFromFile(batch, unit, document, file);
+                imports.CommitBatch(batch);
+
+                using (var back = imports.DownloadDocument(batch, unit, document))
+                using (var reader = new StreamReader(back.GetReadingStream()))
+                {
+                    Assert.Equal("%PDF-1.4 test", reader.ReadToEnd());
+                }
+            }
+        }
+
+        [Fact]
+        public void AnExpiringAccessTokenIsRefreshed()
+        {
+            using (var connection = server.SignIn())
+            {
+                string first = connection.Context.Tokens.AccessToken;
+                // The stand-in's tokens live 32 s; within 30 s of the end they count as expired.
+                Thread.Sleep(3000);
+                var factory = new ServiceFactory(connection);
+                factory.GetService<IImportChannelService>().Search(new MImportChannelSearchCriteria());
+                Assert.NotEqual(first, connection.Context.Tokens.AccessToken);
+                Assert.Equal("alice", connection.CurrentUser);
+            }
+        }
+
+        [Fact]
+        public void ServerErrorsReachTheCallerAsTheirException()
+        {
+            using (var connection = server.SignIn())
+            {
+                var imports = new ServiceFactory(connection).GetService<IStandardImportBatchService>();
+                var error = Assert.Throws<UnknownInstanceServiceException>(() => imports.CommitBatch(new MCode("nope")));
+                Assert.Equal(404, error.StatusCode);
+                Assert.Contains("nope", error.Message);
+            }
+
+            var anonymous = new Connection(server.Url);
+            anonymous.Context.Database = "DEMO";
+            Assert.True(anonymous.IsAnonymous);
+            Assert.Throws<SecurityServiceException>(() => new ServiceFactory(anonymous).GetService<IImportChannelService>().Search(new MImportChannelSearchCriteria()));
+        }
+    }
+}
