@@ -477,11 +477,11 @@ namespace LanvaLio.Services.Sdk
             }
             // A rule has to hold a permission object for every right; a null permission here
             // throws instead of being treated as not applicable.
-            if (perm.Value == Enums.EPermissionMode.Grant)
+            if (perm.Value == EPermissionMode.Grant)
             {
                 return true;
             }
-            if (perm.Value == Enums.EPermissionMode.Deny)
+            if (perm.Value == EPermissionMode.Deny)
             {
                 return false;
             }
@@ -500,7 +500,7 @@ namespace LanvaLio.Services.Sdk
         private async Task<bool> IsRuleCoveringResource(MSecurityRule rule, BaseResource resource, MCode objectType)
         {
             Enums.ESecurityResourceSelection dr = rule.ResourceSelection;
-            if (dr == Enums.ESecurityResourceSelection.All)
+            if (dr == Enums.ESecurityResourceSelection.AllResources)
             {
                 return true;
             }
