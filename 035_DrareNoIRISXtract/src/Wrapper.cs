@@ -154,7 +154,7 @@ namespace DrareNo.IRISXtract
                 // batch.
                 _btcCount++;
                 _docCount = 0;
-                _btcType = fields["Batch.Type"];
+                fields.TryGetValue("Batch.Type", out _btcType);
                 // A batch without a type is refused before its name is read or any folder is made,
                 // leaving the counters already advanced.
                 if (String.IsNullOrEmpty(_btcType))
@@ -248,9 +248,8 @@ namespace DrareNo.IRISXtract
             // Unrecognised image types are skipped but still reported as handled.
             if (String.IsNullOrEmpty(imgName))
                 return true;
-            // File.Copy without overwrite throws if the target name already exists, such as a
-            // second image of the same kind for one page.
-            File.Copy(file, Path.Combine(GetPath(false), imgName));
+            // A second image of the same kind for one page replaces the first.
+            File.Copy(file, Path.Combine(GetPath(false), imgName), true);
 
             // Only an object named exactly "AttachedImage" (case-sensitive) gets a page .dat file
             // marking it as an attachment.
