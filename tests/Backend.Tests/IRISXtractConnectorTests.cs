@@ -115,20 +115,26 @@ public class IRISXtractConnectorTests : IDisposable
     }
 
     [Fact]
-    public void BatchWithoutTypeOrServerIsRefused()
+    public void BatchWithoutTypeIsRefused()
     {
         var output = Load();
         output.SetField("Invoices.Name", "B0001");
         Assert.False(output.AddSignal("StartBatch", "B0001"));
         Assert.Null(output.GetLastError()); // refused, not thrown on the missing field
         Assert.False(Directory.Exists(Path.Combine(_server, "data")));
+    }
 
-        // The server folder is gone: the connection is not validated.
-        Directory.Delete(_server);
-        output = Load();
-        output.SetField("Batch.Type", "Invoices");
-        output.SetField("Invoices.Name", "B0001");
-        Assert.False(output.AddSignal("StartBatch", "B0001"));
-        Assert.Equal(ErrorCode.Unavailable, output.GetLastError().Code);
+    [Fact]
+    public void DesignerConnectsOnlyToAnExistingFolder()
+    {
+        var config = new DrareNo.Api.Config();
+        Assert.True(config.Load("IRISXtract"));
+        Assert.True(config.SetParameter("server", _server));
+        Assert.True(config.Connect());
+        Assert.Contains("server=\"" + _server + "\"", config.GetParameter("configuration"));
+
+        Assert.True(config.SetParameter("server", Path.Combine(_dir, "missing")));
+        Assert.False(config.Connect());
+        Assert.Equal(ErrorCode.Unavailable, config.GetLastError().Code);
     }
 }
