@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using Microsoft.Win32;
 using Therefore.API;
-using DrareNo.Config;
 using DrareNo.Base;
 using TheFolder = Therefore.API.TheFolder;
 using TheFolderItem = Therefore.API.TheFolderItem;
@@ -1829,13 +1828,13 @@ namespace DrareNo.Therefore
             Logger.TraceVerbose("Therefore.Wrapper.AddObject::");
 
 			var fileList = files as IList<string> ?? files.ToList();
-		    if (!(ruleSetBase is DrareNo.Config.RuleSet theRuleSet))
+		    if (!(ruleSetBase is DrareNo.Therefore.Config.RuleSet theRuleSet))
 		        throw new ICException(ErrorCode.InternalError, "Internal error", "Provided ruleset is incompatible");
 		    // Rules are tried in order. The first rule that creates a document wins, and later
 		    // rules are not tried.
 		    foreach (var ruleBase in theRuleSet.Rules)
 		    {
-		        var theRule = (DrareNo.Config.Rule)ruleBase;
+		        var theRule = (DrareNo.Therefore.Config.Rule)ruleBase;
 		        Logger.TraceVerbose("Therefore.Wrapper.AddObject::creating document");
                 if (CreateDocument(theRule, evaluator, fields, fileList, out var docId))
 		        {
@@ -1859,7 +1858,7 @@ namespace DrareNo.Therefore
 		/// <param name="theCategoryId"></param>
 		/// <param name="caseNo"></param>
 		/// <returns></returns>
-		private bool TryGetCaseNo(DrareNo.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCaseDefinitionId, int theCategoryId, out int caseNo)
+		private bool TryGetCaseNo(DrareNo.Therefore.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCaseDefinitionId, int theCategoryId, out int caseNo)
         {
             caseNo = 0;
 
@@ -1971,7 +1970,7 @@ namespace DrareNo.Therefore
 		/// <param name="caseDefinitionIndexFields"></param>
 		/// <param name="caseNo"></param>
 		/// <returns></returns>
-		private bool TryCreateCase(DrareNo.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCaseDefinitionId, List<IndexField> caseDefinitionIndexFields, out int caseNo)
+		private bool TryCreateCase(DrareNo.Therefore.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCaseDefinitionId, List<IndexField> caseDefinitionIndexFields, out int caseNo)
         {
             caseNo = 0;
 
@@ -2014,7 +2013,7 @@ namespace DrareNo.Therefore
 		/// <param name="files">the files</param>
 		/// <param name="docId">the created document No.</param>
 		/// <returns></returns>
-		private bool CreateDocument(DrareNo.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, IEnumerable<string> files, out int docId)
+		private bool CreateDocument(DrareNo.Therefore.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, IEnumerable<string> files, out int docId)
 		{
 			Logger.TraceVerbose("Therefore.Wrapper.Wrapper.CreateDocument::");
 
@@ -2478,7 +2477,7 @@ namespace DrareNo.Therefore
         /// <param name="theCategoryIndexData">the Therefore category index data</param>
         /// <param name="categoryIndexfields">the fields</param>
         /// <param name="theDocumentNo">the Therefore document No.</param>
-        private bool CreateCategoryIndexCard(DrareNo.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCategoryId, ITheIndexData theCategoryIndexData, List<IndexField> categoryIndexfields, int theDocumentNo)
+        private bool CreateCategoryIndexCard(DrareNo.Therefore.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCategoryId, ITheIndexData theCategoryIndexData, List<IndexField> categoryIndexfields, int theDocumentNo)
 		{
 			Logger.TraceVerbose("Therefore.Wrapper.CreateCategoryIndexCard::");
 
@@ -2655,7 +2654,7 @@ namespace DrareNo.Therefore
 		/// <param name="caseDefinitionIndexFields"></param>
 		/// <param name="values"></param>
 		/// <returns></returns>
-		private bool CreateQueryData(DrareNo.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, 
+		private bool CreateQueryData(DrareNo.Therefore.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, 
             int theCaseDefinitionId, List<IndexField> caseDefinitionIndexFields, ref Dictionary<int, object> values)
         {
             Logger.TraceVerbose("Therefore.Wrapper.CreateQueryData::");
@@ -2739,7 +2738,7 @@ namespace DrareNo.Therefore
 		/// <param name="theCaseDefinitionId">the Therefore case definition id</param>
 		/// <param name="theCaseIndexData">the Therefore case index data</param>
 		/// <param name="caseDefinitionIndexFields">the fields</param>
-		private bool CreateCaseIndexCard(DrareNo.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCaseDefinitionId, ITheIndexData theCaseIndexData, List<IndexField> caseDefinitionIndexFields)
+		private bool CreateCaseIndexCard(DrareNo.Therefore.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCaseDefinitionId, ITheIndexData theCaseIndexData, List<IndexField> caseDefinitionIndexFields)
         {
             Logger.TraceVerbose("Therefore.Wrapper.CreateCaseIndexCard::");
 
@@ -2893,7 +2892,7 @@ namespace DrareNo.Therefore
         /// <param name="caseNo">the Case No.</param>
         /// <param name="theDocumentNo">the document No.</param>
         /// <param name="theAutoAppendMode">the auto append mode</param>
-        private bool SearchDocumentForAutoAppend(DrareNo.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCategoryId, int caseNo, out int theDocumentNo, out TheAutoAppendMode theAutoAppendMode)
+        private bool SearchDocumentForAutoAppend(DrareNo.Therefore.Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields, int theCategoryId, int caseNo, out int theDocumentNo, out TheAutoAppendMode theAutoAppendMode)
 		{
 			Logger.TraceVerbose("Therefore.Wrapper.SearchDocumentForAutoAppend::");
 			theDocumentNo = 0;
