@@ -84,34 +84,54 @@ public class ThereforeConnectorTests : IDisposable
         // The third document went to the first, whose invoice number it shares.
         Assert.Equal(new[] {"a.txt", "c.txt"}, documents[0].Elements("stream").Select(s => (string) s.Attribute("name")));
         Assert.Equal(new[] {"b.txt"}, documents[1].Elements("stream").Select(s => (string) s.Attribute("name")));
+
+        // Browsing: folder, then case definition, case, case category, document, files; the
+        // case's category is its object type, the other category the folder's.
+        var api = Connect();
+        Assert.Equal(new[] {"1"}, api.GetNodes("").Select(n => n.Id));
+        Assert.Equal(new[] {"6@", "@9"}, api.GetNodes("1").Select(n => n.Id));
+        Assert.Equal(new[] {"6@"}, api.GetObjectTypes("1").Select(t => t.Id));
+        Assert.Equal(new[] {"Invoices"}, api.GetObjectTypes("@9").Select(t => t.Name));
+        var caseId = Assert.Single(api.GetNodes("@9")).Id;
+        Assert.Equal("/Finance/Customers", api.GetNode("@9").Path);
+        Assert.Equal(theCase.Attribute("no").Value, api.GetNode(caseId).Name);
+        var documentIds = api.GetNodes(Assert.Single(api.GetNodes(caseId)).Id).Select(n => n.Id).ToList();
+        Assert.Equal(2, documentIds.Count);
+        Assert.Equal(new[] {"a.txt", "c.txt"}, api.GetNodes(documentIds[0]).Select(n => n.Name));
+    }
+
+    DrareNo.Therefore.ConfigApi Connect()
+    {
+        var api = new DrareNo.Therefore.ConfigApi();
+        foreach (var parameter in new[] {"server=localhost", "username=scan", "password=secret", "showFiles=true"})
+            Assert.True(api.SetParameter(parameter.Split('=')[0], parameter.Split('=')[1]));
+        return api;
     }
 
     [Fact]
-    public void DownloadsTheFilesOfAnArchivedDocument()
+    public void DownloadsAndDeletesAnArchivedDocument()
     {
         Assert.Equal(0, Execute(WriteConfig("6@", "secret", "1", "Letter.Subject"), new[] {"Letter.Subject"},
             new[] {"Offer", "offer.txt"}, new[] {"Reminder", "reminder.txt"}));
         var letters = Archive().Elements("document").ToList();
         Assert.Equal(new[] {"1", "2"}, letters.Select(d => Value(d, 2)));   // the counter field
 
-        var api = new DrareNo.Therefore.ConfigApi();
-        foreach (var parameter in new[] {"server=localhost", "username=scan", "password=secret"})
-            Assert.True(api.SetParameter(parameter.Split('=')[0], parameter.Split('=')[1]));
-        api.SetParameter("showFiles", "true");
+        var api = Connect();
         var target = Path.Combine(_dir, "download");
         var id = (string) letters[1].Attribute("no") + "@6@";
         Assert.Equal("reminder.txt", Assert.Single(api.GetNodes(id)).Name);
         Assert.True(api.Wrapper.Download(id, target));
         Assert.Equal("content of reminder.txt", File.ReadAllText(Path.Combine(target, "reminder.txt")));
+
+        Assert.True(api.Wrapper.Delete(id));
+        Assert.False(api.Wrapper.Delete(id));
+        Assert.Equal(new[] {"Offer"}, Archive().Elements("document").Select(d => Value(d, 1)));
     }
 
     [Fact]
     public void KeywordFieldOffersItsListAndTakesNoOtherWord()
     {
-        var api = new DrareNo.Therefore.ConfigApi();
-        api.SetParameter("server", "localhost");
-        api.SetParameter("username", "scan");
-        api.SetParameter("password", "secret");
+        var api = Connect();
         var kind = Assert.Single(api.GetIndexFields("5@@9"), f => f.Id == "3");
         Assert.Equal("List", kind.Type);
         Assert.Equal(new[] {"Invoice", "Credit note"}, api.GetList(kind.List));
