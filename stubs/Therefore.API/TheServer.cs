@@ -78,17 +78,17 @@ namespace Therefore.API
             pnBuild = parts.Length > 2 ? parts[2] : 0;
         }
 
-        /// <summary>The categories or case definitions, with every folder of the archive.</summary>
+        /// <summary>The categories or case definitions the user is not denied, with every folder of the archive unless none are asked for.</summary>
         public void GetObjects(TheObjectType objType, ThePermissionType permission, TheGetObjectFlags flags,
             out TheFolderItemList pObjects, out TheFolderList pFolders)
         {
             var archive = Load();
             pObjects = new TheFolderItemList();
-            foreach (var e in archive.Elements(objType == TheObjectType.CaseDefinition ? "casedefinition" : "category"))
+            foreach (var e in archive.Elements(objType == TheObjectType.CaseDefinition ? "casedefinition" : "category").Where(e => !Denies(e)))
                 pObjects.Add(new TheFolderItem { ID = (int)e.Attribute("no"), FolderNo = (int?)e.Attribute("folder") ?? 0,
                     Name = (string)e.Attribute("name"), Data = (int?)e.Attribute("casedefinition") ?? 0 });
             pFolders = new TheFolderList();
-            foreach (var e in archive.Elements("folder"))
+            foreach (var e in archive.Elements("folder").Where(e => flags == TheGetObjectFlags.GetAllFolders))
                 pFolders.Add(new TheFolder { FolderNo = (int)e.Attribute("no"), ParentFolderNo = (int?)e.Attribute("parent") ?? 0, Name = (string)e.Attribute("name") });
         }
 
