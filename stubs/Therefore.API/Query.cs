@@ -54,7 +54,11 @@ namespace Therefore.API
             var fields = Conditions.Items.Select(c => definition.GetFieldByFieldNo(c.Key) ?? throw new COMException("No field " + c.Key, TheServer.NotFound)).ToList();
             return new TheQueryResult(pServer.Load().Elements(caseQuery ? "case" : "document")
                 .Where(e => (int)e.Attribute(caseQuery ? "casedefinition" : "category") == definition.No)
-                .Where(e => Conditions.Items.Select((c, i) => TheIndexData.Matches(fields[i], TheIndexData.Read(definition, e).GetValueByFieldNo(c.Key), c.Value)).All(m => m))
+                .Where(e =>
+                {
+                    var data = TheIndexData.Read(definition, e);
+                    return Conditions.Items.Select((c, i) => TheIndexData.Matches(fields[i], data.GetValueByFieldNo(c.Key), c.Value)).All(m => m);
+                })
                 .Select(e => new TheQueryResultRow { DocNo = (int)e.Attribute("no") }));
         }
     }
