@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
-using Chilkat;
 using DrareNo.Base;
 using Renci.SshNet;
-using WinSCP;
 using Encoding = System.Text.Encoding;
 using Logger = DrareNo.Base.Logger;
 using RuleSet = DrareNo.FTP.Config.RuleSet;
@@ -221,10 +219,16 @@ namespace DrareNo.FTP
 
                 parameter += "<config target=\"DrareNo.FTP.dll\">";
                 parameter += "<connection ";
-                parameter += string.Format("protocol=\"{0}\" ", _protocol);
+                parameter += string.Format("protocol=\"{0}\" ", (int)_protocol);
                 parameter += "server=\"" + _host + "\" ";
                 parameter += string.Format("port=\"{0}\" ", _port);
                 parameter += "username=\"" + _username + "\" ";
+                parameter += "hostkeyfingerprint=\"" + _hostKeyFingerprint + "\" ";
+                parameter += string.Format("authmode=\"{0}\" ", (int)_authenticationMode);
+                parameter += "keypath=\"" + _keyPath + "\" ";
+                parameter += "certpath=\"" + _certificatePath + "\" ";
+                if (_disableStrictHostKeyVerification)
+                    parameter += "disablestricthostkeyverification=\"True\" ";
                 parameter += "password=\"" + encodedPassword + "\">";
                 parameter += "<ruleset>";
                 parameter += "<rule";
@@ -678,10 +682,9 @@ namespace DrareNo.FTP
                         {
                             switch (rule.Overwrite)
                             {
-                                // Yes on an existing file returns from the whole method, so the
-                                // remaining files in the list are not uploaded.
+                                // Yes keeps the existing file and goes on with the next one.
                                 case ConfigBase.OverWrite.Yes:
-                                    return;
+                                    continue;
 
                                 case ConfigBase.OverWrite.Rename:
                                     Renamer renamer = Renamer.Init(name);
@@ -711,7 +714,7 @@ namespace DrareNo.FTP
                             switch (rule.Overwrite)
                             {
                                 case ConfigBase.OverWrite.Yes:
-                                    return;
+                                    continue;
 
                                 case ConfigBase.OverWrite.Rename:
                                     Renamer renamer = Renamer.Init(name);
@@ -744,7 +747,7 @@ namespace DrareNo.FTP
                                     break;
 
                                 case ConfigBase.OverWrite.Yes:
-                                    return;
+                                    continue;
 
                                 case ConfigBase.OverWrite.Rename:
                                     Renamer renamer = Renamer.Init(name);
