@@ -38,10 +38,17 @@ public class FtpConnectorTests
     {
         using (var client = new TcpClient())
         {
-            if (!client.ConnectAsync(Host, Port(protocol)).Wait(2000) || !client.Connected)
-                throw new InvalidOperationException(String.Format(
-                    "No {0} server on {1}:{2}: run tests/Backend.Tests/ftp/start.sh (as root; needs vsftpd and openssh-server)",
-                    protocol == 2 ? "SFTP" : "FTP", Host, Port(protocol)));
+            try
+            {
+                if (client.ConnectAsync(Host, Port(protocol)).Wait(2000))
+                    return;
+            }
+            catch (AggregateException)
+            {
+            }
+            throw new InvalidOperationException(String.Format(
+                "No {0} server on {1}:{2}: run tests/Backend.Tests/ftp/start.sh (as root; needs vsftpd and openssh-server)",
+                protocol == 2 ? "SFTP" : "FTP", Host, Port(protocol)));
         }
     }
 
