@@ -1,0 +1,28 @@
+using System.Windows.Media.Imaging;
+
+namespace IPSxCore
+{
+    public partial class Image
+    {
+        /// <summary>
+        /// Copies file into directory, turned by angle and with overcrop pixels cut from each
+        /// border, and gives the path of the copy.
+        /// </summary>
+        public static string Load(string file, string directory, Rotation angle, int overcrop)
+        {
+            return Load(file, directory, (int)angle, overcrop);
+        }
+
+        /// <summary>The image for a WPF view.</summary>
+        public BitmapSource GetBitmapSource()
+        {
+            var bitmap = new BitmapImage();
+            bitmap.BeginInit();
+            bitmap.CacheOption = BitmapCacheOption.OnLoad;
+            bitmap.UriSource = new System.Uri(PathOnDisk);
+            bitmap.EndInit();
+            bitmap.Freeze();
+            return bitmap;
+        }
+    }
+}

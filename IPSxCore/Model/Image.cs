@@ -1,0 +1,290 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using DrawingImage = System.Drawing.Image;
+
+namespace IPSxCore
+{
+    /// <summary>
+    /// One side of a page: an image file on disk (in the batch cache), its size, resolution and
+    /// colour depth, read with System.Drawing.
+    /// </summary>
+    public partial class Image : Item
+    {
+        private static long jpegQuality = 80;
+
+        /// <summary>The file dialog filter of the images the program reads.</summary>
+        public static string Filter => "Images|*.tif;*.tiff;*.jpg;*.jpeg;*.png;*.bmp;*.gif|All files|*.*";
+
+        public static string InputFilter => "*.tif;*.tiff;*.jpg;*.jpeg;*.png;*.bmp;*.gif;*.pdf";
+
+        public static string[] InputFilters => InputFilter.Split(';');
+
+        /// <summary>The image operations (by name) applied to new images.</summary>
+        public static List<string> OperationStack { get; set; } = new List<string>();
+
+        private string pathOnDisk;
+        private int width;
+        private int height;
+        private float resolution;
+        private int bitsPerPixel;
+
+        public Image() : base(ItemType.Image, null)
+        {
+        }
+
+        public Image(string pathOnDisk) : this()
+        {
+            PathOnDisk = pathOnDisk;
+        }
+
+        /// <summary>The file of the image; setting it reads its size, resolution and depth.</summary>
+        public string PathOnDisk
+        {
+            get => pathOnDisk;
+            set
+            {
+                pathOnDisk = value;
+                if (Name == null && value != null) Name = Path.GetFileNameWithoutExtension(value);
+                ReadInfo();
+                OnPropertyChanged("PathOnDisk");
+            }
+        }
+
+        public int Width => width;
+
+        public int Height => height;
+
+        public float Resolution => resolution;
+
+        public int BitsPerPixel => bitsPerPixel;
+
+        public Size PixelSize => new Size(width, height);
+
+        /// <summary>The size in inches.</summary>
+        public SizeF DisplaySize => resolution > 0 ? new SizeF(width / resolution, height / resolution) : new SizeF(width, height);
+
+        public string DisplayFormat => width + " x " + height + " px, " + Math.Round(resolution) + " dpi, " + bitsPerPixel + " bpp";
+
+        public string Info => Path.GetFileName(pathOnDisk) + " " + DisplayFormat;
+
+        public ImageType ImageType => bitsPerPixel == 0 ? ImageType.Unknown : bitsPerPixel == 1 ? ImageType.Bitonal : bitsPerPixel == 8 ? ImageType.Grayscale : ImageType.Color;
+
+        /// <summary>The turn (degrees clockwise) given to the image since it was captured.</summary>
+        public int Orientation { get; private set; }
+
+        /// <summary>True until an operation changes the captured image.</summary>
+        public bool IsOriginal { get; private set; } = true;
+
+        public bool IsSample { get; set; }
+
+        public Node Parent => Node?.RealParent;
+
+        /// <summary>The names of the operations applied to this image.</summary>
+        public List<string> Operations { get; } = new List<string>();
+
+        public void AddOperation(string operation)
+        {
+            Operations.Add(operation);
+            IsOriginal = false;
+        }
+
+        public static void SetDefaultJpegQuality(int quality) => jpegQuality = Math.Max(1, Math.Min(100, quality));
+
+        private void ReadInfo()
+        {
+            width = height = bitsPerPixel = 0;
+            resolution = 0;
+            if (pathOnDisk == null || !File.Exists(pathOnDisk)) return;
+            using (var stream = File.OpenRead(pathOnDisk))
+            using (var image = DrawingImage.FromStream(stream, false, false))
+            {
+                width = image.Width;
+                height = image.Height;
+                resolution = image.HorizontalResolution;
+                bitsPerPixel = DrawingImage.GetPixelFormatSize(image.PixelFormat);
+            }
+        }
+
+        /// <summary>Sets the resolution written in the file (dpi), keeping the pixels.</summary>
+        public void UpdateResolution(float dpi)
+        {
+            Transform(bitmap => bitmap.SetResolution(dpi, dpi));
+        }
+
+        /// <summary>Turns the image file by degrees (a multiple of 90, clockwise) and reads its new size.</summary>
+        public void Rotate(int degrees)
+        {
+            var turn = ((degrees % 360) + 360) % 360;
+            if (turn == 0) return;
+            Transform(bitmap => bitmap.RotateFlip(ToRotateFlip(turn / 90)));
+            Orientation = (Orientation + turn) % 360;
+            AddOperation("Rotate" + turn);
+        }
+
+        private static RotateFlipType ToRotateFlip(int quarterTurns)
+        {
+            switch (quarterTurns & 3)
+            {
+                case 1: return RotateFlipType.Rotate90FlipNone;
+                case 2: return RotateFlipType.Rotate180FlipNone;
+                case 3: return RotateFlipType.Rotate270FlipNone;
+                default: return RotateFlipType.RotateNoneFlipNone;
+            }
+        }
+
+        /// <summary>Loads the file, applies change and writes it back in its own format.</summary>
+        private void Transform(Action<Bitmap> change)
+        {
+            Bitmap bitmap;
+            using (var stream = new MemoryStream(File.ReadAllBytes(pathOnDisk)))
+            using (var original = DrawingImage.FromStream(stream))
+            {
+                bitmap = new Bitmap(original);
+                bitmap.SetResolution(original.HorizontalResolution, original.VerticalResolution);
+                var format = original.RawFormat;
+                using (bitmap)
+                {
+                    change(bitmap);
+                    Save(bitmap, pathOnDisk, format);
+                }
+            }
+            ReadInfo();
+            OnPropertyChanged("PixelSize");
+        }
+
+        private static void Save(Bitmap bitmap, string path, ImageFormat format)
+        {
+            if (format.Guid == ImageFormat.Jpeg.Guid)
+            {
+                var codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
+                using (var parameters = new EncoderParameters(1))
+                {
+                    parameters.Param[0] = new EncoderParameter(Encoder.Quality, jpegQuality);
+                    bitmap.Save(path, codec, parameters);
+                }
+            }
+            else
+            {
+                bitmap.Save(path, format.Guid == ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : format);
+            }
+        }
+
+        /// <summary>
+        /// Copies file into directory, turned by quarterTurns (clockwise) and with overcrop pixels
+        /// cut from each border, and gives the path of the copy.
+        /// </summary>
+        internal static string Load(string file, string directory, int quarterTurns, int overcrop)
+        {
+            Directory.CreateDirectory(directory);
+            var target = Path.Combine(directory, Path.GetFileName(file));
+            if (string.Equals(Path.GetFullPath(target), Path.GetFullPath(file), StringComparison.OrdinalIgnoreCase))
+                target = Path.Combine(directory, Path.GetFileNameWithoutExtension(file) + "_" + Guid.NewGuid().ToString("N").Substring(0, 8) + Path.GetExtension(file));
+            File.Copy(file, target, true);
+            if ((quarterTurns & 3) == 0 && overcrop <= 0) return target;
+            var copy = new Image(target);
+            copy.Transform(bitmap => { });
+            if (overcrop > 0)
+                copy.Crop(overcrop);
+            if ((quarterTurns & 3) != 0)
+                copy.Rotate((quarterTurns & 3) * 90);
+            return target;
+        }
+
+        private void Crop(int border)
+        {
+            if (width <= 2 * border || height <= 2 * border) return;
+            Bitmap cropped;
+            using (var stream = new MemoryStream(File.ReadAllBytes(pathOnDisk)))
+            using (var original = new Bitmap(stream))
+            {
+                cropped = original.Clone(new Rectangle(border, border, width - 2 * border, height - 2 * border), original.PixelFormat);
+                cropped.SetResolution(original.HorizontalResolution, original.VerticalResolution);
+                using (cropped)
+                    Save(cropped, pathOnDisk, original.RawFormat);
+            }
+            ReadInfo();
+        }
+
+        /// <summary>The kind of image a file holds: Unreadable when it is not an image.</summary>
+        public static ImageType GetFromPath(string path)
+        {
+            try
+            {
+                return new Image(path).ImageType;
+            }
+            catch (Exception)
+            {
+                return ImageType.Unreadable;
+            }
+        }
+
+        /// <summary>Whether path is a readable image; else the reason in message.</summary>
+        public static bool CheckImage(string path, out string message)
+        {
+            message = null;
+            if (!File.Exists(path))
+            {
+                message = "The file " + path + " does not exist";
+                return false;
+            }
+            if (GetFromPath(path) == ImageType.Unreadable)
+            {
+                message = "The file " + path + " is not a readable image";
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>A reduced copy fitting in width x height.</summary>
+        public Bitmap GetThumbnail(int maxWidth, int maxHeight)
+        {
+            using (var stream = new MemoryStream(File.ReadAllBytes(pathOnDisk)))
+            using (var original = DrawingImage.FromStream(stream))
+            {
+                var scale = Math.Min((double)maxWidth / original.Width, (double)maxHeight / original.Height);
+                return new Bitmap(original, Math.Max(1, (int)(original.Width * scale)), Math.Max(1, (int)(original.Height * scale)));
+            }
+        }
+
+        /// <summary>Takes over a file as this image's file, moving it into directory.</summary>
+        public void Adopt(string file, string directory)
+        {
+            Directory.CreateDirectory(directory);
+            var target = Path.Combine(directory, Path.GetFileName(file));
+            if (!string.Equals(Path.GetFullPath(file), Path.GetFullPath(target), StringComparison.OrdinalIgnoreCase))
+            {
+                if (File.Exists(target)) File.Delete(target);
+                File.Move(file, target);
+            }
+            PathOnDisk = target;
+        }
+
+        /// <summary>Writes the image into the cache directory when its file lies outside it.</summary>
+        public void SaveExternal()
+        {
+            var cache = Storage.CacheDirectory;
+            if (cache == null || pathOnDisk == null) return;
+            if (Path.GetFullPath(pathOnDisk).StartsWith(Path.GetFullPath(cache), StringComparison.OrdinalIgnoreCase)) return;
+            var target = Path.Combine(cache, Guid.ToString("N") + Path.GetExtension(pathOnDisk));
+            File.Copy(pathOnDisk, target, true);
+            PathOnDisk = target;
+        }
+
+        /// <summary>Drops what is held of the image (the file stays).</summary>
+        public void Free()
+        {
+            OnPropertyChanged("PixelSize");
+        }
+
+        internal void SetPath(string path)
+        {
+            pathOnDisk = path;
+        }
+
+        internal void SetOrientation(int degrees) => Orientation = degrees;
+    }
+}
