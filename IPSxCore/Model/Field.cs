@@ -257,7 +257,9 @@ namespace IPSxCore
                 return IsRequired ? "A value is required" : null;
             if (!Type.Accepts(value, FormatCulture ?? CultureInfo.CurrentCulture))
                 return "The value is not a valid " + Type.BaseType.ToString().ToLowerInvariant();
-            if (!string.IsNullOrEmpty(Mask) && !Regex.IsMatch(text, IPSxGlobal.ToRegex(Mask)))
+            // A mask IPSxGlobal can't convert (null) is not checked.
+            var pattern = string.IsNullOrEmpty(Mask) ? null : IPSxGlobal.ToRegex(Mask);
+            if (pattern != null && !Regex.IsMatch(text, pattern))
                 return "The value does not match the mask " + Mask;
             if (Condition != null && !string.IsNullOrEmpty(Condition.Expression))
             {

@@ -113,6 +113,7 @@ namespace IPSxCore
         public void UpdateResolution(float dpi)
         {
             Transform(bitmap => bitmap.SetResolution(dpi, dpi));
+            resolution = dpi;
         }
 
         /// <summary>Turns the image file by degrees (a multiple of 90, clockwise) and reads its new size.</summary>
@@ -144,7 +145,8 @@ namespace IPSxCore
             using (var original = DrawingImage.FromStream(stream))
             {
                 bitmap = new Bitmap(original);
-                bitmap.SetResolution(original.HorizontalResolution, original.VerticalResolution);
+                if (original.HorizontalResolution > 0 && original.VerticalResolution > 0)
+                    bitmap.SetResolution(original.HorizontalResolution, original.VerticalResolution);
                 var format = original.RawFormat;
                 using (bitmap)
                 {
@@ -152,7 +154,10 @@ namespace IPSxCore
                     Save(bitmap, pathOnDisk, format);
                 }
             }
+            // Some writers (libgdiplus) do not store the resolution: the image keeps the one it had.
+            var before = resolution;
             ReadInfo();
+            if (before > 0) resolution = before;
             OnPropertyChanged("PixelSize");
         }
 
@@ -202,11 +207,14 @@ namespace IPSxCore
             using (var original = new Bitmap(stream))
             {
                 cropped = original.Clone(new Rectangle(border, border, width - 2 * border, height - 2 * border), original.PixelFormat);
-                cropped.SetResolution(original.HorizontalResolution, original.VerticalResolution);
+                if (original.HorizontalResolution > 0 && original.VerticalResolution > 0)
+                    cropped.SetResolution(original.HorizontalResolution, original.VerticalResolution);
                 using (cropped)
                     Save(cropped, pathOnDisk, original.RawFormat);
             }
+            var before = resolution;
             ReadInfo();
+            if (before > 0) resolution = before;
         }
 
         /// <summary>The kind of image a file holds: Unreadable when it is not an image.</summary>
@@ -286,5 +294,7 @@ namespace IPSxCore
         }
 
         internal void SetOrientation(int degrees) => Orientation = degrees;
+
+        internal void SetResolution(float dpi) => resolution = dpi;
     }
 }

@@ -194,7 +194,10 @@ namespace IPSxCore
             var variables = new VariableCollection();
             if (Fields != null)
                 foreach (var field in Fields)
+                {
                     variables[field.Name] = field.Value;
+                    variables[field.Descriptor.Variable] = field.Value;
+                }
             return variables;
         }
 

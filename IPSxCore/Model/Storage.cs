@@ -95,6 +95,8 @@ namespace IPSxCore
                 var relative = full.StartsWith(directory + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase)
                     ? full.Substring(directory.Length + 1) : full;
                 writer.WriteAttributeString("path", relative);
+                if (image.Resolution > 0)
+                    writer.WriteAttributeString("dpi", XmlConvert.ToString(image.Resolution));
                 if (image.Orientation != 0)
                     writer.WriteAttributeString("orientation", XmlConvert.ToString(image.Orientation));
             }
@@ -136,6 +138,8 @@ namespace IPSxCore
             if (item is Image image && element.HasAttribute("path") && (serialization & Serialization.Images) != 0)
             {
                 image.PathOnDisk = Path.Combine(directory, element.GetAttribute("path"));
+                if (element.HasAttribute("dpi"))
+                    image.SetResolution(XmlConvert.ToSingle(element.GetAttribute("dpi")));
                 if (element.HasAttribute("orientation"))
                     image.SetOrientation(XmlConvert.ToInt32(element.GetAttribute("orientation")));
             }
