@@ -96,9 +96,9 @@ namespace IPSxCore
     /// <summary>How scanned sides are arranged into pages.</summary>
     public enum Arrangement
     {
+        UsedInProject,
         Auto,
         Simplex,
-        UsedInProject,
     }
 
     public enum Unit

@@ -69,7 +69,8 @@ namespace IPSxCore
 
         public string DisplayFormat => width + " x " + height + " px, " + Math.Round(resolution) + " dpi, " + bitsPerPixel + " bpp";
 
-        public string Info => Path.GetFileName(pathOnDisk) + " " + DisplayFormat;
+        /// <summary>Size and resolution, to convert page units (centi-inches) of zones.</summary>
+        public ImageInfo Info => new ImageInfo(width, height, resolution);
 
         public ImageType ImageType => bitsPerPixel == 0 ? ImageType.Unknown : bitsPerPixel == 1 ? ImageType.Bitonal : bitsPerPixel == 8 ? ImageType.Grayscale : ImageType.Color;
 
