@@ -539,6 +539,9 @@ namespace IPSxCore
 
         public FieldDescriptorCollection Fields { get; }
 
+        /// <summary>Names the items of the type ("Invoice " + Document.Index...).</summary>
+        public StringExpression Naming { get; set; }
+
         public override IList Children => Fields;
 
         public FieldDescriptor this[string fieldName] => Fields.FirstOrDefault(f => string.Equals(f.Name, fieldName, StringComparison.OrdinalIgnoreCase));

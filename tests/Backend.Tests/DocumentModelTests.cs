@@ -193,4 +193,25 @@ public class DocumentModelTests : IDisposable
         Assert.Equal(new Size(36, 16), new Image(copy).PixelSize);
         Assert.Equal(new Size(20, 40), new Image(image.PathOnDisk).PixelSize);
     }
+
+    [Fact]
+    public void ScriptFunctionsRunOnlyWhenTrusted()
+    {
+        var file = Path.Combine(dir, "Tools.cs");
+        File.WriteAllText(file, "public static class Tools { public static int Twice(int x) { return 2 * x; } public static void Ignored() { } }");
+        var scripts = new ScriptTypeCollection(null);
+        var script = scripts.AddScript(file);
+
+        Assert.Empty(script.Errors);
+        Assert.Equal("Twice", script.Functions.Single().Name);
+        Assert.False(scripts.Evaluate("Function.Twice", new System.Collections.Generic.List<object> { "21" }, out var value));
+        script.IsUserValidated = true;
+        Assert.True(scripts.Evaluate("Function.Twice", new System.Collections.Generic.List<object> { "21" }, out value));
+        Assert.Equal(42, value);
+
+        File.WriteAllText(file, "public static class Tools { public static int Twice(int x) { return x * ; } }");
+        scripts.CompileScripts();
+        Assert.NotEmpty(script.Errors);
+        Assert.False(scripts.Evaluate("Function.Twice", new System.Collections.Generic.List<object> { 1 }, out value));
+    }
 }
