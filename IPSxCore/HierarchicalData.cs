@@ -21,6 +21,12 @@ namespace IPSxCore
         bool HasError { get; }
 
         object Clone();
+
+        /// <summary>The nearest parent of type T, or null.</summary>
+        T FindAncestorOfType<T>() where T : class;
+
+        /// <summary>Refreshes what shows the item (all its properties changed).</summary>
+        void Update();
     }
 
     public abstract partial class HierarchicalData : IHierarchicalData, INotifyPropertyChanged, ICloneable
@@ -65,15 +71,33 @@ namespace IPSxCore
 
         public virtual bool HasError => false;
 
-        public virtual object Clone() => MemberwiseClone();
+        /// <summary>A copy with the same values, outside the tree (no parent) and without listeners.</summary>
+        public virtual object Clone()
+        {
+            var copy = (HierarchicalData)MemberwiseClone();
+            copy.parent = null;
+            copy.PropertyChanged = null;
+            return copy;
+        }
 
         /// <summary>The nearest parent (not this item) of type T, or null.</summary>
         public T FindAncestorOfType<T>() where T : class
         {
-            for (var item = Parent; item != null; item = item.Parent)
-                if (item is T found)
+            return FindAncestorOfType<T>(this);
+        }
+
+        /// <summary>The nearest parent of the item (not the item itself) of type T, or null.</summary>
+        internal static T FindAncestorOfType<T>(IHierarchicalData item) where T : class
+        {
+            for (var parent = item.Parent; parent != null; parent = parent.Parent)
+                if (parent is T found)
                     return found;
             return null;
+        }
+
+        public virtual void Update()
+        {
+            OnPropertyChanged(string.Empty);
         }
 
         protected virtual void OnPropertyChanged(string propertyName)

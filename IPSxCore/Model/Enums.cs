@@ -74,42 +74,12 @@ namespace IPSxCore
         ShowInLightTable,
     }
 
-    [Flags]
-    public enum CopyFlags
-    {
-        None = 0,
-        Overwrite = 1,
-        CreateDirectory = 2,
-        CreatePath = 4,
-        CreateTargetDirectory = 8,
-        DeleteBusy = 16,
-        DeleteFolder = 32,
-        File = 64,
-        Folder = 128,
-        NetworkRetry = 256,
-        OmitModifyIfIdentical = 512,
-        ResetErrorStatus = 1024,
-        SleepIfBusy = 2048,
-        Unicode = 4096,
-    }
-
     /// <summary>How scanned sides are arranged into pages.</summary>
     public enum Arrangement
     {
         UsedInProject,
         Auto,
         Simplex,
-    }
-
-    public enum Unit
-    {
-        NotSet,
-        Pixel,
-        Inch,
-        Centimeter,
-        Meter,
-        Px = Pixel,
-        Cm = Centimeter,
     }
 
     public enum ProgressPhase
@@ -136,13 +106,6 @@ namespace IPSxCore
     {
         None,
         Changed,
-    }
-
-    public enum PrintScaling
-    {
-        ActualSize,
-        fitPrinter,
-        fitERLPI,
     }
 
     /// <summary>What Item.Serialization writes and reads of the tree.</summary>

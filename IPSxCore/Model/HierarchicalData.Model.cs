@@ -6,8 +6,6 @@ namespace IPSxCore
 {
     public partial interface IHierarchicalData
     {
-        T FindAncestorOfType<T>() where T : class;
-
         void GenerateName();
 
         void GenerateName(string name, IHierarchicalData parent);
@@ -19,8 +17,6 @@ namespace IPSxCore
         bool IsMovable { get; }
 
         bool IsMultiSelectAllowed { get; set; }
-
-        void Update();
     }
 
     /// <summary>
@@ -114,12 +110,6 @@ namespace IPSxCore
             while (item.Parent != null)
                 item = item.Parent;
             return item;
-        }
-
-        /// <summary>Refreshes what the item shows; subclasses recompute their state.</summary>
-        public virtual void Update()
-        {
-            OnPropertyChanged();
         }
 
         /// <summary>Takes over the identity and name of another item.</summary>
