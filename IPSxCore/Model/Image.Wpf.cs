@@ -10,7 +10,7 @@ namespace IPSxCore
         /// </summary>
         public static string Load(string file, string directory, Rotation angle, int overcrop)
         {
-            return Load(file, directory, (int)angle, overcrop);
+            return LoadTurned(file, directory, (int)angle, overcrop);
         }
 
         /// <summary>The image for a WPF view.</summary>

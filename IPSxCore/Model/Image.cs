@@ -183,7 +183,7 @@ namespace IPSxCore
         /// Copies file into directory, turned by quarterTurns (clockwise) and with overcrop pixels
         /// cut from each border, and gives the path of the copy.
         /// </summary>
-        internal static string Load(string file, string directory, int quarterTurns, int overcrop)
+        internal static string LoadTurned(string file, string directory, int quarterTurns, int overcrop)
         {
             Directory.CreateDirectory(directory);
             var target = Path.Combine(directory, Path.GetFileName(file));

@@ -189,7 +189,7 @@ public class DocumentModelTests : IDisposable
         Assert.False(image.IsOriginal);
 
         // Loading a file turned by a quarter turn copies it turned, the original stays.
-        var copy = Image.Load(image.PathOnDisk, Path.Combine(dir, "processed"), 3, 2);
+        var copy = Image.LoadTurned(image.PathOnDisk, Path.Combine(dir, "processed"), 3, 2);
         Assert.Equal(new Size(36, 16), new Image(copy).PixelSize);
         Assert.Equal(new Size(20, 40), new Image(image.PathOnDisk).PixelSize);
     }
