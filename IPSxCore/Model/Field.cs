@@ -100,7 +100,7 @@ namespace IPSxCore
     /// The definition of a field of a batch, document or page type: name and label, value type,
     /// mask, validity condition, default and formula, and how it is shown.
     /// </summary>
-    public partial class FieldDescriptor : HierarchicalData, IEnumerable<FieldDescriptor>
+    public class FieldDescriptor : HierarchicalData, IEnumerable<FieldDescriptor>
     {
         private FieldType type = Types.Text;
         private string name;
@@ -118,16 +118,11 @@ namespace IPSxCore
                 case FieldType fieldType:
                     type = fieldType;
                     break;
-                case CultureInfo culture:
-                    FormatCulture = culture;
-                    break;
-                default:
-                    SetContext(context);
+                case Culture culture:
+                    Culture = culture;
                     break;
             }
         }
-
-        partial void SetContext(object context);
 
         public string Name
         {
@@ -171,8 +166,10 @@ namespace IPSxCore
             }
         }
 
-        /// <summary>The culture numbers and dates of the field are read in (the thread's when not set).</summary>
-        internal CultureInfo FormatCulture { get; set; }
+        /// <summary>The format of the field's numbers and dates (the thread's culture when not set).</summary>
+        public Culture Culture { get; set; }
+
+        internal CultureInfo FormatCulture => Culture?.Info;
 
         /// <summary>An input mask ("9[3]-A[2]"), turned into a regular expression by IPSxGlobal.ToRegex.</summary>
         public string Mask { get; set; }

@@ -23,8 +23,8 @@ namespace IPSxCore
 
         public static string[] InputFilters => InputFilter.Split(';');
 
-        /// <summary>The image operations (by name) applied to new images.</summary>
-        public static List<string> OperationStack { get; set; } = new List<string>();
+        /// <summary>The image processing settings (operation stack) the viewer applies to images.</summary>
+        public static Settings OperationStack { get; set; }
 
         private string pathOnDisk;
         private int width;
@@ -66,6 +66,17 @@ namespace IPSxCore
 
         /// <summary>The size in inches.</summary>
         public SizeF DisplaySize => resolution > 0 ? new SizeF(width / resolution, height / resolution) : new SizeF(width, height);
+
+        /// <summary>The extension of the file (".tif").</summary>
+        public string Extension => Path.GetExtension(pathOnDisk) ?? string.Empty;
+
+        /// <summary>Reads the file again (after it was rewritten) and tells the views.</summary>
+        public void Update()
+        {
+            ReadInfo();
+            OnPropertyChanged("PathOnDisk");
+            OnPropertyChanged("PixelSize");
+        }
 
         public string DisplayFormat => width + " x " + height + " px, " + Math.Round(resolution) + " dpi, " + bitsPerPixel + " bpp";
 
@@ -275,7 +286,7 @@ namespace IPSxCore
         /// <summary>Writes the image into the cache directory when its file lies outside it.</summary>
         public void SaveExternal()
         {
-            var cache = Storage.CacheDirectory;
+            var cache = SystemVariables.CacheDirectory;
             if (cache == null || pathOnDisk == null) return;
             if (Path.GetFullPath(pathOnDisk).StartsWith(Path.GetFullPath(cache), StringComparison.OrdinalIgnoreCase)) return;
             var target = Path.Combine(cache, Guid.ToString("N") + Path.GetExtension(pathOnDisk));

@@ -131,7 +131,18 @@ namespace IPSxCore
 
         public NodeColor Color { get; set; }
 
-        public ImageType ImageType => (Item as Image)?.ImageType ?? GetBestImage()?.ImageType ?? ImageType.Unknown;
+        private ImageType? imageType;
+
+        /// <summary>The kind of the node's image: as set (the file kind after processing), else read from the image.</summary>
+        public ImageType ImageType
+        {
+            get => imageType ?? (Item as Image)?.ImageType ?? GetBestImage()?.ImageType ?? ImageType.Unknown;
+            set
+            {
+                imageType = value;
+                OnPropertyChanged("ImageType");
+            }
+        }
 
         public bool IsBitonal => ImageType == ImageType.Bitonal;
 

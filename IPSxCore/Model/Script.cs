@@ -215,7 +215,7 @@ namespace IPSxCore
     public class ScriptTypeCollection : HierarchicalData, IEnumerable<ScriptType>
     {
         /// <summary>The folder relative script paths start from (the open project's folder).</summary>
-        internal static string ProjectDirectory { get; set; } = Environment.CurrentDirectory;
+        internal static string ProjectDirectory => SystemVariables.ProjectDirectory ?? Environment.CurrentDirectory;
 
         private readonly ObservableCollection<ScriptType> children = new ObservableCollection<ScriptType>();
 

@@ -18,14 +18,14 @@ namespace IPSxCore
         private const string FieldElement = "Field";
 
         /// <summary>The directory of the cache file last saved or loaded; image paths are kept relative to it.</summary>
-        public static string CacheDirectory { get; private set; }
+        private static string cacheDirectory;
 
         /// <summary>Writes the children of root (and all below) to path.</summary>
         public static void Save(Node root, string path)
         {
             var directory = Path.GetDirectoryName(Path.GetFullPath(path));
             Directory.CreateDirectory(directory);
-            CacheDirectory = directory;
+            cacheDirectory = directory;
             var temp = path + ".tmp";
             var settings = new XmlWriterSettings { Indent = true };
             using (var writer = XmlWriter.Create(temp, settings))
@@ -48,7 +48,7 @@ namespace IPSxCore
         {
             if (!File.Exists(path)) throw new FileNotFoundException("No batch cache file", path);
             var directory = Path.GetDirectoryName(Path.GetFullPath(path));
-            CacheDirectory = directory;
+            cacheDirectory = directory;
             if (!keepExisting) root.ClearChildren();
             var document = new XmlDocument();
             document.Load(path);
@@ -59,7 +59,7 @@ namespace IPSxCore
         /// <summary>Points the image files of the open tree at a cache directory that moved.</summary>
         public static void UpdatePaths(string newDirectory)
         {
-            var old = CacheDirectory;
+            var old = cacheDirectory;
             foreach (var image in Node.Master.EnumerateChildren.Select(n => n.Item).OfType<Image>())
             {
                 if (image.PathOnDisk == null) continue;
@@ -68,7 +68,7 @@ namespace IPSxCore
                     : Path.GetFileName(image.PathOnDisk);
                 image.SetPath(Path.Combine(newDirectory, relative));
             }
-            CacheDirectory = newDirectory;
+            cacheDirectory = newDirectory;
         }
 
         private static void Write(XmlWriter writer, Node node, string directory)

@@ -225,7 +225,10 @@ namespace IPSxCore
         /// <summary>Conditions of several zones joined ("Zone1 AND Zone2").</summary>
         public string CombinedCondition { get; set; }
 
-        public int Index => (Parent?.Children as IList<Zone>)?.IndexOf(this) ?? -1;
+        /// <summary>The collection the zone is in.</summary>
+        public ZoneCollection Collection { get; internal set; }
+
+        public int Index => Collection?.IndexOf(this) ?? -1;
 
         public int ReferenceCount { get; set; }
 
@@ -345,7 +348,7 @@ namespace IPSxCore
         public bool EvaluateCombinedCondition()
         {
             if (string.IsNullOrWhiteSpace(CombinedCondition)) return HasValue;
-            var siblings = (Parent?.Children as IEnumerable<Zone>) ?? Enumerable.Empty<Zone>();
+            var siblings = (IEnumerable<Zone>)Collection ?? Enumerable.Empty<Zone>();
             return CombinedCondition.Split(new[] { " AND ", "&&" }, StringSplitOptions.RemoveEmptyEntries)
                 .Select(n => n.Trim())
                 .All(n => siblings.FirstOrDefault(z => string.Equals(z.DisplayName, n, StringComparison.OrdinalIgnoreCase))?.HasValue ?? false);
@@ -393,7 +396,7 @@ namespace IPSxCore
         /// <summary>Takes the zone out of its collection.</summary>
         public void Detach()
         {
-            (Parent?.Children as ZoneCollection)?.Remove(this);
+            Collection?.Remove(this);
         }
 
         /// <summary>Keeps a temporary zone: it is no longer the one being drawn.</summary>
@@ -454,7 +457,20 @@ namespace IPSxCore
             if (!IsImporting && this.Any(z => string.Equals(z.DisplayName, item.DisplayName, StringComparison.OrdinalIgnoreCase)))
                 item.DisplayName = GetDefaultName();
             if (imageInfo != null) item.ImageInfo = imageInfo;
+            item.Collection = this;
             base.InsertItem(index, item);
+        }
+
+        protected override void ClearItems()
+        {
+            foreach (var zone in this) zone.Collection = null;
+            base.ClearItems();
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            this[index].Collection = null;
+            base.RemoveItem(index);
         }
 
         public string GetDefaultName()

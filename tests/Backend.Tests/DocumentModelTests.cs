@@ -214,4 +214,30 @@ public class DocumentModelTests : IDisposable
         Assert.NotEmpty(script.Errors);
         Assert.False(scripts.Evaluate("Function.Twice", new System.Collections.Generic.List<object> { 1 }, out value));
     }
+
+    [Fact]
+    public void ImageAndZoneChangesAreUndoneAndRedone()
+    {
+        var page = AddPage(NewDocument(new Node(ItemType.Root, "Root").Add(Folder.Create(null, ItemType.Batch, false))), "p1", 40, 20);
+        var image = page.GetBestImage();
+        UndoManager.Clear();
+        UndoManager.Add(new ImageChange(image));            // recorded before the image is changed
+        image.Rotate(90);
+        UndoManager.Undo();
+        Assert.Equal(new Size(40, 20), image.PixelSize);
+        UndoManager.Redo();
+        Assert.Equal(new Size(20, 40), image.PixelSize);
+
+        var zones = new ZoneCollection();
+        zones.Add(new Zone("Total", ZoneTypes.Normal, new IpsRect(10, 10, 50, 200)));
+        var added = new Zone("Total", ZoneTypes.Barcode, new IpsRect(60, 10, 90, 200));
+        zones.Add(added);                                   // a name in use gets the next free one
+        Assert.Equal("Zone2", added.DisplayName);
+        UndoManager.Add(new AddHierarchicalChange(added));
+        UndoManager.Undo();
+        Assert.Single(zones);
+        UndoManager.Redo();
+        Assert.Same(added, zones[1]);
+        Assert.Same(added, ZoneCollection.GetAt(zones, 100, 70));
+    }
 }
