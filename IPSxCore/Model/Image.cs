@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Linq;
 using DrawingImage = System.Drawing.Image;
 
@@ -40,6 +41,22 @@ namespace IPSxCore
         {
             PathOnDisk = pathOnDisk;
         }
+
+        /// <summary>A copy of other (its file, size and resolution) that can be changed and written elsewhere.</summary>
+        public Image(Image other) : this()
+        {
+            Name = other.Name;
+            pathOnDisk = other.pathOnDisk;
+            source = other.source ?? other.pathOnDisk;
+            width = other.width;
+            height = other.height;
+            resolution = other.resolution;
+            bitsPerPixel = other.bitsPerPixel;
+            Orientation = other.Orientation;
+        }
+
+        /// <summary>The file the image was made from, for a copy.</summary>
+        private string source;
 
         /// <summary>The file of the image; setting it reads its size, resolution and depth.</summary>
         public string PathOnDisk
@@ -121,11 +138,11 @@ namespace IPSxCore
             }
         }
 
-        /// <summary>Sets the resolution written in the file (dpi), keeping the pixels.</summary>
+        /// <summary>Sets the resolution (dpi) the image is written with, keeping the pixels.</summary>
         public void UpdateResolution(float dpi)
         {
-            Transform(bitmap => bitmap.SetResolution(dpi, dpi));
             resolution = dpi;
+            OnPropertyChanged("Resolution");
         }
 
         /// <summary>Turns the image file by degrees (a multiple of 90, clockwise) and reads its new size.</summary>
@@ -177,12 +194,7 @@ namespace IPSxCore
         {
             if (format.Guid == ImageFormat.Jpeg.Guid)
             {
-                var codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == ImageFormat.Jpeg.Guid);
-                using (var parameters = new EncoderParameters(1))
-                {
-                    parameters.Param[0] = new EncoderParameter(Encoder.Quality, jpegQuality);
-                    bitmap.Save(path, codec, parameters);
-                }
+                Encode(bitmap, path, ImageFormat.Jpeg, new EncoderParameter(Encoder.Quality, jpegQuality));
             }
             else
             {
@@ -283,15 +295,77 @@ namespace IPSxCore
             PathOnDisk = target;
         }
 
-        /// <summary>Writes the image into the cache directory when its file lies outside it.</summary>
+        /// <summary>Writes the image to PathOnDisk when the file is not there yet (an image made from another one).</summary>
         public void SaveExternal()
         {
-            var cache = SystemVariables.CacheDirectory;
-            if (cache == null || pathOnDisk == null) return;
-            if (Path.GetFullPath(pathOnDisk).StartsWith(Path.GetFullPath(cache), StringComparison.OrdinalIgnoreCase)) return;
-            var target = Path.Combine(cache, Guid.ToString("N") + Path.GetExtension(pathOnDisk));
-            File.Copy(pathOnDisk, target, true);
-            PathOnDisk = target;
+            if (pathOnDisk == null || File.Exists(pathOnDisk) || source == null) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(pathOnDisk)));
+            File.Copy(source, pathOnDisk);
+        }
+
+        /// <summary>
+        /// Writes the image to path in the format of its extension (.jpg with quality, .tif with
+        /// compression: 0 none, 1 LZW, 2 CCITT3, 3 CCITT4, .png, .bmp) at dpiX x dpiY (the image's
+        /// resolution when not positive); false when it can't be written.
+        /// </summary>
+        public bool SaveExternalCopy(string path, int page, uint compression, long quality, float dpiX, float dpiY)
+        {
+            try
+            {
+                using (var stream = new MemoryStream(File.ReadAllBytes(source ?? pathOnDisk)))
+                using (var original = DrawingImage.FromStream(stream))
+                using (var bitmap = new Bitmap(original))
+                {
+                    var x = dpiX > 0 ? dpiX : resolution;
+                    var y = dpiY > 0 ? dpiY : resolution;
+                    if (x > 0 && y > 0) bitmap.SetResolution(x, y);
+                    Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
+                    switch (Path.GetExtension(path).ToLowerInvariant())
+                    {
+                        case ".jpg":
+                        case ".jpeg":
+                            Encode(bitmap, path, ImageFormat.Jpeg, new EncoderParameter(Encoder.Quality, quality > 0 ? quality : jpegQuality));
+                            break;
+                        case ".tif":
+                        case ".tiff":
+                            Encode(bitmap, path, ImageFormat.Tiff, new EncoderParameter(Encoder.Compression, (long)ToTiffCompression(compression)));
+                            break;
+                        case ".png":
+                            bitmap.Save(path, ImageFormat.Png);
+                            break;
+                        default:
+                            bitmap.Save(path, ImageFormat.Bmp);
+                            break;
+                    }
+                }
+                return true;
+            }
+            catch (Exception e) when (e is IOException || e is ArgumentException || e is ExternalException || e is UnauthorizedAccessException)
+            {
+                Log.TraceException(e);
+                return false;
+            }
+        }
+
+        private static EncoderValue ToTiffCompression(uint compression)
+        {
+            switch (compression)
+            {
+                case 1: return EncoderValue.CompressionLZW;
+                case 2: return EncoderValue.CompressionCCITT3;
+                case 3: return EncoderValue.CompressionCCITT4;
+                default: return EncoderValue.CompressionNone;
+            }
+        }
+
+        private static void Encode(Bitmap bitmap, string path, ImageFormat format, EncoderParameter parameter)
+        {
+            var codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == format.Guid);
+            using (var parameters = new EncoderParameters(1))
+            {
+                parameters.Param[0] = parameter;
+                bitmap.Save(path, codec, parameters);
+            }
         }
 
         /// <summary>Drops what is held of the image (the file stays).</summary>
