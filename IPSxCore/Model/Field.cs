@@ -298,21 +298,9 @@ namespace IPSxCore
         }
 
         /// <summary>"Field n" with the first n no descriptor uses.</summary>
-        public string GetDefaultName()
-        {
-            for (var i = Count + 1; ; i++)
-            {
-                var candidate = "Field" + i;
-                if (!this.Any(f => string.Equals(f.Name, candidate, StringComparison.OrdinalIgnoreCase)))
-                    return candidate;
-            }
-        }
+        public string GetDefaultName() => ModelCollections.FreeName("Field", Count + 1, n => this.Any(f => string.Equals(f.Name, n, StringComparison.OrdinalIgnoreCase)));
 
-        public void AddAfter(FieldDescriptor item, FieldDescriptor after)
-        {
-            var index = after == null ? -1 : IndexOf(after);
-            Insert(index < 0 ? Count : index + 1, item);
-        }
+        public void AddAfter(FieldDescriptor item, FieldDescriptor after) => Insert(ModelCollections.IndexAfter(this, after), item);
 
         /// <summary>Gives descriptor a name no other descriptor of the collection has.</summary>
         public void SetUniqueName(FieldDescriptor descriptor)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace IPSxCore
@@ -118,6 +119,25 @@ namespace IPSxCore
             if (data == null) return;
             Id = data.Id;
             DisplayName = data.DisplayName;
+        }
+    }
+
+    /// <summary>Naming and placing helpers shared by the model's collections.</summary>
+    internal static class ModelCollections
+    {
+        /// <summary>stem + n with the first n from start that isUsed refuses.</summary>
+        internal static string FreeName(string stem, int start, Func<string, bool> isUsed)
+        {
+            for (var i = start; ; i++)
+                if (!isUsed(stem + i))
+                    return stem + i;
+        }
+
+        /// <summary>The index right after after in list (the end when after is not in it).</summary>
+        internal static int IndexAfter<T>(IList<T> list, T after)
+        {
+            var index = after == null ? -1 : list.IndexOf(after);
+            return index < 0 ? list.Count : index + 1;
         }
     }
 }

@@ -237,8 +237,7 @@ namespace IPSxCore
         /// <summary>Adds node right after the child after (last when after is not a child).</summary>
         public Node AddAfter(Node node, Node after, bool raise = true)
         {
-            var index = after == null ? -1 : children.IndexOf(after);
-            return Insert(node, index < 0 ? children.Count : index + 1, raise);
+            return Insert(node, ModelCollections.IndexAfter(children, after), raise);
         }
 
         /// <summary>

@@ -473,21 +473,9 @@ namespace IPSxCore
             base.RemoveItem(index);
         }
 
-        public string GetDefaultName()
-        {
-            for (var i = Count + 1; ; i++)
-            {
-                var candidate = "Zone" + i;
-                if (!this.Any(z => string.Equals(z.DisplayName, candidate, StringComparison.OrdinalIgnoreCase)))
-                    return candidate;
-            }
-        }
+        public string GetDefaultName() => ModelCollections.FreeName("Zone", Count + 1, n => this.Any(z => string.Equals(z.DisplayName, n, StringComparison.OrdinalIgnoreCase)));
 
-        public void AddAfter(Zone zone, Zone after)
-        {
-            var index = after == null ? -1 : IndexOf(after);
-            Insert(index < 0 ? Count : index + 1, zone);
-        }
+        public void AddAfter(Zone zone, Zone after) => Insert(ModelCollections.IndexAfter(this, after), zone);
 
         public void AddRange(IEnumerable<Zone> zones)
         {
