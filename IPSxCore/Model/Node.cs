@@ -272,6 +272,13 @@ namespace IPSxCore
             return true;
         }
 
+        /// <summary>Empties the tree below this node and drops the selection of the nodes taken out.</summary>
+        public void Clear()
+        {
+            ClearChildren();
+            NodeSelection.Reload();
+        }
+
         public void ClearChildren()
         {
             foreach (var child in children)
