@@ -93,6 +93,18 @@ namespace IPSxCore
             OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs(string.Empty));
         }
 
+        public bool IsMovable => false;
+
+        public bool IsMultiSelectAllowed { get; set; }
+
+        public void GenerateName() => GenerateName(DisplayName, Parent);
+
+        public void GenerateName(string name, IHierarchicalData parent) => DisplayName = HierarchicalData.UniqueName(name, parent?.Children, this);
+
+        public Image GetCurrentImage() => null;
+
+        public IHierarchicalData GetProject() => Parent?.GetProject() ?? this;
+
         /// <summary>Creates the settings of the named plug-in, gives it the guid and appends it; null when no such plug-in is loaded.</summary>
         public Settings AddPlugin(string pluginName, Guid guid)
         {
