@@ -126,7 +126,8 @@ namespace DrareNo.ToolBox
                 if (label.Equals("command", StringComparison.InvariantCultureIgnoreCase))
                     return Command;
                 if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
-                    return ((int) Overwrite).ToString();
+                    return Overwrite == OverWrite.OverWriteIgnore ? "1" : Overwrite == OverWrite.OverWriteRename ? "2"
+                        : Overwrite == OverWrite.OverWriteUpdate ? "3" : Overwrite == OverWrite.OverWriteReplace ? "6" : "0";
                 if (label.Equals("on", StringComparison.InvariantCultureIgnoreCase))
                     return On;
 
@@ -147,18 +148,19 @@ namespace DrareNo.ToolBox
                     Command = value;
                 else if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // Only "0", "1", "2", "3" and "5" are recognised; any other text leaves the
-                    // current mode unchanged, and a null value throws here.
+                    // The codes offered to the host: "0" never, "1" ignore, "2" rename, "3" update
+                    // and "6" replace; any other text leaves the current mode unchanged, and a
+                    // null value throws here.
                     if (value.Equals("0"))
-                        Overwrite = OverWrite.ExcludeTypeAndQuery;
+                        Overwrite = OverWrite.OverWriteException;
                     else if (value.Equals("1"))
-                        Overwrite = OverWrite.Overwrite;
+                        Overwrite = OverWrite.OverWriteIgnore;
                     else if (value.Equals("2"))
-                        Overwrite = OverWrite.AllowDuplicate;
+                        Overwrite = OverWrite.OverWriteRename;
                     else if (value.Equals("3"))
-                        Overwrite = OverWrite.AllowDuplicateOverwriteSameType;
-                    else if (value.Equals("5"))
-                        Overwrite = OverWrite.OverwriteSameType;
+                        Overwrite = OverWrite.OverWriteUpdate;
+                    else if (value.Equals("6"))
+                        Overwrite = OverWrite.OverWriteReplace;
                 }
                 else if (label.Equals("on", StringComparison.InvariantCultureIgnoreCase))
                     On = value;

@@ -18,7 +18,7 @@ namespace DrareNo.ToolBox {
 
         public NetworkConnection(string networkName, ICredentials credentials) {
             _networkName = networkName;
-            var credential = credentials.GetCredential(new Uri(networkName), "");
+            var credential = credentials.GetCredential(null, "");
             var userName = credential == null || string.IsNullOrEmpty(credential.Domain)
                 ? credential?.UserName
                 : credential.Domain + "\\" + credential.UserName;

@@ -296,7 +296,7 @@ namespace DrareNo.ToolBox {
 
                 // Signal
                 else if (rule.ObjectType.Equals("signal")) {
-                    var variables = evaluator.Variables;
+                    var variables = new Dictionary<string, object>(evaluator.Variables, StringComparer.OrdinalIgnoreCase);
                     evaluator.Variables["signal"] = "AddObject";
                     CreateSignal(ruleSet, rule, evaluator, fields);
                     foreach (var file in fileList) {
@@ -558,7 +558,7 @@ namespace DrareNo.ToolBox {
                     }
                     if (rule.Overwrite == ConfigBase.OverWrite.OverWriteIgnore) {
                         Config.Debug("File already exists: " + name + " -> Creation ignored", null);
-                        return true;
+                        continue;
                     }
                     if (rule.Overwrite == ConfigBase.OverWrite.OverWriteRename) {
                         Config.Debug("File already exists: " + name + " -> Rename", null);
