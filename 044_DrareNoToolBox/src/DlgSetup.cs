@@ -38,11 +38,7 @@ namespace DrareNo.ToolBox
 		{
 			_config = config;
 			foreach (ConnectionBase connection in config.Connections)
-			{
-				TreeNode tn = new TreeNode() { Tag = connection };
-				FillTree(tn);
-				ctlTree.Nodes.Add(tn);
-			}
+				AddNode(ctlTree.Nodes, connection);
 			ctlTree.ExpandAll();
 			UpdateControls();
 		}
@@ -67,6 +63,14 @@ namespace DrareNo.ToolBox
 				foreach (RuleBase rule in ((Config.RuleSet)node).Rules)
 					treeRoot.Nodes.Add(new TreeNode(GetName(rule)) { Tag = rule });
 			}
+		}
+
+		private void AddNode(TreeNodeCollection nodes, Node node)
+		{
+			TreeNode tn = new TreeNode() { Tag = node };
+			FillTree(tn);
+			nodes.Add(tn);
+			ctlTree.SelectedNode = tn;
 		}
 
 		private static string GetName(Node node)
@@ -135,10 +139,7 @@ namespace DrareNo.ToolBox
 				if (EditConnection(conn))
 				{
 					_config.Connections.Add(conn);
-					TreeNode tn = new TreeNode() { Tag = conn };
-					FillTree(tn);
-					ctlTree.Nodes.Add(tn);
-					ctlTree.SelectedNode = tn;
+					AddNode(ctlTree.Nodes, conn);
 				}
 			}
 			catch (Exception ex)
@@ -160,10 +161,7 @@ namespace DrareNo.ToolBox
 				if (dlg.ShowDialog() == DialogResult.OK)
 				{
 					((Config.Connection)root.Tag).RuleSets.Add(ruleSet);
-					TreeNode tn = new TreeNode() { Tag = ruleSet };
-					FillTree(tn);
-					root.Nodes.Add(tn);
-					ctlTree.SelectedNode = tn;
+					AddNode(root.Nodes, ruleSet);
 				}
 			}
 			catch (Exception ex)
@@ -184,9 +182,7 @@ namespace DrareNo.ToolBox
 				if (EditRule((Config.Connection)root.Parent.Tag, ruleSet, rule))
 				{
 					ruleSet.Rules.Add(rule);
-					TreeNode tn = new TreeNode(GetName(rule)) { Tag = rule };
-					root.Nodes.Add(tn);
-					ctlTree.SelectedNode = tn;
+					AddNode(root.Nodes, rule);
 				}
 			}
 			catch (Exception ex)
