@@ -105,8 +105,7 @@ namespace DrareNo.ODBC
                 }
                 if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // Written as the enum's integer value; SetAttribute only parses "0" to "3", so
-                    // these must stay in step with the OverWrite numbering.
+                    // Written as the enum's integer value, which SetAttribute parses back.
                     return ((int)Overwrite).ToString();
                 }
                 if (label.Equals("command", StringComparison.InvariantCultureIgnoreCase))
@@ -140,12 +139,14 @@ namespace DrareNo.ODBC
                 }
                 else if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // Any value other than "0" to "3" leaves Overwrite unchanged. A null value
-                    // throws here.
+                    // Any value other than "0" to "3" and the "6" offered for fs:file (none when
+                    // the attribute is absent) leaves Overwrite unchanged.
+                    if (value == null) return;
                     if(value.Equals("0")) Overwrite = ConfigBase.OverWrite.N;
                     else if(value.Equals("1")) Overwrite = ConfigBase.OverWrite.Y;
                     else if(value.Equals("2")) Overwrite = ConfigBase.OverWrite.O;
                     else if(value.Equals("3")) Overwrite = ConfigBase.OverWrite.D;
+                    else if(value.Equals("6")) Overwrite = (ConfigBase.OverWrite)6;
                 }
                 else if (label.Equals("command", StringComparison.InvariantCultureIgnoreCase))
                 {

@@ -25,6 +25,95 @@ namespace DrareNo.ODBC
 
 			[DllImport("odbc32.dll")]
 			public static extern int SQLAllocEnv(ref long EnvHandle);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLAllocHandle(short HandleType, IntPtr InputHandle, out IntPtr OutputHandle);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLSetEnvAttr(IntPtr EnvHandle, int Attribute, IntPtr Value, int StringLength);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLDriverConnect(IntPtr ConnectionHandle, IntPtr WindowHandle, string InConnectionString, short StringLength1, StringBuilder OutConnectionString, short BufferLength, out short StringLength2, ushort DriverCompletion);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLTables(IntPtr StatementHandle, string CatalogName, short NameLength1, string SchemaName, short NameLength2, string TableName, short NameLength3, string TableType, short NameLength4);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLColumns(IntPtr StatementHandle, string CatalogName, short NameLength1, string SchemaName, short NameLength2, string TableName, short NameLength3, string ColumnName, short NameLength4);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLNumResultCols(IntPtr StatementHandle, out short ColumnCount);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLDescribeCol(IntPtr StatementHandle, ushort ColumnNumber, StringBuilder ColumnName, short BufferLength, out short NameLength, out short DataType, out IntPtr ColumnSize, out short DecimalDigits, out short Nullable);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLFetch(IntPtr StatementHandle);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLGetData(IntPtr StatementHandle, ushort ColumnNumber, short TargetType, StringBuilder TargetValue, IntPtr BufferLength, out IntPtr StrLen_or_Ind);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLDisconnect(IntPtr ConnectionHandle);
+
+			[DllImport("odbc32.dll")]
+			static extern short SQLFreeHandle(short HandleType, IntPtr Handle);
+
+			/// <summary>
+			/// The result of the catalog function SQLTables (tables only) or SQLColumns (the
+			/// columns of one table) on a connection of its own, with the column names the driver
+			/// gives, as OdbcConnection.GetSchema returns them.
+			/// </summary>
+			public static System.Data.DataTable GetCatalog(string connectionString, bool tables, string table)
+			{
+				const short SQL_HANDLE_ENV = 1, SQL_HANDLE_DBC = 2, SQL_HANDLE_STMT = 3, SQL_NTS = -3, SQL_C_CHAR = 1;
+				const int SQL_ATTR_ODBC_VERSION = 200;
+				IntPtr env = IntPtr.Zero, dbc = IntPtr.Zero, stmt = IntPtr.Zero;
+				var connected = false;
+				Action<short, string> check = (ret, call) =>
+				{
+					if (ret != 0 && ret != 1) throw new ICException(ErrorCode.OperationFail, "Catalog failed", call + " returned " + ret);
+				};
+				try
+				{
+					check(SQLAllocHandle(SQL_HANDLE_ENV, IntPtr.Zero, out env), "SQLAllocHandle");
+					check(SQLSetEnvAttr(env, SQL_ATTR_ODBC_VERSION, (IntPtr)3, 0), "SQLSetEnvAttr");
+					check(SQLAllocHandle(SQL_HANDLE_DBC, env, out dbc), "SQLAllocHandle");
+					check(SQLDriverConnect(dbc, IntPtr.Zero, connectionString, SQL_NTS, null, 0, out _, 0), "SQLDriverConnect");
+					connected = true;
+					check(SQLAllocHandle(SQL_HANDLE_STMT, dbc, out stmt), "SQLAllocHandle");
+					check(tables
+						? SQLTables(stmt, null, 0, null, 0, null, 0, "TABLE", SQL_NTS)
+						: SQLColumns(stmt, null, 0, null, 0, table, SQL_NTS, null, 0), tables ? "SQLTables" : "SQLColumns");
+
+					var result = new System.Data.DataTable();
+					var text = new StringBuilder(1024);
+					check(SQLNumResultCols(stmt, out var count), "SQLNumResultCols");
+					for (ushort i = 1; i <= count; i++)
+					{
+						check(SQLDescribeCol(stmt, i, text, (short)text.Capacity, out _, out _, out _, out _, out _), "SQLDescribeCol");
+						result.Columns.Add(text.ToString());
+					}
+					while (SQLFetch(stmt) == 0)
+					{
+						var row = result.NewRow();
+						for (ushort i = 1; i <= count; i++)
+						{
+							check(SQLGetData(stmt, i, SQL_C_CHAR, text, (IntPtr)text.Capacity, out var length), "SQLGetData");
+							row[i - 1] = length.ToInt64() < 0 ? (object)DBNull.Value : text.ToString();
+						}
+						result.Rows.Add(row);
+					}
+					return result;
+				}
+				finally
+				{
+					if (stmt != IntPtr.Zero) SQLFreeHandle(SQL_HANDLE_STMT, stmt);
+					if (connected) SQLDisconnect(dbc);
+					if (dbc != IntPtr.Zero) SQLFreeHandle(SQL_HANDLE_DBC, dbc);
+					if (env != IntPtr.Zero) SQLFreeHandle(SQL_HANDLE_ENV, env);
+				}
+			}
 		}
 
 		private string _server;
@@ -32,9 +121,10 @@ namespace DrareNo.ODBC
 		private string _password;
 		private string _database;
 
-		private List<Database> _databases;
+		private List<Database> _databases = new List<Database>();
 
 		private ODBC.OdbcConnection _cnn;
+		private string _cnStr;
 
 		private string Bob50 = @"C:\b50adsdemo\data\IF\";
 		private string _lockBob = @"c:\bob50.lck";
@@ -221,15 +311,16 @@ namespace DrareNo.ODBC
 
 				if (!string.IsNullOrEmpty(_username))
 				{
-					cnStr += "; Uid=" + _username;
+					cnStr += ";Uid=" + _username;
 				}
 
 				if (!string.IsNullOrEmpty(_password))
 				{
-					cnStr += "; Pwd=" + _password;
+					cnStr += ";Pwd=" + _password;
 				}
 
 				_cnn = new ODBC.OdbcConnection(cnStr);
+				_cnStr = cnStr;
 
 				Config.Debug("Opening connection to: " + database.Id);
 
@@ -244,6 +335,8 @@ namespace DrareNo.ODBC
 		protected override void DoReset()
 		{
 			_databases = new List<Database>();
+			// The list is filled again by the next initialisation.
+			DoLogout();
 
 			base.DoReset();
 		}
@@ -289,7 +382,7 @@ namespace DrareNo.ODBC
 			};
 
 			// Get tables
-			var schema = _cnn.GetSchema(ODBC.OdbcMetaDataCollectionNames.Tables);
+			var schema = GetSchema(ODBC.OdbcMetaDataCollectionNames.Tables, null);
 			// The table rows are appended after the two file system types, so a table named
 			// "fs:folder" or "fs:file" would repeat those ids.
 			foreach (System.Data.DataRow row in schema.Rows)
@@ -323,7 +416,7 @@ namespace DrareNo.ODBC
 			}
 
 			// Get Columns
-			var schema = _cnn.GetSchema(ODBC.OdbcMetaDataCollectionNames.Columns, new string[] { null, null, id });
+			var schema = GetSchema(ODBC.OdbcMetaDataCollectionNames.Columns, new string[] { null, null, id });
 
 			foreach (System.Data.DataRow row in schema.Rows)
 			{
@@ -366,11 +459,8 @@ namespace DrareNo.ODBC
 				throw new ICException(ErrorCode.InternalError, "Internal error", "Provided ruleset is incompatible");
 			}
 
-			// Initialize context node
-			if (ruleSet.Context.CurrentNode == null)
-			{
-				ruleSet.Context.CurrentNode = _server;
-			}
+			// Initialize context node: each object starts from the connection's folder
+			ruleSet.Context.CurrentNode = _server;
 
 			foreach (var ruleBase in ruleSet.Rules)
 			{
@@ -458,6 +548,23 @@ namespace DrareNo.ODBC
 		#endregion
 
 		#region Internals
+
+		/// <summary>
+		/// A schema collection of the open connection. Mono's System.Data lacks the metadata
+		/// resource GetSchema reads and throws ArgumentNullException; there the tables and columns
+		/// come from the driver's catalog functions instead.
+		/// </summary>
+		private System.Data.DataTable GetSchema(string collection, string[] restrictions)
+		{
+			try
+			{
+				return restrictions == null ? _cnn.GetSchema(collection) : _cnn.GetSchema(collection, restrictions);
+			}
+			catch (ArgumentNullException)
+			{
+				return OdbcWrapper.GetCatalog(_cnStr, restrictions == null, restrictions?[2]);
+			}
+		}
 
 		private bool CreateFolder(Config.RuleSet ruleSet, Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields)
 		{
