@@ -4,6 +4,7 @@ using System.Data.Odbc;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using DrareNo;
 using Xunit;
 
@@ -253,5 +254,38 @@ public class ODBCConnectorTests : IDisposable
         Assert.Equal("0;1;2;6", output.GetParameter("overwrite.fs:file"));
         var rules = System.Xml.Linq.XElement.Parse(output.Config.GetConfiguration()).Descendants("rule").Select(r => (string) r.Attribute("overwrite"));
         Assert.Equal(new[] {"6", "2", "1"}, rules);
+    }
+    [Fact]
+    public void SetupShowsTheConfigurationAndWritesItOnOk()
+    {
+        var file = Write("setup.xml", Connection(
+            "<ruleset name=\"r\"><rule class=\"odbc:select\" type=\"odbc_doc\" variable=\"Known\"><field label=\"number\">name</field></rule><rule type=\"fs:folder\" name=\"name\"/></ruleset>"));
+        var output = new DrareNo.Api.Output();
+        Assert.True(output.Load("ODBC"));
+        Assert.True(output.Initialize(file, "", ""));
+        File.WriteAllText(file, "");
+        var tree = new List<string>();
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "DlgSetup");
+            if (dialog == null) return;
+            Application.Idle -= idle;
+            var ctlTree = (TreeView) dialog.GetType().GetField("ctlTree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            // The rule sets show once the connection is refreshed (connected).
+            ctlTree.SelectedNode = ctlTree.Nodes[0];
+            ((ToolStripButton) dialog.GetType().GetField("btnRefresh", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+            ctlTree.ExpandAll();
+            for (var node = ctlTree.Nodes[0]; node != null; node = node.NextVisibleNode)
+                tree.Add(node.Text);
+            ((Button) dialog.GetType().GetField("btnOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+        };
+        Application.Idle += idle;
+
+        Assert.True(output.Setup(), output.GetLastError()?.ToString());
+
+        Assert.Equal(4, tree.Count);
+        Assert.Equal("pg", tree[0]);
+        Assert.Contains("variable=\"Known\"", File.ReadAllText(file));
     }
 }
