@@ -25,7 +25,7 @@ namespace DrareNo.ODBC
         {
             Text = "Connection";
             Height = 280;
-            var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2 };
+            var table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 2 };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 110));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             AddRow(table, GlobalResources.Name, ctlName);

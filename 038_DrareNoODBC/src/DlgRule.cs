@@ -22,7 +22,7 @@ namespace DrareNo.ODBC
         {
             Text = "Rule";
             Height = 200;
-            var table = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 3 };
+            var table = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 3 };
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 90));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
             table.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 40));
