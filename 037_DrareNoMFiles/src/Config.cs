@@ -63,8 +63,8 @@ namespace DrareNo.MFiles
             {
                 ObjectType = "";
                 ObjectClass = "";
-                // A new rule starts with the NewOnly overwrite policy.
-                Overwrite = Base.ConfigBase.OverWrite.NewOnly;
+                // A new rule starts with the Ignore overwrite policy.
+                Overwrite = Base.ConfigBase.OverWrite.Ignore;
             }
 
             public Rule(Rule rule) : base(rule)
@@ -86,8 +86,8 @@ namespace DrareNo.MFiles
                 }
                 if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // Written as the enum's integer, the same form SetAttribute reads back.
-                    return ((int)Overwrite).ToString();
+                    // Written as the code the Wrapper offers ("0;1;2;4"), the form SetAttribute reads back.
+                    return Overwrite == Base.ConfigBase.OverWrite.Update ? "4" : Overwrite == Base.ConfigBase.OverWrite.Rename ? "2" : Overwrite == Base.ConfigBase.OverWrite.Ignore ? "1" : "0";
                 }
                 // Unknown labels yield null rather than throwing.
                 return null;
@@ -105,23 +105,23 @@ namespace DrareNo.MFiles
                 }
                 else if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // Only "0" to "3" map to a policy; any other string leaves Overwrite
-                    // unchanged. A null value throws here.
+                    // Only the offered codes "0", "1", "2" and "4" map to a policy; any other string
+                    // leaves Overwrite unchanged. A null value throws here.
                     if (value.Equals("0"))
                     {
                         Overwrite = Base.ConfigBase.OverWrite.Never;
                     }
                     else if (value.Equals("1"))
                     {
-                        Overwrite = Base.ConfigBase.OverWrite.NewOnly;
+                        Overwrite = Base.ConfigBase.OverWrite.Ignore;
                     }
                     else if (value.Equals("2"))
                     {
-                        Overwrite = Base.ConfigBase.OverWrite.Always;
+                        Overwrite = Base.ConfigBase.OverWrite.Rename;
                     }
-                    else if (value.Equals("3"))
+                    else if (value.Equals("4"))
                     {
-                        Overwrite = Base.ConfigBase.OverWrite.Replace;
+                        Overwrite = Base.ConfigBase.OverWrite.Update;
                     }
                 }
             }

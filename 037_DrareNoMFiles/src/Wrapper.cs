@@ -17,7 +17,7 @@ namespace DrareNo.MFiles
         private MFilesServerApplication _mfserver;
         private MFServerConnection? _cx;
         private Vault _vault;
-        private List<Database> _databases;
+        private List<Database> _databases = new List<Database>();
 
         private string _protocol = "ncacn_ip_tcp";
         private string _port = "2266";
@@ -338,7 +338,7 @@ namespace DrareNo.MFiles
                         {
                             switch (rule.Overwrite)
                             {
-                                case ConfigBase.OverWrite.None:
+                                case ConfigBase.OverWrite.Never:
                                     Config.Debug($"Object already exists -> creates an object with the same name ({value})");
                                     break;
 
@@ -415,7 +415,7 @@ namespace DrareNo.MFiles
 
                                     Config.Debug($"Object already exists -> creates object with new name ({value}->{valueName})");
                                     break;
-                                case ConfigBase.OverWrite.Overwrite:
+                                case ConfigBase.OverWrite.Update:
                                     Config.Debug("Object already exists -> creates a new version for the first object found");
 
                                     //Just check first object id
@@ -520,7 +520,8 @@ namespace DrareNo.MFiles
                     if (field.Label != ownerObjType.OwnerPropertyDef.ToString()) continue;
 
                     // [Value] = {Owner Type Name}:{Owner ID}
-                    objTypeOwnerId = field.Value.Substring(field.Value.IndexOf(":", StringComparison.Ordinal) + 1);
+                    var ownerValue = evaluator.Evaluate(field.Value, fields);
+                    objTypeOwnerId = ownerValue.Substring(ownerValue.IndexOf(":", StringComparison.Ordinal) + 1);
                     objTypeOwnerId = objTypeOwnerId.Substring(0);
                 }
 
