@@ -27,6 +27,11 @@ public class MFilesConnectorTests : IDisposable
   <class id=""1"" name=""Invoice"" type=""0"" nameprop=""0"" workflow=""5""><property id=""0"" required=""true""/><property id=""1020""/></class>
   <workflow id=""5"" name=""Approval""><state id=""51"" name=""Received""/><state id=""52"" name=""Approved""/></workflow>
   <item list=""100"" id=""1"" name=""ACME""/>
+  <objtype id=""102"" singular=""Project"" real=""true"" adding=""true"" ownerdef=""1030""/>
+  <objtype id=""103"" singular=""Task"" real=""true"" adding=""true"" owner=""102""/>
+  <propertydef id=""1030"" name=""Project"" type=""Lookup"" list=""102""/>
+  <class id=""3"" name=""Task"" type=""103"" nameprop=""0""><property id=""0"" required=""true""/></class>
+  <object type=""102"" id=""7"" version=""1""><property id=""0"" type=""Text"">Apollo</property></object>
 </vault>");
     }
 
@@ -37,17 +42,20 @@ public class MFilesConnectorTests : IDisposable
     }
 
     /// <summary>Writes the configuration and an execution file with the objects (name, customer, file content) and runs 027 /execute.</summary>
-    int Run(string overwrite, string database, params string[] objects)
+    int Run(string overwrite, string database, params string[] objects) =>
+        RunRule(database, $@"<rule type=""0"" class=""1"" overwrite=""{overwrite}"">
+        <field label=""0"">name</field>
+        <field label=""1020"">fields[""Invoice.Customer""]</field>
+      </rule>", objects);
+
+    int RunRule(string database, string rule, params string[] objects)
     {
         var config = Path.Combine(_dir, "config.xml");
         File.WriteAllText(config, $@"<config target=""DrareNo.MFiles.dll"">
   <connection name=""Vault"" server=""127.0.0.1"" protocol=""ncacn_ip_tcp"" port=""2266"" authmode=""2"" username=""capture""
               password=""{DrareNo.Base.Crypto.Encrypt("secret")}"" database=""{database}"">
     <ruleset name=""Invoices"" type=""Invoice"">
-      <rule type=""0"" class=""1"" overwrite=""{overwrite}"">
-        <field label=""0"">name</field>
-        <field label=""1020"">fields[""Invoice.Customer""]</field>
-      </rule>
+      {rule}
     </ruleset>
   </connection>
 </config>");
@@ -103,7 +111,7 @@ public class MFilesConnectorTests : IDisposable
         Assert.Equal(0, Run(overwrite, VaultGuid, "D1|ACME|first"));
         Assert.Equal(0, Run(overwrite, VaultGuid, "D1|Globex|second"));
 
-        var objects = Vault.Elements("object").ToArray();
+        var objects = Vault.Elements("object").Where(o => (int) o.Attribute("type") == 0).ToArray();
         Assert.Equal(names, objects.Select(o => Property(o, 0)).ToArray());
         Assert.Equal(overwrite == "1" ? "first" : "second", FileContent(objects.Last()));
         if (overwrite == "4")
@@ -115,10 +123,19 @@ public class MFilesConnectorTests : IDisposable
     }
 
     [Fact]
+    public void AnOwnedObjectGetsTheOwnerItsFieldEvaluatesTo()
+    {
+        Assert.Equal(0, RunRule(VaultGuid, @"<rule type=""103"" class=""3"" overwrite=""0""><field label=""0"">name</field><field label=""1030"">fields[""Invoice.Customer""]</field></rule>",
+            "T1|Apollo:7|task"));
+
+        Assert.Equal("7", Property(Objects("T1").Single(), 1030));
+    }
+
+    [Fact]
     public void AVaultThatDoesNotExistFailsTheExecution()
     {
         Assert.Equal(-7, Run("0", "{00000000-0000-0000-0000-000000000000}", "D1|ACME|first"));
         Assert.Contains("Login to vault", File.ReadAllText(Path.Combine(_dir, "error.txt")));
-        Assert.Empty(Vault.Elements("object"));
+        Assert.Empty(Objects("D1"));
     }
 }
