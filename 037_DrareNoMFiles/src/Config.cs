@@ -87,7 +87,9 @@ namespace DrareNo.MFiles
                 if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
                 {
                     // Written as the code the Wrapper offers ("0;1;2;4"), the form SetAttribute reads back.
-                    return Overwrite == Base.ConfigBase.OverWrite.Update ? "4" : Overwrite == Base.ConfigBase.OverWrite.Rename ? "2" : Overwrite == Base.ConfigBase.OverWrite.Ignore ? "1" : "0";
+                    return Overwrite == Base.ConfigBase.OverWrite.Update ? "4"
+                        : Overwrite == Base.ConfigBase.OverWrite.Rename ? "2"
+                        : Overwrite == Base.ConfigBase.OverWrite.Ignore ? "1" : "0";
                 }
                 // Unknown labels yield null rather than throwing.
                 return null;

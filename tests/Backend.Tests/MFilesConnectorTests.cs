@@ -123,6 +123,20 @@ public class MFilesConnectorTests : IDisposable
     }
 
     [Fact]
+    public void TheOverwriteCodeSurvivesAConfigurationWrite()
+    {
+        foreach (var code in new[] { "0", "1", "2", "4" })
+        {
+            var config = (DrareNo.Base.ConfigBase) Activator.CreateInstance(Assembly.Load("DrareNo.MFiles").GetType("DrareNo.MFiles.Config"), true);
+            var file = Path.Combine(_dir, "written.xml");
+            File.WriteAllText(file, $@"<config><connection name=""Vault""><ruleset name=""R""><rule type=""0"" class=""1"" overwrite=""{code}""/></ruleset></connection></config>");
+            config.Load(file);
+            Assert.True(config.WriteConfig());
+            Assert.Contains($"overwrite=\"{code}\"", File.ReadAllText(file));
+        }
+    }
+
+    [Fact]
     public void AnOwnedObjectGetsTheOwnerItsFieldEvaluatesTo()
     {
         Assert.Equal(0, RunRule(VaultGuid, @"<rule type=""103"" class=""3"" overwrite=""0""><field label=""0"">name</field><field label=""1030"">fields[""Invoice.Customer""]</field></rule>",
