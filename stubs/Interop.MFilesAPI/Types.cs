@@ -19,7 +19,7 @@ namespace MFilesAPI
 
     public enum MFConditionType { MFConditionTypeEqual }
     public enum MFStatusType { MFStatusTypeObjectTypeID, MFStatusTypeDeleted }
-    [Flags] public enum MFSearchFlags { MFSearchFlagNone = 0, MFSearchFlagDisableRelevancyRanking = 1 }
+    [Flags] public enum MFSearchFlags { MFSearchFlagDisableRelevancyRanking = 1 }
     public enum MFValueListItemPropertyDef { MFValueListItemPropertyDefName, MFValueListItemPropertyDefID }
     public enum MFParentChildBehavior { MFParentChildBehaviorNone }
     public enum MFExternalDBRefreshType { MFExternalDBRefreshTypeNone }
@@ -27,7 +27,7 @@ namespace MFilesAPI
     public enum MFPropertyDefAccess { MFPropertyDefAccessEdit }
     public enum MFObjectAccess { MFObjectAccessRead }
     public enum MFPropertyTypeDependencyRelation { MFPropertyTypeDependencyRelationNone, MFPropertyTypeDependencyRelationOwner }
-    public enum MFAutomaticValueType { MFAutomaticValueTypeNone, MFAutomaticValueTypeAutoNumber }
+    public enum MFAutomaticValueType { MFAutomaticValueTypeNone }
     public enum MFPropertyDefUpdateType { MFPropertyDefUpdateTypeNone }
 
     /// <summary>The property definitions every vault of this stand-in holds besides its own (ids below 0 stay clear of them).</summary>
@@ -101,11 +101,7 @@ namespace MFilesAPI
         public TypedValue Value => TypedValue;
     }
 
-    public class PropertyValues : Collection<PropertyValue>
-    {
-        public PropertyValues() { }
-        internal PropertyValues(IEnumerable<PropertyValue> values) : base(values) { }
-    }
+    public class PropertyValues : Collection<PropertyValue> { }
 
     public class Expression
     {
@@ -160,7 +156,6 @@ namespace MFilesAPI
     {
         public ObjectVersion VersionData { get; internal set; }
         public ObjVer ObjVer => VersionData.ObjVer;
-        public PropertyValues Properties { get; internal set; }
     }
 
     public class ObjectSearchResults : Collection<ObjectVersion>
@@ -178,7 +173,6 @@ namespace MFilesAPI
     {
         public int ID => FileVer.ID;
         public string Title { get; internal set; }
-        public string Extension { get; internal set; }
         public FileVer FileVer { get; internal set; }
     }
 
@@ -197,7 +191,6 @@ namespace MFilesAPI
     public class State
     {
         public int ID { get; internal set; }
-        public string Name { get; internal set; }
 
         public TypedValue GetAsTypedValue()
         {

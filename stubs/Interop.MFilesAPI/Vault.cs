@@ -332,11 +332,7 @@ namespace MFilesAPI
             return Read(obj);
         }
 
-        ObjectVersionAndProperties Read(XElement obj) => new ObjectVersionAndProperties
-        {
-            VersionData = Vault.VersionOf(obj),
-            Properties = new PropertyValues(obj.Elements("property").Select(p => Vault.PropertyValueOf(obj, Vault.Int(p, "id"))))
-        };
+        static ObjectVersionAndProperties Read(XElement obj) => new ObjectVersionAndProperties { VersionData = Vault.VersionOf(obj) };
 
         public ObjectVersionAndProperties GetLatestObjectVersionAndProperties(ObjID objID, bool allowCheckedOut, bool updateFromServer) =>
             Read(_vault.FindObject(objID));
@@ -431,7 +427,7 @@ namespace MFilesAPI
             var current = currentState == null || currentState.IsNULL() ? -1 : Vault.Int32(currentState.Value);
             return new States(_vault.Find("workflow", workflow, "Workflow").Elements("state")
                 .Where(s => Vault.Int(s, "id") != current)
-                .Select(s => new State { ID = Vault.Int(s, "id"), Name = (string) s.Attribute("name") }));
+                .Select(s => new State { ID = Vault.Int(s, "id") }));
         }
     }
 
@@ -443,7 +439,6 @@ namespace MFilesAPI
         public ObjectFiles GetFiles(ObjVer objVer) => new ObjectFiles(_vault.FindObject(objVer.ObjID).Elements("file").Select(f => new ObjectFile
         {
             Title = (string) f.Attribute("title"),
-            Extension = (string) f.Attribute("ext"),
             FileVer = new FileVer { ID = Vault.Int(f, "id"), Version = Vault.Int(f, "version") }
         }));
 
@@ -469,7 +464,7 @@ namespace MFilesAPI
             obj.Add(new XElement("file", new XAttribute("id", fileId), new XAttribute("version", 1),
                 new XAttribute("title", title ?? ""), new XAttribute("ext", extension ?? "")));
             _vault.Save();
-            return new ObjectFile { Title = title, Extension = extension, FileVer = new FileVer { ID = fileId, Version = 1 } };
+            return new ObjectFile { Title = title, FileVer = new FileVer { ID = fileId, Version = 1 } };
         }
     }
 }
