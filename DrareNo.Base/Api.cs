@@ -371,14 +371,28 @@ namespace DrareNo.Base
                 var ok = false;
                 try
                 {
-                    Process.Start(broker.GetAuthorizationUrl());
+                    var url = broker.GetAuthorizationUrl();
+                    try
+                    {
+                        Process.Start(url);
+                    }
+                    catch (Exception exception)
+                    {
+                        // No browser here: the page is opened by hand.
+                        Logger.TraceException(exception);
+                        Logger.TraceLog(ErrorLevel.Info, ErrorCode.OK, "Sign in at " + url);
+                    }
                     var context = listener.GetContext();
                     ok = broker.GetAuthorizationCode(context.Request.Url.ToString()) && broker.ExchangeAuthorizationCode();
                     var page = Encoding.UTF8.GetBytes(ok ? "Signed in. You can close this window." : "Sign-in failed.");
                     context.Response.OutputStream.Write(page, 0, page.Length);
                     context.Response.Close();
                     if (ok)
+                    {
+                        // The tokens are kept under the signed-in user's id (the logins GetLogins lists).
+                        broker.SaveTokens(null, null);
                         Wrapper.User = broker.GetUser();
+                    }
                 }
                 catch (Exception exception)
                 {

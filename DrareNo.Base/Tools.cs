@@ -78,6 +78,9 @@ namespace DrareNo
 
         public static long ToUnixTimeMillis(DateTime date) => new DateTimeOffset(date).ToUnixTimeMilliseconds();
 
+        /// <summary>The UTC time of a count of Unix milliseconds (the inverse of ToUnixTimeMillis).</summary>
+        public static DateTime FromUnixTimeMillis(this long millis) => DateTimeOffset.FromUnixTimeMilliseconds(millis).UtcDateTime;
+
         /// <summary>Throws InvalidURL unless the text is an absolute URI.</summary>
         public static Uri ValidateUri(string value)
         {

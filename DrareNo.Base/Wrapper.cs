@@ -301,8 +301,24 @@ namespace DrareNo.Base
 
         protected abstract OAuthBrokerDelegateBase OAuthBrokerDelegate { get; }
 
-        /// <summary>The broker of the current sign-in: its tokens as JSON.</summary>
-        protected OAuthBrokerDelegateBase OAuthBroker => OAuthBrokerDelegate;
+        /// <summary>
+        /// The broker of the current sign-in. A new broker without tokens takes those saved for
+        /// OauthUser; expired ones are refreshed and saved again.
+        /// </summary>
+        protected OAuthBrokerDelegateBase OAuthBroker
+        {
+            get
+            {
+                var broker = OAuthBrokerDelegate;
+                if (broker == null || _oauthBroker == broker)
+                    return broker;
+                _oauthBroker = broker;
+                if (!broker.HasTokens() && !String.IsNullOrEmpty(OauthUser) && broker.SetTokens(null, OauthUser)
+                    && broker.ExpiresAt <= Tools.ToUnixTimeMillis(DateTime.Now) && broker.RefreshAccessToken())
+                    broker.SaveTokens(null, OauthUser);
+                return broker;
+            }
+        }
 
         public override bool SetParameter(string label, string value)
         {
@@ -313,12 +329,13 @@ namespace DrareNo.Base
                     return true;
                 case "oauthuser":
                     OauthUser = value;
+                    _oauthBroker = null;
                     return true;
             }
             return base.SetParameter(label, value);
         }
 
-        public override bool IsAuthorized() => OAuthBrokerDelegate != null && OAuthBrokerDelegate.HasTokens();
+        public override bool IsAuthorized() => OAuthBroker != null && OAuthBroker.HasTokens();
     }
 
     /// <summary>

@@ -1,9 +1,7 @@
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DrareNo.Base;
-using DrareNo.LanvaLio.Helpers;
 using DrareNo.LanvaLio.Model;
-using LanvaLioSDK;
 
 namespace DrareNo.LanvaLio
 {

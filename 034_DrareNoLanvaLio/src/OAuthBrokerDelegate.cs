@@ -6,6 +6,7 @@ using System.Net;
 using System.Text.RegularExpressions;
 using DrareNo.Base;
 using DrareNo.LanvaLio.Model;
+using DrareNo.SharePoint365;
 
 namespace DrareNo.LanvaLio
 {

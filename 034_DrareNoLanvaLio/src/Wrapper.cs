@@ -4,12 +4,13 @@ using System.Linq;
 using System.IO;
 using DrareNo.Base;
 using DrareNo.LanvaLio.Model;
-using LanvaLio.Enums;
+using DrareNo.SharePoint365;
+using TorroVan.Enums;
 using LanvaLio.FiniteStateMachines;
 using LanvaLio.Connection;
 using LanvaLio.Messages;
 using LanvaLio.Services;
-using LanvaLio.Types;
+using TorroVan.Types;
 using Newtonsoft.Json.Linq;
 
 namespace DrareNo.LanvaLio
@@ -21,7 +22,7 @@ namespace DrareNo.LanvaLio
         private string _server = "";
         private string _database = "";
         private string _culture = "EN";
-        private ELanguage _language = ELanguage.En;
+        private ELanguage _language = ELanguage.English;
         private OAuthBrokerDelegateBase _oauthBrokerDelegate;
 
         #endregion
@@ -143,16 +144,16 @@ namespace DrareNo.LanvaLio
             switch (_culture.ToUpper())
             {
                 case "FR":
-                    connection.Context.Language = _language = ELanguage.Fr;
+                    connection.Context.Language = _language = ELanguage.French;
                     break;
                 case "EN":
-                    connection.Context.Language = _language = ELanguage.En;
+                    connection.Context.Language = _language = ELanguage.English;
                     break;
                 case "DE":
-                    connection.Context.Language = _language = ELanguage.De;
+                    connection.Context.Language = _language = ELanguage.German;
                     break;
                 case "NL":
-                    connection.Context.Language = _language = ELanguage.Nl;
+                    connection.Context.Language = _language = ELanguage.Dutch;
                     break;
             }
 

@@ -53,7 +53,7 @@ namespace DrareNo.SharePoint365
     /// <summary>
     /// Returns null after logging if the text cannot be parsed into T. Empty input also gives null.
     /// </summary>
-    public static T FromJson<T>(string json)
+    public static T FromJson<T>(this string json)
     where T : class
     {
       using (MemoryStream s = new MemoryStream())
