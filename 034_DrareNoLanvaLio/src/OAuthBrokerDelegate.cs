@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 using DrareNo.Base;
 using DrareNo.LanvaLio.Model;
@@ -132,7 +133,7 @@ namespace DrareNo.LanvaLio
                 {
                     Code = OAuthCode
                 });
-                request.ContentLength = json.Length;
+                request.ContentLength = Encoding.UTF8.GetByteCount(json);
                 using (var writer = new StreamWriter(request.GetRequestStream()))
                 {
                     writer.Write(json);
@@ -211,7 +212,7 @@ namespace DrareNo.LanvaLio
                 {
                     RefreshToken = OAuthRefreshToken
                 });
-                request.ContentLength = json.Length;
+                request.ContentLength = Encoding.UTF8.GetByteCount(json);
                 using (var writer = new StreamWriter(request.GetRequestStream()))
                 {
                     writer.Write(json);

@@ -319,6 +319,8 @@ namespace DrareNo.LanvaLio
                     if (signal.Equals("EndBatch", StringComparison.InvariantCultureIgnoreCase)) _sbatches.Remove(rule);
                     throw new ICException(ErrorCode.Fatal, "Internal error", "Failed to handle signal");
                 }
+                // A handled EndBatch (committed, or swallowed after a rollback) drops the entry too.
+                if (((string)evaluator.Variables["signal"]).Equals("EndBatch", StringComparison.InvariantCultureIgnoreCase)) _sbatches.Remove(rule);
             }
 
             return true;

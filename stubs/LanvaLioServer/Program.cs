@@ -114,7 +114,7 @@ namespace LanvaLioServer
                         // Messages carry their code as {"code": ...}; one the client didn't choose is made here.
                         string code = data["code"]?.Value<string>("code") ?? (++next).ToString();
                         data["code"] = new JObject { ["code"] = code };
-                        if (data["state"] == null) data["state"] = new JObject { ["value"] = "active" };
+                        if (data["state"] == null) data["state"] = new JObject { ["value"] = "Active" };
                         Objects[path + "/code(" + code + ")"] = data;
                         Json(response, new JObject { ["code"] = code });
                     }
@@ -138,12 +138,12 @@ namespace LanvaLioServer
             return Objects.Where(o => o.Key.StartsWith(path + "/code(") && o.Key.IndexOf('/', path.Length + 1) < 0).Select(o => o.Value);
         }
 
-        // The criteria's state and states; the other criteria fields are not looked at.
+        // The criteria's state and states (in any case); the other criteria fields are not looked at.
         static bool Matches(JObject item, JObject criteria)
         {
             var states = criteria["states"] is JArray a ? a.Select(s => s.Value<string>("value")).ToList() : new List<string>();
             if (criteria["state"] is JObject s1) states.Add(s1.Value<string>("value"));
-            return states.Count == 0 || states.Contains(item["state"]?.Value<string>("value"));
+            return states.Count == 0 || states.Contains(item["state"]?.Value<string>("value"), StringComparer.OrdinalIgnoreCase);
         }
 
         static void Authenticate(string route, HttpListenerRequest request, byte[] body, HttpListenerResponse response)
