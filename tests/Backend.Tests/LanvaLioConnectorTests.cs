@@ -68,7 +68,7 @@ namespace Backend.Tests
         public DrareNo.Api.Config NewConfig(string language)
         {
             var config = new DrareNo.Api.Config();
-            Assert.True(config.Load("LanvaLio"));
+            Assert.True(config.Load("DrareNo.LanvaLio"));
             config.SetParameter("server", Url);
             config.SetParameter("database", "IMPORT");
             config.SetParameter("language", language);
@@ -206,7 +206,7 @@ namespace Backend.Tests
                 "<signal type=\"StartDocument\" name=\"D2\"/><object type=\"Invoice\" name=\"D2\"><file>b.pdf</file></object>" +
                 "<signal type=\"EndBatch\" name=\"P1\"/></execute>");
 
-            Assert.Equal(0, Console(config, "/target:LanvaLio", "/execute:" + execute));
+            Assert.Equal(0, Console(config, "/target:DrareNo.LanvaLio", "/execute:" + execute));
 
             var batch = server.Batch("P1");
             Assert.Equal("commit", batch["state"].Value<string>("value"));
@@ -235,7 +235,7 @@ namespace Backend.Tests
                 "<signal type=\"EndBatch\" name=\"J1\"/></execute>");
             string error = Path.Combine(server.Directory, "jpg-error.txt");
 
-            Assert.Equal(-7, Console(config, "/target:LanvaLio", "/execute:" + execute, "/error:" + error));
+            Assert.Equal(-7, Console(config, "/target:DrareNo.LanvaLio", "/execute:" + execute, "/error:" + error));
 
             Assert.Contains("jpg is not supported", File.ReadAllText(error));
             Assert.Equal("rollback", server.Batch("J1")["state"].Value<string>("value"));
@@ -249,7 +249,7 @@ namespace Backend.Tests
         public void AFailedPageRollsTheBatchBackAndTheNextBatchStartsAnew()
         {
             var output = new DrareNo.Api.Output();
-            Assert.True(output.Load("LanvaLio"));
+            Assert.True(output.Load("DrareNo.LanvaLio"));
             Assert.True(output.Initialize(server.WriteConfig("tif"), null, null));
             string[] pages = { server.WriteFile("p1.tif", "II*1"), server.WriteFile("p2.tif", "II*2"), server.WriteFile("p3.tif", "II*3") };
 
