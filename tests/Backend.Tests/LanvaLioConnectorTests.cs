@@ -194,6 +194,37 @@ namespace Backend.Tests
             Assert.Equal("Scanning", config.GetNodes(null).Single().Name);
         }
 
+        /// <summary>The setup dialog (027's /setup) connects with the saved login and writes the channel and format chosen.</summary>
+        [Fact]
+        public void SetupWritesTheChosenChannelAndFormat()
+        {
+            string path = Path.Combine(server.Directory, "setup.xml");
+            File.WriteAllText(path, $"<config target=\"DrareNo.LanvaLio.dll\"><connection name=\"LanvaLio\" server=\"{server.Url}\" database=\"IMPORT\" language=\"EN\" oauthUser=\"{LanvaLioConnectorFixture.User}\"/></config>");
+            var assembly = Assembly.Load("DrareNo.LanvaLio");
+            var config = (ConfigBase)Activator.CreateInstance(assembly.GetType("DrareNo.LanvaLio.Config"));
+            config.Load(path);
+            using (var dialog = (IDisposable)Activator.CreateInstance(assembly.GetType("DrareNo.LanvaLio.DlgSetup"), true))
+            {
+                var type = dialog.GetType();
+                void Set(string control, string property, object value)
+                {
+                    object member = type.GetField(control, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    member.GetType().GetProperty(property).SetValue(member, value);
+                }
+                void Click(string name) => type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                type.GetMethod("Init").Invoke(dialog, new object[] { config });
+                Click("btnConnect_Click");
+                Set("lstChannels", "SelectedIndex", 0);
+                Set("cbFormat", "SelectedItem", "tif");
+                Click("btnOK_Click");
+            }
+
+            string xml = File.ReadAllText(path);
+            Assert.Contains("<option name=\"formatId\">tif</option>", xml);
+            Assert.Contains("type=\":sib:SCAN\"", xml);
+            Assert.Contains($"oauthUser=\"{LanvaLioConnectorFixture.User}\"", xml);
+        }
+
         [Fact]
         public void ImportsABatchOfTwoPdfDocumentsFromTheConsole()
         {
