@@ -1,9 +1,7 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -23,27 +21,13 @@ namespace Backend.Tests
     /// channel OLD in database IMPORT, and dora signed in once through the browser sign-in, so her
     /// tokens are saved.
     /// </summary>
-    public sealed class LanvaLioConnectorFixture : IDisposable
+    public sealed class LanvaLioConnectorFixture : LanvaLioServerFixture, IDisposable
     {
         public const string User = "dora@example.com";
-        readonly Process server;
 
-        public LanvaLioConnectorFixture()
+        public LanvaLioConnectorFixture() : base("--user dora:pw:" + User)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Url = $"http://127.0.0.1:{port}";
-            string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LanvaLioServer.exe");
-            server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} --user dora:pw:{User}")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-            });
-            server.StandardOutput.ReadLine();
-
-            using (var connection = new Connection(new Uri(Url)))
+            using (var connection = new Connection(base.Url))
             {
                 connection.SignInUser(null, null, "dora", "pw");
                 connection.Context.Database = "IMPORT";
@@ -62,7 +46,7 @@ namespace Backend.Tests
             Assert.True(SignInInBrowser(config));
         }
 
-        public string Url { get; }
+        public new string Url => base.Url.AbsoluteUri.TrimEnd('/');
         public string Directory { get; }
 
         public DrareNo.Api.Config NewConfig(string language)
@@ -139,9 +123,9 @@ namespace Backend.Tests
             return path;
         }
 
-        public void Dispose()
+        public new void Dispose()
         {
-            server.Kill();
+            base.Dispose();
             System.IO.Directory.Delete(Directory, true);
         }
     }

@@ -16,11 +16,15 @@ namespace Backend.Tests
     /// <summary>
     /// Starts the LanvaLio stand-in server (stubs/LanvaLioServer) on a free loopback port.
     /// </summary>
-    public sealed class LanvaLioServerFixture : IDisposable
+    public class LanvaLioServerFixture : IDisposable
     {
         readonly Process server;
 
-        public LanvaLioServerFixture()
+        public LanvaLioServerFixture() : this("--user alice:secret:alice@example.com --token-lifetime 32")
+        {
+        }
+
+        protected LanvaLioServerFixture(string arguments)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -28,7 +32,7 @@ namespace Backend.Tests
             listener.Stop();
             Url = new Uri($"http://127.0.0.1:{port}/");
             string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LanvaLioServer.exe");
-            server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} --user alice:secret:alice@example.com --token-lifetime 32")
+            server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} {arguments}")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
