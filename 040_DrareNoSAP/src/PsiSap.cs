@@ -13,13 +13,12 @@ namespace DrareNo.SAP
         const string DokarExUriParam = "OcrDocumentType";
         const string ModeUriParam = "Mode";
         /// <summary>
-        /// These three values are static and are set only while a connection URI is parsed. Every
-        /// instance shares them, so the last URI parsed decides the Logsys, document type and mode
-        /// used by any later Upload.
+        /// These three values come from the connection URI this instance parsed last (Connect) and
+        /// are used by its Uploads.
         /// </summary>
-        static string _logsysFrom = null;
-        static string _dokarEx;
-        static string _mode = null;
+        string _logsysFrom = null;
+        string _dokarEx;
+        string _mode = null;
         RfcDestination _rfcDestination;
 
         const string ExternalDocumentTypeKeyName = "EXTERNALDOCUMENTTYPE";
@@ -42,6 +41,9 @@ namespace DrareNo.SAP
                 // ParseAndValidate already wraps its own failures in ICException, so a bad URI
                 // ends up as an ICException wrapped inside another BadParams ICException.
                 connectionConfig = SapConnectionConfig.ParseAndValidate(server);
+                _logsysFrom = connectionConfig.LogsysFrom;
+                _dokarEx = connectionConfig.DokarEx;
+                _mode = connectionConfig.Mode;
             }
             catch (Exception e)
             {
@@ -101,7 +103,7 @@ namespace DrareNo.SAP
         }
 
         /// <summary>
-        /// Fills IT_FIELDS and IT_FILES on the function module chosen by the static mode, then
+        /// Fills IT_FIELDS and IT_FILES on the function module chosen by the mode, then
         /// invokes it. Returns true or throws ICException.
         /// </summary>
         public bool Upload(ConfigBase config, Dictionary<string, string> files, Dictionary<string, string> fields)
@@ -111,7 +113,7 @@ namespace DrareNo.SAP
             IRfcFunction IRfcFunction;
             try
             {
-                // An empty mode falls back to DDI and is stored back into the static field. Later
+                // An empty mode falls back to DDI and is stored back into the field. Later
                 // checks can then call ToUpper on _mode without a null check.
                 if (string.IsNullOrEmpty(_mode))
                 {
@@ -341,6 +343,7 @@ namespace DrareNo.SAP
             }
 
             public ConnectionType Type { get; private set; }
+            internal string LogsysFrom, DokarEx, Mode;
 
             private SapConnectionConfig()
             {
@@ -368,8 +371,8 @@ namespace DrareNo.SAP
             }
 
             /// <summary>
-            /// Besides filling the parameters, this method writes the static Logsys,
-            /// OcrDocumentType and Mode values of PsiSap.
+            /// Besides filling the parameters, this method keeps the Logsys, OcrDocumentType and
+            /// Mode values for PsiSap.
             /// </summary>
             static SapConnectionConfig Parse(string uriString)
             {
@@ -538,15 +541,15 @@ namespace DrareNo.SAP
                         }
                         else if (key.Equals(LogsysFromUriParam))
                         {
-                            PsiSap._logsysFrom = value;
+                            connection.LogsysFrom = value;
                         }
                         else if (key.Equals(DokarExUriParam))
                         {
-                            PsiSap._dokarEx = value;
+                            connection.DokarEx = value;
                         }
                         else if (key.Equals(ModeUriParam))
                         {
-                            PsiSap._mode = value;
+                            connection.Mode = value;
                         }
                         else
                         {

@@ -276,9 +276,8 @@ namespace DrareNo.SAP
             if (label.Equals("emulation", StringComparison.InvariantCultureIgnoreCase))
             {
 
-                // Any value, even "false" or empty, switches emulation on, and nothing here
-                // switches it off again.
-                _emulation = true;
+                // "true", "yes", "1"... switch emulation on; anything else, or none, off.
+                _emulation = Tools.CreateLogical(value);
                 return true;
             }
             return false;
