@@ -129,6 +129,20 @@ public class SAPConnectorTests : IDisposable
     }
 
     [Fact]
+    public void DesignerConnectsWithAValidUriOnly()
+    {
+        var config = new DrareNo.Api.Config();
+        Assert.True(config.Load("SAP"));
+        Assert.True(config.SetParameter("server", Uri));
+        Assert.True(config.Connect());
+        Assert.Equal(new[] {"Document"}, config.GetObjectTypes(null).Select(t => t.Name));
+
+        Assert.True(config.SetParameter("server", "sap://CLIENT=100@A/devhost/00"));
+        Assert.False(config.Connect());
+        Assert.Equal(ErrorCode.BadParams, config.GetLastError().Code);
+    }
+
+    [Fact]
     public void UrisOfTheThreeTypesGiveTheirParameters()
     {
         var a = PsiSap.SapConnectionConfig.ParseAndValidate("sap://CLIENT=100;LANG=DE;UseSnc=true@a/devhost/01?NAME=DEV&TRACE=true&Mode=DC&Logsys=L1&OcrDocumentType=T1");
