@@ -40,7 +40,7 @@ public class FtpConnectorTests
         {
             try
             {
-                if (client.ConnectAsync(Host, Port(protocol)).Wait(2000))
+                if (client.ConnectAsync(Host, Port(protocol)).Wait(10000))
                     return;
             }
             catch (AggregateException)
