@@ -36,7 +36,7 @@ namespace DrareNo.QuickBooks
             public Rule(ConfigBase config) : base(config)
             {
                 Name = "name";
-                ObjectType = ObjectTypes.Document;
+                ObjectType = ObjectTypes.Items;
             }
             public Rule(Rule rule) : base(rule)
             {
@@ -52,7 +52,7 @@ namespace DrareNo.QuickBooks
                 if(label.Equals("name", StringComparison.InvariantCultureIgnoreCase))
                     return (Name != "name" ? Name : null);
                 if(label.Equals("type", StringComparison.InvariantCultureIgnoreCase))
-                    return (ObjectType != ObjectTypes.Document ? ObjectType : null);
+                    return (ObjectType != ObjectTypes.Items ? ObjectType : null);
                 return null;
             }
             /// <summary>
@@ -64,12 +64,14 @@ namespace DrareNo.QuickBooks
                 if(label.Equals("name", StringComparison.InvariantCultureIgnoreCase))
                     Name = string.IsNullOrEmpty(value) ? "name" : value;
                 if(label.Equals("type", StringComparison.InvariantCultureIgnoreCase))
-                    ObjectType = string.IsNullOrEmpty(value) ? ObjectTypes.Document : value;
+                    ObjectType = string.IsNullOrEmpty(value) ? ObjectTypes.Items : value;
             }
             public class ObjectTypes
             {
                 public static readonly string Document = "Document";
                 public static readonly string Folder = "Folder";
+                /// <summary>The default: a bill with item lines, the first type the wrapper lists.</summary>
+                public static readonly string Items = "Items";
             }
         }
 

@@ -81,7 +81,7 @@ namespace DrareNo.QuickBooks
             UpdateControls();
         }
 
-        private void EnumFields(Base.Node node)
+        private void EnumFields(Node node)
         {
             if (node.GetNodeType() != Base.NodeType.RULE) return;
 
@@ -129,7 +129,7 @@ namespace DrareNo.QuickBooks
             }
         }
 
-        private void EnumRules(Base.Node node)
+        private void EnumRules(Node node)
         {
             if (node.GetNodeType() != Base.NodeType.RULESET) return;
 
@@ -204,7 +204,7 @@ namespace DrareNo.QuickBooks
         /// </summary>
         public void UpdateControls()
         {
-            Base.Node node  = (Base.Node) ctlTree.SelectedNode?.Tag;
+            Node node  = (Node) ctlTree.SelectedNode?.Tag;
             int       index = -1;
             int       count = 0;
 
@@ -224,11 +224,11 @@ namespace DrareNo.QuickBooks
                 if (ctlList.SelectedItems.Count > 0)
                 {
                     // When a rule is selected in the tree, the list shows index fields whose Tag
-                    // is a field id rather than a Base.Node, so the list selection is only used
+                    // is a field id rather than a Node, so the list selection is only used
                     // for the other levels, where each row's Tag is a rule set or rule.
                     if (node != null && node.GetNodeType() != Base.NodeType.RULE)
                     {
-                        node  = (Base.Node) ctlList.SelectedItems[0].Tag;
+                        node  = (Node) ctlList.SelectedItems[0].Tag;
                         index = ctlList.SelectedItems[0].Index;
                         count = ctlList.Items.Count;
                     }
@@ -288,7 +288,7 @@ namespace DrareNo.QuickBooks
                     return;
                 }
 
-                Base.Node node = (Base.Node)ctlTree.SelectedNode.Tag;
+                Node node = (Node)ctlTree.SelectedNode.Tag;
 
                 if (node.GetNodeType() == Base.NodeType.CONNECTION)
                 {
@@ -312,7 +312,7 @@ namespace DrareNo.QuickBooks
                 else if (node.GetNodeType() == Base.NodeType.RULE)
                 {
                     // A rule is added to its parent rule set, not beneath another rule.
-                    node = (Base.Node) ctlTree.SelectedNode.Parent.Tag;
+                    node = (Node) ctlTree.SelectedNode.Parent.Tag;
 
                     TreeNode t = AddRule(node);
                     if (t == null) return;
@@ -366,14 +366,14 @@ namespace DrareNo.QuickBooks
             try
             {
                 TreeNode         treeNode = ctlTree.SelectedNode;
-                Base.Node        node     = (Base.Node) ctlTree.SelectedNode.Tag;
+                Node        node     = (Node) ctlTree.SelectedNode.Tag;
 
                 // Climbs from the selected node to its connection. This relies on RULESET and RULE
                 // comparing greater than CONNECTION in Base.NodeType.
                 while (node.GetNodeType() > Base.NodeType.CONNECTION)
                 {
                     treeNode = treeNode.Parent;
-                    node     = (Base.Node) treeNode.Tag;
+                    node     = (Node) treeNode.Tag;
                 }
 
                 TreeNode t = AddRuleSet();
@@ -391,7 +391,7 @@ namespace DrareNo.QuickBooks
         {
             Config.RuleSet   ruleSet = new Config.RuleSet(_config);
 
-            DlgRuleSet form = new DlgRuleSet();
+            Base.DlgRuleSet form = new Base.DlgRuleSet();
             form.Init(_config, ruleSet);
 
             // Cancelling returns null, which callers treat as nothing to insert.
@@ -412,14 +412,14 @@ namespace DrareNo.QuickBooks
             try
             {
                 TreeNode  treeNode = ctlTree.SelectedNode;
-                Base.Node node     = (Base.Node) ctlTree.SelectedNode.Tag;
+                Node node     = (Node) ctlTree.SelectedNode.Tag;
 
                 // Climbs from a selected rule to its rule set, using the same ordering of
                 // Base.NodeType.
                 while (node.GetNodeType() > Base.NodeType.RULESET)
                 {
                     treeNode = treeNode.Parent;
-                    node     = (Base.Node) treeNode.Tag;
+                    node     = (Node) treeNode.Tag;
                 }
 
                 TreeNode t = AddRule(node);
@@ -433,7 +433,7 @@ namespace DrareNo.QuickBooks
             catch (Exception ex) { Logger.TraceException(ex); }
         }
 
-        private TreeNode AddRule(Base.Node node)
+        private TreeNode AddRule(Node node)
         {
             Config.RuleSet ruleSet = (Config.RuleSet) node;
             Config.Rule    rule    = new Config.Rule(_config);
@@ -458,7 +458,7 @@ namespace DrareNo.QuickBooks
         {
             try
             {
-                Base.Node node = (Base.Node) ctlTree.SelectedNode.Tag;
+                Node node = (Node) ctlTree.SelectedNode.Tag;
 
                 // With the tree focused, the selected node is removed. Its sibling index is used
                 // for the model collection too, so this relies on tree children being in the same
@@ -530,7 +530,7 @@ namespace DrareNo.QuickBooks
         {
             try
             {
-                Base.Node node = (Base.Node) ctlTree.SelectedNode.Tag;
+                Node node = (Node) ctlTree.SelectedNode.Tag;
 
                 // Copies are appended at the end of the same parent, both in the model and in the
                 // tree.
@@ -579,7 +579,7 @@ namespace DrareNo.QuickBooks
                     {
                         // The row's Tag holds the rule set to copy; the tree selection is the
                         // connection that receives the copy.
-                        node = (Base.Node) ctlList.Items[index].Tag;
+                        node = (Node) ctlList.Items[index].Tag;
                         Config.RuleSet ruleSet = new Config.RuleSet((Config.RuleSet) node);
                         _connection.RuleSets.Add(ruleSet);
 
@@ -596,7 +596,7 @@ namespace DrareNo.QuickBooks
                     else if (node.GetNodeType() == Base.NodeType.RULESET)
                     {
                         Config.RuleSet ruleSet = (Config.RuleSet) node;
-                        node = (Base.Node) ctlList.Items[index].Tag;
+                        node = (Node) ctlList.Items[index].Tag;
                         Config.Rule    rule    = new Config.Rule((Config.Rule) node);
                         ruleSet.Rules.Add(rule);
 
@@ -641,7 +641,7 @@ namespace DrareNo.QuickBooks
         {
             if (ctlTree.SelectedNode == null) return;
 
-            Base.Node node = (Base.Node) ctlTree.SelectedNode.Tag;
+            Node node = (Node) ctlTree.SelectedNode.Tag;
 
             if (ctlTree.ContainsFocus)
             {
@@ -660,7 +660,7 @@ namespace DrareNo.QuickBooks
 
                 if (node.GetNodeType() == Base.NodeType.RULESET)
                 {
-                    DlgRuleSet form = new DlgRuleSet();
+                    Base.DlgRuleSet form = new Base.DlgRuleSet();
                     form.Init(_config, (Config.RuleSet) node);
 
                     if (form.ShowDialog() != DialogResult.OK) return;
@@ -695,7 +695,7 @@ namespace DrareNo.QuickBooks
                 {
                     if (ctlList.SelectedItems.Count > 0)
                     {
-                        node = (Base.Node) ctlList.SelectedItems[0].Tag;
+                        node = (Node) ctlList.SelectedItems[0].Tag;
 
                         int      index = ctlList.SelectedItems[0].Index;
                         // List rows and the selected node's children are filled from the same
@@ -707,7 +707,7 @@ namespace DrareNo.QuickBooks
                         {
                             Config.RuleSet ruleSet = (Config.RuleSet) node;
 
-                            DlgRuleSet form = new DlgRuleSet();
+                            Base.DlgRuleSet form = new Base.DlgRuleSet();
                             form.Init(_config, ruleSet);
 
                             if (form.ShowDialog() != DialogResult.OK) return;
@@ -754,7 +754,7 @@ namespace DrareNo.QuickBooks
         {
             try
             {
-                Base.Node node = (Base.Node) ctlTree.SelectedNode.Tag;
+                Node node = (Node) ctlTree.SelectedNode.Tag;
 
                 TreeNode root = null;
                 int      index = -1;
@@ -839,7 +839,7 @@ namespace DrareNo.QuickBooks
         {
             try
             {
-                Base.Node node = (Base.Node) ctlTree.SelectedNode.Tag;
+                Node node = (Node) ctlTree.SelectedNode.Tag;
 
                 TreeNode root = null;
                 int      index = -1;
@@ -903,7 +903,7 @@ namespace DrareNo.QuickBooks
         /// 4 document, 5 field, 6 required field. Only rules of object type "Folder" get a
         /// different icon when selected.
         /// </summary>
-        private static int GetIcon(Base.Node node, bool selected = false)
+        private static int GetIcon(Node node, bool selected = false)
         {
             if (node.GetNodeType() == Base.NodeType.RULESET) return 1;
 
@@ -923,7 +923,7 @@ namespace DrareNo.QuickBooks
         /// A rule shows the name of its object type as reported by _connection, falling back to the
         /// raw object type id when the connection does not list it.
         /// </summary>
-        private string GetName(Base.Node node)
+        private string GetName(Node node)
         {
             if (node.GetNodeType() == Base.NodeType.CONNECTION) return ((Config.Connection) node).GetDisplayName();
             if (node.GetNodeType() == Base.NodeType.RULESET) return ((Config.RuleSet) node).GetDisplayName();
@@ -950,7 +950,7 @@ namespace DrareNo.QuickBooks
         /// </summary>
         private void FillTree(TreeNode treeRoot)
         {
-            Base.Node node = (Base.Node) treeRoot.Tag;
+            Node node = (Node) treeRoot.Tag;
             treeRoot.Tag = node;
 
             treeRoot.Text               = GetName(node);
@@ -1011,7 +1011,7 @@ namespace DrareNo.QuickBooks
         {
             if (_lockTree) return;
 
-            Base.Node node = (Base.Node) e.Node.Tag;
+            Node node = (Node) e.Node.Tag;
 
             if (node.GetNodeType() == Base.NodeType.CONNECTION)
             {
@@ -1054,7 +1054,7 @@ namespace DrareNo.QuickBooks
             // the current document types.
             if (e.Button != MouseButtons.Right) return;
 
-            Base.Node node = (Base.Node) ctlTree.SelectedNode?.Tag;
+            Node node = (Node) ctlTree.SelectedNode?.Tag;
             if (node == null || node.GetNodeType() != Base.NodeType.RULE) return;
 
             try
@@ -1095,7 +1095,7 @@ namespace DrareNo.QuickBooks
 
         private void menuItem_Open(object sender, EventArgs e)
         {
-            Base.Node node = (Base.Node) ctlTree.SelectedNode.Tag;
+            Node node = (Node) ctlTree.SelectedNode.Tag;
 
             if (node.GetNodeType() != Base.NodeType.RULE) return;
 
@@ -1135,7 +1135,7 @@ namespace DrareNo.QuickBooks
 
         private void menuItem_Clear(object sender, EventArgs e)
         {
-            Base.Node node = (Base.Node) ctlTree.SelectedNode.Tag;
+            Node node = (Node) ctlTree.SelectedNode.Tag;
 
             if (node.GetNodeType() != Base.NodeType.RULE) return;
 
@@ -1166,7 +1166,7 @@ namespace DrareNo.QuickBooks
 
         private void menuItem_Click(object sender, EventArgs e)
         {
-            Base.Node node = (Base.Node)ctlTree.SelectedNode.Tag;
+            Node node = (Node)ctlTree.SelectedNode.Tag;
 
             if (node.GetNodeType() != Base.NodeType.RULE) return;
 

@@ -134,7 +134,7 @@ namespace DrareNo.QuickBooks
         /// <summary>
         /// Finds the company file path for a company name in an XML file read into a DataSet. Only
         /// the first table is searched, and it needs CompanyName and FilePath columns. If no row
-        /// matches, the path becomes empty.
+        /// matches, the company is refused: an empty path would open whichever company is open.
         /// </summary>
         private void ReadCompanyPathFromXmlFile(string filePath, string companyName)
         {
@@ -154,6 +154,8 @@ namespace DrareNo.QuickBooks
                     // If several rows match, the first one wins.
                     _companyPath = row != null ? Convert.ToString(row["FilePath"]) : string.Empty;
                 }
+                if (string.IsNullOrEmpty(_companyPath) || dataSet.Tables.Count == 0)
+                    throw new ICException(ErrorCode.ConnectionInvalidDatabase, "Unknown company", "No company file for \"" + companyName + "\" in " + filePath);
             }
             catch (Exception ex)
             {
@@ -338,13 +340,63 @@ namespace DrareNo.QuickBooks
         }
 
         /// <summary>
-        /// Returns false, so card charges, card credits and checks are always posted without a
-        /// duplicate lookup.
+        /// Card charges ("CC"), card credits ("CCC") and checks ("Checks"): the prefix of the
+        /// object type names the fields of the lookup.
         /// </summary>
         private bool CCCheckForDuplicatesRq(Config.Rule rule, Base.Evaluator evaluator, Dictionary<string, string> fields, IMsgSetRequest requestMsgSet)
         {
-            var bHasPayment = false;
-            return bHasPayment;
+            return TxnCheckForDuplicatesRq(rule, evaluator, fields, requestMsgSet, rule.ObjectType.Split(' ')[0], "PayeeEntityRef.FullName");
+        }
+
+        /// <summary>
+        /// Looks up transactions of the rule's kind by the evaluated reference number
+        /// (prefix + "RefNumber") and counts one as a duplicate when its vendor or payee full name
+        /// matches (prefix + nameLabel), as BillCheckForDuplicatesRq does for bills. Without both
+        /// mappings (checks map no reference number) no query is sent and the result is false.
+        /// </summary>
+        private bool TxnCheckForDuplicatesRq(Config.Rule rule, Base.Evaluator evaluator, Dictionary<string, string> fields, IMsgSetRequest requestMsgSet, string prefix, string nameLabel)
+        {
+            var refNumberField = rule.Fields.FirstOrDefault(f => f.Label == prefix + "RefNumber");
+            var nameField = rule.Fields.FirstOrDefault(f => f.Label == prefix + nameLabel);
+            if (refNumberField == null || nameField == null)
+                return false;
+
+            try
+            {
+                var valueRefNumber = evaluator.Evaluate(refNumberField.Value, fields);
+                var valueName = evaluator.Evaluate(nameField.Value, fields);
+                var query = prefix == "Credit" ? requestMsgSet.AppendVendorCreditQueryRq().ORTxnQuery
+                    : prefix == "CCC" ? requestMsgSet.AppendCreditCardCreditQueryRq().ORTxnQuery
+                    : prefix == "CC" ? requestMsgSet.AppendCreditCardChargeQueryRq().ORTxnQuery
+                    : requestMsgSet.AppendCheckQueryRq().ORTxnQuery;
+                query.RefNumberList.Add(valueRefNumber);
+
+                _mySessionManager.BeginSession(_companyPath, ENOpenMode.omDontCare);
+                var detail = _mySessionManager.DoRequests(requestMsgSet).ResponseList.GetAt(0).Detail;
+                var names = new List<string>();
+                if (detail is IVendorCreditRetList credits)
+                    for (var i = 0; i < credits.Count; i++) names.Add(credits.GetAt(i).VendorRef.FullName.GetValue());
+                if (detail is ICreditCardCreditRetList cardCredits)
+                    for (var i = 0; i < cardCredits.Count; i++) names.Add(cardCredits.GetAt(i).PayeeEntityRef.FullName.GetValue());
+                if (detail is ICreditCardChargeRetList charges)
+                    for (var i = 0; i < charges.Count; i++) names.Add(charges.GetAt(i).PayeeEntityRef.FullName.GetValue());
+                if (detail is ICheckRetList checks)
+                    for (var i = 0; i < checks.Count; i++) names.Add(checks.GetAt(i).PayeeEntityRef.FullName.GetValue());
+
+                if (valueName == null || !names.Contains(valueName))
+                    return false;
+                Config.Debug(ErrorCode.RulesetFail, "Internal error", "The transaction " + valueRefNumber + " for " + valueName + " already exists! Please Check that this is not a duplicate entry.", null);
+                return true;
+            }
+            catch
+            {
+                // Ignore errors on regular fields
+                return false;
+            }
+            finally
+            {
+                _mySessionManager?.EndSession();
+            }
         }
 
         /// <summary>
@@ -590,12 +642,11 @@ namespace DrareNo.QuickBooks
         }
 
         /// <summary>
-        /// Returns false, so vendor credits are never checked for duplicates.
+        /// Vendor credits: by CreditRefNumber and CreditVendorRef.FullName.
         /// </summary>
         private bool CreditCheckForDuplicatesRq(Config.Rule rule, Base.Evaluator evaluator, Dictionary<string, string> fields, IMsgSetRequest requestMsgSet)
         {
-            var bHasPayment = false;
-            return bHasPayment;
+            return TxnCheckForDuplicatesRq(rule, evaluator, fields, requestMsgSet, "Credit", "VendorRef.FullName");
         }
 
         /// <summary>
@@ -1945,6 +1996,7 @@ namespace DrareNo.QuickBooks
                 case "Terms":
                     result = new List<string>();
                     // Terms need a live session with the company. The rest of the list is fixed.
+                    ReadCompanyPathFromXmlFile(_server, _companyname);
                     _mySessionManager.BeginSession(_companyPath, ENOpenMode.omDontCare);
                     // US country code, qbXML version 16.0, the same as in the posting requests.
                     IMsgSetRequest requestMsgSet = _mySessionManager.CreateMsgSetRequest("US", 16, 0);
@@ -2388,7 +2440,7 @@ namespace DrareNo.QuickBooks
             new IndexField { Id = "ChecksExpenseLine.AccountRef.FullName", Name = "Exp Account", Type = "String", Required=true
             },
             new IndexField {
-                Id = "ChecksExpenseLine.AChecksountRef.ListID", Name = "Exp ListID", Type = "String", Required=true
+                Id = "ChecksExpenseLine.AccountRef.ListID", Name = "Exp ListID", Type = "String", Required=true
             },
             new IndexField {
                 Id = "ChecksExpenseLine.Amount", Name = "Exp Amount", Type = "Double"
