@@ -123,8 +123,15 @@ namespace DrareNo.QuickBooks
             if (!string.IsNullOrEmpty(list))
             {
                 contextMenu.MenuItems.Add(new MenuItem("-"));
-                foreach (var value in _connection.GetList(list))
-                    contextMenu.MenuItems.Add(new MenuItem(value, (s, a) => SetValue(item, "\"" + ((MenuItem) s).Text + "\"")));
+                try
+                {
+                    foreach (var value in _connection.GetList(list))
+                        contextMenu.MenuItems.Add(new MenuItem(value, (s, a) => SetValue(item, "\"" + ((MenuItem) s).Text + "\"")));
+                }
+                catch (Exception ex)
+                {
+                    _config.Err(ErrorCode.OperationFail, list, ex);
+                }
             }
             contextMenu.MenuItems.Add(new MenuItem("-"));
             contextMenu.MenuItems.Add(new MenuItem(GlobalResources.ClearEllipsis, (s, a) => SetValue(item, "")));
