@@ -188,9 +188,9 @@ namespace DrareNo.ActaNova
                 {
                     var item = new ActaNova2.Incoming2();
                     // A null proxy sends the item without a group. That happens when the rule type
-                    // is empty or "None", the entry GetObjectTypes adds with an empty Id.
+                    // is empty ("Document", the config's default) or "None", the entry GetObjectTypes adds with an empty Id.
                     _proxy = null;
-                    if(string.IsNullOrEmpty(rule.ObjectType) == false && rule.ObjectType.Equals("None") == false)
+                    if(string.IsNullOrEmpty(rule.ObjectType) == false && rule.ObjectType.Equals("None") == false && rule.ObjectType.Equals("Document") == false)
                     {
                         _proxy = new DomainObjectProxy();
                         // The rule stores the group's UniqueIdentifier, and it is used as both id
@@ -608,6 +608,9 @@ namespace DrareNo.ActaNova
             // The files are materialised once so that the enumeration can be repeated for each
             // rule.
             var filePaths = files as IList<string> ?? files.ToList();
+
+            if(Connect() == false)
+                return false;
 
             var ruleSet = ruleSetBase as Config.RuleSet;
             if(ruleSet == null)
