@@ -74,6 +74,10 @@ namespace DrareNo.ActaNova
                     if (wrapper._authMode == "0" || wrapper._authMode == "2")
                     {
                         PrepareBindingForWindowsAuthentication(stub._mySoapClient.Endpoint.Binding as BasicHttpBinding);
+                        // Mono's WCF client takes the user of HTTP Windows authentication from the client
+                        // credentials, where Windows sends the logged-on account: it is named here.
+                        if(System.Type.GetType("Mono.Runtime") != null)
+                            stub._mySoapClient.ClientCredentials.UserName.UserName = Environment.UserName;
 
                         // Some limitations from ActaNova in the implementation of Windows authentication
                         var useWindowsAuthentication = stub._mySoapClient.UsesWindowsAuthentication();

@@ -122,9 +122,12 @@ namespace ScanProcessService
                 content.Remove();
             }
             new XElement("incoming", new XAttribute("id", id), new XAttribute("user", user), new XAttribute("group", group ?? ""),
-                item.Elements().Select(e => new XElement(e))).Save(Path.Combine(folder, "incoming.xml"));
+                item.Elements().Select(Plain)).Save(Path.Combine(folder, "incoming.xml"));
             return id;
         }
+
+        /// <summary>The element as sent, without the service's namespace.</summary>
+        static XElement Plain(XElement e) => new XElement(e.Name.LocalName, e.HasElements ? (object) e.Elements().Select(Plain) : e.Value);
 
         static XElement Response(string operation, object result)
         {

@@ -1,17 +1,24 @@
 namespace DrareNo.ActaNova.ActaNova2 {
     using System.Xml.Serialization;
 
-    /// <summary>The credentials of a form login; with UseSoapHeader false the service ignores them.</summary>
-    [System.SerializableAttribute()]
+    /// <summary>
+    /// The credentials of a form login; with UseSoapHeader false the service ignores them. Mono's WCF writes
+    /// message headers with the data contract serializer even under XmlSerializerFormat: the data contract
+    /// attributes give it the same elements.
+    /// </summary>
+    [System.Runtime.Serialization.DataContractAttribute(Namespace=ScanProcessService2Soap_Namespace.Value)]
     [XmlTypeAttribute(Namespace=ScanProcessService2Soap_Namespace.Value)]
     public partial class UserSoapHeader {
 
+        [System.Runtime.Serialization.DataMemberAttribute(Order=0)]
         [XmlElementAttribute(Order=0)]
         public string Name { get; set; }
 
+        [System.Runtime.Serialization.DataMemberAttribute(Order=1)]
         [XmlElementAttribute(Order=1)]
         public string Password { get; set; }
 
+        [System.Runtime.Serialization.DataMemberAttribute(Order=2)]
         [XmlElementAttribute(Order=2)]
         public bool UseSoapHeader { get; set; }
     }
