@@ -402,7 +402,7 @@ namespace DrareNo.ActaNova
                 parameter += " server=\"" + _server + "\"";
                 parameter += " username=\"" + _username + "\"";
                 parameter += " password=\"" + encryptedPassword + "\"";
-                parameter += " authmode=\"" + _authMode + "\"";
+                parameter += " authMode=\"" + _authMode + "\"";
                 parameter += string.Format(" timeout=\"{0}\">", _timeout);
 
                 parameter += "<ruleset name=\"(Default)\">";

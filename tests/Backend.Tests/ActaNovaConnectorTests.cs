@@ -182,6 +182,30 @@ namespace Backend.Tests
             Assert.DoesNotContain("secret", xml);
         }
 
+        /// <summary>The configuration the host gets from the connector reads back with its login mode, password and rule.</summary>
+        [Fact]
+        public void WritesAConfigurationThatReadsBackItsLoginAndRule()
+        {
+            var api = Connect("2", "scan");
+            api.SetParameter("objectType", "G-20");
+            api.SetParameter("objectClass", "Burgeranliegen");
+            api.SetIndexFields(null, "Subject", "name");
+            string path = Path.Combine(service.Directory, "written.xml");
+            File.WriteAllText(path, api.GetParameter("configuration"));
+
+            var assembly = Assembly.Load("DrareNo.ActaNova");
+            var config = (ConfigBase)Activator.CreateInstance(assembly.GetType("DrareNo.ActaNova.Config"), true);
+            config.Load(path);
+            var connection = config.Connections.Single();
+            string Internal(object o, string name) => (string)o.GetType().GetProperty(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+            Assert.Equal("2", Internal(connection, "AuthMode"));
+            Assert.Equal("secret", Internal(connection, "Password"));
+            var rule = connection.RuleSets.Single().Rules.Single();
+            Assert.Equal("G-20", Internal(rule, "ObjectType"));
+            Assert.Equal("Burgeranliegen", Internal(rule, "ObjectClass"));
+            Assert.Equal("name", rule.Fields.Single(f => f.Label == "Subject").Value);
+        }
+
         /// <summary>
         /// Each rule registers its own item with all the files: without type no group is sent, the class Burgeranliegen
         /// makes a citizen concern unless an IncomingType field says otherwise, the description goes on every
