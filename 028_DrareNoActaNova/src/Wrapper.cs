@@ -74,6 +74,10 @@ namespace DrareNo.ActaNova
                     if (wrapper._authMode == "0" || wrapper._authMode == "2")
                     {
                         PrepareBindingForWindowsAuthentication(stub._mySoapClient.Endpoint.Binding as BasicHttpBinding);
+                        // Mono's WCF client takes the user of HTTP Windows authentication from the client
+                        // credentials, where Windows sends the logged-on account: it is named here.
+                        if(System.Type.GetType("Mono.Runtime") != null)
+                            stub._mySoapClient.ClientCredentials.UserName.UserName = Environment.UserName;
 
                         // Some limitations from ActaNova in the implementation of Windows authentication
                         var useWindowsAuthentication = stub._mySoapClient.UsesWindowsAuthentication();
@@ -188,9 +192,9 @@ namespace DrareNo.ActaNova
                 {
                     var item = new ActaNova2.Incoming2();
                     // A null proxy sends the item without a group. That happens when the rule type
-                    // is empty or "None", the entry GetObjectTypes adds with an empty Id.
+                    // is empty ("Document", the config's default) or "None", the entry GetObjectTypes adds with an empty Id.
                     _proxy = null;
-                    if(string.IsNullOrEmpty(rule.ObjectType) == false && rule.ObjectType.Equals("None") == false)
+                    if(string.IsNullOrEmpty(rule.ObjectType) == false && rule.ObjectType.Equals("None") == false && rule.ObjectType.Equals("Document") == false)
                     {
                         _proxy = new DomainObjectProxy();
                         // The rule stores the group's UniqueIdentifier, and it is used as both id
@@ -398,7 +402,7 @@ namespace DrareNo.ActaNova
                 parameter += " server=\"" + _server + "\"";
                 parameter += " username=\"" + _username + "\"";
                 parameter += " password=\"" + encryptedPassword + "\"";
-                parameter += " authmode=\"" + _authMode + "\"";
+                parameter += " authMode=\"" + _authMode + "\"";
                 parameter += string.Format(" timeout=\"{0}\">", _timeout);
 
                 parameter += "<ruleset name=\"(Default)\">";
@@ -608,6 +612,9 @@ namespace DrareNo.ActaNova
             // The files are materialised once so that the enumeration can be repeated for each
             // rule.
             var filePaths = files as IList<string> ?? files.ToList();
+
+            if(Connect() == false)
+                return false;
 
             var ruleSet = ruleSetBase as Config.RuleSet;
             if(ruleSet == null)
