@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using DrareNo.Base;
 
 namespace DrareNo.FileNet
 {
