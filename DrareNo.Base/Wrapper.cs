@@ -160,8 +160,10 @@ namespace DrareNo.Base
         protected virtual bool DoInitialization() => true;
         protected virtual bool DoConnection() => true;
 
+        /// <summary>Closes the connection: the connection step must run again (the login is kept).</summary>
         protected virtual void DoCloseConnection()
         {
+            _connected = false;
         }
 
         /// <summary>Logs out: the connection and the login steps must run again.</summary>

@@ -110,7 +110,7 @@ namespace DrareNo.FileNet
 				if (label.Equals("name", StringComparison.InvariantCultureIgnoreCase))
 					Name = string.IsNullOrEmpty(value) ? "name" : value;
 				else if (label.Equals("path", StringComparison.InvariantCultureIgnoreCase))
-					Path = value;
+					Path = value ?? "";
 				else if (label.Equals("type", StringComparison.InvariantCultureIgnoreCase))
 					ObjectType = string.IsNullOrEmpty(value) ? "Document" : value;
 				else if (label.Equals("class", StringComparison.InvariantCultureIgnoreCase))
@@ -121,8 +121,10 @@ namespace DrareNo.FileNet
 					int.TryParse(value, out _checkin);
 				else if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
 				{
-					// Only "0" to "3" are mapped. Any other value leaves Overwrite unchanged.
-					if (value.Equals("0"))
+					// Only "0" to "3" are mapped. Any other value, or none, leaves Overwrite unchanged.
+					if (value == null)
+						return;
+					else if (value.Equals("0"))
 						Overwrite = OverWrite.False;
 					else if (value.Equals("1"))
 						Overwrite = OverWrite.True;

@@ -81,21 +81,24 @@ namespace DrareNo.FileNet
         private void btnConnect_Click(object sender, EventArgs e)
         {
             ApplyConnection();
+            Exception error = null;
             try
             {
-                string database = ctlDatabase.Text;
-                ctlDatabase.Items.Clear();
-                // The object stores are listed once signed in, even before one is chosen.
                 _connection.Connect();
-                foreach (Database store in _connection.GetDatabases())
-                    ctlDatabase.Items.Add(store.Name);
-                ctlDatabase.Text = database;
-                FillClasses();
             }
             catch (Exception exception)
             {
-                MessageBox.Show(this, exception.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                error = exception;
             }
+            // The object stores are listed once signed in, even before one is chosen.
+            string database = ctlDatabase.Text;
+            ctlDatabase.Items.Clear();
+            foreach (Database store in _connection.GetDatabases())
+                ctlDatabase.Items.Add(store.Name);
+            ctlDatabase.Text = database;
+            FillClasses();
+            if (error != null && ctlDatabase.Items.Count == 0)
+                MessageBox.Show(this, error.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         /// <summary>Shows the rule chosen in the tree; the one shown before keeps its values.</summary>

@@ -28,7 +28,7 @@ namespace DrareNo.FileNet
         private string _database;
         private bool _transactional;
 
-        private List<Database> _databases;
+        private List<Database> _databases = new List<Database>();
         private IDomain? _domain = default;
         private IConnection _connection = default;
         private IFolder? _root = default;
@@ -81,9 +81,7 @@ namespace DrareNo.FileNet
 
             if (label.Equals("transactional", StringComparison.InvariantCultureIgnoreCase))
             {
-                // Any non-null value, even "false", turns transactional mode on; only null turns
-                // it off.
-                bool transactional = value != null;
+                bool transactional = Tools.CreateLogical(value);
                 if (transactional != _transactional) DoCloseConnection();
                 _transactional = transactional;
                 return true;
@@ -347,11 +345,13 @@ namespace DrareNo.FileNet
             if (transfer == null) return true;
 
             using (Stream reader = transfer.AccessContentStream())
+            using (Stream writer = File.Create(target))
             {
                 byte[] buffer = new byte[4096];
                 int bytesRead = reader.Read(buffer, 0, buffer.Length);
                 while (bytesRead > 0)
                 {
+                    writer.Write(buffer, 0, bytesRead);
                     bytesRead = reader.Read(buffer, 0, buffer.Length);
                 }
             }
@@ -372,6 +372,7 @@ namespace DrareNo.FileNet
             {
                 IFolder filing = GetFolderFromId(id);
                 filing.Delete();
+                filing.Save(RefreshMode.REFRESH);
             }
             else
             {
@@ -576,8 +577,8 @@ namespace DrareNo.FileNet
         {
             Logger.TraceVerbose("FileNet.Wrapper.GetDatabases::");
 
-            // The list is filled during initialization and is only returned while connected.
-            return IsConnected() ? _databases : new List<Database>();
+            // The list is filled during initialization, so it is there before an object store is chosen.
+            return IsInitialized() ? _databases : new List<Database>();
         }
 
         public override List<IndexField> GetIndexFields(string id)
@@ -717,7 +718,7 @@ namespace DrareNo.FileNet
             {
                 fileting = Factory.Folder.GetInstance(_objectStore, "Folder", new Id(objectName));
                 found = fileting != null;
-                if (rule.Overwrite != Base.ConfigBase.OverWrite.Fail && found)
+                if (rule.Overwrite == Base.ConfigBase.OverWrite.Fail && found)
                     throw new ICException(ErrorCode.AddObjectAlreadyExists, "Folder already exists",
                         $"{objectName} already exists");
             }
@@ -725,7 +726,7 @@ namespace DrareNo.FileNet
             {
                 fileting = Find(ruleSet.Context.CurrentNode, objectName);
                 found = fileting != null;
-                if (rule.Overwrite != Base.ConfigBase.OverWrite.Fail && found)
+                if (rule.Overwrite == Base.ConfigBase.OverWrite.Fail && found)
                     throw new ICException(ErrorCode.AddObjectAlreadyExists, "Folder already exists",
                         $"{objectName} already exists");
                 if (fileting == null) 
@@ -798,7 +799,7 @@ namespace DrareNo.FileNet
                 if (Id.IsId(objectName))
                     document = Factory.Document.GetInstance(_objectStore, "Document", new Id(objectName));
                 isFound = document != null;
-                if (rule.Overwrite != Base.ConfigBase.OverWrite.Fail && isFound)
+                if (rule.Overwrite == Base.ConfigBase.OverWrite.Fail && isFound)
                     throw new ICException(ErrorCode.AddObjectAlreadyExists, "Object already exists",
                         $"{objectName} already exists");
             }
@@ -831,7 +832,7 @@ namespace DrareNo.FileNet
                     Logger.TraceException(e);
                 }
                 isFound = document != null;
-                if (rule.Overwrite != Base.ConfigBase.OverWrite.Fail && isFound)
+                if (rule.Overwrite == Base.ConfigBase.OverWrite.Fail && isFound)
                     throw new ICException(ErrorCode.AddObjectAlreadyExists, "Object already exists",
                         $"{objectName} already exists");
             }

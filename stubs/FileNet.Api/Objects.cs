@@ -187,6 +187,7 @@ namespace FileNet.Api.Core
     {
         IContentElementList _content;
         CheckinType? _checkin;
+        bool _checkout;
         DocumentObject _reservation;
         CompoundDocumentState? _state;
         readonly string _series;
@@ -227,6 +228,7 @@ namespace FileNet.Api.Core
             if (Element == null || (bool?) Element.Attribute("current") != true || (bool?) Element.Attribute("checkedout") == true)
                 throw new EngineRuntimeException("The document " + Name + " cannot be checked out.");
             _reservation = new DocumentObject(Store, null, (string) Element.Attribute("class"), _series);
+            _checkout = true;
         }
 
         /// <summary>A new document or a reservation becomes a version with its next Save.</summary>
@@ -245,14 +247,14 @@ namespace FileNet.Api.Core
                 Element.SetAttributeValue("state", _state);
             if (_content != null)
                 WriteContent();
-            if (_reservation != null)
+            if (_checkout)
             {
                 _reservation.Element = new XElement("document", new XAttribute("id", _reservation.Id), Element.Attribute("class"),
                     new XAttribute("series", _series), Element.Attribute("major"), Element.Attribute("minor"), new XAttribute("reservation", true));
                 CopyPropertiesTo(_reservation);
                 Store.Root.Add(_reservation.Element);
                 Element.SetAttributeValue("checkedout", true);
-                _reservation = null;
+                _checkout = false;
             }
             if (_checkin != null)
             {
