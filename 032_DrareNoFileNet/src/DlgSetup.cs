@@ -273,6 +273,7 @@ namespace DrareNo.FileNet
 
         private void InitializeComponent()
         {
+            Name = "DlgSetup";
             Text = "FileNet";
             ClientSize = new System.Drawing.Size(760, 470);
             FormBorderStyle = FormBorderStyle.FixedDialog;

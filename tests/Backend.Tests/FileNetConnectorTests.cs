@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using DrareNo.Base;
 using Xunit;
@@ -189,6 +191,45 @@ public class FileNetConnectorTests : IDisposable
         Assert.Empty(store.Elements("containment"));
         Assert.Single(store.Elements("folder"));
         Assert.Empty(Directory.GetFiles(Path.Combine(_domain, "Archive", "content")));
+    }
+
+    [Fact]
+    public void SetupListsStoresAndClassesAndWritesTheConfiguration()
+    {
+        var file = InvoiceConfig();
+        var output = new DrareNo.Api.Output();
+        Assert.True(output.Load("DrareNo.FileNet"));
+        Assert.True(output.Initialize(file, "", ""));
+        File.WriteAllText(file, "");
+        var seen = new List<string>();
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "DlgSetup");
+            if (dialog == null) return;
+            Application.Idle -= idle;
+            T Get<T>(string name) => (T) dialog.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            Button ButtonOf(string text) => dialog.Controls.OfType<Button>().First(b => b.Text == text);
+            Get<ComboBox>("ctlDatabase").Text = "";
+            ButtonOf("Connect").PerformClick();
+            seen.AddRange(Get<ComboBox>("ctlDatabase").Items.Cast<string>());
+            Get<ComboBox>("ctlDatabase").Text = "Archive";
+            ButtonOf("Connect").PerformClick();
+            var tree = Get<TreeView>("ctlTree");
+            tree.SelectedNode = tree.Nodes[0].Nodes[1];
+            seen.AddRange(Get<ComboBox>("ctlClass").Items.Cast<string>());
+            Get<ComboBox>("ctlCheckin").SelectedIndex = 1;
+            ButtonOf("OK").PerformClick();
+        };
+        Application.Idle += idle;
+
+        Assert.True(output.Setup(), output.GetLastError()?.ToString());
+
+        Assert.Equal(new[] {"Archive", "Document", "Invoice"}, seen);
+        var written = XElement.Load(file).Element("connection");
+        Assert.Equal("Archive", (string) written.Attribute("database"));
+        var rule = written.Descendants("rule").Last();
+        Assert.Equal(new[] {"Invoice", "1", "InvoiceNumber"}, new[] {(string) rule.Attribute("class"), (string) rule.Attribute("checkin"), (string) rule.Element("field").Attribute("label")});
     }
 
     [Fact]
