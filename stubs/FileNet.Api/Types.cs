@@ -3,7 +3,6 @@
 // and Objects.cs.
 using System;
 using System.Collections;
-using System.Globalization;
 using System.IO;
 using FileNet.Api.Collection;
 using FileNet.Api.Constants;
