@@ -9,6 +9,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.Text;
+using Type = System.Type;
 using DrareNo.Base;
 using DrareNo.CMIS.CMISWebServices;
 using SecurityMessageInspector;
