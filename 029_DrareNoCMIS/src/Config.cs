@@ -63,10 +63,10 @@ namespace DrareNo.CMIS
             public Rule(ConfigBase config) : base(config)
             {
                 Path = "";
-                // Defaults: object type Document, overwrite Always, and an empty path and class.
+                // Defaults: object type Document, overwrite Ignore (code 1), and an empty path and class.
                 ObjectType = "Document";
                 ObjectClass = "";
-                Overwrite = OverWrite.Always;
+                Overwrite = OverWrite.Ignore;
             }
 
             public Rule(Rule rule) : base(rule)
@@ -93,7 +93,9 @@ namespace DrareNo.CMIS
                 {
                     return ObjectClass;
                 }
-                return label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase) ? ((int)Overwrite).ToString() : null;
+                // Written as the code the Wrapper offers ("0;1;2;4"), the form SetAttribute reads back.
+                return label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase)
+                    ? (Overwrite == OverWrite.Version ? "4" : Overwrite == OverWrite.Rename ? "2" : Overwrite == OverWrite.Ignore ? "1" : "0") : null;
             }
 
             public override void SetAttribute(string label, string value)
@@ -112,23 +114,24 @@ namespace DrareNo.CMIS
                 }
                 else if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    // Only "0" to "3" are recognised. Any other value leaves Overwrite unchanged,
-                    // and a null value throws.
+                    // Only the offered codes "0", "1", "2" and "4" are recognised (never, ignore,
+                    // rename, new version). Any other value leaves Overwrite unchanged, and a null
+                    // value throws.
                     if (value.Equals("0"))
                     {
                         Overwrite = OverWrite.Never;
                     }
                     else if (value.Equals("1"))
                     {
-                        Overwrite = OverWrite.Always;
+                        Overwrite = OverWrite.Ignore;
                     }
                     else if (value.Equals("2"))
                     {
-                        Overwrite = OverWrite.Newer;
+                        Overwrite = OverWrite.Rename;
                     }
-                    else if (value.Equals("3"))
+                    else if (value.Equals("4"))
                     {
-                        Overwrite = OverWrite.Changes;
+                        Overwrite = OverWrite.Version;
                     }
                 }
             }

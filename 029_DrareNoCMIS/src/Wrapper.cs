@@ -1123,6 +1123,7 @@ namespace DrareNo.CMIS
 		{
 			Logger.TraceVerbose("CMIS.Wrapper.AddObject::");
 			bool success = false;
+			bool failed = false;
 			// Materialised once because the same file list is walked again for every document
 			// rule.
 			var files1 = files as IList<string> ?? files.ToList();
@@ -1168,17 +1169,16 @@ namespace DrareNo.CMIS
 						}
 						else
 						{
-							// Stops the remaining files of this rule only. Later rules still run
-							// and can set success back to true, so the result reflects the last
-							// rule processed.
-							success = false;
+							// Stops the remaining files of this rule only. Later rules still run,
+							// but the result stays false.
+							failed = true;
 							break;
 						}
 					}
 				}
 			}
 
-			return success;
+			return success && !failed;
 		}
 
 		private bool CreateFolder(Config.RuleSet ruleSet, Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields)
