@@ -102,7 +102,8 @@ namespace DrareNo.CMIS
             {
                 if (label.Equals("path", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    Path = value;
+                    // An absent attribute arrives as null; the rules read the path's length.
+                    Path = value ?? "";
                 }
                 else if (label.Equals("type", StringComparison.InvariantCultureIgnoreCase))
                 {
@@ -115,21 +116,20 @@ namespace DrareNo.CMIS
                 else if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
                 {
                     // Only the offered codes "0", "1", "2" and "4" are recognised (never, ignore,
-                    // rename, new version). Any other value leaves Overwrite unchanged, and a null
-                    // value throws.
-                    if (value.Equals("0"))
+                    // rename, new version). Any other value, or none, leaves Overwrite unchanged.
+                    if ("0".Equals(value))
                     {
                         Overwrite = OverWrite.Never;
                     }
-                    else if (value.Equals("1"))
+                    else if ("1".Equals(value))
                     {
                         Overwrite = OverWrite.Ignore;
                     }
-                    else if (value.Equals("2"))
+                    else if ("2".Equals(value))
                     {
                         Overwrite = OverWrite.Rename;
                     }
-                    else if (value.Equals("4"))
+                    else if ("4".Equals(value))
                     {
                         Overwrite = OverWrite.Version;
                     }

@@ -1802,7 +1802,8 @@ namespace DrareNo.CMIS
 			{
 				try
 				{
-					pi.SetValue(instance, new long[] { Convert.ToInt64(propertyValue) }, null);
+					// xs:integer values travel as strings.
+					pi.SetValue(instance, new string[] { Convert.ToInt64(propertyValue).ToString() }, null);
 				}
 				catch (Exception ex)
 				{

@@ -8,107 +8,118 @@ using System.Xml.Serialization;
 namespace DrareNo.CMIS.CMISWebServices
 {
 	[ServiceContract(Namespace = Ns.Messaging, ConfigurationName = "CMISWebServices.RepositoryServicePort")]
-	[XmlSerializerFormat]
 	public interface RepositoryServicePort
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
-		[return: MessageParameter(Name = "repositories")]
-		[return: XmlElement("repositories")]
-		cmisRepositoryEntryType[] getRepositories(cmisExtensionType extension);
+		[XmlSerializerFormat]
+		getRepositoriesResponse getRepositories(getRepositoriesRequest request);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "repositoryInfo")]
 		cmisRepositoryInfoType getRepositoryInfo(string repositoryId, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "types")]
 		cmisTypeDefinitionListType getTypeChildren(string repositoryId, string typeId, bool includePropertyDefinitions, [XmlElement(DataType = "integer")] string maxItems, [XmlElement(DataType = "integer")] string skipCount, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
-		[return: MessageParameter(Name = "types")]
-		[return: XmlElement("types")]
-		cmisTypeContainer[] getTypeDescendants(string repositoryId, string typeId, [XmlElement(DataType = "integer")] string depth, bool includePropertyDefinitions, cmisExtensionType extension);
+		[XmlSerializerFormat]
+		getTypeDescendantsResponse getTypeDescendants(getTypeDescendantsRequest request);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "type")]
 		cmisTypeDefinitionType getTypeDefinition(string repositoryId, string typeId, cmisExtensionType extension);
 	}
 
 	[ServiceContract(Namespace = Ns.Messaging, ConfigurationName = "CMISWebServices.NavigationServicePort")]
-	[XmlSerializerFormat]
 	public interface NavigationServicePort
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "objects")]
 		cmisObjectInFolderListType getChildren(string repositoryId, string folderId, string filter, string orderBy, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, bool includePathSegment, [XmlElement(DataType = "integer")] string maxItems, [XmlElement(DataType = "integer")] string skipCount, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
-		[return: MessageParameter(Name = "parents")]
-		[return: XmlElement("parents")]
-		cmisObjectParentsType[] getObjectParents(string repositoryId, string objectId, string filter, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, bool includeRelativePathSegment, cmisExtensionType extension);
+		[XmlSerializerFormat]
+		getObjectParentsResponse getObjectParents(getObjectParentsRequest request);
 	}
 
 	[ServiceContract(Namespace = Ns.Messaging, ConfigurationName = "CMISWebServices.ObjectServicePort")]
-	[XmlSerializerFormat]
 	public interface ObjectServicePort
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "objectId")]
 		string createDocument(string repositoryId, cmisPropertiesType properties, string folderId, cmisContentStreamType contentStream, enumVersioningState versioningState, [XmlElement("policies")] string[] policies, cmisAccessControlListType addACEs, cmisAccessControlListType removeACEs, ref cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "objectId")]
 		string createFolder(string repositoryId, cmisPropertiesType properties, string folderId, [XmlElement("policies")] string[] policies, cmisAccessControlListType addACEs, cmisAccessControlListType removeACEs, ref cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "properties")]
 		cmisPropertiesType getProperties(string repositoryId, string objectId, string filter, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "object")]
 		cmisObjectType getObject(string repositoryId, string objectId, string filter, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, bool includePolicyIds, bool includeACL, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "object")]
 		cmisObjectType getObjectByPath(string repositoryId, string path, string filter, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, bool includePolicyIds, bool includeACL, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "contentStream")]
 		cmisContentStreamType getContentStream(string repositoryId, string objectId, string streamId, [XmlElement(DataType = "integer")] string offset, [XmlElement(DataType = "integer")] string length, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		void deleteObject(string repositoryId, string objectId, bool allVersions, ref cmisExtensionType extension);
 	}
 
 	[ServiceContract(Namespace = Ns.Messaging, ConfigurationName = "CMISWebServices.VersioningServicePort")]
-	[XmlSerializerFormat]
 	public interface VersioningServicePort
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		[return: MessageParameter(Name = "contentCopied")]
 		bool checkOut(string repositoryId, ref string objectId, ref cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		void cancelCheckOut(string repositoryId, string objectId, ref cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
+		[XmlSerializerFormat]
 		void checkIn(string repositoryId, ref string objectId, bool major, cmisPropertiesType properties, cmisContentStreamType contentStream, string checkinComment, [XmlElement("policies")] string[] policies, cmisAccessControlListType addACEs, cmisAccessControlListType removeACEs, ref cmisExtensionType extension);
 	}
 
 	[ServiceContract(Namespace = Ns.Messaging, ConfigurationName = "CMISWebServices.DiscoveryServicePort")]
-	[XmlSerializerFormat]
 	public interface DiscoveryServicePort
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
-		[return: MessageParameter(Name = "objects")]
-		cmisObjectListType query(string repositoryId, string statement, bool searchAllVersions, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, [XmlElement(DataType = "integer")] string maxItems, [XmlElement(DataType = "integer")] string skipCount, cmisExtensionType extension, [XmlAnyAttribute] XmlAttribute[] AnyAttr);
+		[XmlSerializerFormat]
+		queryResponse query(queryRequest request);
 	}
 
 	public partial class RepositoryServicePortClient : ClientBase<RepositoryServicePort>, RepositoryServicePort
 	{
+		getRepositoriesResponse RepositoryServicePort.getRepositories(getRepositoriesRequest request) => Channel.getRepositories(request);
+
+		getTypeDescendantsResponse RepositoryServicePort.getTypeDescendants(getTypeDescendantsRequest request) => Channel.getTypeDescendants(request);
+
 		public RepositoryServicePortClient(Binding binding, EndpointAddress remoteAddress) : base(binding, remoteAddress) { }
 
-		public cmisRepositoryEntryType[] getRepositories(cmisExtensionType extension) => Channel.getRepositories(extension);
+		public cmisRepositoryEntryType[] getRepositories(cmisExtensionType extension) =>
+			((RepositoryServicePort) this).getRepositories(new getRepositoriesRequest { extension = extension }).repositories;
 
 		public cmisRepositoryInfoType getRepositoryInfo(string repositoryId, cmisExtensionType extension) => Channel.getRepositoryInfo(repositoryId, extension);
 
@@ -116,20 +127,22 @@ namespace DrareNo.CMIS.CMISWebServices
 			Channel.getTypeChildren(repositoryId, typeId, includePropertyDefinitions, maxItems, skipCount, extension);
 
 		public cmisTypeContainer[] getTypeDescendants(string repositoryId, string typeId, string depth, bool includePropertyDefinitions, cmisExtensionType extension) =>
-			Channel.getTypeDescendants(repositoryId, typeId, depth, includePropertyDefinitions, extension);
+			((RepositoryServicePort) this).getTypeDescendants(new getTypeDescendantsRequest { repositoryId = repositoryId, typeId = typeId, depth = depth, includePropertyDefinitions = includePropertyDefinitions, extension = extension }).types;
 
 		public cmisTypeDefinitionType getTypeDefinition(string repositoryId, string typeId, cmisExtensionType extension) => Channel.getTypeDefinition(repositoryId, typeId, extension);
 	}
 
 	public partial class NavigationServicePortClient : ClientBase<NavigationServicePort>, NavigationServicePort
 	{
+		getObjectParentsResponse NavigationServicePort.getObjectParents(getObjectParentsRequest request) => Channel.getObjectParents(request);
+
 		public NavigationServicePortClient(Binding binding, EndpointAddress remoteAddress) : base(binding, remoteAddress) { }
 
 		public cmisObjectInFolderListType getChildren(string repositoryId, string folderId, string filter, string orderBy, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, bool includePathSegment, string maxItems, string skipCount, cmisExtensionType extension) =>
 			Channel.getChildren(repositoryId, folderId, filter, orderBy, includeAllowableActions, includeRelationships, renditionFilter, includePathSegment, maxItems, skipCount, extension);
 
 		public cmisObjectParentsType[] getObjectParents(string repositoryId, string objectId, string filter, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, bool includeRelativePathSegment, cmisExtensionType extension) =>
-			Channel.getObjectParents(repositoryId, objectId, filter, includeAllowableActions, includeRelationships, renditionFilter, includeRelativePathSegment, extension);
+			((NavigationServicePort) this).getObjectParents(new getObjectParentsRequest { repositoryId = repositoryId, objectId = objectId, filter = filter, includeAllowableActions = includeAllowableActions, includeRelationships = includeRelationships, renditionFilter = renditionFilter, includeRelativePathSegment = includeRelativePathSegment, extension = extension }).parents;
 	}
 
 	public partial class ObjectServicePortClient : ClientBase<ObjectServicePort>, ObjectServicePort
@@ -170,9 +183,119 @@ namespace DrareNo.CMIS.CMISWebServices
 
 	public partial class DiscoveryServicePortClient : ClientBase<DiscoveryServicePort>, DiscoveryServicePort
 	{
+		queryResponse DiscoveryServicePort.query(queryRequest request) => Channel.query(request);
+
 		public DiscoveryServicePortClient(Binding binding, EndpointAddress remoteAddress) : base(binding, remoteAddress) { }
 
-		public cmisObjectListType query(string repositoryId, string statement, bool searchAllVersions, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, string maxItems, string skipCount, cmisExtensionType extension, XmlAttribute[] AnyAttr) =>
-			Channel.query(repositoryId, statement, searchAllVersions, includeAllowableActions, includeRelationships, renditionFilter, maxItems, skipCount, extension, AnyAttr);
+		/// <summary>AnyAttr: attributes of other namespaces on the query element; a message contract carries none, so only null is taken.</summary>
+		public cmisObjectListType query(string repositoryId, string statement, bool searchAllVersions, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, string maxItems, string skipCount, cmisExtensionType extension, XmlAttribute[] AnyAttr)
+		{
+			if (AnyAttr != null && AnyAttr.Length > 0)
+				throw new System.NotSupportedException("Extension attributes on the query are not sent");
+			return ((DiscoveryServicePort) this).query(new queryRequest { repositoryId = repositoryId, statement = statement, searchAllVersions = searchAllVersions, includeAllowableActions = includeAllowableActions, includeRelationships = includeRelationships, renditionFilter = renditionFilter, maxItems = maxItems, skipCount = skipCount, extension = extension }).objects;
+		}
+	}
+
+	// The operations answering a list of elements (not one wrapping element) go through message
+	// contracts, as the service reference has them.
+
+	[MessageContract(WrapperName = "getRepositories", WrapperNamespace = Ns.Messaging, IsWrapped = true)]
+	public partial class getRepositoriesRequest
+	{
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 0)]
+		public cmisExtensionType extension;
+	}
+
+	[MessageContract(WrapperName = "getRepositoriesResponse", WrapperNamespace = Ns.Messaging, IsWrapped = true)]
+	public partial class getRepositoriesResponse
+	{
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 0)]
+		[XmlElement("repositories")]
+		public cmisRepositoryEntryType[] repositories;
+	}
+
+	[MessageContract(WrapperName = "getTypeDescendants", WrapperNamespace = Ns.Messaging, IsWrapped = true)]
+	public partial class getTypeDescendantsRequest
+	{
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 0)]
+		public string repositoryId;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 1)]
+		public string typeId;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 2)]
+		[XmlElement(DataType = "integer")]
+		public string depth;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 3)]
+		public bool includePropertyDefinitions;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 4)]
+		public cmisExtensionType extension;
+	}
+
+	[MessageContract(WrapperName = "getTypeDescendantsResponse", WrapperNamespace = Ns.Messaging, IsWrapped = true)]
+	public partial class getTypeDescendantsResponse
+	{
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 0)]
+		[XmlElement("types")]
+		public cmisTypeContainer[] types;
+	}
+
+	[MessageContract(WrapperName = "getObjectParents", WrapperNamespace = Ns.Messaging, IsWrapped = true)]
+	public partial class getObjectParentsRequest
+	{
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 0)]
+		public string repositoryId;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 1)]
+		public string objectId;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 2)]
+		public string filter;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 3)]
+		public bool includeAllowableActions;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 4)]
+		public enumIncludeRelationships includeRelationships;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 5)]
+		public string renditionFilter;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 6)]
+		public bool includeRelativePathSegment;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 7)]
+		public cmisExtensionType extension;
+	}
+
+	[MessageContract(WrapperName = "getObjectParentsResponse", WrapperNamespace = Ns.Messaging, IsWrapped = true)]
+	public partial class getObjectParentsResponse
+	{
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 0)]
+		[XmlElement("parents")]
+		public cmisObjectParentsType[] parents;
+	}
+
+	[MessageContract(WrapperName = "query", WrapperNamespace = Ns.Messaging, IsWrapped = true)]
+	public partial class queryRequest
+	{
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 0)]
+		public string repositoryId;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 1)]
+		public string statement;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 2)]
+		public bool searchAllVersions;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 3)]
+		public bool includeAllowableActions;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 4)]
+		public enumIncludeRelationships includeRelationships;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 5)]
+		public string renditionFilter;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 6)]
+		[XmlElement(DataType = "integer")]
+		public string maxItems;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 7)]
+		[XmlElement(DataType = "integer")]
+		public string skipCount;
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 8)]
+		public cmisExtensionType extension;
+	}
+
+	[MessageContract(WrapperName = "queryResponse", WrapperNamespace = Ns.Messaging, IsWrapped = true)]
+	public partial class queryResponse
+	{
+		[MessageBodyMember(Namespace = Ns.Messaging, Order = 0)]
+		public cmisObjectListType objects;
 	}
 }
