@@ -1455,7 +1455,7 @@ namespace DrareNo.CMIS
 						|| indexField.Type.Equals("number", StringComparison.InvariantCultureIgnoreCase)
 						|| indexField.Type.Equals("integer", StringComparison.InvariantCultureIgnoreCase))
 					{
-						UpdatePropertyFromClass(typeof(cmisPropertyInteger), indexField.Id, Convert.ToInt32(AsString));
+						properties.Add(UpdatePropertyFromClass(typeof(cmisPropertyInteger), indexField.Id, Convert.ToInt32(AsString).ToString()));
 					}
 					else if (indexField.Type.Equals("boolean", StringComparison.InvariantCultureIgnoreCase))
 					{

@@ -115,4 +115,94 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
         Assert.Equal("text/plain", CMISServerFixture.Value(invoice, "cmis:contentStreamMimeType"));
         Assert.Equal("first", Content(invoice));
     }
+
+    [Fact]
+    public void AnInvoiceSentAgainIsIgnoredRenamedVersionedOrRefused()
+    {
+        Assert.Equal(0, Execute(WriteConfig("1"), "Globex", "INV-2", "100", "first"));
+        var first = Assert.Single(_server.Named("INV-2.txt"));
+
+        // Ignore: the dossier and the invoice stay as they are.
+        Assert.Equal(0, Execute(WriteConfig("1"), "Globex", "INV-2", "200", "second"));
+        Assert.Single(_server.Named("Globex"));
+        Assert.Equal("first", Content(Assert.Single(_server.Named("INV-2.txt"))));
+
+        // Rename: a second invoice beside the first.
+        Assert.Equal(0, Execute(WriteConfig("2"), "Globex", "INV-2", "300", "third"));
+        var renamed = Assert.Single(_server.Named("INV-2 (1).txt"));
+        Assert.Equal((string) first.Attribute("parent"), (string) renamed.Attribute("parent"));
+        Assert.Equal("third", Content(renamed));
+
+        // Version: checked out and checked in as 2.0 with the new content and amount; 1.0 is kept unfiled.
+        Assert.Equal(0, Execute(WriteConfig("4"), "Globex", "INV-2", "400", "fourth"));
+        var versions = _server.Named("INV-2.txt");
+        Assert.Equal(2, versions.Length);
+        var latest = Assert.Single(versions, v => CMISServerFixture.Value(v, "cmis:isLatestVersion") == "true");
+        Assert.Equal("2.0", CMISServerFixture.Value(latest, "cmis:versionLabel"));
+        Assert.Equal("400", CMISServerFixture.Value(latest, "acme:amount"));
+        Assert.Equal("Globex", CMISServerFixture.Value(latest, "acme:customer"));
+        Assert.Equal("fourth", Content(latest));
+        Assert.Equal((string) first.Attribute("parent"), (string) latest.Attribute("parent"));
+        Assert.Null(Assert.Single(versions, v => v != latest && CMISServerFixture.Value(v, "cmis:versionLabel") == "1.0").Attribute("parent"));
+        Assert.Equal("false", CMISServerFixture.Value(latest, "cmis:isVersionSeriesCheckedOut"));
+
+        // Never: refused.
+        Assert.Equal(-7, Execute(WriteConfig("0"), "Globex", "INV-2", "500", "fifth"));
+        Assert.Contains("INV-2.txt already exists", Error());
+    }
+
+    [Fact]
+    public void ALoginTheServiceRefusesIsReported()
+    {
+        Assert.Equal(-7, Execute(WriteConfig("1", "wrong"), "Initech", "INV-3", "1", "x"));
+        Assert.Contains("Invalid credentials", Error());
+        Assert.Empty(_server.Named("Initech"));
+    }
+
+    [Fact]
+    public void BrowsesTheRepositoryAndItsTypes()
+    {
+        Assert.Equal(0, Execute(WriteConfig("1"), "Umbrella", "INV-4", "7", "x"));
+        var config = new DrareNo.Api.Config();
+        Assert.True(config.Load("CMIS"));
+        foreach (var p in new[] {"server", _server.Url, "username", "scan", "password", "secret", "encoding", "Text", "database", "main"}
+                     .Select((v, i) => new {v, i}).GroupBy(x => x.i / 2, x => x.v))
+            Assert.True(config.SetParameter(p.First(), p.Last()));
+        Assert.True(config.Connect());
+
+        Assert.Equal(new[] {"main"}, config.GetDatabases().Select(d => d.Id));
+        Assert.Equal(new[] {"cmis:document", "cmis:folder"}, config.GetObjectTypes(null).Select(t => t.Id));
+        Assert.Equal(new[] {"cmis:document", "acme:invoice"}, config.GetObjectClasses("cmis:document").Select(c => c.Id));
+        // Read-only and id properties are left out.
+        Assert.Equal(new[] {"cmis:name:String", "acme:number:String", "acme:amount:Integer", "acme:customer:String"},
+            config.GetIndexFields("acme:invoice").Select(f => f.Id + ":" + f.Type));
+
+        var dossier = Assert.Single(config.GetNodes(null), n => n.Name == "Umbrella");
+        Assert.Equal("/Umbrella", dossier.Path);
+        Assert.Empty(config.GetNodes(dossier.Id));
+        Assert.True(config.SetParameter("showFiles", "true"));
+        var invoice = Assert.Single(config.GetNodes(dossier.Id));
+        Assert.Equal("document", invoice.Type);
+        Assert.Equal("/Umbrella/INV-4.txt", invoice.Path);
+    }
+
+    [Fact]
+    public void UploadsDownloadsAndDeletesById()
+    {
+        var wrapper = new DrareNo.CMIS.ConfigApi().Wrapper;
+        foreach (var p in new[] {"server", _server.Url, "username", "scan", "password", "secret", "encoding", "Text", "database", "main", "showFiles", "true"}
+                     .Select((v, i) => new {v, i}).GroupBy(x => x.i / 2, x => x.v))
+            Assert.True(wrapper.SetParameter(p.First(), p.Last()));
+        var file = Path.Combine(_dir, "scan.txt");
+        File.WriteAllText(file, "scanned");
+
+        Assert.True(wrapper.Upload(null, "scan.txt", "cmis:document", file));
+        var node = Assert.Single(wrapper.GetNodes(null), n => n.Name == "scan.txt");
+        Assert.Equal("/scan.txt", wrapper.GetNode(node.Id).Path);
+        var target = Path.Combine(_dir, "copy.txt");
+        Assert.True(wrapper.Download(node.Id, target));
+        Assert.Equal("scanned", File.ReadAllText(target));
+        Assert.True(wrapper.Delete(node.Id));
+        Assert.Empty(_server.Named("scan.txt"));
+    }
 }
