@@ -52,17 +52,54 @@ namespace CMISServer
             while (true)
             {
                 var context = listener.GetContext();
+                var mtom = (context.Request.ContentType ?? "").StartsWith("multipart/related", StringComparison.OrdinalIgnoreCase);
                 XElement reply;
-                try { reply = Handle(XDocument.Load(context.Request.InputStream).Root); }
+                try { reply = Handle(mtom ? ReadMtom(context.Request) : XDocument.Load(context.Request.InputStream).Root); }
                 catch (CmisException e) { reply = Fault(e.Type, e.Code, e.Message); }
                 catch (Exception e) { reply = Fault("runtime", 500, e.Message); }
                 var fault = reply.Element(Soap + "Body").Element(Soap + "Fault") != null;
                 var bytes = Encoding.UTF8.GetBytes(reply.ToString(SaveOptions.DisableFormatting));
                 context.Response.StatusCode = fault ? 500 : 200;
                 context.Response.ContentType = "text/xml; charset=utf-8";
+                if (mtom)
+                {
+                    // An MTOM request is answered in MTOM: the envelope as the one (root) part.
+                    var boundary = Guid.NewGuid().ToString("N");
+                    context.Response.ContentType = $"multipart/related; type=\"application/xop+xml\"; boundary=\"{boundary}\"; start=\"<root>\"; start-info=\"text/xml\"";
+                    bytes = Encoding.UTF8.GetBytes($"--{boundary}\r\nContent-ID: <root>\r\nContent-Transfer-Encoding: 8bit\r\nContent-Type: application/xop+xml;charset=utf-8;type=\"text/xml\"\r\n\r\n")
+                        .Concat(bytes).Concat(Encoding.UTF8.GetBytes($"\r\n--{boundary}--\r\n")).ToArray();
+                }
                 context.Response.OutputStream.Write(bytes, 0, bytes.Length);
                 context.Response.Close();
             }
+        }
+
+        // An MTOM (XOP) request: MIME parts split at the boundary; the root part is the envelope, whose
+        // xop:Include elements are replaced by the base64 text of the parts they name.
+        static XElement ReadMtom(HttpListenerRequest request)
+        {
+            byte[] body;
+            using (var ms = new MemoryStream()) { request.InputStream.CopyTo(ms); body = ms.ToArray(); }
+            var text = Encoding.GetEncoding("ISO-8859-1").GetString(body);
+            var boundary = Regex.Match(request.ContentType + " " + text.Substring(0, Math.Min(text.Length, 1024)), "boundary=\"?([^\";\r\n]+)").Groups[1].Value;
+            var parts = new List<KeyValuePair<string, string>>();
+            foreach (var part in text.Split(new[] { "--" + boundary }, StringSplitOptions.None).Skip(1))
+            {
+                var split = part.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+                if (split < 0) continue;
+                var id = Regex.Match(part.Substring(0, split), "Content-ID:\\s*<([^>]*)>", RegexOptions.IgnoreCase).Groups[1].Value;
+                var content = part.Substring(split + 4);
+                parts.Add(new KeyValuePair<string, string>(id, content.EndsWith("\r\n") ? content.Substring(0, content.Length - 2) : content));
+            }
+            var root = XElement.Parse(Encoding.UTF8.GetString(Encoding.GetEncoding("ISO-8859-1").GetBytes(parts[0].Value)));
+            XNamespace xop = "http://www.w3.org/2004/08/xop/include";
+            foreach (var include in root.Descendants(xop + "Include").ToList())
+            {
+                var cid = Uri.UnescapeDataString(((string)include.Attribute("href") ?? "").Replace("cid:", ""));
+                var data = parts.First(p => p.Key == cid).Value;
+                include.ReplaceWith(new XText(Convert.ToBase64String(Encoding.GetEncoding("ISO-8859-1").GetBytes(data))));
+            }
+            return root;
         }
 
         class CmisException : Exception

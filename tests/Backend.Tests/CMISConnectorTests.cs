@@ -186,11 +186,12 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
         Assert.Equal("/Umbrella/INV-4.txt", invoice.Path);
     }
 
+    // Through the MTOM encoding (the connection's default), where the rest go as text.
     [Fact]
     public void UploadsDownloadsAndDeletesById()
     {
         var wrapper = new DrareNo.CMIS.ConfigApi().Wrapper;
-        foreach (var p in new[] {"server", _server.Url, "username", "scan", "password", "secret", "encoding", "Text", "database", "main", "showFiles", "true"}
+        foreach (var p in new[] {"server", _server.Url, "username", "scan", "password", "secret", "encoding", "Mtom", "database", "main", "showFiles", "true"}
                      .Select((v, i) => new {v, i}).GroupBy(x => x.i / 2, x => x.v))
             Assert.True(wrapper.SetParameter(p.First(), p.Last()));
         var file = Path.Combine(_dir, "scan.txt");
