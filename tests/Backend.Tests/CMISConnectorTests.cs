@@ -94,6 +94,11 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
         return (int) main.Invoke(null, new object[] {new[] {config, "/target:CMIS", "/execute:" + execute, "/error:" + Path.Combine(_dir, "error.txt")}});
     }
 
+    string[][] Connection(string encoding) => new[]
+    {
+        new[] {"server", _server.Url}, new[] {"username", "scan"}, new[] {"password", "secret"}, new[] {"encoding", encoding}, new[] {"database", "main"}
+    };
+
     string Error() => File.Exists(Path.Combine(_dir, "error.txt")) ? File.ReadAllText(Path.Combine(_dir, "error.txt")) : "";
 
     string Content(XElement o) => File.ReadAllText(Path.Combine(_server.Store, "main", (string) o.Attribute("id") + ".bin"));
@@ -165,9 +170,8 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
         Assert.Equal(0, Execute(WriteConfig("1"), "Umbrella", "INV-4", "7", "x"));
         var config = new DrareNo.Api.Config();
         Assert.True(config.Load("CMIS"));
-        foreach (var p in new[] {"server", _server.Url, "username", "scan", "password", "secret", "encoding", "Text", "database", "main"}
-                     .Select((v, i) => new {v, i}).GroupBy(x => x.i / 2, x => x.v))
-            Assert.True(config.SetParameter(p.First(), p.Last()));
+        foreach (var p in Connection("Text"))
+            Assert.True(config.SetParameter(p[0], p[1]));
         Assert.True(config.Connect());
 
         Assert.Equal(new[] {"main"}, config.GetDatabases().Select(d => d.Id));
@@ -191,9 +195,8 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
     public void UploadsDownloadsAndDeletesById()
     {
         var wrapper = new DrareNo.CMIS.ConfigApi().Wrapper;
-        foreach (var p in new[] {"server", _server.Url, "username", "scan", "password", "secret", "encoding", "Mtom", "database", "main", "showFiles", "true"}
-                     .Select((v, i) => new {v, i}).GroupBy(x => x.i / 2, x => x.v))
-            Assert.True(wrapper.SetParameter(p.First(), p.Last()));
+        foreach (var p in Connection("Mtom").Append(new[] {"showFiles", "true"}))
+            Assert.True(wrapper.SetParameter(p[0], p[1]));
         var file = Path.Combine(_dir, "scan.txt");
         File.WriteAllText(file, "scanned");
 
