@@ -1465,7 +1465,7 @@ namespace DrareNo.CMIS
 					else if (indexField.Type.Equals("date", StringComparison.InvariantCultureIgnoreCase)
 							 || indexField.Type.Equals("datetime", StringComparison.InvariantCultureIgnoreCase))
 					{
-						properties.Add(UpdatePropertyFromClass(typeof(cmisPropertyDateTime), indexField.Id,
+						properties.Add(CreatePropertyFromClass(typeof(cmisPropertyDateTime), indexField.Id,
 							Tools.CreateDateTime(AsString)));
 					}
 					else if (indexField.Type.Equals("double", StringComparison.InvariantCultureIgnoreCase)

@@ -75,6 +75,7 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
             + "<field label=\"acme:customer\">fields[\"Invoice.Customer\"]</field></rule>"
             + "<rule type=\"cmis:document\" class=\"acme:invoice\" overwrite=\"" + overwrite + "\"><field label=\"cmis:name\">fields[\"Invoice.Number\"] + \".txt\"</field>"
             + "<field label=\"acme:number\">fields[\"Invoice.Number\"]</field><field label=\"acme:amount\">fields[\"Invoice.Amount\"]</field>"
+            + "<field label=\"acme:date\">\"2026-12-01\"</field>"
             + "<field label=\"acme:customer\">fields[\"Invoice.Customer\"]</field></rule>"
             + "</ruleset></connection></config>");
         return file;
@@ -146,6 +147,7 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
         Assert.Equal("2.0", CMISServerFixture.Value(latest, "cmis:versionLabel"));
         Assert.Equal("400", CMISServerFixture.Value(latest, "acme:amount"));
         Assert.Equal("Globex", CMISServerFixture.Value(latest, "acme:customer"));
+        Assert.StartsWith("2026-12-01", CMISServerFixture.Value(latest, "acme:date"));
         Assert.Equal("fourth", Content(latest));
         Assert.Equal((string) first.Attribute("parent"), (string) latest.Attribute("parent"));
         Assert.Null(Assert.Single(versions, v => v != latest && CMISServerFixture.Value(v, "cmis:versionLabel") == "1.0").Attribute("parent"));
@@ -178,7 +180,7 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
         Assert.Equal(new[] {"cmis:document", "cmis:folder"}, config.GetObjectTypes(null).Select(t => t.Id));
         Assert.Equal(new[] {"cmis:document", "acme:invoice"}, config.GetObjectClasses("cmis:document").Select(c => c.Id));
         // Read-only and id properties are left out.
-        Assert.Equal(new[] {"cmis:name:String", "acme:number:String", "acme:amount:Integer", "acme:customer:String"},
+        Assert.Equal(new[] {"cmis:name:String", "acme:number:String", "acme:amount:Integer", "acme:date:DateTime", "acme:customer:String"},
             config.GetIndexFields("acme:invoice").Select(f => f.Id + ":" + f.Type));
 
         var dossier = Assert.Single(config.GetNodes(null), n => n.Name == "Umbrella");
