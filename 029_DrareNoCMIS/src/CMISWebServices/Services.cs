@@ -12,24 +12,29 @@ namespace DrareNo.CMIS.CMISWebServices
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		getRepositoriesResponse getRepositories(getRepositoriesRequest request);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "repositoryInfo")]
 		cmisRepositoryInfoType getRepositoryInfo(string repositoryId, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "types")]
 		cmisTypeDefinitionListType getTypeChildren(string repositoryId, string typeId, bool includePropertyDefinitions, [XmlElement(DataType = "integer")] string maxItems, [XmlElement(DataType = "integer")] string skipCount, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		getTypeDescendantsResponse getTypeDescendants(getTypeDescendantsRequest request);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "type")]
 		cmisTypeDefinitionType getTypeDefinition(string repositoryId, string typeId, cmisExtensionType extension);
 	}
@@ -39,11 +44,13 @@ namespace DrareNo.CMIS.CMISWebServices
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "objects")]
 		cmisObjectInFolderListType getChildren(string repositoryId, string folderId, string filter, string orderBy, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, bool includePathSegment, [XmlElement(DataType = "integer")] string maxItems, [XmlElement(DataType = "integer")] string skipCount, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		getObjectParentsResponse getObjectParents(getObjectParentsRequest request);
 	}
 
@@ -52,36 +59,43 @@ namespace DrareNo.CMIS.CMISWebServices
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "objectId")]
 		string createDocument(string repositoryId, cmisPropertiesType properties, string folderId, cmisContentStreamType contentStream, enumVersioningState versioningState, [XmlElement("policies")] string[] policies, cmisAccessControlListType addACEs, cmisAccessControlListType removeACEs, ref cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "objectId")]
 		string createFolder(string repositoryId, cmisPropertiesType properties, string folderId, [XmlElement("policies")] string[] policies, cmisAccessControlListType addACEs, cmisAccessControlListType removeACEs, ref cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "properties")]
 		cmisPropertiesType getProperties(string repositoryId, string objectId, string filter, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "object")]
 		cmisObjectType getObject(string repositoryId, string objectId, string filter, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, bool includePolicyIds, bool includeACL, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "object")]
 		cmisObjectType getObjectByPath(string repositoryId, string path, string filter, bool includeAllowableActions, enumIncludeRelationships includeRelationships, string renditionFilter, bool includePolicyIds, bool includeACL, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "contentStream")]
 		cmisContentStreamType getContentStream(string repositoryId, string objectId, string streamId, [XmlElement(DataType = "integer")] string offset, [XmlElement(DataType = "integer")] string length, cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		void deleteObject(string repositoryId, string objectId, bool allVersions, ref cmisExtensionType extension);
 	}
 
@@ -90,15 +104,18 @@ namespace DrareNo.CMIS.CMISWebServices
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		[return: MessageParameter(Name = "contentCopied")]
 		bool checkOut(string repositoryId, ref string objectId, ref cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		void cancelCheckOut(string repositoryId, string objectId, ref cmisExtensionType extension);
 
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		void checkIn(string repositoryId, ref string objectId, bool major, cmisPropertiesType properties, cmisContentStreamType contentStream, string checkinComment, [XmlElement("policies")] string[] policies, cmisAccessControlListType addACEs, cmisAccessControlListType removeACEs, ref cmisExtensionType extension);
 	}
 
@@ -107,6 +124,7 @@ namespace DrareNo.CMIS.CMISWebServices
 	{
 		[OperationContract(Action = "", ReplyAction = "*")]
 		[XmlSerializerFormat]
+		[FaultContract(typeof(cmisFaultType), Action = "", Name = "cmisFault", Namespace = Ns.Messaging)]
 		queryResponse query(queryRequest request);
 	}
 

@@ -17,6 +17,15 @@ namespace DrareNo.CMIS.CMISWebServices
 	{
 	}
 
+	/// <summary>
+	/// The detail of a CMIS fault (type, code, message). A data contract, so that Mono's client,
+	/// which reads fault details with the DataContractSerializer, takes the fault as declared.
+	/// </summary>
+	[System.Runtime.Serialization.DataContract(Name = "cmisFault", Namespace = Ns.Messaging)]
+	public partial class cmisFaultType
+	{
+	}
+
 	[Serializable]
 	[XmlType(Namespace = Ns.Core)]
 	public partial class cmisAccessControlListType
