@@ -9,6 +9,7 @@ using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.Text;
+using Type = System.Type;
 using DrareNo.Base;
 using DrareNo.CMIS.CMISWebServices;
 using SecurityMessageInspector;
@@ -1122,6 +1123,7 @@ namespace DrareNo.CMIS
 		{
 			Logger.TraceVerbose("CMIS.Wrapper.AddObject::");
 			bool success = false;
+			bool failed = false;
 			// Materialised once because the same file list is walked again for every document
 			// rule.
 			var files1 = files as IList<string> ?? files.ToList();
@@ -1167,17 +1169,16 @@ namespace DrareNo.CMIS
 						}
 						else
 						{
-							// Stops the remaining files of this rule only. Later rules still run
-							// and can set success back to true, so the result reflects the last
-							// rule processed.
-							success = false;
+							// Stops the remaining files of this rule only. Later rules still run,
+							// but the result stays false.
+							failed = true;
 							break;
 						}
 					}
 				}
 			}
 
-			return success;
+			return success && !failed;
 		}
 
 		private bool CreateFolder(Config.RuleSet ruleSet, Config.Rule rule, Evaluator evaluator, Dictionary<string, string> fields)
@@ -1454,7 +1455,7 @@ namespace DrareNo.CMIS
 						|| indexField.Type.Equals("number", StringComparison.InvariantCultureIgnoreCase)
 						|| indexField.Type.Equals("integer", StringComparison.InvariantCultureIgnoreCase))
 					{
-						UpdatePropertyFromClass(typeof(cmisPropertyInteger), indexField.Id, Convert.ToInt32(AsString));
+						properties.Add(UpdatePropertyFromClass(typeof(cmisPropertyInteger), indexField.Id, Convert.ToInt32(AsString).ToString()));
 					}
 					else if (indexField.Type.Equals("boolean", StringComparison.InvariantCultureIgnoreCase))
 					{
@@ -1464,7 +1465,7 @@ namespace DrareNo.CMIS
 					else if (indexField.Type.Equals("date", StringComparison.InvariantCultureIgnoreCase)
 							 || indexField.Type.Equals("datetime", StringComparison.InvariantCultureIgnoreCase))
 					{
-						properties.Add(UpdatePropertyFromClass(typeof(cmisPropertyDateTime), indexField.Id,
+						properties.Add(CreatePropertyFromClass(typeof(cmisPropertyDateTime), indexField.Id,
 							Tools.CreateDateTime(AsString)));
 					}
 					else if (indexField.Type.Equals("double", StringComparison.InvariantCultureIgnoreCase)
@@ -1801,7 +1802,8 @@ namespace DrareNo.CMIS
 			{
 				try
 				{
-					pi.SetValue(instance, new long[] { Convert.ToInt64(propertyValue) }, null);
+					// xs:integer values travel as strings.
+					pi.SetValue(instance, new string[] { Convert.ToInt64(propertyValue).ToString() }, null);
 				}
 				catch (Exception ex)
 				{
