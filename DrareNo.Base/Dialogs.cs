@@ -306,7 +306,7 @@ namespace DrareNo.Base
             }
         }
 
-        Node Selected => _tree.SelectedNode?.Tag as Node;
+        protected Node Selected => _tree.SelectedNode?.Tag as Node;
 
         /// <summary>The chosen folder as a path expression (a quoted string).</summary>
         public string GetFolder()
