@@ -112,8 +112,8 @@ namespace DrareNo.ContentServer
             else if (cboObject.Text == "Document")
                 rdoYes.Text = GlobalResources.AddVersion;
 
-            rdoYes.Checked = rule.Overwrite == ConfigBase.OverWrite.Yes;
-            rdoNo.Checked = !(rule.Overwrite == ConfigBase.OverWrite.Yes);
+            rdoYes.Checked = rule.Overwrite == ConfigBase.OverWrite.Always;
+            rdoNo.Checked = !(rule.Overwrite == ConfigBase.OverWrite.Always);
 
             lstIndexFields.Columns.Add(GlobalResources.Label, 250, HorizontalAlignment.Left);
             lstIndexFields.Columns.Add(GlobalResources.Type, 80, HorizontalAlignment.Left);
@@ -240,7 +240,7 @@ namespace DrareNo.ContentServer
             _rule.ObjectType = cboObject.Text;
             _rule.Comment = cboComment.Text;
             _rule.Nickname = cboNickname.Text;
-            _rule.Overwrite = rdoYes.Checked ? ConfigBase.OverWrite.Yes : ConfigBase.OverWrite.No;
+            _rule.Overwrite = rdoYes.Checked ? ConfigBase.OverWrite.Always : ConfigBase.OverWrite.Never;
             _rule.Anchor = cboAnchor.Text;
 
             // The rule's field list is rebuilt from the list view on every OK. Rows whose Name is

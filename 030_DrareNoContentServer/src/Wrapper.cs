@@ -626,9 +626,9 @@ namespace DrareNo.ContentServer
                 }
                 else
                 {
-                    // An existing document is changed only when the overwrite mode is content. In
+                    // An existing document is changed only when the overwrite mode is Always ("1"). In
                     // every other mode it is left untouched.
-                    if (rule.Overwrite == ConfigBase.OverWrite.content)
+                    if (rule.Overwrite == ConfigBase.OverWrite.Always)
                     {
                         try
                         {
@@ -667,7 +667,7 @@ namespace DrareNo.ContentServer
                     }
                 }
    
-                if (referenceItem == null || rule.Overwrite == ConfigBase.OverWrite.content)
+                if (referenceItem == null || rule.Overwrite == ConfigBase.OverWrite.Always)
                 {
                     // The node is fetched again after the upload so that the nickname and comment
                     // are applied to the stored item.
@@ -736,7 +736,7 @@ namespace DrareNo.ContentServer
             }
             else
             {
-                if (rule.Overwrite == ConfigBase.OverWrite.content)
+                if (rule.Overwrite == ConfigBase.OverWrite.Always)
                 {
                     node.Name = name;
                     node.Metadata = metadata;
