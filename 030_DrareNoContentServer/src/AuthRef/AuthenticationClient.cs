@@ -2,9 +2,13 @@ namespace DrareNo.ContentServer.AuthRef {
     using System.ServiceModel;
     
     
+    // Headers are written by the data contract serializer on some runtimes, by the XML serializer on others:
+    // both give the same elements.
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:contentserver.ws")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="urn:contentserver.ws")]
     public partial class OTAuthentication {
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string AuthenticationToken { get; set; }
     }
     

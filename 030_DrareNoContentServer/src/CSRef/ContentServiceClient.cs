@@ -2,21 +2,30 @@ namespace DrareNo.ContentServer.CSRef {
     using System.ServiceModel;
     
     
+    // Headers are written by the data contract serializer on some runtimes, by the XML serializer on others:
+    // both give the same elements.
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:contentserver.ws")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="urn:contentserver.ws")]
     public partial class OTAuthentication {
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string AuthenticationToken { get; set; }
     }
     
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:contentserver.ws")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="urn:contentserver.ws")]
     public partial class FileAtts {
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public System.DateTime CreatedDate { get; set; }
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string FileName { get; set; }
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public long FileSize { get; set; }
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public System.DateTime ModifiedDate { get; set; }
     }
     
@@ -24,7 +33,6 @@ namespace DrareNo.ContentServer.CSRef {
     public interface ContentService {
         
         [System.ServiceModel.OperationContractAttribute(Action="urn:contentserver.ws/ContentService/UploadContent", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute(SupportFaults=true)]
         UploadContentResponse UploadContent(UploadContentRequest request);
     }
     
@@ -54,6 +62,8 @@ namespace DrareNo.ContentServer.CSRef {
         public string UploadContentResult;
     }
     
+    // The reply's OTAuthentication header replaces the one sent; where the runtime leaves reply headers unread
+    // (Mono's XML serializer formatter), the one sent is kept.
     public partial class ContentServiceClient : System.ServiceModel.ClientBase<ContentService>, ContentService {
         
         public ContentServiceClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
@@ -72,7 +82,7 @@ namespace DrareNo.ContentServer.CSRef {
             inValue.fileAtts = fileAtts;
             inValue.Contents = Contents;
             UploadContentResponse retVal = ((ContentService)(this)).UploadContent(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.UploadContentResult;
         }
     }

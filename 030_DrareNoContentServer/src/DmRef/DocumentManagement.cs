@@ -357,9 +357,13 @@ namespace DrareNo.ContentServer.DmRef {
         public Node CreateFolderResult;
     }
     
+    // Headers are written by the data contract serializer on some runtimes, by the XML serializer on others:
+    // both give the same elements.
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:contentserver.ws")]
+    [System.Runtime.Serialization.DataContractAttribute(Namespace="urn:contentserver.ws")]
     public partial class OTAuthentication {
         
+        [System.Runtime.Serialization.DataMemberAttribute()]
         public string AuthenticationToken { get; set; }
     }
     
@@ -517,6 +521,8 @@ namespace DrareNo.ContentServer.DmRef {
         public int[] ValidValues { get; set; }
     }
     
+    // The reply's OTAuthentication header replaces the one sent; where the runtime leaves reply headers unread
+    // (Mono's XML serializer formatter), the one sent is kept.
     public partial class DocumentManagementClient : System.ServiceModel.ClientBase<DocumentManagement>, DocumentManagement {
         
         public DocumentManagementClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
@@ -532,7 +538,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.ID = ID;
             GetNodeResponse retVal = ((DocumentManagement)(this)).GetNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -545,7 +551,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.rootType = rootType;
             GetRootNodeResponse retVal = ((DocumentManagement)(this)).GetRootNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetRootNodeResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -559,7 +565,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.parentID = parentID;
             inValue.partialData = partialData;
             ListNodesResponse retVal = ((DocumentManagement)(this)).ListNodes(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.ListNodesResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -572,7 +578,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.categoryIDs = categoryIDs;
             GetCategoryDefinitionsResponse retVal = ((DocumentManagement)(this)).GetCategoryDefinitions(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetCategoryDefinitionsResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -586,7 +592,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.type = type;
             inValue.key = key;
             GetAttributeGroupDefinitionResponse retVal = ((DocumentManagement)(this)).GetAttributeGroupDefinition(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetAttributeGroupDefinitionResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -599,7 +605,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.categoryID = categoryID;
             GetCategoryDefinitionResponse retVal = ((DocumentManagement)(this)).GetCategoryDefinition(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetCategoryDefinitionResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -612,7 +618,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.nickname = nickname;
             GetNodeByNicknameResponse retVal = ((DocumentManagement)(this)).GetNodeByNickname(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeByNicknameResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -626,7 +632,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.parentID = parentID;
             inValue.name = name;
             GetNodeByNameResponse retVal = ((DocumentManagement)(this)).GetNodeByName(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeByNameResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -639,7 +645,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.node = node;
             UpdateNodeResponse retVal = ((DocumentManagement)(this)).UpdateNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
         GetAttributeGroupTemplateResponse DocumentManagement.GetAttributeGroupTemplate(GetAttributeGroupTemplateRequest request) {
@@ -652,7 +658,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.type = type;
             inValue.key = key;
             GetAttributeGroupTemplateResponse retVal = ((DocumentManagement)(this)).GetAttributeGroupTemplate(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetAttributeGroupTemplateResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -669,7 +675,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.advancedVersionControl = advancedVersionControl;
             inValue.metadata = metadata;
             CreateDocumentContextResponse retVal = ((DocumentManagement)(this)).CreateDocumentContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateDocumentContextResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -683,7 +689,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.metadata = metadata;
             AddVersionContextResponse retVal = ((DocumentManagement)(this)).AddVersionContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.AddVersionContextResult;
         }
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -699,7 +705,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.comment = comment;
             inValue.metadata = metadata;
             CreateFolderResponse retVal = ((DocumentManagement)(this)).CreateFolder(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateFolderResult;
         }
     }
