@@ -23,16 +23,6 @@ public class ContentServerConnectorTests : IDisposable
     {
         _store = Path.Combine(_dir, "store");
         Directory.CreateDirectory(_store);
-        File.WriteAllText(Path.Combine(_store, "3000.xml"), @"<Node xmlns=""urn:contentserver.ws"" xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"">
-  <ID>3000</ID><Name>Invoice</Name><ParentID>-1</ParentID><Type>Category</Type><VersionInfo><VersionNum>2</VersionNum></VersionInfo>
-  <Definition><DisplayName>Invoice</DisplayName><Type>Category</Type>
-    <Attributes xsi:type=""StringAttribute""><DisplayName>Customer</DisplayName><ID>2</ID><MaxValues>1</MaxValues><Required>true</Required><Type>String</Type><ValidValues>ACME</ValidValues><ValidValues>Globex</ValidValues></Attributes>
-    <Attributes xsi:type=""IntegerAttribute""><DisplayName>Amount</DisplayName><ID>3</ID><MaxValues>1</MaxValues><Required>false</Required><Type>Integer</Type></Attributes>
-    <Attributes xsi:type=""MultiLineAttribute""><DisplayName>Notes</DisplayName><ID>4</ID><MaxValues>1</MaxValues><Type>String</Type></Attributes>
-    <Attributes xsi:type=""DateAttribute""><DisplayName>Date</DisplayName><ID>5</ID><MaxValues>1</MaxValues><Type>Date</Type></Attributes>
-    <Attributes><DisplayName>Lines</DisplayName><ID>6</ID><MaxValues>5</MaxValues><Type>Set</Type></Attributes>
-  </Definition>
-</Node>");
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -45,6 +35,17 @@ public class ContentServerConnectorTests : IDisposable
             RedirectStandardOutput = true,
         });
         _server.StandardOutput.ReadLine();
+        // Written once the server has made the workspaces (2000 enterprise, 2001 personal).
+        File.WriteAllText(Path.Combine(_store, "3000.xml"), @"<Node xmlns=""urn:contentserver.ws"" xmlns:xsi=""http://www.w3.org/2001/XMLSchema-instance"">
+  <ID>3000</ID><Name>Invoice</Name><ParentID>-1</ParentID><Type>Category</Type><VersionInfo><VersionNum>2</VersionNum></VersionInfo>
+  <Definition><DisplayName>Invoice</DisplayName><Type>Category</Type>
+    <Attributes xsi:type=""StringAttribute""><DisplayName>Customer</DisplayName><ID>2</ID><MaxValues>1</MaxValues><Required>true</Required><Type>String</Type><ValidValues>ACME</ValidValues><ValidValues>Globex</ValidValues></Attributes>
+    <Attributes xsi:type=""IntegerAttribute""><DisplayName>Amount</DisplayName><ID>3</ID><MaxValues>1</MaxValues><Required>false</Required><Type>Integer</Type></Attributes>
+    <Attributes xsi:type=""MultiLineAttribute""><DisplayName>Notes</DisplayName><ID>4</ID><MaxValues>1</MaxValues><Type>String</Type></Attributes>
+    <Attributes xsi:type=""DateAttribute""><DisplayName>Date</DisplayName><ID>5</ID><MaxValues>1</MaxValues><Type>Date</Type></Attributes>
+    <Attributes><DisplayName>Lines</DisplayName><ID>6</ID><MaxValues>5</MaxValues><Type>Set</Type></Attributes>
+  </Definition>
+</Node>");
     }
 
     public void Dispose()
@@ -63,7 +64,7 @@ public class ContentServerConnectorTests : IDisposable
   <connection name=""Server"" server=""{_url}"" username=""capture"" password=""{DrareNo.Base.Crypto.Encrypt(password)}"">
     <ruleset name=""Invoices"" type=""Invoice"">
       <rule type=""Folder"" path=""2000"" name=""&quot;Invoices&quot;"" overwrite=""{overwrite}""/>
-      <rule name=""name + extension"" overwrite=""{overwrite}"" comment=""&quot;scanned&quot;"">
+      <rule name=""name + &quot;.&quot; + extension"" overwrite=""{overwrite}"" comment=""&quot;scanned&quot;"">
         <field label=""3000.2.2"">fields[""Invoice.Customer""]</field>
         <field label=""3000.2.3"">fields[""Invoice.Amount""]</field>
         <field label=""nickname"">""inv-"" + name</field>
@@ -95,6 +96,16 @@ public class ContentServerConnectorTests : IDisposable
     string Content(XElement node, int version) =>
         File.ReadAllText(Directory.GetFiles(_store, $"{(string)node.Element(Ns + "ID")}.v{version}.*").Single());
 
+    DrareNo.Api.Config Connect(string password)
+    {
+        var config = new DrareNo.Api.Config();
+        Assert.True(config.Load("ContentServer"));
+        config.SetParameter("server", _url);
+        config.SetParameter("username", "capture");
+        config.SetParameter("password", password);
+        return config;
+    }
+
     [Fact]
     public void ExportCreatesAFolderAndDocumentsWithCategoryAttributes()
     {
@@ -113,5 +124,50 @@ public class ContentServerConnectorTests : IDisposable
         Assert.Equal("inv-D2", (string)d2.Element(Ns + "Nickname"));
         Assert.Equal("first", Content(d1, 1));
         Assert.Equal("second", Content(d2, 1));
+    }
+
+    [Theory]
+    [InlineData("0", "first", "ACME", 1)]
+    [InlineData("1", "second", "Globex", 2)]
+    public void AnExistingDocumentGetsAVersionOnlyWhenOverwriteIsAlways(string overwrite, string content, string customer, int version)
+    {
+        Assert.Equal(0, Run(overwrite, "secret", "D1|ACME|120|first"));
+        Assert.Equal(0, Run(overwrite, "secret", "D1|Globex|80|second"));
+
+        var d1 = NodeNamed("D1.tif");
+        Assert.Equal(version, (int)d1.Element(Ns + "VersionInfo").Element(Ns + "VersionNum"));
+        Assert.Equal(content, Content(d1, version));
+        Assert.Equal(customer, Attribute(d1, "3000.2.2"));
+        Assert.Single(Nodes, n => (string)n.Element(Ns + "Name") == "Invoices");
+    }
+
+    [Fact]
+    public void WorkspacesFoldersCategoryFieldsAndListValuesAreBrowsed()
+    {
+        Assert.Equal(0, Run("0", "secret", "D1|ACME|120|first"));
+        var config = Connect("secret");
+
+        Assert.Equal(new[] { "Enterprise", "Personal Workspace" }, config.GetNodes("").Select(n => n.Name).ToArray());
+        Assert.Equal(new[] { "Invoices" }, config.GetNodes("2000").Select(n => n.Name).ToArray());
+        Assert.Empty(config.GetNodes((string)NodeNamed("Invoices").Element(Ns + "ID")));
+
+        var fields = config.GetIndexFields("3000");
+        Assert.Equal(new[] { "Customer", "Amount", "Notes", "Date", "Comment", "Nickname" }, fields.Select(f => f.Name).ToArray());
+        var customer = fields[0];
+        Assert.Equal(("3000.2.2", "List", "3000.2", true), (customer.Id, customer.Type, customer.List, customer.Required));
+        Assert.True(fields[2].Multiline);
+        Assert.Equal(new[] { "ACME", "Globex" }, config.GetList(customer.List).ToArray());
+        // A document's fields come from the categories on it.
+        Assert.Equal(fields.Select(f => f.Id), config.GetIndexFields((string)NodeNamed("D1.tif").Element(Ns + "ID")).Select(f => f.Id));
+    }
+
+    [Fact]
+    public void AWrongPasswordGetsNoTokenAndNothingIsFiled()
+    {
+        Assert.Equal(-7, Run("0", "wrong", "D1|ACME|120|first"));
+
+        Assert.Contains("Invalid username/password", File.ReadAllText(Path.Combine(_dir, "error.txt")));
+        Assert.Equal(3, Nodes.Length);
+        Assert.False(Connect("wrong").Connect());
     }
 }
