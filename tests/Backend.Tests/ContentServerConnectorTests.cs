@@ -59,6 +59,22 @@ public class ContentServerConnectorTests : IDisposable
     /// filling the category) and an execution file with the documents (name|customer|amount|content), and runs 027 /execute.</summary>
     int Run(string overwrite, string password, params string[] documents)
     {
+        var execute = new XElement("execute");
+        foreach (var d in documents.Select(d => d.Split('|')))
+        {
+            File.WriteAllText(Path.Combine(_dir, d[0] + ".tif"), d[3]);
+            execute.Add(new XElement("field", new XAttribute("name", "Invoice.Customer"), d[1]),
+                new XElement("field", new XAttribute("name", "Invoice.Amount"), d[2]),
+                new XElement("object", new XAttribute("type", "Invoice"), new XAttribute("name", d[0]), new XElement("file", d[0] + ".tif")));
+        }
+        var input = Path.Combine(_dir, "execute.xml");
+        execute.Save(input);
+        var main = Assembly.Load("DrareNo.Console").GetType("DrareNo.Console.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
+        return (int)main.Invoke(null, new object[] { new[] { WriteConfig(overwrite, password), "/target:ContentServer", "/execute:" + input, "/error:" + Path.Combine(_dir, "error.txt") } });
+    }
+
+    string WriteConfig(string overwrite, string password)
+    {
         var config = Path.Combine(_dir, "config.xml");
         File.WriteAllText(config, $@"<config target=""DrareNo.ContentServer.dll"">
   <connection name=""Server"" server=""{_url}"" username=""capture"" password=""{DrareNo.Base.Crypto.Encrypt(password)}"">
@@ -72,18 +88,7 @@ public class ContentServerConnectorTests : IDisposable
     </ruleset>
   </connection>
 </config>");
-        var execute = new XElement("execute");
-        foreach (var d in documents.Select(d => d.Split('|')))
-        {
-            File.WriteAllText(Path.Combine(_dir, d[0] + ".tif"), d[3]);
-            execute.Add(new XElement("field", new XAttribute("name", "Invoice.Customer"), d[1]),
-                new XElement("field", new XAttribute("name", "Invoice.Amount"), d[2]),
-                new XElement("object", new XAttribute("type", "Invoice"), new XAttribute("name", d[0]), new XElement("file", d[0] + ".tif")));
-        }
-        var input = Path.Combine(_dir, "execute.xml");
-        execute.Save(input);
-        var main = Assembly.Load("DrareNo.Console").GetType("DrareNo.Console.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-        return (int)main.Invoke(null, new object[] { new[] { config, "/target:ContentServer", "/execute:" + input, "/error:" + Path.Combine(_dir, "error.txt") } });
+        return config;
     }
 
     XElement[] Nodes => Directory.GetFiles(_store, "*.xml").Select(f => XElement.Load(f)).ToArray();
