@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
 
@@ -174,5 +175,44 @@ public class ContentServerConnectorTests : IDisposable
         Assert.Contains("Invalid username/password", File.ReadAllText(Path.Combine(_dir, "error.txt")));
         Assert.Equal(3, Nodes.Length);
         Assert.False(Connect("wrong").Connect());
+    }
+
+    [Fact]
+    public void SetupShowsTheConnectedRulesAndWritesTheConfigurationOnOk()
+    {
+        var file = WriteConfig("1", "secret");
+        var output = new DrareNo.Api.Output();
+        Assert.True(output.Load("ContentServer"));
+        Assert.True(output.Initialize(file, "", ""));
+        File.WriteAllText(file, "");
+        var tree = new System.Collections.Generic.List<string>();
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "DlgSetup");
+            if (dialog == null) return;
+            Application.Idle -= idle;
+            var ctlTree = (TreeView)dialog.GetType().GetField("ctlTree", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            ctlTree.SelectedNode = ctlTree.Nodes[0];
+            ((ToolStripButton)dialog.GetType().GetField("btnRefresh", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+            ctlTree.ExpandAll();
+            for (var node = ctlTree.Nodes[0]; node != null; node = node.NextVisibleNode)
+                tree.Add(node.Text);
+            ((Button)dialog.GetType().GetField("btnOK", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+        };
+        Application.Idle += idle;
+
+        // On a thread of its own: under the test runner's synchronization context the service calls never return.
+        bool shown = false;
+        var thread = new System.Threading.Thread(() => shown = output.Setup());
+        thread.SetApartmentState(System.Threading.ApartmentState.STA);
+        thread.Start();
+        Assert.True(thread.Join(TimeSpan.FromSeconds(60)));
+
+        Assert.True(shown, output.GetLastError()?.ToString());
+        Assert.Equal(new[] { "Server", "Invoices (Invoice)", "Folder", "Document" }, tree);
+        var rules = XElement.Load(file).Descendants("rule").ToArray();
+        Assert.Equal(new[] { "1", "1" }, rules.Select(r => (string)r.Attribute("overwrite")));
+        Assert.Equal("2000", (string)rules[0].Attribute("path"));
     }
 }
