@@ -57,8 +57,11 @@ public class ContentServerConnectorTests : IDisposable
     }
 
     /// <summary>Writes the configuration (a folder rule under the enterprise workspace, then a document rule
-    /// filling the category) and an execution file with the documents (name|customer|amount|content), and runs 027 /execute.</summary>
-    int Run(string overwrite, string password, params string[] documents)
+    /// filling the category, named "name.extension" unless <c>naming</c> gives its name and anchor attributes) and an
+    /// execution file with the documents (name|customer|amount|content), and runs 027 /execute.</summary>
+    int Run(string overwrite, string password, params string[] documents) => RunWith("", overwrite, password, documents);
+
+    int RunWith(string naming, string overwrite, string password, params string[] documents)
     {
         var execute = new XElement("execute");
         foreach (var d in documents.Select(d => d.Split('|')))
@@ -71,17 +74,17 @@ public class ContentServerConnectorTests : IDisposable
         var input = Path.Combine(_dir, "execute.xml");
         execute.Save(input);
         var main = Assembly.Load("DrareNo.Console").GetType("DrareNo.Console.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
-        return (int)main.Invoke(null, new object[] { new[] { WriteConfig(overwrite, password), "/target:ContentServer", "/execute:" + input, "/error:" + Path.Combine(_dir, "error.txt") } });
+        return (int)main.Invoke(null, new object[] { new[] { WriteConfig(overwrite, password, naming), "/target:ContentServer", "/execute:" + input, "/error:" + Path.Combine(_dir, "error.txt") } });
     }
 
-    string WriteConfig(string overwrite, string password)
+    string WriteConfig(string overwrite, string password, string naming = "")
     {
         var config = Path.Combine(_dir, "config.xml");
         File.WriteAllText(config, $@"<config target=""DrareNo.ContentServer.dll"">
   <connection name=""Server"" server=""{_url}"" username=""capture"" password=""{DrareNo.Base.Crypto.Encrypt(password)}"">
     <ruleset name=""Invoices"" type=""Invoice"">
       <rule type=""Folder"" path=""2000"" name=""&quot;Invoices&quot;"" overwrite=""{overwrite}""/>
-      <rule name=""name + &quot;.&quot; + extension"" overwrite=""{overwrite}"" comment=""&quot;scanned&quot;"">
+      <rule {(naming == "" ? "name=\"name + &quot;.&quot; + extension\"" : naming)} overwrite=""{overwrite}"" comment=""&quot;scanned&quot;"">
         <field label=""3000.2.2"">fields[""Invoice.Customer""]</field>
         <field label=""3000.2.3"">fields[""Invoice.Amount""]</field>
         <field label=""nickname"">""inv-"" + name</field>
@@ -145,6 +148,20 @@ public class ContentServerConnectorTests : IDisposable
         Assert.Equal(content, Content(d1, version));
         Assert.Equal(customer, Attribute(d1, "3000.2.2"));
         Assert.Single(Nodes, n => (string)n.Element(Ns + "Name") == "Invoices");
+    }
+
+    [Fact]
+    public void ANicknameAnchorVersionsTheDocumentItNamesAndFailsWhenNoneHasIt()
+    {
+        Assert.Equal(0, Run("0", "secret", "D1|ACME|120|first"));
+        Assert.Equal(0, RunWith("anchor=\"Nickname\" name=\"&quot;inv-&quot; + name\"", "1", "secret", "D1|Globex|80|second"));
+
+        var d1 = NodeNamed("D1.tif");
+        Assert.Equal("second", Content(d1, 2));
+        Assert.Equal("Globex", Attribute(d1, "3000.2.2"));
+
+        Assert.Equal(-7, RunWith("anchor=\"Nickname\" name=\"&quot;inv-&quot; + name\"", "1", "secret", "D9|ACME|1|third"));
+        Assert.Contains("Item not found with Nickname anchor: 'inv-D9'", File.ReadAllText(Path.Combine(_dir, "error.txt")));
     }
 
     [Fact]
