@@ -390,8 +390,8 @@ namespace DrareNo.Base
                     if (ok)
                     {
                         // The tokens are kept under the signed-in user's id (the logins GetLogins lists).
-                        broker.SaveTokens(null, null);
                         Wrapper.User = broker.GetUser();
+                        broker.SaveTokens(null, Wrapper.User?.Id);
                     }
                 }
                 catch (Exception exception)

@@ -7,6 +7,7 @@ using Evernote.EDAM.UserStore;
 using Evernote.EDAM.Error;
 using Evernote.EDAM.NoteStore;
 using System.Runtime.Serialization;
+using DrareNo.SharePoint365;
 
 namespace DrareNo.Evernote
 {
@@ -17,16 +18,17 @@ namespace DrareNo.Evernote
     public class OAuthBrokerDelegate : OAuthBrokerDelegateBase
     {
 
-        private const string ApiEndpoint = "https://www.evernote.com/oauth";
+        private static string ApiEndpoint => EdamBaseUrl + "/oauth";
         
-        private const string LoginEndpoint = "https://www.evernote.com/OAuth.action";
+        private static string LoginEndpoint => EdamBaseUrl + "/OAuth.action";
 
         private static readonly string EvernoteHost = "www.evernote.com";
 
-        private static readonly string EdamBaseUrl = "https://" + EvernoteHost;
-        private static readonly string UserStoreUrl = EdamBaseUrl + "/edam/user";
+        /// <summary>The service's address; the setting EVERNOTE_URL (environment) points it elsewhere, e.g. at a stand-in.</summary>
+        private static string EdamBaseUrl => Environment.GetEnvironmentVariable("EVERNOTE_URL") ?? "https://" + EvernoteHost;
+        private static string UserStoreUrl => EdamBaseUrl + "/edam/user";
 
-        private const string TokenEndpoint = "https://www.evernote.com/oauth";
+        private static string TokenEndpoint => EdamBaseUrl + "/oauth";
 
         /// <summary>
         /// Shape of the JSON produced by GetTokens and read by SetTokens(string); the member names
@@ -216,8 +218,7 @@ namespace DrareNo.Evernote
                 _userStoreProtocol = new TBinaryProtocol(_userStoreTransport);
                 UserStore.Client userStore = new UserStore.Client(_userStoreProtocol);
                 var evernoteUser = userStore.getUser(GetAccessToken());
-                // The shard id is used as the user's Id.
-                return evernoteUser == null ? null: new User{ Id = evernoteUser.ShardId, UserName = evernoteUser.Username};
+                return evernoteUser == null ? null: new User{ Id = evernoteUser.Id.ToString(), UserName = evernoteUser.Username};
             }
             catch(Exception ex)
             {
