@@ -64,7 +64,7 @@ namespace Thrift.Protocol
         [DataMember] public object Result { get; set; }
         /// <summary>"user", "system" or "notfound" when the call failed.</summary>
         [DataMember] public string Fault { get; set; }
-        [DataMember] public EDAMErrorCode ErrorCode { get; set; }
+        [DataMember] public EDAMErrorCode ErrorCode { get; set; } = EDAMErrorCode.UNKNOWN;
         [DataMember] public string Parameter { get; set; }
 
         static readonly DataContractSerializer Serializer = new DataContractSerializer(typeof(TMessage));
