@@ -126,6 +126,16 @@ namespace Backend.Tests
         }
     }
 
+    /// <summary>
+    /// Run alone: its setup dialog and another part's made on a parallel thread hang Mono's
+    /// WinForms, and both parts' sign-ins write the same token file.
+    /// </summary>
+    [CollectionDefinition("Evernote", DisableParallelization = true)]
+    public class EvernoteCollection
+    {
+    }
+
+    [Collection("Evernote")]
     public class EvernoteConnectorTests : IClassFixture<EvernoteConnectorFixture>
     {
         readonly EvernoteConnectorFixture service;
@@ -153,6 +163,37 @@ namespace Backend.Tests
             Assert.Equal("7", config.GetParameter("oauthUser"));
             Assert.Contains("7", config.GetLogins());
             Assert.Equal(new[] { EvernoteConnectorFixture.Notebook + ":Invoices" }, config.GetNodes(null).Select(n => n.Id + ":" + n.Name));
+        }
+
+        /// <summary>The setup dialog (027's /setup) connects with the saved login and writes the notebook and title chosen.</summary>
+        [Fact]
+        public void SetupWritesTheChosenNotebookAndTitle()
+        {
+            string path = Path.Combine(service.Directory, "setup.xml");
+            File.WriteAllText(path, "<config target=\"DrareNo.Evernote.dll\"><connection name=\"Evernote\" oauthUser=\"7\"/></config>");
+            var assembly = Assembly.Load("DrareNo.Evernote");
+            var config = (ConfigBase)Activator.CreateInstance(assembly.GetType("DrareNo.Evernote.Config"), true);
+            config.Load(path);
+            using (var dialog = (IDisposable)Activator.CreateInstance(assembly.GetType("DrareNo.Evernote.DlgSetup"), true))
+            {
+                var type = dialog.GetType();
+                void Set(string control, string property, object value)
+                {
+                    object member = type.GetField(control, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    member.GetType().GetProperty(property).SetValue(member, value);
+                }
+                void Click(string name) => type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                type.GetMethod("Init").Invoke(dialog, new object[] { config });
+                Click("btnConnect_Click");
+                Set("lstNotebooks", "SelectedIndex", 0);
+                Set("txtTitle", "Text", "\"Scan \" + name");
+                Click("btnOK_Click");
+            }
+
+            string xml = File.ReadAllText(path);
+            Assert.Contains($"notebook=\"{EvernoteConnectorFixture.Notebook}\"", xml);
+            Assert.Contains("name=\"&quot;Scan &quot; + name\"", xml);
+            Assert.Contains("oauthUser=\"7\"", xml);
         }
 
         [Fact]
