@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using DrareNo.Config;
-using DrareNo.Utilities;
 using RepositoryAccess = Laserfiche.RepositoryAccess;
 using DocumentServices = Laserfiche.DocumentServices;
 
