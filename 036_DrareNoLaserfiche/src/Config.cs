@@ -71,7 +71,7 @@ internal class Config : ConfigBase
             else if (label.Equals("class", System.StringComparison.InvariantCultureIgnoreCase))
                 return this.ObjectClass;
             else if (label.Equals("overwrite", System.StringComparison.InvariantCultureIgnoreCase))
-                return ((int)Overwrite).ToString();
+                return Overwrite switch { OverWrite.Update => "0", OverWrite.Ignore => "2", OverWrite.Rename => "3", OverWrite.Never => "4", _ => "1" };
             else
                 return null;
         }
@@ -88,16 +88,19 @@ internal class Config : ConfigBase
                 this.ObjectClass = value;
             else if (label.Equals("overwrite", System.StringComparison.InvariantCultureIgnoreCase))
             {
-                // Any other value, including an empty one, is ignored and the previous Overwrite
-                // setting is kept.
+                // The codes name the modes the Wrapper and DlgRule know: 0 appends a version (Update),
+                // 2 ignores, 3 increments the name (Rename), 4 never overwrites. Any other value,
+                // including an empty one, is ignored and the previous Overwrite setting is kept.
                 if (value.Equals("0"))
-                    Overwrite = OverWrite.Append;
+                    Overwrite = OverWrite.Update;
                 else if (value.Equals("1"))
                     Overwrite = OverWrite.Replace;
                 else if (value.Equals("2"))
                     Overwrite = OverWrite.Ignore;
                 else if (value.Equals("3"))
-                    Overwrite = OverWrite.Increment;
+                    Overwrite = OverWrite.Rename;
+                else if (value.Equals("4"))
+                    Overwrite = OverWrite.Never;
             }
         }
     }
@@ -111,12 +114,10 @@ internal class Config : ConfigBase
             Context = new Wrapper.Context();
         }
 
-        /// <summary>
-        /// The copy does not assign Context, so it stays null here unless the base constructor sets
-        /// it.
-        /// </summary>
         public RuleSet(RuleSet ruleSet) : base(ruleSet)
-        { }
+        {
+            Context = new Wrapper.Context();
+        }
 
         public override RuleBase CreateRule()
         {

@@ -128,6 +128,7 @@ namespace DrareNo.Laserfiche
                     {
                         case Base.ConfigBase.OverWrite.Never:
                             throw new ICException(ErrorCode.NotOverwritingObject, "Folder already exists");
+                        case Base.ConfigBase.OverWrite.Ignore:
                         case Base.ConfigBase.OverWrite.IfExists:
                             ruleSet.Context.CurrentNode = folder.Id.ToString();
                             Config.Debug("Folder already exists");
@@ -213,6 +214,7 @@ namespace DrareNo.Laserfiche
                     {
                         case Base.ConfigBase.OverWrite.Never:
                             throw new ICException(ErrorCode.NotOverwritingObject, "Document already exists");
+                        case Base.ConfigBase.OverWrite.Ignore:
                         case Base.ConfigBase.OverWrite.IfExists:
                             Config.Debug("Document already exists");
                             return true;
@@ -243,8 +245,6 @@ namespace DrareNo.Laserfiche
 
                 try
                 {
-                    try
-                    {
                         if (!string.IsNullOrEmpty(rule.ObjectClass))
                         {
                             int classId;
@@ -286,11 +286,6 @@ namespace DrareNo.Laserfiche
                                     break;
                             }
                         }
-                    }
-                    catch (Exception)
-                    {
-                    }
-
                 }
                 finally
                 {
@@ -465,6 +460,7 @@ namespace DrareNo.Laserfiche
                 RepositoryAccess.CloudTicket ticket = RepositoryAccess.CloudTicket.GetTicket(ticketSettings);
                 _session = RepositoryAccess.Session.Create(_server, ticket);
                 _database = _session.Repository.Name;
+                return true;
             }
 
             if (!string.IsNullOrEmpty(_database))
