@@ -194,10 +194,16 @@ namespace Laserfiche.RepositoryAccess
         public void LogIn(RepositoryRegistration repository) =>
             Open(Find(repository), Environment.UserName, null, repository.ServerName);
 
-        static Repository Find(RepositoryRegistration repository) =>
-            Laserfiche.RepositoryAccess.Repository.All(repository.ServerName)
+        /// <summary>A repository serving a cloud account is signed in to only with the account's ticket.</summary>
+        static Repository Find(RepositoryRegistration repository)
+        {
+            var store = Laserfiche.RepositoryAccess.Repository.All(repository.ServerName)
                 .FirstOrDefault(r => string.Equals(r.Name, repository.Name, StringComparison.OrdinalIgnoreCase))
-            ?? throw new ObjectNotFoundException("The repository " + repository.Name + " does not exist");
+                ?? throw new ObjectNotFoundException("The repository " + repository.Name + " does not exist");
+            if (store.Document.Root.Attribute("account") != null)
+                throw new UnauthorizedAccessException("The repository " + repository.Name + " is signed in to through its cloud account");
+            return store;
+        }
 
         void Open(Repository store, string user, string password, string server)
         {
