@@ -2,11 +2,14 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Xunit;
 
 // Connector 036 (target Laserfiche) run from the connector console 027 against the repository
 // stand-in (stubs/Laserfiche.RepositoryAccess), whose repositories are folders under LASERFICHE_REPOSITORIES.
+// The setup dialog test shares Application.Idle with the other connectors' dialog tests: one collection, never side by side.
+[Collection("WinForms dialogs")]
 public class LaserficheConnectorTests : IDisposable
 {
     readonly string _dir = Path.Combine(Path.GetTempPath(), "laserfiche-" + Guid.NewGuid());
@@ -195,5 +198,38 @@ public class LaserficheConnectorTests : IDisposable
             api.GetIndexFields("1").Select(f => $"{f.Name} {f.Type} {f.Required} {f.Multiple}").ToArray());
         Assert.Equal("Confidential", api.GetIndexFields("#").Single().Name);
         Assert.Equal(new[] { "ACME", "Globex" }, api.GetList("10").ToArray());
+    }
+
+    [Fact]
+    public void SetupShowsTheConfigurationAndWritesItOnOk()
+    {
+        Assert.Equal(0, Run("3", "D1|ACME|1|D1.tif|first"));
+        var file = Path.Combine(_dir, "config.xml");
+        var output = new DrareNo.Api.Output();
+        Assert.True(output.Load("Laserfiche"));
+        Assert.True(output.Initialize(file, "", ""));
+        File.WriteAllText(file, "");
+        var tree = new System.Collections.Generic.List<string>();
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().FullName == "DrareNo.Laserfiche.DlgSetup");
+            if (dialog == null) return;
+            Application.Idle -= idle;
+            object Field(string name) => dialog.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            var ctlTree = (TreeView) Field("ctlTree");
+            ctlTree.SelectedNode = ctlTree.Nodes[0];
+            ((ToolStripButton) Field("btnRefresh")).PerformClick();
+            ctlTree.ExpandAll();
+            for (var node = ctlTree.Nodes[0]; node != null; node = node.NextVisibleNode)
+                tree.Add(node.Text);
+            ((Button) Field("btnOK")).PerformClick();
+        };
+        Application.Idle += idle;
+
+        Assert.True(output.Setup(), output.GetLastError()?.ToString());
+
+        Assert.Equal(new[] { "Repository", "Invoices (Invoice)", "Folder", "Document" }, tree);
+        Assert.Contains("overwrite=\"3\"", File.ReadAllText(file));
     }
 }
