@@ -192,6 +192,12 @@ namespace Laserfiche.RepositoryAccess
     {
         public static EntryInfo GetEntryInfo(int id, Session session) =>
             EntryInfo.Create(session, session.Check().Entry(id) ?? throw new ObjectNotFoundException("Entry " + id + " does not exist"));
+
+        /// <summary>The folder's entry of this name and type.</summary>
+        internal static EntryInfo Child(FolderInfo parent, string name, EntryType type, Session session) =>
+            session.Check().Child(parent.Id, name) is XElement e && (string) e.Attribute("type") == type.ToString()
+                ? EntryInfo.Create(session, e)
+                : throw new ObjectNotFoundException("No " + type.ToString().ToLower() + " " + name + " in " + parent.Path);
     }
 
     public static class Folder
@@ -202,9 +208,7 @@ namespace Laserfiche.RepositoryAccess
             Entry.GetEntryInfo(id, session) as FolderInfo ?? throw new ObjectNotFoundException("Entry " + id + " is not a folder");
 
         public static FolderInfo GetFolderInfo(FolderInfo parent, string name, Session session) =>
-            session.Check().Child(parent.Id, name) is XElement e && (string) e.Attribute("type") == "Folder"
-                ? new FolderInfo(session, e)
-                : throw new ObjectNotFoundException("No folder " + name + " in " + parent.Path);
+            (FolderInfo) Entry.Child(parent, name, EntryType.Folder, session);
 
         public static int Create(FolderInfo parent, string name, EntryNameOption option, Session session) =>
             session.Check().Create(parent.Id, name, "Folder", option);
@@ -216,9 +220,7 @@ namespace Laserfiche.RepositoryAccess
             Entry.GetEntryInfo(id, session) as DocumentInfo ?? throw new ObjectNotFoundException("Entry " + id + " is not a document");
 
         public static DocumentInfo GetDocumentInfo(FolderInfo parent, string name, Session session) =>
-            session.Check().Child(parent.Id, name) is XElement e && (string) e.Attribute("type") == "Document"
-                ? new DocumentInfo(session, e)
-                : throw new ObjectNotFoundException("No document " + name + " in " + parent.Path);
+            (DocumentInfo) Entry.Child(parent, name, EntryType.Document, session);
 
         public static int Create(FolderInfo parent, string name, EntryNameOption option, Session session) =>
             session.Check().Create(parent.Id, name, "Document", option);

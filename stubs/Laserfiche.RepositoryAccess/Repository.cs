@@ -127,9 +127,9 @@ namespace Laserfiche.RepositoryAccess
 
     public enum EntryNameOption { AsGiven, AutoRename, Cancel }
 
-    public enum EntryType { Folder, Document, Shortcut }
+    public enum EntryType { Folder, Document }
 
-    public enum LockType { Checkout, Exclusive }
+    public enum LockType { Checkout }
 
     public enum FieldType { AlphaNumeric, Integer, Long, Double, Date, Time, DateTime, ListValues, Blob }
 
