@@ -56,11 +56,7 @@ namespace DrareNo.SharePoint365
         /// </summary>
         private string RefreshEndpoint => LoginHost + _tenant + RefreshPath;
 
-        /// <summary>
-        /// Always the constant default, not the callback passed to the constructor, so the
-        /// redirect_uri sent never varies per instance.
-        /// </summary>
-        private string Callback => DefaultCallback;
+        private string ClientSecretParam => string.IsNullOrEmpty(ConsumerSecret) ? "" : "&client_secret=" + EncodeUrl(ConsumerSecret);
 
         #endregion
 
@@ -206,7 +202,7 @@ namespace DrareNo.SharePoint365
             try
             {
                 // The last argument overrides the API endpoint with the OIDC userinfo address.
-                var request = GetApiRequest("users/get_current_account", "GET", "https://graph.microsoft.com/oidc/userinfo/");
+                var request = GetApiRequest("", "GET", "https://graph.microsoft.com/oidc/userinfo/");
 
                 //get result
                 JsonOidcUserInfo userJson = null;
@@ -258,9 +254,9 @@ namespace DrareNo.SharePoint365
             // ExpiresAt slightly early rather than late.
             var now = Tools.ToUnixTimeMillis(DateTime.Now);
 
-            // No client secret is sent; the request is that of a public or native client.
+            // The client secret is sent when there is one; without it the request is that of a public client.
             var param = "client_id=" + ConsumerKey + "&redirect_uri=" + EncodeUrl(Callback) + "&code=" + OAuthCode +
-                        "&grant_type=authorization_code";
+                        "&grant_type=authorization_code" + ClientSecretParam;
             var resp = PostWithContent(TokenEndpoint, param);
             if (string.IsNullOrEmpty(resp))
             {
@@ -429,7 +425,7 @@ namespace DrareNo.SharePoint365
             var now = Tools.ToUnixTimeMillis(DateTime.Now);
 
             var param = "client_id=" + ConsumerKey + "&redirect_uri=" + EncodeUrl(Callback) + "&refresh_token=" +
-                        OAuthRefreshToken + "&grant_type=refresh_token";
+                        OAuthRefreshToken + "&grant_type=refresh_token" + ClientSecretParam;
             var resp = PostWithContent(RefreshEndpoint, param);
             if (string.IsNullOrEmpty(resp))
             {
