@@ -348,7 +348,7 @@ namespace DrareNo.SharePoint365
                 try
                 {
                     var json = JObject.Parse(text);
-                    return (string)json["error"]?["message"] ?? (string)json["error_description"] ?? text;
+                    return (string)(json["error"] as JObject)?["message"] ?? (string)json["error_description"] ?? text;
                 }
                 catch (Newtonsoft.Json.JsonException)
                 {

@@ -118,8 +118,10 @@ namespace GraphServer
                     }
                 }
             }
-            catch (IOException)
+            catch (Exception e)
             {
+                // A client that drops the connection or the TLS handshake ends only its own connection.
+                Console.Error.WriteLine(e.Message);
             }
         }
 
@@ -282,16 +284,8 @@ namespace GraphServer
 
             var drive = new Library(FromId(s[1]));
             var rest = String.Join("/", s.Skip(2));
-            if (rest == "list/columns")
-            {
-                if (request.Method == "GET") return Value(drive.Columns.Cast<JObject>());
-                if (request.Method != "POST") throw Error(405, "invalidRequest", "Method not allowed");
-                var column = JObject.Parse(request.Text);
-                if (String.IsNullOrEmpty((string)column["name"]) || drive.Column((string)column["name"]) != null) throw Error(400, "invalidRequest", "A column needs a new name");
-                drive.Columns.Add(column);
-                drive.Save();
-                return column.ToString();
-            }
+            if (rest == "list/columns" && request.Method == "GET")
+                return Value(drive.Columns.Cast<JObject>());
             if (rest.StartsWith("root:/") && rest.EndsWith(":/content") && request.Method == "PUT")
                 return drive.Upload(rest.Substring(6, rest.Length - 15), request.Body, query["@microsoft.graph.conflictBehavior"] ?? "replace").ToString();
             string item = rest.StartsWith("root") ? "" : rest.StartsWith("items/") ? FromId(s[3]) : throw Error(400, "invalidRequest", "Unknown route " + path);
@@ -333,7 +327,7 @@ namespace GraphServer
 
             public JObject Column(string name) => Columns.Cast<JObject>().FirstOrDefault(c => (string)c["name"] == name);
 
-            public void Save() => File.WriteAllText(Path.Combine(dir, ".library.json"), data.ToString());
+            void Save() => File.WriteAllText(Path.Combine(dir, ".library.json"), data.ToString());
 
             public string Full(string relative)
             {
