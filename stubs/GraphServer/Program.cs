@@ -5,8 +5,9 @@
 // redirect_uri with a code for the one user it is started with, token exchanges a code or a refresh token
 // (checking the client id, secret and redirect_uri; refresh tokens expire after --refresh-lifetime seconds).
 // Graph: the folders under the data folder are the sites, their folders the document libraries (drives), and
-// what lies below the folders and files; the columns and the column values of a library, and the versions of
-// its files, are kept in the library's ".library.json". Errors are answered as {"error":{"code","message"}}.
+// what lies below the folders and files; the columns of a library (written there when it is set up), the column
+// values and versions of its files are kept in the library's ".library.json". Errors are answered as
+// {"error":{"code","message"}}.
 // Usage: GraphServer <port> <data folder> --user "Name:email" --client id:secret [--token-lifetime s] [--refresh-lifetime s]
 using System;
 using System.Collections.Generic;
