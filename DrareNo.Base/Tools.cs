@@ -179,7 +179,14 @@ namespace DrareNo.Base
     /// <summary>Reads and writes INI files ([section] key=value), as the Windows profile API does.</summary>
     public static class Ini
     {
-        static List<string> ReadLines(string path) => File.Exists(path) ? new List<string>(File.ReadAllLines(path)) : new List<string>();
+        // Connectors of one process share the token file: a write (read, change, rewrite) is not interleaved with another's.
+        static readonly object Lock = new object();
+
+        static List<string> ReadLines(string path)
+        {
+            lock (Lock)
+                return File.Exists(path) ? new List<string>(File.ReadAllLines(path)) : new List<string>();
+        }
 
         static bool IsSection(string line, string section) =>
             line.Trim().StartsWith("[") && String.Equals(line.Trim().Trim('[', ']'), section, StringComparison.OrdinalIgnoreCase);
@@ -215,6 +222,12 @@ namespace DrareNo.Base
 
         /// <summary>Sets key=value in the section, adding the section or key as needed; a null value removes the key.</summary>
         public static bool WriteValue(string path, string section, string key, string value)
+        {
+            lock (Lock)
+                return Write(path, section, key, value);
+        }
+
+        static bool Write(string path, string section, string key, string value)
         {
             var lines = ReadLines(path);
             var start = lines.FindIndex(l => IsSection(l, section));

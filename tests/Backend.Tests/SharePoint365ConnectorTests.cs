@@ -178,6 +178,39 @@ namespace Backend.Tests
             Assert.Equal(new[] { "Title", "Vendor" }, config.GetIndexFields(null).Select(f => f.Id));
         }
 
+        /// <summary>The setup dialog (027's /setup) connects with the saved login and writes the library, folder and overwrite mode chosen.</summary>
+        [Fact]
+        public void SetupWritesTheChosenLibraryFolderAndOverwriteMode()
+        {
+            string path = Path.Combine(server.Directory, "setup.xml");
+            File.WriteAllText(path, $"<config target=\"DrareNo.SharePoint365.dll\"><connection name=\"Graph\" proxyHost=\"127.0.0.1\" proxyPort=\"{server.Port}\" " +
+                $"oauthAppKey=\"{Crypto.Encrypt(GraphServerFixture.AppKey)}\" oauthAppSecret=\"{Crypto.Encrypt(GraphServerFixture.AppSecret)}\" oauthUser=\"{server.User}\"/></config>");
+            var assembly = Assembly.Load("DrareNo.SharePoint365");
+            var config = (ConfigBase)Activator.CreateInstance(assembly.GetType("DrareNo.SharePoint365.Config"));
+            config.Load(path);
+            using (var dialog = (IDisposable)Activator.CreateInstance(assembly.GetType("DrareNo.SharePoint365.DlgSetup"), true))
+            {
+                var type = dialog.GetType();
+                void Set(string control, string property, object value)
+                {
+                    object member = type.GetField(control, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                    member.GetType().GetProperty(property).SetValue(member, value);
+                }
+                void Click(string name) => type.GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { null, EventArgs.Empty });
+                type.GetMethod("Init").Invoke(dialog, new object[] { config });
+                Click("btnConnect_Click");
+                Set("lstLibraries", "SelectedIndex", 0);
+                Set("lstFolders", "SelectedIndex", 1);
+                Set("cbOverwrite", "SelectedIndex", 3);
+                Click("btnOK_Click");
+            }
+
+            string xml = File.ReadAllText(path);
+            Assert.Contains($"site=\"Finance\" database=\"{server.Drive}\"", xml);
+            Assert.Contains("path=\"Invoices\"", xml);
+            Assert.Contains("overwrite=\"3\"", xml);
+        }
+
         [Fact]
         public void UploadsTwoFilesWithTheirColumnsFromTheConsole()
         {
