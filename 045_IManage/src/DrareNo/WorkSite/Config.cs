@@ -32,7 +32,7 @@ Path=rule.Path;
 DisplayPath=rule.DisplayPath;
 Location=rule.Location;
 Overwrite=rule.Overwrite;
-Searchfor=rule.Searchfor;
+Searchfor=rule.Searchfor.ConvertAll(a=>new Attribute{Name=a.Name,Value=a.Value});
 }
 protected override string GetAttribute(string label) {
 // The "name" placeholder comes back as null, so an unnamed rule reports no name rather than the
@@ -54,7 +54,7 @@ public override void SetAttribute(string label, string value) {
 if (label.Equals("name",System.StringComparison.InvariantCultureIgnoreCase))Name=string.IsNullOrEmpty(value)?"name":value;
 else if (label.Equals("path",System.StringComparison.InvariantCultureIgnoreCase))Path=value;
 else if(label.Equals("type",System.StringComparison.InvariantCultureIgnoreCase))ObjectType=string.IsNullOrEmpty(value)?"Document":value;
-else if (label.Equals("overwrite",System.StringComparison.InvariantCultureIgnoreCase)) { if (value.Equals("0"))Overwrite=OverWrite.Never;
+else if (label.Equals("overwrite",System.StringComparison.InvariantCultureIgnoreCase)&&value!=null) { if (value.Equals("0"))Overwrite=OverWrite.Never;
 else if(value.Equals("1"))Overwrite=OverWrite.Always;
 else if(value.Equals("2"))Overwrite=OverWrite.Newer;
 else if(value.Equals("3"))Overwrite=OverWrite.Older;
@@ -81,7 +81,7 @@ private static readonly List<string>RuleAttrs=new List<string>{"name","path","ty
 public class RuleSet:RuleSetBase {
 internal Wrapper.Context Context;
 public RuleSet(ConfigBase config):base(config) {Context=new Wrapper.Context();}
-public RuleSet(RuleSet ruleSet):base(ruleSet) {}
+public RuleSet(RuleSet ruleSet):base(ruleSet) {Context=new Wrapper.Context();}
 public override RuleBase CreateRule() {return new Rule(Config);}
 protected override RuleBase CopyRule(RuleBase rule) {return new Rule((Rule)rule);}
 /// <summary>
