@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using DrareNo.Base;
 using Xunit;
@@ -179,5 +180,36 @@ public class WorkSiteConnectorTests : IDisposable
         Assert.Equal(-7, Execute(WriteConfig("wrong", InvoiceRule), new[] {"C-100", "INV-1", "a.txt"}));
         Assert.Contains("wrong user name or password", File.ReadAllText(Path.Combine(_dir, "error.txt")));
         Assert.Empty(Store().Elements("document"));
+    }
+
+    [Fact]
+    public void SetupShowsTheRulesAndWritesTheConfigurationOnOk()
+    {
+        var file = WriteConfig("secret", InvoiceRule);
+        var output = new DrareNo.Api.Output();
+        Assert.True(output.Load("WorkSite"));
+        Assert.True(output.Initialize(file, "", ""));
+        File.WriteAllText(file, "");
+        var tree = new System.Collections.Generic.List<string>();
+        EventHandler idle = null;
+        idle = (s, e) =>
+        {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "DlgSetup");
+            if (dialog == null) return;
+            Application.Idle -= idle;
+            T Field<T>(string name) => (T) dialog.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+            var ctlTree = Field<TreeView>("ctlTree");
+            ctlTree.SelectedNode = ctlTree.Nodes[0];
+            Field<ToolStripButton>("btnRefresh").PerformClick();
+            ctlTree.ExpandAll();
+            for (var node = ctlTree.Nodes[0]; node != null; node = node.NextVisibleNode)
+                tree.Add(node.Text);
+            Field<Button>("btnOK").PerformClick();
+        };
+        Application.Idle += idle;
+
+        Assert.True(output.Setup(), output.GetLastError()?.ToString());
+        Assert.Equal(new[] {"(Default)", "(Default)", "Document"}, tree);
+        Assert.Contains("location=\"path\"", File.ReadAllText(file));
     }
 }

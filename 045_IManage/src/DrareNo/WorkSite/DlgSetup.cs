@@ -374,7 +374,7 @@ namespace DrareNo.WorkSite
                 _connection.SetParameter("database", _connection.Database);
                 // The return value is ignored here, because the tree and list below query the
                 // connection state again.
-                _connection.IsConnected();
+                _connection.Connect();
 
                 // Only the selected branch is rebuilt. The list is reset to the rule sets of
                 // _connection whatever level is selected.
