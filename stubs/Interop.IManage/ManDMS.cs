@@ -440,15 +440,23 @@ namespace IManage
         public string ErrorMessage { get; }
     }
 
-    class AttributeDefinition : IManAttributeDefinition
+    /// <summary>An entry of a database's tables (attribute definitions, classes, types).</summary>
+    abstract class Entry
     {
-        readonly XElement _element;
-        readonly Database _database;
+        protected readonly Database _database;
+        protected readonly XElement _element;
 
-        public AttributeDefinition(Database database, XElement element)
+        protected Entry(Database database, XElement element)
         {
             _database = database;
             _element = element;
+        }
+    }
+
+    class AttributeDefinition : Entry, IManAttributeDefinition
+    {
+        public AttributeDefinition(Database database, XElement element) : base(database, element)
+        {
         }
 
         public string ObjectID => _database.ObjectID + "!attribute:" + (string) _element.Attribute("id") + ":";
@@ -457,15 +465,10 @@ namespace IManage
         public imProfileAttributeID AttrID => (imProfileAttributeID) Enum.Parse(typeof(imProfileAttributeID), (string) _element.Attribute("id"));
     }
 
-    class DocumentClass : IManDocumentClass, IManAttributeSelections
+    class DocumentClass : Entry, IManDocumentClass, IManAttributeSelections
     {
-        readonly XElement _element;
-        readonly Database _database;
-
-        public DocumentClass(Database database, XElement element)
+        public DocumentClass(Database database, XElement element) : base(database, element)
         {
-            _database = database;
-            _element = element;
         }
 
         public string ObjectID => _database.ObjectID + "!class:" + Name + ":";
@@ -474,15 +477,10 @@ namespace IManage
         public bool Item(imProfileAttributeID Index) => _element.Elements("required").Any(r => (string) r.Attribute("id") == Index.ToString());
     }
 
-    class DocumentType : IManDocumentType
+    class DocumentType : Entry, IManDocumentType
     {
-        readonly XElement _element;
-        readonly Database _database;
-
-        public DocumentType(Database database, XElement element)
+        public DocumentType(Database database, XElement element) : base(database, element)
         {
-            _database = database;
-            _element = element;
         }
 
         public string ObjectID => _database.ObjectID + "!type:" + Name + ":";
