@@ -12,6 +12,7 @@ using Xunit;
 /// The ODBC connector (038) against PostgreSQL through unixODBC: the system DSN "DrareNoODBC"
 /// that tests/Backend.Tests/odbc/start-postgres.sh registers. Each test makes its own tables.
 /// </summary>
+[Collection("WinForms dialogs")]
 public class ODBCConnectorTests : IDisposable
 {
     const string Dsn = "Dsn=DrareNoODBC";

@@ -9,6 +9,8 @@ using Xunit;
 
 // The work-site connector run from the connector console (027) and the host's ConfigApi against the
 // interop stand-in, on a copy of its sample store (stubs/Interop.IManage/store).
+// Its setup dialog shares the WinForms message loop with the other connectors' dialog tests, so they do not run at once.
+[Collection("WinForms dialogs")]
 public class WorkSiteConnectorTests : IDisposable
 {
     readonly string _dir = Path.Combine(Path.GetTempPath(), "worksite-" + Guid.NewGuid());

@@ -59,6 +59,9 @@ namespace DrareNo.WorkSite
                 if (type.Id == rule.ObjectType)
                     cboObject.SelectedIndex = i;
             }
+            // A new rule has no type yet: it files documents, as a rule read without a type does.
+            if (cboObject.SelectedIndex < 0)
+                cboObject.SelectedItem = WsType.Document;
 
             cboClass.Items.Add("");
             cboClass.SelectedIndex = 0;
@@ -70,7 +73,9 @@ namespace DrareNo.WorkSite
             }
 
             cboOverwrite.Items.AddRange(OverwriteNames);
-            cboOverwrite.SelectedIndex = Math.Max(0, Array.IndexOf(OverwriteNames, rule.Overwrite.ToString()));
+            // The mode's number is its entry (several of the enum's names share a number).
+            int overwrite = (int) rule.Overwrite;
+            cboOverwrite.SelectedIndex = overwrite >= 0 && overwrite < OverwriteNames.Length ? overwrite : 0;
             cboLocation.Items.AddRange(Locations);
             cboLocation.SelectedIndex = Math.Max(0, Array.IndexOf(Locations, rule.Location));
             txtPath.Text = connection.GetPath(rule.Path);
@@ -103,8 +108,10 @@ namespace DrareNo.WorkSite
             // A path rule needs its folder; a search rule needs at least one attribute.
             btnOK.Enabled = cboObject.SelectedIndex > -1
                             && (cboLocation.Text != WorkSite.Location.Path || !string.IsNullOrEmpty(_path))
-                            && (!search || ((IndexField) cboAttribute1.SelectedItem).Id.Length > 0 || ((IndexField) cboAttribute2.SelectedItem).Id.Length > 0);
+                            && (!search || Chosen(cboAttribute1) || Chosen(cboAttribute2));
         }
+
+        private static bool Chosen(ComboBox combo) => combo.SelectedItem is IndexField field && field.Id.Length > 0;
 
         private void btnBrowse_Click(object sender, EventArgs e)
         {

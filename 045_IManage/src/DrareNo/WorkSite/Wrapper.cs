@@ -402,7 +402,7 @@ namespace DrareNo.WorkSite
 
             if (!MayReplace(document, rule.Overwrite, file))
             {
-                Config.Debug(string.Format("WorkSite.Wrapper.FileDocument: '{0}' exists and is not overwritten ({1})", name, rule.Overwrite));
+                Config.Debug(string.Format("WorkSite.Wrapper.FileDocument: '{0}' exists and is not overwritten (mode {1})", name, (int) rule.Overwrite));
                 return;
             }
 
