@@ -89,4 +89,30 @@ public class PdfTests : IDisposable
         Assert.Equal(1, Run("/c:count", "/s:" + _plain));
         Assert.Equal(2, Run("/c:count", "/s:" + Path.Combine(_dir, "none.pdf"), "/d:" + Path.Combine(_dir, "pages.txt")));
     }
+    // IPSxCore.PDFConverter runs Pdf.exe as its own processes, which stop at the tool's licence check: the core's side
+    // then counts 0 pages and hands each worker's failure to ExceptionHandler.
+    [Fact]
+    public void CoreConverterReportsTheToolsRefusal()
+    {
+        var converter = new IPSxCore.PDFConverter { Filename = _plain, ThreadCount = 2 };
+        Assert.Equal(0, converter.GetPageCount());
+
+        var failures = new System.Collections.Concurrent.ConcurrentQueue<string>();
+        EventHandler<IPSxCore.PdfConverterJobEventArgs> handler = (sender, e) => failures.Enqueue(e.Message);
+        IPSxCore.PDFConverter.ExceptionHandler += handler;
+        try
+        {
+            converter.ConvertPDF(3, Path.Combine(_dir, "page%d.jpg"));
+            for (int i = 0; i < 600 && failures.Count < 2; i++)
+                System.Threading.Thread.Sleep(100);
+        }
+        finally
+        {
+            IPSxCore.PDFConverter.ExceptionHandler -= handler;
+        }
+
+        Assert.Equal(2, failures.Count);
+        Assert.All(failures, m => Assert.Contains("license", m, StringComparison.OrdinalIgnoreCase));
+        Assert.Empty(Directory.GetFiles(_dir, "page*"));
+    }
 }
