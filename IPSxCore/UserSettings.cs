@@ -299,4 +299,17 @@ namespace IPSxCore
             xml.WriteEndElement();
         }
     }
+
+    /// <summary>An achievement reached (its name, as UserData records it).</summary>
+    public class Achievement
+    {
+        public Achievement(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+
+        public override string ToString() => Name;
+    }
 }

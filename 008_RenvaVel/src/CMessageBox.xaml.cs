@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Effects;
 using System.Windows.Threading;
-using IPSxApi;
 using IPSxCore;
 using WPFLocalizeExtension.Engine;
 

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using IPSxCore;
-using MiviRiaAPL;
-using MiviRiaStaticClasses;
 using WPFLocalizeExtension.Engine;
 
 namespace RenvaVel

@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Threading;
 using IPSxCore;
-using MiviRiaAPL;
-using MiviRiaStaticClasses;
 using WPFLocalizeExtension.Engine;
 
 namespace RenvaVel

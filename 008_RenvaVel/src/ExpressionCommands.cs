@@ -1,6 +1,4 @@
 using System.Windows.Input;
-using mySQL.DataBaseInterface;
-using mySQL.DataManager.Collections;
 using WPFLocalizeExtension.Engine;
 
 namespace RenvaVel

@@ -37,7 +37,7 @@ namespace RenvaVel
     /// <summary>
     /// Named type for the selected set, used as a parameter of SelectionsChangedEventArgs.
     /// </summary>
-    public class SelectedItemsCollection : System.Collections.ObjectModel.ObservableCollection<MiviRiaCore.IHierarchicalData> { }
+    public class SelectedItemsCollection : System.Collections.ObjectModel.ObservableCollection<IPSxCore.IHierarchicalData> { }
 
 
     public class SelectionsChangedEventArgs : SelectionChangedEventArgs
@@ -46,7 +46,7 @@ namespace RenvaVel
         /// Provides a Observable Collection of type IHierarchicalData which will hold all the Selected Items within a
         /// TreeView Control.
         /// </summary>
-        public System.Collections.ObjectModel.ObservableCollection<MiviRiaCore.IHierarchicalData> SelectedItems { get; set; }
+        public System.Collections.ObjectModel.ObservableCollection<IPSxCore.IHierarchicalData> SelectedItems { get; set; }
 
         /// <summary>
         /// Modfication of SelectionChangedEvent to allow for Multi Selections
@@ -57,11 +57,11 @@ namespace RenvaVel
             // A new collection is built, so handlers get a snapshot of the selection at the time
             // of the event. Later changes to selectedItems do not show up in it. A null
             // selectedItems throws in the loop.
-            this.SelectedItems = new System.Collections.ObjectModel.ObservableCollection<MiviRiaCore.IHierarchicalData>();
+            this.SelectedItems = new System.Collections.ObjectModel.ObservableCollection<IPSxCore.IHierarchicalData>();
 
             // Every element must be an IHierarchicalData, otherwise the cast in foreach throws
             // InvalidCastException.
-            foreach (MiviRiaCore.IHierarchicalData i in selectedItems)
+            foreach (IPSxCore.IHierarchicalData i in selectedItems)
             {
                 this.SelectedItems.Add(i);
             }

@@ -1,4 +1,3 @@
-using RenvaVel.Helpers;
 using System;
 using System.IO;
 using System.Windows;

@@ -8,6 +8,20 @@ using System.Threading;
 namespace IPSxCore
 {
     /// <summary>A rectangle on a page in centi-inches (hundredths of an inch).</summary>
+    /// <summary>A point on a page, in centi-inches.</summary>
+    public class IpsPoint
+    {
+        public IpsPoint(int x, int y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public int X { get; set; }
+
+        public int Y { get; set; }
+    }
+
     public class IpsRect
     {
         public IpsRect()
@@ -213,7 +227,7 @@ namespace IPSxCore
 
         public BcrSettings BcrSettings { get; set; } = new BcrSettings();
 
-        public TextFinderPosition TextFinderSettings { get; set; }
+        public IPSxCore.Zones.TextFinderSettings TextFinderSettings { get; set; } = new IPSxCore.Zones.TextFinderSettings();
 
         public int CheckMarkMinThreshold { get; set; } = 10;
 
@@ -310,7 +324,7 @@ namespace IPSxCore
             if (withType) Type = other.Type;
             OcrSettings = other.OcrSettings?.Clone();
             BcrSettings = other.BcrSettings?.Clone();
-            TextFinderSettings = other.TextFinderSettings;
+            TextFinderSettings = other.TextFinderSettings?.Clone();
             CheckMarkMinThreshold = other.CheckMarkMinThreshold;
             CheckMarkMaxThreshold = other.CheckMarkMaxThreshold;
             Condition = other.Condition;
@@ -567,9 +581,54 @@ namespace IPSxCore
 
         public char UnrecognizedCharacter { get; set; } = '~';
 
-        /// <summary>Recognition options (flags of the engine).</summary>
-        public int CaptureOptions { get; set; }
+        /// <summary>Recognition options of the zone.</summary>
+        public CaptureOptions CaptureOptions { get; set; } = new CaptureOptions();
 
-        public OcrSettings Clone() => (OcrSettings)MemberwiseClone();
+        /// <summary>What the zone's text is (printed, hand-printed...).</summary>
+        public IdrsZone.TextTypeEx TextType { get; set; }
+
+        public OcrSettings Clone()
+        {
+            var clone = (OcrSettings)MemberwiseClone();
+            clone.CaptureOptions = new CaptureOptions(CaptureOptions);
+            return clone;
+        }
+    }
+
+    /// <summary>Recognition options: the character put for one that can't be read.</summary>
+    public class CaptureOptions : System.ComponentModel.INotifyPropertyChanged
+    {
+        private char unrecognizedCharacter = '~';
+
+        public CaptureOptions()
+        {
+        }
+
+        public CaptureOptions(CaptureOptions other)
+        {
+            if (other != null) unrecognizedCharacter = other.unrecognizedCharacter;
+        }
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public char UnrecognizedCharacter
+        {
+            get => unrecognizedCharacter;
+            set
+            {
+                if (unrecognizedCharacter == value) return;
+                unrecognizedCharacter = value;
+                PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("UnrecognizedCharacter"));
+            }
+        }
+
+        /// <summary>Takes over the options of other.</summary>
+        public void Copy(CaptureOptions other) => UnrecognizedCharacter = other.UnrecognizedCharacter;
+    }
+
+    /// <summary>The recognition options shared by the whole application.</summary>
+    public static class Capture
+    {
+        public static CaptureOptions Options { get; } = new CaptureOptions();
     }
 }

@@ -1,0 +1,32 @@
+using System.Windows.Controls;
+using IPSxCore;
+
+namespace RenvaVel
+{
+    /// <summary>Edits the display name of an item; the text is written back on ForceSave or when the box loses focus.</summary>
+    public class NameControl : CustomControl
+    {
+        private readonly TextBox _text = new TextBox();
+        private IHierarchicalData _object;
+
+        public NameControl()
+        {
+            Content = _text;
+            _text.LostFocus += (s, e) => ForceSave();
+        }
+
+        /// <summary>The item whose name is edited.</summary>
+        public IHierarchicalData Object
+        {
+            get { return _object; }
+            set { _object = value; _text.Text = value?.DisplayName ?? string.Empty; }
+        }
+
+        /// <summary>Writes the typed name to the item (an empty name is not taken).</summary>
+        public void ForceSave()
+        {
+            if (_object != null && !string.IsNullOrWhiteSpace(_text.Text) && _object.DisplayName != _text.Text)
+                _object.DisplayName = _text.Text;
+        }
+    }
+}

@@ -1,0 +1,119 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace IdrsZone
+{
+    /// <summary>The zone kinds as the recognition engine numbers them (IPSxCore.ZoneTypes); Disabled and above read nothing.</summary>
+    public enum ZoneType : byte
+    {
+        Normal = IPSxCore.ZoneTypes.Normal,
+        RelativeOcr = IPSxCore.ZoneTypes.RelativeOcr,
+        Barcode = IPSxCore.ZoneTypes.Barcode,
+        PatchCode = IPSxCore.ZoneTypes.PatchCode,
+        FalseOcr = IPSxCore.ZoneTypes.FalseOcr,
+        CheckMark = IPSxCore.ZoneTypes.CheckMark,
+        Anchor = IPSxCore.ZoneTypes.Anchor,
+        TextFinder = IPSxCore.ZoneTypes.TextFinder,
+        Image,
+        Disabled,
+    }
+
+    /// <summary>The names of the zone kinds (IPSxCore.ZoneHelper's) and back.</summary>
+    public static class ZoneNames
+    {
+        public static string GetName(byte type) => IPSxCore.ZoneHelper.GetName(type);
+
+        public static bool TryParse(string name, out byte type)
+        {
+            for (byte t = 0; t < (byte)ZoneType.Image; t++)
+            {
+                if (IPSxCore.ZoneHelper.GetName(t) == name && (t == IPSxCore.ZoneTypes.Normal || name != "Ocr"))
+                {
+                    type = t;
+                    return true;
+                }
+            }
+            type = 0;
+            return false;
+        }
+    }
+}
+
+namespace IdrsZone
+{
+    /// <summary>What a text zone holds (hand-print kinds start at 10).</summary>
+    public enum TextTypeEx
+    {
+        Printed = 0,
+        Dotmatrix = 1,
+        Ocrb = 2,
+        HandPrintFree = 10,
+        HandPrintBox = 11,
+    }
+}
+
+namespace IdrsLanguage
+{
+    /// <summary>The recognition languages offered (numbers as the OCR engine's list: 101 is none, 105 Hebrew).</summary>
+    public static class Language
+    {
+        private static readonly Dictionary<int, string> Names = new Dictionary<int, string>
+        {
+            { 0, "English" }, { 1, "French" }, { 2, "German" }, { 3, "Italian" }, { 4, "Spanish" }, { 5, "Dutch" }, { 6, "Portuguese" },
+            { 7, "Swedish" }, { 8, "Danish" }, { 9, "Norwegian" }, { 10, "Finnish" }, { 11, "Polish" }, { 12, "Czech" }, { 13, "Hungarian" },
+            { 14, "Romanian" }, { 15, "Turkish" }, { 40, "Russian" }, { 41, "Bulgarian" }, { 42, "Ukrainian" }, { 50, "Greek" },
+            { 100, "Banking" }, { 105, "Hebrew" }, { 110, "Arabic" }, { 111, "Farsi" },
+            { 120, "Japanese" }, { 121, "ChineseSimplified" }, { 122, "ChineseTraditional" }, { 123, "Korean" },
+        };
+
+        /// <summary>Every language that can be chosen, in the engine's order.</summary>
+        public static IEnumerable<int> Functional => Names.Keys.OrderBy(k => k);
+
+        public static string GetName(int language) => Names.TryGetValue(language, out var name) ? name : language.ToString();
+
+        public static bool IsAsian(int language) => language >= 120 && language < 130;
+
+        public static bool IsArabic(int language) => language >= 110 && language < 120;
+
+        public static bool IsBanking(int language) => language == 100;
+
+        /// <summary>The high-quality engine reads Latin-script languages only: a pair is fit for it when both are, or neither.</summary>
+        public static bool IsCompatibleWithHqocr(int first, int second) => IsLatin(first) == IsLatin(second);
+
+        private static bool IsLatin(int language) => language < 40 || IsBanking(language);
+    }
+}
+
+namespace IdrsPatch
+{
+    /// <summary>The patch codes a patch zone looks for.</summary>
+    public enum Patch
+    {
+        IPSx_PATCH_UNUSED = 0,
+        IPSx_PATCH_ENTREE_DOCUMENT,
+        IPSx_PATCH_ENTREE_LOT,
+        IPSx_PATCH_SORTIE_DOCUMENT,
+        IPSx_PATCH_SORTIE_LOT,
+        IPSx_PATCH_ENTREE_VLIASSE,
+        IPSx_PATCH_SORTIE_VLIASSE,
+    }
+
+    public static class Extension
+    {
+        private const string Prefix = "IPSx_PATCH_";
+
+        /// <summary>Every patch code, for a list to choose from.</summary>
+        public static IList<Patch> All { get; } = ((Patch[])System.Enum.GetValues(typeof(Patch))).ToList();
+
+        /// <summary>The name shown (without the common prefix).</summary>
+        public static string GetName(this Patch patch) => patch.ToString().Substring(Prefix.Length);
+
+        /// <summary>The patch code of a name (with or without the prefix, or a number); unknown names give IPSx_PATCH_UNUSED.</summary>
+        public static Patch TryParseType(this string name)
+        {
+            if (string.IsNullOrEmpty(name)) return Patch.IPSx_PATCH_UNUSED;
+            if (!name.StartsWith(Prefix) && !char.IsDigit(name[0])) name = Prefix + name;
+            return System.Enum.TryParse(name, out Patch patch) && System.Enum.IsDefined(typeof(Patch), patch) ? patch : Patch.IPSx_PATCH_UNUSED;
+        }
+    }
+}
