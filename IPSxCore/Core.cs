@@ -30,6 +30,9 @@ namespace IPSxCore
         void Refactor(string oldValue, string newValue);
 
         IList GetZones();
+
+        /// <summary>The variables expressions can name in this context.</summary>
+        List<Expression.Variable> GetVariables();
     }
 
     /// <summary>Opens a wizard (the designer's; a UI host sets it).</summary>
@@ -103,6 +106,15 @@ namespace IPSxCore
         public virtual IList GetZones()
         {
             return new ArrayList();
+        }
+
+        /// <summary>The values set by name, as variables.</summary>
+        public virtual List<Expression.Variable> GetVariables()
+        {
+            var variables = new List<Expression.Variable>();
+            foreach (var name in values.Keys)
+                variables.Add(new Expression.Variable(name));
+            return variables;
         }
     }
 }

@@ -506,4 +506,11 @@ namespace IPSxCore
 
         #endregion
     }
+
+    /// <summary>Paths of the document tree as the user types them.</summary>
+    public class PhysicalPath
+    {
+        /// <summary>The characters that part the names of a path.</summary>
+        public static readonly char[] Separators = { '\\', '/' };
+    }
 }

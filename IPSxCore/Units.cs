@@ -19,4 +19,16 @@ namespace IPSxCore
         fitPrinter,
         fitERLPI,
     }
+
+    /// <summary>How positions and sizes on a page are shown: the unit and the formats.</summary>
+    public static class Options
+    {
+        public static Unit Unit { get; set; } = Unit.Cm;
+
+        public static string Format { get; set; } = "{0:0.##}";
+
+        public static string DimensionFormat { get; set; } = "{0:0.##} x {1:0.##}";
+
+        public static string LocationFormat { get; set; } = "{0:0.##}, {1:0.##}";
+    }
 }

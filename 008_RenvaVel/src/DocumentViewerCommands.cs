@@ -135,7 +135,7 @@ namespace RenvaVel
                             {
                                 ToolTipDescription = Babl.GetString("ZoomActualSizeTip"),
                                 ImageName = "MetroZoomActualSizeImage",
-                                Command = NavigationCommands.Zoom,
+                                Command = System.Windows.Input.NavigationCommands.Zoom,
                                 CommandParameter = "100.0"
                             };
                     }

@@ -67,13 +67,13 @@ namespace RenvaVel
         {
             // Values are written back by column name, so the header order from the data source is
             // preserved on save.
-            _items[_headers.IndexOf("NAME1")] = txtCREDITOR.Text;
-            _items[_headers.IndexOf("COUNTRYCODE")] = txtCOUNTRYCODE.Text;
-            _items[_headers.IndexOf("COMPANYCODE")] = txtCOMPANYCODE.Text;
-            _items[_headers.IndexOf("IBAN")] = txtIBAN.Text;
-            _items[_headers.IndexOf("VATREGNO")] = txtVATREGNO.Text;
-            _items[_headers.IndexOf("XPRO3")] = txtXPRO3.Text;
-            _items[_headers.IndexOf("XPRO4")] = txtXPRO4.Text;
+            _items[Array.IndexOf(_headers, "NAME1")] = txtCREDITOR.Text;
+            _items[Array.IndexOf(_headers, "COUNTRYCODE")] = txtCOUNTRYCODE.Text;
+            _items[Array.IndexOf(_headers, "COMPANYCODE")] = txtCOMPANYCODE.Text;
+            _items[Array.IndexOf(_headers, "IBAN")] = txtIBAN.Text;
+            _items[Array.IndexOf(_headers, "VATREGNO")] = txtVATREGNO.Text;
+            _items[Array.IndexOf(_headers, "XPRO3")] = txtXPRO3.Text;
+            _items[Array.IndexOf(_headers, "XPRO4")] = txtXPRO4.Text;
 
             int? result = _provider?.SetRow(_providerParameters, _id, _items, _uniqueID);
             // A positive result is passed on as the record key, zero keeps the current id, and a
@@ -120,13 +120,13 @@ namespace RenvaVel
                 _headers = data[0].Split(';');
                 _items = data.Count == 2 ? data[1].Split(';') : new string[_headers.Length];
 
-                txtCREDITOR.Text = _items[_headers.IndexOf("NAME1")];
-                txtCOUNTRYCODE.Text = _items[_headers.IndexOf("COUNTRYCODE")];
-                txtCOMPANYCODE.Text = _items[_headers.IndexOf("COMPANYCODE")];
-                txtIBAN.Text = _items[_headers.IndexOf("IBAN")];
-                txtVATREGNO.Text = _items[_headers.IndexOf("VATREGNO")];
-                txtXPRO3.Text = _items[_headers.IndexOf("XPRO3")];
-                txtXPRO4.Text = _items[_headers.IndexOf("XPRO4")];
+                txtCREDITOR.Text = _items[Array.IndexOf(_headers, "NAME1")];
+                txtCOUNTRYCODE.Text = _items[Array.IndexOf(_headers, "COUNTRYCODE")];
+                txtCOMPANYCODE.Text = _items[Array.IndexOf(_headers, "COMPANYCODE")];
+                txtIBAN.Text = _items[Array.IndexOf(_headers, "IBAN")];
+                txtVATREGNO.Text = _items[Array.IndexOf(_headers, "VATREGNO")];
+                txtXPRO3.Text = _items[Array.IndexOf(_headers, "XPRO3")];
+                txtXPRO4.Text = _items[Array.IndexOf(_headers, "XPRO4")];
             }
             catch { }
         }

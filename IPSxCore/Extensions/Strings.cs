@@ -105,4 +105,16 @@ namespace IPSxCore.Extensions
             return value.HasValue ? value.Value.ToInt() : 0;
         }
     }
+
+    /// <summary>Dates as the user reads them.</summary>
+    public static class DateExtension
+    {
+        /// <summary>A date (and its time unless dateOnly) in culture's short form; a value that is no date as its text.</summary>
+        public static string ToString(object value, bool dateOnly, System.Globalization.CultureInfo culture)
+        {
+            if (value is System.DateTime date)
+                return date.ToString(dateOnly ? "d" : "g", culture);
+            return value?.ToString();
+        }
+    }
 }

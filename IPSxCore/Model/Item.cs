@@ -41,6 +41,9 @@ namespace IPSxCore
 
         public Node Node { get; internal set; }
 
+        /// <summary>The node above this item's node.</summary>
+        public Node Parent => Node?.Parent;
+
         public bool IsSelected
         {
             get => isSelected;

@@ -461,6 +461,27 @@ namespace IPSxCore
             }
         }
 
+        /// <summary>The nodes from root down to this one (both included); just this one when root is not above it.</summary>
+        public List<Node> GetRealAncestors(Node root)
+        {
+            var nodes = new List<Node> { this };
+            for (var node = RealParent; node != null && nodes[0] != root; node = node.RealParent)
+                nodes.Insert(0, node);
+            return nodes[0] == root ? nodes : new List<Node> { this };
+        }
+
+        /// <summary>Whether the name begins with prefix.</summary>
+        public bool StartsWith(string prefix, StringComparison comparison) => Name != null && Name.StartsWith(prefix, comparison);
+
+        /// <summary>The node reached by the first count names of path, child by child; null when one is missing.</summary>
+        public Node Find(string[] path, int count, StringComparison comparison)
+        {
+            var node = this;
+            for (int i = 0; i < count && node != null; i++)
+                node = node.children.FirstOrDefault(c => string.Equals(c.Name, path[i], comparison));
+            return node;
+        }
+
         public Node GetBatch() => GetParent(ItemType.Batch);
 
         public Node GetDocument() => GetParent(ItemType.Document);

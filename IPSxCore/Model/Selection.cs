@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -143,6 +144,24 @@ namespace IPSxCore
         public static void Abort(ProgressPhase phase) => AbortedPhase = phase;
 
         public static string GetPhaseName(ProgressPhase phase) => phase.ToString();
+
+        /// <summary>Told when the engine begins a phase (its number).</summary>
+        public static Action<uint> BeginPhaseCallback { get; private set; }
+
+        /// <summary>Told of the progress of the phase (percent).</summary>
+        public static Action<uint> ProgressCallback { get; private set; }
+
+        /// <summary>Told of each zone read.</summary>
+        public static Action<object> ObjectCallback { get; set; }
+
+        /// <summary>Told of each page read (document name, page number).</summary>
+        public static Action<string, uint> PageCallback { get; set; }
+
+        public static void SetCallbacks(Action<uint> beginPhase, Action<uint> progress)
+        {
+            BeginPhaseCallback = beginPhase;
+            ProgressCallback = progress;
+        }
     }
 
     public static class ArrangementHelper

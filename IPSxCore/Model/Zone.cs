@@ -579,7 +579,7 @@ namespace IPSxCore
 
         public bool IsCustomCharset { get; set; }
 
-        public char UnrecognizedCharacter { get; set; } = '~';
+        public string UnrecognizedCharacter { get; set; } = "~";
 
         /// <summary>Recognition options of the zone.</summary>
         public CaptureOptions CaptureOptions { get; set; } = new CaptureOptions();
