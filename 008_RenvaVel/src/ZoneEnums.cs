@@ -27,3 +27,19 @@ namespace RenvaVel
         Relative,
     }
 }
+
+namespace RenvaVel
+{
+    /// <summary>The zone kinds (Zone.Type, IPSxCore.ZoneTypes) as ZoneColorConverterExtension names them for their colours.</summary>
+    public enum Zones : byte
+    {
+        GENERAL_SMOKE_ALARM = 0,
+        AIR_QUALITY = 1,
+        TEMPERATURE = 2,
+        IGNITION_INTERLOCK = 3,
+        SMOKE_ALARM_DROP_1 = 4,
+        SMOKE_ALARM_DROP_2 = 5,
+        HEAT = 6,
+        SMOKE = 7,
+    }
+}

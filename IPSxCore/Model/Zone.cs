@@ -547,6 +547,8 @@ namespace IPSxCore
                 default: return "Ocr";
             }
         }
+
+        public static string GetName(ZoneStatus status) => status.ToString();
     }
 
     /// <summary>The recognition settings of a zone or a project: languages, character set.</summary>
