@@ -19,7 +19,7 @@ namespace RenvaVel
         /// a new collection.
         /// </summary>
         public static ObservableCollection<ExpressionItem> AddExpressions(
-            ObservableCollection<ExpressionItem> terms,
+            this ObservableCollection<ExpressionItem> terms,
             bool addZone = false,
             bool addZones = false,
             bool addFields = false,
@@ -62,7 +62,7 @@ namespace RenvaVel
         /// FullName for both of its values.
         /// </summary>
         public static ObservableCollection<ExpressionSample> AddExpressions(
-            ObservableCollection<ExpressionSample> terms,
+            this ObservableCollection<ExpressionSample> terms,
             bool addZone = false,
             bool addZones = false,
             bool addFields = false,

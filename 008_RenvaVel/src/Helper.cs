@@ -115,7 +115,7 @@ namespace RenvaVel
 		/// The start element is never returned. The walk ends at the first parent that is not a
 		/// Visual, which includes a Visual3D.
 		/// </summary>
-		public static T FindAncestor<T>(object dependencyObject) where T : class
+		public static T FindAncestor<T>(this object dependencyObject) where T : class
 		{
 			var asVisual = dependencyObject as Visual;
 			if (asVisual == null)
@@ -228,7 +228,7 @@ namespace RenvaVel
 		/// <typeparam name="T">The type of element to search for.</typeparam>
 		/// <param name="dependencyObject">The element to start the search from.</param>
 		/// <returns>The parent of the specified type, or null if none was found.</returns>
-		public static T FindLogicalAncestor<T>(object dependencyObject) where T : FrameworkElement
+		public static T FindLogicalAncestor<T>(this object dependencyObject) where T : FrameworkElement
 		{
 			var obj = dependencyObject as DependencyObject;
 			if (obj == null)

@@ -3,31 +3,16 @@ using System.Linq;
 
 namespace IdrsZone
 {
-    /// <summary>The zone kinds as the recognition engine numbers them (IPSxCore.ZoneTypes); Disabled and above read nothing.</summary>
-    public enum ZoneType : byte
-    {
-        Normal = IPSxCore.ZoneTypes.Normal,
-        RelativeOcr = IPSxCore.ZoneTypes.RelativeOcr,
-        Barcode = IPSxCore.ZoneTypes.Barcode,
-        PatchCode = IPSxCore.ZoneTypes.PatchCode,
-        FalseOcr = IPSxCore.ZoneTypes.FalseOcr,
-        CheckMark = IPSxCore.ZoneTypes.CheckMark,
-        Anchor = IPSxCore.ZoneTypes.Anchor,
-        TextFinder = IPSxCore.ZoneTypes.TextFinder,
-        Image,
-        Disabled,
-    }
-
-    /// <summary>The names of the zone kinds (IPSxCore.ZoneHelper's) and back.</summary>
+    /// <summary>The names of the zone kinds (IPSxCore.ZoneHelper's) and back; an unknown name is no kind.</summary>
     public static class ZoneNames
     {
         public static string GetName(byte type) => IPSxCore.ZoneHelper.GetName(type);
 
         public static bool TryParse(string name, out byte type)
         {
-            for (byte t = 0; t < (byte)ZoneType.Image; t++)
+            for (byte t = 0; t <= IPSxCore.ZoneTypes.TextFinder; t++)
             {
-                if (IPSxCore.ZoneHelper.GetName(t) == name && (t == IPSxCore.ZoneTypes.Normal || name != "Ocr"))
+                if (IPSxCore.ZoneHelper.GetName(t) == name)
                 {
                     type = t;
                     return true;
@@ -36,19 +21,6 @@ namespace IdrsZone
             type = 0;
             return false;
         }
-    }
-}
-
-namespace IdrsZone
-{
-    /// <summary>What a text zone holds (hand-print kinds start at 10).</summary>
-    public enum TextTypeEx
-    {
-        Printed = 0,
-        Dotmatrix = 1,
-        Ocrb = 2,
-        HandPrintFree = 10,
-        HandPrintBox = 11,
     }
 }
 

@@ -8,20 +8,6 @@ using System.Threading;
 namespace IPSxCore
 {
     /// <summary>A rectangle on a page in centi-inches (hundredths of an inch).</summary>
-    /// <summary>A point on a page, in centi-inches.</summary>
-    public class IpsPoint
-    {
-        public IpsPoint(int x, int y)
-        {
-            X = x;
-            Y = y;
-        }
-
-        public int X { get; set; }
-
-        public int Y { get; set; }
-    }
-
     public class IpsRect
     {
         public IpsRect()
@@ -227,7 +213,7 @@ namespace IPSxCore
 
         public BcrSettings BcrSettings { get; set; } = new BcrSettings();
 
-        public IPSxCore.Zones.TextFinderSettings TextFinderSettings { get; set; } = new IPSxCore.Zones.TextFinderSettings();
+        public TextFinderPosition TextFinderSettings { get; set; }
 
         public int CheckMarkMinThreshold { get; set; } = 10;
 
@@ -324,7 +310,7 @@ namespace IPSxCore
             if (withType) Type = other.Type;
             OcrSettings = other.OcrSettings?.Clone();
             BcrSettings = other.BcrSettings?.Clone();
-            TextFinderSettings = other.TextFinderSettings?.Clone();
+            TextFinderSettings = other.TextFinderSettings;
             CheckMarkMinThreshold = other.CheckMarkMinThreshold;
             CheckMarkMaxThreshold = other.CheckMarkMaxThreshold;
             Condition = other.Condition;
@@ -586,9 +572,6 @@ namespace IPSxCore
         /// <summary>Recognition options of the zone.</summary>
         public CaptureOptions CaptureOptions { get; set; } = new CaptureOptions();
 
-        /// <summary>What the zone's text is (printed, hand-printed...).</summary>
-        public IdrsZone.TextTypeEx TextType { get; set; }
-
         public OcrSettings Clone()
         {
             var clone = (OcrSettings)MemberwiseClone();
@@ -623,14 +606,5 @@ namespace IPSxCore
                 PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs("UnrecognizedCharacter"));
             }
         }
-
-        /// <summary>Takes over the options of other.</summary>
-        public void Copy(CaptureOptions other) => UnrecognizedCharacter = other.UnrecognizedCharacter;
-    }
-
-    /// <summary>The recognition options shared by the whole application.</summary>
-    public static class Capture
-    {
-        public static CaptureOptions Options { get; } = new CaptureOptions();
     }
 }
