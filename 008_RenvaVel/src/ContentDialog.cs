@@ -10,14 +10,14 @@ namespace RenvaVel
 {
     /// <summary>
     /// A window that hosts a control above an OK/Cancel row. An IEditableObject content is put in
-    /// edit mode when shown, committed on Accept and rolled back on Cancel; an EditableControl
-    /// content decides when Accept and Cancel are allowed.
+    /// edit mode when shown, committed on Accept and rolled back when the dialog closes otherwise;
+    /// an EditableControl content decides when Accept and Cancel are allowed.
     /// </summary>
     public class ContentDialog : Window
     {
         private static readonly List<ContentDialog> Instances = new List<ContentDialog>();
 
-        private readonly bool _commit;
+        private bool _accepted;
         private readonly Button _accept;
         private readonly Button _cancel;
         private readonly StackPanel _buttons;
@@ -26,13 +26,12 @@ namespace RenvaVel
         public ContentDialog(object content, string title, ScrollBarVisibility horizontal = ScrollBarVisibility.Auto, ScrollBarVisibility vertical = ScrollBarVisibility.Auto,
             bool commit = false, bool ok = true, bool cancel = true, bool allowRef = false, object returnKey = null, bool isDesignerCommitDialog = false)
         {
-            _commit = commit;
             Title = title;
             ShowInTaskbar = false;
             WindowStartupLocation = WindowStartupLocation.CenterOwner;
 
             _accept = new Button { Content = WPFLocalizeExtension.Engine.Babl.GetString("OK"), Command = ContentDialogCommands.Accept, IsDefault = true, MinWidth = 80, Margin = new Thickness(4), Visibility = ok ? Visibility.Visible : Visibility.Collapsed };
-            _cancel = new Button { Content = WPFLocalizeExtension.Engine.Babl.GetString("Cancel"), Command = ContentDialogCommands.Cancel, IsCancel = true, MinWidth = 80, Margin = new Thickness(4), Visibility = cancel ? Visibility.Visible : Visibility.Collapsed };
+            _cancel = new Button { Content = WPFLocalizeExtension.Engine.Babl.GetString("Cancel"), Command = ContentDialogCommands.Cancel, MinWidth = 80, Margin = new Thickness(4), Visibility = cancel ? Visibility.Visible : Visibility.Collapsed };
             _buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(4) };
             _buttons.Children.Add(_accept);
             _buttons.Children.Add(_cancel);
@@ -48,10 +47,16 @@ namespace RenvaVel
             UserContent = content;
 
             CommandBindings.Add(new CommandBinding(ContentDialogCommands.Accept, (s, e) => Accept(), (s, e) => e.CanExecute = !(UserContent is EditableControl c) || c.CanAccept()));
-            CommandBindings.Add(new CommandBinding(ContentDialogCommands.Cancel, (s, e) => Cancel(), (s, e) => e.CanExecute = !(UserContent is EditableControl c) || c.CanCancel()));
+            CommandBindings.Add(new CommandBinding(ContentDialogCommands.Cancel, (s, e) => Close(false), (s, e) => e.CanExecute = !(UserContent is EditableControl c) || c.CanCancel()));
 
-            Loaded += (s, e) => { if (_commit) (UserContent as IEditableObject)?.BeginEdit(); };
-            Closed += (s, e) => Instances.Remove(this);
+            InputBindings.Add(new KeyBinding(ContentDialogCommands.Cancel, Key.Escape, ModifierKeys.None));
+
+            Loaded += (s, e) => (UserContent as IEditableObject)?.BeginEdit();
+            Closed += (s, e) =>
+            {
+                Instances.Remove(this);
+                if (!_accepted) (UserContent as IEditableObject)?.CancelEdit();
+            };
             Instances.Add(this);
         }
 
@@ -82,14 +87,9 @@ namespace RenvaVel
         public void Accept()
         {
             if (UserContent is EditableControl c && !c.CanAccept()) return;
-            if (_commit) (UserContent as IEditableObject)?.EndEdit();
+            (UserContent as IEditableObject)?.EndEdit();
+            _accepted = true;
             Close(true);
-        }
-
-        private void Cancel()
-        {
-            if (_commit) (UserContent as IEditableObject)?.CancelEdit();
-            Close(false);
         }
 
         private bool _modal;
