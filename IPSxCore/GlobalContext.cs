@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using IPSx.Api;
 
 namespace IPSxCore
@@ -67,6 +68,12 @@ namespace IPSxCore
         public int FastlinkIndex { get; set; }
         public string ImprinterStartIndex { get; set; }
         public string Caption { get; set; }
+
+        /// <summary>The document the run is on now (outputs name and count their files by it).</summary>
+        public Document Document { get; set; }
+
+        /// <summary>What the run did (files created, destinations left), read after the run.</summary>
+        public Summary Summary { get; set; } = new Summary();
 
         /// <summary>Back to the state of a new run.</summary>
         public void Initialize()
@@ -176,5 +183,25 @@ namespace IPSxCore
         public int Status { get; set; }
 
         public bool IsImporting { get; set; }
+
+        /// <summary>The page (or image) node the stream carries now.</summary>
+        public Node Node { get; set; }
+
+        /// <summary>The index of the stream's image; at or below GlobalContext.FirstIndex a new document starts.</summary>
+        public int ImageIndex { get; set; }
+
+        /// <summary>Set when an earlier step of the flow skipped the stream's page.</summary>
+        public bool Skipped { get; set; }
+
+        public bool IsSkipped() => Skipped;
+
+        /// <summary>Hands each image of the stream's node to add, stopping at the first it refuses; true when all were taken.</summary>
+        public bool AddImage(Func<Image, bool> add)
+        {
+            if (Node == null)
+                return false;
+            var images = Node.Item is Image image ? new[] { image } : Node.Children.Select(c => c.Item).OfType<Image>().ToArray();
+            return images.All(add);
+        }
     }
 }

@@ -125,6 +125,12 @@ namespace IPSxCore
         public int ScannedPages { get; set; }
 
         public int ProcessedPages { get; set; }
+
+        /// <summary>The files the outputs of the run created.</summary>
+        public int CreatedFiles { get; set; }
+
+        /// <summary>The outputs of the run still going; one that fails counts itself off.</summary>
+        public int DestinationsCount { get; set; }
     }
 
     /// <summary>A flow run's resources, freed by the application when the run ends.</summary>

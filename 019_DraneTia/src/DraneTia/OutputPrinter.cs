@@ -187,7 +187,7 @@ namespace DraneTia
                     {
                         createdFiles++;
                     }
-                    previous = Stream.Global.DocumentIndex;
+                    previous = Stream.Global.Document.Index;
                 }
                 catch (Exception uex)
                 {

@@ -28,7 +28,7 @@ namespace DraneTia
         public override Control CreateUserInterface(Settings settings, object parameter = null)
         {
             // A settings object of another type reaches the control as null.
-            return new OutputPrinterControl(settings as OutputPrinterSettings);
+            return new global::OutputPrinter.OutputPrinterSetupControl(settings as OutputPrinterSettings);
         }
     }
 }

@@ -742,7 +742,7 @@ namespace DraneTia
                     if (nodeToPrint.IsFolderOrDocument || nodeToPrint.IsDivider)
                     {
                         CreateFixedDocument(useUi);
-                        IPSxCore.Document document = nodeToPrint.GetDocument();
+                        IPSxCore.Document document = nodeToPrint.GetDocument()?.Item as IPSxCore.Document;
                         if (document != null)
                         {
                             documentName = document.Name;
