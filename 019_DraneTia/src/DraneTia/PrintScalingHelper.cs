@@ -38,7 +38,7 @@ namespace DraneTia
             int index = 0;
             foreach (var v in names)
             {
-                if (string.Equals(v, value, StringComparison.InvariantCultureIgnoreCase))
+                if (string.Equals(v, value, StringComparison.InvariantCultureIgnoreCase) || string.Equals(((PrintScaling)index).ToString(), value, StringComparison.InvariantCultureIgnoreCase))
                     return (PrintScaling)index;
                 index++;
             }
