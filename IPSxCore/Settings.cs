@@ -30,6 +30,12 @@ namespace IPSxCore
             Guid = Guid.NewGuid();
         }
 
+        public Settings(PluginFactory factory, IHierarchicalData parent)
+            : this(factory)
+        {
+            Parent = parent;
+        }
+
         public PluginFactory Factory { get; protected set; }
 
         public Guid Guid { get; set; }

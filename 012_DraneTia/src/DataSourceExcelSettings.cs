@@ -5,7 +5,6 @@ using System.Text;
 using System.Xml;
 using Aspose.Cells;
 using IPSxCore;
-using IPSxCore.Dialogs;
 using IPSxCore.Expression;
 
 namespace DraneTia
@@ -95,7 +94,7 @@ namespace DraneTia
             {
                 _file = value;
                 string file = System.IO.Path.Combine(SystemVariables.ProjectDirectory, _file);
-                _fileEncoding = System.IO.File.Exists(file) ? FileIO.GetFileEncoding(_file) : Encoding.Default;
+                _fileEncoding = System.IO.File.Exists(file) ? FileIO.GetFileEncoding(file) : Encoding.Default;
                 OnPropertyChanged("File");
             }
         }
