@@ -43,9 +43,9 @@ namespace DraneTia
         public override Object Clone()
         {
             var settings = new DataSourceOdbcSettings();
-            settings.ConnectionString = ConnectionString.Clone() as string;
-            settings.Name = Name.Clone() as string;
-            settings.Sql = Sql.Clone() as StringExpression;
+            settings.ConnectionString = ConnectionString;
+            settings.Name = Name;
+            settings.Sql = Sql?.Clone() as StringExpression;
             settings.MaxSize = MaxSize;
             return settings;
         }
@@ -91,7 +91,7 @@ namespace DraneTia
                 xml.Read();
             }
 
-            if (Sql == null)
+            if ((Sql == null || string.IsNullOrEmpty(Sql.Expression)) && _sqlCommand != null)
             {
                 Sql = new StringExpression("\"" + _sqlCommand + "\"");
             }

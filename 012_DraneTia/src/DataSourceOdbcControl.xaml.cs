@@ -1,6 +1,7 @@
 using RenvaVel;
 using IPSxCore;
 using IPSxCore.Expression;
+using System;
 using System.Collections.ObjectModel;
 using System.Text;
 using System.Windows;
@@ -69,7 +70,7 @@ namespace DraneTia
         private void EnumDataSources()
         {
             // https://docs.microsoft.com/en-us/sql/odbc/reference/odbc-api-reference
-            long henv = 0;
+            IntPtr henv = IntPtr.Zero;
             // -1 is SQL_ERROR. In that case the list stays empty, without even the blank entry.
             int rc = OdbcWrapper.SQLAllocEnv(ref henv);
 
@@ -80,16 +81,16 @@ namespace DraneTia
 
             var serverName = new StringBuilder(1024);    // Out parameter
             var description = new StringBuilder(1024);   // Out parameter
-            long lenDescription = 0;
-            long lenServerName = 0;
+            short lenDescription = 0;
+            short lenServerName = 0;
             // SQL_FETCH_FIRST_SYSTEM lists only system DSNs, and SQL_FETCH_NEXT continues from
             // there.
-            const long SQL_FETCH_FIRST_SYSTEM = 32;
-            const long SQL_FETCH_NEXT = 1;
+            const ushort SQL_FETCH_FIRST_SYSTEM = 32;
+            const ushort SQL_FETCH_NEXT = 1;
 
             rc = OdbcWrapper.SQLDataSources(henv, SQL_FETCH_FIRST_SYSTEM,
-                serverName, serverName.Capacity, ref lenServerName,
-                description, description.Capacity, ref lenDescription);
+                serverName, (short)serverName.Capacity, ref lenServerName,
+                description, (short)description.Capacity, ref lenDescription);
 
             // The blank first entry offers an empty choice. Each DSN is added as "dsn=<name>",
             // which OdbcConnection accepts as a connection string.
@@ -97,8 +98,8 @@ namespace DraneTia
             while (rc == 0)        // SQL_SUCCESS
             {
                 DataSources.Add("dsn=" + serverName);
-                rc = OdbcWrapper.SQLDataSources(henv, SQL_FETCH_NEXT, serverName, serverName.Capacity,
-                    ref lenServerName, description, description.Capacity, ref lenDescription);
+                rc = OdbcWrapper.SQLDataSources(henv, SQL_FETCH_NEXT, serverName, (short)serverName.Capacity,
+                    ref lenServerName, description, (short)description.Capacity, ref lenDescription);
             }
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Runtime.InteropServices;
 using System.Text;
 
@@ -14,18 +15,18 @@ namespace DraneTia
         /// -1 is SQL_ERROR.
         /// </summary>
         [DllImport("odbc32.dll")]
-        public static extern int SQLDataSources(
-            long EnvHandle,
-            long Direction,
+        public static extern short SQLDataSources(
+            IntPtr EnvHandle,
+            ushort Direction,
             StringBuilder ServerName,
-            long ServerNameBufferLenIn,
-            ref long ServerNameBufferLenOut,
+            short ServerNameBufferLenIn,
+            ref short ServerNameBufferLenOut,
             StringBuilder Driver,
-            long DriverBufferLenIn,
-            ref long DriverBufferLenOut);
+            short DriverBufferLenIn,
+            ref short DriverBufferLenOut);
 
         [DllImport("odbc32.dll")]
-        public static extern int SQLAllocEnv(ref long EnvHandle);
+        public static extern short SQLAllocEnv(ref IntPtr EnvHandle);
     }
 
 }
