@@ -1,11 +1,12 @@
 // Stand-in for Aspose.Cells (a paid spreadsheet library that can't be had): workbooks held as grids of values,
-// read and written through ClosedXML (.xlsx) or as delimited text.
+// read and written through ClosedXML (.xlsx), read through ExcelDataReader (.xls), or as delimited text.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
 using ClosedXML.Excel;
+using ExcelDataReader;
 
 namespace Aspose.Cells
 {
@@ -29,9 +30,24 @@ namespace Aspose.Cells
     {
         public WorksheetCollection Worksheets { get; } = new WorksheetCollection();
 
-        /// <summary>Opens a spreadsheet file (.xlsx).</summary>
+        /// <summary>Opens a spreadsheet file: .xls through ExcelDataReader, others (.xlsx) through ClosedXML.</summary>
         public Workbook(string file)
         {
+            if (Path.GetExtension(file).Equals(".xls", StringComparison.OrdinalIgnoreCase))
+            {
+                using (FileStream stream = File.Open(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                using (IExcelDataReader reader = ExcelReaderFactory.CreateBinaryReader(stream))
+                    do
+                    {
+                        var sheet = new Worksheet(reader.Name);
+                        for (int r = 0; reader.Read(); r++)
+                            for (int c = 0; c < reader.FieldCount; c++)
+                                if (reader.GetValue(c) != null)
+                                    sheet.Cells.Set(r, c, Convert.ToString(reader.GetValue(c)));
+                        Worksheets.Add(sheet);
+                    } while (reader.NextResult());
+                return;
+            }
             using (var wb = new XLWorkbook(file))
                 foreach (IXLWorksheet ws in wb.Worksheets)
                 {
@@ -58,8 +74,11 @@ namespace Aspose.Cells
             Worksheets.Add(sheet);
         }
 
+        /// <summary>Writes an .xlsx workbook; the older binary .xls format can only be read.</summary>
         public void Save(string file)
         {
+            if (Path.GetExtension(file).Equals(".xls", StringComparison.OrdinalIgnoreCase))
+                throw new NotSupportedException("Saving in the .xls format is not supported: " + file);
             using (var wb = new XLWorkbook())
             {
                 foreach (Worksheet sheet in Worksheets)
