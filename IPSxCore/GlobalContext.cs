@@ -75,6 +75,9 @@ namespace IPSxCore
         /// <summary>What the run did (files created, destinations left), read after the run.</summary>
         public Summary Summary { get; set; } = new Summary();
 
+        /// <summary>The variables expressions of this run are evaluated against.</summary>
+        public VariableCollection Variables { get; set; } = new VariableCollection();
+
         /// <summary>Back to the state of a new run.</summary>
         public void Initialize()
         {
