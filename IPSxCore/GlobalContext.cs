@@ -68,6 +68,9 @@ namespace IPSxCore
         public string ImprinterStartIndex { get; set; }
         public string Caption { get; set; }
 
+        /// <summary>The variables expressions of this run are evaluated against.</summary>
+        public VariableCollection Variables { get; set; } = new VariableCollection();
+
         /// <summary>Back to the state of a new run.</summary>
         public void Initialize()
         {

@@ -28,8 +28,8 @@ namespace RenvaVel
         {
             var up = new RepeatButton { Content = "\u25B2", FontSize = 6, Padding = new Thickness(2, 0, 2, 0) };
             var down = new RepeatButton { Content = "\u25BC", FontSize = 6, Padding = new Thickness(2, 0, 2, 0) };
-            up.Click += (s, e) => Value += 1;
-            down.Click += (s, e) => Value -= 1;
+            up.Click += (s, e) => Value += Increment;
+            down.Click += (s, e) => Value -= Increment;
             var buttons = new UniformGrid { Rows = 2, Columns = 1 };
             buttons.Children.Add(up);
             buttons.Children.Add(down);
@@ -60,6 +60,14 @@ namespace RenvaVel
             get { return (double)GetValue(MaxValueProperty); }
             set { SetValue(MaxValueProperty, value); }
         }
+
+        /// <summary>Other names of MinValue/MaxValue (013's stamp editors set these).</summary>
+        public double Minimum { get { return MinValue; } set { MinValue = value; } }
+
+        public double Maximum { get { return MaxValue; } set { MaxValue = value; } }
+
+        /// <summary>The step of the up and down buttons.</summary>
+        public double Increment { get; set; } = 1;
 
         public bool OnError
         {
