@@ -141,7 +141,7 @@ namespace DraneTia
                 _type = value;
                 this.OnPropertyChanged("TextPositionSamples");
 
-                this.OnPropertyChanged("BitmapImage");
+                this.ResetImage();
 
             }
         }
@@ -156,7 +156,7 @@ namespace DraneTia
             {
                 _value = value;
 
-                OnPropertyChanged("BarcodeValue");
+                OnPropertyChanged("Value");
             }
         }
         #endregion
@@ -220,9 +220,8 @@ namespace DraneTia
             copy._height = this._height;
             copy.TextPositionAsInteger = this.TextPositionAsInteger;
             copy._type = this._type;
-            // Resolution is neither copied here nor written, so it always starts at its default of
-            // 300.
-            copy._value = this._value;
+            copy._resolution = this._resolution;
+            copy._value = (IPSxCore.Expression.StringExpression)this._value.Clone();
 
             return copy;
         }
@@ -238,8 +237,9 @@ namespace DraneTia
             xml.WriteAttributeString("height", this._height.ToString());
             xml.WriteAttributeString("barcodetype", ((int)Type).ToString());
             xml.WriteAttributeString("position", TextPositionAsInteger.ToString());
+            xml.WriteAttributeString("resolution", this._resolution.ToString());
 
-            _value.Write(xml, "text");
+            xml.WriteAttributeString("text", _value.Expression);
         }
 
         public override bool SetOption(string name, string value)
@@ -277,6 +277,13 @@ namespace DraneTia
                     rs = Int32.TryParse(value, out Int32 pos);
                     if (!rs) break;
                     this.TextPositionAsInteger = pos;
+
+                    break;
+
+                case "resolution":
+                    rs = UInt32.TryParse(value, out UInt32 resolution);
+                    if (!rs) break;
+                    this.Resolution = resolution;
 
                     break;
 
@@ -494,6 +501,7 @@ namespace DraneTia
             { IPSxCore.Barcodes.Symbology.Standard2of5, Aspose.BarCode.Generation.EncodeTypes.Standard2of5 },
             { IPSxCore.Barcodes.Symbology.SwissPostParcel, Aspose.BarCode.Generation.EncodeTypes.SwissPostParcel },
             { IPSxCore.Barcodes.Symbology.VIN, Aspose.BarCode.Generation.EncodeTypes.VIN },
+            { IPSxCore.Barcodes.Symbology.MaxiCode, Aspose.BarCode.Generation.EncodeTypes.MaxiCode },
         };
 
         public System.Collections.IEnumerator GetEnumerator()
