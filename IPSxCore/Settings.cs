@@ -308,6 +308,12 @@ namespace IPSxCore
             return IsValid;
         }
 
+        /// <summary>Checks the settings without asking the user.</summary>
+        public bool Validate()
+        {
+            return Validate(false, out _);
+        }
+
         public void SetInvalid(string message)
         {
             ErrorMessage = message;

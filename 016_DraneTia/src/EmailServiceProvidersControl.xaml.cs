@@ -1,3 +1,4 @@
+using IPSxCore;
 using RenvaVel;
 using System.Linq;
 using System.Windows;
