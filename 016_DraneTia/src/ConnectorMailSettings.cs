@@ -66,23 +66,23 @@ namespace DraneTia
         }
 
         /// <summary>
-        /// Returns true only when the recipient expression is set and, for SMTP, the custom
+        /// Returns false only when the recipient expression is set and, for SMTP, the custom
         /// provider has a host, a port in 1..65535 and a username; an empty recipient alone makes
-        /// it false.
+        /// it true.
         /// </summary>
         public override bool HasError
         {
             get
             {
-                if (string.IsNullOrEmpty(To.Expression)) return false;
+                if (string.IsNullOrEmpty(To.Expression)) return true;
                 if (!IsMapi)
                 {
-                    if (CustomSmtpProvider == null) return false;
-                    if (string.IsNullOrEmpty(CustomSmtpProvider.Host)) return false;
-                    if (CustomSmtpProvider.Port < 1 || CustomSmtpProvider.Port > 65535) return false;
-                    if (string.IsNullOrEmpty(CustomSmtpProvider.Username)) return false;
+                    if (CustomSmtpProvider == null) return true;
+                    if (string.IsNullOrEmpty(CustomSmtpProvider.Host)) return true;
+                    if (CustomSmtpProvider.Port < 1 || CustomSmtpProvider.Port > 65535) return true;
+                    if (string.IsNullOrEmpty(CustomSmtpProvider.Username)) return true;
                 }
-                return true;
+                return false;
             }
         }
 
@@ -205,6 +205,9 @@ namespace DraneTia
 
             ImageMode = clonedSettings.ImageMode;
             Split = clonedSettings.Split;
+            MessagePriority = clonedSettings.MessagePriority;
+            SizeLimit = clonedSettings.SizeLimit;
+            filename = clonedSettings.filename;
             Body.Expression = clonedSettings.Body.Expression;
             Subject.Expression = clonedSettings.Subject.Expression;
         }
@@ -298,9 +301,12 @@ namespace DraneTia
         public override void Write(XmlWriter xml)
         {
             xml.WriteAttributeString("split", Split.ToString());
-            xml.WriteAttributeString("bodyEncoding", BodyEncoding.ToString());
+            xml.WriteAttributeString("bodyEncoding", BodyEncoding.WebName);
             xml.WriteAttributeString("isBodyHtml", IsBodyHtml.ToString());
             xml.WriteAttributeString("sizeLimit", SizeLimit.ToString());
+            xml.WriteAttributeString("priority", MessagePriority.ToString());
+            if (filename != null)
+                xml.WriteAttributeString("filename", filename.Expression);
             if (!ConnectorMail.IsPegasusMode)
             {
                 // Outside Pegasus mode the provider is stored by Id, and SetOption looks it up
@@ -355,6 +361,16 @@ namespace DraneTia
                     if (bool.TryParse(value, out split))
                         this.split = split;
                     isSet = true;
+                    break;
+                case "bodyencoding":
+                    var encoding = Encoding.GetEncodings().FirstOrDefault(e => e.Name.Equals(value, StringComparison.OrdinalIgnoreCase));
+                    if (isSet = encoding != null)
+                        BodyEncoding = encoding.GetEncoding();
+                    break;
+                case "isbodyhtml":
+                    bool isHtml;
+                    if (isSet = bool.TryParse(value, out isHtml))
+                        IsBodyHtml = isHtml;
                     break;
                 case "priority":
                     isSet = true;

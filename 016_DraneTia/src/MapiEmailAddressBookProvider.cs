@@ -96,7 +96,7 @@ namespace DraneTia
                     name = parts[3];
                 }
 
-                MapiEmailAddressBook addressBook = new MapiEmailAddressBook(this, id, name, type, def > 0);
+                MapiEmailAddressBook addressBook = new MapiEmailAddressBook(this, name, id, type, def > 0);
 
                 // Entries at the same or a deeper level are popped, so the new book becomes a
                 // child of the nearest preceding shallower one. For example, levels 0,1,1,0 give
