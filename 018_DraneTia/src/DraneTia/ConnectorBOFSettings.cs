@@ -231,7 +231,7 @@ namespace DraneTia
 					done = true;
 					break;
 				case "password":
-					Password = value;
+					Password = Crypto.Decrypt(value);
 					done = true;
 					break;
 			}

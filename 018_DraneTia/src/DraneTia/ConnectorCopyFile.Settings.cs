@@ -161,6 +161,10 @@ namespace DraneTia
       // The path is cloned so the two settings never share one expression that Refactor could
       // change under both.
       Filepath = (StringExpression)settings.Filepath.Clone();
+      Signal = (StringExpression)settings.Signal.Clone();
+      Method = settings.Method;
+      FormatId = settings.FormatId;
+      ArchiveImages = settings.ArchiveImages;
       OverwriteExistingFiles = settings.OverwriteExistingFiles;
       AppendExistingFiles = settings.AppendExistingFiles;
       AutomaticFileRename = settings.AutomaticFileRename;
@@ -172,10 +176,7 @@ namespace DraneTia
       ArchiveSplitSize = settings.ArchiveSplitSize;
       ArchiveIndexes = settings.ArchiveIndexes;
       IndexFormat = settings.IndexFormat;
-      
-      // Writes into the source, not this instance, so after the call the source carries this
-      // object's validity.
-      other.IsValid = IsValid;
+      IsValid = other.IsValid;
     }
 
     public override object Clone()
@@ -194,6 +195,10 @@ namespace DraneTia
         ArchiveSplitSize = ArchiveSplitSize,
         ArchiveIndexes = ArchiveIndexes,
         IndexFormat = IndexFormat,
+        Signal = (StringExpression)Signal.Clone(),
+        Method = Method,
+        FormatId = FormatId,
+        ArchiveImages = ArchiveImages,
         IconString = IconString,
         DisplayName = DisplayName
         

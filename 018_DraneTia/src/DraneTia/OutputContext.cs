@@ -423,7 +423,7 @@ namespace DraneTia
                 writer.WriteAttributeString("smoothing", SystemVariables.BinarizationSmoothing.ToString());
                 writer.WriteAttributeString("threshold", SystemVariables.BinarizationThreshold.ToString());
                 writer.WriteAttributeString("DocumentMaxMemory", SystemVariables.OutputDocumentMaximumMemoryConsumption.ToString());
-                writer.WriteAttributeString("MaxDocumentSize", this.settings.MaxDocumentSize);
+                writer.WriteAttributeString("MaxDocumentSize", this.settings.MaxDocumentSize.ToString());
                 writer.WriteStartElement("Settings");
                 settings.Write(writer);
                 writer.WriteEndElement();

@@ -1,10 +1,7 @@
 using System.Windows;
 using System;
-using Aspose.Words;
-using Aspose.Words.Drawing;
 using System.IO;
 using IPSxCore;
-using IDRSNET.Geometry;
 using IDRSNET;
 using RenvaVel;
 using DraneTia;
@@ -57,6 +54,7 @@ namespace DraneTia
                 switch (settings.Format)
                 {
                     case "auto":
+                        outputPath = Path.ChangeExtension(outputPath, null);
                         imageFileExtension = image.BitsPerPixel == 1 ? ".tif" : ".jpg";
                         break;
                     case "jpg":
@@ -78,7 +76,7 @@ namespace DraneTia
 
                 // The extension is appended only if the name does not already end with it,
                 // ignoring case. "jpg" stays "<guid>_4.jpg", while "auto" becomes
-                // "<guid>_4.auto.tif".
+                // "<guid>_4.tif".
                 if (!outputPath.EndsWith(imageFileExtension, StringComparison.InvariantCultureIgnoreCase))
                     outputPath += imageFileExtension;
 

@@ -127,6 +127,7 @@ namespace DraneTia
             if (TiffBlackAndWhiteCompression != TiffCompression.Unknown)
                 xml.WriteAttributeString("tiffBlackAndWhiteCompression", TiffBlackAndWhiteCompression.ToString());
             xml.WriteAttributeString("archiveIndexes", ArchiveIndexes.ToString());
+            xml.WriteAttributeString("hashAlgorithm", HashAlgorithm.ToString());
         }
 
         public override bool SetOption(string name, string value)

@@ -10,6 +10,7 @@ using RenvaVel;
 using IPSxCore;
 using IPSxCore.Extensions;
 using IPSxCore.iDRS;
+using iDRS = IPSxCore.iDRS;
 using WPFLocalizeExtension.Engine;
 
 namespace DraneTia
