@@ -9,6 +9,7 @@ using IDRSNET;
 using RenvaVel;
 using IPSxCore;
 using IPSxCore.Extensions;
+using IdrsExtensions;
 using IPSxCore.iDRS;
 using iDRS = IPSxCore.iDRS;
 using WPFLocalizeExtension.Engine;
