@@ -7,14 +7,11 @@ using RenvaVel;
 using IPSxCore;
 using IPSxCore.Exceptions;
 using IPSxCore.Expression;
-using IPSxCore.Logic;
 using DraneTia.Output;
 using System.Windows;
 using System.Windows.Controls;
 using System.Diagnostics;
 using Microsoft.Win32;
-using RenvaVel.Shell.Services;
-using IPSxCore.Helpers;
 using BitMiracle.LibTiff.Classic;
 
 namespace DraneTia

@@ -10,10 +10,8 @@ using System.Windows.Media;
 using WPFLocalizeExtension.Engine;
 using IPSxCore;
 using RenvaVel;
-using RenvaVel.Icons;
 using DraneTia;
 using IPSxCore.Expression;
-using NumericUpDownValidationRules;
 
 namespace IdrsProcessing
 {
