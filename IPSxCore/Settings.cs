@@ -30,6 +30,12 @@ namespace IPSxCore
             Guid = Guid.NewGuid();
         }
 
+        public Settings(PluginFactory factory, IHierarchicalData parent)
+            : this(factory)
+        {
+            Parent = parent;
+        }
+
         public PluginFactory Factory { get; protected set; }
 
         public Guid Guid { get; set; }
@@ -307,6 +313,9 @@ namespace IPSxCore
             message = IsValid ? null : ErrorMessage;
             return IsValid;
         }
+
+        /// <summary>Validate without asking the user.</summary>
+        public bool Validate() => Validate(false, out _);
 
         public void SetInvalid(string message)
         {

@@ -10,6 +10,9 @@ namespace RenvaVel
 
         public static Processes Instance { get; } = new Processes();
 
+        /// <summary>True once Kill stopped the programs of a cancelled job.</summary>
+        public bool Aborted { get; private set; }
+
         public void Add(Process process)
         {
             lock (_processes) _processes.Add(process);
@@ -20,6 +23,7 @@ namespace RenvaVel
         {
             lock (_processes)
             {
+                Aborted = true;
                 foreach (var process in _processes)
                 {
                     try { if (!process.HasExited) process.Kill(); }

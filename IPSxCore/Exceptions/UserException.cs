@@ -21,6 +21,11 @@ namespace IPSxCore.Exceptions
         {
         }
 
+        public UserException(string format, params object[] args)
+            : base(string.Format(format, args))
+        {
+        }
+
         protected UserException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {

@@ -22,6 +22,12 @@ namespace IPSxCore.Extensions
 {
     public static class Strings
     {
+        /// <summary>True when the text holds value, compared as comparison says.</summary>
+        public static bool Contains(this string text, string value, StringComparison comparison)
+        {
+            return text != null && text.IndexOf(value, comparison) >= 0;
+        }
+
         /// <summary>The first length characters (the whole text when shorter; "" for a negative length).</summary>
         public static string Left(this string text, int length)
         {

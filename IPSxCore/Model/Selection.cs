@@ -125,6 +125,9 @@ namespace IPSxCore
         public int ScannedPages { get; set; }
 
         public int ProcessedPages { get; set; }
+
+        /// <summary>The files outputs wrote for later steps (removed or moved at the end of the run).</summary>
+        public int TemporaryFiles { get; set; }
     }
 
     /// <summary>A flow run's resources, freed by the application when the run ends.</summary>

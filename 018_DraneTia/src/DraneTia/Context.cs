@@ -9,6 +9,7 @@ using BitMiracle.LibTiff.Classic;
 using System.Security.Authentication;
 using BitMiracle;
 using IPSxCore.Cryptography;
+using static IdrsImage.Extensions;
 
 
 namespace DraneTia

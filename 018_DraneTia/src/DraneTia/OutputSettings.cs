@@ -37,6 +37,8 @@ namespace DraneTia
         public int MaxDocumentSize { get; set; }
         public string Condition { get; set; }
         public int Threads { get; set; }
+        /// <summary>The checksum written beside each output file (System.Security.Authentication.HashAlgorithmType).</summary>
+        public int HashAlgorithm { get; set; }
 
         /// <summary>Called before the attributes are read, to reset what a missing attribute means.</summary>
         public virtual void BeginReading()

@@ -257,34 +257,50 @@ namespace DraneTia
         }
     }
 
-    /// <summary>The index file embedded in or written beside a document: its format (XML, CSV) and folder.</summary>
-    public class OutputIndexingXmlSettings : OutputElementSettings
+    /// <summary>
+    /// The settings of the index file plug-in (OutputIndexingXml) a document output embeds or
+    /// writes beside the document: its format (XML, CSV) and folder.
+    /// </summary>
+    public class OutputIndexingXmlSettings : IPSxCore.Settings
     {
-        protected override string Name => "OutputIndexingXmlSettings";
+        public OutputIndexingXmlSettings()
+            : base(IPSxCore.PluginManager.GetFactory("OutputIndexingXml"))
+        {
+        }
 
         public string Format { get; set; } = "XML";
         public string Output { get; set; }
         public bool AllowOneFilePerBatch { get; set; } = true;
         public bool OneFilePerBatch { get; set; }
 
-        public override void SetAttribute(string name, string value)
+        public override bool SetOption(string name, string value)
         {
             switch (name.ToLowerInvariant())
             {
-                case "format": Format = value; break;
-                case "output": Output = value; break;
+                case "format": Format = value; return true;
+                case "output": Output = value; return true;
                 case "onefileperbatch":
-                    if (bool.TryParse(value, out var one))
-                        OneFilePerBatch = one && AllowOneFilePerBatch;
-                    break;
+                    if (!bool.TryParse(value, out var one))
+                        return false;
+                    OneFilePerBatch = one && AllowOneFilePerBatch;
+                    return true;
             }
+            return base.SetOption(name, value);
         }
 
-        protected override IEnumerable<KeyValuePair<string, string>> GetAttributes()
+        public override void Write(XmlWriter xml)
         {
-            yield return new KeyValuePair<string, string>("format", Format);
-            yield return new KeyValuePair<string, string>("output", Output);
-            yield return new KeyValuePair<string, string>("oneFilePerBatch", OneFilePerBatch.ToString());
+            xml.WriteAttributeString("format", Format);
+            if (Output != null)
+                xml.WriteAttributeString("output", Output);
+            xml.WriteAttributeString("oneFilePerBatch", OneFilePerBatch.ToString());
+        }
+
+        public override object Clone()
+        {
+            var copy = new OutputIndexingXmlSettings { Format = Format, Output = Output, AllowOneFilePerBatch = AllowOneFilePerBatch, OneFilePerBatch = OneFilePerBatch };
+            copy.CopyBase(this);
+            return copy;
         }
     }
 

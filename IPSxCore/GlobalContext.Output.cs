@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using IPSxCore.Expression;
+
+namespace IPSxCore
+{
+    /// <summary>What a run's outputs read and record: the current item, the variables and the files written.</summary>
+    public partial class GlobalContext
+    {
+        public VariableCollection Variables { get; } = new VariableCollection();
+
+        public Document Document { get; set; }
+
+        public Page Page { get; set; }
+
+        public Image Image { get; set; }
+
+        public Summary Summary { get; set; } = new Summary();
+
+        /// <summary>The documents the outputs wrote in this export.</summary>
+        public List<string> OutputDocuments { get; } = new List<string>();
+
+        /// <summary>The image files the outputs wrote in this export.</summary>
+        public List<string> OutputImages { get; } = new List<string>();
+
+        public void AddOutputDocument(string path) => OutputDocuments.Add(path);
+
+        public void AddOutputImage(string path) => OutputImages.Add(path);
+
+        /// <summary>Forgets the files written, for a new export.</summary>
+        public void ResetExport()
+        {
+            OutputDocuments.Clear();
+            OutputImages.Clear();
+        }
+    }
+
+    /// <summary>Where the stream stands: the flow that runs the plug-ins sets these for each image.</summary>
+    public partial class StreamContext
+    {
+        public int ImageIndex { get; set; }
+
+        public bool NewDocument { get; set; }
+
+        public bool LastImage { get; set; }
+
+        public bool Skipped { get; set; }
+
+        public bool IsNewDocument() => NewDocument;
+
+        public bool IsLastImage() => LastImage;
+
+        public bool IsSkipped() => Skipped;
+
+        /// <summary>
+        /// Hands the current image to the output when the condition (a boolean expression on the
+        /// run's variables; none: always) holds. False when it does not or the output fails.
+        /// </summary>
+        public bool AddImage(Func<Image, bool> add, string condition = null)
+        {
+            if (!string.IsNullOrWhiteSpace(condition) && !Convert.ToBoolean(new BooleanExpression(condition).Evaluate(Global.Variables)))
+                return false;
+            return add(Global.Image);
+        }
+    }
+}
