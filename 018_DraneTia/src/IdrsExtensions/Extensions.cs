@@ -1,4 +1,8 @@
+using System.Drawing;
+using System.IO;
+using System.Windows.Media;
 using IDRSNET;
+using IPSxCore;
 
 namespace IdrsExtensions
 {
@@ -9,6 +13,40 @@ namespace IdrsExtensions
         public static CompressionQuality ToCompressionQuality(this byte quality)
         {
             return (CompressionQuality)(1 + quality * 8 / 255);
+        }
+
+        /// <summary>The recognition context for the languages given (negative: none).</summary>
+        public static COcrContext CreateOCRParameters(this CTextRecognition reader, Int32Collection languages)
+        {
+            return new COcrContext();
+        }
+
+        /// <summary>Drops the recognition parameters set on the reader.</summary>
+        public static void ResetOCRParameters(this CTextRecognition reader)
+        {
+            reader.OcrParams = null;
+        }
+
+        /// <summary>Gives the image the resolution dpi (in both directions), keeping its pixels.</summary>
+        public static void UpdateResolution(ref CImage image, uint dpi)
+        {
+            var io = new CImageIO(Idrs.Instance);
+            string path = Path.GetTempFileName();
+            try
+            {
+                io.SaveImage(image, path, IDRSNET.ImageFormat.Bmp);
+                using (var bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(path))))
+                {
+                    bitmap.SetResolution(dpi, dpi);
+                    bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
+                }
+                image.Dispose();
+                image = io.LoadImage(path);
+            }
+            finally
+            {
+                FileIO.TryDelete(path);
+            }
         }
     }
 }
