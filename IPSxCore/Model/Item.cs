@@ -112,6 +112,9 @@ namespace IPSxCore
 
         public Guid Id => Guid;
 
+        /// <summary>When the item was made (a batch's creation date and time).</summary>
+        public DateTime Creation { get; set; } = DateTime.Now;
+
         public ObservableCollection<Field> Fields { get; private set; }
 
         /// <summary>The type (batch, document or page definition) giving the fields.</summary>

@@ -60,6 +60,39 @@ namespace DraneTia.Output
         public IntPtr ErrorMessage;
     }
 
+    /// <summary>Start-of-document record (same layout rules as OMSTARTBTC).</summary>
+    [StructLayout(LayoutKind.Sequential, Pack=1, CharSet=CharSet.Unicode)]
+    public struct OMSTARTDOC
+    {
+        public int StructSignature;
+        public int StructVersion;
+        public int DocNumber;
+        public IntPtr DocName;
+        public IntPtr Index;
+    }
+
+    /// <summary>End-of-document record: the document's page and image counts and its index.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack=1, CharSet=CharSet.Unicode)]
+    public struct OMENDDOC
+    {
+        public int StructSignature;
+        public int StructVersion;
+        public int PagCount;
+        public int ImgCount;
+        public IntPtr Index;
+    }
+
+    /// <summary>End-of-batch record: the batch's document, page and image counts.</summary>
+    [StructLayout(LayoutKind.Sequential, Pack=1, CharSet=CharSet.Unicode)]
+    public struct OMENDBTC
+    {
+        public int StructSignature;
+        public int StructVersion;
+        public int DocCount;
+        public int PagCount;
+        public int ImgCount;
+    }
+
     /// <summary>
     /// Page transfer record; the two-element arrays must be allocated with exactly two entries
     /// before marshalling.
