@@ -131,6 +131,9 @@ namespace IPSxCore
 
         /// <summary>The outputs of the run still going; one that fails counts itself off.</summary>
         public int DestinationsCount { get; set; }
+
+        /// <summary>The files outputs wrote for later steps (removed or moved at the end of the run).</summary>
+        public int TemporaryFiles { get; set; }
     }
 
     /// <summary>A flow run's resources, freed by the application when the run ends.</summary>
