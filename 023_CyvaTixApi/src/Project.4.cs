@@ -4,8 +4,6 @@ using IPSx.Api.WebDataSource;
 using RenvaVel;
 using IPSxCore;
 using IPSxCore.Expression;
-using ruiSDKDotNet;
-using ruiSDKDotNet.OutputTypes;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

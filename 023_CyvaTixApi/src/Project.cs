@@ -14,8 +14,6 @@ using CyvaTixApi.Migration;
 using CyvaTixApi.Properties;
 using CyvaTixApi.Remote;
 using IdrsLanguage;
-using ruiSDKDotNetFramework;
-using ruiSDKDotNetFrameworkConst;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -33,7 +31,6 @@ using System.Windows.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using TiffPlugin;
-using TiffTag = ruiSDKDotNetFramework.TiffTag;
 
 namespace CyvaTixApi
 {
