@@ -1,0 +1,86 @@
+namespace CyvaTixApi
+{
+    using System;
+    using System.IO;
+    using System.Runtime.Serialization;
+    using System.ServiceModel;
+
+    /// <summary>
+    /// The row of a project list that a project service hands out (managed or shared project).
+    /// </summary>
+    [DataContract]
+    public class ManagedProjectTO
+    {
+        public ManagedProjectTO()
+        {
+        }
+
+        public ManagedProjectTO(ManagedProject project, ProjectManager configuration)
+        {
+            Id = project.Id;
+            Name = project.Name;
+            Invoice = project.Invoice;
+            IsShared = project.IsShared;
+            Path = project.LocalPath;
+        }
+
+        [DataMember] public Guid Id { get; set; }
+        [DataMember] public string Name { get; set; }
+        [DataMember] public bool Invoice { get; set; }
+        [DataMember] public bool IsShared { get; set; }
+        [DataMember] public string Path { get; set; }
+
+        public override string ToString() => Name;
+    }
+
+    /// <summary>State of one batch as the repository lists it.</summary>
+    [DataContract]
+    public class BatchSnapshot
+    {
+        [DataMember] public Guid Id { get; set; }
+        /// <summary>Key of the batch's current activity.</summary>
+        [DataMember] public string Activity { get; set; }
+        [DataMember] public ActivityStatus Status { get; set; }
+        [DataMember] public ContentState ContentState { get; set; }
+        [DataMember] public bool Locked { get; set; }
+        [DataMember] public int Count { get; set; }
+        /// <summary>File time (UTC) of the last change.</summary>
+        [DataMember] public long Time { get; set; }
+    }
+
+    /// <summary>What a client asks to download: a file of the repository.</summary>
+    [DataContract]
+    public class DownloadParameters
+    {
+        [DataMember] public Guid token { get; set; }
+        [DataMember] public string path { get; set; }
+    }
+
+    /// <summary>A downloaded file.</summary>
+    [MessageContract]
+    public class DownloadData
+    {
+        [MessageBodyMember] public Stream stream { get; set; }
+        [MessageHeader] public long size { get; set; }
+    }
+
+    /// <summary>A file a client uploads to a place in the repository.</summary>
+    [MessageContract]
+    public class UploadData
+    {
+        public UploadData()
+        {
+        }
+
+        public UploadData(Guid token, string path, Stream stream)
+        {
+            this.token = token;
+            this.path = path;
+            this.stream = stream;
+        }
+
+        [MessageHeader] public Guid token { get; set; }
+        [MessageHeader] public string path { get; set; }
+        [MessageBodyMember] public Stream stream { get; set; }
+    }
+}
