@@ -1,6 +1,5 @@
 namespace CyvaTixApi
 {
-  using IPSxApi;
   using IPSxCore;
   using System;
   using System.Collections.Generic;

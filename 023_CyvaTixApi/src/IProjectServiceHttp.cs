@@ -27,7 +27,7 @@ namespace CyvaTixApi
         /// clients must share that type shape.
         /// </summary>
         [OperationContract]
-        (string username, string token) Login(string username);
+        (string salt, string hash) Login(string username);
 
         [OperationContract]
         User Authenticate(string username, string authenticationToken);

@@ -102,7 +102,7 @@ namespace CyvaTixApi
     }
 
     /// <inheritdoc />
-    public override ImageSource WarningOverlay => null;
+    public override bool WarningOverlay => false;
 
     /// <summary>
     /// Clones this instance.

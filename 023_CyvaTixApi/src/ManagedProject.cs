@@ -12,7 +12,6 @@ using IPSxCore.Extensions;
 using Threading = System.Threading;
 using System.Windows.Media;
 using System.Windows;
-using CyvaTixApi.ErrorLog.ErrorLogServiceReference;
 
 #endregion
 

@@ -1,6 +1,4 @@
 using IPSx.Api;
-using IPSx.Api.Operations;
-using IPSx.Api.WebDataSource;
 using RenvaVel;
 using IPSxCore;
 using IPSxCore.Expression;

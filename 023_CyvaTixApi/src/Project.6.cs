@@ -6,7 +6,6 @@ using IPSxCore.Expression;
 using System.ComponentModel;
 using System.Globalization;
 using System.Windows;
-using IPSxCore.Globalization;
 using System.Xml.Serialization;
 using System.Xml;
 using System.IO;

@@ -1,18 +1,8 @@
 using IPSx.Api;
-using RenvaVel.Controls;
 using IPSxCore;
 using IPSxCore.Expression;
-using IPSxCore.Interfaces;
-using IPSxCore.Metadata;
-using IPSxCore.Resources;
-using IPSxCore.Settings;
-using IPSxCore.Utility;
 using DraneTia.Operation.ClassificationProfile;
 using DraneTia.Operation.Pdf;
-using CyvaTixApi.Interfaces;
-using CyvaTixApi.Migration;
-using CyvaTixApi.Properties;
-using CyvaTixApi.Remote;
 using IdrsLanguage;
 using System;
 using System.Collections.Concurrent;
@@ -30,7 +20,6 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 using System.Xml;
 using System.Xml.Linq;
-using TiffPlugin;
 
 namespace CyvaTixApi
 {

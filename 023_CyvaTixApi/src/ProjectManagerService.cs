@@ -451,6 +451,12 @@ namespace CyvaTixApi
 			}
 		}
 
+		public IAsyncResult BeginUpload(UploadData data, AsyncCallback callback, object state)
+		{
+			return Task.Factory.StartNew(() => Upload(data))
+				.ContinueWith((Task t) => callback(t));
+		}
+
 		public void EndUpload(IAsyncResult asyncResult)
 		{
 			((Task)asyncResult).GetAwaiter().GetResult();

@@ -11,7 +11,7 @@ namespace CyvaTixApi
         /// gets its own entry.
         /// </summary>
         public SyncBatchSnapshotList(
-            IPSxCore.ManagedProject project,
+            ManagedProject project,
             BatchSnapshot[] serviceBatchInfos,
             BatchSnapshot[] serverBatchInfos)
         {

@@ -548,7 +548,7 @@ namespace IPSxCore
     }
 
     /// <summary>The batch, document and page types of the open project.</summary>
-    public static class TypesContext
+    public class TypesContext
     {
         public static IndexingTypeCollection BatchTypes { get; private set; } = new IndexingTypeCollection();
 
