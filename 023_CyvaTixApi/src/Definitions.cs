@@ -1,0 +1,320 @@
+namespace CyvaTixApi
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Xml;
+    using IPSxCore;
+    using IPSxCore.Expression;
+
+    /// <summary>A page definition as the page model sees it.</summary>
+    public interface IPageDefinition : IHierarchicalData
+    {
+        PageDefinitionCollection Pages { get; }
+    }
+
+    /// <summary>
+    /// What batch, document and page definitions share: the indexing type (name and fields), the
+    /// condition that recognises the item, its naming rule and its sample images.
+    /// </summary>
+    public abstract class IndexingDefinition : HierarchicalData
+    {
+        private readonly ItemType kind;
+
+        protected IndexingDefinition(ItemType kind = ItemType.Page)
+        {
+            this.kind = kind;
+            IndexingType = new IndexingType(kind, null);
+            Images = new ImageDefinitionCollection(this);
+        }
+
+        public IndexingType IndexingType { get; private set; }
+
+        public FieldDescriptorCollection Fields => IndexingType.Fields;
+
+        public BooleanExpression Condition { get; set; }
+
+        public StringExpression Naming
+        {
+            get => IndexingType.Naming;
+            set => IndexingType.Naming = value;
+        }
+
+        public ImageDefinitionCollection Images { get; private set; }
+
+        public ImageDefinition CurrentImage => Images.CurrentImage;
+
+        /// <summary>Least recognition confidence (percent) the item needs.</summary>
+        public int Confidence { get; set; } = 100;
+
+        public override string DisplayName
+        {
+            get => base.DisplayName;
+            set
+            {
+                base.DisplayName = value;
+                IndexingType.Name = value;
+            }
+        }
+
+        /// <summary>Reads the one child element at the reader's position.</summary>
+        public virtual void Read(XmlReader xml)
+        {
+            if (xml.Name.Equals("Images", StringComparison.InvariantCultureIgnoreCase))
+                Images.Read(xml);
+            else if (xml.Name.Equals("Condition", StringComparison.InvariantCultureIgnoreCase))
+                Condition = new BooleanExpression(xml.ReadElementContentAsString());
+            else if (xml.Name.Equals("Naming", StringComparison.InvariantCultureIgnoreCase))
+                Naming = new StringExpression(xml.ReadElementContentAsString());
+        }
+
+        public virtual void Write(XmlWriter xml, bool isLimited = false)
+        {
+            if (Condition != null)
+                xml.WriteElementString("Condition", Condition.ToString());
+            if (Naming != null)
+                xml.WriteElementString("Naming", Naming.ToString());
+            if (!isLimited)
+                Images.Write(xml);
+        }
+
+        public virtual void Copy(IndexingDefinition other)
+        {
+            Condition = other.Condition?.Clone() as BooleanExpression;
+            Naming = other.Naming?.Clone() as StringExpression;
+            Confidence = other.Confidence;
+            foreach (var image in other.Images)
+                Images.Add((ImageDefinition)image.Clone());
+        }
+
+        /// <summary>Renames a field or variable in the item's expressions.</summary>
+        public virtual void Refactor(string oldValue, string newValue)
+        {
+            if (Condition != null)
+                Condition = new BooleanExpression(Condition.ToString().Replace(oldValue, newValue));
+            if (Naming != null)
+                Naming = new StringExpression(Naming.ToString().Replace(oldValue, newValue));
+        }
+
+        public virtual void OnProjectPathChanged(string oldDir, string newDir)
+        {
+            foreach (var image in Images)
+                image.OnProjectPathChanged(oldDir, newDir);
+        }
+    }
+
+    /// <summary>A list of definitions of one kind read from and written to one element.</summary>
+    public abstract class DefinitionCollection<T> : HierarchicalDataCollection<T> where T : class, IHierarchicalData
+    {
+        private bool hasError;
+
+        protected DefinitionCollection(IHierarchicalData parent)
+        {
+            Parent = parent;
+        }
+
+        protected abstract string ElementName { get; }
+
+        protected abstract string ItemName { get; }
+
+        protected abstract T ReadItem(XmlReader xml);
+
+        protected abstract void WriteItem(XmlWriter xml, T item, bool isLimited);
+
+        public override bool HasError => hasError || this.Any(item => item.HasError);
+
+        public void SetHasError(bool value)
+        {
+            hasError = value;
+            OnPropertyChanged("HasError");
+        }
+
+        public void Read(XmlReader xml)
+        {
+            if (xml.IsEmptyElement)
+                return;
+            int depth = xml.Depth;
+            while (xml.Read() && xml.Depth > depth)
+            {
+                if (xml.NodeType == XmlNodeType.Element && xml.Depth == depth + 1
+                    && xml.Name.Equals(ItemName, StringComparison.InvariantCultureIgnoreCase))
+                {
+                    var item = ReadItem(xml);
+                    if (item != null && !Contains(item))
+                        Add(item);
+                }
+            }
+        }
+
+        public void Write(XmlWriter xml, bool isLimited = false)
+        {
+            xml.WriteStartElement(ElementName);
+            foreach (var item in this)
+                WriteItem(xml, item, isLimited);
+            xml.WriteEndElement();
+        }
+    }
+
+    public class PageDefinitionCollection : DefinitionCollection<PageDefinition>
+    {
+        public PageDefinitionCollection(IHierarchicalData parent) : base(parent)
+        {
+        }
+
+        protected override string ElementName => "PageDefinitions";
+        protected override string ItemName => "PageDefinition";
+        protected override PageDefinition ReadItem(XmlReader xml) => new PageDefinition(xml, this);
+        protected override void WriteItem(XmlWriter xml, PageDefinition item, bool isLimited) => item.Write(xml, isLimited);
+    }
+
+    /// <summary>A document kind of the project.</summary>
+    public class DocumentDefinition : IndexingDefinition
+    {
+        public DocumentDefinition() : base(ItemType.Document)
+        {
+        }
+
+        public override void Read(XmlReader xml)
+        {
+            DisplayName = xml.GetAttribute("name");
+            int depth = xml.Depth;
+            while (!xml.IsEmptyElement && xml.Read() && xml.Depth > depth)
+                if (xml.NodeType == XmlNodeType.Element)
+                    base.Read(xml);
+        }
+
+        public override void Write(XmlWriter xml, bool isLimited = false)
+        {
+            xml.WriteStartElement("DocumentDefinition");
+            xml.WriteAttributeString("name", DisplayName ?? string.Empty);
+            base.Write(xml, isLimited);
+            xml.WriteEndElement();
+        }
+    }
+
+    public class DocumentDefinitionCollection : DefinitionCollection<DocumentDefinition>
+    {
+        public DocumentDefinitionCollection(IHierarchicalData parent) : base(parent)
+        {
+        }
+
+        protected override string ElementName => "DocumentDefinitions";
+        protected override string ItemName => "DocumentDefinition";
+
+        protected override DocumentDefinition ReadItem(XmlReader xml)
+        {
+            var item = new DocumentDefinition { Parent = this };
+            item.Read(xml);
+            return item;
+        }
+
+        protected override void WriteItem(XmlWriter xml, DocumentDefinition item, bool isLimited) => item.Write(xml, isLimited);
+    }
+
+    /// <summary>A batch kind of the project.</summary>
+    public class BatchDefinition : IndexingDefinition
+    {
+        public BatchDefinition() : base(ItemType.Batch)
+        {
+        }
+
+        public override void Read(XmlReader xml)
+        {
+            DisplayName = xml.GetAttribute("name");
+            int depth = xml.Depth;
+            while (!xml.IsEmptyElement && xml.Read() && xml.Depth > depth)
+                if (xml.NodeType == XmlNodeType.Element)
+                    base.Read(xml);
+        }
+
+        public override void Write(XmlWriter xml, bool isLimited = false)
+        {
+            xml.WriteStartElement("BatchDefinition");
+            xml.WriteAttributeString("name", DisplayName ?? string.Empty);
+            base.Write(xml, isLimited);
+            xml.WriteEndElement();
+        }
+    }
+
+    public class BatchDefinitionCollection : DefinitionCollection<BatchDefinition>
+    {
+        public BatchDefinitionCollection(IHierarchicalData parent) : base(parent)
+        {
+        }
+
+        protected override string ElementName => "BatchDefinitions";
+        protected override string ItemName => "BatchDefinition";
+
+        protected override BatchDefinition ReadItem(XmlReader xml)
+        {
+            var item = new BatchDefinition { Parent = this };
+            item.Read(xml);
+            return item;
+        }
+
+        protected override void WriteItem(XmlWriter xml, BatchDefinition item, bool isLimited) => item.Write(xml, isLimited);
+    }
+
+    /// <summary>A sample image of a definition, kept as a file of the project.</summary>
+    public class ImageDefinition : HierarchicalData
+    {
+        public ImageDefinition()
+        {
+        }
+
+        public ImageDefinition(string pathOnDisk)
+        {
+            PathOnDisk = pathOnDisk;
+            DisplayName = System.IO.Path.GetFileName(pathOnDisk);
+        }
+
+        public string PathOnDisk { get; set; }
+
+        private Image image;
+
+        public Image Image => image ?? (image = PathOnDisk != null && System.IO.File.Exists(PathOnDisk) ? new Image(PathOnDisk) : null);
+
+        public void OnProjectPathChanged(string oldDir, string newDir)
+        {
+            if (PathOnDisk != null && oldDir != null && PathOnDisk.StartsWith(oldDir, StringComparison.InvariantCultureIgnoreCase))
+            {
+                PathOnDisk = newDir + PathOnDisk.Substring(oldDir.Length);
+                image = null;
+            }
+        }
+    }
+
+    public class ImageDefinitionCollection : DefinitionCollection<ImageDefinition>
+    {
+        public ImageDefinitionCollection(IHierarchicalData parent) : base(parent)
+        {
+        }
+
+        protected override string ElementName => "Images";
+        protected override string ItemName => "Image";
+
+        public new bool HasError
+        {
+            get => base.HasError;
+            set => SetHasError(value);
+        }
+
+        public ImageDefinition CurrentImage => this.FirstOrDefault(i => i.IsSelected) ?? this.FirstOrDefault();
+
+        public void AddRange(IEnumerable<ImageDefinition> images)
+        {
+            foreach (var image in images)
+                Add(image);
+        }
+
+        protected override ImageDefinition ReadItem(XmlReader xml) =>
+            new ImageDefinition(xml.GetAttribute("path")) { Parent = this };
+
+        protected override void WriteItem(XmlWriter xml, ImageDefinition item, bool isLimited)
+        {
+            xml.WriteStartElement("Image");
+            xml.WriteAttributeString("path", item.PathOnDisk ?? string.Empty);
+            xml.WriteEndElement();
+        }
+    }
+}
