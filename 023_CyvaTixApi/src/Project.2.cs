@@ -10,7 +10,6 @@ using System.IO;
 using System.Linq;
 
 using IPSxCore;
-using DraneTia;
 
 using IdrsLanguage;
 using WPFLocalizeExtension.Engine;

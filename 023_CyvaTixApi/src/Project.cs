@@ -1,8 +1,6 @@
 using IPSx.Api;
 using IPSxCore;
 using IPSxCore.Expression;
-using DraneTia.Operation.ClassificationProfile;
-using DraneTia.Operation.Pdf;
 using IdrsLanguage;
 using System;
 using System.Collections.Concurrent;
