@@ -1,0 +1,7 @@
+namespace CyvaTixApi
+{
+    /// <summary>Client of a project server's HTTP and MTOM endpoints.</summary>
+    public partial class ProjectClient
+    {
+    }
+}
