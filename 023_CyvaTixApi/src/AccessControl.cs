@@ -1,0 +1,120 @@
+namespace CyvaTixApi
+{
+    using System;
+    using System.IO;
+    using System.Linq;
+    using System.Xml;
+    using IPSxCore;
+
+    /// <summary>
+    /// The security lists of a repository, each in its file of the repository folder:
+    /// users.ipmx, groups.ipmx, permissions.ipmx, recipients.ipmx; and remote.ipmx, the account
+    /// this machine logs in with on the project server.
+    /// </summary>
+    public class AccessControl
+    {
+        private string path;
+        private bool remote;
+
+        public UserCollection Users { get; private set; } = new UserCollection();
+        public GroupCollection Groups { get; private set; } = new GroupCollection();
+        public PermissionCollection Permissions { get; private set; } = new PermissionCollection();
+        public RecipientCollection Recipients { get; private set; } = new RecipientCollection();
+
+        public User RemoteUser { get; private set; }
+
+        private ProjectManager manager;
+
+        /// <summary>The lists of the repository folder, or null when it holds no user list.</summary>
+        public static AccessControl Load(string path, bool remote)
+        {
+            if (!File.Exists(Path.Combine(path, "users.ipmx")))
+                return null;
+            var access = new AccessControl { path = path, remote = remote };
+            access.LoadUsers(path);
+            access.LoadGroups(path);
+            access.LoadPermissions(path);
+            access.LoadRecipients(path);
+            access.LoadRemoteUser(remote);
+            return access;
+        }
+
+        /// <summary>The lists as the project server holds them.</summary>
+        public static AccessControl Download(ProjectManagerRemoteService remoteService)
+        {
+            return new AccessControl
+            {
+                remote = true,
+                Users = remoteService.GetUserCollection(),
+                Groups = remoteService.GetGroupCollection(),
+                Permissions = remoteService.GetPermissionCollection(),
+                Recipients = remoteService.GetRecipientCollection(),
+            };
+        }
+
+        /// <summary>Makes the lists the ones of the repository (their items find it as ancestor).</summary>
+        public void Attach(ProjectManager projectManager)
+        {
+            manager = projectManager;
+            projectManager.AccessControl = this;
+            foreach (IHierarchicalData list in new IHierarchicalData[] { Users, Groups, Permissions, Recipients })
+                list.Parent = projectManager;
+        }
+
+        private static void ReadFile(string file, Action<XmlReader> read)
+        {
+            if (!File.Exists(file))
+                return;
+            using (var xml = XmlReader.Create(file))
+            {
+                xml.MoveToContent();
+                read(xml);
+            }
+        }
+
+        public void LoadUsers(string folder)
+        {
+            var users = new UserCollection { Parent = manager };
+            ReadFile(Path.Combine(folder, "users.ipmx"), users.Read);
+            Users = users;
+        }
+
+        public void LoadGroups(string folder)
+        {
+            var groups = new GroupCollection { Parent = manager };
+            ReadFile(Path.Combine(folder, "groups.ipmx"), groups.Read);
+            Groups = groups;
+        }
+
+        public void LoadPermissions(string folder)
+        {
+            var permissions = new PermissionCollection { Parent = manager };
+            ReadFile(Path.Combine(folder, "permissions.ipmx"), permissions.Read);
+            Permissions = permissions;
+        }
+
+        public void LoadRecipients(string folder)
+        {
+            var recipients = new RecipientCollection { Parent = manager };
+            ReadFile(Path.Combine(folder, "recipients.ipmx"), recipients.Read);
+            Recipients = recipients;
+        }
+
+        /// <summary>Reads the account used on the project server (remote.ipmx), when there is one.</summary>
+        public void LoadRemoteUser(bool interactive)
+        {
+            var list = new UserCollection();
+            ReadFile(Path.Combine(path ?? ProjectManager.LocalRepositoryPath, "remote.ipmx"), list.Read);
+            RemoteUser = list.FirstOrDefault();
+        }
+
+        /// <summary>Forgets the project server account of shared data (the next start asks again).</summary>
+        public void ForgetSharedRemoteUser()
+        {
+            RemoteUser = null;
+            string file = Path.Combine(path ?? ProjectManager.LocalRepositoryPath, "remote.ipmx");
+            if (File.Exists(file))
+                File.Delete(file);
+        }
+    }
+}
