@@ -30,6 +30,40 @@ namespace IPSxCore
         public override string ToString() => Event.ToString();
     }
 
+    /// <summary>What a project server did to a batch (ServerData).</summary>
+    public enum ActivityId
+    {
+        Create,
+        Update,
+        Delete,
+    }
+
+    /// <summary>A batch change on a project server logged for the activity report.</summary>
+    public class ServerData
+    {
+        public ServerData(ActivityId activity, string projectName, Guid projectId, Guid batchId, string activityName, string statusName, int imageCount)
+        {
+            Activity = activity;
+            ProjectName = projectName;
+            ProjectId = projectId;
+            BatchId = batchId;
+            ActivityName = activityName;
+            StatusName = statusName;
+            ImageCount = imageCount;
+        }
+
+        public ActivityId Activity { get; }
+        public string ProjectName { get; }
+        public Guid ProjectId { get; }
+        public Guid BatchId { get; }
+        public string ActivityName { get; }
+        public string StatusName { get; }
+        public int ImageCount { get; }
+
+        public override string ToString() =>
+            Activity + " " + ProjectName + " (" + ProjectId + ") " + BatchId + " " + ActivityName + "/" + StatusName + " " + ImageCount;
+    }
+
     /// <summary>
     /// The activity log: each piece of data logged becomes a line "time, kind, details" of
     /// &lt;ReportingLogPath&gt;\activity.log; GenerateReport counts them by kind.

@@ -68,5 +68,24 @@ namespace IPSx.Api
         ValidateBatch,
         ValidateDocument,
         ValidatePage,
+
+        //Recognition and the state changes the project hands on to its event-handler plug-ins
+        PageDetected,
+        DocumentDetected,
+        DocumentOpen,
+        DocumentClose,
+        DocumentValid,
+        DocumentOpenRejected,
+        DocumentCloseRejected,
+        DocumentValidRejected,
+        BatchOpen,
+        BatchClose,
+        BatchValid,
+        PageOpen,
+        PageClose,
+        PageValid,
+        PageOpenRejected,
+        PageCloseRejected,
+        PageValidRejected,
     }
 }

@@ -1388,6 +1388,12 @@ namespace CyvaTixApi
         Requested,
 
         /// <summary>The content has no files, and the request have failed. Report back to office.</summary>
-        Failed
+        Failed,
+
+        /// <summary>The batch was deleted.</summary>
+        Deleted,
+
+        /// <summary>The transfer of the content was cancelled.</summary>
+        Canceled
     }
 }

@@ -526,7 +526,7 @@ namespace CyvaTixApi
                             dailyCounter[BatchStatus.OnError]++;
                 }
                 else 
-                    if (run == ActivityStatus.OnGoing && snapshot.ContentState != JobType.None && !snapshot.Locked &&
+                    if (run == ActivityStatus.OnGoing && snapshot.ContentState != ContentState.Empty && !snapshot.Locked &&
                     !currentActivity.IsServiceAuthorized && !currentActivity.IsServerAuthorized && !currentActivity.IsCapture)
                 {
                     fullCounter[BatchStatus.OnHold]++;

@@ -561,7 +561,7 @@ namespace CyvaTixApi
 
             // The Samples folder is created up front, since the upgrade and cleanup steps below
             // read from it and delete from it.
-            string sampleFolder = Path.Combine(_path, "Samples");
+            string sampleFolder = System.IO.Path.Combine(_path, "Samples");
             if (!Directory.Exists(sampleFolder))
                 Directory.CreateDirectory(sampleFolder);
 
@@ -898,7 +898,7 @@ namespace CyvaTixApi
             // "AB", so the name can later be used as a file name.
             if (!string.IsNullOrEmpty(DisplayName))
             {
-                IEnumerable<char> invalidFileChars = Path.GetInvalidFileNameChars();
+                IEnumerable<char> invalidFileChars = System.IO.Path.GetInvalidFileNameChars();
 
                 foreach (char invalidFileChar in invalidFileChars)
                 {

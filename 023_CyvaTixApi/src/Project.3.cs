@@ -9,6 +9,7 @@ using System.Linq;
 using System.Windows;
 using System.Xml;
 using WPFLocalizeExtension.Engine;
+using Engine = WPFLocalizeExtension.Engine;
 
 namespace CyvaTixApi
 {
