@@ -2,6 +2,7 @@ namespace CyvaTixApi
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
     using System.Xml;
     using IPSxCore;
@@ -26,7 +27,23 @@ namespace CyvaTixApi
             this.kind = kind;
             IndexingType = new IndexingType(kind, null);
             Images = new ImageDefinitionCollection(this);
+            Operations = new SettingsCollection("Operations", this);
         }
+
+        /// <summary>The plug-in settings run on items of this definition.</summary>
+        public SettingsCollection Operations { get; }
+
+        /// <summary>The item counter restarts with each batch.</summary>
+        public bool ResetCounter { get; set; }
+
+        /// <summary>The definition used when no other one recognises the item.</summary>
+        public bool IsDefault { get; set; }
+
+        /// <summary>The sample images of the definition.</summary>
+        public ImageDefinitionCollection CurrentImages => Images;
+
+        /// <summary>Moves the sample images into the project's sample folder.</summary>
+        public void Upgrade(string sampleFolder) => Images.Upgrade(sampleFolder);
 
         public IndexingType IndexingType { get; private set; }
 
@@ -66,6 +83,8 @@ namespace CyvaTixApi
                 Condition = new BooleanExpression(xml.ReadElementContentAsString());
             else if (xml.Name.Equals("Naming", StringComparison.InvariantCultureIgnoreCase))
                 Naming = new StringExpression(xml.ReadElementContentAsString());
+            else if (xml.Name.Equals("Operations", StringComparison.InvariantCultureIgnoreCase))
+                Operations.Read(xml);
         }
 
         public virtual void Write(XmlWriter xml, bool isLimited = false)
@@ -76,6 +95,7 @@ namespace CyvaTixApi
                 xml.WriteElementString("Naming", Naming.ToString());
             if (!isLimited)
                 Images.Write(xml);
+            Operations.Write(xml, isLimited);
         }
 
         public virtual void Copy(IndexingDefinition other)
@@ -262,6 +282,11 @@ namespace CyvaTixApi
         {
         }
 
+        public ImageDefinition(string pathOnDisk, IHierarchicalData parent) : this(pathOnDisk)
+        {
+            Parent = parent;
+        }
+
         public ImageDefinition(string pathOnDisk)
         {
             PathOnDisk = pathOnDisk;
@@ -299,12 +324,50 @@ namespace CyvaTixApi
             set => SetHasError(value);
         }
 
-        public ImageDefinition CurrentImage => this.FirstOrDefault(i => i.IsSelected) ?? this.FirstOrDefault();
+        private ImageDefinition currentImage;
+
+        /// <summary>The image shown for the definition: the one chosen, else the first.</summary>
+        public ImageDefinition CurrentImage
+        {
+            get => currentImage != null && Contains(currentImage) ? currentImage : this.FirstOrDefault();
+            set => currentImage = value;
+        }
 
         public void AddRange(IEnumerable<ImageDefinition> images)
         {
             foreach (var image in images)
                 Add(image);
+        }
+
+        public ImageDefinition AddImage(string path)
+        {
+            var image = new ImageDefinition(path, this);
+            Add(image);
+            return image;
+        }
+
+        /// <summary>Copies images kept elsewhere into the sample folder and points them there.</summary>
+        public void Upgrade(string sampleFolder)
+        {
+            Directory.CreateDirectory(sampleFolder);
+            foreach (var image in this)
+            {
+                if (image.PathOnDisk == null || !File.Exists(image.PathOnDisk)
+                    || string.Equals(Path.GetDirectoryName(image.PathOnDisk), sampleFolder, StringComparison.InvariantCultureIgnoreCase))
+                    continue;
+                string target = Path.Combine(sampleFolder, Path.GetFileName(image.PathOnDisk));
+                File.Copy(image.PathOnDisk, target, true);
+                image.PathOnDisk = target;
+            }
+        }
+
+        /// <summary>Drops the images whose file is gone; true when one was dropped.</summary>
+        public bool Cleanup(string sampleFolder)
+        {
+            var missing = this.Where(i => i.PathOnDisk == null || !File.Exists(i.PathOnDisk)).ToList();
+            foreach (var image in missing)
+                Remove(image);
+            return missing.Count > 0;
         }
 
         protected override ImageDefinition ReadItem(XmlReader xml) =>

@@ -100,6 +100,12 @@ namespace CyvaTixApi
             Operations = new SettingsCollection("Operations", this);
         }
 
+        public OutputType(XmlReader xml) : this()
+        {
+            if (xml != null)
+                Read(xml);
+        }
+
         public OutputFormat Format { get; set; }
 
         public ObservableCollection<OutputFormat> Formats { get; } = new ObservableCollection<OutputFormat>();
