@@ -276,7 +276,7 @@ namespace CyvaTixApi
     }
 
     /// <summary>A sample image of a definition, kept as a file of the project.</summary>
-    public class ImageDefinition : HierarchicalData
+    public partial class ImageDefinition : HierarchicalData
     {
         public ImageDefinition()
         {
@@ -378,6 +378,83 @@ namespace CyvaTixApi
             xml.WriteStartElement("Image");
             xml.WriteAttributeString("path", item.PathOnDisk ?? string.Empty);
             xml.WriteEndElement();
+        }
+    }
+}
+
+namespace CyvaTixApi
+{
+    using System;
+    using System.Collections;
+    using System.Collections.ObjectModel;
+    using System.IO;
+    using IPSxCore;
+
+    /// <summary>The tree node standing for the fields of the batch (or document) definition.</summary>
+    public abstract class FieldsDefinition : HierarchicalData
+    {
+        private readonly ObservableCollection<IHierarchicalData> children = new ObservableCollection<IHierarchicalData>();
+
+        protected FieldsDefinition(IndexingDefinition definition)
+        {
+            Definition = definition;
+            DisplayName = definition?.DisplayName;
+        }
+
+        /// <summary>The definition whose fields the node shows.</summary>
+        public IndexingDefinition Definition { get; }
+
+        public override IList Children => children;
+    }
+
+    public class BatchFieldsDefinition : FieldsDefinition
+    {
+        public BatchFieldsDefinition(IndexingDefinition definition) : base(definition)
+        {
+        }
+    }
+
+    public class DocumentFieldsDefinition : FieldsDefinition
+    {
+        public DocumentFieldsDefinition(IndexingDefinition definition) : base(definition)
+        {
+        }
+    }
+
+    /// <summary>The project file is of a version this program does not open.</summary>
+    public class InvalidProjectVersionException : Exception
+    {
+        public InvalidProjectVersionException(string message) : base(message)
+        {
+        }
+    }
+
+    /// <summary>The settings of a data source plug-in of the project.</summary>
+    public class DataSourceType : IPSxCore.Settings
+    {
+        public DataSourceType(PluginFactory factory) : base(factory)
+        {
+        }
+    }
+
+    public partial class ImageDefinition
+    {
+        /// <summary>Fingerprint of the sample (page recognition); null when not taken.</summary>
+        public string Fingerprint { get; set; }
+
+        /// <summary>Least confidence (percent) a page must reach to match the fingerprint.</summary>
+        public int Confidence { get; set; }
+
+        /// <summary>Copies the sample file into the folder and points the image there.</summary>
+        public void Upgrade(string folder)
+        {
+            if (PathOnDisk == null || !File.Exists(PathOnDisk))
+                return;
+            Directory.CreateDirectory(folder);
+            string target = Path.Combine(folder, Path.GetFileName(PathOnDisk));
+            if (!string.Equals(Path.GetFullPath(target), Path.GetFullPath(PathOnDisk), StringComparison.InvariantCultureIgnoreCase))
+                File.Copy(PathOnDisk, target, true);
+            PathOnDisk = target;
         }
     }
 }

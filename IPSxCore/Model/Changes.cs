@@ -60,6 +60,38 @@ namespace IPSxCore
     }
 
     /// <summary>
+    /// An item taken out of the project tree: recorded before the removal; undo puts it back at
+    /// its place, redo takes it out again.
+    /// </summary>
+    public class RemoveHierarchicalChange : Change
+    {
+        private readonly IHierarchicalData item;
+        private readonly IList list;
+        private readonly int index;
+
+        /// <summary>Records item, still in its list.</summary>
+        public RemoveHierarchicalChange(IHierarchicalData item)
+        {
+            this.item = item;
+            list = (item as Zone)?.Collection ?? item.Parent?.Children;
+            index = list?.IndexOf(item) ?? -1;
+        }
+
+        public override string Description => "Remove " + item.DisplayName;
+
+        public override void Undo()
+        {
+            if (list != null && !list.Contains(item))
+                list.Insert(index < 0 || index > list.Count ? list.Count : index, item);
+        }
+
+        public override void Redo()
+        {
+            list?.Remove(item);
+        }
+    }
+
+    /// <summary>
     /// A change of an image's pixels: the file as it was is kept aside when the change is made;
     /// undo and redo swap it with the file on disk.
     /// </summary>
