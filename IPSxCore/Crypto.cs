@@ -68,6 +68,12 @@ namespace IPSxCore
                 return ToHex(sha.ComputeHash(Encoding.UTF8.GetBytes(text ?? "")));
         }
 
+        public static string Hash(byte[] data)
+        {
+            using (var sha = SHA256.Create())
+                return ToHex(sha.ComputeHash(data ?? new byte[0]));
+        }
+
         public static string GenerateSalt()
         {
             var salt = new byte[16];

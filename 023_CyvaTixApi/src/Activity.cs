@@ -127,9 +127,9 @@ namespace CyvaTixApi
             Add(new Activity(Activity.ExportationName, ExecutionMode.Manual));
         }
 
-        public ActivityCollection Clone()
+        public ActivityCollection Clone(object parent = null)
         {
-            var copy = new ActivityCollection(Parent);
+            var copy = new ActivityCollection(parent ?? Parent);
             foreach (var activity in this)
                 copy.Add(new Activity { Id = activity.Id, Name = activity.Name, ExecutionMode = activity.ExecutionMode, AuthorizedGroup = activity.AuthorizedGroup });
             return copy;

@@ -568,6 +568,18 @@ namespace IPSxCore
             DocumentTypes = documentTypes ?? new IndexingTypeCollection();
         }
 
+        /// <summary>Sets the batch or the document types alone.</summary>
+        public static void SetIndexingTypes(ItemType kind, IEnumerable<IndexingType> types)
+        {
+            var collection = new IndexingTypeCollection();
+            foreach (var type in types ?? Enumerable.Empty<IndexingType>())
+                collection.Add(type);
+            if (kind == ItemType.Batch)
+                BatchTypes = collection;
+            else if (kind == ItemType.Document)
+                DocumentTypes = collection;
+        }
+
         /// <summary>The type of that name for items of that kind, or null.</summary>
         public static IndexingType Find(ItemType kind, string name)
         {
