@@ -187,12 +187,14 @@ namespace CyvaTixApi
         protected override void WriteItem(XmlWriter xml, PageDefinition item, bool isLimited) => item.Write(xml, isLimited);
     }
 
-    /// <summary>A document kind of the project.</summary>
-    public class DocumentDefinition : IndexingDefinition
+    /// <summary>A batch or document kind of the project, stored as one named element.</summary>
+    public abstract class NamedDefinition : IndexingDefinition
     {
-        public DocumentDefinition() : base(ItemType.Document)
+        protected NamedDefinition(ItemType kind) : base(kind)
         {
         }
+
+        protected abstract string ElementName { get; }
 
         public override void Read(XmlReader xml)
         {
@@ -205,14 +207,41 @@ namespace CyvaTixApi
 
         public override void Write(XmlWriter xml, bool isLimited = false)
         {
-            xml.WriteStartElement("DocumentDefinition");
+            xml.WriteStartElement(ElementName);
             xml.WriteAttributeString("name", DisplayName ?? string.Empty);
             base.Write(xml, isLimited);
             xml.WriteEndElement();
         }
     }
 
-    public class DocumentDefinitionCollection : DefinitionCollection<DocumentDefinition>
+    /// <summary>A list of batch or document kinds.</summary>
+    public abstract class NamedDefinitionCollection<T> : DefinitionCollection<T> where T : NamedDefinition, new()
+    {
+        protected NamedDefinitionCollection(IHierarchicalData parent) : base(parent)
+        {
+        }
+
+        protected override T ReadItem(XmlReader xml)
+        {
+            var item = new T { Parent = this };
+            item.Read(xml);
+            return item;
+        }
+
+        protected override void WriteItem(XmlWriter xml, T item, bool isLimited) => item.Write(xml, isLimited);
+    }
+
+    /// <summary>A document kind of the project.</summary>
+    public class DocumentDefinition : NamedDefinition
+    {
+        public DocumentDefinition() : base(ItemType.Document)
+        {
+        }
+
+        protected override string ElementName => "DocumentDefinition";
+    }
+
+    public class DocumentDefinitionCollection : NamedDefinitionCollection<DocumentDefinition>
     {
         public DocumentDefinitionCollection(IHierarchicalData parent) : base(parent)
         {
@@ -220,43 +249,19 @@ namespace CyvaTixApi
 
         protected override string ElementName => "DocumentDefinitions";
         protected override string ItemName => "DocumentDefinition";
-
-        protected override DocumentDefinition ReadItem(XmlReader xml)
-        {
-            var item = new DocumentDefinition { Parent = this };
-            item.Read(xml);
-            return item;
-        }
-
-        protected override void WriteItem(XmlWriter xml, DocumentDefinition item, bool isLimited) => item.Write(xml, isLimited);
     }
 
     /// <summary>A batch kind of the project.</summary>
-    public class BatchDefinition : IndexingDefinition
+    public class BatchDefinition : NamedDefinition
     {
         public BatchDefinition() : base(ItemType.Batch)
         {
         }
 
-        public override void Read(XmlReader xml)
-        {
-            DisplayName = xml.GetAttribute("name");
-            int depth = xml.Depth;
-            while (!xml.IsEmptyElement && xml.Read() && xml.Depth > depth)
-                if (xml.NodeType == XmlNodeType.Element)
-                    base.Read(xml);
-        }
-
-        public override void Write(XmlWriter xml, bool isLimited = false)
-        {
-            xml.WriteStartElement("BatchDefinition");
-            xml.WriteAttributeString("name", DisplayName ?? string.Empty);
-            base.Write(xml, isLimited);
-            xml.WriteEndElement();
-        }
+        protected override string ElementName => "BatchDefinition";
     }
 
-    public class BatchDefinitionCollection : DefinitionCollection<BatchDefinition>
+    public class BatchDefinitionCollection : NamedDefinitionCollection<BatchDefinition>
     {
         public BatchDefinitionCollection(IHierarchicalData parent) : base(parent)
         {
@@ -264,15 +269,6 @@ namespace CyvaTixApi
 
         protected override string ElementName => "BatchDefinitions";
         protected override string ItemName => "BatchDefinition";
-
-        protected override BatchDefinition ReadItem(XmlReader xml)
-        {
-            var item = new BatchDefinition { Parent = this };
-            item.Read(xml);
-            return item;
-        }
-
-        protected override void WriteItem(XmlWriter xml, BatchDefinition item, bool isLimited) => item.Write(xml, isLimited);
     }
 
     /// <summary>A sample image of a definition, kept as a file of the project.</summary>

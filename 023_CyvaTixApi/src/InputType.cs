@@ -192,7 +192,7 @@ namespace CyvaTixApi
             }
 
             // The project's chosen input type follows whichever entry becomes default.
-            Project project = this.GetProject();
+            Project project = this.GetProject() as Project;
             if (project != null && project.InputType != this)
             {
               project.InputType = this;

@@ -291,6 +291,9 @@ namespace IPSxCore
 
         public IHierarchicalData Parent { get; set; }
 
+        /// <summary>One of the fields has an error.</summary>
+        public bool HasError => this.Any(descriptor => descriptor.HasError);
+
         protected override void InsertItem(int index, FieldDescriptor item)
         {
             if (Parent != null) item.Parent = Parent;
