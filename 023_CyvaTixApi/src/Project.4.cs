@@ -1,11 +1,7 @@
 using IPSx.Api;
-using IPSx.Api.Operations;
-using IPSx.Api.WebDataSource;
 using RenvaVel;
 using IPSxCore;
 using IPSxCore.Expression;
-using ruiSDKDotNet;
-using ruiSDKDotNet.OutputTypes;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -291,6 +291,9 @@ namespace IPSxCore
 
         public IHierarchicalData Parent { get; set; }
 
+        /// <summary>One of the fields has an error.</summary>
+        public bool HasError => this.Any(descriptor => descriptor.HasError);
+
         protected override void InsertItem(int index, FieldDescriptor item)
         {
             if (Parent != null) item.Parent = Parent;
@@ -548,7 +551,7 @@ namespace IPSxCore
     }
 
     /// <summary>The batch, document and page types of the open project.</summary>
-    public static class TypesContext
+    public class TypesContext
     {
         public static IndexingTypeCollection BatchTypes { get; private set; } = new IndexingTypeCollection();
 
@@ -566,6 +569,18 @@ namespace IPSxCore
         {
             BatchTypes = batchTypes ?? new IndexingTypeCollection();
             DocumentTypes = documentTypes ?? new IndexingTypeCollection();
+        }
+
+        /// <summary>Sets the batch or the document types alone.</summary>
+        public static void SetIndexingTypes(ItemType kind, IEnumerable<IndexingType> types)
+        {
+            var collection = new IndexingTypeCollection();
+            foreach (var type in types ?? Enumerable.Empty<IndexingType>())
+                collection.Add(type);
+            if (kind == ItemType.Batch)
+                BatchTypes = collection;
+            else if (kind == ItemType.Document)
+                DocumentTypes = collection;
         }
 
         /// <summary>The type of that name for items of that kind, or null.</summary>
