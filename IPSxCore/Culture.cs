@@ -75,3 +75,13 @@ namespace IPSxCore
         public override string ToString() => Info.DisplayName;
     }
 }
+
+namespace IPSxCore
+{
+    /// <summary>The languages of the user interface.</summary>
+    public static class Languages
+    {
+        /// <summary>The culture of a language code ("En", "fr-FR").</summary>
+        public static System.Globalization.CultureInfo GetCulture(string code) => System.Globalization.CultureInfo.GetCultureInfo(code);
+    }
+}

@@ -31,10 +31,19 @@ namespace IPSxCore
 
         public static DataSourceContext Instance { get; } = new DataSourceContext();
 
+        /// <summary>What the data sources evaluate their expressions with (the open project's); null when none is open.</summary>
+        public object ExpressionHelper { get; set; }
+
         public void Register(string name, IDataSourceProvider provider)
         {
             lock (_providers)
                 _providers[name ?? string.Empty] = provider;
+        }
+
+        public void Clear()
+        {
+            lock (_providers)
+                _providers.Clear();
         }
     }
 }

@@ -88,6 +88,25 @@ namespace IPSxCore
             DocumentIndex = DocumentCount = FastlinkIndex = 0;
         }
 
+        /// <summary>
+        /// Publishes the system variables ("System.*") into Variables; with the settings of a
+        /// scanner input, takes over its duplex mode and its blank-page size limits.
+        /// </summary>
+        public void SetSystemVariables(Settings settings = null)
+        {
+            if (settings is InputScanSettings scan)
+            {
+                Duplex = scan.Duplex;
+                MinSize = scan.MinSize;
+                MaxSize = scan.MaxSize;
+            }
+            Variables["System.UserName"] = SystemVariables.UserName;
+            Variables["System.WindowsUserName"] = Environment.UserName;
+            Variables["System.MyDocuments"] = SystemVariables.UserDocuments;
+            Variables["System.Today"] = DateTime.Today;
+            Variables["System.Now"] = DateTime.Now;
+        }
+
         /// <summary>Writes the run's state as an HTML page (the scanning/export report, the error report of the console).</summary>
         public void GenerateReport(string path)
         {

@@ -334,6 +334,15 @@ namespace IPSxCore
 
         #endregion
 
+        /// <summary>When the plug-in runs (null: always).</summary>
+        public Expression.BooleanExpression Condition { get; set; }
+
+        /// <summary>The variables the plug-in gives values to (null: none).</summary>
+        public virtual IEnumerable<Expression.Variable> Variables => null;
+
+        /// <summary>The zones the plug-in reads (null: none).</summary>
+        public virtual ZoneCollection Zones => null;
+
         /// <summary>A variable or zone was renamed from oldValue to newValue: update the references.</summary>
         public virtual void Refactor(string oldValue, string newValue)
         {

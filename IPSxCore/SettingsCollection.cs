@@ -95,6 +95,8 @@ namespace IPSxCore
 
         public bool IsMovable => false;
 
+        public bool IsRemovable => false;
+
         public bool IsMultiSelectAllowed { get; set; }
 
         public void GenerateName() => GenerateName(DisplayName, Parent);

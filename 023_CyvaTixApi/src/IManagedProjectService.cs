@@ -83,6 +83,8 @@ namespace CyvaTixApi
         string CurrentUsername { get; }
         User Login(string username, string password, bool interactive = true);
         User Login(User user);
+        /// <summary>Logs in the user the settings log in automatically (UserSettings.AutoLoggedUser).</summary>
+        User Login();
         void Logout();
         void Close(bool abort = false);
         Guid Token { get; }
@@ -118,6 +120,8 @@ namespace CyvaTixApi
         Guid Token { get; }
         User Login(string username, string password, bool interactive = true);
         User Login(User user);
+        /// <summary>Logs in the user the settings log in automatically (UserSettings.AutoLoggedUser).</summary>
+        User Login();
         void Logout();
     }
 }

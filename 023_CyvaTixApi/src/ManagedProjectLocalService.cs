@@ -108,6 +108,8 @@ namespace CyvaTixApi
 
         public User Login(User user) => Login(user.Name, user.Password);
 
+        public User Login() => Login(UserSettings.Current.AutoLoggedUser, "", false);
+
         public void Logout()
         {
             CurrentUsername = null;

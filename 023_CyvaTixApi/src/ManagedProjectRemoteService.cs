@@ -504,6 +504,8 @@ namespace CyvaTixApi
             return u;
         }
 
+        public User Login() => Login(UserSettings.Current.AutoLoggedUser, "", false);
+
         public void Logout()
         {
             lock (Client)

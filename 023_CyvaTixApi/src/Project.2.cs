@@ -10,6 +10,8 @@ using System.IO;
 using System.Linq;
 
 using IPSxCore;
+using DraneTia;
+using Expression = IPSxCore.Expression;
 
 using IdrsLanguage;
 using WPFLocalizeExtension.Engine;

@@ -113,7 +113,7 @@ namespace CyvaTixApi
 
             if (data is Zone)
             {
-                foreach (var child in GetZones())
+                foreach (Zone child in GetZones())
                 {
                     if (!Equals(data, child) && child.DisplayName.Equals(name))
                     {

@@ -49,6 +49,15 @@ namespace CyvaTixApi
         }
 
         
+        /// <summary>Registers the project's data sources (every registration dropped first when clear).</summary>
+        public void UpdateDataSources(bool clear)
+        {
+            if (clear)
+                DataSourceContext.Instance.Clear();
+            foreach (var settings in DataSourceTypes)
+                (settings as IDataSourceProvider)?.RegisterDataSources();
+        }
+
         public void UpdateDataContext(bool clear)
         {
             UpdateDataSources(clear);
@@ -692,6 +701,9 @@ namespace CyvaTixApi
         private IPSxCore.Settings _inputSource;
 
         private List<Variable> variables;
+
+        /// <summary>The variables the project declares itself (the start of Variables).</summary>
+        private readonly List<Variable> _variables = new List<Variable>();
 
 
         private string _footprint;

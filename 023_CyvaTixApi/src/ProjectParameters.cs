@@ -8,6 +8,12 @@ namespace CyvaTixApi
     /// <summary>A named project option with its value and the values it may take.</summary>
     public class ProjectParameter : HierarchicalData
     {
+        public new ProjectParametersCollection Parent
+        {
+            get => base.Parent as ProjectParametersCollection;
+            set => base.Parent = value;
+        }
+
         public string Value { get; set; }
 
         /// <summary>The values offered for the parameter; null lets any text in.</summary>
@@ -23,6 +29,8 @@ namespace CyvaTixApi
         public ProjectParametersCollection(IHierarchicalData parent) : base(parent)
         {
         }
+
+        public new System.Collections.Generic.IList<ProjectParameter> Children => this;
 
         protected override string ElementName => "Parameters";
         protected override string ItemName => "Parameter";

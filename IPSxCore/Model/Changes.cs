@@ -148,5 +148,8 @@ namespace IPSxCore
     {
         /// <summary>Writes content as the row id (the column uniqueColumnIndex holds the key); gives the row number, negative on failure.</summary>
         int SetRow(string parameter, string id, string[] content, int uniqueColumnIndex);
+
+        /// <summary>Registers the provider in DataSourceContext under its name(s).</summary>
+        bool RegisterDataSources();
     }
 }

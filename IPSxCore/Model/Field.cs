@@ -113,7 +113,7 @@ namespace IPSxCore
             switch (context)
             {
                 case FieldDescriptorCollection collection:
-                    Parent = collection.Parent;
+                    Parent = collection;
                     break;
                 case FieldType fieldType:
                     type = fieldType;
@@ -122,6 +122,13 @@ namespace IPSxCore
                     Culture = culture;
                     break;
             }
+        }
+
+        /// <summary>The collection the descriptor is in (its owner is that collection's parent).</summary>
+        public new FieldDescriptorCollection Parent
+        {
+            get => base.Parent as FieldDescriptorCollection;
+            set => base.Parent = value;
         }
 
         public string Name
@@ -229,7 +236,7 @@ namespace IPSxCore
         {
             get
             {
-                var owner = Parent as IndexingType;
+                var owner = Parent?.Parent as IndexingType;
                 return owner == null ? Name : owner.Kind + "." + Name;
             }
         }
@@ -281,9 +288,12 @@ namespace IPSxCore
         public override string ToString() => DisplayName;
     }
 
-    /// <summary>The field descriptors of a type, in order, with unique names.</summary>
-    public class FieldDescriptorCollection : ObservableCollection<FieldDescriptor>
+    /// <summary>The field descriptors of a type, in order, with unique names; the tree node of the type's fields.</summary>
+    public class FieldDescriptorCollection : ObservableCollection<FieldDescriptor>, IHierarchicalData
     {
+        private string displayName;
+        private bool isSelected;
+
         public FieldDescriptorCollection(IHierarchicalData parent)
         {
             Parent = parent;
@@ -291,12 +301,60 @@ namespace IPSxCore
 
         public IHierarchicalData Parent { get; set; }
 
+        public ObservableCollection<FieldDescriptor> Children => this;
+
+        IList IHierarchicalData.Children => this;
+
+        public string DisplayName
+        {
+            get => displayName ?? Parent?.DisplayName;
+            set
+            {
+                displayName = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("DisplayName"));
+            }
+        }
+
+        public bool IsSelected
+        {
+            get => isSelected;
+            set
+            {
+                isSelected = value;
+                OnPropertyChanged(new PropertyChangedEventArgs("IsSelected"));
+            }
+        }
+
         /// <summary>One of the fields has an error.</summary>
         public bool HasError => this.Any(descriptor => descriptor.HasError);
 
+        public bool IsMovable => false;
+
+        public bool IsRemovable => false;
+
+        public bool IsMultiSelectAllowed { get; set; }
+
+        public object Clone()
+        {
+            var copy = new FieldDescriptorCollection(Parent) { displayName = displayName };
+            foreach (var descriptor in this)
+                copy.Add((FieldDescriptor)descriptor.Clone());
+            return copy;
+        }
+
+        public T FindAncestorOfType<T>() where T : class => HierarchicalData.FindAncestorOfType<T>(this);
+
+        public void GenerateName() => GenerateName(DisplayName, Parent);
+
+        public void GenerateName(string name, IHierarchicalData parent) => DisplayName = HierarchicalData.UniqueName(name, parent?.Children, this);
+
+        public Image GetCurrentImage() => null;
+
+        public IHierarchicalData GetProject() => Parent?.GetProject() ?? this;
+
         protected override void InsertItem(int index, FieldDescriptor item)
         {
-            if (Parent != null) item.Parent = Parent;
+            item.Parent = this;
             base.InsertItem(index, item);
         }
 

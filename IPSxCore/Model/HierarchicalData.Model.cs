@@ -17,6 +17,8 @@ namespace IPSxCore
 
         bool IsMovable { get; }
 
+        bool IsRemovable { get; }
+
         bool IsMultiSelectAllowed { get; set; }
     }
 
@@ -52,14 +54,13 @@ namespace IPSxCore
 
         public virtual bool IsMovable => true;
 
+        public virtual bool IsRemovable => true;
+
         public virtual bool IsMultiSelectAllowed { get; set; }
 
         public virtual bool HasContextMenu => true;
 
         public virtual bool WarningOverlay => false;
-
-        /// <summary>Free data a caller keeps with the item; not stored.</summary>
-        public object UserData { get; set; }
 
         protected void OnPropertyChanged()
         {

@@ -38,6 +38,23 @@ namespace IdrsLanguage
             { 120, "Japanese" }, { 121, "ChineseSimplified" }, { 122, "ChineseTraditional" }, { 123, "Korean" },
         };
 
+        /// <summary>The recognition languages of the open project (101: none).</summary>
+        public static int PrimaryLanguage { get; set; }
+
+        public static int SecondaryLanguage { get; set; } = 101;
+
+        public static int ThirdLanguage { get; set; } = 101;
+
+        public static int FourthLanguage { get; set; } = 101;
+
+        /// <summary>The language of culture's language (its English name); English when the engine has none of that name.</summary>
+        public static int CultureToLanguage(System.Globalization.CultureInfo culture)
+        {
+            while (culture != null && !culture.IsNeutralCulture && culture.Parent != System.Globalization.CultureInfo.InvariantCulture)
+                culture = culture.Parent;
+            return Names.FirstOrDefault(n => n.Value == culture?.EnglishName).Key;
+        }
+
         /// <summary>Every language that can be chosen, in the engine's order.</summary>
         public static IEnumerable<int> Functional => Names.Keys.OrderBy(k => k);
 

@@ -166,6 +166,17 @@ namespace IPSxCore
         /// <summary>Told of each page read (document name, page number).</summary>
         public static Action<string, uint> PageCallback { get; set; }
 
+        /// <summary>The engine is (re)started: no phase is asked to stop.</summary>
+        public static void Initialize() => AbortedPhase = null;
+
+        public static void RemoveCallbacks()
+        {
+            BeginPhaseCallback = null;
+            ProgressCallback = null;
+            ObjectCallback = null;
+            PageCallback = null;
+        }
+
         public static void SetCallbacks(Action<uint> beginPhase, Action<uint> progress)
         {
             BeginPhaseCallback = beginPhase;

@@ -4,6 +4,7 @@ using System.Collections.ObjectModel;
 using System.Drawing;
 using System.Linq;
 using System.Threading;
+using System.Xml;
 
 namespace IPSxCore
 {
@@ -138,6 +139,64 @@ namespace IPSxCore
         public Zone(string name, int type, IpsRect boundingRect, IHierarchicalData parent) : this(name, type, boundingRect)
         {
             Parent = parent;
+        }
+
+        /// <summary>A zone read from the &lt;Zone&gt; element the reader stands on (as Write writes it); the reader ends after the element.</summary>
+        public Zone(XmlReader xml, IHierarchicalData parent) : this(xml.GetAttribute("name"), ReadInt(xml, "type", ZoneTypes.Normal), null, parent)
+        {
+            boundingRect = new IpsRect(ReadInt(xml, "top", 0), ReadInt(xml, "left", 0), ReadInt(xml, "bottom", 0), ReadInt(xml, "right", 0));
+            if (xml.GetAttribute("primaryLanguage") != null)
+                OcrSettings.PrimaryLanguage = ReadInt(xml, "primaryLanguage", OcrSettings.DefaultLanguage);
+            OcrSettings.SecondaryLanguage = ReadInt(xml, "secondaryLanguage", OcrSettings.NoLanguage);
+            OcrSettings.ThirdLanguage = ReadInt(xml, "thirdLanguage", OcrSettings.NoLanguage);
+            OcrSettings.FourthLanguage = ReadInt(xml, "fourthLanguage", OcrSettings.NoLanguage);
+            OcrSettings.Charset = xml.GetAttribute("charset");
+            OcrSettings.IsCustomCharset = xml.GetAttribute("customCharset") == "true";
+            Condition = xml.GetAttribute("condition");
+            CombinedCondition = xml.GetAttribute("combinedCondition");
+            IsAnywhere = xml.GetAttribute("anywhere") == "true";
+            CheckMarkMinThreshold = ReadInt(xml, "checkMarkMin", CheckMarkMinThreshold);
+            CheckMarkMaxThreshold = ReadInt(xml, "checkMarkMax", CheckMarkMaxThreshold);
+            xml.Skip();
+        }
+
+        private static int ReadInt(XmlReader xml, string name, int defaultValue) => int.TryParse(xml.GetAttribute(name), out var value) ? value : defaultValue;
+
+        /// <summary>
+        /// Writes the zone as a &lt;Zone&gt; element: name, kind and rectangle, with index its
+        /// position (none when negative), and with withSettings its recognition settings.
+        /// </summary>
+        public void Write(XmlWriter xml, int index, bool withSettings)
+        {
+            xml.WriteStartElement("Zone");
+            xml.WriteAttributeString("name", DisplayName ?? string.Empty);
+            if (index >= 0)
+                xml.WriteAttributeString("index", index.ToString());
+            xml.WriteAttributeString("type", Type.ToString());
+            xml.WriteAttributeString("left", boundingRect.Left.ToString());
+            xml.WriteAttributeString("top", boundingRect.Top.ToString());
+            xml.WriteAttributeString("right", boundingRect.Right.ToString());
+            xml.WriteAttributeString("bottom", boundingRect.Bottom.ToString());
+            if (withSettings)
+            {
+                xml.WriteAttributeString("primaryLanguage", OcrSettings.PrimaryLanguage.ToString());
+                xml.WriteAttributeString("secondaryLanguage", OcrSettings.SecondaryLanguage.ToString());
+                xml.WriteAttributeString("thirdLanguage", OcrSettings.ThirdLanguage.ToString());
+                xml.WriteAttributeString("fourthLanguage", OcrSettings.FourthLanguage.ToString());
+                if (OcrSettings.Charset != null)
+                    xml.WriteAttributeString("charset", OcrSettings.Charset);
+                if (OcrSettings.IsCustomCharset)
+                    xml.WriteAttributeString("customCharset", "true");
+                if (Condition != null)
+                    xml.WriteAttributeString("condition", Condition);
+                if (CombinedCondition != null)
+                    xml.WriteAttributeString("combinedCondition", CombinedCondition);
+                if (IsAnywhere)
+                    xml.WriteAttributeString("anywhere", "true");
+                xml.WriteAttributeString("checkMarkMin", CheckMarkMinThreshold.ToString());
+                xml.WriteAttributeString("checkMarkMax", CheckMarkMaxThreshold.ToString());
+            }
+            xml.WriteEndElement();
         }
 
         /// <summary>A copy of other (settings and rectangle), with a new id and no parent.</summary>
@@ -349,9 +408,9 @@ namespace IPSxCore
         {
             if (string.IsNullOrWhiteSpace(CombinedCondition)) return HasValue;
             var siblings = (IEnumerable<Zone>)Collection ?? Enumerable.Empty<Zone>();
-            return CombinedCondition.Split(new[] { " AND ", "&&" }, StringSplitOptions.RemoveEmptyEntries)
-                .Select(n => n.Trim())
-                .All(n => siblings.FirstOrDefault(z => string.Equals(z.DisplayName, n, StringComparison.OrdinalIgnoreCase))?.HasValue ?? false);
+            var blobs = new List<string>();
+            CombinedCondition.GetBlobs(ref blobs);
+            return blobs.All(n => siblings.FirstOrDefault(z => string.Equals(z.DisplayName, n, StringComparison.OrdinalIgnoreCase))?.HasValue ?? false);
         }
 
         public void UpdateCheckMarkThreshold()
@@ -516,6 +575,15 @@ namespace IPSxCore
         }
     }
 
+    public static class ZoneConditions
+    {
+        /// <summary>Adds the zone names ("blobs") a combined condition joins ("Zone1 AND Zone2") to blobs.</summary>
+        public static void GetBlobs(this string combinedCondition, ref List<string> blobs)
+        {
+            blobs.AddRange(combinedCondition.Split(new[] { " AND ", "&&" }, StringSplitOptions.RemoveEmptyEntries).Select(n => n.Trim()));
+        }
+    }
+
     /// <summary>Names of zone kinds.</summary>
     public static class ZoneHelper
     {
@@ -537,30 +605,36 @@ namespace IPSxCore
         public static string GetName(ZoneStatus status) => status.ToString();
     }
 
-    /// <summary>The recognition settings of a zone or a project: languages, character set.</summary>
+    /// <summary>
+    /// The recognition settings of a zone or a project: languages (numbers of the engine's list,
+    /// IdrsLanguage.Language; 101 is none), character set.
+    /// </summary>
     public class OcrSettings
     {
-        public static string DefaultLanguage { get; set; } = "English";
+        public const int NoLanguage = 101;
+
+        /// <summary>The language used when neither the zone, the project nor the user names one (English).</summary>
+        public static int DefaultLanguage { get; set; }
 
         /// <summary>The project's language, used before the default one.</summary>
-        public static string ProjectLanguage { get; set; }
+        public static int? ProjectLanguage { get; set; }
 
         /// <summary>The user's language, used when neither the project nor the zone names one.</summary>
-        public static string UserLanguage { get; set; }
+        public static int? UserLanguage { get; set; }
 
-        private string primaryLanguage;
+        private int? primaryLanguage;
 
-        public string PrimaryLanguage
+        public int PrimaryLanguage
         {
             get => primaryLanguage ?? ProjectLanguage ?? UserLanguage ?? DefaultLanguage;
             set => primaryLanguage = value;
         }
 
-        public string SecondaryLanguage { get; set; }
+        public int SecondaryLanguage { get; set; } = NoLanguage;
 
-        public string ThirdLanguage { get; set; }
+        public int ThirdLanguage { get; set; } = NoLanguage;
 
-        public string FourthLanguage { get; set; }
+        public int FourthLanguage { get; set; } = NoLanguage;
 
         /// <summary>The characters recognised when IsCustomCharset.</summary>
         public string Charset { get; set; }
