@@ -146,7 +146,7 @@ namespace DrareNo.Base
                     return Encoding.UTF8.GetString(dec.TransformFinalBlock(data, 0, data.Length));
                 }
             }
-            catch (FormatException)
+            catch (Exception e) when (e is FormatException || e is ArgumentException)
             {
                 return value;
             }

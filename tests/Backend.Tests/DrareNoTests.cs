@@ -66,6 +66,13 @@ public class DrareNoTests
         Assert.Throws<ICException>(() => evaluator.Evaluate("\"open", fields));
     }
 
+    // A password written in clear is tried as it is, also when it happens to be valid Base64.
+    [Fact]
+    public void AClearPasswordIsDecryptedToItself()
+    {
+        Assert.Equal("nope", Crypto.Decrypt("nope"));
+    }
+
     [Fact]
     public void WriteConfigIsReadBack()
     {
