@@ -146,11 +146,11 @@ namespace DrareNo.ToolBox
                     bool.TryParse(value, out _synchronous);
                 else if (label.Equals("command", StringComparison.InvariantCultureIgnoreCase))
                     Command = value;
-                else if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase))
+                else if (label.Equals("overwrite", StringComparison.InvariantCultureIgnoreCase) && value != null)
                 {
                     // The codes offered to the host: "0" never, "1" ignore, "2" rename, "3" update
-                    // and "6" replace; any other text leaves the current mode unchanged, and a
-                    // null value throws here.
+                    // and "6" replace; any other text, or none (a missing attribute), leaves the
+                    // current mode unchanged.
                     if (value.Equals("0"))
                         Overwrite = OverWrite.OverWriteException;
                     else if (value.Equals("1"))

@@ -109,10 +109,11 @@ public class ToolBoxConnectorTests : IDisposable
     public void CommandRuleRunsTheCommand()
     {
         // cmd stands in beside the tests (stubs/cmd): "cmd /c line" runs the line through sh.
+        // The rule has no overwrite attribute (it has no use for one): the default mode stands.
         var bin = Path.GetDirectoryName(typeof(ToolBoxConnectorTests).Assembly.Location);
         Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
         var output = Open(WriteConfig("c.xml",
-            "<rule type='command' path='\"/usr/bin\"' name='\"touch\"' synchronous='true' overwrite='0' command='" + Out() + "/${name}.done'/>"));
+            "<rule type='command' path='\"/usr/bin\"' name='\"touch\"' synchronous='true' command='" + Out() + "/${name}.done'/>"));
 
         Run(output, "Invoice", "D1", _a);
 
