@@ -301,7 +301,8 @@ namespace DrareNo.CMIS
                 }
                 else if (label.Equals("encoding", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    Encoding = value;
+                    // A missing attribute (null) keeps the default, which Target receives too.
+                    Encoding = value = value ?? Encoding;
                 }
                 // Every label is forwarded to Target, including labels this class does not
                 // recognise.

@@ -1134,13 +1134,8 @@ namespace DrareNo.CMIS
 				throw new ICException(ErrorCode.INTERNALERROR, "Internal error", "Provided ruleset is incompatible");
 			}
 
-			// Set default root
-			if (ruleSet.Context.CurrentNode == null)
-			{
-				// The first rule starts at the repository root unless the caller already set a
-				// node.
-				ruleSet.Context.CurrentNode = _root;
-			}
+			// Set default root: each object's first rule starts at the repository root.
+			ruleSet.Context.CurrentNode = _root;
 
 			// follow rules
 			foreach (RuleBase ruleBase in ruleSet.Rules)

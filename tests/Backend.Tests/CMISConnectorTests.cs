@@ -81,8 +81,8 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
         return file;
     }
 
-    // Runs 027 with /execute on one invoice; the error file holds the last error when it fails.
-    int Execute(string config, string customer, string number, string amount, string content)
+    // Runs 027 with /execute on one invoice (and what follows it); the error file holds the last error when it fails.
+    int Execute(string config, string customer, string number, string amount, string content, params XElement[] next)
     {
         File.WriteAllText(Path.Combine(_dir, "invoice.txt"), content);
         var execute = Path.Combine(_dir, "execute.xml");
@@ -90,7 +90,7 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
             new XElement("field", new XAttribute("name", "Invoice.Customer"), customer),
             new XElement("field", new XAttribute("name", "Invoice.Number"), number),
             new XElement("field", new XAttribute("name", "Invoice.Amount"), amount),
-            new XElement("object", new XAttribute("type", "Invoice"), new XAttribute("name", number), new XElement("file", "invoice.txt"))).Save(execute);
+            new XElement("object", new XAttribute("type", "Invoice"), new XAttribute("name", number), new XElement("file", "invoice.txt")), next).Save(execute);
         var main = Assembly.Load("DrareNo.Console").GetType("DrareNo.Console.Program").GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic);
         return (int) main.Invoke(null, new object[] {new[] {config, "/target:CMIS", "/execute:" + execute, "/error:" + Path.Combine(_dir, "error.txt")}});
     }
@@ -156,6 +156,25 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
         // Never: refused.
         Assert.Equal(-7, Execute(WriteConfig("0"), "Globex", "INV-2", "500", "fifth"));
         Assert.Contains("INV-2.txt already exists", Error());
+    }
+
+    // The folder rule has no path: the second customer's dossier is made at the root too.
+    [Fact]
+    public void EachObjectStartsAtTheRoot()
+    {
+        Assert.Equal(0, Execute(WriteConfig("1"), "Initech", "INV-5", "1", "x",
+            new XElement("field", new XAttribute("name", "Invoice.Customer"), "Hooli"),
+            new XElement("object", new XAttribute("type", "Invoice"), new XAttribute("name", "INV-6"), new XElement("file", "invoice.txt"))));
+        Assert.Equal("/Hooli", CMISServerFixture.Value(Assert.Single(_server.Named("Hooli")), "cmis:path"));
+    }
+
+    // A connection written without encoding takes the default, MTOM.
+    [Fact]
+    public void AConnectionWithoutEncodingTakesTheDefault()
+    {
+        var config = WriteConfig("1");
+        File.WriteAllText(config, File.ReadAllText(config).Replace(" encoding=\"Text\"", ""));
+        Assert.Equal(0, Execute(config, "Soylent", "INV-7", "1", "x"));
     }
 
     [Fact]
