@@ -75,16 +75,6 @@ public class IPSxCoreTests
         public override Control CreateUserInterface(Settings settings, object parameter = null) => null;
     }
 
-    /// <summary>Mono has no WPF: a class whose virtual members use WPF types (the factories' Control) cannot be loaded there.</summary>
-    public sealed class NeedsWpfFactAttribute : FactAttribute
-    {
-        public NeedsWpfFactAttribute()
-        {
-            if (Type.GetType("Mono.Runtime") != null)
-                Skip = "Mono has no WPF: PluginFactory.CreateUserInterface returns a WPF Control, so no factory class loads";
-        }
-    }
-
     private static string WriteSettings(params Settings[] all)
     {
         var text = new StringBuilder();
@@ -168,7 +158,7 @@ public class IPSxCoreTests
         Assert.True(original.IsModified);
     }
 
-    [NeedsWpfFact]
+    [Fact]
     public void PluginManagerFindsFactoryByNameAndReadsCollections()
     {
         Assert.True(PluginManager.Load(typeof(IPSxCoreTests).Assembly.Location));
