@@ -32,11 +32,10 @@ namespace IPSxCore
     /// <summary>Where the stream stands: the flow that runs the plug-ins sets these for each image.</summary>
     public partial class StreamContext
     {
-        public bool NewDocument { get; set; }
-
         public bool LastImage { get; set; }
 
-        public bool IsNewDocument() => NewDocument;
+        /// <summary>Whether the stream's page is the first of its document.</summary>
+        public bool IsNewDocument() => Node != null && Node.Index == 0 && Node.RealParent?.Type == ItemType.Document;
 
         public bool IsLastImage() => LastImage;
 

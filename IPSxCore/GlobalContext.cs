@@ -65,7 +65,8 @@ namespace IPSxCore
         public int ImageTotalCount { get; set; }
         public int DocumentIndex { get; set; }
         public int DocumentCount { get; set; }
-        public int FastlinkIndex { get; set; }
+        /// <summary>The FastLink index the fields gave the current document (empty: none).</summary>
+        public string FastlinkIndex { get; set; }
         public string ImprinterStartIndex { get; set; }
         public string Caption { get; set; }
 
@@ -85,7 +86,8 @@ namespace IPSxCore
             IsReadingStorage = IsProcessingStorage = IsSortingStorage = false;
             EndInError = InvalidImageSkipped = Separator = Rear = false;
             PageIndex = PageCount = ImageIndex = ImageCount = ImageTotalCount = 0;
-            DocumentIndex = DocumentCount = FastlinkIndex = 0;
+            DocumentIndex = DocumentCount = 0;
+            FastlinkIndex = null;
         }
 
         /// <summary>

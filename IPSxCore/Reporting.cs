@@ -36,6 +36,8 @@ namespace IPSxCore
         Create,
         Update,
         Delete,
+        FilePageCreating,
+        FileImageCreating,
     }
 
     /// <summary>A batch change on a project server logged for the activity report.</summary>

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Xml;
 using IPSxCore;
 using IPSxCore.Extensions;
-using IPSxCore.Transforms;
 using IPSxCore.Exceptions;
 using WPFLocalizeExtension.Engine;
 namespace DraneTia
@@ -380,7 +379,7 @@ namespace DraneTia
             if (!settings.Mail)
             {
 			// UNSORTED
-			if (settings.Sorting == SortMode.UnSorted)
+			if (settings.Sorting == SortMode.Unsorted)
 			do
                 {
                     // Set when this directory's current pattern is used up and the next one must
@@ -845,7 +844,7 @@ namespace DraneTia
                             Add(Directory.GetDirectories(dir), files, actualRootDir);
                         Directories.Add(f);
                         // if sorted files, feed list only at first openning
-                        if (settings.Sorting == SortMode.UnSorted)
+                        if (settings.Sorting == SortMode.Unsorted)
                         {
                             f.CurrentFileEnumerator = -1;
                             // Advances until a pattern yields something. If all fail, the
@@ -876,7 +875,7 @@ namespace DraneTia
         /// </summary>
         private void FeedList(int directoryIndex)
         {
-            if (settings.Sorting == SortMode.UnSorted || Directories[directoryIndex].Files != null)
+            if (settings.Sorting == SortMode.Unsorted || Directories[directoryIndex].Files != null)
                 return;
             Directories[directoryIndex].Files = new List<string>();
             foreach (var file in addFilesList)

@@ -495,7 +495,7 @@ namespace DraneTia
 			}
 
 			var result = FileList.IsValid();
-			if (result != ValidityResult.NoError)
+			if (result != ValidityResult.Ok)
 			{
 				Stream.Status = StreamContext.StatusStop;
 				if (result == ValidityResult.NoImages)

@@ -1,10 +1,5 @@
 using RenvaVel;
 using IPSxCore;
-using IPSxCore.Collections;
-using IPSxCore.API;
-using IPSxCore.Plugins;
-using IPSxCore.Serialization;
-using IPSxCore.Script;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

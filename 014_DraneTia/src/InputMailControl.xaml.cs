@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using RenvaVel;
 using System.Collections.ObjectModel;
-using IPSxCore.Script;
 
 namespace DraneTia
 {

@@ -134,6 +134,22 @@ namespace IPSxCore
 
         /// <summary>The files outputs wrote for later steps (removed or moved at the end of the run).</summary>
         public int TemporaryFiles { get; set; }
+
+        public int ProcessedImages { get; set; }
+
+        /// <summary>The pages left out because they were deleted (or tagged so) by hand.</summary>
+        public int ManuallyDeletedPages { get; set; }
+
+        /// <summary>The images an input skipped as unreadable, and why (the last one).</summary>
+        public int Skipped { get; set; }
+
+        public string SkippedReason { get; set; }
+
+        public void AddProcessedPage() => ProcessedPages++;
+
+        public void AddProcessedImage(int count) => ProcessedImages += count;
+
+        public void AddManuallyDeletedPage(int count) => ManuallyDeletedPages += count;
     }
 
     /// <summary>A flow run's resources, freed by the application when the run ends.</summary>

@@ -93,6 +93,12 @@ namespace Aspose.Cells
             }
         }
 
+        /// <summary>The stand-in renders no sheets: a PDF is refused.</summary>
+        public void Save(string file, SaveFormat format)
+        {
+            throw new NotSupportedException("The spreadsheet stand-in renders no " + format + ": " + file);
+        }
+
         /// <summary>Writes the first sheet as delimited text, quoting fields that hold the separator or quotes.</summary>
         public void Save(string file, TxtSaveOptions options)
         {
@@ -149,5 +155,24 @@ namespace Aspose.Cells
         public string Name { get; set; }
 
         public Cells Cells { get; }
+
+        public PageSetup PageSetup { get; } = new PageSetup();
+    }
+
+    public enum SaveFormat
+    {
+        Pdf,
+    }
+
+    public enum PaperSizeType
+    {
+        PaperA4,
+        PaperA3,
+    }
+
+    /// <summary>The sheet's page setup, kept for printing (which the stand-in does not do).</summary>
+    public class PageSetup
+    {
+        public PaperSizeType PaperSize { get; set; }
     }
 }

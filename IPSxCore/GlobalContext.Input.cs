@@ -1,0 +1,125 @@
+using System;
+using System.Linq;
+
+namespace IPSxCore
+{
+    /// <summary>How an input takes its pages: only the imprinter, or the imprinter and the originals deleted after the run.</summary>
+    public enum HardwareMode
+    {
+        OnlyPrinter,
+        OnlyPrinterDelete,
+    }
+
+    /// <summary>The print code of the BOF "FastLink" export, read from the project's BOFICP parameter.</summary>
+    public static class FastLink
+    {
+        public static string PrintCode { get; set; } = string.Empty;
+
+        /// <summary>The parameter's format is not in the sources: a project that sets it is refused.</summary>
+        public static void Initialize(string encodedData)
+        {
+            PrintCode = string.Empty;
+            if (!string.IsNullOrEmpty(encodedData))
+                throw new NotSupportedException("The FastLink parameter's format is unknown");
+        }
+    }
+
+    /// <summary>What an input reads and records: the source folder, the import mode, the imprinter text.</summary>
+    public partial class GlobalContext
+    {
+        public HardwareMode ImportMode { get; set; }
+
+        /// <summary>The stored folder (batch) an input reads its documents from.</summary>
+        public Folder Folder { get; set; }
+
+        /// <summary>The text the imprinter prints on the pages.</summary>
+        public string EndorserText { get; private set; }
+
+        public void SetEndorserText(string text) => EndorserText = text;
+
+        /// <summary>Recomputes the formula fields of the current document.</summary>
+        public void EvaluateFields(bool all) => Document?.UpdateValues();
+
+        /// <summary>Sets the run on a stored document (or separator): the current document and its index (from 1).</summary>
+        public void ReadStorageAt(Node node)
+        {
+            Document = node.Item as Document;
+            DocumentIndex = node.Index + 1;
+        }
+
+        public void ClearOutputImages() => OutputImages.Clear();
+
+        public void AddOutputImage(Image image) => AddOutputImage(image.PathOnDisk);
+    }
+
+    /// <summary>The input's side of the stream: where its documents go and the image it hands on.</summary>
+    public partial class StreamContext
+    {
+        /// <summary>The node the input's documents go into (a new batch under Node.Master when none is set).</summary>
+        public Node Output { get; set; }
+
+        public bool IsRescaning { get; set; }
+
+        /// <summary>The name of the current document; setting it renames the document.</summary>
+        public string DocumentPath
+        {
+            get => Global.Document?.Name;
+            set
+            {
+                if (Global.Document?.Node != null)
+                    Global.Document.Node.Name = value;
+            }
+        }
+
+        /// <summary>
+        /// Starts a document named name with the page just set (the current document is only
+        /// renamed when that page is all it holds).
+        /// </summary>
+        public void NewDocument(string name)
+        {
+            var current = Global.Document?.Node;
+            if (current != null && Node != null && current.Children.All(c => c == Node))
+            {
+                DocumentPath = name;
+                return;
+            }
+            var document = new Document(name);
+            GetOutput().AddAfter(new Node(document), current ?? Node);
+            Global.Document = document;
+            Global.DocumentCount++;
+            if (Node != null)
+                document.Node.Add(Node);
+        }
+
+        public void SetImage(string path, bool rear) => SetImage(new Image(path), rear, null);
+
+        /// <summary>
+        /// Hands the image on. A new image goes into the tree: a rear side onto the page given (or
+        /// the current one), else on a new page of the current document (of the output when there
+        /// is none yet).
+        /// </summary>
+        public void SetImage(Image image, bool rear, Node page)
+        {
+            if (image.Node == null)
+            {
+                page = page ?? (rear ? Node : null);
+                if (page == null)
+                    page = (Global.Document?.Node ?? GetOutput()).Add(new Page(image.Name), ItemType.Page, image.Name);
+                page.Add(new Node(image)).IsFront = !rear;
+            }
+            Node = image.Node.GetParent(ItemType.Page) ?? image.Node;
+            Global.Image = image;
+            Global.Page = Node.Item as Page;
+            Global.Rear = rear;
+        }
+
+        public void StopReadingStorage() => Global.IsReadingStorage = false;
+
+        private Node GetOutput()
+        {
+            if (Output == null)
+                Output = Node.Master.Add(Folder.Create(Node.Master, ItemType.Batch, false));
+            return Output;
+        }
+    }
+}
