@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using IPSxCore;
 using RenvaVel;
 using WPFLocalizeExtension.Engine;
+using StackOperationElement = DraneTia.StackElement;
 
 #nullable enable
 

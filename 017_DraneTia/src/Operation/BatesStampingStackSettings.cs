@@ -1,0 +1,42 @@
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using IPSxCore;
+
+namespace DraneTia
+{
+    /// <summary>The steps of a stack: each a plug-in's settings with the state of its row in the editor.</summary>
+    public class OperationStack : INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public ObservableCollection<StackElement> Elements { get; } = new ObservableCollection<StackElement>();
+
+        /// <summary>
+        /// Adds a step of the named plug-in (null when it is not loaded); select: it becomes the
+        /// selected step. A change of a step's settings is a change of the stack.
+        /// </summary>
+        public StackElement Add(string name, bool select)
+        {
+            var settings = PluginManager.CreateSettings(name);
+            if (settings == null)
+                return null;
+            settings.PropertyChanged += (sender, e) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Elements)));
+            if (select)
+                foreach (var element in Elements)
+                    element.IsSelected = false;
+            var added = new StackElement { Settings = settings, IsSelected = select };
+            Elements.Add(added);
+            return added;
+        }
+    }
+
+    /// <summary>The Bates stamping operation: a stack of header and footer steps.</summary>
+    public class BatesStampingStackSettings : Settings
+    {
+        public BatesStampingStackSettings(PluginFactory factory) : base(factory)
+        {
+        }
+
+        public OperationStack Stack { get; } = new OperationStack();
+    }
+}
