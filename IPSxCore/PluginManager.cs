@@ -93,8 +93,16 @@ namespace IPSxCore
 
             foreach (var type in types)
             {
-                if (type.IsAbstract || !typeof(PluginFactory).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
+                try
+                {
+                    if (type.IsAbstract || !typeof(PluginFactory).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
+                        continue;
+                }
+                catch (TypeLoadException)
+                {
+                    // Mono lists a type whose base is missing here (a WPF control) and fails on it only now.
                     continue;
+                }
                 try
                 {
                     AddFactory((PluginFactory)Activator.CreateInstance(type), path, false);

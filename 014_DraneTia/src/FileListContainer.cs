@@ -18,7 +18,7 @@ namespace DraneTia
     /// </summary>
     internal class FileListContainer
     {
-        private static readonly char[] slash = new char[] { '\\' };
+        private static readonly char[] slash = new char[] { '\\', '/' };
         /// <summary>
         /// One queued input file. Mail variables attached here are published when this file is
         /// processed.
@@ -176,8 +176,8 @@ namespace DraneTia
         }
 
 
-        public string[] ExcludedDirectories { get; set; }
-        public string[] ExcludedFiles { get; set; }
+        public string[] ExcludedDirectories { get => excludedDirectories; set => excludedDirectories = value; }
+        public string[] ExcludedFiles { get => excludedFiles; set => excludedFiles = value; }
         int directoryIndex;
         int customFileIndex;
         int pageIndex;
@@ -205,6 +205,9 @@ namespace DraneTia
         {
             this.context = context;
             this.settings = settings;
+            isHierarchical = settings.IsHierarchical;
+            isFlatTree = settings.IsFlatTree;
+            timeLock = settings.TimeLock;
 
             Start();
             Directories = new List<FLDirectory>();
@@ -335,7 +338,7 @@ namespace DraneTia
         static Tuple<string, string> NewPathData(string path, string name)
         {
             if (name.Contains(path, StringComparison.InvariantCultureIgnoreCase))
-                name = name.Replace(path, string.Empty).TrimStart(new char[] { '\\' });
+                name = name.Replace(path, string.Empty).TrimStart(slash);
             return new Tuple<string, string>(path, name);
         }
         /// <summary>

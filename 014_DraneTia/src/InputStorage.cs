@@ -93,7 +93,6 @@ namespace DraneTia
                     }
                 }
                 var imageType = inputSettings.ImageType;
-                int oldCount = images.Count;
                 if (type == ItemType.Image)
                 {
                     images.Add((Image)node.Item);
@@ -183,10 +182,6 @@ namespace DraneTia
                         }
                     }
                 }
-                // Only the images added by this call are counted here; a node that returns early
-                // adds nothing.
-                int newCount = images.Count - oldCount;
-                summary.AddManuallyDeletedPage(newCount);
             }
 
             private void OpenDocument(Folder document)
@@ -328,6 +323,8 @@ namespace DraneTia
                     this.imageIndex = Stream.Global.ImageIndex;
                     this.imageCount = Stream.Global.ImageCount;
                     this.rear = Stream.Global.Rear;
+                    this.pageDCount = Stream.Global.Variables.TryGetValue("Page.DCount", out var dCount) ? Convert.ToInt32(dCount) : 0;
+                    this.pageDIndex = Stream.Global.Variables.TryGetValue("Page.DIndex", out var dIndex) ? Convert.ToInt32(dIndex) : 0;
 
                     OpenDocument(documents[0]);
                 }

@@ -1,0 +1,291 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using BitMiracle.LibTiff.Classic;
+using DraneTia;
+using IPSxCore;
+using IPSxCore.Exceptions;
+using Xunit;
+
+// 014 (DraneTia.Input) as PluginManager loads it, run as a flow runs an input: Begin, Run until the stream stops,
+// End; the documents and pages land in a batch of the core's document model.
+public class DraneTiaInputTests : IDisposable
+{
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "dranetia-input-" + Guid.NewGuid().ToString("N"));
+    private readonly string _in;
+    private readonly List<string> _handed = new List<string>();
+
+    public DraneTiaInputTests()
+    {
+        _in = Directory.CreateDirectory(Path.Combine(_dir, "in")).FullName;
+        SystemVariables.SetDataDir(Path.Combine(_dir, "data"));
+        SystemVariables.ProjectName = "Project";
+        Core.Context = new Context();
+        Assert.True(PluginManager.Load("DraneTia.Input.dll"));
+    }
+
+    public void Dispose()
+    {
+        SystemVariables.SetDataDir(null);
+        SystemVariables.ProjectName = null;
+        SystemVariables.Reset();
+        SystemVariables.ImportOffice = false;
+        Core.Context = null;
+        GlobalContext.IsWatchedFolder = false;
+        Directory.Delete(_dir, true);
+    }
+
+    // A page image (a TIFF of that many pages, else a PNG), written an hour ago unless fresh.
+    private static string Picture(string path, int pages = 1, bool fresh = false)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        if (pages == 1)
+            using (var page = new Bitmap(40, 30))
+                page.Save(path, path.EndsWith(".tif") ? ImageFormat.Tiff : ImageFormat.Png);
+        else
+            using (var tiff = Tiff.Open(path, "w"))
+                for (int i = 0; i < pages; i++)
+                {
+                    tiff.SetField(TiffTag.IMAGEWIDTH, 40);
+                    tiff.SetField(TiffTag.IMAGELENGTH, 30);
+                    tiff.SetField(TiffTag.BITSPERSAMPLE, 1);
+                    tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
+                    tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISWHITE);
+                    tiff.SetField(TiffTag.SUBFILETYPE, FileType.PAGE);
+                    for (int row = 0; row < 30; row++)
+                        tiff.WriteScanline(new byte[5], row);
+                    tiff.WriteDirectory();
+                }
+        if (!fresh)
+            File.SetLastWriteTime(path, DateTime.Now.AddHours(-1));
+        return path;
+    }
+
+    private InputFileSettings Settings(string wildcard = "*.tif")
+    {
+        var settings = (InputFileSettings)PluginManager.CreateSettings("InputFile");
+        settings.IsInteractive = false;
+        settings.Filepath.Expression = "\"" + _in + "\"";
+        settings.Wildcard = wildcard;
+        settings.IsHierarchical = true;
+        return settings;
+    }
+
+    // The documents of the batch the run filled, "name: page page..." (a page loose in the batch as "-: page");
+    // _handed gets the image the stream carries after each step.
+    private string[] Run(Settings settings, GlobalContext global = null)
+    {
+        var plugin = PluginManager.GetPlugin(PluginManager.GetFactory(settings.Name));
+        var context = plugin.Begin(settings);
+        var batch = new Node(new Folder(ItemType.Batch, "Batch"));
+        context.Stream = new StreamContext(global ?? new GlobalContext()) { Output = batch };
+        for (int i = 0; context.Stream.Status != StreamContext.StatusStop && i < 50; i++)
+        {
+            plugin.Run(context);
+            if (context.Stream.Global.Image != null && context.Stream.Global.Image.Name != _handed.LastOrDefault())
+                _handed.Add(context.Stream.Global.Image.Name);
+        }
+        plugin.End(context);
+        plugin.Free(context);
+        return batch.Children.Select(n => n.Type == ItemType.Page ? "-: " + n.Name : n.Name + ": " + string.Join(" ", n.Children.Select(p => p.Name))).ToArray();
+    }
+
+    [Fact]
+    public void FoldersAreImportedOneDocumentPerFolder()
+    {
+        foreach (var name in new[] { "a/a10.tif", "a/a2.tif", "a/a1.tif", "a/b/b1.tif", "c1.tif", "skip1.tif", "x/x1.tif" })
+            Picture(Path.Combine(_in, name));
+        var settings = Settings();
+        settings.IsRecursing = true;
+        settings.Sorting = SortMode.SortedByName;
+        settings.ExcludeFileList = "skip*.tif";
+        settings.ExcludeFolderList = Path.Combine(_in, "x");
+        // Subfolders come before their parent; a document is named after its last folder (flat tree).
+        Assert.Equal(new[] { "b: b1", "a: a1 a2 a10", "in: c1" }, Run(settings));
+
+        settings.IsFlatTree = false;
+        Assert.Equal(new[] { "a_b: b1", "a: a1 a2 a10", "in: c1" }, Run(settings));
+    }
+
+    [Fact]
+    public void WildcardsAndChosenFilesAreImported()
+    {
+        Picture(Path.Combine(_in, "p.png"));
+        Picture(Path.Combine(_in, "t.tif"));
+        Picture(Path.Combine(_in, "n.jpg"));
+        var settings = Settings("*.png;*.tif");
+        settings.IsHierarchical = false;
+        Assert.Equal(new[] { "-: p", "-: t" }, Run(settings));
+
+        settings.IncludeFiles = Path.Combine(_in, "t.tif") + ";" + Path.Combine(_in, "n.jpg");
+        Assert.Equal(new[] { "-: t", "-: n" }, Run(settings));
+    }
+
+    [Fact]
+    public void TimeLockStopsAtAFileStillInUse()
+    {
+        Picture(Path.Combine(_in, "a1.tif"));
+        Picture(Path.Combine(_in, "a2.tif"));
+        var settings = Settings();
+        settings.Sorting = SortMode.SortedByName;
+        settings.TimeLock = 600000;
+        Assert.Equal(new[] { "in: a1" }, Run(settings));
+    }
+
+    [Fact]
+    public void MultipageTiffIsSplitIntoPagesOfOneDocument()
+    {
+        Picture(Path.Combine(_in, "scan.tif"), 4);
+        Picture(Path.Combine(_in, "single.tif"));
+        var settings = Settings();
+        settings.Sorting = SortMode.SortedByName;
+        Assert.Equal(new[] { "scan: scan_tiff_page1 scan_tiff_page2 scan_tiff_page3 scan_tiff_page4", "in: single" }, Run(settings));
+
+        settings.SetOption("TIFFSkipLast", "1");
+        settings.SetOption("TIFFPages", "Odd");
+        Assert.Equal(new[] { "scan: scan_tiff_page1 scan_tiff_page3", "in: single" }, Run(settings));
+    }
+
+    // The PDF tool (Pdf.exe) and the office libraries stop at their licence checks; the input reports the file it
+    // could not read, or with SkipInvalidImages goes on without it.
+    [Fact]
+    public void PdfAndOfficeFilesStopAtTheLicenceChecks()
+    {
+        File.WriteAllText(Path.Combine(_in, "form.pdf"), "%PDF-1.4");
+        var error = Assert.Throws<UserException>(() => Run(Settings("*.pdf")));
+        Assert.Contains("ErrExtractPDF", error.Message);
+
+        SystemVariables.SkipInvalidImages = true;
+        Picture(Path.Combine(_in, "z.png"));
+        Assert.Equal(new[] { "-: z" }, Run(Settings("*.pdf;*.png")).Where(d => d != "in: ").ToArray());
+
+        SystemVariables.SkipInvalidImages = false;
+        SystemVariables.ImportOffice = true;
+        File.WriteAllText(Path.Combine(_in, "letter.docx"), "");
+        error = Assert.Throws<UserException>(() => Run(Settings("*.docx")));
+        Assert.Contains("Cannot find license", error.Message);
+    }
+
+    [Fact]
+    public void HotFolderTakesIdleFilesAndWaitsForTheSignal()
+    {
+        var signal = Directory.CreateDirectory(Path.Combine(_dir, "signal")).FullName;
+        Picture(Path.Combine(_in, "job1", "a.tif"));
+        Picture(Path.Combine(_in, "job2", "b.tif"), fresh: true);
+        var settings = Settings();
+        settings.Signal.Expression = "\"" + signal + "\"";
+        Assert.False(settings.HasFilesReady());
+
+        File.WriteAllText(Path.Combine(signal, "job2"), "");
+        Assert.False(settings.HasFilesReady());
+        File.SetLastWriteTime(Path.Combine(_in, "job2", "b.tif"), DateTime.Now.AddMinutes(-1));
+        Assert.True(settings.HasFilesReady());
+        Assert.Equal(new[] { "job2: b" }, Run(settings));
+        Assert.False(File.Exists(Path.Combine(signal, "job2")));
+    }
+
+    // In a watched folder each file is taken once it is idle; the next runs take only what arrived since.
+    [Fact]
+    public void WatchedFolderTakesEachFileOnce()
+    {
+        GlobalContext.IsWatchedFolder = true;
+        Picture(Path.Combine(_in, "old.tif"));
+        var fresh = Picture(Path.Combine(_in, "fresh.tif"), fresh: true);
+        var settings = Settings();
+        settings.Sorting = SortMode.SortedByName;
+        Assert.Equal(new[] { "in: old" }, Run(settings));
+
+        File.SetLastWriteTime(fresh, DateTime.Now.AddHours(-1));
+        Picture(Path.Combine(_in, "late.tif"));
+        Assert.Equal(new[] { "in: fresh late" }, Run(settings));
+        Assert.Empty(Run(settings));
+    }
+
+    [Fact]
+    public void MailFoldersAreReadWithTheirVariables()
+    {
+        Directory.CreateDirectory(Path.Combine(_in, "signal"));
+        File.WriteAllText(Path.Combine(_in, "signal", "M1.converted"), "");
+        File.WriteAllText(Path.Combine(_in, "signal", "M2.converted"), "");
+        File.WriteAllText(Path.Combine(_in, "signal", "M2.scanned"), "");
+        var data = Path.Combine(_in, "data", "M1");
+        Picture(Path.Combine(data, "MailBody.tif"));
+        Picture(Path.Combine(data, "invoice.png"));
+        Picture(Path.Combine(_in, "data", "M2", "MailBody.tif"));
+        File.WriteAllLines(Path.Combine(data, "Mail.ind.xml"), new[] { "<Mail>", " <Subject>Invoice 7</Subject>",
+            " <From>", "  <MailAddress>a@example.com</MailAddress>", "  <DisplayName>Ann</DisplayName>", " </From>",
+            " <To>", "  <MailAddress>b@example.com</MailAddress>", "  <MailAddress>c@example.com</MailAddress>", " </To>", "</Mail>" });
+        var settings = Settings();
+        settings.Mail = true;
+        settings.MailBody = true;
+        var global = new GlobalContext();
+        Assert.Equal(new[] { "-: MailBody", "-: invoice" }, Run(settings, global));
+        Assert.Equal("Invoice 7", global.Variables["Mail.Subject"]);
+        Assert.Equal("Ann", global.Variables["Mail.From.DisplayNames"]);
+        Assert.Equal("b@example.com;c@example.com", global.Variables["Mail.To"]);
+        Assert.Equal(data, global.Variables["Mail.Path"]);
+        Assert.True(File.Exists(Path.Combine(_in, "signal", "M1.scanned")));
+        Assert.Empty(Run(settings));
+    }
+
+    [Fact]
+    public void ImportedFilesAreBackedUpOrDeletedAfterTheRun()
+    {
+        var backup = Path.Combine(_dir, "backup");
+        Picture(Path.Combine(_in, "a.tif"));
+        Picture(Path.Combine(_in, "sub", "b.tif"));
+        Picture(Path.Combine(backup, "a.tif"));
+        var settings = Settings();
+        settings.IsRecursing = true;
+        settings.Backup.Expression = "\"" + backup + "\"";
+        Run(settings);
+        Assert.True(File.Exists(Path.Combine(backup, "a_1.tif")));
+        Assert.True(File.Exists(Path.Combine(backup, "sub", "b.tif")));
+        Assert.True(File.Exists(Path.Combine(_in, "a.tif")));
+
+        settings.Backup.Expression = "";
+        settings.DeleteAfter = true;
+        Run(settings);
+        Assert.Empty(Directory.GetFiles(_in, "*", SearchOption.AllDirectories));
+    }
+
+    // InputStorage reads a stored batch again: per page the images of the type asked, deleted pages left out.
+    [Fact]
+    public void StoredBatchIsReplayedByImageType()
+    {
+        var batch = Folder.Create(null, ItemType.Batch, false);
+        foreach (var name in new[] { "D1", "D2" })
+        {
+            var document = batch.Add(Folder.Create(batch, ItemType.Document, true));
+            document.Name = name;
+            foreach (var page in new[] { "1", "2" })
+            {
+                var node = document.Add(new Page(name + page), ItemType.Page, name + page);
+                node.Add(new Node(new IPSxCore.Image { Name = name + page + "c" }) { ImageType = ImageType.Color });
+                node.Add(new Node(new IPSxCore.Image { Name = name + page + "b" }) { ImageType = ImageType.Bitonal });
+            }
+        }
+        batch.Children[1].Children[0].IsDeleted = true;
+        var global = new GlobalContext { Folder = (Folder)batch.Item, IsReadingStorage = true };
+        global.Variables["Page.DCount"] = 3;
+        global.Variables["Page.DIndex"] = 2;
+        var settings = PluginManager.CreateSettings("InputStorage");
+        Assert.True(settings.SetOption("imageType", "Color"));
+
+        Run(settings, global);
+        Assert.Equal(new[] { "D11c", "D12c", "D22c" }, _handed);
+        Assert.Equal(1, global.Summary.ManuallyDeletedPages);
+        Assert.Equal(3, global.Variables["Page.DCount"]);
+        Assert.Equal(2, global.Variables["Page.DIndex"]);
+        Assert.False(global.IsReadingStorage);
+
+        _handed.Clear();
+        global.IsReadingStorage = true;
+        settings.SetOption("imageType", "All");
+        Run(settings, global);
+        Assert.Equal(new[] { "D11c", "D11b", "D12c", "D12b", "D22c", "D22b" }, _handed);
+    }
+}
