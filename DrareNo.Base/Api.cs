@@ -552,7 +552,8 @@ namespace DrareNo.Api
     {
         public bool Load(string target) => Create(target, null, "ConfigApi");
 
-        public ErrorMessage GetLastError() => _error ?? _api?.GetLastError();
+        /// <summary>The last error; with none, an error of code OK.</summary>
+        public ErrorMessage GetLastError() => _error ?? _api?.GetLastError() ?? new ErrorMessage();
 
         public void ClearLastError()
         {

@@ -45,13 +45,18 @@ namespace DrareNo
         InvalidObjectType, InvalidObjectClass, InvalidFormat, InvalidResult, InvalidExpression, ExpressionInvalid, EvaluatorError,
         AlreadyExists, AlreadyExist = AlreadyExists, ObjectExists, OBJECTALREADYEXISTS, FileExists, AddObjectAlreadyExists,
         AddObjectInvalidFileName, NotOverwritingObject, AddFail, OperationFail, RulesetFail,
-        FTPConnectionProfilesFailure, HtmlElementNotFound
+        FTPConnectionProfilesFailure, HtmlElementNotFound,
+        ectWarning, LostConnection, NoMoreSpace,
+        E_OK = OK, SUCCESS = OK, E_INVALID_CONNECTION = InvalidConnection, E_INVALID_USER_OR_PASSWORD = InvalidCredentials,
+        E_INVALID_LOGIN = InvalidLogin, E_LOST_CONNECTION = LostConnection, E_INVALID_FILENAME = AddObjectInvalidFileName,
+        E_INVALID_URL = InvalidURL, E_NO_MORE_SPACE = NoMoreSpace, E_ALREADY_EXISTS = AlreadyExists
     }
 
     /// <summary>Severity of a reported error (SWITCH asks the host to switch to the sign-in step).</summary>
     public enum ErrorLevel
     {
-        None = 0, Info, Warning, Error, Faulted, SWITCH
+        None = 0, Info, Warning, Error, Faulted, SWITCH,
+        ERROR = Error, elSyncAll = Error
     }
 
     /// <summary>The last error of a connector, readable as properties or through the Get methods.</summary>
@@ -208,10 +213,15 @@ namespace DrareNo
     /// A node of the target system's tree (folder, cabinet...), or of the setup dialogs' tree, where
     /// connections, rule sets and rules are nodes too (GetNodeType tells which).
     /// </summary>
-    public class Node
+    /// <summary>What the target system's items (nodes) have: an id and a name.</summary>
+    public class ModelObject
     {
         public string Id { get; set; }
         public string Name { get; set; }
+    }
+
+    public class Node : ModelObject
+    {
         public string Path { get; set; }
         public string ParentId { get; set; }
         public string Type { get; set; }

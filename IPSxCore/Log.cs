@@ -16,6 +16,8 @@ namespace IPSxCore
         Info = Information,
         Verbose = 1,
         Debug = 2,
+        Min = Error,
+        Max = Debug,
     }
 
     /// <summary>A running time measure started by Log.Start.</summary>

@@ -2,13 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using IPSxCore;
-using IPSxCore.Performance;
-using RenvaVel.DockPages;
-using IPSxCore.Controls.Wpf;
 using RenvaVel;
 using CyvaTixApi;
-using Expression = CyvaTixApi.Expression;
-using IPSxDesigner.GenericWizard;
 
 namespace IPSxDesigner
 {
@@ -85,5 +80,13 @@ namespace IPSxDesigner
         /// </summary>
         addBatesStampingCondition,
         addBatesStampingExpression,
+        /// <summary>
+        /// Flags of a plug-in's own wizard (its settings' Edit), above the flows: the item is
+        /// named already (no naming page), its connection with database and class, and the
+        /// data-source choice.
+        /// </summary>
+        Named = 0x100,
+        DatabaseAndClass = 0x200,
+        DataSource = 0x400,
     }
 }

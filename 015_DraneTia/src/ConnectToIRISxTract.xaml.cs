@@ -1,5 +1,4 @@
 using System.Windows;
-using IPSxApi;
 using RenvaVel;
 using DrareNo;
 

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using RenvaVel;
 using DrareNo;
-using IPSxApi;
 using WPFLocalizeExtension.Engine;
 
 namespace DraneTia

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using IPSx = IPSxCore;
 using WPFDel = System.Windows.Threading;
 using System.Windows.Controls;
 using Microsoft.Win32;
@@ -57,7 +56,7 @@ namespace DraneTia
 			{
 				// Any registry failure only logs and leaves both fields empty, which hides them
 				// below.
-				IPSx.Log.TraceException(ex);
+				IPSxCore.Log.TraceException(ex);
 			}
 
 			if (!String.IsNullOrEmpty(server))

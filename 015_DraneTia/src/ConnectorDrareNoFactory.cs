@@ -114,7 +114,7 @@ namespace DraneTia
       if (string.Equals(str, "ConnectToIRISxTract", StringComparison.InvariantCultureIgnoreCase))
         return new ConnectToIRISxTract(settings1);
       if (string.Equals(str, "ConnectToIRISDocumentServer", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToIRISDocumentServer(settings1);
+        return new ConnectToBRAROZODocumentServer(settings1);
       if (string.Equals(str, "ConnectToSharePoint", StringComparison.InvariantCultureIgnoreCase))
         return new ConnectToSharePoint(settings1);
       if (string.Equals(str, "ConnectToSharePoint365", StringComparison.InvariantCultureIgnoreCase))

@@ -21,7 +21,7 @@ namespace DraneTia {
   using DrareNo;
   using DrareNo.Api;
 
-  public class ConnectorDrareNoSettings : Settings, IDataSourceProvider {
+  public partial class ConnectorDrareNoSettings : Settings, IDataSourceProvider {
     int _filter;
 
     public string ConfigData;
@@ -454,7 +454,7 @@ namespace DraneTia {
     /// Forwarded only when a config can be built and TargetsEx accepts the label for the current
     /// target, so unknown keys are dropped quietly. Reading Config here may build and load it.
     /// </summary>
-    internal void SetConfigParameter(string label, string value) {
+    internal void SetConfigParameter(string label, string value = null) {
       if (Config == null || string.IsNullOrEmpty(Target))
         return;
 
@@ -1230,10 +1230,10 @@ namespace DraneTia {
     /// spelling on a match. A localized "use another account" entry is always appended last, so the
     /// list is never empty.
     /// </summary>
-    void FillLogins(string[] logins) {
+    void FillLogins(List<string> logins) {
       var s = Login;
       Logins.Clear();
-      for (var i = 0; i < logins.Length; i++) {
+      for (var i = 0; i < logins.Count; i++) {
         var login = logins[i];
         if (s != null && s.Equals(login, StringComparison.InvariantCultureIgnoreCase)) {
           Login = login;
@@ -1301,10 +1301,10 @@ namespace DraneTia {
     /// is re-pointed to the new instance whose Id or Name matches, so bindings keep a live item.
     /// With no match, Database keeps the old object.
     /// </summary>
-    void FillDatabases(DrareNo.Database[] databases) {
+    void FillDatabases(List<DrareNo.Database> databases) {
       var database = Database;
       Databases.Clear();
-      for (var i = 0; i < databases.Length; i++) {
+      for (var i = 0; i < databases.Count; i++) {
         var db = new Database(databases[i].Id, databases[i].Name);
         if (database != null) {
           if (database.Id.Equals(db.Id, StringComparison.InvariantCultureIgnoreCase)
@@ -1376,7 +1376,7 @@ namespace DraneTia {
     /// _folderObjectTypeId for the folder rules written by WriteConfig. The rest are sorted by
     /// name, and the previous selection is re-matched by Id or Name.
     /// </summary>
-    void FillObjectTypes(DrareNo.ObjectType[] objectTypes) {
+    void FillObjectTypes(List<DrareNo.ObjectType> objectTypes) {
       var objectType = ObjectType;
       ObjectTypes.Clear();
       foreach (var type in objectTypes) {
@@ -1443,7 +1443,7 @@ namespace DraneTia {
       return lastError.Code == ErrorCode.E_OK;
     }
 
-    void FillObjectClasses(DrareNo.ObjectClass[] objectClasses) {
+    void FillObjectClasses(List<DrareNo.ObjectClass> objectClasses) {
       var objectClass = ObjectClass;
       ObjectClasses.Clear();
       foreach (var type in objectClasses) {
@@ -1508,7 +1508,7 @@ namespace DraneTia {
     /// Fields of type "file" and forbidden fields are skipped. For Therefore, a field that is both
     /// unique and required counts as allowed even when the back end flags it forbidden.
     /// </summary>
-    void FillIndexFields(DrareNo.IndexField[] indexFields) {
+    void FillIndexFields(List<DrareNo.IndexField> indexFields) {
       if (UpdateUI)
         IndexFields.Clear();
 

@@ -117,7 +117,7 @@ namespace DraneTia
     /// Rebuilds DataSources in ascending name order, ignoring case, by inserting each item ahead of
     /// the first greater name. Equal names keep their arrival order.
     /// </summary>
-    private void FillDataSources(DrareNo.DataSource[] dataSources)
+    private void FillDataSources(List<DrareNo.DataSource> dataSources)
     {
       // The selection is captured before the clear, so it can be matched again against the fresh
       // items by id or name, ignoring case. If several items match, the last one wins. If none

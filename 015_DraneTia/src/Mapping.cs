@@ -78,7 +78,7 @@ namespace DraneTia
     /// </summary>
     private void AddMappingValue(string displayName, FieldDescriptor field)
     {
-      if (field.Type.Name == "TableField")
+      if (field.Type.BaseType == BaseType.Table)
       {
         if (field.Count > 0)
         {

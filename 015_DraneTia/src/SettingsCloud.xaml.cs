@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Input;
 using Commands = RenvaVel.Commands;
-using IPSx = IPSxCore;
 
 namespace DraneTia
 {

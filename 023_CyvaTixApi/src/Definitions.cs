@@ -431,6 +431,9 @@ namespace CyvaTixApi
         public DataSourceType(PluginFactory factory) : base(factory)
         {
         }
+
+        /// <summary>The data source plug-in's own settings (what its wizard edits).</summary>
+        public IPSxCore.Settings Settings { get; set; }
     }
 
     public partial class ImageDefinition

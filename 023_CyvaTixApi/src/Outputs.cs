@@ -82,6 +82,12 @@ namespace CyvaTixApi
         {
         }
 
+        public OutputDestination(string name, string displayName)
+        {
+            Name = name;
+            DisplayName = displayName;
+        }
+
         protected override string ElementName => "OutputDestination";
 
         /// <summary>The destinations of the loaded output plug-ins.</summary>

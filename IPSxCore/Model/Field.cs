@@ -414,6 +414,8 @@ namespace IPSxCore
             }
         }
 
+        public string GetValue() => ValueAsString;
+
         public string ValueAsString => value == null ? string.Empty : Convert.ToString(value, Descriptor.FormatCulture ?? CultureInfo.CurrentCulture);
 
         public bool ValueAsBool => value is bool b ? b : (value is string s && FieldType.ParseBool(s) == true);

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using IPSxCore;
+using IPSxCore.Exceptions;
+using DrareNo.Api;
+
+namespace DraneTia
+{
+  /// <summary>
+  /// The connector host's run: the batch goes to the chosen connector (DrareNo.Api.Output) as it
+  /// streams through, page by page. The batch and each document hand on their fields (as
+  /// "Kind.Name", "Kind.Type", "Type.Field" and "Field"), the targets that take signals get
+  /// StartBatch, StartDocument, EndDocument and EndBatch, and each document is added as an object
+  /// of its type and name with its files: its page images in image mode, else the documents the
+  /// outputs wrote for it.
+  /// </summary>
+  class ConnectorDrareNo : Plugin
+  {
+    public override PluginFactory Factory
+    {
+      get { return ConnectorDrareNoFactory.Instance; }
+    }
+
+    /// <summary>Only a licensed target runs: the connector's registration or the product's feature.</summary>
+    public override IPluginContext Begin(Settings settings)
+    {
+      var connector = (ConnectorDrareNoSettings)settings;
+      if (!connector.IsRegistered())
+        throw new UserException("{0} is not licensed", connector.RUIName);
+      return new Context(connector);
+    }
+
+    public override void Run(IPluginContext context)
+    {
+      ((Context)context).Run();
+    }
+
+    public override void End(IPluginContext context)
+    {
+      ((Context)context).End();
+    }
+
+    public override void Free(IPluginContext context)
+    {
+      ((Context)context).Free();
+    }
+
+    internal class Context : IPluginContext
+    {
+      readonly Output _output = new Output();
+      readonly List<string> _files = new List<string>();
+      // 0 before the batch, 1 in the batch, 2 in a document.
+      int _state;
+      Folder _batch;
+      Folder _document;
+      // The output documents already handed on.
+      int _written;
+      // The configuration written for this run from the settings (none with a configuration file).
+      string _config;
+
+      /// <summary>Loads the settings' connector.</summary>
+      public Context(ConnectorDrareNoSettings settings) : base(settings)
+      {
+        if (!string.IsNullOrEmpty(settings.BaseDirectory) && Directory.Exists(settings.BaseDirectory))
+          _output.SetParameter("baseDirectory", settings.BaseDirectory);
+        Check(_output.Load(settings.GetTarget()));
+      }
+
+      ConnectorDrareNoSettings Connector
+      {
+        get { return (ConnectorDrareNoSettings)Settings; }
+      }
+
+      public void Run()
+      {
+        var page = Stream.Global.Page;
+        if (page == null)
+          return;
+
+        var document = page.Node.Parent?.Item as Folder;
+        if (_state == 0)
+          StartBatch(document?.Node.Parent?.Item as Folder);
+        if (_state == 1 || document != _document)
+          StartDocument(document);
+
+        if (Connector.ImageMode && Stream.Global.Image?.PathOnDisk != null)
+          _files.Add(Stream.Global.Image.PathOnDisk);
+
+        if (Stream.IsLastImage())
+          EndDocument();
+      }
+
+      public void End()
+      {
+        if (_state == 2)
+          EndDocument();
+        if (_state == 1)
+          Signal("EndBatch", _batch?.Name);
+        _state = 0;
+      }
+
+      public void Free()
+      {
+        if (_config != null)
+          File.Delete(_config);
+        _config = null;
+      }
+
+      /// <summary>
+      /// Initializes the connector with the settings' configuration file, else with the
+      /// configuration they write for this batch, then hands on the batch.
+      /// </summary>
+      void StartBatch(Folder batch)
+      {
+        var config = string.IsNullOrEmpty(Connector.ConfigFile) ? null : Connector.GetConfigFile();
+        if (config == null)
+        {
+          Directory.CreateDirectory(SystemVariables.TempDir);
+          _config = config = Path.Combine(SystemVariables.TempDir, Guid.NewGuid() + ".xml");
+          Connector.WriteConfig(config, Stream.Global.Variables);
+        }
+        Check(_output.Initialize(config, Connector.LogFile ?? "", ""));
+
+        _state = 1;
+        _batch = batch;
+        SetFields("Batch", batch);
+        Signal("StartBatch", batch?.Name);
+      }
+
+      void StartDocument(Folder document)
+      {
+        if (_state == 2)
+          EndDocument();
+        _state = 2;
+        _document = document;
+        _files.Clear();
+        SetFields("Document", document);
+        Signal("StartDocument", document?.Name);
+      }
+
+      void EndDocument()
+      {
+        if (!Connector.ImageMode)
+        {
+          _files.AddRange(Stream.Global.OutputDocuments.Skip(_written));
+          _written = Stream.Global.OutputDocuments.Count;
+        }
+        Check(_output.AddObject(_document?.IndexingType?.DisplayName ?? "Document", _document?.Name, _files.ToList()));
+        Signal("EndDocument", _document?.Name);
+        _files.Clear();
+        _state = 1;
+      }
+
+      void SetFields(string kind, Folder folder)
+      {
+        if (folder?.Fields == null)
+          return;
+        _output.SetField(kind + ".Name", folder.Name);
+        _output.SetField(kind + ".Type", folder.IndexingType.DisplayName);
+        foreach (var field in folder.Fields)
+        {
+          _output.SetField(folder.IndexingType.DisplayName + "." + field.Name, field.GetValue());
+          _output.SetField(field.Name, field.GetValue());
+        }
+      }
+
+      void Signal(string type, string name)
+      {
+        if (Connector.Target.UsesSignals())
+          Check(_output.AddSignal(type, name));
+      }
+
+      void Check(bool success)
+      {
+        if (!success)
+          throw new UserException("{0}: {1}", Connector.RUIName, Connector.GetErrorMessage(_output.GetLastError() ?? new DrareNo.ErrorMessage()));
+      }
+    }
+  }
+}
