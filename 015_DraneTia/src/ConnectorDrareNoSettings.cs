@@ -559,7 +559,7 @@ namespace DraneTia {
     /// </summary>
     public string GetTargetName(string target) {
       if (target.StartsWith("DrareNo.", StringComparison.InvariantCultureIgnoreCase))
-        target = target.Substring(12);
+        target = target.Substring(8);
 
       if (target.EndsWith(".dll", StringComparison.InvariantCultureIgnoreCase))
         target = target.Substring(0, target.Length-4);
@@ -693,7 +693,7 @@ namespace DraneTia {
       {"drareno.odbc.dll",            new [] { "baseDirectory", "server", "database", "username", "password" }},
       {"drareno.sharepoint.dll",      new [] { "baseDirectory", "server", "database", "username", "password" }},
       {"drareno.worksite.dll",        new [] { "baseDirectory", "server", "database", "username", "password" }},
-      {"drareno.irsidocumentserver.dll",           new [] { "baseDirectory", "server", "database", "username", "password" }},
+      {"drareno.irisdocumentserver.dll",           new [] { "baseDirectory", "server", "database", "username", "password" }},
       {"drareno.actanova.dll",        new [] { "baseDirectory", "server", "username", "password", "authmode", "timeout" }},
       {"drareno.mfiles.dll",          new [] { "baseDirectory", "server", "database", "username", "password", "port", "protocol", "authmode" }},
       {"drareno.ftp.dll",             new [] { "baseDirectory", "server", "username", "password", "port", "protocol", "authmode", "hostkeyfingerprint", "disablestricthostkeyverification", "keypath", "certpath" }},
@@ -1701,8 +1701,9 @@ namespace DraneTia {
     }
 
     /// <summary>
-    /// Reads a Field element's Source and Target children by name, ignoring case. A mapping is
-    /// added only when both are non-empty. An empty element is stepped over.
+    /// Reads a Field element's children (as Write writes them, in that order) by name, ignoring
+    /// case. A mapping is added only when Source and Target are non-empty. An empty element is
+    /// stepped over.
     /// </summary>
     void ReadField(XmlReader xml) {
       if (xml.IsEmptyElement) {
@@ -1712,21 +1713,34 @@ namespace DraneTia {
 
       string label = null;
       string expr = null;
+      string name = null, type = null, link = null, provider = null, required = null, multiple = null;
 
       var depth = xml.Depth;
       while (xml.Read() && xml.Depth > depth) {
         if (xml.NodeType == XmlNodeType.Element) {
+          if (xml.Name.Equals("Name", StringComparison.InvariantCultureIgnoreCase))
+            name = xml.ReadElementContentAsString();
+          if (xml.Name.Equals("Type", StringComparison.InvariantCultureIgnoreCase))
+            type = xml.ReadElementContentAsString();
+          if (xml.Name.Equals("Link", StringComparison.InvariantCultureIgnoreCase))
+            link = xml.ReadElementContentAsString();
           if (xml.Name.Equals("Source", StringComparison.InvariantCultureIgnoreCase)) {
             label = xml.ReadElementContentAsString();
           }
           if (xml.Name.Equals("Target", StringComparison.InvariantCultureIgnoreCase)) {
             expr = xml.ReadElementContentAsString();
           }
+          if (xml.Name.Equals("Provider", StringComparison.InvariantCultureIgnoreCase))
+            provider = xml.ReadElementContentAsString();
+          if (xml.Name.Equals("Required", StringComparison.InvariantCultureIgnoreCase))
+            required = xml.ReadElementContentAsString();
+          if (xml.Name.Equals("Multiple", StringComparison.InvariantCultureIgnoreCase))
+            multiple = xml.ReadElementContentAsString();
         }
       }
 
       if (!string.IsNullOrEmpty(label) && !string.IsNullOrEmpty(expr)) {
-        FieldsMapping.Add(new FieldMapping(label, expr));
+        FieldsMapping.Add(new FieldMapping(label, expr) { Name = name, Type = type, Link = link, Provider = provider, Required = required == "true", Multiple = multiple == "true" });
       }
     }
 
@@ -1773,14 +1787,19 @@ namespace DraneTia {
         IsDisabled = flag;
       }
 
-      s = xml.GetAttribute("ImageMode");
+      s = xml.GetAttribute("imageMode");
       if (!string.IsNullOrEmpty(s) && bool.TryParse(s, out flag)) {
         ImageMode = flag;
       }
 
-      s = xml.GetAttribute("EliminateCounterForSingleDocument");
+      s = xml.GetAttribute("eliminateCounterForSingleDocument");
       if (!string.IsNullOrEmpty(s) && bool.TryParse(s, out flag)) {
         EliminateCounterForSingleDocument = flag;
+      }
+
+      s = xml.GetAttribute("overwriteExistingFiles");
+      if (!string.IsNullOrEmpty(s) && bool.TryParse(s, out flag)) {
+        OverwriteExistingFiles = flag;
       }
 
       s = xml.GetAttribute("promptForSettings");

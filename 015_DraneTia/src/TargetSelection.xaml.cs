@@ -100,7 +100,7 @@ namespace DraneTia
                         if (configApi & outputApi)
                         {
                             string s = file.Name;
-                            s = s.Substring(12);
+                            s = s.Substring(8);
                             s = s.Replace(".dll", "");
                             // The stored Id stays the real file name. Only the text shown to the
                             // user is replaced with the product name.
@@ -232,41 +232,5 @@ namespace DraneTia
         void AsyncCallback(string eventName, object result);
 
         Dispatcher Dispatcher { get; }
-    }
-
-    enum Targets
-    {
-        Unknown,
-        ActaNova,
-        Box,
-        Cmis,
-        ContentServer,
-        Cosmos,
-        DocFinity,
-        Dropbox,
-        EasyDocuments,
-        Email,
-        Evernote,
-        FileNet,
-        Ftp,
-        GoogleDrive,
-        BrarozoDocumentServer,
-        TorroVan,
-        TorroVan10,
-        LanvaLio,
-        BrarozoXtract,
-        Laserfiche,
-        Mfiles,
-        Odbc,
-        OneDrive,
-        QuickBooks,
-        Sap,
-        SharePoint,
-        SharePoint365,
-        AnySharePoint,
-        Therefore,
-        Toolbox,
-        IManage,
-        AnyCloud
     }
 }

@@ -45,7 +45,7 @@ namespace DraneTia
                 case Targets.GoogleDrive:
                     return s.Equals("DrareNo.GoogleDocs.dll", StringComparison.InvariantCultureIgnoreCase);
                 case Targets.BrarozoDocumentServer:
-                    return s.Equals("DrareNo.BRAROZODocumentServer.dll", StringComparison.InvariantCultureIgnoreCase);
+                    return s.Equals("DrareNo.IRISDocumentServer.dll", StringComparison.InvariantCultureIgnoreCase);
                 case Targets.TorroVan:
                     return s.Equals("DrareNo.TorroVan.dll", StringComparison.InvariantCultureIgnoreCase);
                 case Targets.TorroVan10:
@@ -53,7 +53,7 @@ namespace DraneTia
                 case Targets.LanvaLio:
                     return s.Equals("DrareNo.LanvaLio.dll", StringComparison.InvariantCultureIgnoreCase);
                 case Targets.BrarozoXtract:
-                    return s.Equals("DrareNo.BRAROZOXtract.dll", StringComparison.InvariantCultureIgnoreCase);
+                    return s.Equals("DrareNo.IRISXtract.dll", StringComparison.InvariantCultureIgnoreCase);
                 case Targets.Laserfiche:
                     return s.Equals("DrareNo.Laserfiche.dll", StringComparison.InvariantCultureIgnoreCase);
                 case Targets.Mfiles:
@@ -126,11 +126,11 @@ namespace DraneTia
         {
             return s.Equals("DrareNo.DocFinity.dll", StringComparison.InvariantCultureIgnoreCase)
                 || s.Equals("DrareNo.Email.dll", StringComparison.InvariantCultureIgnoreCase)
-                || s.Equals("DrareNo.BRAROZODocumentServer.dll", StringComparison.InvariantCultureIgnoreCase)
+                || s.Equals("DrareNo.IRISDocumentServer.dll", StringComparison.InvariantCultureIgnoreCase)
                 || s.Equals("DrareNo.TorroVan.dll", StringComparison.InvariantCultureIgnoreCase)
                 || s.Equals("DrareNo.TorroVan10.dll", StringComparison.InvariantCultureIgnoreCase)
                 || s.Equals("DrareNo.LanvaLio.dll", StringComparison.InvariantCultureIgnoreCase)
-                || s.Equals("DrareNo.BRAROZOXtract.dll", StringComparison.InvariantCultureIgnoreCase)
+                || s.Equals("DrareNo.IRISXtract.dll", StringComparison.InvariantCultureIgnoreCase)
                 || s.Equals("DrareNo.Toolbox.dll", StringComparison.InvariantCultureIgnoreCase);
         }
     }

@@ -1,0 +1,38 @@
+namespace DraneTia
+{
+    enum Targets
+    {
+        Unknown,
+        ActaNova,
+        Box,
+        Cmis,
+        ContentServer,
+        Cosmos,
+        DocFinity,
+        Dropbox,
+        EasyDocuments,
+        Email,
+        Evernote,
+        FileNet,
+        Ftp,
+        GoogleDrive,
+        BrarozoDocumentServer,
+        TorroVan,
+        TorroVan10,
+        LanvaLio,
+        BrarozoXtract,
+        Laserfiche,
+        Mfiles,
+        Odbc,
+        OneDrive,
+        QuickBooks,
+        Sap,
+        SharePoint,
+        SharePoint365,
+        AnySharePoint,
+        Therefore,
+        Toolbox,
+        IManage,
+        AnyCloud
+    }
+}

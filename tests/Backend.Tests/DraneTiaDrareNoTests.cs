@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Xml;
+using System.Xml.Linq;
+using DraneTia;
+using IPSxCore;
+using Xunit;
+
+// 015 (DraneTia.DrareNo), the connector host, against built connectors and their stand-ins: 037 on
+// a vault folder, 043 on an archive folder, 044 on folders. Its factories and its Plugin class have
+// WPF-typed members, which Mono can't load: the tests start at the settings and at the run's
+// context, just behind the licence check of ConnectorDrareNo.Begin.
+public class DraneTiaDrareNoTests : IDisposable
+{
+    const string VaultGuid = "{6A1D2C3E-0F00-4B7A-9C11-000000000015}";
+    readonly string _dir = Path.Combine(Path.GetTempPath(), "dranetia-drareno-" + Guid.NewGuid().ToString("N"));
+
+    public DraneTiaDrareNoTests()
+    {
+        var vault = Path.Combine(_dir, "vaults", "Sales");
+        Directory.CreateDirectory(vault);
+        Environment.SetEnvironmentVariable("MFILES_VAULTS", Path.Combine(_dir, "vaults"));
+        File.WriteAllText(Path.Combine(vault, "vault.xml"), $@"<vault guid=""{VaultGuid}"" name=""Sales"">
+  <user name=""capture"" password=""secret""/>
+  <objtype id=""0"" singular=""Document"" real=""true"" files=""true"" adding=""true""/>
+  <objtype id=""100"" singular=""Customer""/>
+  <propertydef id=""0"" name=""Name or title"" type=""Text""/>
+  <propertydef id=""1020"" name=""Customer"" type=""Lookup"" list=""100""/>
+  <class id=""1"" name=""Invoice"" type=""0"" nameprop=""0""><property id=""0"" required=""true""/><property id=""1020""/></class>
+</vault>");
+    }
+
+    public void Dispose()
+    {
+        Environment.SetEnvironmentVariable("MFILES_VAULTS", null);
+        Environment.SetEnvironmentVariable("THEREFORE_ARCHIVE", null);
+        Directory.Delete(_dir, true);
+    }
+
+    static ConnectorDrareNoSettings Vault() => new ConnectorDrareNoSettings(null)
+        { Target = "DrareNo.MFiles.dll", Server = "127.0.0.1", Auth = 2, Username = "capture", Password = "secret" };
+
+    [Fact]
+    public void TheChosenTargetListsItsVaultsTypesClassesAndIndexFields()
+    {
+        var settings = Vault();
+        Assert.False(settings.IsRegistered());
+        Assert.True(settings.Connect(), settings.GetErrorMessage(settings.Config.GetLastError()));
+
+        Assert.True(settings.GetDatabases());
+        settings.Database = Assert.Single(settings.Databases, d => d.Name == "Sales");
+        Assert.True(settings.GetObjectTypes(""));
+        settings.ObjectType = Assert.Single(settings.ObjectTypes);
+        Assert.True(settings.GetObjectClasses(settings.ObjectType.Id));
+        settings.ObjectClass = Assert.Single(settings.ObjectClasses);
+        Assert.True(settings.GetIndexFields(settings.ObjectClass.Id));
+
+        Assert.Equal(new[] { "Name or title", "Customer" }, settings.IndexFields.Select(f => f.Name));
+        var customer = settings.FieldsMapping.Single(m => m.Target == "1020");
+        Assert.Equal("drareno:100", customer.Provider);
+        Assert.True(settings.FieldsMapping.Single(m => m.Target == "0").Required);
+    }
+
+    [Fact]
+    public void MappedFieldsAndTheConnectorConfigurationAreWrittenAndReadBack()
+    {
+        var settings = Vault();
+        settings.Database = new Database(VaultGuid, "Sales");
+        settings.ObjectType = new ObjectType("0", "Document");
+        settings.ObjectClass = new ObjectClass("1", "Invoice");
+        settings.Overwrite = ConnectorDrareNoSettings.OverwriteOptions.Update;
+        settings.ImageMode = settings.EliminateCounterForSingleDocument = settings.OverwriteExistingFiles = true;
+        settings.FieldsMapping.Add(new FieldMapping("Invoice.Customer", "1020") { Name = "Customer", Type = "list", Provider = "drareno:100", Required = true });
+
+        var text = new StringBuilder();
+        using (var xml = XmlWriter.Create(text))
+            settings.WriteSettings(xml);
+        var read = new ConnectorDrareNoSettings(null);
+        using (var xml = XmlReader.Create(new StringReader(text.ToString())))
+        {
+            xml.MoveToContent();
+            read.Read(xml);
+        }
+
+        Assert.True(read.ImageMode && read.EliminateCounterForSingleDocument && read.OverwriteExistingFiles);
+        var mapping = Assert.Single(read.FieldsMapping);
+        Assert.Equal(("Customer", "list", "drareno:100", true), (mapping.Name, mapping.Type, mapping.Provider, mapping.Required));
+
+        var config = Path.Combine(_dir, "config.xml");
+        read.WriteConfig(config);
+        var connection = XElement.Load(config).Element("connection");
+        Assert.Equal(new[] { "127.0.0.1", VaultGuid, "2" }, new[] { "server", "database", "authmode" }.Select(a => (string)connection.Attribute(a)));
+        var rule = connection.Element("ruleset").Element("rule");
+        Assert.Equal(new[] { "0", "1", "3" }, new[] { "type", "class", "overwrite" }.Select(a => (string)rule.Attribute(a)));
+        var output = new DrareNo.Api.Output();
+        Assert.True(output.Load(read.Target) && output.Initialize(config, "", ""));
+    }
+
+    [Fact]
+    public void ABatchOfTwoDocumentsGoesToTheToolboxAsFoldersFilesAndSignals()
+    {
+        var outDir = Path.Combine(_dir, "out");
+        var config = Path.Combine(_dir, "toolbox.xml");
+        File.WriteAllText(config, "<config target='DrareNo.Toolbox.dll'><connection name='(Default)' server='" + outDir + "'><ruleset name='(Default)'>"
+            + "<rule type='folder' name='fields[\"Invoice.Number\"]' overwrite='1'/><rule type='file' name='filename' overwrite='0'/>"
+            + "<rule type='signal' path='\"" + outDir + "\"' name='\"batch.txt\"' overwrite='3'><fragment label='StartBatch'>[${name} ${fields[\"Mail.Sender\"]}]</fragment>"
+            + "<fragment label='StartDocument'>(${name}</fragment><fragment label='AddObject'> #${fields[\"Number\"]}:</fragment>"
+            + "<fragment label='AddFile'> ${filename}</fragment><fragment label='EndDocument'>)</fragment><fragment label='EndBatch'>[/${name}]</fragment></rule>"
+            + "</ruleset></connection></config>");
+        var settings = new ConnectorDrareNoSettings(null) { Target = "DrareNo.Toolbox.dll", ImageMode = true, ConfigFile = config };
+        Assert.False(settings.IsRegistered());
+
+        var mail = new IndexingType(ItemType.Batch, "Mail");
+        mail.Fields.Add(new FieldDescriptor("Sender", Types.Text));
+        var invoice = new IndexingType(ItemType.Document, "Invoice");
+        invoice.Fields.Add(new FieldDescriptor("Number", Types.Text));
+        var batch = new Folder(ItemType.Batch, "B1") { IndexingType = mail };
+        batch["Sender"].Value = "alice";
+        var batchNode = new Node(ItemType.Root, "Root").Add(new Node(batch));
+        var context = new ConnectorDrareNo.Context(settings) { Stream = new StreamContext(new GlobalContext()) };
+        for (var d = 1; d <= 2; d++)
+        {
+            var document = new Document("D" + d) { IndexingType = invoice };
+            document["Number"].Value = "INV-" + d;
+            var documentNode = batchNode.Add(new Node(document));
+            for (var p = 1; p <= 2; p++)
+            {
+                var file = Path.Combine(_dir, "p" + (2 * d + p - 2) + ".png");
+                using (var bitmap = new System.Drawing.Bitmap(8, 8))
+                    bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+                var page = new Page(p.ToString());
+                documentNode.Add(new Node(page)).Add(new Node(new Image(file)));
+                context.Stream.Global.Page = page;
+                context.Stream.Global.Image = page.Images[0];
+                context.Stream.LastImage = p == 2;
+                context.Run();
+            }
+        }
+        context.End();
+        context.Free();
+
+        Assert.Equal(new[] { "p1.png", "p2.png" }, Directory.GetFiles(Path.Combine(outDir, "INV-1")).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.Equal(new[] { "p3.png", "p4.png" }, Directory.GetFiles(Path.Combine(outDir, "INV-2")).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.Equal("[B1 alice](D1 #INV-1: p1.png p2.png)(D2 #INV-2: p3.png p4.png)[/B1]", File.ReadAllText(Path.Combine(outDir, "batch.txt")));
+    }
+
+    [Fact]
+    public void AKeywordListOfTheConnectorIsRegisteredAsADataSource()
+    {
+        var archive = Path.Combine(_dir, "archive");
+        Directory.CreateDirectory(archive);
+        File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Therefore", "archive.xml"), Path.Combine(archive, "archive.xml"));
+        Environment.SetEnvironmentVariable("THEREFORE_ARCHIVE", archive);
+        var settings = new ConnectorDrareNoSettings(null)
+            { Target = "drareno.therefore.dll", Username = "scan", Password = "secret", ObjectType = new ObjectType("5@@9", "Invoices") };
+
+        Assert.True(settings.RegisterDataSources());
+
+        var providers = (Dictionary<string, IDataSourceProvider>)typeof(DataSourceContext)
+            .GetField("_providers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(DataSourceContext.Instance);
+        var name = Assert.Single(providers, p => p.Value == settings).Key;
+        Assert.Equal(new[] { "Invoice", "Credit note" }, (List<string>)settings.GetValues(name));
+    }
+
+    [Fact]
+    public void TargetNamesFollowTheConnectorFiles()
+    {
+        Assert.Equal("M-Files", new ConnectorDrareNoSettings(null).GetTargetName("DrareNo.MFiles.dll"));
+        Assert.True("DrareNo.IRISXtract.dll".UsesSignals());
+        Assert.True("drareno.irisxtract.dll".Is(Targets.BrarozoXtract));
+        Assert.True("DrareNo.IRISDocumentServer.dll".Accept("server"));
+    }
+}
