@@ -93,8 +93,17 @@ namespace IPSxCore
 
             foreach (var type in types)
             {
-                if (type.IsAbstract || !typeof(PluginFactory).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
+                try
+                {
+                    if (type.IsAbstract || !typeof(PluginFactory).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
+                        continue;
+                }
+                catch (TypeLoadException e)
+                {
+                    // Mono lists a type whose base needs a missing assembly, then fails on it here.
+                    Log.TraceWarning(path + ": " + e.Message);
                     continue;
+                }
                 try
                 {
                     AddFactory((PluginFactory)Activator.CreateInstance(type), path, false);

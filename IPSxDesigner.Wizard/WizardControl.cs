@@ -107,7 +107,7 @@ namespace IPSxDesigner
 
         /// <summary>
         /// The data source's plug-in pages: with the flags of Flow only those it names (connection,
-        /// database and class; the data-source choice), else all.
+        /// database, type and class; the data-source choice), else all.
         /// </summary>
         public void AddDataSource(DataSourceType dataSource)
         {
@@ -116,7 +116,7 @@ namespace IPSxDesigner
             var all = Flow < WizardFlow.Named;
             var names = new List<string>();
             if (all || Flow.HasFlag(WizardFlow.DatabaseAndClass))
-                names.AddRange(new[] { "ConnectTo" + Letters(Settings?.RUIName), "DatabaseSelection", "ObjectClassSelection" });
+                names.AddRange(new[] { "ConnectTo" + Letters(Settings?.RUIName), "DatabaseSelection", "ObjectTypeSelection", "ObjectClassSelection" });
             if (all || Flow.HasFlag(WizardFlow.DataSource))
                 names.Add("DataSourceSelection");
             AddPluginPages(Settings, names);
@@ -177,7 +177,7 @@ namespace IPSxDesigner
                 Width = width,
                 Height = height,
                 Title = Settings?.DisplayName ?? "",
-                Owner = owner ?? (Application.Current?.MainWindow == _window ? null : Application.Current?.MainWindow),
+                Owner = owner ?? Application.Current?.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner
             };
             if (HasPages)

@@ -8,14 +8,42 @@ using System.Xml;
 using System.Xml.Linq;
 using DraneTia;
 using IPSxCore;
+using IPSxCore.Exceptions;
 using Xunit;
 
 // 015 (DraneTia.DrareNo), the connector host, against built connectors and their stand-ins: 037 on
-// a vault folder, 043 on an archive folder, 044 on folders. Its factories and its Plugin class have
-// WPF-typed members, which Mono can't load: the tests start at the settings and at the run's
-// context, just behind the licence check of ConnectorDrareNo.Begin.
+// a vault folder, 043 on an archive folder, 044 on folders. The settings are the plug-in factory's as
+// PluginManager loads it; the run starts just behind the licence check of ConnectorDrareNo.Begin.
 public class DraneTiaDrareNoTests : IDisposable
 {
+    const string Application = "System.Windows.Application, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35";
+    const string ImageSource = "System.Windows.Media.ImageSource, PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35";
+
+    /// <summary>
+    /// A fact on code that names a WPF type (the project's items have icons; Connect invokes on the
+    /// application's dispatcher, which Mono's WindowsBase can't): skipped where it can't be loaded.
+    /// </summary>
+    public sealed class NeedsFactAttribute : FactAttribute
+    {
+        public NeedsFactAttribute(string type, bool dispatches = false)
+        {
+            if (Type.GetType(type) == null || dispatches && typeof(System.Windows.Threading.Dispatcher).GetMethod("Invoke", new[] { typeof(Action) }) == null)
+                Skip = type.Split(',')[0] + (dispatches ? " and Dispatcher.Invoke(Action)" : "") + " can't be loaded here";
+        }
+    }
+
+    /// <summary>
+    /// New settings from the factory PluginManager loads from DraneTia.DrareNo.dll; where Mono can't
+    /// load the factory (its editor member is a WPF Control), made without it.
+    /// </summary>
+    static ConnectorDrareNoSettings NewSettings(string target)
+    {
+        PluginManager.Load(typeof(ConnectorDrareNoSettings).Assembly.Location);
+        var settings = (ConnectorDrareNoSettings)PluginManager.GetFactory("ConnectorDrareNo")?.CreateSettings() ?? new ConnectorDrareNoSettings(null);
+        settings.Target = target;
+        return settings;
+    }
+
     const string VaultGuid = "{6A1D2C3E-0F00-4B7A-9C11-000000000015}";
     readonly string _dir = Path.Combine(Path.GetTempPath(), "dranetia-drareno-" + Guid.NewGuid().ToString("N"));
 
@@ -41,10 +69,17 @@ public class DraneTiaDrareNoTests : IDisposable
         Directory.Delete(_dir, true);
     }
 
-    static ConnectorDrareNoSettings Vault() => new ConnectorDrareNoSettings(null)
-        { Target = "DrareNo.MFiles.dll", Server = "127.0.0.1", Auth = 2, Username = "capture", Password = "secret" };
+    static ConnectorDrareNoSettings Vault()
+    {
+        var settings = NewSettings("DrareNo.MFiles.dll");
+        settings.Server = "127.0.0.1";
+        settings.Auth = 2;
+        settings.Username = "capture";
+        settings.Password = "secret";
+        return settings;
+    }
 
-    [Fact]
+    [NeedsFact(Application, true)]
     public void TheChosenTargetListsItsVaultsTypesClassesAndIndexFields()
     {
         var settings = Vault();
@@ -65,7 +100,7 @@ public class DraneTiaDrareNoTests : IDisposable
         Assert.True(settings.FieldsMapping.Single(m => m.Target == "0").Required);
     }
 
-    [Fact]
+    [NeedsFact(ImageSource)]
     public void MappedFieldsAndTheConnectorConfigurationAreWrittenAndReadBack()
     {
         var settings = Vault();
@@ -79,7 +114,7 @@ public class DraneTiaDrareNoTests : IDisposable
         var text = new StringBuilder();
         using (var xml = XmlWriter.Create(text))
             settings.WriteSettings(xml);
-        var read = new ConnectorDrareNoSettings(null);
+        var read = NewSettings("");
         using (var xml = XmlReader.Create(new StringReader(text.ToString())))
         {
             xml.MoveToContent();
@@ -104,6 +139,7 @@ public class DraneTiaDrareNoTests : IDisposable
     public void ABatchOfTwoDocumentsGoesToTheToolboxAsFoldersFilesAndSignals()
     {
         var outDir = Path.Combine(_dir, "out");
+        Directory.CreateDirectory(outDir);
         var config = Path.Combine(_dir, "toolbox.xml");
         File.WriteAllText(config, "<config target='DrareNo.Toolbox.dll'><connection name='(Default)' server='" + outDir + "'><ruleset name='(Default)'>"
             + "<rule type='folder' name='fields[\"Invoice.Number\"]' overwrite='1'/><rule type='file' name='filename' overwrite='0'/>"
@@ -111,7 +147,12 @@ public class DraneTiaDrareNoTests : IDisposable
             + "<fragment label='StartDocument'>(${name}</fragment><fragment label='AddObject'> #${fields[\"Number\"]}:</fragment>"
             + "<fragment label='AddFile'> ${filename}</fragment><fragment label='EndDocument'>)</fragment><fragment label='EndBatch'>[/${name}]</fragment></rule>"
             + "</ruleset></connection></config>");
-        var settings = new ConnectorDrareNoSettings(null) { Target = "DrareNo.Toolbox.dll", ImageMode = true, ConfigFile = config };
+        var settings = NewSettings("DrareNo.Toolbox.dll");
+        settings.ImageMode = true;
+        settings.ConfigFile = config;
+        var factory = PluginManager.GetFactory("ConnectorDrareNo");
+        if (factory != null)
+            Assert.Throws<UserException>(() => PluginManager.GetPlugin(factory).Begin(settings));
         Assert.False(settings.IsRegistered());
 
         var mail = new IndexingType(ItemType.Batch, "Mail");
@@ -148,15 +189,17 @@ public class DraneTiaDrareNoTests : IDisposable
         Assert.Equal("[B1 alice](D1 #INV-1: p1.png p2.png)(D2 #INV-2: p3.png p4.png)[/B1]", File.ReadAllText(Path.Combine(outDir, "batch.txt")));
     }
 
-    [Fact]
+    [NeedsFact(Application, true)]
     public void AKeywordListOfTheConnectorIsRegisteredAsADataSource()
     {
         var archive = Path.Combine(_dir, "archive");
         Directory.CreateDirectory(archive);
         File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Therefore", "archive.xml"), Path.Combine(archive, "archive.xml"));
         Environment.SetEnvironmentVariable("THEREFORE_ARCHIVE", archive);
-        var settings = new ConnectorDrareNoSettings(null)
-            { Target = "drareno.therefore.dll", Username = "scan", Password = "secret", ObjectType = new ObjectType("5@@9", "Invoices") };
+        var settings = NewSettings("drareno.therefore.dll");
+        settings.Username = "scan";
+        settings.Password = "secret";
+        settings.ObjectType = new ObjectType("5@@9", "Invoices");
 
         Assert.True(settings.RegisterDataSources());
 
@@ -169,7 +212,7 @@ public class DraneTiaDrareNoTests : IDisposable
     [Fact]
     public void TargetNamesFollowTheConnectorFiles()
     {
-        Assert.Equal("M-Files", new ConnectorDrareNoSettings(null).GetTargetName("DrareNo.MFiles.dll"));
+        Assert.Equal("M-Files", NewSettings("").GetTargetName("DrareNo.MFiles.dll"));
         Assert.True("DrareNo.IRISXtract.dll".UsesSignals());
         Assert.True("drareno.irisxtract.dll".Is(Targets.BrarozoXtract));
         Assert.True("DrareNo.IRISDocumentServer.dll".Accept("server"));
