@@ -1,21 +1,41 @@
 namespace CyvaTixApi
 {
     /// <summary>
-    /// Where a batch stands in an activity (the members the callers use; Complete/Completed and
-    /// Error/InError are the names the two generations of callers use for the same state).
+    /// Where a batch stands in an activity. The callers of several generations name one state in
+    /// several ways: each other name is an alias of the state it means (Enum.Parse reads any of
+    /// them; ToString gives one name of the group).
     /// </summary>
     public enum ActivityStatus
     {
         None = 0,
+        /// <summary>Logged by 023's moves on entering an activity, before it is completed.</summary>
         Idle,
+        /// <summary>Waiting in its activity to be worked.</summary>
         Ready,
-        Started,
-        OnGoing,
+        Pending = Ready,
+        WaitingForProcess = Ready,
+        Pause = Ready,
+        Suspend = Ready,
+        /// <summary>Being worked.</summary>
+        InProgress,
+        Started = InProgress,
+        OnGoing = InProgress,
+        Working = InProgress,
+        Processing = InProgress,
+        Start = InProgress,
         Complete,
         Completed = Complete,
+        Finished = Complete,
+        Finish = Complete,
+        Done = Complete,
         Error,
         InError = Error,
+        OnError = Error,
+        Rejected = Error,
         Discarded,
+        OnHold,
+        Archived,
+        Locked,
     }
 
     /// <summary>Batch counters kept per project (see BatchCounter).</summary>

@@ -1394,6 +1394,15 @@ namespace CyvaTixApi
         Deleted,
 
         /// <summary>The transfer of the content was cancelled.</summary>
-        Canceled
+        Canceled,
+
+        // The names of the synchronisation (022), manager (011), console (007) and main window (047).
+        Server = Complete,
+        Service = Empty,
+        Error = Failed,
+        MarkForDeleting = Deleted,
+        NotSet,
+        AlteredServer,
+        Synced
     }
 }

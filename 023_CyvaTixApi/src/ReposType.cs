@@ -7,6 +7,7 @@ namespace CyvaTixApi
     {
         Server,
         Service,
-        Client
+        Client,
+        Local = Server
     }
 }

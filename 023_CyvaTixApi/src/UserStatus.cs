@@ -14,6 +14,7 @@ namespace CyvaTixApi
         [EnumMember]
         Active = 0,
         [EnumMember]
-        Inactive = 1
+        Inactive = 1,
+        Enabled = Active
     }
 }
