@@ -98,9 +98,10 @@ namespace IPSxCore
                     if (type.IsAbstract || !typeof(PluginFactory).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
                         continue;
                 }
-                catch (TypeLoadException)
+                catch (TypeLoadException e)
                 {
-                    // Mono lists a type whose base is missing here (a WPF control) and fails on it only now.
+                    // Mono lists a type whose base needs a missing assembly, then fails on it here.
+                    Log.TraceWarning(path + ": " + e.Message);
                     continue;
                 }
                 try
