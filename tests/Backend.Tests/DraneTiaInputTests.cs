@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using BitMiracle.LibTiff.Classic;
+using CyvaTixApi;
 using DraneTia;
 using IPSxCore;
 using IPSxCore.Exceptions;
@@ -24,6 +28,7 @@ public class DraneTiaInputTests : IDisposable
         SystemVariables.SetDataDir(Path.Combine(_dir, "data"));
         SystemVariables.ProjectName = "Project";
         Core.Context = new Context();
+        Reporting.Muted = true;
         Assert.True(PluginManager.Load("DraneTia.Input.dll"));
     }
 
@@ -34,6 +39,7 @@ public class DraneTiaInputTests : IDisposable
         SystemVariables.Reset();
         SystemVariables.ImportOffice = false;
         Core.Context = null;
+        Reporting.Muted = false;
         GlobalContext.IsWatchedFolder = false;
         Directory.Delete(_dir, true);
     }
@@ -250,6 +256,53 @@ public class DraneTiaInputTests : IDisposable
         settings.DeleteAfter = true;
         Run(settings);
         Assert.Empty(Directory.GetFiles(_in, "*", SearchOption.AllDirectories));
+    }
+
+    // An unreadable file of a mail folder is reported by the service's error mail (023's EmailService, to the SMTP
+    // stand-in on 127.0.0.1), then the run stops on it.
+    [Fact]
+    public void UnreadableMailFileIsReportedByMail()
+    {
+        File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(_in, "signal")).FullName, "M1.converted"), "");
+        File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(_in, "data", "M1")).FullName, "MailBody.tif"), "no image");
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SmtpServer.exe"), mails = Path.Combine(_dir, "mails");
+        var server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} \"{mails}\" --user alerts@example.com:secret") { UseShellExecute = false, RedirectStandardOutput = true });
+        string settingsFolder = Path.GetDirectoryName(ManagedProjectServiceSettings.ServiceSettingsPath);
+        bool madeFolder = !Directory.Exists(settingsFolder);
+        try
+        {
+            Assert.Contains("listening", server.StandardOutput.ReadLine());
+            Directory.CreateDirectory(settingsFolder);
+            // As the service starts: the licence (none granted) goes into the mail's system information.
+            Safenet2.Create(null);
+            var service = ManagedProjectServiceSettings.Settings;
+            service.EmailService.To = "admin@example.com";
+            service.EmailService.SmtpClient.Host = "127.0.0.1";
+            service.EmailService.SmtpClient.Port = port;
+            service.EmailService.SmtpClient.Username = "alerts@example.com";
+            service.EmailService.SmtpClient.Password = "secret";
+            service.EmailOnError = true;
+            var settings = Settings();
+            settings.Mail = true;
+            settings.MailBody = true;
+
+            var error = Assert.Throws<UserException>(() => Run(settings));
+            var mail = File.ReadAllText(Assert.Single(Directory.GetFiles(mails, "*.eml")));
+            Assert.Contains("Subject: Input file Warning", mail);
+            Assert.Contains("To: admin@example.com", mail);
+            Assert.Contains("ErrExtractTiff", error.Message);
+        }
+        finally
+        {
+            server.Kill();
+            ManagedProjectServiceSettings.Settings.EmailOnError = false;
+            if (madeFolder)
+                Directory.Delete(settingsFolder, true);
+        }
     }
 
     // InputStorage reads a stored batch again: per page the images of the type asked, deleted pages left out.
