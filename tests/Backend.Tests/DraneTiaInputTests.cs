@@ -84,10 +84,8 @@ public class DraneTiaInputTests : IDisposable
     // _handed gets the image the stream carries after each step.
     private string[] Run(Settings settings, GlobalContext global = null)
     {
-        var plugin = PluginManager.GetPlugin(PluginManager.GetFactory(settings.Name));
-        var context = plugin.Begin(settings);
-        var batch = new Node(new Folder(ItemType.Batch, "Batch"));
-        context.Stream = new StreamContext(global ?? new GlobalContext()) { Output = batch };
+        var (plugin, context) = Begin(settings, global);
+        var batch = context.Stream.Output;
         for (int i = 0; context.Stream.Status != StreamContext.StatusStop && i < 50; i++)
         {
             plugin.Run(context);
@@ -97,6 +95,14 @@ public class DraneTiaInputTests : IDisposable
         plugin.End(context);
         plugin.Free(context);
         return batch.Children.Select(n => n.Type == ItemType.Page ? "-: " + n.Name : n.Name + ": " + string.Join(" ", n.Children.Select(p => p.Name))).ToArray();
+    }
+
+    private static (Plugin, IPluginContext) Begin(Settings settings, GlobalContext global = null)
+    {
+        var plugin = PluginManager.GetPlugin(PluginManager.GetFactory(settings.Name));
+        var context = plugin.Begin(settings);
+        context.Stream = new StreamContext(global ?? new GlobalContext()) { Output = new Node(new Folder(ItemType.Batch, "Batch")) };
+        return (plugin, context);
     }
 
     [Fact]
@@ -208,6 +214,14 @@ public class DraneTiaInputTests : IDisposable
         Picture(Path.Combine(_in, "late.tif"));
         Assert.Equal(new[] { "in: fresh late" }, Run(settings));
         Assert.Empty(Run(settings));
+
+        // A file a run took is not taken by another, until the service clears the markers of runs that died.
+        Picture(Path.Combine(_in, "crash.tif"));
+        var (plugin, context) = Begin(settings);
+        plugin.Run(context);
+        Assert.Empty(Run(settings));
+        WatchedFileUtils.CheckIndexFile();
+        Assert.Equal(new[] { "in: crash" }, Run(settings));
     }
 
     [Fact]
