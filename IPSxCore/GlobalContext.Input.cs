@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace IPSxCore
 {
-    /// <summary>How an input takes its pages: only the imprinter, or the imprinter and the originals deleted after the run.</summary>
+    /// <summary>How an input takes its files: left where they are, or deleted (moved away) after the run.</summary>
     public enum HardwareMode
     {
         OnlyPrinter,
