@@ -83,5 +83,11 @@ namespace IPSxCore
     {
         /// <summary>The culture of a language code ("En", "fr-FR").</summary>
         public static System.Globalization.CultureInfo GetCulture(string code) => System.Globalization.CultureInfo.GetCultureInfo(code);
+
+        /// <summary>The code of the language of the two-letter (or culture) code given ("FR" gives "fr").</summary>
+        public static string Find(string code) => System.Globalization.CultureInfo.GetCultureInfo(code).TwoLetterISOLanguageName;
+
+        /// <summary>The recognition language of the culture (IdrsLanguage's numbers).</summary>
+        public static int GetIdrsLanguage(System.Globalization.CultureInfo culture) => IdrsLanguage.Language.CultureToLanguage(culture);
     }
 }

@@ -27,6 +27,8 @@ namespace IPSxCore
                 using (var bitmap = new Bitmap(input))
                 using (var bitonal = new Bitmap(bitmap.Width, bitmap.Height, PixelFormat.Format1bppIndexed))
                 {
+                    // A bitmap read back under Mono may name no resolution (0), which SetResolution refuses.
+                if (bitmap.HorizontalResolution > 0 && bitmap.VerticalResolution > 0)
                     bitonal.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
                     var data = bitonal.LockBits(new Rectangle(0, 0, bitonal.Width, bitonal.Height), ImageLockMode.WriteOnly, PixelFormat.Format1bppIndexed);
                     var row = new byte[data.Stride];

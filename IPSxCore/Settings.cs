@@ -137,6 +137,9 @@ namespace IPSxCore
         /// <summary>True while Read runs: changes made by reading do not mark the settings modified.</summary>
         public bool IsReading { get; set; }
 
+        /// <summary>Made for one run of a flow (not the project's own settings).</summary>
+        public bool IsVolatile { get; set; }
+
         /// <summary>Name/value pairs sent with the usage analytics of a run.</summary>
         public virtual List<KeyValuePair<string, string>> AnalyticsInfo => new List<KeyValuePair<string, string>>();
 

@@ -87,5 +87,11 @@ namespace IPSx.Api
         PageOpenRejected,
         PageCloseRejected,
         PageValidRejected,
+
+        //A scan session of the worker console starts and ends; a batch is complete and exported
+        Reset,
+        CleanUp,
+        BatchCompleted,
+        PersistentData,
     }
 }

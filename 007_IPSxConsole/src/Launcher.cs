@@ -13,6 +13,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using WPFLocalizeExtension.Engine;
 using Image = IPSxCore.Image;
+using ExecutionContext = CyvaTixApi.ExecutionContext;
+using Exceptions = IPSxCore.Exceptions;
 
 namespace IPSxConsole
 {
@@ -68,6 +70,7 @@ namespace IPSxConsole
 			int retries = 10;
 			string error = "";
 			string logBase = Path.Combine(SystemVariables.TempDir, "Logs", string.Format("IPSxConsole.exec_{0:yyyyMMdd-HHmmss}", DateTime.Now));
+			Directory.CreateDirectory(Path.GetDirectoryName(logBase));
 
 			// Wait until the localized resources can be read.
 			while (retries > 0)
@@ -656,7 +659,7 @@ namespace IPSxConsole
 			var failed = false;
 			var error = string.Empty;
 
-			Process currentProcess = Process.GetCurrentProcess();
+			Process currentProcess = System.Diagnostics.Process.GetCurrentProcess();
 
 			var loggerName = "IPSxConsole-" + currentProcess.Id.ToString();
 			var loggerSwitch = loggerName + ".s";
@@ -756,7 +759,7 @@ namespace IPSxConsole
 				}
 
 				// Send amount of memory used for journal.
-				var memory = Process.GetCurrentProcess().PrivateMemorySize64 / (1024 * 1024);
+				var memory = System.Diagnostics.Process.GetCurrentProcess().PrivateMemorySize64 / (1024 * 1024);
 				service.Log("Memory usage at start: " + memory.ToString() + " MB.", project.DisplayName);
 
 				// Indicate that the monitor can go to step 2.
@@ -1053,7 +1056,7 @@ namespace IPSxConsole
 				service = ManagedProjectServiceFacade.LocalService;
 				service.GetClientId();
 
-				var currentProcess = Process.GetCurrentProcess();
+				var currentProcess = System.Diagnostics.Process.GetCurrentProcess();
 
 				ManagedProjectServiceFacade.ProjectManagerService.SetLogFile("IPSxConsole-" + currentProcess.Id.ToString());
 
@@ -1572,7 +1575,7 @@ namespace IPSxConsole
 				service = ManagedProjectServiceFacade.LocalService;
 				service.GetClientId();
 
-				var currentProcess = Process.GetCurrentProcess();
+				var currentProcess = System.Diagnostics.Process.GetCurrentProcess();
 
 				ManagedProjectServiceFacade.ProjectManagerService.SetLogFile("IPSxConsole-" + currentProcess.Id.ToString());
 
@@ -1729,7 +1732,7 @@ namespace IPSxConsole
 				service = ManagedProjectServiceFacade.LocalService;
 				service.GetClientId();
 
-				var currentProcess = Process.GetCurrentProcess();
+				var currentProcess = System.Diagnostics.Process.GetCurrentProcess();
 
 				ManagedProjectServiceFacade.ProjectManagerService.SetLogFile("IPSxConsole-" + currentProcess.Id.ToString());
 

@@ -53,25 +53,25 @@ namespace IPSxConsole
                         IPSxCore.SystemVariables.ImportOffice = true;
                     }
 
-                    if (args.Length == 4 && args[0] == "-capture") // -capture "<application name>" "<root directory>" "<project name>"
+                    if (args.Length == 4 && args[0] == "-capture") // -capture "<application name>" "<root directory>" "<project id>"
                     {
                         var launcher = new Launcher();
 
                         res = launcher.AutoCapture(args[3]);
                     }
-                    else if (args.Length == 5 && args[0] == "-exec") // -exec "<application name>" "<root directory>" "<batch class>" "<burst file>"
+                    else if (args.Length == 5 && args[0] == "-exec") // -exec "<application name>" "<root directory>" "<config file>" "<plug-in factory>"
                     {
                         var launcher = new Launcher();
 
                         res = launcher.Exec(args[3], args[4]);
                     }
-                    else if (args.Length == 5 && args[0] == "-export") // -export "<application name>" "<root directory>" "<batch name>" "<file system output directory>"
+                    else if (args.Length == 5 && args[0] == "-export") // -export "<application name>" "<root directory>" "<project id>" "<batch id>"
                     {
                         var launcher = new Launcher();
 
                         res = launcher.Export(args[3], args[4]);
                     }
-                    else if (args.Length == 5 && args[0] == "-validate") // -validate "<application name>" "<root directory>" "<batch name>" "<file system document name>"
+                    else if (args.Length == 5 && args[0] == "-validate") // -validate "<application name>" "<root directory>" "<project id>" "<batch id>"
                     {
                         var launcher = new Launcher();
 

@@ -7,6 +7,8 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 using static IPSx.Api.IPSxGlobal;
+using Expression = IPSxCore.Expression;
+using Extensions = IPSxCore.Extensions;
 
 namespace IPSxConsole
 {

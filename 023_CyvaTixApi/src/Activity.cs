@@ -14,6 +14,7 @@ namespace CyvaTixApi
     {
         Manual = 0,
         Automatic,
+        Download,
     }
 
     /// <summary>

@@ -1,6 +1,10 @@
 namespace CyvaTixApi
 {
+    using System;
+    using System.Collections.Generic;
     using System.Collections.ObjectModel;
+    using System.IO;
+    using System.Linq;
     using IPSxCore;
 
     /// <summary>What a run of a data flow does to the batch.</summary>
@@ -20,19 +24,162 @@ namespace CyvaTixApi
     }
 
     /// <summary>
-    /// One chain of a project's work: the input it starts from and the plug-in settings it runs
-    /// one after the other.
+    /// One chain of a project's work: the plug-in settings it runs, its input first. A run begins a
+    /// plug-in on each enabled step, all on one stream; each RunOnce has the input hand on its
+    /// next image and the other steps take it, until the input stops the stream; End ends them.
     /// </summary>
-    public class DataFlow
+    public class DataFlow : IFlow
     {
+        private readonly List<KeyValuePair<Plugin, IPluginContext>> running = new List<KeyValuePair<Plugin, IPluginContext>>();
+        private Node input;
+        private Image handed;
+        private Node page;
+        private Document document;
+        private ScanOperation operation;
+
         public DataFlow(IPSxCore.Settings input)
         {
-            Input = input;
+            if (input != null)
+                Steps.Add(input);
         }
 
-        public IPSxCore.Settings Input { get; }
+        /// <summary>The settings of the input the flow starts from.</summary>
+        public IPSxCore.Settings Input => FindByCategory("Input");
 
         public ObservableCollection<IPSxCore.Settings> Steps { get; } = new ObservableCollection<IPSxCore.Settings>();
+
+        /// <summary>The stream of the run (after Begin).</summary>
+        public StreamContext Context { get; private set; }
+
+        public GlobalContext GlobalContext => Context?.Global;
+
+        public Summary Summary => GlobalContext?.Summary;
+
+        /// <summary>True from Prepare until the input stops the stream.</summary>
+        public bool IsScanning { get; private set; }
+
+        public IEnumerable<IPSxCore.Settings> EnumerateAllInCategory(string category) =>
+            Steps.Where(s => string.Equals(s.Factory?.Category, category, StringComparison.InvariantCultureIgnoreCase));
+
+        public IPSxCore.Settings FindByCategory(string category) => EnumerateAllInCategory(category).FirstOrDefault();
+
+        public void InsertPlugin(int index, IPSxCore.Settings settings) => Steps.Insert(index, settings);
+
+        /// <summary>A plug-in begun on each enabled step, all on a new stream into output (the root: a new batch under it).</summary>
+        public bool Begin(Node output)
+        {
+            Context = new StreamContext(new GlobalContext()) { Output = output?.Type == ItemType.Root ? null : output };
+            running.Clear();
+            foreach (var settings in Steps.Where(s => !s.IsDisabled))
+            {
+                var plugin = PluginManager.GetPlugin(settings.Factory);
+                var context = plugin?.Begin(settings);
+                if (context == null)
+                    return false;
+                context.Stream = Context;
+                running.Add(new KeyValuePair<Plugin, IPluginContext>(plugin, context));
+            }
+            return running.Count > 0;
+        }
+
+        /// <summary>Sets what the run reads (a stored tree, read through its folder) and what it does.</summary>
+        public bool Prepare(Node input, Node output, Node insertPoint, bool isRescanning, bool isAttaching, ScanOperation operation)
+        {
+            this.input = input;
+            this.operation = operation;
+            handed = null;
+            page = null;
+            document = null;
+            GlobalContext.IsScanning = operation == ScanOperation.Scanning;
+            GlobalContext.IsExporting = GlobalContext.Instance.IsExporting;
+            Context.IsRescaning = isRescanning;
+            if (input != null)
+            {
+                if (input.Item == null)
+                    input.Item = new Folder(input.Type, input.Name);
+                GlobalContext.Folder = input.Item as Folder;
+                GlobalContext.IsReadingStorage = GlobalContext.IsProcessingStorage = true;
+            }
+            IsScanning = true;
+            return true;
+        }
+
+        /// <summary>
+        /// The input hands on its next image and each other step takes it. A scanned image is kept
+        /// in the capture session's folder (Node.CurrentScanningContext), as is its batch.
+        /// </summary>
+        public void RunOnce()
+        {
+            if (!IsScanning)
+                return;
+            running[0].Key.Run(running[0].Value);
+            if (Context.Status == StreamContext.StatusStop)
+            {
+                IsScanning = false;
+                return;
+            }
+            var image = GlobalContext.Image;
+            if (image == null || image == handed)
+                return;
+            handed = image;
+            var session = Node.CurrentScanningContext;
+            if (GlobalContext.IsScanning && session != null && image.PathOnDisk != null && !image.PathOnDisk.StartsWith(session.DirectoryName, StringComparison.Ordinal))
+            {
+                string kept = Path.Combine(session.DirectoryName, image.Guid + Path.GetExtension(image.PathOnDisk));
+                File.Copy(image.PathOnDisk, kept, true);
+                image.PathOnDisk = kept;
+                image.ScanningContext = session;
+                if (Context.Output?.Item != null)
+                    Context.Output.Item.ScanningContext = session;
+            }
+            if (GlobalContext.Document != document)
+            {
+                document = GlobalContext.Document;
+                GlobalContext.ImageIndex = 0;
+            }
+            Context.ImageIndex = ++GlobalContext.ImageIndex;
+            if (Context.Node != page)
+            {
+                page = Context.Node;
+                GlobalContext.PageIndex++;
+                if (GlobalContext.IsScanning)
+                    Summary.ScannedPages++;
+            }
+            for (int i = 1; i < running.Count; i++)
+                running[i].Key.Run(running[i].Value);
+        }
+
+        /// <summary>
+        /// Ends each step. An export flags what it read as exported; a capture tells the
+        /// listeners its batch is complete ("closeBatch").
+        /// </summary>
+        public void End()
+        {
+            foreach (var step in running)
+                step.Key.End(step.Value);
+            if (GlobalContext.IsExporting && !GlobalContext.EndInError && input != null)
+            {
+                foreach (var node in new[] { input }.Concat(input.EnumerateChildren).Where(n => (n.Type == ItemType.Batch || n.Type == ItemType.Document) && !n.IsDeleted))
+                    node.IsExported = true;
+            }
+            if (operation == ScanOperation.Scanning && Context.Output?.Item is Folder batch)
+                GlobalContext.SendEvent("closeBatch", batch);
+        }
+
+        public void Abort()
+        {
+            foreach (var step in running)
+                step.Key.Abort(step.Value);
+        }
+
+        public void FreeContext(bool force)
+        {
+            foreach (var step in running)
+                step.Key.Free(step.Value);
+            running.Clear();
+        }
+
+        public void Free(bool force) => FreeContext(force);
     }
 
     /// <summary>The flows of one kind (scanning, processing, exportation) of a project.</summary>
@@ -44,12 +191,6 @@ namespace CyvaTixApi
         }
 
         public int Kind { get; }
-    }
-
-    /// <summary>What a scanning run shares between its pages (the pages scanned so far).</summary>
-    public class ScanningContext
-    {
-        public int PageCount { get; set; }
     }
 
     /// <summary>The scan flow the project runs.</summary>

@@ -88,7 +88,7 @@ namespace CyvaTixApi
         void Logout();
         void Close(bool abort = false);
         Guid Token { get; }
-        void Log(string message, string project, string batch, string activity, string status);
+        void Log(string message, string project, string batch = null, string activity = null, string status = null);
         void ConcatLog(string path);
         void CleanupLog();
         Task DeleteManagedProject(Guid projectId);

@@ -47,6 +47,9 @@ namespace CyvaTixApi
 
         public bool UseDb => !string.IsNullOrEmpty(ConnectionString);
 
+        /// <summary>How much the programs working on this repository as its server log.</summary>
+        public LogLevel LogLevel { get; set; } = LogLevel.Error;
+
         public ManagedProjectCollection ManagedProjects { get; } = new ManagedProjectCollection();
 
         public SharedProjectCollection SharedProjects { get; } = new SharedProjectCollection();

@@ -41,6 +41,9 @@ namespace IPSxCore
 
         public Node Node { get; internal set; }
 
+        /// <summary>The capture session the item was made in (its cache folder), null for an item read from storage.</summary>
+        public ScanningContext ScanningContext { get; set; }
+
         /// <summary>The node above this item's node.</summary>
         public Node Parent => Node?.Parent;
 

@@ -40,7 +40,7 @@ namespace CyvaTixApi
         }
 
         /// <summary>Validation of an invoice batch by the engine: without it the batch is in error.</summary>
-        public ActivityStatus Validate(ManagedBatch batch, out string errorId)
+        public ActivityStatus Validate(Node batch, out string errorId)
         {
             errorId = "XtractFSNotAvailable";
             return ActivityStatus.Error;

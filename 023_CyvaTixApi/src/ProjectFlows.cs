@@ -1,0 +1,70 @@
+namespace CyvaTixApi
+{
+    using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.Linq;
+    using IPSxCore;
+
+    // The data flows the programs run a project through (scanning, processing, exportation).
+    public partial class Project
+    {
+        public ObservableCollection<CompilationError> Errors => errors;
+
+        public DataFlowCollection Scanning => flows[0];
+
+        public DataFlowCollection Processing => flows[1];
+
+        public DataFlowCollection Exportation => flows[2];
+
+        /// <summary>
+        /// The scanning flow: the input of the project's input type (taking the files given, when
+        /// given), then the project's operations. False when something is missing or invalid (Errors).
+        /// </summary>
+        public bool GenerateDataFlow(string[] files = null)
+        {
+            errors.Clear();
+            Scanning.Clear();
+            var input = InputType?.Settings;
+            if (input == null)
+            {
+                errors.Add(new CompilationError(WPFLocalizeExtension.Engine.Babl.GetString("NoInputError")));
+                return false;
+            }
+            if (files != null)
+                input.SetOption("includeFiles", string.Join(";", files));
+            var flow = new DataFlow(input);
+            AddSteps(flow, Operations);
+            Scanning.Add(flow);
+            return errors.Count == 0;
+        }
+
+        /// <summary>
+        /// The exportation flow: each output type's operations, its format and its destinations
+        /// (without the "Delete" operations unless final). The path is the project's folder.
+        /// </summary>
+        public bool GenerateDataFlowForExportation(string path, bool final)
+        {
+            errors.Clear();
+            Exportation.Clear();
+            var flow = new DataFlow(null);
+            foreach (OutputType output in OutputTypes)
+            {
+                AddSteps(flow, output.Operations.Where(s => final || s.Name != "Delete"));
+                AddSteps(flow, new[] { output.Format?.Settings });
+                AddSteps(flow, output.Destinations.Select(d => d.Settings));
+            }
+            Exportation.Add(flow);
+            return errors.Count == 0;
+        }
+
+        private void AddSteps(DataFlow flow, IEnumerable<Settings> steps)
+        {
+            foreach (var settings in steps.Where(s => s != null && !s.IsDisabled))
+            {
+                if (!settings.IsValid)
+                    errors.Add(new CompilationError(settings.DisplayName + ": " + settings.ErrorMessage));
+                flow.Steps.Add(settings);
+            }
+        }
+    }
+}
