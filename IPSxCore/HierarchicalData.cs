@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using System.Runtime.Serialization;
 
 namespace IPSxCore
 {
@@ -29,6 +30,8 @@ namespace IPSxCore
         void Update();
     }
 
+    /// <summary>A data contract without members of its own, so that the items the project server sends (users, projects, batches; kept by reference) may derive from it.</summary>
+    [DataContract(IsReference = true)]
     public abstract partial class HierarchicalData : IHierarchicalData, INotifyPropertyChanged, ICloneable
     {
         private IHierarchicalData parent;
@@ -42,9 +45,16 @@ namespace IPSxCore
             get => parent;
             set
             {
+                (parent as HierarchicalData)?.OnChildMoved(this, false);
                 parent = value;
+                (value as HierarchicalData)?.OnChildMoved(this, true);
                 OnPropertyChanged("Parent");
             }
+        }
+
+        /// <summary>An item took this as its parent (added) or left it: a list of items (023's collections) takes it in or lets it go.</summary>
+        protected virtual void OnChildMoved(IHierarchicalData child, bool added)
+        {
         }
 
         public virtual IList Children => null;

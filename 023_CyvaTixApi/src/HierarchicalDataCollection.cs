@@ -46,6 +46,17 @@ namespace CyvaTixApi
 
         public void RemoveAt(int index) => items.RemoveAt(index);
 
+        /// <summary>An item is in the list while the list is its parent.</summary>
+        protected override void OnChildMoved(IHierarchicalData child, bool added)
+        {
+            if (!(child is T item))
+                return;
+            if (!added)
+                items.Remove(item);
+            else if (!items.Contains(item))
+                items.Add(item);
+        }
+
         public IEnumerator<T> GetEnumerator() => items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
