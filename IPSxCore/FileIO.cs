@@ -254,7 +254,8 @@ namespace IPSxCore
         }
 
         /// <summary>
-        /// Makes the path ready to be written: its folder is created (CreateDirectory/Folder),
+        /// Makes the path ready to be written: its folder is created (whatever the flags: the
+        /// project server's uploads into new folders ask only DeleteBusy and DeleteFolder),
         /// a folder in the way is removed (DeleteFolder), an existing file is removed (File,
         /// DeleteBusy), a Unicode file starts with its byte-order mark. Retries while in use.
         /// </summary>
@@ -268,8 +269,7 @@ namespace IPSxCore
             {
                 if (flags.HasFlag(CopyFlags.DeleteFolder) && Directory.Exists(path))
                     Directory.Delete(path, true);
-                if (flags.HasFlag(CopyFlags.CreateDirectory))
-                    CreateDirectoryOf(path);
+                CreateDirectoryOf(path);
                 if ((flags.HasFlag(CopyFlags.File) || flags.HasFlag(CopyFlags.DeleteBusy)) && File.Exists(path))
                 {
                     File.SetAttributes(path, FileAttributes.Normal);

@@ -819,7 +819,9 @@ namespace CyvaTixApi
                             SecurityIdentifier sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
                             var acl = new FileSystemAccessRule(sid, FileSystemRights.FullControl, AccessControlType.Allow);
                             fs.AddAccessRule(acl);
-                            File.SetAccessControl(path, fs);
+                            // Windows rights only (Mono has no file ACLs to set).
+                            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+                                File.SetAccessControl(path, fs);
 
                             // Remember last mod.
                             this.LastMod = File.GetLastWriteTimeUtc(path).ToFileTimeUtc();

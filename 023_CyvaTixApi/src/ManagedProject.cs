@@ -163,6 +163,9 @@ namespace CyvaTixApi
         [DataMember]
         public ActivityCollection Activities { get; set; }
 
+        /// <summary>The project's branches of the tree (Read empties them).</summary>
+        public override System.Collections.IList Children { get; } = new System.Collections.ObjectModel.ObservableCollection<IHierarchicalData>();
+
         public Activity Capture
         {
             get

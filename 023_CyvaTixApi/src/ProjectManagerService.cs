@@ -443,7 +443,9 @@ namespace CyvaTixApi
 				var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
 				security.AddAccessRule(
 					new FileSystemAccessRule(everyone, FileSystemRights.FullControl, AccessControlType.Allow));
-				File.SetAccessControl(fullPath, security);
+				// Windows rights only (Mono has no file ACLs to set).
+				if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+					File.SetAccessControl(fullPath, security);
 			}
 			finally
 			{

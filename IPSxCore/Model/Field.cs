@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.Serialization;
 using System.Text.RegularExpressions;
 using IPSx.Api;
 using IPSxCore.Expression;
@@ -550,7 +551,8 @@ namespace IPSxCore
         public override string ToString() => Name + "=" + ValueAsString;
     }
 
-    /// <summary>A batch, document or page type: a name and its field descriptors.</summary>
+    /// <summary>A batch, document or page type: a name and its field descriptors (the project server is sent its name).</summary>
+    [DataContract(IsReference = true)]
     public class IndexingType : HierarchicalData
     {
         private string name;
@@ -565,6 +567,7 @@ namespace IPSxCore
         /// <summary>Which items the type is for: Batch, Document or Page.</summary>
         public ItemType Kind { get; }
 
+        [DataMember]
         public string Name
         {
             get => name;

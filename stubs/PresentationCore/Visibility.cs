@@ -1,0 +1,11 @@
+// Stand-in for the WPF graphics library (PresentationCore), which Mono does not have: the visibility that
+// 023's batches and settings give their views, so that their classes load off Windows.
+namespace System.Windows
+{
+  public enum Visibility
+  {
+    Visible,
+    Hidden,
+    Collapsed,
+  }
+}
