@@ -5,6 +5,7 @@ namespace CyvaTixApi
     using System.IO;
     using System.Linq;
     using System.ServiceModel;
+    using System.ServiceModel.Channels;
     using System.Threading;
     using System.Threading.Tasks;
     using IPSxCore;
@@ -60,14 +61,19 @@ namespace CyvaTixApi
             {
                 var security = useSsl ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.None;
                 var http = new BasicHttpBinding(security) { MaxReceivedMessageSize = int.MaxValue };
-                var mtom = new BasicHttpBinding(security)
+                var mtom = new CustomBinding(new BasicHttpBinding(security)
                 {
                     MessageEncoding = WSMessageEncoding.Mtom,
                     TransferMode = TransferMode.Streamed,
                     MaxReceivedMessageSize = long.MaxValue,
-                };
+                });
+                // Mono's binding keeps the default reader quotas on MTOM, which stop a file past 6 KB (its base64 past 8 KB).
+                mtom.Elements.Find<MtomMessageEncodingBindingElement>().ReaderQuotas.MaxStringContentLength = int.MaxValue;
                 httpFactory = new ChannelFactory<IProjectServiceHttp>(http, new EndpointAddress(BaseUri + "http"));
                 mtomFactory = new ChannelFactory<IProjectServiceMtom>(mtom, new EndpointAddress(BaseUri + "mtom"));
+                // HTTP channels carry no session under Mono: the contracts' SessionMode.Required is relaxed on the endpoints.
+                httpFactory.Endpoint.Contract.SessionMode = SessionMode.Allowed;
+                mtomFactory.Endpoint.Contract.SessionMode = SessionMode.Allowed;
                 Http = httpFactory.CreateChannel();
                 Mtom = mtomFactory.CreateChannel();
                 return true;

@@ -21,9 +21,8 @@ namespace CyvaTixApi
         /// <summary>The user logged in on this process.</summary>
         public static User CurrentUser { get; set; }
 
-        /// <summary>Repository of this machine.</summary>
-        public static string LocalRepositoryPath =>
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), SystemVariables.AssemblyName ?? "CyvaTix");
+        /// <summary>Repository of this machine: LocalProjects under the data folder (where 011 and 047 find its batches and logs).</summary>
+        public static string LocalRepositoryPath => Path.Combine(SystemVariables.DefaultRepositoryPath, "LocalProjects");
 
         public string RepositoryPath { get; private set; }
 
@@ -59,15 +58,21 @@ namespace CyvaTixApi
             var manager = new ProjectManager { RepositoryPath = repositoryPath };
             Directory.CreateDirectory(repositoryPath);
             accessControl?.Attach(manager);
-            string dbFile = Path.Combine(repositoryPath, "Database.txt");
-            if (File.Exists(dbFile))
-                manager.ConnectionString = File.ReadAllText(dbFile).Trim();
+            manager.LoadLocalSettings();
             if (loadProjects)
             {
                 manager.UpdateManagedProjects(true);
                 manager.UpdateSharedProjects();
             }
             return manager;
+        }
+
+        /// <summary>Reads the repository's own settings: the batch database (Database.txt).</summary>
+        public void LoadLocalSettings()
+        {
+            string dbFile = Path.Combine(RepositoryPath, "Database.txt");
+            if (File.Exists(dbFile))
+                ConnectionString = File.ReadAllText(dbFile).Trim();
         }
 
         /// <summary>A copy of the project server's configuration, kept under the local repository's Server folder.</summary>
