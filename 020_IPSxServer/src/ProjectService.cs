@@ -65,7 +65,7 @@ namespace IPSxServer
             projectManagerService.HttpPing();
         }
 
-        public (string token, string signature) Login(string username)
+        public (string salt, string hash) Login(string username)
         {
             Log.TraceInformation("{0}: {1} login", clientIp, username);
             var user = projectManagerService.CurrentConfiguration.FindUser(username, "");
