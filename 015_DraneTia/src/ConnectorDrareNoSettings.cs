@@ -1040,7 +1040,7 @@ namespace DraneTia {
           // because it rebuilds bound collections. The saved selection is then re-matched by name.
           if (TargetsEx.IsIn(Target, Targets.Cmis, Targets.Mfiles, Targets.SharePoint)) {
             if (Initialized && _database != null) {
-              System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => {
+              InvokeOnApplication(new Action(() => {
                 if (GetDatabases()) {
                   foreach (var database in Databases) {
                     if (database.Name.Equals(_database.Name)) {
@@ -1096,6 +1096,14 @@ namespace DraneTia {
     }
 
     /// <summary>
+    /// Runs the action on the application's dispatcher. A method of its own, so that Connect and
+    /// OnAuthorizationCompleted still load where WindowsBase has no Dispatcher.Invoke(Action) (Mono).
+    /// </summary>
+    static void InvokeOnApplication(Action action) {
+      System.Windows.Application.Current.Dispatcher.Invoke(action);
+    }
+
+    /// <summary>
     /// Runs on success or failure of authorization. SharePoint Online also needs a site and a
     /// database to finish connecting, so Connected there further requires a non-empty Databases
     /// list.
@@ -1115,7 +1123,7 @@ namespace DraneTia {
             if (!Config.IsInitialized()) {
               Config.Connect();
               if (Config.IsInitialized() && _database != null) {
-                System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => {
+                InvokeOnApplication(new Action(() => {
                   if (GetDatabases()) {
                     foreach (var database in Databases) {
                       if (database.Name.Equals(_database.Name)) {
@@ -1132,7 +1140,7 @@ namespace DraneTia {
                   SetConfigParameter("database", Database.Id);
 
                 if (Config.Connect()) {
-                  System.Windows.Application.Current.Dispatcher.Invoke(new Action(() => {
+                  InvokeOnApplication(new Action(() => {
                     if (Database != null && GetObjectTypes(Database.Id)) {
                       foreach (var objectType in ObjectTypes) {
                         if (ObjectType != null && objectType.Name.Equals(ObjectType.Name)) {

@@ -79,12 +79,13 @@ public class DraneTiaDrareNoTests : IDisposable
         return settings;
     }
 
-    [NeedsFact(Application, true)]
+    [Fact]
     public void TheChosenTargetListsItsVaultsTypesClassesAndIndexFields()
     {
         var settings = Vault();
         Assert.False(settings.IsRegistered());
-        Assert.True(settings.Connect(), settings.GetErrorMessage(settings.Config.GetLastError()));
+        settings.Connect(); // M-Files connects once a vault is chosen: its page judges by Initialized
+        Assert.True(settings.Initialized, settings.GetErrorMessage(settings.Config.GetLastError()));
 
         Assert.True(settings.GetDatabases());
         settings.Database = Assert.Single(settings.Databases, d => d.Name == "Sales");
