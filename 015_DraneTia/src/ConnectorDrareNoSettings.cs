@@ -1176,6 +1176,7 @@ namespace DraneTia {
         }
 
         Config = null;
+        Connected = false;
         GC.Collect();
       }
       catch (Exception ex) {

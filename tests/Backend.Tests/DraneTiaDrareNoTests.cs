@@ -16,19 +16,18 @@ using Xunit;
 // PluginManager loads it; the run starts just behind the licence check of ConnectorDrareNo.Begin.
 public class DraneTiaDrareNoTests : IDisposable
 {
-    const string Application = "System.Windows.Application, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35";
     const string ImageSource = "System.Windows.Media.ImageSource, PresentationCore, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35";
 
     /// <summary>
-    /// A fact on code that names a WPF type (the project's items have icons; Connect invokes on the
-    /// application's dispatcher, which Mono's WindowsBase can't): skipped where it can't be loaded.
+    /// A fact on code that names a WPF type (the project's items have icons): skipped where it can't
+    /// be loaded.
     /// </summary>
     public sealed class NeedsFactAttribute : FactAttribute
     {
-        public NeedsFactAttribute(string type, bool dispatches = false)
+        public NeedsFactAttribute(string type)
         {
-            if (Type.GetType(type) == null || dispatches && typeof(System.Windows.Threading.Dispatcher).GetMethod("Invoke", new[] { typeof(Action) }) == null)
-                Skip = type.Split(',')[0] + (dispatches ? " and Dispatcher.Invoke(Action)" : "") + " can't be loaded here";
+            if (Type.GetType(type) == null)
+                Skip = type.Split(',')[0] + " can't be loaded here";
         }
     }
 
@@ -190,7 +189,7 @@ public class DraneTiaDrareNoTests : IDisposable
         Assert.Equal("[B1 alice](D1 #INV-1: p1.png p2.png)(D2 #INV-2: p3.png p4.png)[/B1]", File.ReadAllText(Path.Combine(outDir, "batch.txt")));
     }
 
-    [NeedsFact(Application, true)]
+    [Fact]
     public void AKeywordListOfTheConnectorIsRegisteredAsADataSource()
     {
         var archive = Path.Combine(_dir, "archive");
@@ -206,8 +205,9 @@ public class DraneTiaDrareNoTests : IDisposable
 
         var providers = (Dictionary<string, IDataSourceProvider>)typeof(DataSourceContext)
             .GetField("_providers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(DataSourceContext.Instance);
-        var name = Assert.Single(providers, p => p.Value == settings).Key;
-        Assert.Equal(new[] { "Invoice", "Credit note" }, (List<string>)settings.GetValues(name));
+        // the keyword list of field 3 and the lists of the case's fields 5 and 6
+        Assert.Equal(new[] { "drareno:5@@9/3", "drareno:5@@9/5", "drareno:5@@9/6" }, providers.Where(p => p.Value == settings).Select(p => p.Key).OrderBy(k => k));
+        Assert.Equal(new[] { "Invoice", "Credit note" }, (List<string>)settings.GetValues("drareno:5@@9/3"));
     }
 
     [Fact]
