@@ -1,12 +1,11 @@
-// Stand-in for the WPF graphics library (PresentationCore), which Mono does not have: whether an
-// element is shown, a type the output settings hold for their editors (OutputPdfSettings), so those
-// classes load under Mono.
+// Stand-in for the WPF graphics library (PresentationCore), which Mono does not have: the visibility that
+// 023's batches and settings give their views, so that their classes load off Windows.
 namespace System.Windows
 {
-    public enum Visibility
-    {
-        Visible,
-        Hidden,
-        Collapsed,
-    }
+  public enum Visibility
+  {
+    Visible,
+    Hidden,
+    Collapsed,
+  }
 }
