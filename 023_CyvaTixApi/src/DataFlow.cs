@@ -65,7 +65,11 @@ namespace CyvaTixApi
 
         public void InsertPlugin(int index, IPSxCore.Settings settings) => Steps.Insert(index, settings);
 
-        /// <summary>A plug-in begun on each enabled step, all on a new stream into output (the root: a new batch under it).</summary>
+        /// <summary>
+        /// A plug-in begun on each enabled step (a step whose factory makes none, as the empty
+        /// image-processing stack, is passed over), all on a new stream into output (the root: a new
+        /// batch under it).
+        /// </summary>
         public bool Begin(Node output)
         {
             Context = new StreamContext(new GlobalContext()) { Output = output?.Type == ItemType.Root ? null : output };
@@ -73,7 +77,9 @@ namespace CyvaTixApi
             foreach (var settings in Steps.Where(s => !s.IsDisabled))
             {
                 var plugin = PluginManager.GetPlugin(settings.Factory);
-                var context = plugin?.Begin(settings);
+                if (plugin == null)
+                    continue;
+                var context = plugin.Begin(settings);
                 if (context == null)
                     return false;
                 context.Stream = Context;

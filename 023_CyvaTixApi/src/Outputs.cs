@@ -17,11 +17,23 @@ namespace CyvaTixApi
         {
         }
 
+        /// <summary>Reads the entry's element: its names and the settings of its plug-in (its Plugin element).</summary>
         protected OutputPluginEntry(XmlReader xml)
         {
             Id = xml.GetAttribute("id");
             Name = xml.GetAttribute("name") ?? Id;
             DisplayName = xml.GetAttribute("displayName") ?? Name;
+            if (xml.IsEmptyElement)
+                return;
+            int depth = xml.Depth;
+            while (xml.Read() && xml.Depth > depth)
+            {
+                if (xml.NodeType == XmlNodeType.Element && xml.Name == IPSxCore.Settings.ElementName)
+                {
+                    Settings = PluginManager.CreateSettings(Id);
+                    Settings?.Read(xml);
+                }
+            }
         }
 
         public new string Id { get; set; }
@@ -47,6 +59,7 @@ namespace CyvaTixApi
             xml.WriteAttributeString("id", Id ?? string.Empty);
             xml.WriteAttributeString("name", Name ?? string.Empty);
             xml.WriteAttributeString("displayName", DisplayName ?? string.Empty);
+            Settings?.WriteSettings(xml);
             xml.WriteEndElement();
         }
 
