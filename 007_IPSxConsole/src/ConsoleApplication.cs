@@ -69,14 +69,14 @@ namespace IPSxConsole
             return managedProject == null ? null : Load(managedProject.Id);
         }
 
-        /// <summary>The managed batch of the node's batch in the open managed project, or null.</summary>
+        /// <summary>The managed batch of the node's batch among the open managed project's batches, or null.</summary>
         protected ManagedBatch GetManagedBatch(Node node)
         {
             var batch = node?.GetBatch();
             var project = ManagedProjectServiceFacade.ManagedProject;
             if (batch == null || project == null)
                 return null;
-            return ManagedProjectServiceFacade.LocalService.GetManagedBatch(project.Id, batch.Id);
+            return project.Batches.LockedToArray().FirstOrDefault(m => m.Id == batch.Id);
         }
 
         /// <summary>Checks out the batches of the managed project into the master node; false when there is none.</summary>

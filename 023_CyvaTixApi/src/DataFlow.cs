@@ -55,6 +55,9 @@ namespace CyvaTixApi
 
         public Summary Summary => GlobalContext?.Summary;
 
+        /// <summary>The flow exports (what it reads is flagged exported at its end).</summary>
+        public bool IsExportation { get; set; }
+
         /// <summary>True from Prepare until the input stops the stream.</summary>
         public bool IsScanning { get; private set; }
 
@@ -88,7 +91,7 @@ namespace CyvaTixApi
             return running.Count > 0;
         }
 
-        /// <summary>Sets what the run reads (a stored tree, read through its folder) and what it does.</summary>
+        /// <summary>Sets what the run reads (a stored tree, read through its folder; none: nothing to read) and what it does.</summary>
         public bool Prepare(Node input, Node output, Node insertPoint, bool isRescanning, bool isAttaching, ScanOperation operation)
         {
             this.input = input;
@@ -97,14 +100,14 @@ namespace CyvaTixApi
             page = null;
             document = null;
             GlobalContext.IsScanning = operation == ScanOperation.Scanning;
-            GlobalContext.IsExporting = GlobalContext.Instance.IsExporting;
+            GlobalContext.IsExporting = IsExportation;
             Context.IsRescaning = isRescanning;
+            GlobalContext.IsReadingStorage = GlobalContext.IsProcessingStorage = true;
             if (input != null)
             {
                 if (input.Item == null)
                     input.Item = new Folder(input.Type, input.Name);
                 GlobalContext.Folder = input.Item as Folder;
-                GlobalContext.IsReadingStorage = GlobalContext.IsProcessingStorage = true;
             }
             IsScanning = true;
             return true;

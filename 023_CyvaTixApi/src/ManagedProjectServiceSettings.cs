@@ -111,6 +111,8 @@ namespace CyvaTixApi
             if (settings == null)
                 throw new InvalidOperationException(Babl.GetString("ServiceSettingsNotLoadedError"));
 
+            // The repository's folder may not be there yet (the first start of a program on the machine).
+            Directory.CreateDirectory(Path.GetDirectoryName(serviceSettingsPath));
             using (XmlWriter writer = XmlWriter.Create(serviceSettingsPath, xmlSettings))
                 settings.Write(writer);
         }

@@ -32,15 +32,15 @@ namespace CyvaTixApi
 
         /// <summary>
         /// Sets up the engine's modules (under their licence; Service.InitializeIdrs throws when it
-        /// is refused) unless told not to, and reads the managed projects of the project service
-        /// when asked.
+        /// is refused) unless told not to, and reads the managed projects of this machine's
+        /// repository when asked (before anyone logs in).
         /// </summary>
         public static void Start(bool loadProjects, Modules modules, bool initializeIdrs)
         {
             if (initializeIdrs)
                 Service.InitializeIdrs(modules);
             if (loadProjects)
-                ManagedProjectServiceFacade.UpdateManagedProjects();
+                ManagedProjectServiceFacade.ProjectManagerService.CurrentConfiguration.UpdateManagedProjects(true);
         }
 
         /// <summary>Unloads the engine.</summary>

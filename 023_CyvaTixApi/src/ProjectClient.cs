@@ -253,11 +253,40 @@ namespace CyvaTixApi
         public Task PutSharedProject(ManagedProject sharedProject, Project project, bool isNew) =>
             Task.Run(() => UploadFolder(ProjectFolder(sharedProject)));
 
+        /// <summary>Takes the batch's content (from the server first) out of its folder of the repository into rootNode.</summary>
         public Task BatchCheckOutAsync(Guid projectId, Guid batchId, Node rootNode) =>
-            Task.Run(() => DownloadFolder(BatchFolder(projectId, batchId)));
+            new Task(() => { DownloadFolder(BatchFolder(projectId, batchId)); LoadBatch(projectId, batchId, rootNode); });
 
+        /// <summary>Keeps the batch node's content in its folder of the repository (and sends it on to the server).</summary>
         public Task BatchCheckInAsync(ManagedProject managedProject, Node batchNode) =>
-            Task.Run(() => UploadFolder(Path.Combine("Batches", managedProject.Id.ToString())));
+            new Task(() => { StoreBatch(managedProject.Id, batchNode); UploadFolder(Path.Combine("Batches", managedProject.Id.ToString())); });
+
+        /// <summary>The file of a batch's tree in its folder (its page images beside it).</summary>
+        private string BatchContent(Guid projectId, Guid batchId) => Path.Combine(LocalRoot, BatchFolder(projectId, batchId), "Batch.xml");
+
+        private void LoadBatch(Guid projectId, Guid batchId, Node rootNode)
+        {
+            string content = BatchContent(projectId, batchId);
+            if (File.Exists(content))
+                Storage.Load(rootNode, content, true);
+        }
+
+        /// <summary>The page images are copied into the batch's folder (they outlive the capture's cache there), then its tree is written.</summary>
+        private void StoreBatch(Guid projectId, Node batchNode)
+        {
+            if (batchNode.Item == null)
+                return;
+            string content = BatchContent(projectId, batchNode.Id);
+            string folder = Path.GetDirectoryName(content);
+            Directory.CreateDirectory(folder);
+            foreach (var image in batchNode.EnumerateChildren.Select(n => n.Item).OfType<Image>().Where(i => i.PathOnDisk != null && Path.GetDirectoryName(i.PathOnDisk) != folder))
+            {
+                string kept = Path.Combine(folder, image.Guid + Path.GetExtension(image.PathOnDisk));
+                File.Copy(image.PathOnDisk, kept, true);
+                image.PathOnDisk = kept;
+            }
+            Storage.Save(new[] { batchNode }, content);
+        }
 
         public long UploadBatchSync(Guid projectId, Guid batchId) => UploadFolder(BatchFolder(projectId, batchId));
 

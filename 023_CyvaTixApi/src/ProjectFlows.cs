@@ -39,17 +39,20 @@ namespace CyvaTixApi
         }
 
         /// <summary>
-        /// The exportation flow: each output type's operations, its format and its destinations
-        /// (without the "Delete" operations unless final). The path is the project's folder.
+        /// The exportation flow: the stored batches read again (InputStorage), then each output
+        /// type's operations, its format (writing into the
+        /// export folder, &lt;user documents&gt;\&lt;project&gt;) and its destinations, without the
+        /// "Delete" operations unless final. The path is the project's folder.
         /// </summary>
         public bool GenerateDataFlowForExportation(string path, bool final)
         {
             errors.Clear();
             Exportation.Clear();
-            var flow = new DataFlow(null);
+            var flow = new DataFlow(PluginManager.CreateSettings("InputStorage")) { IsExportation = true };
             foreach (OutputType output in OutputTypes)
             {
                 AddSteps(flow, output.Operations.Where(s => final || s.Name != "Delete"));
+                output.Format?.Settings?.SetOption("output", System.IO.Path.Combine(SystemVariables.UserDocuments, DisplayName));
                 AddSteps(flow, new[] { output.Format?.Settings });
                 AddSteps(flow, output.Destinations.Select(d => d.Settings));
             }

@@ -35,7 +35,7 @@ namespace IPSxCore
         /// <summary>Starts a capture session with a folder of its own under the cache folder.</summary>
         public static ScanningContext NewScanningContext()
         {
-            CurrentScanningContext = new ScanningContext(System.IO.Path.Combine(SystemVariables.CacheDirectory, "~" + Guid.NewGuid().ToString("N")));
+            CurrentScanningContext = new ScanningContext(System.IO.Path.Combine(SystemVariables.CacheDirectory, Guid.NewGuid().ToString("N")));
             return CurrentScanningContext;
         }
 

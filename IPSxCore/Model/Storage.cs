@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -23,6 +24,12 @@ namespace IPSxCore
         /// <summary>Writes the children of root (and all below) to path.</summary>
         public static void Save(Node root, string path)
         {
+            Save(root.Children, path);
+        }
+
+        /// <summary>Writes the nodes (and all below) to path.</summary>
+        public static void Save(IEnumerable<Node> nodes, string path)
+        {
             var directory = Path.GetDirectoryName(Path.GetFullPath(path));
             Directory.CreateDirectory(directory);
             cacheDirectory = directory;
@@ -32,7 +39,7 @@ namespace IPSxCore
             {
                 writer.WriteStartElement(RootElement);
                 writer.WriteAttributeString("version", "1");
-                foreach (var child in root.Children)
+                foreach (var child in nodes)
                     Write(writer, child, directory);
                 writer.WriteEndElement();
             }

@@ -1,24 +1,28 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
+using System.IO.Compression;
 using System.IO;
 using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 using BitMiracle.LibTiff.Classic;
+using CyvaTixApi;
 using IPSxCore;
 using Xunit;
 
 // 007 (IPSxConsole.exe) started as its own process on what is made here. The jobs past the licence
 // checks (the OCR engine's modules, the AutoCapture feature) start just behind them: a small host
 // marks those checks as passed, then runs IPSxConsole.exe's Main in its process.
-public class IPSxConsoleTests : IDisposable
+public class IPSxConsoleTests : IDisposable, IClassFixture<IPSxConsoleRepository>
 {
     private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
     private readonly string _dir = Path.Combine(Path.GetTempPath(), "ipsxconsole-" + Guid.NewGuid().ToString("N"));
+    private readonly IPSxConsoleRepository _repository;
 
-    public IPSxConsoleTests()
+    public IPSxConsoleTests(IPSxConsoleRepository repository)
     {
+        _repository = repository;
         Directory.CreateDirectory(Path.Combine(_dir, "home"));
     }
 
@@ -51,8 +55,8 @@ static class BehindTheGates
         return exe;
     });
 
-    /// <summary>Runs the program (behind the gates when asked) with HOME in the test's folder: exit code and output.</summary>
-    private (int code, string output, string error) Run(bool behindTheGates, params string[] args)
+    /// <summary>Starts the program (behind the gates when asked) with HOME in the test's folder.</summary>
+    private Process Start(bool behindTheGates, params string[] args)
     {
         string exe = behindTheGates ? Host.Value : Path.Combine(Bin, "IPSxConsole.exe");
         var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
@@ -62,9 +66,16 @@ static class BehindTheGates
             RedirectStandardError = true,
         };
         start.EnvironmentVariables["HOME"] = Path.Combine(_dir, "home");
+        start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_dir, "home", ".config");
         // The expression files are written in French culture, as the harness reads them.
         start.EnvironmentVariables["LANG"] = "fr_FR.UTF-8";
-        using (var process = Process.Start(start))
+        return Process.Start(start);
+    }
+
+    /// <summary>Runs the program to its end: exit code and output.</summary>
+    private (int code, string output, string error) Run(bool behindTheGates, params string[] args)
+    {
+        using (var process = Start(behindTheGates, args))
         {
             var error = process.StandardError.ReadToEndAsync();
             string output = process.StandardOutput.ReadToEnd();
@@ -126,6 +137,34 @@ static class BehindTheGates
         Assert.False(File.Exists(Path.Combine(_dir, "home", "Wrong_OK.xml")));
     }
 
+    // A project zip as 021 exports it (a top folder per project), captured from a folder and exported by
+    // a copy-files destination into the export folder, whose listing must be the reference's.
+    [Fact]
+    public void TestImportsCapturesAndExportsAProjectZipAsItsReferenceLists()
+    {
+        string page = Picture(Path.Combine(_dir, "in", "a1.tif"));
+        File.SetLastWriteTime(page, DateTime.Now.AddHours(-1));
+        string repository = Directory.CreateDirectory(Path.Combine(_dir, "repository")).FullName, home = Path.Combine(_dir, "home");
+        using (var zip = new ZipArchive(File.Create(Path.Combine(repository, "Invoices.zip")), ZipArchiveMode.Create))
+        using (var writer = new StreamWriter(zip.CreateEntry("Invoices/project.ipsx").Open()))
+            writer.Write("<Project version=\"8\" input=\"Folders\"><Name>Invoices</Name>" +
+                "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"><Filepath>\"" + Path.Combine(_dir, "in") + "\"</Filepath></Plugin></InputType>" +
+                "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Copy\"><OutputDestination id=\"ConnectorCopyFile\">" +
+                "<Plugin factory=\"ConnectorCopyFile\" imageMode=\"True\"><Filepath>\"" + Path.Combine(home, "Invoices") + "\"</Filepath></Plugin></OutputDestination></OutputType></OutputTypes></Project>");
+        using (var xml = XmlWriter.Create(Path.Combine(repository, "Invoices.xml"), IPSxCore.Extensions.Xml.Settings))
+            new XElement("folder", new XAttribute("name", "Invoices"), new XElement("file", new XAttribute("name", "a1.tif"), new XAttribute("size", new FileInfo(page).Length))).WriteTo(xml);
+        SetRepository(repository);
+
+        // On a machine without a repository the harness makes it, then stops at its login: no user yet.
+        Assert.Equal(1, Run(false, "-test", "Invoices").code);
+        string users = Path.Combine(Directory.GetDirectories(Path.Combine(home, ".config")).Single(), "LocalProjects", "users.ipmx");
+        File.WriteAllText(users, new XElement("Users", new XElement("User", new XAttribute("guid", Guid.NewGuid()), new XAttribute("name", "guest"), new XAttribute("password", Crypto.HashPwd("")), new XAttribute("status", "Active"))).ToString());
+
+        Assert.Equal(0, Run(false, "-test", "Invoices").code);
+        Assert.True(File.Exists(Path.Combine(home, "Invoices_OK.xml")));
+        Assert.True(File.Exists(Path.Combine(home, "Invoices", "a1.tif")));
+    }
+
     /// <summary>The output plug-in's document built out of process, as OutputContext hands it over: its config.xml (settings, output, page files).</summary>
     private string PdfConfig(params string[] pages)
     {
@@ -173,5 +212,160 @@ static class BehindTheGates
         Assert.Equal(1, code);
         Assert.Contains("licence key is not valid", error);
         Assert.False(File.Exists(Path.Combine(_dir, "out", "doc.pdf")));
+    }
+
+    private string Data => _repository.Data;
+
+    private string Repository => Path.Combine(Data, "LocalProjects", "Batches");
+
+    /// <summary>Registers a project as a managed project (and a batch of it, with a page given); see IPSxConsoleRepository.</summary>
+    private string[] Register(string name, string page, params ActivityStatus[] statuses) => _repository.Register(name, Path.Combine(_dir, "in"), page, statuses);
+
+    /// <summary>Where the batch stands: its activity and status, as the repository marks them ("Validation.Completed").</summary>
+    private string State(string project, string batch) =>
+        Path.GetFileName(Directory.GetFiles(Path.Combine(Repository, project), batch + ".ac.*").Single()).Substring(batch.Length + 4).Replace(".0", "");
+
+    /// <summary>The stored tree of the batch (its Batch.xml).</summary>
+    private XElement Content(string project, string batch) => XDocument.Load(Path.Combine(Repository, project, batch, "Batch.xml")).Root;
+
+    // The service hands a batch on in Ready (022); the console takes it (007 checks Pending: the same state).
+    [Fact]
+    public void ValidateTakesAReadyBatchAndCompletesIt()
+    {
+        var ids = Register("Validated", Picture(Path.Combine(_dir, "p1.tif")), ActivityStatus.Completed, ActivityStatus.Ready);
+        Assert.Equal("Validation.Ready", State(ids[0], ids[1]));
+
+        Assert.Equal(0, Run(true, "-validate", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal("Validation.Completed", State(ids[0], ids[1]));
+        Assert.Single(Content(ids[0], ids[1]).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image"));
+        Assert.Empty(Directory.GetFiles(Path.Combine(Repository, ids[0]), "*.lock"));
+    }
+
+    [Fact]
+    public void ExportWritesTheImagesAndFlagsTheBatchExported()
+    {
+        var ids = Register("Exported", Picture(Path.Combine(_dir, "p1.tif")), ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready);
+        Assert.Equal("Exportation.Ready", State(ids[0], ids[1]));
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal("Exportation.Completed", State(ids[0], ids[1]));
+        string document = (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
+        Assert.Equal(new[] { document + "_1.tif" }, Directory.GetFiles(Path.Combine(_dir, "home", "Exported")).Select(Path.GetFileName));
+        Assert.All(Content(ids[0], ids[1]).DescendantsAndSelf("Node").Where(n => (string)n.Attribute("type") != "Page" && (string)n.Attribute("type") != "Image"),
+            n => Assert.Equal("true", (string)n.Attribute("exported")));
+    }
+
+    [Fact]
+    public void ExportRefusesABatchThatIsNotReady()
+    {
+        var ids = Register("NotReady", Picture(Path.Combine(_dir, "p1.tif")), ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed);
+
+        Assert.Equal(1, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal("Validation.Completed", State(ids[0], ids[1]));
+        Assert.False(Directory.Exists(Path.Combine(_dir, "home", "NotReady")));
+    }
+
+    /// <summary>Waits up to a minute for the test to hold.</summary>
+    private static void Until(Func<bool> test)
+    {
+        for (int i = 0; i < 600 && !test(); i++)
+            System.Threading.Thread.Sleep(100);
+        Assert.True(test());
+    }
+
+    // The service's side of the signals: it waits for the up signal, touches a start signal per session and ends the console by deleting the up signal.
+    [Fact]
+    public void CaptureRunsASessionPerStartSignalUntilTheUpSignalGoes()
+    {
+        Picture(Path.Combine(_dir, "in", "a1.tif"));
+        Picture(Path.Combine(_dir, "in", "a2.tif"));
+        foreach (string file in Directory.GetFiles(Path.Combine(_dir, "in")))
+            File.SetLastWriteTime(file, DateTime.Now.AddHours(-1));
+        string project = Register("Captured", null)[0];
+        string signals = Path.Combine(Data, "Signals", project);
+
+        using (var console = Start(true, "-capture", "Capture", Data, project))
+        {
+            Until(() => File.Exists(Path.Combine(signals, "0.up")));
+            File.WriteAllText(Path.Combine(signals, "0.start"), "");
+            Until(() => !File.Exists(Path.Combine(signals, "0.start")));
+
+            string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
+            Assert.Equal("Capture.Completed", State(project, batch));
+            Assert.Equal(new[] { "a1", "a2" }, Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
+
+            File.Delete(Path.Combine(signals, "0.up"));
+            Assert.True(console.WaitForExit(60000));
+            Assert.Equal(0, console.ExitCode);
+        }
+    }
+}
+
+/// <summary>
+/// The data folder the service's programs are given as their root directory, with the managed
+/// projects the tests register: a folder input and image files written to the export folder. The
+/// project service is one per process, bound to the first repository it opens, so the projects are
+/// registered in a domain of its own.
+/// </summary>
+public sealed class IPSxConsoleRepository : IDisposable
+{
+    private readonly AppDomain _domain;
+
+    public IPSxConsoleRepository()
+    {
+        Directory.CreateDirectory(Path.Combine(Data, "LocalProjects"));
+        File.WriteAllText(Path.Combine(Data, "LocalProjects", "users.ipmx"), "<Users />");
+        _domain = AppDomain.CreateDomain("repository", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+        _domain.SetData("data", Data);
+    }
+
+    public string Data { get; } = Path.Combine(Path.GetTempPath(), "ipsxconsole-data-" + Guid.NewGuid().ToString("N"));
+
+    public void Dispose() => Directory.Delete(Data, true);
+
+    /// <summary>Registers the project, and with a page given, a batch of it checked in and set through the statuses: their ids.</summary>
+    public string[] Register(string name, string input, string page, ActivityStatus[] statuses)
+    {
+        string file = Path.Combine(Data, "Projects", name, "project.ipsx");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" +
+            "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"><Filepath>\"" + input + "\"</Filepath></Plugin></InputType>" +
+            "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Export\">" +
+            "<OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType></OutputTypes></Project>");
+        _domain.SetData("file", file);
+        _domain.SetData("page", page);
+        _domain.SetData("statuses", statuses);
+        _domain.DoCallBack(RegisterInDomain);
+        return new[] { (string)_domain.GetData("project"), (string)_domain.GetData("batch") };
+    }
+
+    private static void RegisterInDomain()
+    {
+        var domain = AppDomain.CurrentDomain;
+        SystemVariables.SetDataDir((string)domain.GetData("data"));
+        ProjectManager.CurrentUser = User.AutomaticUser;
+        PluginManager.LoadAll();
+        var project = new Project((ProjectCollection)null, true) { FilePath = (string)domain.GetData("file") };
+        project.Load(true);
+        var managed = ManagedProjectServiceFacade.ExportToService(project, null);
+        domain.SetData("project", managed.Id.ToString());
+        domain.SetData("batch", null);
+        string page = (string)domain.GetData("page");
+        if (page == null)
+            return;
+        ManagedProjectServiceFacade.OpenManagedProject(managed.Id, managed.Name);
+        Node.Master.ClearChildren();
+        var batchNode = Node.Master.Add(Folder.Create(Node.Master, ItemType.Batch, false));
+        batchNode.Add(new Node(new Document("D1"))).Add(new Node(new Page("P1"))).Add(new Node(new IPSxCore.Image(page)));
+        var batch = ManagedProjectServiceFacade.CreateManagedBatchSync(batchNode.Name, batchNode.Id);
+        var service = ManagedProjectServiceFacade.LocalService;
+        service.BatchCheckIn(managed, batchNode).RunSynchronously();
+        foreach (var status in (ActivityStatus[])domain.GetData("statuses"))
+            service.UpdateManagedBatch(batch, status, User.AutomaticUserId, "", status == ActivityStatus.Ready);
+        service.TryUnlockBatch(batch);
+        domain.SetData("batch", batch.Id.ToString());
     }
 }
