@@ -44,7 +44,12 @@ namespace IPSxConsole
             return _managedProjects.FirstOrDefault(p => p.Name == name);
         }
 
-        protected void Import(string path) => throw new NotImplementedException();
+        /// <summary>Imports the projects of the zip into the projects folder and registers them (021), then reads the list again.</summary>
+        protected void Import(string path)
+        {
+            new CyvaTix.ProjectImporter(_managedProjects).ImportManagedProjects(path, SystemVariables.GetProjectDir());
+            GetManagedProjects();
+        }
 
         /// <summary>Opens the managed project and loads its project (now the current one); null when it can't.</summary>
         protected Project Load(Guid projectId)
