@@ -4,8 +4,8 @@ using System.Windows;
 using System.Windows.Media;
 using System.Xml;
 
-using MiviRiaCore;
-using MiviRiaCore.Expression;
+using IPSxCore;
+using IPSxCore.Expression;
 
 namespace PriroVex
 {
@@ -588,7 +588,7 @@ namespace PriroVex
             catch (Exception e)
             {
                 // Failures are logged and swallowed, so a bad expression never stops rendering.
-                MiviRiaCore.Log.TraceException(e);
+                IPSxCore.Log.TraceException(e);
             }
             return result;
         }
