@@ -21,6 +21,9 @@ namespace Aspose.BarCode.Generation
 
         public string TypeName { get; }
 
+        /// <summary>The type's position in EncodeTypes.AllEncodeTypes.</summary>
+        public int TypeIndex { get; internal set; }
+
         /// <summary>The ZXing.Net format that draws this type; null where ZXing.Net has none.</summary>
         internal BarcodeFormat? Format { get; }
 
@@ -83,6 +86,21 @@ namespace Aspose.BarCode.Generation
         public static readonly SymbologyEncodeType PZN = new SymbologyEncodeType("PZN", null);
         public static readonly SymbologyEncodeType SwissPostParcel = new SymbologyEncodeType("SwissPostParcel", null);
         public static readonly SymbologyEncodeType MaxiCode = new SymbologyEncodeType("MaxiCode", null);
+
+        public static readonly SymbologyEncodeType[] AllEncodeTypes =
+        {
+            QR, Code39Standard, Code39Extended, Code93Standard, Code93Extended, Pdf417, MacroPdf417, DataMatrix, Aztec,
+            Interleaved2of5, ITF14, ITF6, DeutschePostIdentcode, DeutschePostLeitcode, EAN8, EAN13, ISBN, ISSN, ISMN,
+            EAN14, SCC14, SSCC18, UPCA, UPCE, MSI, VIN, Code11, Code16K, MicroPdf417, Postnet, Planet, AustraliaPost,
+            RM4SCC, DatabarExpanded, ItalianPost25, IATA2of5, Matrix2of5, Standard2of5, Pharmacode, PZN,
+            SwissPostParcel, MaxiCode,
+        };
+
+        static EncodeTypes()
+        {
+            for (int i = 0; i < AllEncodeTypes.Length; i++)
+                AllEncodeTypes[i].TypeIndex = i;
+        }
     }
 
     public enum CodeLocation { Below, Above, None }
@@ -120,6 +138,8 @@ namespace Aspose.BarCode.Generation
         public Unit BarHeight { get; } = new Unit(40f);
 
         public float WideNarrowRatio { get; set; } = 3f;
+
+        public Color BarColor { get; set; } = Color.Black;
     }
 
     public class BaseGenerationParameters
@@ -131,12 +151,14 @@ namespace Aspose.BarCode.Generation
         /// <summary>Dots per inch of the image made.</summary>
         public float Resolution { get; set; } = 96f;
 
+        public Color BackColor { get; set; } = Color.White;
+
         public CaptionParameters CaptionAbove { get; } = new CaptionParameters();
 
         public CaptionParameters CaptionBelow { get; } = new CaptionParameters();
     }
 
-    public class BarcodeGenerator
+    public class BarcodeGenerator : IDisposable
     {
         private readonly BaseEncodeType _type;
 
@@ -150,7 +172,7 @@ namespace Aspose.BarCode.Generation
         public BaseGenerationParameters Parameters { get; } = new BaseGenerationParameters();
 
         /// <summary>
-        /// Draws the symbol black on white: each module XDimension wide (at least one pixel), 1D bars BarHeight
+        /// Draws the symbol in BarColor on BackColor (captions in black): each module XDimension wide (at least one pixel), 1D bars BarHeight
         /// high, 2D rows one module high; the visible captions go above and below, centred. The code text itself
         /// is drawn under the bars unless its Location is None.
         /// </summary>
@@ -183,11 +205,12 @@ namespace Aspose.BarCode.Generation
                 bitmap.SetResolution(dpi, dpi);
                 using (var g = Graphics.FromImage(bitmap))
                 {
-                    g.Clear(Color.White);
-                    for (int y = 0; y < matrix.Height; y++)
-                        for (int x = 0; x < matrix.Width; x++)
-                            if (matrix[x, y])
-                                g.FillRectangle(Brushes.Black, x * module, top + y * rowHeight, module, rowHeight);
+                    g.Clear(Parameters.BackColor);
+                    using (var bars = new SolidBrush(Parameters.Barcode.BarColor))
+                        for (int y = 0; y < matrix.Height; y++)
+                            for (int x = 0; x < matrix.Width; x++)
+                                if (matrix[x, y])
+                                    g.FillRectangle(bars, x * module, top + y * rowHeight, module, rowHeight);
 
                     var centred = new StringFormat { Alignment = StringAlignment.Center };
                     int next = top + barsHeight;
@@ -201,6 +224,10 @@ namespace Aspose.BarCode.Generation
                 }
                 return bitmap;
             }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
