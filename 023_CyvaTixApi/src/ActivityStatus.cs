@@ -3,39 +3,42 @@ namespace CyvaTixApi
     /// <summary>
     /// Where a batch stands in an activity. The callers of several generations name one state in
     /// several ways: each other name is an alias of the state it means (Enum.Parse reads any of
-    /// them; ToString gives one name of the group).
+    /// them). ToString gives the name a binary search of the values in declared order lands on:
+    /// each group is ordered so that it lands on the name the text resources and 011's filters use
+    /// (Ready, InProgress, Completed, OnError). Keep the lines in this order.
     /// </summary>
     public enum ActivityStatus
     {
         None = 0,
         /// <summary>Logged by 023's moves on entering an activity, before it is completed.</summary>
-        Idle,
-        /// <summary>Waiting in its activity to be worked.</summary>
-        Ready,
+        Idle = 1,
         Pending = Ready,
         WaitingForProcess = Ready,
         Pause = Ready,
+        /// <summary>Waiting in its activity to be worked.</summary>
+        Ready = 2,
         Suspend = Ready,
-        /// <summary>Being worked.</summary>
-        InProgress,
         Started = InProgress,
         OnGoing = InProgress,
         Working = InProgress,
         Processing = InProgress,
         Start = InProgress,
-        Complete,
-        Completed = Complete,
-        Finished = Complete,
-        Finish = Complete,
-        Done = Complete,
-        Error,
-        InError = Error,
-        OnError = Error,
-        Rejected = Error,
-        Discarded,
-        OnHold,
-        Archived,
-        Locked,
+        /// <summary>Being worked.</summary>
+        InProgress = 3,
+        Complete = Completed,
+        Finished = Completed,
+        /// <summary>The activity is done.</summary>
+        Completed = 4,
+        Finish = Completed,
+        Done = Completed,
+        Error = OnError,
+        OnError = 5,
+        InError = OnError,
+        Rejected = OnError,
+        Discarded = 6,
+        OnHold = 7,
+        Archived = 8,
+        Locked = 9,
     }
 
     /// <summary>Batch counters kept per project (see BatchCounter).</summary>

@@ -1380,27 +1380,27 @@ namespace CyvaTixApi
     {
         /// <summary>The content has some files, but is to be considered complete.</summary>
         Complete = 0,
+        Server = Complete,
 
         /// <summary>The content has no files, so it is considered empty.</summary>
         Empty,
+        Service = Empty,
 
         /// <summary>The content has no files, and is requested to be downloaded.</summary>
         Requested,
 
         /// <summary>The content has no files, and the request have failed. Report back to office.</summary>
         Failed,
+        Error = Failed,
 
         /// <summary>The batch was deleted.</summary>
         Deleted,
+        MarkForDeleting = Deleted,
 
         /// <summary>The transfer of the content was cancelled.</summary>
         Canceled,
 
-        // The names of the synchronisation (022), manager (011), console (007) and main window (047).
-        Server = Complete,
-        Service = Empty,
-        Error = Failed,
-        MarkForDeleting = Deleted,
+        // Named by 007 (NotSet, AlteredServer) and 022 (Synced) only.
         NotSet,
         AlteredServer,
         Synced

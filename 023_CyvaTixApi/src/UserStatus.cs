@@ -8,13 +8,14 @@ namespace CyvaTixApi
     [DataContract(Name = "UserStatus")]
     public enum UserStatus
     {
+        // 011's name of Active, declared first so that ToString still gives "Active".
+        Enabled = Active,
         /// <summary>
         /// Only values marked EnumMember serialize; an unmarked value fails at send time.
         /// </summary>
         [EnumMember]
         Active = 0,
         [EnumMember]
-        Inactive = 1,
-        Enabled = Active
+        Inactive = 1
     }
 }
