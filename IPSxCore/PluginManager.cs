@@ -93,10 +93,11 @@ namespace IPSxCore
 
             foreach (var type in types)
             {
-                if (type.IsAbstract || !typeof(PluginFactory).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
-                    continue;
                 try
                 {
+                    // A type whose base classes can't be set up here (WPF under Mono) fails this check: it is left out.
+                    if (type.IsAbstract || !typeof(PluginFactory).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
+                        continue;
                     AddFactory((PluginFactory)Activator.CreateInstance(type), path, false);
                 }
                 catch (Exception e)

@@ -1,0 +1,40 @@
+// Stand-in for the WPF framework library (PresentationFramework), which Mono does not have: the controls the
+// RenvaVel message box holds, so it loads off Windows.
+namespace System.Windows.Controls
+{
+  public class Control : FrameworkElement
+  {
+  }
+
+  public class ContentControl : Control
+  {
+  }
+
+  public class Border : FrameworkElement
+  {
+  }
+
+  public class Button : ContentControl
+  {
+  }
+
+  public class Image : FrameworkElement
+  {
+  }
+
+  public class TextBlock : FrameworkElement
+  {
+  }
+
+  public class TextBox : Control
+  {
+  }
+
+  public class Panel : FrameworkElement
+  {
+  }
+
+  public class Canvas : Panel
+  {
+  }
+}
