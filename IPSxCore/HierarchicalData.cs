@@ -42,9 +42,16 @@ namespace IPSxCore
             get => parent;
             set
             {
+                (parent as HierarchicalData)?.OnChildMoved(this, false);
                 parent = value;
+                (value as HierarchicalData)?.OnChildMoved(this, true);
                 OnPropertyChanged("Parent");
             }
+        }
+
+        /// <summary>An item took this as its parent (added) or left it: a list of items (023's collections) takes it in or lets it go.</summary>
+        protected virtual void OnChildMoved(IHierarchicalData child, bool added)
+        {
         }
 
         public virtual IList Children => null;

@@ -46,8 +46,27 @@ namespace CyvaTixApi
 
         public void RemoveAt(int index) => items.RemoveAt(index);
 
+        /// <summary>An item is in the list while the list is its parent.</summary>
+        protected override void OnChildMoved(IHierarchicalData child, bool added)
+        {
+            if (child is T)
+                TreeChildren.Move(items, child, added);
+        }
+
         public IEnumerator<T> GetEnumerator() => items.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => items.GetEnumerator();
+    }
+
+    /// <summary>Keeps a tree item's list of children in step with the items that take it as their parent.</summary>
+    internal static class TreeChildren
+    {
+        internal static void Move(IList children, object child, bool added)
+        {
+            if (!added)
+                children.Remove(child);
+            else if (!children.Contains(child))
+                children.Add(child);
+        }
     }
 }

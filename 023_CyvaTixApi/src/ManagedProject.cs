@@ -51,6 +51,11 @@ namespace CyvaTixApi
 
         #region Properties
 
+        /// <summary>The project's branches of the tree: its activities and batches (their parent is the project).</summary>
+        public override System.Collections.IList Children { get; } = new System.Collections.ObjectModel.ObservableCollection<IHierarchicalData>();
+
+        protected override void OnChildMoved(IHierarchicalData child, bool added) => TreeChildren.Move(Children, child, added);
+
         public override string DisplayName
         {
             get { return Name; }

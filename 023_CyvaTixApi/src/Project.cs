@@ -705,6 +705,10 @@ namespace CyvaTixApi
         /// <summary>The variables the project declares itself (the start of Variables).</summary>
         private readonly List<Variable> _variables = new List<Variable>();
 
+        /// <summary>The project's branches of the tree: the definition collections shown (their parent is the project).</summary>
+        public override System.Collections.IList Children { get; } = new ObservableCollection<IHierarchicalData>();
+
+        protected override void OnChildMoved(IHierarchicalData child, bool added) => TreeChildren.Move(Children, child, added);
 
         private string _footprint;
 
