@@ -121,14 +121,17 @@ namespace IPSxCore
 
         /// <summary>
         /// Reads the collection element the reader stands on. A &lt;Plugin&gt; whose plug-in is not
-        /// loaded is skipped (and logged). The reader ends on the collection's end tag (or on the
-        /// element itself when it is empty).
+        /// loaded is skipped (and logged). The reader ends on the collection's end tag (or after the
+        /// element when it is empty).
         /// </summary>
         public void Read(XmlReader xml)
         {
             Clear();
             if (xml.IsEmptyElement)
+            {
+                xml.Read();
                 return;
+            }
             int depth = xml.Depth;
             xml.Read();
             while (!xml.EOF && xml.Depth > depth)

@@ -139,7 +139,10 @@ namespace CyvaTixApi
         {
             Clear();
             if (xml.IsEmptyElement)
+            {
+                xml.Read();
                 return;
+            }
             int depth = xml.Depth;
             while (xml.Read() && xml.Depth > depth)
             {

@@ -152,7 +152,10 @@ namespace CyvaTixApi
         public void Read(XmlReader xml)
         {
             if (xml.IsEmptyElement)
+            {
+                xml.Read();
                 return;
+            }
             int depth = xml.Depth;
             while (xml.Read() && xml.Depth > depth)
             {

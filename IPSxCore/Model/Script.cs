@@ -279,10 +279,11 @@ namespace IPSxCore
             base.Update();
         }
 
-        /// <summary>Reads the &lt;ScriptTypes&gt; element the reader is on (the reader ends after it).</summary>
+        /// <summary>Reads the &lt;ScriptTypes&gt; element the reader is on (the reader ends on its end tag, or after it when it is empty).</summary>
         public void Read(XmlReader xml)
         {
             children.Clear();
+            var empty = xml.IsEmptyElement;
             using (var subtree = xml.ReadSubtree())
             {
                 while (subtree.Read())
@@ -294,6 +295,8 @@ namespace IPSxCore
                     script.IsUserValidated = subtree.GetAttribute("validated") == "true";
                 }
             }
+            if (empty)
+                xml.Read();
         }
 
         public void Write(XmlWriter xml)
