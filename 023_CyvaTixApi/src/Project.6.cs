@@ -836,14 +836,14 @@ namespace CyvaTixApi
         }
         /// <summary>
         /// Reads the "counter" key from the section named after the counter in the INI-style
-        /// "counters" file under path. For type "batch" with indexing type "Invoice", the section
-        /// is "batch.Invoice.counter". The result is never negative: unreadable or missing values
-        /// end as 0.
+        /// "counters" file under path. For type "batch" with an indexing type, the section is
+        /// "batch.&lt;type guid&gt;.counter", as the counters are written. The result is never
+        /// negative: unreadable or missing values end as 0.
         /// </summary>
         public static int ReadCounter(string path, string type, out string dateTime, IndexingType indexingType = null)
         {
             dateTime = string.Empty;
-            string name = (indexingType == null) ? type + ".counter" : type + "." + indexingType.DisplayName + ".counter";
+            string name = (indexingType == null) ? type + ".counter" : type + "." + indexingType.Guid + ".counter";
             int result = -1;
             try
             {
