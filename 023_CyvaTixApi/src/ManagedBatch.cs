@@ -819,7 +819,9 @@ namespace CyvaTixApi
                             SecurityIdentifier sid = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
                             var acl = new FileSystemAccessRule(sid, FileSystemRights.FullControl, AccessControlType.Allow);
                             fs.AddAccessRule(acl);
-                            File.SetAccessControl(path, fs);
+                            // Mono has no Windows ACLs (it throws): there the file keeps its mode.
+                            if (Type.GetType("Mono.Runtime") == null)
+                                File.SetAccessControl(path, fs);
 
                             // Remember last mod.
                             this.LastMod = File.GetLastWriteTimeUtc(path).ToFileTimeUtc();

@@ -12,7 +12,8 @@ namespace CyvaTixApi
     /// <summary>
     /// Client of a project server: the HTTP endpoint (lists, locks, batch states) and the MTOM
     /// endpoint (file transfers) at http(s)://host:port/ProjectService/http and .../mtom. Every
-    /// call after Login carries the session token.
+    /// call after Login carries the session token. The tasks it gives are not started: the caller
+    /// runs them (RunSynchronously, or Start after its continuations).
     /// </summary>
     public class ProjectClient
     {
@@ -46,7 +47,14 @@ namespace CyvaTixApi
 
         protected IProjectServiceMtom Mtom { get; private set; }
 
-        public Guid Token { get; private set; }
+        private Guid token;
+
+        /// <summary>The session token: the logged-in user's id; on this machine's repository, the user the program runs as.</summary>
+        public Guid Token
+        {
+            get => isLocal ? ProjectManager.CurrentUser?.Id ?? Guid.Empty : token;
+            private set => token = value;
+        }
 
         public CancellationTokenSource CancellationTokenSource { get; set; } = new CancellationTokenSource();
 
@@ -132,20 +140,21 @@ namespace CyvaTixApi
             Http.UpdateManagedBatchStats(Token, managedBatch, completionMax, completionValue);
 
         public Task<ManagedBatch> CreateManagedBatch(string batchName, Guid projectId, Guid batchId) =>
-            Task.Run(() => Http.CreateManagedBatch(Token, batchName, projectId, batchId), CancellationTokenSource.Token);
+            new Task<ManagedBatch>(() => Http.CreateManagedBatch(Token, batchName, projectId, batchId), CancellationTokenSource.Token);
 
-        public ManagedBatch CreateManagedBatchSync(string batchName, Guid batchId, Guid versionId) =>
-            Http.CreateManagedBatch(Token, batchName, versionId, batchId);
+        /// <summary>Its callers (the facade, 007, 022) give the project's id, then the batch's.</summary>
+        public ManagedBatch CreateManagedBatchSync(string batchName, Guid projectId, Guid batchId) =>
+            Http.CreateManagedBatch(Token, batchName, projectId, batchId);
 
-        public Task CreateManagedProject(ManagedProject template) => Task.Run(() => Http.CreateManagedProject(Token, template));
+        public Task CreateManagedProject(ManagedProject template) => new Task(() => Http.CreateManagedProject(Token, template));
 
-        public Task CreateSharedProject(ManagedProject template) => Task.Run(() => Http.CreateSharedProject(Token, template));
+        public Task CreateSharedProject(ManagedProject template) => new Task(() => Http.CreateSharedProject(Token, template));
 
-        public Task DeleteManagedBatch(Guid batchId) => Task.Run(() => Http.DeleteManagedBatch(Token, batchId));
+        public Task DeleteManagedBatch(Guid batchId) => new Task(() => Http.DeleteManagedBatch(Token, batchId));
 
-        public Task DeleteManagedProject(Guid projectId) => Task.Run(() => Http.DeleteManagedProject(Token, projectId));
+        public Task DeleteManagedProject(Guid projectId) => new Task(() => Http.DeleteManagedProject(Token, projectId));
 
-        public Task DeleteSharedProject(Guid projectId) => Task.Run(() => Http.DeleteSharedProject(Token, projectId));
+        public Task DeleteSharedProject(Guid projectId) => new Task(() => Http.DeleteSharedProject(Token, projectId));
 
         // File transfers. The server's repository and the local one have the same layout:
         // Projects/<id>, SharedProjects/<id>, Batches/<project id>/<batch id>...
@@ -221,14 +230,14 @@ namespace CyvaTixApi
         }
 
         /// <summary>Downloads the project's files and opens the project definition among them.</summary>
-        public Task<Project> GetManagedProject(ManagedProject managedProject) => Task.Run(() => LoadProject(DownloadManagedProjectFiles(managedProject)));
+        public Task<Project> GetManagedProject(ManagedProject managedProject) => new Task<Project>(() => LoadProject(DownloadManagedProjectFiles(managedProject)));
 
-        public Task<Project> GetSharedProject(ManagedProject sharedProject) => Task.Run(() => LoadProject(DownloadSharedProjectFiles(sharedProject)));
+        public Task<Project> GetSharedProject(ManagedProject sharedProject) => new Task<Project>(() => LoadProject(DownloadSharedProjectFiles(sharedProject)));
 
         private Project currentProject;
 
         /// <summary>The project last opened through this client.</summary>
-        public Task<Project> GetProject() => Task.FromResult(currentProject);
+        public Task<Project> GetProject() => new Task<Project>(() => currentProject);
 
         private Project LoadProject(string folder)
         {
@@ -241,17 +250,18 @@ namespace CyvaTixApi
             return project;
         }
 
+        /// <summary>Copies the project's folder to its place in the repository (and sends it on to the server).</summary>
         public Task PutManagedProject(ManagedProject managedProject, Project project, bool isNew) =>
-            Task.Run(() => UploadFolder(ProjectFolder(managedProject)));
+            new Task(() => { FileIO.CopyFiles(project.Path, GetManagedProjectFiles(managedProject)); UploadFolder(ProjectFolder(managedProject)); });
 
         public Task PutSharedProject(ManagedProject sharedProject, Project project, bool isNew) =>
-            Task.Run(() => UploadFolder(ProjectFolder(sharedProject)));
+            new Task(() => { FileIO.CopyFiles(project.Path, GetSharedProjectFiles(sharedProject)); UploadFolder(ProjectFolder(sharedProject)); });
 
         public Task BatchCheckOutAsync(Guid projectId, Guid batchId, Node rootNode) =>
-            Task.Run(() => DownloadFolder(BatchFolder(projectId, batchId)));
+            new Task(() => DownloadFolder(BatchFolder(projectId, batchId)));
 
         public Task BatchCheckInAsync(ManagedProject managedProject, Node batchNode) =>
-            Task.Run(() => UploadFolder(Path.Combine("Batches", managedProject.Id.ToString())));
+            new Task(() => UploadFolder(Path.Combine("Batches", managedProject.Id.ToString())));
 
         public long UploadBatchSync(Guid projectId, Guid batchId) => UploadFolder(BatchFolder(projectId, batchId));
 

@@ -2,6 +2,8 @@ namespace CyvaTixApi
 {
     using System;
     using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.Data.Odbc;
     using System.IO;
     using System.IO.Compression;
     using System.Linq;
@@ -21,9 +23,8 @@ namespace CyvaTixApi
         /// <summary>The user logged in on this process.</summary>
         public static User CurrentUser { get; set; }
 
-        /// <summary>Repository of this machine.</summary>
-        public static string LocalRepositoryPath =>
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), SystemVariables.AssemblyName ?? "CyvaTix");
+        /// <summary>Repository of this machine: LocalProjects under the data folder (where 011 and 047 find its batches and logs).</summary>
+        public static string LocalRepositoryPath => Path.Combine(SystemVariables.DefaultRepositoryPath, "LocalProjects");
 
         public string RepositoryPath { get; private set; }
 
@@ -89,13 +90,37 @@ namespace CyvaTixApi
         public static string TranslateErrorMessage(string message) =>
             !string.IsNullOrEmpty(message) && Babl.TryGetString(message, out string text) ? text : message;
 
-        public User FindUser(Guid id) => Users?.FirstOrDefault(u => u.Id == id);
+        /// <summary>The user of the id; the built-in users the background programs run as are found too.</summary>
+        public User FindUser(Guid id) => Users?.FirstOrDefault(u => u.Id == id)
+            ?? new[] { User.AutomaticUser, User.ServerUser, User.AutoSyncUser }.FirstOrDefault(u => u.Id == id);
 
         /// <summary>The user of the name (case ignored) and domain (empty: local account).</summary>
         public User FindUser(string name, string domain) =>
             Users?.FirstOrDefault(u => string.Equals(u.Name, string.IsNullOrEmpty(domain) ? name : domain + "\\" + name, StringComparison.InvariantCultureIgnoreCase));
 
         public Group FindGroup(Guid id) => Groups?.FirstOrDefault(g => g.Id == id);
+
+        /// <summary>A new user of the repository (a null name: a free default name); 011 adds them so.</summary>
+        public User AddUser(string name = null, string password = "", UserStatus status = UserStatus.Active, ObservableCollection<Guid> memberships = null) =>
+            new User(name, password, status, memberships ?? new ObservableCollection<Guid>(), Users);
+
+        /// <summary>A new group of the repository (a null name: a free default name).</summary>
+        public Group AddGroup(string name, string description) => new Group(name, description, Groups);
+
+        /// <summary>Writes the users (users.ipmx) into the folder, where AccessControl.Load reads them.</summary>
+        public void SaveUsers(string folder) => WriteFile(Path.Combine(folder, "users.ipmx"), Users.Write);
+
+        public void SaveGroups(string folder) => WriteFile(Path.Combine(folder, "groups.ipmx"), Groups.Write);
+
+        public void SavePermissions(string folder) => WriteFile(Path.Combine(folder, "permissions.ipmx"), Permissions.Write);
+
+        public void SaveRecipients(string folder) => WriteFile(Path.Combine(folder, "recipients.ipmx"), Recipients.Write);
+
+        private static void WriteFile(string file, Action<XmlWriter> write)
+        {
+            using (var xml = XmlWriter.Create(file, new XmlWriterSettings { Indent = true }))
+                write(xml);
+        }
 
         public IEnumerable<Guid> FindGroupMembers(Guid groupId) =>
             Users?.Where(u => u.Memberships.Contains(groupId)).Select(u => u.Id).ToList() ?? new List<Guid>();
@@ -238,6 +263,8 @@ namespace CyvaTixApi
         public ManagedBatch LoadBatch(Guid projectId, Guid batchId)
         {
             var project = FindManagedProject(projectId) ?? FindSharedProject(projectId);
+            if (project != null && UseDb)
+                return ReadDbBatches(project, "guid", batchId).FirstOrDefault();
             string file = Path.Combine(BatchFolder(projectId), batchId + ".ipmx");
             if (project == null || !File.Exists(file))
                 return null;
@@ -245,6 +272,7 @@ namespace CyvaTixApi
             {
                 xml.MoveToContent();
                 var batch = new ManagedBatch(xml, project);
+                batch.SetProjectRef(project);
                 project.Batches.AddBatch(batch);
                 return batch;
             }
@@ -255,19 +283,45 @@ namespace CyvaTixApi
             var project = FindManagedProject(projectId) ?? FindSharedProject(projectId);
             if (project == null)
                 return null;
-            foreach (Guid id in GetBatchIds(projectId))
-                LoadBatch(projectId, id);
+            if (UseDb)
+                ReadDbBatches(project, "project_guid", projectId);
+            else
+                foreach (Guid id in GetBatchIds(projectId))
+                    LoadBatch(projectId, id);
             return project.Batches;
         }
 
         public Guid[] GetBatchIds(Guid projectId)
         {
+            if (UseDb)
+                return LoadBatches(projectId)?.Select(b => b.Id).ToArray() ?? new Guid[0];
             string folder = BatchFolder(projectId);
             if (!Directory.Exists(folder))
                 return new Guid[0];
             return Directory.GetFiles(folder, "*.ipmx")
                 .Select(f => Guid.TryParse(Path.GetFileNameWithoutExtension(f), out Guid id) ? id : Guid.Empty)
                 .Where(id => id != Guid.Empty).ToArray();
+        }
+
+        /// <summary>The batches of the database (rows of batches, with their logs) whose column holds the id, put in the project.</summary>
+        private List<ManagedBatch> ReadDbBatches(ManagedProject project, string column, Guid id)
+        {
+            var batches = new List<ManagedBatch>();
+            using (var connection = new OdbcConnection(ConnectionString))
+            {
+                connection.Open();
+                var cmd = connection.CreateCommand();
+                cmd.CommandText = "select guid, name, description, substitute_guid, version_guid, autocheckout from batches where " + column + "=?";
+                cmd.Parameters.Add("@id", OdbcType.Char, 36).Value = id.ToString();
+                using (var reader = cmd.ExecuteReader())
+                    while (reader.Read())
+                    {
+                        var batch = new ManagedBatch(ConnectionString, reader, project.Batches, project);
+                        project.Batches.AddBatch(batch);
+                        batches.Add(batch);
+                    }
+            }
+            return batches;
         }
 
         public BatchSnapshot[] GetBatchSnapshots(Guid projectId)

@@ -443,7 +443,9 @@ namespace CyvaTixApi
 				var everyone = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
 				security.AddAccessRule(
 					new FileSystemAccessRule(everyone, FileSystemRights.FullControl, AccessControlType.Allow));
-				File.SetAccessControl(fullPath, security);
+				// Mono has no Windows ACLs (it throws): there the file keeps its mode.
+				if (Type.GetType("Mono.Runtime") == null)
+					File.SetAccessControl(fullPath, security);
 			}
 			finally
 			{
