@@ -1,0 +1,259 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Data.Odbc;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using CyvaTixApi;
+using IPSxCore;
+using Xunit;
+
+/// <summary>
+/// The data folder of the tests' programs: its repository (LocalProjects, installed with an empty
+/// user list) is the one the local project service opens the first time it is reached, so it is
+/// set before; the plug-ins beside the tests are loaded and the automatic user runs, as 007 and
+/// 022 start.
+/// </summary>
+public sealed class CyvaTixApiFixture : IDisposable
+{
+    public CyvaTixApiFixture()
+    {
+        Directory.CreateDirectory(Path.Combine(Dir, "LocalProjects", "Projects"));
+        File.WriteAllText(Path.Combine(Dir, "LocalProjects", "users.ipmx"), "<Users />");
+        File.WriteAllText(Template, "<Project version=\"8\" input=\"Folders\"><Name>Template</Name>" +
+            "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\" /><BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions></Project>");
+        SystemVariables.SetDataDir(Dir);
+        PluginManager.LoadAll();
+    }
+
+    public string Dir { get; } = Path.Combine(Path.GetTempPath(), "cyvatix-" + Guid.NewGuid().ToString("N"));
+
+    string Template => Path.Combine(Dir, "template.ipsx");
+
+    /// <summary>A new project made from the template and saved in the projects folder, as 047 makes one.</summary>
+    public Project NewProject(string name)
+    {
+        ProjectManager.CurrentUser = User.AutomaticUser;
+        new Project((ProjectCollection)null, true) { FilePath = Template }.Load(true);
+        var project = new Project((ProjectCollection)null, true) { CreationUserName = ProjectManager.CurrentUser.DisplayName };
+        project.LoadFrom(Template);
+        project.DisplayName = name;
+        project.FilePath = Path.Combine(SystemVariables.GetProjectDir(), name, "project.ipsx");
+        Directory.CreateDirectory(project.Path);
+        project.Save(null, null, false, false);
+        return project;
+    }
+
+    public void Dispose()
+    {
+        SystemVariables.SetDataDir(null);
+        Directory.Delete(Dir, true);
+    }
+}
+
+// 023: projects, the managed project service on this machine's repository, users, counters,
+// mail and the batch history in a database, joined as the programs (007, 011, 020, 021, 022, 047) join them.
+public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
+{
+    readonly CyvaTixApiFixture fixture;
+
+    public CyvaTixApiTests(CyvaTixApiFixture fixture)
+    {
+        this.fixture = fixture;
+        ProjectManager.CurrentUser = User.AutomaticUser;
+    }
+
+    [Fact]
+    public void ProjectIsSavedAndLoadedBackWithItsScriptTrust()
+    {
+        var project = fixture.NewProject("Letters");
+        project.Description = "Incoming letters";
+        project.Save(null, null, true);
+
+        // Every empty collection (images, operations, definitions, scripts) is written as an empty element.
+        var loaded = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+        loaded.Load(true);
+        Assert.Equal("Letters", loaded.DisplayName);
+        Assert.Equal("Incoming letters", loaded.Description);
+        Assert.Equal("Folders", loaded.InputType.Name);
+
+        // 021 keeps the answer on the project's scripts per managed project.
+        string id = Guid.NewGuid().ToString(), other = Guid.NewGuid().ToString();
+        loaded.ScriptsWriteResponse(id, true);
+        Assert.True(loaded.ScriptAnswered(id) && loaded.ScriptResponse(id));
+        Assert.False(loaded.ScriptAnswered(other) || loaded.ScriptResponse(other));
+    }
+
+    [Fact]
+    public void ManagedProjectBatchesAreLockedMovedThroughActivitiesAndDeleted()
+    {
+        var managed = ManagedProjectServiceFacade.ExportToService(fixture.NewProject("Invoices"), null);
+        Assert.True(ManagedProjectServiceFacade.OpenManagedProject(managed.Id, managed.Name));
+        var service = ManagedProjectServiceFacade.LocalService;
+        Assert.True(File.Exists(Path.Combine(service.GetManagedProjectFiles(managed), "project.ipsx")));
+
+        var batch = ManagedProjectServiceFacade.CreateManagedBatchSync("B1", Guid.NewGuid());
+        Assert.Equal("Capture", batch.CurrentActivityName);
+        Assert.True(service.TryLockBatch(batch) && batch.CheckedOut);
+        ProjectManager.CurrentUser = User.ServerUser;
+        Assert.False(service.TryLockBatch(service.GetManagedBatch(managed.Id, batch.Id)));
+        ProjectManager.CurrentUser = User.AutomaticUser;
+
+        service.BatchCheckOut(managed.Id, batch.Id, Node.Master).RunSynchronously();
+        service.UpdateManagedBatch(batch, ActivityStatus.InProgress, User.AutomaticUserId, "", false);
+        service.BatchCheckIn(managed, Node.Master).RunSynchronously();
+        service.UpdateManagedBatch(batch, ActivityStatus.Completed, User.AutomaticUserId, "", false);
+        // 007 hands a captured batch to validation as Pending: the state 022 picks up as Ready.
+        service.UpdateManagedBatch(batch, ActivityStatus.Pending, User.AutomaticUserId, "", true);
+        Assert.True(service.TryUnlockBatch(batch) && batch.CheckedIn);
+
+        var stored = service.GetManagedBatch(managed.Id, batch.Id);
+        Assert.Equal("Validation", stored.CurrentActivityName);
+        Assert.True(stored.IsReady);
+        Assert.Equal(new[] { "Capture Ready", "Capture InProgress", "Capture Completed", "Validation Ready" },
+            stored.HistoryLog.Select(h => h.ActivityName + " " + h.Status));
+        Assert.Equal(ActivityStatus.Ready, service.GetBatchSnapshots(managed.Id).Single().Status);
+
+        ManagedProjectServiceFacade.BatchDeleteSync(batch.Id);
+        Assert.Null(service.GetManagedBatch(managed.Id, batch.Id));
+    }
+
+    [Fact]
+    public void UsersLogInWithTheirPasswordAndHaveTheirGroupsPermissions()
+    {
+        var service = ManagedProjectServiceFacade.LocalService;
+        var configuration = service.ProjectManagerService.CurrentConfiguration;
+        var administrate = new Permission("Administrate", "", configuration.Permissions);
+        new Permission("Export", "", configuration.Permissions);
+        var supervisors = configuration.AddGroup("Supervisors", "");
+        supervisors.Permissions.Add(administrate.Id);
+        configuration.AddUser("alice", "secret", UserStatus.Enabled, new ObservableCollection<Guid> { supervisors.Id });
+        configuration.SaveUsers(configuration.RepositoryPath);
+        configuration.SaveGroups(configuration.RepositoryPath);
+        configuration.SavePermissions(configuration.RepositoryPath);
+
+        var reloaded = new ProjectManagerService(ProjectManager.LocalRepositoryPath).CurrentConfiguration;
+        Assert.Equal(supervisors.Id, reloaded.FindUser("alice", "").Memberships.Single());
+        Assert.Equal(new[] { "Administrate" }, reloaded.GetUserPermissions(reloaded.FindUser("alice", "")));
+
+        Assert.Equal("WrongPwd", Assert.ThrowsAny<Exception>(() => SecurityManager.Login(service, "alice", "wrong")).Message);
+        Assert.True(SecurityManager.Login(service, "alice", "secret"));
+        Assert.Equal("alice", ProjectManager.CurrentUser.Name);
+        Assert.True(SecurityManager.HasPermissions("Administrate"));
+        Assert.False(SecurityManager.HasPermissions("Administrate", "Export"));
+    }
+
+    [Fact]
+    public void BatchCountersAreKeptInTheRepository()
+    {
+        var managed = ManagedProjectServiceFacade.ExportToService(fixture.NewProject("Orders"), null);
+        ManagedProjectServiceFacade.OpenManagedProject(managed.Id, managed.Name);
+        var service = ManagedProjectServiceFacade.LocalService;
+        var load = service.LoadManagedProject(managed);
+        load.RunSynchronously();
+        var project = Project.Current = load.Result;
+
+        project.BatchCounterValue = 41;
+        project.WriteCounters();
+        project.ReloadCounters();
+        Assert.Equal(41, project.BatchCounterValue);
+
+        // A batch of a type counts for all batches and for its type; the type's count is read back by the type.
+        var type = TypesContext.BatchTypes.Single();
+        service.IncrementCounter(managed, ItemType.Batch, type.Name);
+        Assert.Equal(42, service.ReadCounter(managed, "batch", null));
+        Assert.Equal(1, service.ReadCounter(managed, "batch", type));
+    }
+
+    [Fact]
+    public void ServiceMailIsSentThroughTheSmtpServer()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        var mail = Path.Combine(fixture.Dir, "mail");
+        var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SmtpServer.exe");
+        var server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} \"{mail}\" --user service@example.com:secret")
+        {
+            UseShellExecute = false,
+            RedirectStandardOutput = true,
+        });
+        server.StandardOutput.ReadLine();
+        try
+        {
+            // 011 sets the server, 022 reads the settings and mails a batch's error.
+            var es = ManagedProjectServiceSettings.Settings.EmailService;
+            es.To = "office@example.com; boss@example.com";
+            es.SmtpClient.Host = "127.0.0.1";
+            es.SmtpClient.Port = port;
+            es.SmtpClient.Username = "service@example.com";
+            es.SmtpClient.Password = "wrong";
+            ManagedProjectServiceSettings.Save();
+            ManagedProjectServiceSettings.Load();
+            es = ManagedProjectServiceSettings.Settings.EmailService;
+
+            Assert.False(es.TrySend(es.CreateMessage("Error - Invoices / B1", "Unreadable page")));
+            es.SmtpClient.Password = "secret";
+            Assert.True(es.TrySend(es.CreateMessage("Error - Invoices / B1", "Unreadable page")));
+
+            var message = File.ReadAllText(Assert.Single(Directory.GetFiles(mail)));
+            Assert.Contains("From: service@example.com", message);
+            Assert.Contains("To: office@example.com, boss@example.com", message);
+            Assert.Contains("Subject: Error - Invoices / B1", message);
+            Assert.Equal("Unreadable page", Encoding.UTF8.GetString(Convert.FromBase64String(message.Split(new[] { "\r\n\r\n" }, 2, StringSplitOptions.None)[1].Trim())));
+        }
+        finally
+        {
+            server.Kill();
+        }
+    }
+
+    [Fact]
+    public void BatchHistoryIsKeptInTheDatabase()
+    {
+        const string dsn = "DSN=DrareNoODBC;Uid=drareno;Pwd=drareno";
+        using (var db = new OdbcConnection(dsn))
+        {
+            try
+            {
+                db.Open();
+            }
+            catch (Exception e)
+            {
+                throw new InvalidOperationException("PostgreSQL is not reachable through the system DSN DrareNoODBC; run tests/Backend.Tests/odbc/start-postgres.sh as root first (" + e.Message + ")", e);
+            }
+            foreach (var sql in new[] { "DROP TABLE IF EXISTS batches", "DROP TABLE IF EXISTS logs",
+                "CREATE TABLE batches (guid char(36), project_guid char(36), substitute_guid char(36), version_guid char(36), name varchar(100), description varchar(1000), autocheckout char(1))",
+                "CREATE TABLE logs (batch_guid char(36), activity_guid char(36), user_guid char(36), user_name varchar(100), start_date timestamp, status varchar(100), comment_text varchar(1000))" })
+                new OdbcCommand(sql, db).ExecuteNonQuery();
+        }
+        // A project server's repository (as 020 opens it) keeping its batches in the database.
+        var repository = Path.Combine(fixture.Dir, "Server");
+        Directory.CreateDirectory(repository);
+        File.WriteAllText(Path.Combine(repository, "Database.txt"), dsn);
+        var server = new ProjectManagerService(repository);
+        var token = User.AutomaticUserId;
+        var managed = new ManagedProject(fixture.NewProject("Claims"));
+        server.CreateManagedProject(token, managed);
+
+        var id = Guid.NewGuid();
+        var batch = server.CreateManagedBatch(token, "B7", managed.Id, id);
+        server.UpdateManagedBatch(token, batch, ActivityStatus.InProgress, token, "", false);
+        server.UpdateManagedBatch(token, batch, ActivityStatus.Error, token, "OCR failed", false);
+
+        var restarted = new ProjectManagerService(repository);
+        var stored = restarted.GetManagedBatch(token, managed.Id, id);
+        Assert.Equal("B7", stored.Name);
+        Assert.True(stored.IsOnError);
+        Assert.Equal(new[] { ActivityStatus.Ready, ActivityStatus.InProgress, ActivityStatus.OnError }, stored.HistoryLog.Select(h => h.Status).ToArray());
+        Assert.Equal("OCR failed", stored.HistoryLog.Last().Comment);
+        Assert.Equal(new[] { id }, restarted.GetBatchIds(token, managed.Id));
+
+        restarted.DeleteManagedBatch(token, id);
+        Assert.Empty(new ProjectManagerService(repository).GetBatchIds(token, managed.Id));
+    }
+}
