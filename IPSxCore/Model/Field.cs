@@ -553,7 +553,7 @@ namespace IPSxCore
         public override string ToString() => Name + "=" + ValueAsString;
     }
 
-    /// <summary>A batch, document or page type: a name and its field descriptors (the project server is sent its name).</summary>
+    /// <summary>A batch, document or page type: a name and its field descriptors (the project server is sent its name and id).</summary>
     [DataContract(IsReference = true)]
     public class IndexingType : HierarchicalData
     {
@@ -587,6 +587,10 @@ namespace IPSxCore
         }
 
         public Guid Guid => Id;
+
+        /// <summary>The id sent to the project server (counters of a type are kept under it).</summary>
+        [DataMember(Name = "Guid")]
+        private Guid SentGuid { get => Id; set => Id = value; }
 
         public FieldDescriptorCollection Fields { get; }
 
