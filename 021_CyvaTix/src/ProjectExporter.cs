@@ -41,7 +41,7 @@ public class ProjectExporter
 
     foreach ( var file in files )
     {
-      var path = file.Replace( radical, string.Empty ).TrimStart( '\\' );
+      var path = file.Replace( radical, string.Empty ).TrimStart( Path.DirectorySeparatorChar );
       zip.AddFile( ZipStorer.Compression.Store, file, Path.Combine( name, path ), string.Empty );
     }
 

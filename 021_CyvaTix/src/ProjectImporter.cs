@@ -43,7 +43,7 @@ public abstract class ProjectImporterBase
       var zip = ZipStorer.Open( sourcePath, FileAccess.Read );
       foreach ( var entry in zip.ReadCentralDir() )
       {
-        var split = entry.FilenameInZip.Split( '/' , 2);
+        var split = entry.FilenameInZip.Split( new[] { '/' }, 2 );
         var target = Path.Combine( tempFolder, projectName , split[1]);
         // SKIPS ENTRIES WHOSE PATH (E.G. WITH "..") WOULD LAND OUTSIDE THE TEMP PROJECT FOLDER.
         if ( !IsWithinFolder( Path.Combine( tempFolder, projectName ), target ) )
@@ -115,7 +115,7 @@ public class ProjectImporter : ProjectImporterBase
       {
         // THE FORMAT FOR entry.FilenameInZip IS "projectname/ipsx grouping path name/more info...".
         // WE WANT TO SPLIT THE NAME FROM THE OTHER PATH ELEMENTS.
-        var split = entry.FilenameInZip.Split( '/' , 2);
+        var split = entry.FilenameInZip.Split( new[] { '/' }, 2 );
         // SPLIT WITH A COUNT OF 2 NEVER GIVES MORE THAN 2 PARTS, SO ONLY ENTRIES WITHOUT A '/' ARE
         // SKIPPED.
         if ( split.Length is < 2 or > 2 )
@@ -286,7 +286,7 @@ public class SharedProjectImporter : ProjectImporterBase
       {
         // THE FORMAT FOR entry.FilenameInZip IS "projectname/ipsx grouping path name/more info...".
         // WE WANT TO SPLIT THE NAME FROM THE OTHER PATH ELEMENTS.
-        var split = entry.FilenameInZip.Split( '/' , 2);
+        var split = entry.FilenameInZip.Split( new[] { '/' }, 2 );
         if ( split.Length is < 2 or > 2 )
           // THE NAME MUST CONTAIN AT LEAST 2 VALUES
           continue;

@@ -22,6 +22,7 @@ namespace CyvaTixApi
             Invoice = project.Invoice;
             IsShared = project.IsShared;
             Path = project.LocalPath;
+            Build = project.Build;
         }
 
         [DataMember] public Guid Id { get; set; }
@@ -29,6 +30,7 @@ namespace CyvaTixApi
         [DataMember] public bool Invoice { get; set; }
         [DataMember] public bool IsShared { get; set; }
         [DataMember] public string Path { get; set; }
+        [DataMember] public int Build { get; set; }
 
         public override string ToString() => Name;
     }

@@ -83,5 +83,33 @@ namespace CyvaTixApi
     /// <summary>Project definitions open side by side.</summary>
     public sealed class ProjectCollection : HierarchicalDataCollection<Project>
     {
+        /// <summary>The projects open in this process.</summary>
+        public static ProjectCollection Instance { get; } = new ProjectCollection();
+
+        /// <summary>
+        /// Opens the project file into the collection. A project already open from that file is
+        /// given back, or closed and read again with closeIfLoaded. Null when it can't be read.
+        /// </summary>
+        public Project Load(string path, bool isReadingReferences = true, bool closeIfLoaded = false)
+        {
+            var loaded = this.FirstOrDefault(p => string.Equals(p.FilePath, path, StringComparison.OrdinalIgnoreCase));
+            if (loaded != null && !closeIfLoaded)
+                return loaded;
+            if (loaded != null)
+                loaded.Parent = null;
+
+            var project = new Project(this, false) { FilePath = path };
+            try
+            {
+                project.Load(isReadingReferences);
+                return project;
+            }
+            catch (Exception e)
+            {
+                Log.TraceWarning("Load " + path + ": " + e.Message);
+                project.Parent = null;
+                return null;
+            }
+        }
     }
 }
