@@ -44,6 +44,9 @@ public abstract class ProjectImporterBase
       foreach ( var entry in zip.ReadCentralDir() )
       {
         var split = entry.FilenameInZip.Split( new[] { '/' }, 2 );
+        if ( split[0] != projectName )
+          continue;
+
         var target = Path.Combine( tempFolder, projectName , split[1]);
         // SKIPS ENTRIES WHOSE PATH (E.G. WITH "..") WOULD LAND OUTSIDE THE TEMP PROJECT FOLDER.
         if ( !IsWithinFolder( Path.Combine( tempFolder, projectName ), target ) )
@@ -110,6 +113,7 @@ public class ProjectImporter : ProjectImporterBase
       var destinationProjectName  = string.Empty;
       var currentSourceProjectName = string.Empty;
       var currentProjectPath = string.Empty;
+      var extracted = new List<(string Path, string Name)>();
 
       foreach ( var entry in zip.ReadCentralDir() )
       {
@@ -177,6 +181,7 @@ public class ProjectImporter : ProjectImporterBase
 
           // CREATE THE PROJECT FOLDER
           Directory.CreateDirectory( currentProjectPath );
+          extracted.Add( ( currentProjectPath, destinationProjectName ) );
         }
 
         // EXTRACT THE FILE FROM THE ZIP
@@ -187,54 +192,61 @@ public class ProjectImporter : ProjectImporterBase
         zip.ExtractFile( entry, target );
       }
 
-      // LOAD THE PROJECT.
-      ZoneCollection.IsImporting = true;
-      // THE IMPORTING FLAG IS RAISED ONLY FOR THE DURATION OF THIS LOAD.
-      var p = ProjectCollection.Instance.Load( Path.Combine( currentProjectPath, "project.ipsx" ), true, true );
-      ZoneCollection.IsImporting = false;
-      if ( p != null )
+      // EVERY PROJECT OF THE ZIP IS LOADED AND REGISTERED, NOT ONLY THE LAST ONE.
+      foreach ( var (path, name) in extracted )
       {
-        // SAVED UNDER THE DESTINATION NAME SO A RENAMED IMPORT DOES NOT KEEP THE SOURCE NAME.
-        p.Properties.Name = destinationProjectName;
-        p.Save( null, null, true, false );
+        currentProjectPath = path;
+        destinationProjectName = name;
 
-        // ADD THE PROJECT TO THE MANAGED PROJECTS LIST.
-        var project = ManagedProjectServiceFacade.ExportToService( p, null, null );
-        ManagedProjectServiceFacade.Log( Babl.GetString( "Imported" ), project, null );
-
-        // CHECK SCRIPTS
-        var current = Project.Current;
-        // THE SCRIPT CHECKS WORK ON PROJECT.CURRENT, SO THE IMPORTED PROJECT IS MADE CURRENT AND
-        // THE PREVIOUS ONE IS PUT BACK AFTERWARDS.
-        Project.Current = p;
-        if ( !Project.Current.ScriptsValidated() )
+        // LOAD THE PROJECT.
+        ZoneCollection.IsImporting = true;
+        // THE IMPORTING FLAG IS RAISED ONLY FOR THE DURATION OF THIS LOAD.
+        var p = ProjectCollection.Instance.Load( Path.Combine( currentProjectPath, "project.ipsx" ), true, true );
+        ZoneCollection.IsImporting = false;
+        if ( p != null )
         {
-          // THE USER IS ASKED ONCE PER PROJECT ID. A STORED ANSWER IS REUSED WITHOUT ASKING AGAIN.
-          if ( !Project.Current.ScriptAnswered( project.Id.ToString() ) )
+          // SAVED UNDER THE DESTINATION NAME SO A RENAMED IMPORT DOES NOT KEEP THE SOURCE NAME.
+          p.Properties.Name = destinationProjectName;
+          p.Save( null, null, true, false );
+
+          // ADD THE PROJECT TO THE MANAGED PROJECTS LIST.
+          var project = ManagedProjectServiceFacade.ExportToService( p, null, null );
+          ManagedProjectServiceFacade.Log( Babl.GetString( "Imported" ), project, null );
+
+          // CHECK SCRIPTS
+          var current = Project.Current;
+          // THE SCRIPT CHECKS WORK ON PROJECT.CURRENT, SO THE IMPORTED PROJECT IS MADE CURRENT AND
+          // THE PREVIOUS ONE IS PUT BACK AFTERWARDS.
+          Project.Current = p;
+          if ( !Project.Current.ScriptsValidated() )
           {
-            var result = CMessageBox.Show( Babl.GetString( "UntrustedScriptQuestion" ), Babl.GetString( "UntrustedScriptQuestionTitle" ) + " " + Project.Current.DisplayName,
-                                           eMessageBoxButton.YesNo, eMessageBoxImage.Question );
-            var response = false;
-            if ( result == eMessageBoxResult.Yes )
+            // THE USER IS ASKED ONCE PER PROJECT ID. A STORED ANSWER IS REUSED WITHOUT ASKING AGAIN.
+            if ( !Project.Current.ScriptAnswered( project.Id.ToString() ) )
+            {
+              var result = CMessageBox.Show( Babl.GetString( "UntrustedScriptQuestion" ), Babl.GetString( "UntrustedScriptQuestionTitle" ) + " " + Project.Current.DisplayName,
+                                             eMessageBoxButton.YesNo, eMessageBoxImage.Question );
+              var response = false;
+              if ( result == eMessageBoxResult.Yes )
+              {
+                Project.Current.ValidateScripts();
+                response = true;
+              }
+
+              Project.Current.ScriptsWriteResponse( project.Id.ToString(), response );
+            }
+            else if ( Project.Current.ScriptResponse( project.Id.ToString() ) )
             {
               Project.Current.ValidateScripts();
-              response = true;
             }
 
-            Project.Current.ScriptsWriteResponse( project.Id.ToString(), response );
-          }
-          else if ( Project.Current.ScriptResponse( project.Id.ToString() ) )
-          {
-            Project.Current.ValidateScripts();
+            Project.Current.Refactor();
           }
 
-          Project.Current.Refactor();
+          Project.Current = current;
+
+          projects.Add( project );
+          names.Add( p.DisplayName );
         }
-
-        Project.Current = current;
-
-        projects.Add( project );
-        names.Add( p.DisplayName );
       }
     }
 
@@ -281,6 +293,7 @@ public class SharedProjectImporter : ProjectImporterBase
       var destinationProjectName  = string.Empty;
       var currentSourceProjectName = string.Empty;
       var currentProjectPath = string.Empty;
+      var extracted = new List<(string Path, string Name)>();
 
       foreach ( var entry in zip.ReadCentralDir() )
       {
@@ -341,6 +354,7 @@ public class SharedProjectImporter : ProjectImporterBase
 
           // CREATE THE PROJECT FOLDER
           Directory.CreateDirectory( currentProjectPath );
+          extracted.Add( ( currentProjectPath, destinationProjectName ) );
         }
 
         // EXTRACT THE FILE FROM THE ZIP
@@ -351,51 +365,58 @@ public class SharedProjectImporter : ProjectImporterBase
         zip.ExtractFile( entry, target );
       }
 
-      // LOAD THE PROJECT.
-      ZoneCollection.IsImporting = true;
-      var p = ProjectCollection.Instance.Load( Path.Combine( currentProjectPath, "project.ipsx" ), true, true );
-      ZoneCollection.IsImporting = false;
-      if ( p != null )
+      // EVERY PROJECT OF THE ZIP IS LOADED AND REGISTERED, NOT ONLY THE LAST ONE.
+      foreach ( var (path, name) in extracted )
       {
-        p.Properties.Name = destinationProjectName;
-        p.Save( null, null, true, false );
+        currentProjectPath = path;
+        destinationProjectName = name;
 
-        // ADD THE PROJECT TO THE MANAGED PROJECTS LIST.
-        var project = ManagedProjectServiceFacade.ShareToService( p, null, null );
-        ManagedProjectServiceFacade.Log( Babl.GetString( "Imported" ), project );
-
-        // CHECK SCRIPTS
-        var current = Project.Current;
-        Project.Current = p;
-        if ( !Project.Current.ScriptsValidated() )
+        // LOAD THE PROJECT.
+        ZoneCollection.IsImporting = true;
+        var p = ProjectCollection.Instance.Load( Path.Combine( currentProjectPath, "project.ipsx" ), true, true );
+        ZoneCollection.IsImporting = false;
+        if ( p != null )
         {
-          // SHARED SCRIPT ANSWERS ARE STORED APART FROM THE USER ONES AND ARE ALSO KEYED BY
-          // PROJECT ID.
-          if ( !Project.Current.SharedScriptAnswered( project.Id.ToString() ) )
+          p.Properties.Name = destinationProjectName;
+          p.Save( null, null, true, false );
+
+          // ADD THE PROJECT TO THE MANAGED PROJECTS LIST.
+          var project = ManagedProjectServiceFacade.ShareToService( p, null, null );
+          ManagedProjectServiceFacade.Log( Babl.GetString( "Imported" ), project );
+
+          // CHECK SCRIPTS
+          var current = Project.Current;
+          Project.Current = p;
+          if ( !Project.Current.ScriptsValidated() )
           {
-            var result = CMessageBox.Show( Babl.GetString( "UntrustedScriptQuestion" ), Babl.GetString( "UntrustedScriptQuestionTitle" ) + " " + Project.Current.DisplayName,
-                                           eMessageBoxButton.YesNo, eMessageBoxImage.Question );
-            var response = false;
-            if ( result == eMessageBoxResult.Yes )
+            // SHARED SCRIPT ANSWERS ARE STORED APART FROM THE USER ONES AND ARE ALSO KEYED BY
+            // PROJECT ID.
+            if ( !Project.Current.SharedScriptAnswered( project.Id.ToString() ) )
+            {
+              var result = CMessageBox.Show( Babl.GetString( "UntrustedScriptQuestion" ), Babl.GetString( "UntrustedScriptQuestionTitle" ) + " " + Project.Current.DisplayName,
+                                             eMessageBoxButton.YesNo, eMessageBoxImage.Question );
+              var response = false;
+              if ( result == eMessageBoxResult.Yes )
+              {
+                Project.Current.ValidateScripts();
+                response = true;
+              }
+
+              Project.Current.SharedScriptsWriteResponse( project.Id.ToString(), response );
+            }
+            else if ( Project.Current.SharedScriptResponse( project.Id.ToString() ) )
             {
               Project.Current.ValidateScripts();
-              response = true;
             }
 
-            Project.Current.SharedScriptsWriteResponse( project.Id.ToString(), response );
-          }
-          else if ( Project.Current.SharedScriptResponse( project.Id.ToString() ) )
-          {
-            Project.Current.ValidateScripts();
+            Project.Current.Refactor();
           }
 
-          Project.Current.Refactor();
+          Project.Current = current;
+
+          projects.Add( project );
+          names.Add( p.DisplayName );
         }
-
-        Project.Current = current;
-
-        projects.Add( project );
-        names.Add( p.DisplayName );
       }
     }
 
