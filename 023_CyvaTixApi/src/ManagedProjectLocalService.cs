@@ -101,6 +101,7 @@ namespace CyvaTixApi
             if (user != null)
             {
                 CurrentUsername = username;
+                Client.Token = user.Id;
                 ProjectManagerService.SetClientId(user.Id, false);
             }
             return user;

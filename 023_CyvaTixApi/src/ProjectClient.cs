@@ -46,7 +46,7 @@ namespace CyvaTixApi
 
         protected IProjectServiceMtom Mtom { get; private set; }
 
-        public Guid Token { get; private set; }
+        public Guid Token { get; internal set; }
 
         public CancellationTokenSource CancellationTokenSource { get; set; } = new CancellationTokenSource();
 
@@ -137,15 +137,15 @@ namespace CyvaTixApi
         public ManagedBatch CreateManagedBatchSync(string batchName, Guid batchId, Guid versionId) =>
             Http.CreateManagedBatch(Token, batchName, versionId, batchId);
 
-        public Task CreateManagedProject(ManagedProject template) => Task.Run(() => Http.CreateManagedProject(Token, template));
+        public Task CreateManagedProject(ManagedProject template) => new Task(() => Http.CreateManagedProject(Token, template));
 
-        public Task CreateSharedProject(ManagedProject template) => Task.Run(() => Http.CreateSharedProject(Token, template));
+        public Task CreateSharedProject(ManagedProject template) => new Task(() => Http.CreateSharedProject(Token, template));
 
         public Task DeleteManagedBatch(Guid batchId) => Task.Run(() => Http.DeleteManagedBatch(Token, batchId));
 
-        public Task DeleteManagedProject(Guid projectId) => Task.Run(() => Http.DeleteManagedProject(Token, projectId));
+        public Task DeleteManagedProject(Guid projectId) => new Task(() => Http.DeleteManagedProject(Token, projectId));
 
-        public Task DeleteSharedProject(Guid projectId) => Task.Run(() => Http.DeleteSharedProject(Token, projectId));
+        public Task DeleteSharedProject(Guid projectId) => new Task(() => Http.DeleteSharedProject(Token, projectId));
 
         // File transfers. The server's repository and the local one have the same layout:
         // Projects/<id>, SharedProjects/<id>, Batches/<project id>/<batch id>...
@@ -241,11 +241,18 @@ namespace CyvaTixApi
             return project;
         }
 
-        public Task PutManagedProject(ManagedProject managedProject, Project project, bool isNew) =>
-            Task.Run(() => UploadFolder(ProjectFolder(managedProject)));
+        public Task PutManagedProject(ManagedProject managedProject, Project project, bool isNew) => new Task(() => PutProject(managedProject, project));
 
-        public Task PutSharedProject(ManagedProject sharedProject, Project project, bool isNew) =>
-            Task.Run(() => UploadFolder(ProjectFolder(sharedProject)));
+        public Task PutSharedProject(ManagedProject sharedProject, Project project, bool isNew) => new Task(() => PutProject(sharedProject, project));
+
+        /// <summary>This machine's repository takes the project's own folder; a server gets the local copy's files.</summary>
+        private void PutProject(ManagedProject managedProject, Project project)
+        {
+            if (isLocal)
+                FileIO.CopyFiles(project.Path, Path.Combine(LocalRoot, ProjectFolder(managedProject)));
+            else
+                UploadFolder(ProjectFolder(managedProject));
+        }
 
         public Task BatchCheckOutAsync(Guid projectId, Guid batchId, Node rootNode) =>
             Task.Run(() => DownloadFolder(BatchFolder(projectId, batchId)));
