@@ -14,7 +14,8 @@ public class CyvaTixTests : IDisposable
     public void Dispose()
     {
         SystemVariables.SetDataDir(null);
-        Directory.Delete(root, true);
+        if (Directory.Exists(root))
+            Directory.Delete(root, true);
     }
 
     private class Importer : ProjectImporterBase
