@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Xml;
 using IPSxCore;
 using IPSxCore.Extensions;
-using IPSxCore.Transforms;
 using IPSxCore.Exceptions;
 using WPFLocalizeExtension.Engine;
 namespace DraneTia
@@ -19,7 +18,7 @@ namespace DraneTia
     /// </summary>
     internal class FileListContainer
     {
-        private static readonly char[] slash = new char[] { '\\' };
+        private static readonly char[] slash = new char[] { '\\', '/' };
         /// <summary>
         /// One queued input file. Mail variables attached here are published when this file is
         /// processed.
@@ -177,8 +176,8 @@ namespace DraneTia
         }
 
 
-        public string[] ExcludedDirectories { get; set; }
-        public string[] ExcludedFiles { get; set; }
+        public string[] ExcludedDirectories { get => excludedDirectories; set => excludedDirectories = value; }
+        public string[] ExcludedFiles { get => excludedFiles; set => excludedFiles = value; }
         int directoryIndex;
         int customFileIndex;
         int pageIndex;
@@ -206,6 +205,9 @@ namespace DraneTia
         {
             this.context = context;
             this.settings = settings;
+            isHierarchical = settings.IsHierarchical;
+            isFlatTree = settings.IsFlatTree;
+            timeLock = settings.TimeLock;
 
             Start();
             Directories = new List<FLDirectory>();
@@ -336,7 +338,7 @@ namespace DraneTia
         static Tuple<string, string> NewPathData(string path, string name)
         {
             if (name.Contains(path, StringComparison.InvariantCultureIgnoreCase))
-                name = name.Replace(path, string.Empty).TrimStart(new char[] { '\\' });
+                name = name.Replace(path, string.Empty).TrimStart(slash);
             return new Tuple<string, string>(path, name);
         }
         /// <summary>
@@ -380,7 +382,7 @@ namespace DraneTia
             if (!settings.Mail)
             {
 			// UNSORTED
-			if (settings.Sorting == SortMode.UnSorted)
+			if (settings.Sorting == SortMode.Unsorted)
 			do
                 {
                     // Set when this directory's current pattern is used up and the next one must
@@ -845,7 +847,7 @@ namespace DraneTia
                             Add(Directory.GetDirectories(dir), files, actualRootDir);
                         Directories.Add(f);
                         // if sorted files, feed list only at first openning
-                        if (settings.Sorting == SortMode.UnSorted)
+                        if (settings.Sorting == SortMode.Unsorted)
                         {
                             f.CurrentFileEnumerator = -1;
                             // Advances until a pattern yields something. If all fail, the
@@ -876,7 +878,7 @@ namespace DraneTia
         /// </summary>
         private void FeedList(int directoryIndex)
         {
-            if (settings.Sorting == SortMode.UnSorted || Directories[directoryIndex].Files != null)
+            if (settings.Sorting == SortMode.Unsorted || Directories[directoryIndex].Files != null)
                 return;
             Directories[directoryIndex].Files = new List<string>();
             foreach (var file in addFilesList)

@@ -21,7 +21,7 @@ namespace DraneTia {
   using DrareNo;
   using DrareNo.Api;
 
-  public class ConnectorDrareNoSettings : Settings, IDataSourceProvider {
+  public partial class ConnectorDrareNoSettings : Settings, IDataSourceProvider {
     int _filter;
 
     public string ConfigData;
@@ -454,7 +454,7 @@ namespace DraneTia {
     /// Forwarded only when a config can be built and TargetsEx accepts the label for the current
     /// target, so unknown keys are dropped quietly. Reading Config here may build and load it.
     /// </summary>
-    internal void SetConfigParameter(string label, string value) {
+    internal void SetConfigParameter(string label, string value = null) {
       if (Config == null || string.IsNullOrEmpty(Target))
         return;
 
@@ -559,7 +559,7 @@ namespace DraneTia {
     /// </summary>
     public string GetTargetName(string target) {
       if (target.StartsWith("DrareNo.", StringComparison.InvariantCultureIgnoreCase))
-        target = target.Substring(12);
+        target = target.Substring(8);
 
       if (target.EndsWith(".dll", StringComparison.InvariantCultureIgnoreCase))
         target = target.Substring(0, target.Length-4);
@@ -693,7 +693,7 @@ namespace DraneTia {
       {"drareno.odbc.dll",            new [] { "baseDirectory", "server", "database", "username", "password" }},
       {"drareno.sharepoint.dll",      new [] { "baseDirectory", "server", "database", "username", "password" }},
       {"drareno.worksite.dll",        new [] { "baseDirectory", "server", "database", "username", "password" }},
-      {"drareno.irsidocumentserver.dll",           new [] { "baseDirectory", "server", "database", "username", "password" }},
+      {"drareno.irisdocumentserver.dll",           new [] { "baseDirectory", "server", "database", "username", "password" }},
       {"drareno.actanova.dll",        new [] { "baseDirectory", "server", "username", "password", "authmode", "timeout" }},
       {"drareno.mfiles.dll",          new [] { "baseDirectory", "server", "database", "username", "password", "port", "protocol", "authmode" }},
       {"drareno.ftp.dll",             new [] { "baseDirectory", "server", "username", "password", "port", "protocol", "authmode", "hostkeyfingerprint", "disablestricthostkeyverification", "keypath", "certpath" }},
@@ -1230,10 +1230,10 @@ namespace DraneTia {
     /// spelling on a match. A localized "use another account" entry is always appended last, so the
     /// list is never empty.
     /// </summary>
-    void FillLogins(string[] logins) {
+    void FillLogins(List<string> logins) {
       var s = Login;
       Logins.Clear();
-      for (var i = 0; i < logins.Length; i++) {
+      for (var i = 0; i < logins.Count; i++) {
         var login = logins[i];
         if (s != null && s.Equals(login, StringComparison.InvariantCultureIgnoreCase)) {
           Login = login;
@@ -1301,10 +1301,10 @@ namespace DraneTia {
     /// is re-pointed to the new instance whose Id or Name matches, so bindings keep a live item.
     /// With no match, Database keeps the old object.
     /// </summary>
-    void FillDatabases(DrareNo.Database[] databases) {
+    void FillDatabases(List<DrareNo.Database> databases) {
       var database = Database;
       Databases.Clear();
-      for (var i = 0; i < databases.Length; i++) {
+      for (var i = 0; i < databases.Count; i++) {
         var db = new Database(databases[i].Id, databases[i].Name);
         if (database != null) {
           if (database.Id.Equals(db.Id, StringComparison.InvariantCultureIgnoreCase)
@@ -1376,7 +1376,7 @@ namespace DraneTia {
     /// _folderObjectTypeId for the folder rules written by WriteConfig. The rest are sorted by
     /// name, and the previous selection is re-matched by Id or Name.
     /// </summary>
-    void FillObjectTypes(DrareNo.ObjectType[] objectTypes) {
+    void FillObjectTypes(List<DrareNo.ObjectType> objectTypes) {
       var objectType = ObjectType;
       ObjectTypes.Clear();
       foreach (var type in objectTypes) {
@@ -1443,7 +1443,7 @@ namespace DraneTia {
       return lastError.Code == ErrorCode.E_OK;
     }
 
-    void FillObjectClasses(DrareNo.ObjectClass[] objectClasses) {
+    void FillObjectClasses(List<DrareNo.ObjectClass> objectClasses) {
       var objectClass = ObjectClass;
       ObjectClasses.Clear();
       foreach (var type in objectClasses) {
@@ -1508,7 +1508,7 @@ namespace DraneTia {
     /// Fields of type "file" and forbidden fields are skipped. For Therefore, a field that is both
     /// unique and required counts as allowed even when the back end flags it forbidden.
     /// </summary>
-    void FillIndexFields(DrareNo.IndexField[] indexFields) {
+    void FillIndexFields(List<DrareNo.IndexField> indexFields) {
       if (UpdateUI)
         IndexFields.Clear();
 
@@ -1701,8 +1701,9 @@ namespace DraneTia {
     }
 
     /// <summary>
-    /// Reads a Field element's Source and Target children by name, ignoring case. A mapping is
-    /// added only when both are non-empty. An empty element is stepped over.
+    /// Reads a Field element's children (as Write writes them, in that order) by name, ignoring
+    /// case. A mapping is added only when Source and Target are non-empty. An empty element is
+    /// stepped over.
     /// </summary>
     void ReadField(XmlReader xml) {
       if (xml.IsEmptyElement) {
@@ -1712,21 +1713,34 @@ namespace DraneTia {
 
       string label = null;
       string expr = null;
+      string name = null, type = null, link = null, provider = null, required = null, multiple = null;
 
       var depth = xml.Depth;
       while (xml.Read() && xml.Depth > depth) {
         if (xml.NodeType == XmlNodeType.Element) {
+          if (xml.Name.Equals("Name", StringComparison.InvariantCultureIgnoreCase))
+            name = xml.ReadElementContentAsString();
+          if (xml.Name.Equals("Type", StringComparison.InvariantCultureIgnoreCase))
+            type = xml.ReadElementContentAsString();
+          if (xml.Name.Equals("Link", StringComparison.InvariantCultureIgnoreCase))
+            link = xml.ReadElementContentAsString();
           if (xml.Name.Equals("Source", StringComparison.InvariantCultureIgnoreCase)) {
             label = xml.ReadElementContentAsString();
           }
           if (xml.Name.Equals("Target", StringComparison.InvariantCultureIgnoreCase)) {
             expr = xml.ReadElementContentAsString();
           }
+          if (xml.Name.Equals("Provider", StringComparison.InvariantCultureIgnoreCase))
+            provider = xml.ReadElementContentAsString();
+          if (xml.Name.Equals("Required", StringComparison.InvariantCultureIgnoreCase))
+            required = xml.ReadElementContentAsString();
+          if (xml.Name.Equals("Multiple", StringComparison.InvariantCultureIgnoreCase))
+            multiple = xml.ReadElementContentAsString();
         }
       }
 
       if (!string.IsNullOrEmpty(label) && !string.IsNullOrEmpty(expr)) {
-        FieldsMapping.Add(new FieldMapping(label, expr));
+        FieldsMapping.Add(new FieldMapping(label, expr) { Name = name, Type = type, Link = link, Provider = provider, Required = required == "true", Multiple = multiple == "true" });
       }
     }
 
@@ -1773,14 +1787,19 @@ namespace DraneTia {
         IsDisabled = flag;
       }
 
-      s = xml.GetAttribute("ImageMode");
+      s = xml.GetAttribute("imageMode");
       if (!string.IsNullOrEmpty(s) && bool.TryParse(s, out flag)) {
         ImageMode = flag;
       }
 
-      s = xml.GetAttribute("EliminateCounterForSingleDocument");
+      s = xml.GetAttribute("eliminateCounterForSingleDocument");
       if (!string.IsNullOrEmpty(s) && bool.TryParse(s, out flag)) {
         EliminateCounterForSingleDocument = flag;
+      }
+
+      s = xml.GetAttribute("overwriteExistingFiles");
+      if (!string.IsNullOrEmpty(s) && bool.TryParse(s, out flag)) {
+        OverwriteExistingFiles = flag;
       }
 
       s = xml.GetAttribute("promptForSettings");
