@@ -31,6 +31,7 @@ public class CyvaTixTests : IDisposable
     private ManagedProjectLocalService OpenRepository(string name)
     {
         SystemVariables.SetDataDir(Path.Combine(root, name));
+        Assert.StartsWith(root, ProjectManager.LocalRepositoryPath);
         Directory.CreateDirectory(ProjectManager.LocalRepositoryPath);
         File.WriteAllText(Path.Combine(ProjectManager.LocalRepositoryPath, "users.ipmx"),
             "<Users><User guid=\"" + Guid.NewGuid() + "\" name=\"scan\" password=\"" + Crypto.HashPwd("secret") + "\"/></Users>");
