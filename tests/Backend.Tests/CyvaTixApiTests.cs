@@ -27,6 +27,9 @@ public sealed class CyvaTixApiFixture : IDisposable
             "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\" /><BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions></Project>");
         SystemVariables.SetDataDir(Dir);
         PluginManager.LoadAll();
+        // The program's one local service (made once in the process) opens this repository.
+        ManagedProjectServiceFacade.SetLocalService(true);
+        ManagedProjectServiceFacade.LocalService.ProjectManagerService.OpenLocalConfiguration();
     }
 
     public string Dir { get; } = Path.Combine(Path.GetTempPath(), "cyvatix-" + Guid.NewGuid().ToString("N"));
