@@ -1,11 +1,17 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net.Mail;
 using IPSxCore;
+using IPSxCore.Expression;
 
 namespace DraneTia
 {
     /// <summary>
-    /// The mail connector plug-in made by ConnectorMailFactory. The console and the batch service
-    /// set IsPegasusMode, which makes the settings keep their own MAPI/SMTP choice instead of the
-    /// shared provider lists.
+    /// The mail connector plug-in made by ConnectorMailFactory: the files the outputs wrote go out
+    /// by mail, one mail per document (at its last image) when the settings split, else one for the
+    /// batch at the end. The console and the batch service set IsPegasusMode, which makes the
+    /// settings keep their own MAPI/SMTP choice instead of the shared provider lists.
     /// </summary>
     public class ConnectorMail : Plugin
     {
@@ -20,11 +26,28 @@ namespace DraneTia
         {
             return new ConnectorMailContext(settings as ConnectorMailSettings);
         }
+
+        public override void Run(IPluginContext context)
+        {
+            var mail = (ConnectorMailContext)context;
+            if (mail.Settings.Split && mail.Stream.IsLastImage())
+                mail.Send();
+        }
+
+        public override void End(IPluginContext context)
+        {
+            var mail = (ConnectorMailContext)context;
+            if (!mail.Settings.Split)
+                mail.Send();
+        }
     }
 
-    /// <summary>The state of one mail connector run: its settings.</summary>
+    /// <summary>The state of one mail connector run: its settings and the files already mailed.</summary>
     public class ConnectorMailContext : IPluginContext
     {
+        private int documents;
+        private int images;
+
         public ConnectorMailContext(ConnectorMailSettings settings)
             : base(settings)
         {
@@ -33,6 +56,97 @@ namespace DraneTia
         public new ConnectorMailSettings Settings
         {
             get { return (ConnectorMailSettings)base.Settings; }
+        }
+
+        /// <summary>
+        /// Mails the documents the outputs wrote since the last mail (and their images in image
+        /// mode). A file that would take the attachments past SizeLimit (KB) starts another mail.
+        /// </summary>
+        public void Send()
+        {
+            var variables = Stream.Global.Variables;
+            var files = Stream.Global.OutputDocuments.Skip(documents).ToList();
+            if (Settings.ImageMode)
+                files.AddRange(Stream.Global.OutputImages.Skip(images));
+            documents = Stream.Global.OutputDocuments.Count;
+            images = Stream.Global.OutputImages.Count;
+
+            MailMessage message = NewMessage(variables);
+            long size = 0;
+            foreach (var file in files)
+            {
+                long length = new FileInfo(file).Length;
+                if (message.Attachments.Count > 0 && size + length > Settings.SizeLimit * 1024)
+                {
+                    Send(message);
+                    message = NewMessage(variables);
+                    size = 0;
+                }
+                size += length;
+                var attachment = new Attachment(file);
+                if (!string.IsNullOrEmpty(Settings.Filename?.Expression))
+                    attachment.Name = Convert.ToString(Settings.Filename.Evaluate(variables, true)) + Path.GetExtension(file);
+                message.Attachments.Add(attachment);
+            }
+            Send(message);
+        }
+
+        private MailMessage NewMessage(VariableCollection variables)
+        {
+            var message = new MailMessage
+            {
+                Subject = Convert.ToString(Settings.Subject.Evaluate(variables, true)),
+                Body = Convert.ToString(Settings.Body.Evaluate(variables, true)),
+                BodyEncoding = Settings.BodyEncoding,
+                IsBodyHtml = Settings.IsBodyHtml,
+                Priority = Settings.MessagePriority,
+            };
+            AddAddresses(message.To, Settings.To, variables);
+            AddAddresses(message.CC, Settings.Cc, variables);
+            return message;
+        }
+
+        /// <summary>The addresses the expression gives, separated by ';' or ','.</summary>
+        private static void AddAddresses(MailAddressCollection addresses, StringExpression expression, VariableCollection variables)
+        {
+            string list = Convert.ToString(expression.Evaluate(variables, true));
+            if (!string.IsNullOrWhiteSpace(list))
+                addresses.Add(list.Replace(';', ','));
+        }
+
+        /// <summary>
+        /// Sends through the chosen SMTP provider (its user name as the sender), or hands the mail
+        /// to the MAPI helper program, which sends what it finds in the folder it is given (what
+        /// that folder should hold is not in the sources: the mail is left there as an .eml file).
+        /// </summary>
+        private void Send(MailMessage message)
+        {
+            using (message)
+            {
+                if (Settings.IsMapi)
+                {
+                    message.From = new MailAddress(MapiUtils.CurrentUserEmail);
+                    string folder = Path.Combine(SystemVariables.TempDir, Guid.NewGuid().ToString());
+                    Directory.CreateDirectory(folder);
+                    try
+                    {
+                        using (var pickup = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = folder })
+                            pickup.Send(message);
+                        MapiUtils.SendEmail(folder);
+                    }
+                    finally
+                    {
+                        Directory.Delete(folder, true);
+                    }
+                    return;
+                }
+
+                EmailServiceProvider provider = Settings.EmailServiceProvider;
+                if (!string.IsNullOrEmpty(provider.Username))
+                    message.From = new MailAddress(provider.Username);
+                using (var client = provider.Client)
+                    client.Send(message);
+            }
         }
     }
 }

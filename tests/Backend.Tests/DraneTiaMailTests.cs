@@ -1,18 +1,121 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Xml;
 using DraneTia;
 using IPSxCore;
 using Xunit;
 
-public class DraneTiaMailTests
+// 016 (DraneTia.Mail) as PluginManager loads it, with the settings as the console and the service read them
+// (Pegasus mode: the settings' own MAPI/SMTP choice and server).
+public class DraneTiaMailTests : IDisposable
 {
-    // ConnectorMailSettings takes its factory (a WPF-typed PluginFactory) at construction,
-    // which Mono can't load, so the settings are not tested here.
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "dranetia-mail-" + Guid.NewGuid().ToString("N"));
+
+    public DraneTiaMailTests()
+    {
+        Directory.CreateDirectory(_dir);
+        ConnectorMail.IsPegasusMode = true;
+        Assert.True(PluginManager.Load("DraneTia.Mail.dll"));
+    }
+
+    public void Dispose()
+    {
+        ConnectorMail.IsPegasusMode = false;
+        Directory.Delete(_dir, true);
+    }
+
+    private static ConnectorMailSettings Settings(string xml)
+    {
+        var settings = (ConnectorMailSettings)PluginManager.CreateSettings("ConnectorMail");
+        using (var reader = XmlReader.Create(new StringReader(xml)))
+        {
+            reader.MoveToContent();
+            settings.Read(reader);
+        }
+        return settings;
+    }
+
+    // Two documents, each with the file an output wrote at its last image, go out as two mails through the SMTP
+    // stand-in on 127.0.0.1.
+    [Fact]
+    public void EachDocumentIsMailedWithItsFiles()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SmtpServer.exe"), mails = Path.Combine(_dir, "mails");
+        var server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} \"{mails}\" --user scan@example.com:secret") { UseShellExecute = false, RedirectStandardOutput = true });
+        try
+        {
+            Assert.Contains("listening", server.StandardOutput.ReadLine());
+            var settings = Settings("<Plugin protocol='smtp' priority='High'>\n" +
+                " <EmailServiceProvider name='SMTP' host='127.0.0.1' port='" + port + "' username='scan@example.com' password='secret' />\n" +
+                " <To>\"ann@example.com;bob@example.com\"</To>\n <Cc>Document.Name + \"@example.com\"</Cc>\n</Plugin>");
+            Assert.False(settings.HasError);
+
+            var plugin = PluginManager.GetPlugin(PluginManager.GetFactory("ConnectorMail"));
+            var context = plugin.Begin(settings);
+            context.Stream = new StreamContext(new GlobalContext());
+            foreach (var name in new[] { "D1", "D2" })
+            {
+                context.Stream.Global.Variables["Document.Name"] = name;
+                for (int page = 1; page <= 2; page++)
+                {
+                    context.Stream.LastImage = page == 2;
+                    if (page == 2)
+                    {
+                        File.WriteAllText(Path.Combine(_dir, name + ".txt"), "pages of " + name);
+                        context.Stream.Global.AddOutputDocument(Path.Combine(_dir, name + ".txt"));
+                    }
+                    plugin.Run(context);
+                }
+            }
+            plugin.End(context);
+            plugin.Free(context);
+
+            var sent = Directory.GetFiles(mails, "*.eml").OrderBy(f => f).Select(File.ReadAllText).ToArray();
+            Assert.Equal(2, sent.Length);
+            for (int i = 0; i < 2; i++)
+            {
+                string name = "D" + (i + 1);
+                Assert.Contains("Subject: " + name + "\r\n", sent[i]);
+                Assert.Contains("To: ann@example.com, bob@example.com", sent[i]);
+                Assert.Contains("Cc: " + name + "@example.com", sent[i]);
+                Assert.Contains("X-Priority: 1", sent[i]);
+                Assert.Equal(new[] { "filename=" + name + ".txt" }, sent[i].Split('\n').Where(l => l.Contains("attachment;")).Select(l => l.Trim().Split(' ').Last()));
+            }
+        }
+        finally
+        {
+            server.Kill();
+        }
+    }
+
+    // Without a recipient the settings are in error; with MAPI the helper programs are not here, so the send stops
+    // with the settings' own message.
+    [Fact]
+    public void EmptyRecipientIsRefusedAndMapiFailsCleanly()
+    {
+        var settings = Settings("<Plugin protocol='mapi' split='False' />");
+        Assert.True(settings.HasError);
+        settings.To.Expression = "\"ann@example.com\"";
+        Assert.False(settings.HasError);
+
+        var plugin = PluginManager.GetPlugin(PluginManager.GetFactory("ConnectorMail"));
+        var context = plugin.Begin(settings);
+        context.Stream = new StreamContext(new GlobalContext());
+        Assert.Equal("InvalidMapi", Assert.Throws<Exception>(() => plugin.End(context)).Message);
+    }
 
     [Fact]
     public void AddressBookProvidersAreReadFromSettingsFile()
     {
-        var dir = Path.Combine(Path.GetTempPath(), "dranetia-mail-" + Guid.NewGuid().ToString("N"));
+        var dir = _dir;
         Directory.CreateDirectory(Path.Combine(dir, "Settings"));
         var id = Guid.NewGuid();
         File.WriteAllText(Path.Combine(dir, "Settings", "emailaddressbookproviders.xml"),
@@ -39,7 +142,6 @@ public class DraneTiaMailTests
         finally
         {
             SystemVariables.SetDataDir(null);
-            Directory.Delete(dir, true);
         }
     }
 }
