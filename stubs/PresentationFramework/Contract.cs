@@ -1,12 +1,19 @@
 // Stand-in for the WPF framework library (PresentationFramework), which Mono does not have: only
 // the types the plug-in contract's signatures name (PluginFactory.CreateUserInterface returns a
-// Control, Plugin.Configure takes a Window), so plug-in classes load under Mono. They hold nothing:
+// Control, Plugin.Configure takes a Window), so plug-in classes load under Mono, and Application, whose
+// Current the plug-ins' runs ask. They hold nothing:
 // what shows a control or a window needs the real WPF.
 
 namespace System.Windows
 {
   public class Window
   {
+  }
+
+  /// <summary>The running WPF application: none under Mono (the plug-ins' runs check Current to leave out their progress windows).</summary>
+  public class Application
+  {
+    public static Application Current => null;
   }
 }
 

@@ -1,26 +1,186 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Security.Authentication;
+using System.Xml;
 using BitMiracle.LibTiff.Classic;
-using IDRSNET;
+using DraneTia;
 using IdrsImage;
+using IPSxCore;
+using IPSxCore.Exceptions;
+using IPSxCore.Expression;
 using Xunit;
 
-public class DraneTiaOutputTests
+// 018 (DraneTia.Output) as PluginManager loads it, run as an export runs its steps: for each page Run of every
+// step in turn (outputs, then connectors), then End and Free; a batch of two documents of two 1-bit pages each.
+public class DraneTiaOutputTests : IDisposable
 {
-    [Fact]
-    public void ImagesOfOneDocument_GoIntoOneMultipageTiff()
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "dranetia-output-" + Guid.NewGuid().ToString("N"));
+    private readonly string _out;
+
+    public DraneTiaOutputTests()
     {
-        string path = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".tif");
-        var idrs = new CIDRS();
-        using (var first = new CImage(idrs, 80, 60, ColorMode.Binary, 300))
-        using (var second = new CImage(idrs, 80, 60, ColorMode.Binary, 300))
+        _out = Directory.CreateDirectory(Path.Combine(_dir, "out")).FullName;
+        Assert.True(PluginManager.Load("DraneTia.Output.dll"));
+    }
+
+    public void Dispose()
+    {
+        Directory.Delete(_dir, true);
+    }
+
+    // A 1-bit page image of 80 x 60 pixels at 200 dpi.
+    private string Picture(string name)
+    {
+        string path = Path.Combine(_dir, name + ".png");
+        using (var bitmap = new Bitmap(80, 60, PixelFormat.Format1bppIndexed))
         {
-            first.Save(path, 0, (uint)IdrsImage.TiffCompression.G4, 75);
-            second.Save(path, 0, (uint)IdrsImage.TiffCompression.G4, 75);
+            bitmap.SetResolution(200, 200);
+            bitmap.Save(path, ImageFormat.Png);
         }
-        using (Tiff tiff = Tiff.Open(path, "r"))
+        return path;
+    }
+
+    private static Settings New(string name, params string[] options)
+    {
+        var settings = PluginManager.CreateSettings(name);
+        for (int i = 0; i < options.Length; i += 2)
+            settings.SetOption(options[i], options[i + 1]);
+        return settings;
+    }
+
+    private GlobalContext Export(params Settings[] steps)
+    {
+        var global = new GlobalContext();
+        var stream = new StreamContext(global);
+        var runs = steps.Select(s => PluginManager.GetPlugin(PluginManager.GetFactory(s.Name))).Zip(steps, (plugin, s) => (plugin, context: plugin.Begin(s))).ToList();
+        runs.ForEach(r => r.context.Stream = stream);
+        var batch = new Node(new Folder(ItemType.Batch, "B1"));
+        foreach (var name in new[] { "D1", "D2" })
         {
-            Assert.Equal(2, tiff.NumberOfDirectories());
+            var document = new Document(name);
+            var documentNode = batch.Add(new Node(document));
+            global.Document = document;
+            global.Variables["Document.Name"] = name;
+            for (int p = 1; p <= 2; p++)
+            {
+                var page = new Page(name + "p" + p);
+                var pageNode = documentNode.Add(new Node(page));
+                pageNode.Add(new Node(new IPSxCore.Image(Picture(page.Name))));
+                stream.Node = pageNode;
+                stream.ImageIndex = global.ImageIndex = p;
+                stream.LastImage = p == 2;
+                global.Page = page;
+                runs.ForEach(r => r.plugin.Run(r.context));
+            }
         }
-        File.Delete(path);
+        runs.ForEach(r => r.plugin.End(r.context));
+        runs.ForEach(r => r.plugin.Free(r.context));
+        return global;
+    }
+
+    private static T Field<T>(string file, TiffTag tag, int directory = 0)
+    {
+        using (var tiff = Tiff.Open(file, "r"))
+        {
+            tiff.SetDirectory((short)directory);
+            return (T)Convert.ChangeType(tiff.GetField(tag)[0].Value, typeof(T));
+        }
+    }
+
+    // Compression and resolution are handed to System.Drawing, whose TIFF writer under Mono keeps neither.
+    [Fact]
+    public void EachPageGoesIntoAnImageFileWithItsChecksum()
+    {
+        var settings = (OutputImageFileSettings)New("OutputImageFile", "output", _out, "format", "tif");
+        settings.HashAlgorithm = (int)HashAlgorithmType.Sha256;
+
+        var global = Export(settings);
+        var images = global.OutputImages;
+        Assert.Equal(new[] { "_1.tif", "_2.tif", "_1.tif", "_2.tif" }, images.Select(i => Path.GetFileName(i).Substring(36)));
+        Assert.Equal(global.Document.Guid + "_2.tif", Path.GetFileName(images[3]));
+        Assert.All(images, image =>
+        {
+            string sum = File.ReadAllText(image + ".sha256");
+            using (var sha = System.Security.Cryptography.SHA256.Create())
+                Assert.Equal(BitConverter.ToString(sha.ComputeHash(File.ReadAllBytes(image))).Replace("-", "") + " *" + Path.GetFileName(image) + "\n", sum, ignoreCase: true);
+        });
+    }
+
+    [Fact]
+    public void EachDocumentGoesIntoOneMultipageFile()
+    {
+        var documents = Export(New("AdvancedOutputImageFile", "output", _out, "format", "tif", "tiffBlackAndWhiteCompression", "G4")).OutputDocuments;
+        Assert.Equal(2, documents.Count);
+        Assert.All(documents, document =>
+        {
+            using (var tiff = Tiff.Open(document, "r"))
+                Assert.Equal(2, tiff.NumberOfDirectories());
+            Assert.Equal(Compression.CCITTFAX4, Field<Compression>(document, TiffTag.COMPRESSION, 1));
+        });
+    }
+
+    // The copy connector copies the documents the output wrote into its folder at the end, then writes the signal;
+    // a name already there is renamed, overwritten or stops the copy, as the settings say.
+    [Fact]
+    public void CopyConnectorCopiesTheDocumentsByItsCollisionRules()
+    {
+        string target = Path.Combine(_dir, "copies"), signal = Path.Combine(_dir, "signal", "done.txt");
+        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile", "automaticFileRename", "True");
+        copy.Filepath = new StringExpression("\"" + target + "\"");
+        copy.Signal = new StringExpression("\"" + signal + "\"");
+        var output = New("AdvancedOutputImageFile", "output", _out, "format", "tif");
+
+        var names = Export(output, copy).OutputDocuments.Select(Path.GetFileName).ToArray();
+        Assert.Equal(names.OrderBy(n => n), Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n));
+        Assert.True(File.Exists(signal));
+
+        var plugin = PluginManager.GetPlugin(PluginManager.GetFactory("ConnectorCopyFile"));
+        var context = plugin.Begin(copy);
+        context.Stream = new StreamContext(new GlobalContext());
+        context.Stream.Global.AddOutputDocument(Path.Combine(_out, names[0]));
+        plugin.End(context);
+        Assert.True(File.Exists(Path.Combine(target, Path.GetFileNameWithoutExtension(names[0]) + "_1.tif")));
+
+        copy.AutomaticFileRename = false;
+        Assert.Throws<UserException>(() => plugin.End(context));
+        copy.OverwriteExistingFiles = true;
+        plugin.End(context);
+        Assert.Equal(3, Directory.GetFiles(target).Length);
+    }
+
+    // The PDF of a document is written by the console (IPSxConsole -exec): it takes the configuration the output
+    // writes (its settings, the page files, the output path) and builds the PDF through the OCR engine's document
+    // writer (the SDK stand-in's image-only writer).
+    [Fact]
+    public void ConsoleWritesTheDocumentPdfFromTheOutputsConfiguration()
+    {
+        var settings = (OutputSettings)New("OutputPdf");
+        settings.HashAlgorithm = (int)HashAlgorithmType.Md5;
+        string config = Path.Combine(_dir, "config.xml"), pdf = Path.Combine(_out, "D1.pdf");
+        using (var writer = XmlWriter.Create(config, IPSxCore.Extensions.Xml.Settings))
+        {
+            writer.WriteStartElement("Config");
+            writer.WriteAttributeString("threads", "2");
+            writer.WriteStartElement("Settings");
+            settings.Write(writer);
+            writer.WriteEndElement();
+            writer.WriteElementString("Output", pdf);
+            // Each 1-bit page with its bitonal copy beside it, as the output leaves them.
+            foreach (var page in new[] { Picture("p1"), Picture("p2") })
+            {
+                File.Copy(page, page + ".bw");
+                writer.WriteElementString("File", page);
+            }
+            writer.WriteEndElement();
+        }
+
+        var factory = PluginManager.GetFactory("OutputPdf");
+        Assert.True(factory.GetInstance(null).Execute(config));
+        using (var document = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+            Assert.Equal(2, document.PageCount);
+        Assert.True(File.Exists(pdf + ".md5"));
     }
 }
