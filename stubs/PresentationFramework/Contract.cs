@@ -22,4 +22,17 @@ namespace System.Windows.Controls
   public class Control
   {
   }
+
+  /// <summary>The print dialog the printer output's settings keep (a field), so they load.</summary>
+  public class PrintDialog
+  {
+  }
+}
+
+namespace System.Windows.Documents
+{
+  /// <summary>The document the printer output's settings build for the spooler (a field), so they load.</summary>
+  public class FixedDocument
+  {
+  }
 }

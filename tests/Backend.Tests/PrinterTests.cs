@@ -1,10 +1,36 @@
+using System;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using DraneTia;
 using IPSxCore;
+using IPSxCore.Exceptions;
 using Xunit;
 
 public class PrinterTests
 {
+    // 019 (DraneTia.Printer) as PluginManager loads it. There is no print spooler here (it runs only on Windows):
+    // the settings list no printers, a run without a printer is refused, and with one the printing thread stops at
+    // the spooler and the run reports it. Past the spooler (followed through the code): Run queues each document's
+    // node and its page images (a null between documents, two after the last at End), and the thread makes a fixed
+    // document of each at the printer's printable size and prints it through the print dialog as XPS.
+    [Fact]
+    public void PrintingStopsAtTheSpooler()
+    {
+        Assert.True(PluginManager.Load("DraneTia.Printer.dll"));
+        var settings = (OutputPrinterSettings)PluginManager.CreateSettings("OutputPrinter");
+        Assert.Empty(settings.PrinterList);
+        var plugin = PluginManager.GetPlugin(PluginManager.GetFactory("OutputPrinter"));
+        Assert.Equal("NoPrinterSelected", Assert.Throws<UserException>(() => plugin.Begin(settings)).Message);
+
+        // A printer chosen before (choosing it asks the spooler for its ticket).
+        typeof(OutputPrinterSettings).GetField("_printerName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, "Office");
+        var context = plugin.Begin(settings);
+        context.Stream = new StreamContext(new GlobalContext());
+        Assert.True(SpinWait.SpinUntil(() => settings.PrintException != null, 10000));
+        Assert.Contains("print spooler is not running", Assert.ThrowsAny<Exception>(() => plugin.Run(context)).Message);
+    }
+
     [Fact]
     public void ScalingParsesDisplayNamesAndStoredEnumNames()
     {
