@@ -1,12 +1,12 @@
-// Stand-in for the WPF graphics library (PresentationCore), which Mono does not have: the
-// visibility the output and printer settings keep for their editors, so those settings load
-// under Mono.
+// Stand-in for the WPF graphics library (PresentationCore), which Mono does not have: the visibility that
+// 023's batches and settings give their views, and the output and printer settings their editors, so that
+// their classes load off Windows.
 namespace System.Windows
 {
-  public enum Visibility : byte
+  public enum Visibility
   {
-    Visible = 0,
-    Hidden = 1,
-    Collapsed = 2,
+    Visible,
+    Hidden,
+    Collapsed,
   }
 }
