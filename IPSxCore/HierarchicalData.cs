@@ -37,14 +37,38 @@ namespace IPSxCore
 
         public event PropertyChangedEventHandler PropertyChanged;
 
+        /// <summary>
+        /// The item above this one. Setting it moves the item: out of the old parent's children
+        /// and into the new parent's (at the end, unless it is there already) when they are a
+        /// list of such items; null only takes it out.
+        /// </summary>
         public virtual IHierarchicalData Parent
         {
             get => parent;
             set
             {
+                var old = parent;
                 parent = value;
+                if (!ReferenceEquals(old, value))
+                {
+                    if (Holds(old?.Children, this) && old.Children.Contains(this))
+                        old.Children.Remove(this);
+                    if (Holds(value?.Children, this) && !value.Children.Contains(this))
+                        value.Children.Add(this);
+                }
                 OnPropertyChanged("Parent");
             }
+        }
+
+        /// <summary>Whether list is a list that can take item (a collection of items of its kind).</summary>
+        internal static bool Holds(IList list, object item)
+        {
+            if (list == null || list.IsReadOnly || list.IsFixedSize)
+                return false;
+            foreach (var type in list.GetType().GetInterfaces())
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.ICollection<>))
+                    return type.GetGenericArguments()[0].IsInstanceOfType(item);
+            return false;
         }
 
         public virtual IList Children => null;

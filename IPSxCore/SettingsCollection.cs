@@ -77,8 +77,8 @@ namespace IPSxCore
             foreach (var settings in this)
             {
                 var clone = (Settings)settings.Clone();
-                clone.Parent = copy;
                 copy.Add(clone);
+                clone.Parent = copy;
             }
             return copy;
         }
@@ -114,8 +114,8 @@ namespace IPSxCore
             if (settings == null)
                 return null;
             settings.Guid = guid;
-            settings.Parent = this;
             Add(settings);
+            settings.Parent = this;
             return settings;
         }
 
@@ -154,9 +154,9 @@ namespace IPSxCore
                 }
                 // ReadSubtree leaves the reader on the element's end tag (or the empty element).
                 xml.Read();
-                settings.Parent = this;
                 settings.IsModified = false;
                 Add(settings);
+                settings.Parent = this;
             }
         }
 

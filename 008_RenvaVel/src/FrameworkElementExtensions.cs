@@ -6,6 +6,9 @@ namespace RenvaVel
 {
 	public static class FrameworkElementExtensions
 	{
+		/// <summary>Whether the value is 0 (within double's precision).</summary>
+		public static bool IsZero(this double value) => System.Math.Abs(value) < double.Epsilon * 8;
+
 		public static void PropagateMouseWheel(this FrameworkElement scroll)
 		{
 			scroll.PreviewMouseWheel += scroll_MouseWheel;

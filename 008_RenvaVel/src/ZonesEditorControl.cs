@@ -10,7 +10,7 @@ using IPSxCore;
 
 namespace RenvaVel
 {
-	public class ZonesEditorControl : ZonesViewerControl
+	public partial class ZonesEditorControl : ZonesViewerControl
 	{
 		#region Fields
 		const double minimumSize = 9.6;

@@ -354,8 +354,8 @@ namespace IPSxCore
 
         protected override void InsertItem(int index, FieldDescriptor item)
         {
-            item.Parent = this;
             base.InsertItem(index, item);
+            item.Parent = this;
         }
 
         /// <summary>"Field n" with the first n no descriptor uses.</summary>

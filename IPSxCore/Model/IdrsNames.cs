@@ -3,6 +3,62 @@ using System.Linq;
 
 namespace IdrsZone
 {
+    /// <summary>
+    /// The kinds of zones, as the engine numbers them (Zone.Type). Disabled is a zone of no kind
+    /// yet (it is read, then its kind is chosen); Image asks an analysis for image areas.
+    /// </summary>
+    public enum ZoneType : byte
+    {
+        Text = 0,
+        Graphic = 1,
+        Table = 2,
+        BarCode = 3,
+        HandPrint = 4,
+        PatchCode = 5,
+        FingerPrint = 6,
+        Anchor = 7,
+        Checkmark = 8,
+        CheckmarkGroup = 9,
+        AnchorText = 10,
+        TextFinder = 13,
+        Disabled = 14,
+        Image = 15,
+    }
+
+    /// <summary>The kind of print a text zone reads (OcrSettings.TextType); hand print comes after the machine fonts.</summary>
+    public enum TextTypeEx
+    {
+        Normal = 0,
+        CMC7,
+        E13B,
+        OCRA1Numeric,
+        OCRA1EuroBanking,
+        OCRA1Alphanumeric,
+        OCRB1Numeric,
+        OCRB1EuroBanking,
+        OCRB1Alphanumeric,
+        DotMatrix,
+        HandPrintFree = 10,
+        HandPrintBox = 11,
+    }
+
+    public static class TextTypes
+    {
+        /// <summary>The characters a text type reads: the digits for the numeric fonts, else any (null).</summary>
+        public static string GetCharset(TextTypeEx type)
+        {
+            switch (type)
+            {
+                case TextTypeEx.E13B:
+                case TextTypeEx.OCRA1Numeric:
+                case TextTypeEx.OCRB1Numeric:
+                    return "0123456789";
+                default:
+                    return null;
+            }
+        }
+    }
+
     /// <summary>The names of the zone kinds (IPSxCore.ZoneHelper's) and back; an unknown name is no kind.</summary>
     public static class ZoneNames
     {

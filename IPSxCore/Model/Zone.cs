@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Linq;
 using System.Threading;
 using System.Xml;
+using IPSxCore.Expression;
+using IPSxCore.Zones;
 
 namespace IPSxCore
 {
@@ -54,7 +56,31 @@ namespace IPSxCore
 
         public override int GetHashCode() => (Left * 397) ^ (Top * 31) ^ (Right * 7) ^ Bottom;
 
+        /// <summary>Scales the rectangle by multiplier / divisor (rounded), then moves it by (dx, dy).</summary>
+        public void MulDiv(int multiplier, int divisor, int dx, int dy)
+        {
+            int Scale(int value) => (int)Math.Round((double)value * multiplier / divisor);
+            Left = Scale(Left) + dx;
+            Top = Scale(Top) + dy;
+            Right = Scale(Right) + dx;
+            Bottom = Scale(Bottom) + dy;
+        }
+
         public override string ToString() => Left + "," + Top + "," + Right + "," + Bottom;
+    }
+
+    /// <summary>A point on a page (centi-inches, or pixels where the caller says so).</summary>
+    public class IpsPoint
+    {
+        public IpsPoint(int x, int y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public int X { get; set; }
+
+        public int Y { get; set; }
     }
 
     /// <summary>The size and resolution of a page image, to convert page units.</summary>
@@ -92,25 +118,143 @@ namespace IPSxCore
         }
     }
 
-    /// <summary>The kinds of zones (Zone.Type).</summary>
+    /// <summary>
+    /// The kinds of zones (Zone.Type) by how their value is read, as numbers of IdrsZone.ZoneType:
+    /// text (printed, hand printed, or read as text from a graphic zone), barcode, patch code,
+    /// check mark, anchor, text finder.
+    /// </summary>
     public static class ZoneTypes
     {
-        public const int Normal = 0;
-        public const int RelativeOcr = 1;
-        public const int Barcode = 2;
-        public const int PatchCode = 3;
-        public const int FalseOcr = 4;
-        public const int CheckMark = 5;
-        public const int Anchor = 6;
-        public const int TextFinder = 7;
+        public const int Normal = (byte)IdrsZone.ZoneType.Text;
+        public const int RelativeOcr = (byte)IdrsZone.ZoneType.HandPrint;
+        public const int Barcode = (byte)IdrsZone.ZoneType.BarCode;
+        public const int PatchCode = (byte)IdrsZone.ZoneType.PatchCode;
+        public const int FalseOcr = (byte)IdrsZone.ZoneType.Graphic;
+        public const int CheckMark = (byte)IdrsZone.ZoneType.Checkmark;
+        public const int Anchor = (byte)IdrsZone.ZoneType.Anchor;
+        public const int TextFinder = (byte)IdrsZone.ZoneType.TextFinder;
     }
 
-    public class BcrSettings
+    /// <summary>The zone kinds by the names the zone wizard gives them (Zone.Type values).</summary>
+    public static class ZoneType
     {
-        /// <summary>The reading directions tried (flags: 1 left-right, 2 top-bottom, 4 right-left, 8 bottom-top).</summary>
-        public int Directions { get; set; } = 15;
+        public const byte Text = (byte)IdrsZone.ZoneType.Text;
+        public const byte HandPrint = (byte)IdrsZone.ZoneType.HandPrint;
+        public const byte BarCode = (byte)IdrsZone.ZoneType.BarCode;
+        public const byte PatchCode = (byte)IdrsZone.ZoneType.PatchCode;
+        public const byte Checkmark = (byte)IdrsZone.ZoneType.Checkmark;
+        public const byte Anchor = (byte)IdrsZone.ZoneType.Anchor;
+        public const byte AnchorText = (byte)IdrsZone.ZoneType.AnchorText;
+        public const byte TextFinder = (byte)IdrsZone.ZoneType.TextFinder;
+    }
 
-        public BcrSettings Clone() => (BcrSettings)MemberwiseClone();
+    /// <summary>The directions a barcode is looked for in (BcrSettings.Directions): every one, right to left only, right to left and back.</summary>
+    public enum ScanDirection : byte
+    {
+        All = 0x0F,
+        RightToLeft = 0x10,
+        RightToLeft2Way = 0x20,
+    }
+
+    public static class ScanDirectionHelper
+    {
+        /// <summary>The names of the choices, in the order of ScanDirection's members.</summary>
+        public static string[] Names { get; } = Enum.GetNames(typeof(ScanDirection));
+    }
+
+    /// <summary>The barcode types a zone can look for.</summary>
+    public static class AdvancedBarcodeTypes
+    {
+        public static IList<IDRSNET.BarcodeType> Types { get; } = (IDRSNET.BarcodeType[])Enum.GetValues(typeof(IDRSNET.BarcodeType));
+
+        public static IDRSNET.BarcodeType Find(IDRSNET.BarcodeType type) => Types.First(t => t == type);
+    }
+
+    /// <summary>How a barcode or patch-code zone is read: the types looked for (the primary first), directions, patch code.</summary>
+    public class BcrSettings : System.ComponentModel.INotifyPropertyChanged
+    {
+        private byte directions = (byte)ScanDirection.All;
+        private int threshold;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+        public ObservableCollection<IDRSNET.BarcodeType> Types { get; private set; } = new ObservableCollection<IDRSNET.BarcodeType>();
+
+        /// <summary>The type looked for first: setting it puts it at the head of Types.</summary>
+        public IDRSNET.BarcodeType Primary
+        {
+            get => Types.FirstOrDefault();
+            set
+            {
+                Types.Remove(value);
+                Types.Insert(0, value);
+                OnPropertyChanged("Primary");
+            }
+        }
+
+        /// <summary>The reading directions tried (a ScanDirection).</summary>
+        public byte Directions
+        {
+            get => directions;
+            set
+            {
+                directions = value;
+                OnPropertyChanged("Directions");
+            }
+        }
+
+        /// <summary>The bar density below which no barcode is read (0: none).</summary>
+        public int Threshold
+        {
+            get => threshold;
+            set
+            {
+                threshold = value;
+                OnPropertyChanged("Threshold");
+            }
+        }
+
+        public IdrsPatch.Patch Patch { get; set; }
+
+        public BcrSettings Clone()
+        {
+            var clone = (BcrSettings)MemberwiseClone();
+            clone.PropertyChanged = null;
+            clone.Types = new ObservableCollection<IDRSNET.BarcodeType>(Types);
+            return clone;
+        }
+
+        private void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+    }
+
+    /// <summary>A word or value found in a zone, with its place.</summary>
+    public class Blob
+    {
+        public string Value { get; set; }
+
+        public IpsRect Rect { get; set; }
+    }
+
+    /// <summary>What the last reading of a zone found (words, or barcodes).</summary>
+    public class CaptureZone
+    {
+        public List<Blob> Blobs { get; } = new List<Blob>();
+
+        public int Count => Blobs.Count;
+
+        /// <summary>Adds what was found to options' blobs.</summary>
+        public void GetChildren(CaptureOptions options) => options.Blobs.AddRange(Blobs);
+    }
+
+    /// <summary>Flags of PageReader.AnalyzeAsync.</summary>
+    [Flags]
+    public enum ZoneCreationFlags
+    {
+        None = 0,
+        /// <summary>The zones the area overlaps are the answer (no new zone is made for them).</summary>
+        OverlayHits = 1,
+        /// <summary>A single zone overlapped grows to take in the whole area.</summary>
+        UnionIfSameOverlay = 2,
     }
 
     /// <summary>
@@ -132,7 +276,7 @@ namespace IPSxCore
         public Zone(string name, int type, IpsRect boundingRect)
         {
             DisplayName = name;
-            Type = type;
+            Type = (byte)type;
             this.boundingRect = boundingRect ?? new IpsRect();
         }
 
@@ -152,7 +296,9 @@ namespace IPSxCore
             OcrSettings.FourthLanguage = ReadInt(xml, "fourthLanguage", OcrSettings.NoLanguage);
             OcrSettings.Charset = xml.GetAttribute("charset");
             OcrSettings.IsCustomCharset = xml.GetAttribute("customCharset") == "true";
-            Condition = xml.GetAttribute("condition");
+            Condition = new BooleanExpression(xml.GetAttribute("condition"));
+            if (xml.GetAttribute("anchorShape") != null)
+                AnchorShape = ReadInt(xml, "anchorShape", AnchorShape);
             CombinedCondition = xml.GetAttribute("combinedCondition");
             IsAnywhere = xml.GetAttribute("anywhere") == "true";
             CheckMarkMinThreshold = ReadInt(xml, "checkMarkMin", CheckMarkMinThreshold);
@@ -187,8 +333,10 @@ namespace IPSxCore
                     xml.WriteAttributeString("charset", OcrSettings.Charset);
                 if (OcrSettings.IsCustomCharset)
                     xml.WriteAttributeString("customCharset", "true");
-                if (Condition != null)
-                    xml.WriteAttributeString("condition", Condition);
+                if (!string.IsNullOrEmpty(Condition?.Expression))
+                    xml.WriteAttributeString("condition", Condition.Expression);
+                if (IsAnchorShape)
+                    xml.WriteAttributeString("anchorShape", AnchorShape.ToString());
                 if (CombinedCondition != null)
                     xml.WriteAttributeString("combinedCondition", CombinedCondition);
                 if (IsAnywhere)
@@ -205,7 +353,18 @@ namespace IPSxCore
             CopySettings(other, true);
         }
 
-        public int Type { get; set; }
+        private byte type;
+
+        /// <summary>The kind of zone (an IdrsZone.ZoneType).</summary>
+        public byte Type
+        {
+            get => type;
+            set
+            {
+                type = value;
+                OnPropertyChanged("Type");
+            }
+        }
 
         public bool IsText => Type == ZoneTypes.Normal || Type == ZoneTypes.RelativeOcr || Type == ZoneTypes.FalseOcr;
 
@@ -215,17 +374,19 @@ namespace IPSxCore
 
         public bool IsCheckMark => Type == ZoneTypes.CheckMark;
 
-        public bool IsAnchor => Type == ZoneTypes.Anchor || IsAnchorText || IsAnchorShape;
+        public bool IsAnchor => IsAnchorText || IsAnchorShape;
 
-        public bool IsAnchorText { get; set; }
+        public bool IsAnchorText => Type == ZoneType.AnchorText;
 
-        public bool IsAnchorShape => AnchorShape != null;
+        /// <summary>An anchor found by its shape (AnchorShape).</summary>
+        public bool IsAnchorShape => Type == ZoneTypes.Anchor;
 
         public bool IsTextFinder => Type == ZoneTypes.TextFinder;
 
+        /// <summary>The zone's rectangle; what the getter gives is a copy (changing it leaves the zone as it is).</summary>
         public IpsRect BoundingRect
         {
-            get => boundingRect;
+            get => boundingRect.Clone();
             set
             {
                 boundingRect = value ?? new IpsRect();
@@ -236,9 +397,29 @@ namespace IPSxCore
         /// <summary>Where the zone was found on the last page (anchors move it).</summary>
         public IpsRect DetectedRect { get; set; }
 
-        public Zone DetectedAnchor { get; set; }
+        /// <summary>Where the anchor's mark was found on the last page (page pixels; 0, 0 when none).</summary>
+        public IpsPoint DetectedAnchor { get; set; } = new IpsPoint(0, 0);
 
-        public object AnchorShape { get; set; }
+        /// <summary>The shape an anchor looks for (0 to 8), -1 for any.</summary>
+        public int AnchorShape
+        {
+            get => anchorShape;
+            set
+            {
+                anchorShape = value;
+                OnPropertyChanged("AnchorShape");
+            }
+        }
+
+        private int anchorShape = -1;
+
+        /// <summary>The words the last reading found on the page, and the barcodes.</summary>
+        public CaptureZone PageZone { get; internal set; }
+
+        public CaptureZone BarcodeZone { get; internal set; }
+
+        /// <summary>The image file of the check mark's sample (PageReader.CreateCheckMarkSample).</summary>
+        public string CheckMarkSample { get; set; }
 
         public ImageInfo ImageInfo { get; set; }
 
@@ -272,24 +453,27 @@ namespace IPSxCore
 
         public BcrSettings BcrSettings { get; set; } = new BcrSettings();
 
-        public TextFinderPosition TextFinderSettings { get; set; }
+        public TextFinderSettings TextFinderSettings { get; set; } = new TextFinderSettings();
 
         public int CheckMarkMinThreshold { get; set; } = 10;
 
         public int CheckMarkMaxThreshold { get; set; } = 60;
 
-        /// <summary>The condition on the value (an expression text).</summary>
-        public string Condition { get; set; }
+        /// <summary>The condition on the value.</summary>
+        public BooleanExpression Condition { get; set; } = new BooleanExpression("");
 
         /// <summary>Conditions of several zones joined ("Zone1 AND Zone2").</summary>
         public string CombinedCondition { get; set; }
 
-        /// <summary>The collection the zone is in.</summary>
-        public ZoneCollection Collection { get; internal set; }
+        /// <summary>The collection the zone is in (its Parent, when that is one).</summary>
+        public ZoneCollection Collection => Parent as ZoneCollection;
 
         public int Index => Collection?.IndexOf(this) ?? -1;
 
         public int ReferenceCount { get; set; }
+
+        /// <summary>The zone's condition does not parse.</summary>
+        public override bool HasError => Condition?.HasError ?? false;
 
         public bool IsTemporary { get; set; }
 
@@ -302,8 +486,6 @@ namespace IPSxCore
         public bool IsLocked { get; set; }
 
         public bool IsDeleted { get; private set; }
-
-        public bool IsEditing { get; private set; }
 
         public bool IsMoving { get; private set; }
 
@@ -339,21 +521,26 @@ namespace IPSxCore
             Status = ZoneStatus.Changed;
         }
 
-        public void EndEditing() => IsEditing = false;
+        public void EndEditing() => IsMoving = IsResizing = false;
+
+        public bool IsEditing => IsMoving || IsResizing;
 
         public void Inflate(int margin)
         {
             BoundingRect = new IpsRect(boundingRect.Top - margin, boundingRect.Left - margin, boundingRect.Bottom + margin, boundingRect.Right + margin);
         }
 
-        public void SetExtend(int left, int top, int right, int bottom)
+        /// <summary>Places the zone at (left, top) with that width and height (rounded to centi-inches).</summary>
+        public void SetExtend(double left, double top, double width, double height)
         {
-            BoundingRect = new IpsRect(top, left, bottom, right);
+            int l = (int)Math.Round(left), t = (int)Math.Round(top);
+            BoundingRect = new IpsRect(t, l, t + (int)Math.Round(height), l + (int)Math.Round(width));
         }
 
-        public void Translate(int dx, int dy)
+        public void Translate(double dx, double dy)
         {
-            BoundingRect = new IpsRect(boundingRect.Top + dy, boundingRect.Left + dx, boundingRect.Bottom + dy, boundingRect.Right + dx);
+            int x = (int)Math.Round(dx), y = (int)Math.Round(dy);
+            BoundingRect = new IpsRect(boundingRect.Top + y, boundingRect.Left + x, boundingRect.Bottom + y, boundingRect.Right + x);
         }
 
         /// <summary>Takes over the rectangle and settings of other.</summary>
@@ -363,20 +550,37 @@ namespace IPSxCore
             CopySettings(other, true);
         }
 
+        /// <summary>Takes over the recognition settings of other, not its type (mask: the settings pasted; its callers pass them all).</summary>
+        public void CopySettings(Zone other, uint mask) => CopySettings(other, false);
+
         /// <summary>Takes over the recognition settings of other (and its type when withType).</summary>
         public void CopySettings(Zone other, bool withType)
         {
             if (withType) Type = other.Type;
             OcrSettings = other.OcrSettings?.Clone();
             BcrSettings = other.BcrSettings?.Clone();
-            TextFinderSettings = other.TextFinderSettings;
+            TextFinderSettings = other.TextFinderSettings?.Clone();
             CheckMarkMinThreshold = other.CheckMarkMinThreshold;
             CheckMarkMaxThreshold = other.CheckMarkMaxThreshold;
-            Condition = other.Condition;
+            Condition = new BooleanExpression(other.Condition?.Expression);
             CombinedCondition = other.CombinedCondition;
             IsAnywhere = other.IsAnywhere;
-            IsAnchorText = other.IsAnchorText;
             AnchorShape = other.AnchorShape;
+        }
+
+        /// <summary>Takes over the check-mark thresholds of other.</summary>
+        public void CopyCheckmarkSettings(Zone other)
+        {
+            CheckMarkMinThreshold = other.CheckMarkMinThreshold;
+            CheckMarkMaxThreshold = other.CheckMarkMaxThreshold;
+            OnPropertyChanged("CheckMarkMinThreshold");
+        }
+
+        /// <summary>Takes over the shape and languages an anchor of other looks for.</summary>
+        public void CopyAnchorSettings(Zone other)
+        {
+            AnchorShape = other.AnchorShape;
+            OcrSettings = other.OcrSettings?.Clone();
         }
 
         /// <summary>Whether the zone's value was read (since the last change).</summary>
@@ -455,7 +659,7 @@ namespace IPSxCore
         /// <summary>Takes the zone out of its collection.</summary>
         public void Detach()
         {
-            Collection?.Remove(this);
+            Parent = null;
         }
 
         /// <summary>Keeps a temporary zone: it is no longer the one being drawn.</summary>
@@ -470,17 +674,17 @@ namespace IPSxCore
             if (Temporary == this) Temporary = null;
         }
 
+        /// <summary>A copy outside the tree (no parent), with the same values.</summary>
         public override object Clone()
         {
-            var copy = new Zone(this) { Parent = Parent };
-            return copy;
+            return new Zone(this) { value = value, Analysed = Analysed, IsTemporary = IsTemporary, IsDefined = IsDefined, CheckMarkSample = CheckMarkSample };
         }
 
         public override string ToString() => DisplayName;
     }
 
-    /// <summary>The zones of a page type, with unique names.</summary>
-    public class ZoneCollection : ObservableCollection<Zone>
+    /// <summary>The zones of a page type, with unique names; the tree node of the zones (a zone's Parent).</summary>
+    public class ZoneCollection : ObservableCollection<Zone>, IHierarchicalData
     {
         /// <summary>Set while a project is imported (zones keep their names).</summary>
         public static bool IsImporting { get; set; }
@@ -489,6 +693,8 @@ namespace IPSxCore
         public static int Version { get; set; }
 
         private ImageInfo imageInfo;
+        private string displayName;
+        private bool isSelected;
 
         public ZoneCollection(IHierarchicalData parent = null, bool isSystem = false)
         {
@@ -496,7 +702,64 @@ namespace IPSxCore
             IsSystem = isSystem;
         }
 
-        public IHierarchicalData Parent { get; }
+        public IHierarchicalData Parent { get; set; }
+
+        public ObservableCollection<Zone> Children => this;
+
+        System.Collections.IList IHierarchicalData.Children => this;
+
+        public string DisplayName
+        {
+            get => displayName ?? "Zones";
+            set
+            {
+                displayName = value;
+                OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("DisplayName"));
+            }
+        }
+
+        public bool IsSelected
+        {
+            get => isSelected;
+            set
+            {
+                isSelected = value;
+                OnPropertyChanged(new System.ComponentModel.PropertyChangedEventArgs("IsSelected"));
+            }
+        }
+
+        /// <summary>One of the zones has an error (its condition).</summary>
+        public bool HasError => this.Any(zone => zone.HasError);
+
+        public bool IsMovable => false;
+
+        public bool IsRemovable => false;
+
+        public bool IsMultiSelectAllowed { get; set; }
+
+        /// <summary>A copy with copies of the zones, under the same parent.</summary>
+        public object Clone()
+        {
+            var copy = new ZoneCollection(Parent, IsSystem) { displayName = displayName };
+            foreach (var zone in this)
+                copy.Add((Zone)zone.Clone());
+            return copy;
+        }
+
+        public T FindAncestorOfType<T>() where T : class => HierarchicalData.FindAncestorOfType<T>(this);
+
+        public void GenerateName() => GenerateName(DisplayName, Parent);
+
+        public void GenerateName(string name, IHierarchicalData parent) => DisplayName = HierarchicalData.UniqueName(name, parent?.Children, this);
+
+        public Image GetCurrentImage() => null;
+
+        public IHierarchicalData GetProject() => Parent?.GetProject() ?? this;
+
+        public void Update()
+        {
+            OnCollectionChanged(new System.Collections.Specialized.NotifyCollectionChangedEventArgs(System.Collections.Specialized.NotifyCollectionChangedAction.Reset));
+        }
 
         /// <summary>A collection the program keeps (not shown to the user).</summary>
         public bool IsSystem { get; }
@@ -516,20 +779,22 @@ namespace IPSxCore
             if (!IsImporting && this.Any(z => string.Equals(z.DisplayName, item.DisplayName, StringComparison.OrdinalIgnoreCase)))
                 item.DisplayName = GetDefaultName();
             if (imageInfo != null) item.ImageInfo = imageInfo;
-            item.Collection = this;
             base.InsertItem(index, item);
+            item.Parent = this;
         }
 
         protected override void ClearItems()
         {
-            foreach (var zone in this) zone.Collection = null;
+            var zones = this.ToList();
             base.ClearItems();
+            foreach (var zone in zones.Where(z => z.Parent == this)) zone.Parent = null;
         }
 
         protected override void RemoveItem(int index)
         {
-            this[index].Collection = null;
+            var zone = this[index];
             base.RemoveItem(index);
+            if (zone.Parent == this) zone.Parent = null;
         }
 
         public string GetDefaultName() => ModelCollections.FreeName("Zone", Count + 1, n => this.Any(z => string.Equals(z.DisplayName, n, StringComparison.OrdinalIgnoreCase)));
@@ -556,16 +821,17 @@ namespace IPSxCore
         /// <summary>The zones overlapping rect.</summary>
         public IEnumerable<Zone> Intersect(IpsRect rect) => this.Where(z => z.BoundingRect.IntersectsWith(rect));
 
-        /// <summary>Takes over the check-mark thresholds of the zones of the same name in other.</summary>
-        public void CopyCheckmarkSettings(ZoneCollection other)
+        /// <summary>Gives every other check-mark zone of the collection the thresholds of source.</summary>
+        public void CopyCheckmarkSettings(Zone source)
         {
-            foreach (var zone in this.Where(z => z.IsCheckMark))
-            {
-                var source = other.FirstOrDefault(z => z.IsCheckMark && string.Equals(z.DisplayName, zone.DisplayName, StringComparison.OrdinalIgnoreCase));
-                if (source == null) continue;
-                zone.CheckMarkMinThreshold = source.CheckMarkMinThreshold;
-                zone.CheckMarkMaxThreshold = source.CheckMarkMaxThreshold;
-            }
+            foreach (var zone in this.Where(z => z.IsCheckMark && z != source))
+                zone.CopyCheckmarkSettings(source);
+        }
+
+        /// <summary>The zone at index, or the first after it that is shown when isShown; null past the end.</summary>
+        public static Zone GetAt(ZoneCollection zones, int index, bool isShown)
+        {
+            return zones.Skip(Math.Max(index, 0)).FirstOrDefault(z => !isShown || !z.IsHidden && !z.IsDeleted);
         }
 
         /// <summary>The topmost (last drawn) zone of zones holding the point (x, y) in centi-inches.</summary>
@@ -596,6 +862,7 @@ namespace IPSxCore
                 case ZoneTypes.CheckMark: return "CheckMark";
                 case ZoneTypes.Anchor: return "Anchor";
                 case ZoneTypes.TextFinder: return "TextFinder";
+                case ZoneType.AnchorText: return "AnchorText";
                 case ZoneTypes.RelativeOcr: return "RelativeOcr";
                 case ZoneTypes.FalseOcr: return "FalseOcr";
                 default: return "Ocr";
@@ -609,7 +876,7 @@ namespace IPSxCore
     /// The recognition settings of a zone or a project: languages (numbers of the engine's list,
     /// IdrsLanguage.Language; 101 is none), character set.
     /// </summary>
-    public class OcrSettings
+    public class OcrSettings : System.ComponentModel.INotifyPropertyChanged
     {
         public const int NoLanguage = 101;
 
@@ -623,18 +890,50 @@ namespace IPSxCore
         public static int? UserLanguage { get; set; }
 
         private int? primaryLanguage;
+        private int secondaryLanguage = NoLanguage, thirdLanguage = NoLanguage, fourthLanguage = NoLanguage;
+        private IdrsZone.TextTypeEx textType;
+
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
         public int PrimaryLanguage
         {
             get => primaryLanguage ?? ProjectLanguage ?? UserLanguage ?? DefaultLanguage;
-            set => primaryLanguage = value;
+            set { primaryLanguage = value; OnPropertyChanged("PrimaryLanguage"); }
         }
 
-        public int SecondaryLanguage { get; set; } = NoLanguage;
+        public int SecondaryLanguage
+        {
+            get => secondaryLanguage;
+            set { secondaryLanguage = value; OnPropertyChanged("SecondaryLanguage"); }
+        }
 
-        public int ThirdLanguage { get; set; } = NoLanguage;
+        public int ThirdLanguage
+        {
+            get => thirdLanguage;
+            set { thirdLanguage = value; OnPropertyChanged("ThirdLanguage"); }
+        }
 
-        public int FourthLanguage { get; set; } = NoLanguage;
+        public int FourthLanguage
+        {
+            get => fourthLanguage;
+            set { fourthLanguage = value; OnPropertyChanged("FourthLanguage"); }
+        }
+
+        /// <summary>The kind of print read (machine print, a MICR or OCR-A/B font, dot matrix, hand print).</summary>
+        public IdrsZone.TextTypeEx TextType
+        {
+            get => textType;
+            set { textType = value; OnPropertyChanged("TextType"); }
+        }
+
+        /// <summary>The characters of TextType when no set of its own is given: digits for the numeric fonts, else all (null).</summary>
+        public string DefaultCharset => IdrsZone.TextTypes.GetCharset(TextType);
+
+        /// <summary>Spaces are taken out of the text read.</summary>
+        public bool IsRemovingSpaces { get; set; }
+
+        /// <summary>Line breaks and tabs are taken out of the text read.</summary>
+        public bool IsRemovingFormat { get; set; }
 
         /// <summary>The characters recognised when IsCustomCharset.</summary>
         public string Charset { get; set; }
@@ -649,9 +948,18 @@ namespace IPSxCore
         public OcrSettings Clone()
         {
             var clone = (OcrSettings)MemberwiseClone();
+            clone.PropertyChanged = null;
             clone.CaptureOptions = new CaptureOptions(CaptureOptions);
             return clone;
         }
+
+        private void OnPropertyChanged(string name) => PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(name));
+    }
+
+    /// <summary>The capture options all zones share (ZoneProperties restores them on cancel).</summary>
+    public static class Capture
+    {
+        public static CaptureOptions Options { get; } = new CaptureOptions();
     }
 
     /// <summary>Recognition options: the character put for one that can't be read.</summary>
@@ -667,6 +975,12 @@ namespace IPSxCore
         {
             if (other != null) unrecognizedCharacter = other.unrecognizedCharacter;
         }
+
+        /// <summary>The words or barcodes gathered (CaptureZone.GetChildren).</summary>
+        public List<Blob> Blobs { get; } = new List<Blob>();
+
+        /// <summary>Takes over the options of other (as a change).</summary>
+        public void Copy(CaptureOptions other) => UnrecognizedCharacter = other.UnrecognizedCharacter;
 
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 

@@ -52,6 +52,9 @@ namespace IDRSNET
             }
         }
 
+        /// <summary>The text recognition found on the page (none here: no engine).</summary>
+        public string Text { get; internal set; }
+
         internal CPage Copy()
         {
             return new CPage(null) { m_sourceImage = m_sourceImage?.Copy(), m_workImage = m_workImage?.Copy() };
