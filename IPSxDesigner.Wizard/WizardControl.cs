@@ -180,6 +180,8 @@ namespace IPSxDesigner
                 Owner = owner ?? Application.Current?.MainWindow,
                 WindowStartupLocation = WindowStartupLocation.CenterOwner
             };
+            if (!HasPages)
+                CreatePages?.Invoke(this);
             if (HasPages)
                 Show(0);
             else if (DataSourceType != null)
@@ -230,13 +232,17 @@ namespace IPSxDesigner
         void OnFinish()
         {
             if (Leave(Pages[_step]))
+            {
+                Closing?.Invoke(this, true);
                 _window.DialogResult = true;
+            }
         }
 
         void OnCancel()
         {
             foreach (var page in Pages)
                 page.Cancel();
+            Closing?.Invoke(this, false);
             _window.DialogResult = false;
         }
     }

@@ -10,6 +10,14 @@ namespace RenvaVel
             Variable = variable;
         }
 
+        /// <summary>An operator or function offered: its code (inserted) and the text shown.</summary>
+        public ExpressionItem(string code, string displayName) : base(displayName, code)
+        {
+        }
+
         public Variable Variable { get; }
+
+        /// <summary>What is inserted into the expression.</summary>
+        public string Code => Expression;
     }
 }

@@ -4,6 +4,7 @@ using System.Windows.Input;
 using IPSxCore;
 using RenvaVel;
 using CyvaTixApi;
+using InputType = CyvaTixApi.InputType;
 using System.Windows.Threading;
 using System.Collections.ObjectModel;
 

@@ -1,5 +1,4 @@
 using IDRSNET;
-using IPSxApi;
 using IPSxCore;
 using IPSxCore.Barcodes;
 using IPSxCore.Expression;

@@ -11,7 +11,7 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using System.Xml;
-using Type = IPSxCore.Type;
+using Type = IPSxCore.FieldType;
 
 namespace IPSxDesigner
 {

@@ -51,7 +51,7 @@ namespace IPSxDesigner
 
         private void Add_Click(object sender, RoutedEventArgs e)
         {
-            RenvaVel.WizardControl wizard = new WizardControl();
+            WizardControl wizard = new WizardControl();
             wizard.Initialize(WizardFlow.addPageType, this.Pages);
             // Modal; the call returns only when the wizard closes.
             wizard.ShowDialog(800, 660, null);

@@ -9,6 +9,7 @@ using RenvaVel;
 using IPSxCore;
 using IPSxManager;
 using CyvaTixApi;
+using InputType = CyvaTixApi.InputType;
 using Microsoft.Win32;
 using WPFLocalizeExtension.Engine;
 

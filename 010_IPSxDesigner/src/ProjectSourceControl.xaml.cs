@@ -1,5 +1,6 @@
 using IPSxCore;
 using CyvaTixApi;
+using InputType = CyvaTixApi.InputType;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -24,7 +24,7 @@ namespace DraneTia
 
         public override Control CreateUserInterface(Settings settings, object parameter = null)
         {
-            return null;
+            return new OperationStackControl { Settings = settings as OperationStackSettings };
         }
     }
 
@@ -32,6 +32,26 @@ namespace DraneTia
     {
         public OperationStackSettings(PluginFactory factory) : base(factory)
         {
+        }
+
+        /// <summary>The steps, in the order they run.</summary>
+        public OperationStack Stack { get; } = new OperationStack();
+
+        /// <summary>The processed image is kept as the page's image (off while a preview runs).</summary>
+        public bool StoreImage { get; set; } = true;
+
+        /// <summary>Adds a rotation step by degrees (90, 180, 270).</summary>
+        public void AddRotation(int degrees)
+        {
+            Stack.Add("Rotate", true)?.Settings.SetOption("Angle", degrees.ToString());
+        }
+
+        /// <summary>Adds a line-removal step for horizontal and/or vertical lines.</summary>
+        public void AddLineRemoval(bool horizontal, bool vertical)
+        {
+            var settings = Stack.Add("LineRemoval", true)?.Settings;
+            settings?.SetOption("Horizontal", horizontal.ToString());
+            settings?.SetOption("Vertical", vertical.ToString());
         }
     }
 }

@@ -99,7 +99,7 @@ namespace CyvaTixApi
     /// One output of the project: the operations run before it, the format it writes and where
     /// it sends the result.
     /// </summary>
-    public class OutputType : HierarchicalData
+    public partial class OutputType : HierarchicalData
     {
         public OutputType()
         {

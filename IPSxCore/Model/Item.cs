@@ -115,7 +115,7 @@ namespace IPSxCore
         /// <summary>When the item was made (a batch's creation date and time).</summary>
         public DateTime Creation { get; set; } = DateTime.Now;
 
-        public ObservableCollection<Field> Fields { get; private set; }
+        public FieldCollection Fields { get; private set; }
 
         /// <summary>The type (batch, document or page definition) giving the fields.</summary>
         public IndexingType IndexingType
@@ -156,7 +156,7 @@ namespace IPSxCore
         public void CreateFields()
         {
             var old = Fields;
-            Fields = new ObservableCollection<Field>();
+            Fields = new FieldCollection();
             if (indexingType != null)
             {
                 foreach (var descriptor in indexingType.Fields)
@@ -227,7 +227,7 @@ namespace IPSxCore
             return copy;
         }
 
-        internal void SetFields(ObservableCollection<Field> fields) => Fields = fields;
+        internal void SetFields(ObservableCollection<Field> fields) => Fields = fields as FieldCollection ?? new FieldCollection(fields);
 
         private void OnFieldChanged(object sender, PropertyChangedEventArgs e)
         {

@@ -162,12 +162,28 @@ namespace IPSxCore
         public static string[] Names { get; } = Enum.GetNames(typeof(ScanDirection));
     }
 
+    /// <summary>A barcode type a zone can look for: the engine's type and its name.</summary>
+    public class AdvancedBarcodeType
+    {
+        public AdvancedBarcodeType(IDRSNET.BarcodeType type)
+        {
+            Type = type;
+        }
+
+        public IDRSNET.BarcodeType Type { get; }
+
+        public string Name => Type.ToString();
+
+        public override string ToString() => Name;
+    }
+
     /// <summary>The barcode types a zone can look for.</summary>
     public static class AdvancedBarcodeTypes
     {
-        public static IList<IDRSNET.BarcodeType> Types { get; } = (IDRSNET.BarcodeType[])Enum.GetValues(typeof(IDRSNET.BarcodeType));
+        public static IList<AdvancedBarcodeType> Types { get; } = ((IDRSNET.BarcodeType[])Enum.GetValues(typeof(IDRSNET.BarcodeType))).Select(t => new AdvancedBarcodeType(t)).ToList();
 
-        public static IDRSNET.BarcodeType Find(IDRSNET.BarcodeType type) => Types.First(t => t == type);
+        /// <summary>The entry of the engine's type.</summary>
+        public static AdvancedBarcodeType Find(IDRSNET.BarcodeType type) => Types.First(t => t.Type == type);
     }
 
     /// <summary>How a barcode or patch-code zone is read: the types looked for (the primary first), directions, patch code.</summary>
@@ -178,10 +194,10 @@ namespace IPSxCore
 
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
 
-        public ObservableCollection<IDRSNET.BarcodeType> Types { get; private set; } = new ObservableCollection<IDRSNET.BarcodeType>();
+        public ObservableCollection<AdvancedBarcodeType> Types { get; private set; } = new ObservableCollection<AdvancedBarcodeType>();
 
         /// <summary>The type looked for first: setting it puts it at the head of Types.</summary>
-        public IDRSNET.BarcodeType Primary
+        public AdvancedBarcodeType Primary
         {
             get => Types.FirstOrDefault();
             set
@@ -220,7 +236,7 @@ namespace IPSxCore
         {
             var clone = (BcrSettings)MemberwiseClone();
             clone.PropertyChanged = null;
-            clone.Types = new ObservableCollection<IDRSNET.BarcodeType>(Types);
+            clone.Types = new ObservableCollection<AdvancedBarcodeType>(Types);
             return clone;
         }
 

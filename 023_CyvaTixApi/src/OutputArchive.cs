@@ -1,0 +1,83 @@
+namespace CyvaTixApi
+{
+    using DraneTia;
+
+    /// <summary>The kinds of archive an output type can pack its files into.</summary>
+    public enum eArchiveType
+    {
+        None,
+        Zip,
+    }
+
+    /// <summary>The checksums an output type can write beside its files.</summary>
+    public enum eHashAlgorithmType
+    {
+        None,
+        Md5,
+        Sha1,
+        Sha256,
+        Sha384,
+        Sha512,
+    }
+
+    /// <summary>An archive format to choose from (Id "0": none).</summary>
+    public class OutputArchiveFormat
+    {
+        public OutputArchiveFormat(eArchiveType format)
+        {
+            Format = format;
+        }
+
+        public eArchiveType Format { get; }
+
+        public string Id => ((int)Format).ToString();
+
+        public string Name => Format.ToString();
+    }
+
+    /// <summary>A checksum algorithm to choose from (Id "0": none).</summary>
+    public class OutputHashAlgorithm
+    {
+        public OutputHashAlgorithm(eHashAlgorithmType type)
+        {
+            HashAlgorithmType = type;
+        }
+
+        public eHashAlgorithmType HashAlgorithmType { get; }
+
+        public string Id => ((int)HashAlgorithmType).ToString();
+
+        public string Name => HashAlgorithmType.ToString();
+    }
+
+    /// <summary>How an output type packs its files: format, one archive per batch or per document, password, the index file packed with them.</summary>
+    public class OutputArchive
+    {
+        public OutputArchiveFormat ArchiveFormat { get; set; } = new OutputArchiveFormat(eArchiveType.None);
+
+        public bool PerBatch { get; set; }
+
+        public bool Encrypted { get; set; }
+
+        public string Password { get; set; }
+
+        public bool ArchiveIndexes { get; set; }
+
+        public OutputIndexingXmlSettings ArchiveIndexingSettings { get; set; }
+    }
+
+    /// <summary>The checksum an output type writes: its algorithm, per batch or per document.</summary>
+    public class OutputChecksum
+    {
+        public OutputHashAlgorithm HashAlgorithm { get; set; } = new OutputHashAlgorithm(eHashAlgorithmType.None);
+
+        public bool PerBatch { get; set; }
+    }
+
+    public partial class OutputType
+    {
+        public OutputArchive Archive { get; } = new OutputArchive();
+
+        public OutputChecksum Checksum { get; } = new OutputChecksum();
+    }
+}
