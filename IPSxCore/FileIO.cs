@@ -508,7 +508,7 @@ namespace IPSxCore
     }
 
     /// <summary>Paths of the document tree as the user types them.</summary>
-    public class PhysicalPath
+    public partial class PhysicalPath
     {
         /// <summary>The characters that part the names of a path.</summary>
         public static readonly char[] Separators = { '\\', '/' };

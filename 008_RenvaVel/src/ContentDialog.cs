@@ -23,6 +23,12 @@ namespace RenvaVel
         private readonly StackPanel _buttons;
         private readonly TextBlock _description;
 
+        /// <summary>The same dialog by the older names of its flags (validation: the OK button; cancel: the Cancel button).</summary>
+        public ContentDialog(object content, string title, ScrollBarVisibility horizontal, ScrollBarVisibility vertical, bool closeOnValidate, bool showValidation, bool showCancel, bool icon)
+            : this(content, title, horizontal, vertical, closeOnValidate, showValidation, showCancel, icon, null, false)
+        {
+        }
+
         public ContentDialog(object content, string title, ScrollBarVisibility horizontal = ScrollBarVisibility.Auto, ScrollBarVisibility vertical = ScrollBarVisibility.Auto,
             bool commit = false, bool ok = true, bool cancel = true, bool allowRef = false, object returnKey = null, bool isDesignerCommitDialog = false)
         {

@@ -6,6 +6,19 @@ namespace RenvaVel
 {
 	public static class FrameworkElementExtensions
 	{
+		/// <summary>The first element of type T below parent in the visual tree, or null.</summary>
+		public static T FindChild<T>(this DependencyObject parent) where T : DependencyObject
+		{
+			for (int i = 0; i < System.Windows.Media.VisualTreeHelper.GetChildrenCount(parent); i++)
+			{
+				var child = System.Windows.Media.VisualTreeHelper.GetChild(parent, i);
+				var found = child as T ?? child.FindChild<T>();
+				if (found != null)
+					return found;
+			}
+			return null;
+		}
+
 		/// <summary>Whether the value is 0 (within double's precision).</summary>
 		public static bool IsZero(this double value) => System.Math.Abs(value) < double.Epsilon * 8;
 

@@ -7,11 +7,15 @@ namespace RenvaVel
     /// The page view: ImageGrid (the page and the zones drawn on it) zoomed by ImageScale, in a
     /// scroll viewer. The last viewer created is Instance (the application has one).
     /// </summary>
+    public delegate void ImageChangedEventHandler(object sender);
+
     public class ImageViewer : CustomControl
     {
         public ImageViewer()
         {
             ImageGrid = new Grid();
+            ImageGrid.Children.Add(page);
+            ImageGrid.Children.Add(zoneEditor);
             ImageGrid.LayoutTransform = ImageScale;
             Content = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = ImageGrid };
             Instance = this;
@@ -36,5 +40,50 @@ namespace RenvaVel
 
         /// <summary>True while a page is being loaded.</summary>
         public bool IsLoading { get; set; }
+
+        private readonly System.Windows.Controls.Image page = new System.Windows.Controls.Image { Stretch = Stretch.None };
+        private readonly ZonesEditorControl zoneEditor = new ZonesEditorControl();
+
+        /// <summary>A page was shown (or the view emptied).</summary>
+        public event ImageChangedEventHandler ImageChanged;
+
+        /// <summary>The node of the image shown.</summary>
+        public IPSxCore.Node Node { get; private set; }
+
+        /// <summary>The image shown is a processing preview (not the page's own).</summary>
+        public bool IsPreview { get; private set; }
+
+        /// <summary>The zones drawn and edited on the page.</summary>
+        public IPSxCore.ZoneCollection Zones
+        {
+            get { return zoneEditor.Zones; }
+            set { zoneEditor.Zones = value; }
+        }
+
+        /// <summary>The zone selected on the page.</summary>
+        public IPSxCore.Zone CurrentZone
+        {
+            get { return zoneEditor.Current; }
+            set { zoneEditor.Current = value; }
+        }
+
+        /// <summary>
+        /// Shows the image of node (none: the view is emptied) with zones; the page becomes the
+        /// one zones are read on. keepPosition keeps the zoom.
+        /// </summary>
+        public void Set(IPSxCore.Node node, IPSxCore.ZoneCollection zones = null, bool keepPosition = false, bool isPreview = false)
+        {
+            IsLoading = true;
+            Node = node;
+            IsPreview = isPreview;
+            var image = node?.Item as IPSxCore.Image ?? node?.GetBestImage();
+            page.Source = image?.PathOnDisk != null ? image.GetBitmapSource() : null;
+            IPSxCore.Selection.Instance.CurrentImage = image;
+            if (!keepPosition)
+                Scaling = 1;
+            Zones = zones;
+            IsLoading = false;
+            ImageChanged?.Invoke(this);
+        }
     }
 }

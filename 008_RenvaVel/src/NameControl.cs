@@ -1,8 +1,11 @@
+using System.Linq;
 using System.Windows.Controls;
 using IPSxCore;
 
 namespace RenvaVel
 {
+    public delegate void NameChangedEventHandler(object sender);
+
     /// <summary>Edits the display name of an item; the text is written back on ForceSave or when the box loses focus.</summary>
     public class NameControl : CustomControl
     {
@@ -13,7 +16,15 @@ namespace RenvaVel
         {
             Content = _text;
             _text.LostFocus += (s, e) => ForceSave();
+            _text.TextChanged += (s, e) => NameChangedEvent?.Invoke(this);
         }
+
+        /// <summary>The typed name changed.</summary>
+        public event NameChangedEventHandler NameChangedEvent;
+
+        /// <summary>The typed name can't be the item's: it is empty or another item beside it has it.</summary>
+        public bool HasError => string.IsNullOrWhiteSpace(_text.Text)
+            || (_object?.Parent?.Children?.OfType<IHierarchicalData>().Any(o => o != _object && string.Equals(o.DisplayName, _text.Text, System.StringComparison.OrdinalIgnoreCase)) ?? false);
 
         /// <summary>The item whose name is edited.</summary>
         public IHierarchicalData Object

@@ -72,7 +72,7 @@ namespace IPSxDesigner
             samples.Add(new ExpressionSample("", "Batch.Type + \" \" + Batch.Counters[" + name + "]"));
 
             Naming.Samples = null;
-            Naming.Samples = ExpressionExtension.AddExpressions(Naming.Samples, directory: true);
+            Naming.Samples = ExpressionExtension.AddExpressions(Naming.Samples, false, true, true, true, false);
             foreach (ExpressionSample sample in samples)
                 Naming.Samples.Insert(0, sample);
 

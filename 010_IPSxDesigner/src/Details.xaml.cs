@@ -7,6 +7,7 @@ using IPSxCore;
 using RenvaVel;
 using System.ComponentModel;
 using CyvaTixApi;
+using Image = IPSxCore.Image;
 using WPFLocalizeExtension.Engine;
 
 namespace IPSxDesigner

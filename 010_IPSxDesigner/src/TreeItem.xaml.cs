@@ -115,7 +115,7 @@ namespace IPSxDesigner
 
         public IRawElementProviderSimple SelectionContainer
         {
-            get { return _container; }
+            get { return _container as IRawElementProviderSimple; }
         }
 
         protected IntPtr GetWindowHandle()

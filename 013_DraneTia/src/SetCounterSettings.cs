@@ -34,7 +34,14 @@ namespace DraneTia
     {
         public SetCounterSettings(PluginFactory factory) : base(factory)
         {
+            Condition = new IPSxCore.Expression.BooleanExpression("");
         }
+
+        /// <summary>The value the counter starts again from.</summary>
+        public int ResetValue { get; set; }
+
+        /// <summary>When the counter starts again, for the reset by expression (Reset 4).</summary>
+        public IPSxCore.Expression.BooleanExpression Expression { get; set; } = new IPSxCore.Expression.BooleanExpression("");
 
         public int Value { get; set; }
 

@@ -232,7 +232,7 @@ namespace CyvaTixApi
     }
 
     /// <summary>A document kind of the project.</summary>
-    public class DocumentDefinition : NamedDefinition
+    public partial class DocumentDefinition : NamedDefinition
     {
         public DocumentDefinition() : base(ItemType.Document)
         {
@@ -252,7 +252,7 @@ namespace CyvaTixApi
     }
 
     /// <summary>A batch kind of the project.</summary>
-    public class BatchDefinition : NamedDefinition
+    public partial class BatchDefinition : NamedDefinition
     {
         public BatchDefinition() : base(ItemType.Batch)
         {

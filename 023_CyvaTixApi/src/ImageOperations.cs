@@ -56,7 +56,10 @@ namespace CyvaTixApi
             Rotate90,
             Rotate180,
             Rotate270,
-            Auto
+            Auto,
+            Degree90 = Rotate90,
+            Degree180 = Rotate180,
+            Degree270 = Rotate270,
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace CyvaTixApi
             PluginManager.AllFactories.Where(f => string.Equals(f.Category, category, StringComparison.InvariantCultureIgnoreCase));
     }
 
-    public class OutputFormat : OutputPluginEntry
+    public partial class OutputFormat : OutputPluginEntry
     {
         public OutputFormat()
         {
@@ -163,7 +163,7 @@ namespace CyvaTixApi
         }
     }
 
-    public class OutputTypeCollection : DefinitionCollection<OutputType>
+    public partial class OutputTypeCollection : DefinitionCollection<OutputType>
     {
         public OutputTypeCollection(IHierarchicalData parent) : base(parent)
         {

@@ -15,7 +15,7 @@ namespace CyvaTixApi
     /// Page definition whose nested page definitions live in Pages; reading, writing, copying and
     /// refactoring all recurse into them.
     /// </summary>
-    public class PageDefinition : IndexingDefinition, IPageDefinition
+    public partial class PageDefinition : IndexingDefinition, IPageDefinition
     {
         /// <summary>
         /// Set through SetHasError and takes precedence over the other checks in HasError.

@@ -467,7 +467,7 @@ namespace CyvaTixApi
                 // A project without formats gets every format supplied by a fresh OutputType.
                 if (OutputFormats.Count < 1)
                 {
-                    OutputType outputType = new OutputType(null);
+                    OutputType outputType = new OutputType((XmlReader)null);
 
                     foreach (OutputFormat outputFormat in outputType.Formats)
                         OutputFormats.Add(outputFormat);

@@ -6,7 +6,7 @@ namespace CyvaTixApi
     using IPSxCore;
 
     /// <summary>A named project option with its value and the values it may take.</summary>
-    public class ProjectParameter : HierarchicalData
+    public partial class ProjectParameter : HierarchicalData
     {
         public new ProjectParametersCollection Parent
         {

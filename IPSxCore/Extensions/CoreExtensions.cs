@@ -4,6 +4,15 @@ using System.Windows.Media;
 
 namespace IPSxCore
 {
+    public static class DateTimeExtensions
+    {
+        /// <summary>The date and time as text, in universal time (utc) or local time, formatted for provider (the current culture when null).</summary>
+        public static string ToString(this DateTime date, bool utc, IFormatProvider provider)
+        {
+            return (utc ? date.ToUniversalTime() : date.ToLocalTime()).ToString(provider);
+        }
+    }
+
     public static class ExceptionExtensions
     {
         /// <summary>Logs the exception as an error after the context text (Log.TraceException).</summary>

@@ -229,7 +229,10 @@ namespace IPSxCore
         /// <summary>The data source (and column) the values come from.</summary>
         public string ValuesProviderParameter { get; set; }
 
-        public IList<string> GetValues() => Values.ToList();
+        /// <summary>The values offered: key and value pairs when they are written "key=value", else the texts.</summary>
+        public System.Collections.IList GetValues() => HasKeyValuePairs
+            ? (System.Collections.IList)Values.Select(v => v.Split(new[] { '=' }, 2)).Select(p => new KeyValuePair<string, string>(p[0], p.Length > 1 ? p[1] : p[0])).ToList()
+            : Values.ToList();
 
         /// <summary>The variable name of the field in expressions ("Document.Total").</summary>
         public string Variable
@@ -396,6 +399,10 @@ namespace IPSxCore
             Descriptor = descriptor;
         }
 
+        public Field(FieldDescriptor descriptor, ItemWithFields item) : this(item, descriptor)
+        {
+        }
+
         public ItemWithFields Item { get; }
 
         public FieldDescriptor Descriptor { get; }
@@ -442,8 +449,8 @@ namespace IPSxCore
         /// <summary>Where the value was read on the page image.</summary>
         public IpsRect Location { get; private set; }
 
-        /// <summary>The image the value was read on.</summary>
-        public Image Image { get; private set; }
+        /// <summary>The image (node) the value was read on.</summary>
+        public Node Image { get; private set; }
 
         public void SetLocation(IpsRect location) => Location = location;
 
@@ -454,11 +461,45 @@ namespace IPSxCore
             if (overrule) OverruleValidation();
         }
 
-        public void SetUserValue(object newValue, bool overrule, IpsRect location, Image image)
+        public void SetUserValue(object newValue, bool overrule, IpsRect location, Node image)
         {
             Location = location;
             Image = image;
             SetUserValue(newValue, overrule);
+        }
+
+        /// <summary>A value the user gave the field of node (undoable), checked.</summary>
+        public void SetUserValue(Node node, object newValue) => SetUserValue(node, newValue, false, ValueAsString);
+
+        /// <summary>
+        /// A value the user gave the field of node: recorded for undo (oldValue the value it
+        /// had), accepted without the checks when withoutValidation.
+        /// </summary>
+        public void SetUserValue(Node node, object newValue, bool withoutValidation, string oldValue)
+        {
+            if (node != null)
+                UndoManager.Add(new NodePropertyChange(node, this, oldValue, newValue));
+            SetUserValue(newValue, withoutValidation);
+        }
+
+        /// <summary>
+        /// The field's value changed: the fields whose formula names it are computed again (with
+        /// variables as they are). Whether one of them changed.
+        /// </summary>
+        public bool SetDependencies(VariableCollection variables, FieldCollection fields, bool overwrite)
+        {
+            bool changed = false;
+            foreach (var field in fields ?? Enumerable.Empty<Field>())
+            {
+                if (field == this || !field.Descriptor.HasFormula || !field.Descriptor.Formula.DependsOn(Descriptor.Variable))
+                    continue;
+                var old = field.Value;
+                var result = field.Descriptor.Formula.Evaluate(variables, true);
+                if (!field.Descriptor.Formula.HasError && (overwrite || !field.HasValue))
+                    field.Value = result;
+                changed |= !Equals(old, field.Value);
+            }
+            return changed;
         }
 
         /// <summary>Accepts the present value as valid until it changes.</summary>
@@ -487,7 +528,7 @@ namespace IPSxCore
         }
 
         /// <summary>The page the value was read on, in its document; -1 when not read on a page.</summary>
-        public int GetPageIndex() => Image?.Node?.GetPageIndex() ?? -1;
+        public int GetPageIndex() => Image?.GetPageIndex() ?? -1;
 
         public void Clear() => Value = null;
 
@@ -503,8 +544,11 @@ namespace IPSxCore
         /// <summary>The field holding this one (a column of a table row).</summary>
         public Field ParentField { get; private set; }
 
-        /// <summary>The rows of a table field, each a list of column fields.</summary>
-        public List<List<Field>> Fields { get; } = new List<List<Field>>();
+        /// <summary>The rows of a table field (its value), each a list of column fields.</summary>
+        private List<List<Field>> Rows => value as List<List<Field>>;
+
+        /// <summary>The column fields of the table's current row (null without rows).</summary>
+        public FieldCollection Fields => CurrentFields == null ? null : new FieldCollection(CurrentFields);
 
         public int FieldCount { get; private set; }
 
@@ -520,15 +564,17 @@ namespace IPSxCore
             }
         }
 
-        public List<Field> CurrentFields => fieldIndex >= 0 && fieldIndex < Fields.Count ? Fields[fieldIndex] : null;
+        public List<Field> CurrentFields => Rows != null && fieldIndex >= 0 && fieldIndex < Rows.Count ? Rows[fieldIndex] : null;
 
-        /// <summary>Adds a row of empty column fields after the current one.</summary>
+        /// <summary>Appends a row of empty column fields, which becomes the current one.</summary>
         public void AddFields()
         {
+            var rows = Rows ?? new List<List<Field>>();
             var row = Descriptor.Fields.Select(d => new Field(Item, d)).ToList();
-            var index = Fields.Count == 0 ? 0 : fieldIndex + 1;
-            Fields.Insert(index, row);
-            FieldCount = Fields.Count;
+            rows.Add(row);
+            var index = rows.Count - 1;
+            value = rows;
+            FieldCount = rows.Count;
             foreach (var column in row) column.SetDependencies(this, index, FieldCount);
             FieldIndex = index;
         }
@@ -537,8 +583,8 @@ namespace IPSxCore
         public void DeleteFields()
         {
             if (CurrentFields == null) return;
-            Fields.RemoveAt(fieldIndex);
-            FieldCount = Fields.Count;
+            Rows.RemoveAt(fieldIndex);
+            FieldCount = Rows.Count;
             FieldIndex = Math.Min(fieldIndex, FieldCount - 1);
         }
 
@@ -553,7 +599,7 @@ namespace IPSxCore
     }
 
     /// <summary>A batch, document or page type: a name and its field descriptors.</summary>
-    public class IndexingType : HierarchicalData
+    public partial class IndexingType : HierarchicalData
     {
         private string name;
 

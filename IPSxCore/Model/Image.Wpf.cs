@@ -13,6 +13,22 @@ namespace IPSxCore
             return LoadTurned(file, directory, (int)angle, overcrop);
         }
 
+        /// <summary>A reduced copy for a WPF view, fitting in maxWidth by maxHeight (a negative bound: none on that side).</summary>
+        public BitmapSource GetThumbnail(double maxWidth, double maxHeight)
+        {
+            var bitmap = new BitmapImage();
+            bitmap.BeginInit();
+            bitmap.CacheOption = BitmapCacheOption.OnLoad;
+            bitmap.UriSource = new System.Uri(PathOnDisk);
+            if (maxHeight < 0 || maxWidth >= 0 && maxWidth / Width <= maxHeight / Height)
+                bitmap.DecodePixelWidth = (int)maxWidth;
+            else
+                bitmap.DecodePixelHeight = (int)maxHeight;
+            bitmap.EndInit();
+            bitmap.Freeze();
+            return bitmap;
+        }
+
         /// <summary>The image for a WPF view.</summary>
         public BitmapSource GetBitmapSource()
         {

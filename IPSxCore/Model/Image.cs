@@ -59,7 +59,7 @@ namespace IPSxCore
         private string source;
 
         /// <summary>The file of the image; setting it reads its size, resolution and depth.</summary>
-        public string PathOnDisk
+        public override string PathOnDisk
         {
             get => pathOnDisk;
             set
@@ -81,8 +81,8 @@ namespace IPSxCore
 
         public Size PixelSize => new Size(width, height);
 
-        /// <summary>The size in inches.</summary>
-        public SizeF DisplaySize => resolution > 0 ? new SizeF(width / resolution, height / resolution) : new SizeF(width, height);
+        /// <summary>The size in inches, as text ("8.27 x 11.69 in"); in pixels without a resolution.</summary>
+        public string DisplaySize => resolution > 0 ? $"{width / resolution:0.##} x {height / resolution:0.##} in" : $"{width} x {height} px";
 
         /// <summary>The extension of the file (".tif").</summary>
         public string Extension => Path.GetExtension(pathOnDisk) ?? string.Empty;
@@ -112,10 +112,10 @@ namespace IPSxCore
 
         public Node Parent => Node?.RealParent;
 
-        /// <summary>The names of the operations applied to this image.</summary>
-        public List<string> Operations { get; } = new List<string>();
+        /// <summary>The operations (their settings' guids) applied to this image.</summary>
+        public List<Guid> Operations { get; } = new List<Guid>();
 
-        public void AddOperation(string operation)
+        public void AddOperation(Guid operation)
         {
             Operations.Add(operation);
             IsOriginal = false;
@@ -152,7 +152,7 @@ namespace IPSxCore
             if (turn == 0) return;
             Transform(bitmap => bitmap.RotateFlip(ToRotateFlip(turn / 90)));
             Orientation = (Orientation + turn) % 360;
-            AddOperation("Rotate" + turn);
+            IsOriginal = false;
         }
 
         private static RotateFlipType ToRotateFlip(int quarterTurns)
@@ -269,17 +269,6 @@ namespace IPSxCore
                 return false;
             }
             return true;
-        }
-
-        /// <summary>A reduced copy fitting in width x height.</summary>
-        public Bitmap GetThumbnail(int maxWidth, int maxHeight)
-        {
-            using (var stream = new MemoryStream(File.ReadAllBytes(pathOnDisk)))
-            using (var original = DrawingImage.FromStream(stream))
-            {
-                var scale = Math.Min((double)maxWidth / original.Width, (double)maxHeight / original.Height);
-                return new Bitmap(original, Math.Max(1, (int)(original.Width * scale)), Math.Max(1, (int)(original.Height * scale)));
-            }
         }
 
         /// <summary>Takes over a file as this image's file, moving it into directory.</summary>

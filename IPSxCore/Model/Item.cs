@@ -6,7 +6,7 @@ using System.Linq;
 namespace IPSxCore
 {
     /// <summary>The content of a node: a folder (batch, document), a page or an image side.</summary>
-    public abstract class Item : INotifyPropertyChanged
+    public abstract partial class Item : INotifyPropertyChanged
     {
         /// <summary>What Storage writes and reads of each item.</summary>
         public static Serialization Serialization { get; set; } = Serialization.All;
@@ -111,9 +111,6 @@ namespace IPSxCore
         }
 
         public Guid Id => Guid;
-
-        /// <summary>When the item was made (a batch's creation date and time).</summary>
-        public DateTime Creation { get; set; } = DateTime.Now;
 
         public FieldCollection Fields { get; private set; }
 
@@ -298,7 +295,7 @@ namespace IPSxCore
         public Image[] Images => Node?.Children.Select(c => c.Item).OfType<Image>().ToArray() ?? new Image[0];
 
         /// <summary>The image to show: one of the default display kind, else the node's best.</summary>
-        public Image GetBestImage()
+        public override Image GetBestImage()
         {
             return Images.FirstOrDefault(i => i.ImageType == DefaultDisplayImageType) ?? Node?.GetBestImage();
         }

@@ -581,7 +581,7 @@ namespace IPSxCore
             return null;
         }
 
-        public IList<Field> GetFields() => (IList<Field>)GetItemWithFields()?.Fields ?? new List<Field>();
+        public FieldCollection GetFields() => GetItemWithFields()?.Fields ?? new FieldCollection();
 
         public Field GetFields(string fieldName) => GetFields().FirstOrDefault(f => string.Equals(f.Name, fieldName, StringComparison.OrdinalIgnoreCase));
 

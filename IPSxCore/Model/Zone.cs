@@ -33,6 +33,14 @@ namespace IPSxCore
 
         public int Bottom { get; set; }
 
+        public int X => Left;
+
+        public int Y => Top;
+
+        public int Width => GetWidth();
+
+        public int Height => GetHeight();
+
         public int GetWidth() => Right - Left;
 
         public int GetHeight() => Bottom - Top;
@@ -55,6 +63,18 @@ namespace IPSxCore
         public override bool Equals(object obj) => obj is IpsRect r && r.Left == Left && r.Top == Top && r.Right == Right && r.Bottom == Bottom;
 
         public override int GetHashCode() => (Left * 397) ^ (Top * 31) ^ (Right * 7) ^ Bottom;
+
+        /// <summary>A copy scaled by multiplier / divisor (centi-inches at 100 to pixels at a resolution).</summary>
+        public IpsRect GetScaled(int multiplier, int divisor)
+        {
+            var scaled = Clone();
+            scaled.MulDiv(multiplier, divisor, 0, 0);
+            return scaled;
+        }
+
+        /// <summary>The rectangle as WPF's (empty for none).</summary>
+        public static implicit operator System.Windows.Int32Rect(IpsRect rect) =>
+            rect == null ? System.Windows.Int32Rect.Empty : new System.Windows.Int32Rect(rect.Left, rect.Top, rect.GetWidth(), rect.GetHeight());
 
         /// <summary>Scales the rectangle by multiplier / divisor (rounded), then moves it by (dx, dy).</summary>
         public void MulDiv(int multiplier, int divisor, int dx, int dy)
@@ -91,6 +111,20 @@ namespace IPSxCore
             Width = width;
             Height = height;
             Resolution = resolution;
+        }
+
+        public ImageInfo(int width, int height, int bitsPerPixel, double resolution) : this(width, height, resolution)
+        {
+            BitsPerPixel = bitsPerPixel;
+        }
+
+        public int BitsPerPixel { get; }
+
+        /// <summary>Turns rect from pixels of the image into centi-inches (in place).</summary>
+        public void ConvertPixelToCentiInch(IpsRect rect)
+        {
+            if (rect != null && Resolution > 0)
+                rect.MulDiv(100, (int)Math.Round(Resolution), 0, 0);
         }
 
         public int Width { get; }
