@@ -6,6 +6,7 @@ using WPFLocalizeExtension.Engine;
 using IdrsZone;
 using RenvaVel;
 using IPSxCore;
+using CyvaTixApi;
 using IPSxCore.Expression;
 
 namespace IPSxDesigner

@@ -59,7 +59,11 @@ namespace CyvaTixApi
 
         public ImageDefinitionCollection Images { get; private set; }
 
-        public ImageDefinition CurrentImage => Images.CurrentImage;
+        public ImageDefinition CurrentImage
+        {
+            get => Images.CurrentImage;
+            set => Images.CurrentImage = value;
+        }
 
         /// <summary>Least recognition confidence (percent) the item needs.</summary>
         public int Confidence { get; set; } = 100;

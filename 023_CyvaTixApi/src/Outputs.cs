@@ -72,7 +72,7 @@ namespace CyvaTixApi
             Factories("OutputFormat").Select(f => new OutputFormat { Id = f.Name, Name = f.Name, DisplayName = f.DisplayName });
     }
 
-    public class OutputDestination : OutputPluginEntry
+    public partial class OutputDestination : OutputPluginEntry
     {
         public OutputDestination()
         {
@@ -91,8 +91,8 @@ namespace CyvaTixApi
         protected override string ElementName => "OutputDestination";
 
         /// <summary>The destinations of the loaded output plug-ins.</summary>
-        public static IEnumerable<OutputDestination> AllDestinations =>
-            Factories("OutputDestination").Select(f => new OutputDestination { Id = f.Name, Name = f.Name, DisplayName = f.DisplayName });
+        public static ObservableCollection<OutputDestination> AllDestinations =>
+            new ObservableCollection<OutputDestination>(Factories("OutputDestination").Select(f => new OutputDestination { Id = f.Name, Name = f.Name, DisplayName = f.DisplayName }));
     }
 
     /// <summary>

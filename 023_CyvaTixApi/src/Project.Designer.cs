@@ -112,6 +112,18 @@ namespace CyvaTixApi
         }
     }
 
+    public partial class OutputDestination
+    {
+        /// <summary>A copy of other (names and a copy of its settings).</summary>
+        public OutputDestination(OutputDestination other)
+        {
+            Id = other.Id;
+            Name = other.Name;
+            DisplayName = other.DisplayName;
+            Settings = other.Settings?.Clone() as Settings;
+        }
+    }
+
     public partial class OutputFormat
     {
         /// <summary>The name of the format's settings page (CreateUserInterface's parameter); null for the default one.</summary>

@@ -106,6 +106,10 @@ namespace IPSxCore
         private string name;
         private string label;
 
+        public FieldDescriptor(string name) : this(name, null)
+        {
+        }
+
         /// <summary>A descriptor named name; context is its collection, its type or its culture.</summary>
         public FieldDescriptor(string name, object context)
         {
@@ -248,6 +252,9 @@ namespace IPSxCore
         public FieldDescriptorCollection Fields { get; } = new FieldDescriptorCollection(null);
 
         public int Count => Fields.Count;
+
+        /// <summary>Adds a column to the (table) field.</summary>
+        public void Add(FieldDescriptor column) => Fields.Add(column);
 
         public IEnumerator<FieldDescriptor> GetEnumerator() => Fields.GetEnumerator();
 

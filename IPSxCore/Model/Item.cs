@@ -97,14 +97,17 @@ namespace IPSxCore
         public override string ToString() => Name;
     }
 
+    /// <summary>The fields of an item (sender) or their definitions changed.</summary>
+    public delegate void FieldsChangedEventHandler(object sender);
+
     /// <summary>An item with typed fields: a batch, a document or a page, typed by its IndexingType.</summary>
     public class ItemWithFields : Item
     {
         private IndexingType indexingType;
 
-        public event EventHandler FieldsChangedEvent;
+        public event FieldsChangedEventHandler FieldsChangedEvent;
 
-        public event EventHandler FieldsDefinitionChangedEvent;
+        public event FieldsChangedEventHandler FieldsDefinitionChangedEvent;
 
         public ItemWithFields(ItemType type, string name) : base(type, name)
         {
@@ -123,7 +126,7 @@ namespace IPSxCore
                 indexingType = value;
                 Kind = value?.Name;
                 CreateFields();
-                FieldsDefinitionChangedEvent?.Invoke(this, EventArgs.Empty);
+                FieldsDefinitionChangedEvent?.Invoke(this);
                 OnPropertyChanged("IndexingType");
             }
         }
@@ -169,7 +172,7 @@ namespace IPSxCore
                 }
             }
             UpdateValidity();
-            FieldsChangedEvent?.Invoke(this, EventArgs.Empty);
+            FieldsChangedEvent?.Invoke(this);
             OnPropertyChanged("Fields");
         }
 
@@ -231,7 +234,7 @@ namespace IPSxCore
             if (e.PropertyName == "Value")
             {
                 UpdateValidity();
-                FieldsChangedEvent?.Invoke(this, EventArgs.Empty);
+                FieldsChangedEvent?.Invoke(this);
             }
         }
     }

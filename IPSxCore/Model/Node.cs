@@ -543,6 +543,9 @@ namespace IPSxCore
 
         public int GetPageCount(bool withDeleted) => Pages.Count(p => withDeleted || !p.IsDeleted);
 
+        /// <summary>The pages that match.</summary>
+        public int GetPageCount(Func<Node, bool> match) => Pages.Count(match);
+
         /// <summary>The index of this page (or of the page holding this image) in its document.</summary>
         public int GetPageIndex()
         {

@@ -118,6 +118,9 @@ namespace IPSxCore
             public int Angle { get; set; }
 
             public bool IsBlank { get; set; }
+
+            /// <summary>The page's image is in colour.</summary>
+            public bool IsColor => Node?.ImageType == ImageType.Color;
         }
 
         public List<PageSummary> Pages { get; } = new List<PageSummary>();

@@ -678,7 +678,7 @@ namespace IPSxCore
         }
 
         /// <summary>Cancels a reading in progress; false when none runs.</summary>
-        public bool TryCancelGetValue()
+        public static bool TryCancelGetValue()
         {
             var source = getValueCancellation;
             if (source == null) return false;
