@@ -209,18 +209,18 @@ namespace IPSxCore
             zone.GetValue(image);
             zone.PageZone = new CaptureZone();
             if (!string.IsNullOrEmpty(text))
-                zone.PageZone.Blobs.Add(new Blob { Value = text, Rect = zone.BoundingRect.Clone() });
+                zone.PageZone.Blobs.Add(new Blob { Value = text, Rect = zone.BoundingRect });
             zone.BarcodeZone = new CaptureZone();
             zone.Value = text ?? string.Empty;
         }
 
-        /// <summary>The zone's area of the page (the zone is in centi-inches, the page in pixels).</summary>
+        /// <summary>The zone's area of the page (the zone is in centi-inches, the page in pixels at its resolution).</summary>
         private static Bitmap Crop(Image image, Zone zone)
         {
             using (var page = new Bitmap(image.PathOnDisk))
             {
-                var rect = zone.BoundingRect.Clone();
-                rect.MulDiv((int)Math.Round(page.HorizontalResolution), 100, 0, 0);
+                var rect = zone.BoundingRect;
+                rect.MulDiv((int)Math.Round(image.Resolution), 100, 0, 0);
                 var area = Rectangle.Intersect(new Rectangle(rect.Left, rect.Top, rect.GetWidth(), rect.GetHeight()), new Rectangle(0, 0, page.Width, page.Height));
                 if (area.Width <= 0 || area.Height <= 0)
                     area = new Rectangle(0, 0, 1, 1);

@@ -1,0 +1,108 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using CyvaTixApi;
+using IPSxCore;
+using IPSxCore.Expression;
+using Xunit;
+using Image = IPSxCore.Image;
+
+/// <summary>
+/// The rules the designer's views (010) and its zone editor (008) rest on, through the classes
+/// that hold them: the formats a field's culture gives, the conditions and names the wizards
+/// write, the zone model and the page reader. The views themselves need WPF.
+/// </summary>
+public class IPSxDesignerTests : IDisposable
+{
+    private readonly string dir = Path.Combine(Path.GetTempPath(), "IPSxDesignerTests-" + Guid.NewGuid().ToString("N"));
+
+    public IPSxDesignerTests() => Directory.CreateDirectory(dir);
+
+    public void Dispose()
+    {
+        Selection.Instance.CurrentImage = null;
+        Directory.Delete(dir, true);
+    }
+
+    [Fact]
+    public void TheFormatPagesSettingsFormatTheFieldsValues()
+    {
+        // What the number, currency, percent and date pages store in the field's culture.
+        var culture = new Culture("en-US") { DecimalDigits = 1, NumberNegativePattern = 0, CurrencySymbol = "CHF", CurrencyNegativePattern = 1, DateTimePattern = "dd.MM.yyyy" };
+        var total = new FieldDescriptor("Total", Types.Number) { Culture = culture };
+        var date = new FieldDescriptor("Date", Types.DateTime) { Culture = culture };
+
+        Assert.Equal("(1,234.5)", string.Format(culture.Info, "{0:N}", -1234.5));
+        Assert.Equal("-CHF1,234.5", string.Format(culture.Info, "{0:C}", -1234.5));
+        Assert.Equal("12.5 %", string.Format(culture.Info, "{0:P}", 0.125));
+        Assert.Equal("31.12.2024", string.Format(culture.Info, "{0:d}", new DateTime(2024, 12, 31)));
+        Assert.Null(total.Check("1,234.5", null));
+        Assert.Null(date.Check("31.12.2024", null));
+        Assert.NotNull(date.Check("12/31/2024", null));
+    }
+
+    [Fact]
+    public void TheSeparationConditionsAndNamingTheWizardsWriteEvaluate()
+    {
+        var variables = new VariableCollection
+        {
+            ["Page.Count"] = 4, ["Page.Index"] = 0, ["Page.IsBlank"] = true, ["Input.PageIndex"] = 1,
+            ["Batch.Type"] = "Mail", ["Batch.Counter"] = 7, ["Batch.Counters[Mail]"] = 3,
+        };
+        Assert.Equal(true, new BooleanExpression("Page.Count > 3").Evaluate(variables));
+        Assert.Equal(false, new BooleanExpression("Page.Index > 0").Evaluate(variables));
+        Assert.Equal(true, new BooleanExpression("Input.PageIndex == 1").Evaluate(variables));
+        Assert.Equal(true, new BooleanExpression("Page.IsBlank").Evaluate(variables));
+
+        // The batch type's naming, as the project names a new batch of the type.
+        var project = new Project();
+        var batch = new BatchDefinition(null, project.Batches) { DisplayName = "Mail", IsDefault = true };
+        batch.Naming = new StringExpression("Batch.Type + \" \" + Batch.Counters[Mail]");
+        Assert.Same(batch, Assert.Single(project.Batches));
+        Assert.Equal("Mail 3", project.GetName(ItemType.Batch, variables, null));
+    }
+
+    [Fact]
+    public void SettingAParentAttachesAndDetachesOnce()
+    {
+        var zones = new ZoneCollection();
+        var other = new ZoneCollection();
+        var zone = new Zone("Total", ZoneType.Text, new IpsRect(0, 0, 10, 10)) { Parent = zones };
+        Assert.Same(zone, Assert.Single(zones));
+        zones.Add(new Zone("Date", ZoneType.Text, null));  // the collection sets its parent: added once
+        Assert.Equal(2, zones.Count);
+        other.Add(zone);                                   // moved
+        Assert.Single(zones);
+        Assert.Same(other, zone.Parent);
+        zone.Parent = null;
+        Assert.Empty(other);
+
+        var fields = new FieldDescriptorCollection(null);
+        var descriptor = new FieldDescriptor("Number") { Parent = fields };
+        Assert.Same(descriptor, Assert.Single(fields));
+        Assert.Null(((Zone)zone.Clone()).Parent);           // a copy is outside the tree
+    }
+
+    [Fact]
+    public void ThePageReaderReadsAZoneAndKeepsACheckMarkSample()
+    {
+        var path = Path.Combine(dir, "page.png");
+        using (var bitmap = new Bitmap(200, 100))
+            bitmap.Save(path, ImageFormat.Png);
+        Selection.Instance.CurrentImage = new Image(path);
+        Selection.Instance.CurrentImage.UpdateResolution(200);
+        var zone = new Zone("Box", ZoneType.Checkmark, new IpsRect(10, 20, 30, 60));   // 40 x 20 centi-inches
+
+        PageReader.Instance.Read(new[] { zone });
+        Assert.True(zone.IsRead());
+        Assert.Equal(string.Empty, zone.Value);            // the OCR stand-in finds no text
+        Assert.Equal(200, PageReader.Instance.Resolution);
+
+        PageReader.Instance.CreateCheckMarkSample(zone);
+        using (var sample = new Bitmap(zone.CheckMarkSample))
+            Assert.Equal(new Size(80, 40), sample.Size);   // the zone's area at 200 dpi
+        PageReader.Instance.DeleteCheckMarkSample(zone);
+        Assert.Null(zone.CheckMarkSample);
+    }
+}
