@@ -77,9 +77,14 @@ namespace IPSxDesigner
             }
         }
 
-        /// <summary>A finished flow gives its item the condition chosen; a cancelled one takes out the item it made.</summary>
+        /// <summary>
+        /// A finished flow gives its item the condition chosen (a new data source joins the
+        /// project's); a cancelled one takes out the item it made.
+        /// </summary>
         static void OnClosing(WizardControl wizard, bool finished)
         {
+            if (finished && wizard.Flow >= WizardFlow.addDataSourceType && wizard.Flow <= WizardFlow.addDataSourceDrareNo && wizard.DataSourceType != null)
+                wizard.DataSourceType.Parent = wizard.Project.DataSourceTypes;
             IndexingDefinition definition = wizard.Flow switch
             {
                 WizardFlow.addPageType => wizard.PageDefinition,
