@@ -49,6 +49,17 @@ namespace IPSxDesigner
             ExtractSettings = extractSettings;
         }
 
+        /// <summary>The auto-learning wizard after a learning scan (context: the designer's AutoLearningContext); its pages are made at once.</summary>
+        public WizardControl(object autoLearningContext) : this()
+        {
+            Flow = WizardFlow.autoLearning;
+            AutoLearningContext = autoLearningContext;
+            CreatePages?.Invoke(this);
+        }
+
+        /// <summary>What the learning scan found (the designer's AutoLearningContext).</summary>
+        public object AutoLearningContext { get; }
+
         /// <summary>Makes the wizard the one the core opens (Core.Wizard): a zone's settings, its text finder, an expression.</summary>
         public static void Register() => Core.Wizard = new CoreWizard();
 

@@ -71,10 +71,33 @@ namespace IPSxDesigner
                 case WizardFlow.zoneOperation:
                     AddNext(wizard, new WizardPage(new AddZoneControl(wizard, true), "WizardAddZone"));
                     break;
+                case WizardFlow.autoLearning when wizard.AutoLearningContext is AutoLearningContext context:
+                    AddNext(wizard, AutoLearningPages(context).ToArray());
+                    break;
                 case WizardFlow.addCondition when wizard.ExpressionBase != null:
                     AddNext(wizard, new WizardPage(new AddExpressionControl(wizard, wizard.ExpressionBase, "Boolean"), "WizardAddExpression"));
                     break;
             }
+        }
+
+        /// <summary>
+        /// What the learning scan's pages ask for: a rotation (one turn for all, else automatic)
+        /// when pages were turned, binarization when some are in colour, the blank page's
+        /// separation for the first blank page.
+        /// </summary>
+        static System.Collections.Generic.IEnumerable<WizardPage> AutoLearningPages(AutoLearningContext context)
+        {
+            var pages = context.Summary?.Pages ?? new System.Collections.Generic.List<Summary.PageSummary>();
+            var angles = pages.Where(p => p.Angle > 0).Select(p => p.Angle).Distinct().ToList();
+            if (angles.Count == 1)
+                yield return new WizardPage(new AutoLearningRotationControl(context), "WizardAutoLearningRotation");
+            else if (angles.Count > 1)
+                yield return new WizardPage(new AutoLearningAutoRotateControl(context), "WizardAutoLearningAutoRotate");
+            if (pages.Any(p => p.IsColor))
+                yield return new WizardPage(new AutoLearningBinarizeControl(context), "WizardAutoLearningBinarize");
+            var blank = pages.FindIndex(p => p.IsBlank);
+            if (blank >= 0)
+                yield return new WizardPage(new AutoLearningBlankPageControl(context, blank + 1), "WizardAutoLearningBlankPage");
         }
 
         /// <summary>
@@ -201,6 +224,23 @@ namespace IPSxDesigner
 
         public static DocumentDefinition GetDocumentDefinition(this WizardControl wizard) =>
             wizard.DocumentDefinition ??= wizard.Project.Documents.FirstOrDefault(d => d.IsDefault) ?? wizard.Project.Documents.First();
+
+        /// <summary>
+        /// Shows the wizard creating project (width by height, over owner): its name, input and
+        /// operations, the batch then the document separation, the output, the summary.
+        /// </summary>
+        public static bool? CreateProject(this WizardControl wizard, Project project, int width, int height, System.Windows.Window owner)
+        {
+            wizard.Flow = WizardFlow.createProject;
+            wizard.Project = project;
+            AddNext(wizard,
+                new WizardPage(new CreateProjectControl(wizard), "WizardCreateProject"),
+                new WizardPage(new CreateProjectSeparationControl(wizard, true), "WizardBatchSeparation"),
+                new WizardPage(new CreateProjectSeparationControl(wizard, false), "WizardDocumentSeparation"),
+                new WizardPage(new CreateProjectOutputControl(wizard), "WizardCreateProjectOutput"),
+                new WizardPage(new CreateProjectSummaryControl(wizard), "WizardCreateProjectSummary"));
+            return wizard.ShowDialog(width, height, owner);
+        }
 
         /// <summary>Shows the wizard of a new input (width by height); the input made, null when cancelled.</summary>
         public static InputType AddInputType(this WizardControl wizard, int width, int height)
