@@ -59,7 +59,11 @@ namespace CyvaTixApi
 
         public ImageDefinitionCollection Images { get; private set; }
 
-        public ImageDefinition CurrentImage => Images.CurrentImage;
+        public ImageDefinition CurrentImage
+        {
+            get => Images.CurrentImage;
+            set => Images.CurrentImage = value;
+        }
 
         /// <summary>Least recognition confidence (percent) the item needs.</summary>
         public int Confidence { get; set; } = 100;
@@ -235,7 +239,7 @@ namespace CyvaTixApi
     }
 
     /// <summary>A document kind of the project.</summary>
-    public class DocumentDefinition : NamedDefinition
+    public partial class DocumentDefinition : NamedDefinition
     {
         public DocumentDefinition() : base(ItemType.Document)
         {
@@ -255,7 +259,7 @@ namespace CyvaTixApi
     }
 
     /// <summary>A batch kind of the project.</summary>
-    public class BatchDefinition : NamedDefinition
+    public partial class BatchDefinition : NamedDefinition
     {
         public BatchDefinition() : base(ItemType.Batch)
         {

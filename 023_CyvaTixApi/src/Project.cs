@@ -708,8 +708,6 @@ namespace CyvaTixApi
         /// <summary>The project's branches of the tree: the definition collections shown (their parent is the project).</summary>
         public override System.Collections.IList Children { get; } = new ObservableCollection<IHierarchicalData>();
 
-        protected override void OnChildMoved(IHierarchicalData child, bool added) => TreeChildren.Move(Children, child, added);
-
         private string _footprint;
 
         private string _limitedFootprint;

@@ -25,10 +25,11 @@ namespace CyvaTixApi
         {
             lock (sync)
             {
-                var old = this.FirstOrDefault(b => b.Id == batch.Id);
+                var old = this.FirstOrDefault(b => b.Id == batch.Id && b != batch);
                 if (old != null)
                     Remove(old);
-                Add(batch);
+                if (!Contains(batch))
+                    Add(batch);
                 batch.Parent = this;
             }
         }

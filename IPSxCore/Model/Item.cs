@@ -6,7 +6,7 @@ using System.Linq;
 namespace IPSxCore
 {
     /// <summary>The content of a node: a folder (batch, document), a page or an image side.</summary>
-    public abstract class Item : INotifyPropertyChanged
+    public abstract partial class Item : INotifyPropertyChanged
     {
         /// <summary>What Storage writes and reads of each item.</summary>
         public static Serialization Serialization { get; set; } = Serialization.All;
@@ -97,14 +97,17 @@ namespace IPSxCore
         public override string ToString() => Name;
     }
 
+    /// <summary>The fields of an item (sender) or their definitions changed.</summary>
+    public delegate void FieldsChangedEventHandler(object sender);
+
     /// <summary>An item with typed fields: a batch, a document or a page, typed by its IndexingType.</summary>
     public class ItemWithFields : Item
     {
         private IndexingType indexingType;
 
-        public event EventHandler FieldsChangedEvent;
+        public event FieldsChangedEventHandler FieldsChangedEvent;
 
-        public event EventHandler FieldsDefinitionChangedEvent;
+        public event FieldsChangedEventHandler FieldsDefinitionChangedEvent;
 
         public ItemWithFields(ItemType type, string name) : base(type, name)
         {
@@ -112,10 +115,7 @@ namespace IPSxCore
 
         public Guid Id => Guid;
 
-        /// <summary>When the item was made (a batch's creation date and time).</summary>
-        public DateTime Creation { get; set; } = DateTime.Now;
-
-        public ObservableCollection<Field> Fields { get; private set; }
+        public FieldCollection Fields { get; private set; }
 
         /// <summary>The type (batch, document or page definition) giving the fields.</summary>
         public IndexingType IndexingType
@@ -126,7 +126,7 @@ namespace IPSxCore
                 indexingType = value;
                 Kind = value?.Name;
                 CreateFields();
-                FieldsDefinitionChangedEvent?.Invoke(this, EventArgs.Empty);
+                FieldsDefinitionChangedEvent?.Invoke(this);
                 OnPropertyChanged("IndexingType");
             }
         }
@@ -156,7 +156,7 @@ namespace IPSxCore
         public void CreateFields()
         {
             var old = Fields;
-            Fields = new ObservableCollection<Field>();
+            Fields = new FieldCollection();
             if (indexingType != null)
             {
                 foreach (var descriptor in indexingType.Fields)
@@ -172,7 +172,7 @@ namespace IPSxCore
                 }
             }
             UpdateValidity();
-            FieldsChangedEvent?.Invoke(this, EventArgs.Empty);
+            FieldsChangedEvent?.Invoke(this);
             OnPropertyChanged("Fields");
         }
 
@@ -227,14 +227,14 @@ namespace IPSxCore
             return copy;
         }
 
-        internal void SetFields(ObservableCollection<Field> fields) => Fields = fields;
+        internal void SetFields(ObservableCollection<Field> fields) => Fields = fields as FieldCollection ?? new FieldCollection(fields);
 
         private void OnFieldChanged(object sender, PropertyChangedEventArgs e)
         {
             if (e.PropertyName == "Value")
             {
                 UpdateValidity();
-                FieldsChangedEvent?.Invoke(this, EventArgs.Empty);
+                FieldsChangedEvent?.Invoke(this);
             }
         }
     }
@@ -298,7 +298,7 @@ namespace IPSxCore
         public Image[] Images => Node?.Children.Select(c => c.Item).OfType<Image>().ToArray() ?? new Image[0];
 
         /// <summary>The image to show: one of the default display kind, else the node's best.</summary>
-        public Image GetBestImage()
+        public override Image GetBestImage()
         {
             return Images.FirstOrDefault(i => i.ImageType == DefaultDisplayImageType) ?? Node?.GetBestImage();
         }
