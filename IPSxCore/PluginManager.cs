@@ -95,17 +95,9 @@ namespace IPSxCore
             {
                 try
                 {
+                    // A type whose base classes can't be set up here (WPF under Mono) fails this check: it is left out.
                     if (type.IsAbstract || !typeof(PluginFactory).IsAssignableFrom(type) || type.GetConstructor(Type.EmptyTypes) == null)
                         continue;
-                }
-                catch (TypeLoadException e)
-                {
-                    // Mono lists a type whose base needs a missing assembly, then fails on it here.
-                    Log.TraceWarning(path + ": " + e.Message);
-                    continue;
-                }
-                try
-                {
                     AddFactory((PluginFactory)Activator.CreateInstance(type), path, false);
                 }
                 catch (Exception e)

@@ -55,7 +55,7 @@ namespace CyvaTixApi
             PluginManager.AllFactories.Where(f => string.Equals(f.Category, category, StringComparison.InvariantCultureIgnoreCase));
     }
 
-    public class OutputFormat : OutputPluginEntry
+    public partial class OutputFormat : OutputPluginEntry
     {
         public OutputFormat()
         {
@@ -72,7 +72,7 @@ namespace CyvaTixApi
             Factories("OutputFormat").Select(f => new OutputFormat { Id = f.Name, Name = f.Name, DisplayName = f.DisplayName });
     }
 
-    public class OutputDestination : OutputPluginEntry
+    public partial class OutputDestination : OutputPluginEntry
     {
         public OutputDestination()
         {
@@ -91,15 +91,15 @@ namespace CyvaTixApi
         protected override string ElementName => "OutputDestination";
 
         /// <summary>The destinations of the loaded output plug-ins.</summary>
-        public static IEnumerable<OutputDestination> AllDestinations =>
-            Factories("OutputDestination").Select(f => new OutputDestination { Id = f.Name, Name = f.Name, DisplayName = f.DisplayName });
+        public static ObservableCollection<OutputDestination> AllDestinations =>
+            new ObservableCollection<OutputDestination>(Factories("OutputDestination").Select(f => new OutputDestination { Id = f.Name, Name = f.Name, DisplayName = f.DisplayName }));
     }
 
     /// <summary>
     /// One output of the project: the operations run before it, the format it writes and where
     /// it sends the result.
     /// </summary>
-    public class OutputType : HierarchicalData
+    public partial class OutputType : HierarchicalData
     {
         public OutputType()
         {
@@ -163,7 +163,7 @@ namespace CyvaTixApi
         }
     }
 
-    public class OutputTypeCollection : DefinitionCollection<OutputType>
+    public partial class OutputTypeCollection : DefinitionCollection<OutputType>
     {
         public OutputTypeCollection(IHierarchicalData parent) : base(parent)
         {
