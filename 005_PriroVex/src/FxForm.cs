@@ -926,6 +926,7 @@ namespace PriroVex
                     int index = 0;
                     while (dataReader.Read())
                     {
+                        _variableDictionary["Document.Index"] = index;
                         if (File.Exists(ConstructFilepath(index)))
                         {
                             exists = true;
