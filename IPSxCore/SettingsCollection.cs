@@ -77,8 +77,8 @@ namespace IPSxCore
             foreach (var settings in this)
             {
                 var clone = (Settings)settings.Clone();
-                clone.Parent = copy;
                 copy.Add(clone);
+                clone.Parent = copy;
             }
             return copy;
         }
@@ -114,21 +114,24 @@ namespace IPSxCore
             if (settings == null)
                 return null;
             settings.Guid = guid;
-            settings.Parent = this;
             Add(settings);
+            settings.Parent = this;
             return settings;
         }
 
         /// <summary>
         /// Reads the collection element the reader stands on. A &lt;Plugin&gt; whose plug-in is not
-        /// loaded is skipped (and logged). The reader ends on the collection's end tag (or on the
-        /// element itself when it is empty).
+        /// loaded is skipped (and logged). The reader ends on the collection's end tag (or after the
+        /// element when it is empty).
         /// </summary>
         public void Read(XmlReader xml)
         {
             Clear();
             if (xml.IsEmptyElement)
+            {
+                xml.Read();
                 return;
+            }
             int depth = xml.Depth;
             xml.Read();
             while (!xml.EOF && xml.Depth > depth)
@@ -154,9 +157,9 @@ namespace IPSxCore
                 }
                 // ReadSubtree leaves the reader on the element's end tag (or the empty element).
                 xml.Read();
-                settings.Parent = this;
                 settings.IsModified = false;
                 Add(settings);
+                settings.Parent = this;
             }
         }
 

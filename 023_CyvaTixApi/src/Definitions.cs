@@ -59,7 +59,11 @@ namespace CyvaTixApi
 
         public ImageDefinitionCollection Images { get; private set; }
 
-        public ImageDefinition CurrentImage => Images.CurrentImage;
+        public ImageDefinition CurrentImage
+        {
+            get => Images.CurrentImage;
+            set => Images.CurrentImage = value;
+        }
 
         /// <summary>Least recognition confidence (percent) the item needs.</summary>
         public int Confidence { get; set; } = 100;
@@ -152,7 +156,10 @@ namespace CyvaTixApi
         public void Read(XmlReader xml)
         {
             if (xml.IsEmptyElement)
+            {
+                xml.Read();
                 return;
+            }
             int depth = xml.Depth;
             while (xml.Read() && xml.Depth > depth)
             {
@@ -232,7 +239,7 @@ namespace CyvaTixApi
     }
 
     /// <summary>A document kind of the project.</summary>
-    public class DocumentDefinition : NamedDefinition
+    public partial class DocumentDefinition : NamedDefinition
     {
         public DocumentDefinition() : base(ItemType.Document)
         {
@@ -252,7 +259,7 @@ namespace CyvaTixApi
     }
 
     /// <summary>A batch kind of the project.</summary>
-    public class BatchDefinition : NamedDefinition
+    public partial class BatchDefinition : NamedDefinition
     {
         public BatchDefinition() : base(ItemType.Batch)
         {

@@ -51,6 +51,9 @@ namespace CyvaTixApi
 
         #region Properties
 
+        /// <summary>The project's branches of the tree: its activities and batches (their parent is the project).</summary>
+        public override System.Collections.IList Children { get; } = new System.Collections.ObjectModel.ObservableCollection<IHierarchicalData>();
+
         public override string DisplayName
         {
             get { return Name; }
@@ -162,9 +165,6 @@ namespace CyvaTixApi
 
         [DataMember]
         public ActivityCollection Activities { get; set; }
-
-        /// <summary>The project's branches of the tree (Read empties them).</summary>
-        public override System.Collections.IList Children { get; } = new System.Collections.ObjectModel.ObservableCollection<IHierarchicalData>();
 
         public Activity Capture
         {

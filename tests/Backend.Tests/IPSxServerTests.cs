@@ -108,7 +108,7 @@ public class IPSxServerTests : IClassFixture<IPSxServerFixture>
     {
         var project = new ManagedProject { Id = Guid.NewGuid(), Name = name };
         project.Activities.Add(new CyvaTixApi.Activity(CyvaTixApi.Activity.CaptureName, ExecutionMode.Manual));
-        remote.CreateManagedProject(project).Wait();
+        remote.CreateManagedProject(project).RunSynchronously();
         remote.UpdateManagedProjects();
         return project;
     }
@@ -121,7 +121,7 @@ public class IPSxServerTests : IClassFixture<IPSxServerFixture>
         var folder = remote.GetManagedProjectFiles(project);
         Directory.CreateDirectory(folder);
         File.WriteAllText(Path.Combine(folder, "project.ipsx"), "<Project/>");
-        remote.PutManagedProject(project, null, true).Wait();
+        remote.PutManagedProject(project, null, true).RunSynchronously();
         Assert.Contains(remote.ManagedProjects, p => p.Id == project.Id && p.Name == "Invoices");
         Directory.Delete(folder, true);
         Assert.Equal("<Project/>", File.ReadAllText(Path.Combine(remote.DownloadManagedProjectFiles(project), "project.ipsx")));
@@ -132,7 +132,7 @@ public class IPSxServerTests : IClassFixture<IPSxServerFixture>
     {
         var alice = _server.Remote();
         var project = NewProject(alice, "Mail");
-        var batch = alice.CreateManagedBatch("B1", project.Id, Guid.NewGuid()).Result;
+        var batch = alice.CreateManagedBatchSync("B1", project.Id, Guid.NewGuid());
         var folder = Path.Combine(alice.ProjectManagerService.CurrentConfiguration.RepositoryPath, "Batches", project.Id.ToString(), batch.Id.ToString());
         var page = Enumerable.Range(0, 100000).Select(i => (byte) i).ToArray();
         Directory.CreateDirectory(folder);
@@ -160,8 +160,9 @@ public class IPSxServerTests : IClassFixture<IPSxServerFixture>
         Assert.Equal("Operators", Assert.Single(remote.GetGroupCollection()).Name);
 
         var project = NewProject(remote, "Counters");
-        remote.WriteCounter(project, "batch.Invoice.counter", 12);
-        Assert.Equal(12, remote.ReadCounter(project, "batch", new IndexingType(ItemType.Batch, "Invoice")));
+        var invoice = new IndexingType(ItemType.Batch, "Invoice");
+        remote.WriteCounter(project, "batch." + invoice.Guid + ".counter", 12);
+        Assert.Equal(12, remote.ReadCounter(project, "batch", invoice));
         var client = _server.Client();
         client.Login("alice", "Secret1a");
         Assert.Equal(new[] {"counters"}, client.ListContentDir(Path.Combine("Projects", project.Id.ToString())));
