@@ -101,9 +101,6 @@ namespace IPSxCore
 
     public partial class Node
     {
-        /// <summary>The scan running (stopped when the designer previews an operation); null when none.</summary>
-        public static IScanningContext CurrentScanningContext { get; set; }
-
         /// <summary>The document's data in an outside system, when it has some.</summary>
         public ExternalData External { get; set; }
 
@@ -142,12 +139,6 @@ namespace IPSxCore
 
         /// <summary>The fields of node.</summary>
         public FieldCollection GetFields(Node node) => node.GetFields();
-    }
-
-    /// <summary>A scan in progress that can be stopped.</summary>
-    public interface IScanningContext
-    {
-        void Stop();
     }
 
     public partial class IndexingType

@@ -46,12 +46,5 @@ namespace IPSxCore
             if (CurrentScanningContext == context)
                 CurrentScanningContext = null;
         }
-
-        /// <summary>The node's whole name (the designer edits it through this).</summary>
-        public string LongName
-        {
-            get => Name;
-            set => Name = value;
-        }
     }
 }
