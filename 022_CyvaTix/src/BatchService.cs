@@ -1100,13 +1100,13 @@ namespace CyvaTix
                                 // for shared projects. Activity 2 is excluded from both moves.
                                 if(!useRemote || currentProject.IsShared)
                                 {
-                                    foreach(var b in snapshots.Where(b => !b.Locked && b.Activity != 2 && b.Status == ActivityStatus.Discarded))
+                                    foreach(var b in snapshots.Where(b => !b.Locked && ActivityIndex(b) != 2 && b.Status == ActivityStatus.Discarded))
                                     {
                                         currentBatch = currentService.GetManagedBatch(projectId, b.Id);
                                         DoSwitchDiscardedToReady();
                                     }
 
-                                    foreach(var b in snapshots.Where(b => b.Available && b.Activity != 2 && b.Status == ActivityStatus.OnHold))
+                                    foreach(var b in snapshots.Where(b => b.Available && ActivityIndex(b) != 2 && b.Status == ActivityStatus.OnHold))
                                     {
                                         currentBatch = currentService.GetManagedBatch(projectId, b.Id);
                                         DoSwitchToNextActivity();
@@ -1135,7 +1135,7 @@ namespace CyvaTix
                                         // Activity 1 batches are validated unless they are on hold
                                         // or on error. Activity 2 batches are exported only when
                                         // ready.
-                                        var readyValBatchInfo = snapshots.FirstOrDefault(b => b.Available && b.Activity == 1 && b.Status != ActivityStatus.OnHold && b.Status != ActivityStatus.Error);
+                                        var readyValBatchInfo = snapshots.FirstOrDefault(b => b.Available && ActivityIndex(b) == 1 && b.Status != ActivityStatus.OnHold && b.Status != ActivityStatus.Error);
                                         if(readyValBatchInfo != null)
                                         {
                                             if(taskManager.CanValidate(projectId, readyValBatchInfo.Id))
@@ -1169,7 +1169,7 @@ namespace CyvaTix
                                     }
                                     else
                                     {
-                                        var readyExpBatchInfo = snapshots.FirstOrDefault(b => b.Available && b.Activity == 2 && b.Status == ActivityStatus.Ready);
+                                        var readyExpBatchInfo = snapshots.FirstOrDefault(b => b.Available && ActivityIndex(b) == 2 && b.Status == ActivityStatus.Ready);
                                         if(readyExpBatchInfo != null)
                                         {
                                             if(taskManager.CanExport(projectId, readyExpBatchInfo.Id))

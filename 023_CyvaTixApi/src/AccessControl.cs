@@ -108,6 +108,51 @@ namespace CyvaTixApi
             RemoteUser = list.FirstOrDefault();
         }
 
+        /// <summary>The project server account of shared data (remote.ipmx).</summary>
+        public User SharedRemoteUser => RemoteUser;
+
+        public void LoadSharedRemoteUser() => LoadRemoteUser(false);
+
+        /// <summary>The lists as XML, to compare two copies.</summary>
+        private string Footprint()
+        {
+            var text = new StringWriter();
+            using (var xml = XmlWriter.Create(text, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+            {
+                Users.Write(xml);
+                Groups.Write(xml);
+                Permissions.Write(xml);
+                Recipients.Write(xml);
+            }
+            return text.ToString();
+        }
+
+        /// <summary>Whether the other copy's lists differ from these; when they do, these take the other's.</summary>
+        public bool HasChanges(AccessControl other)
+        {
+            if (other == null || Footprint() == other.Footprint())
+                return false;
+            Take(other);
+            return true;
+        }
+
+        /// <summary>Takes the lists of the other copy (the repository's own when attached to it).</summary>
+        public void Update(AccessControl other, bool remote)
+        {
+            Take(other);
+            this.remote = remote;
+            if (manager != null)
+                Attach(manager);
+        }
+
+        private void Take(AccessControl other)
+        {
+            Users = other.Users;
+            Groups = other.Groups;
+            Permissions = other.Permissions;
+            Recipients = other.Recipients;
+        }
+
         /// <summary>Forgets the project server account of shared data (the next start asks again).</summary>
         public void ForgetSharedRemoteUser()
         {

@@ -60,6 +60,9 @@ namespace CyvaTixApi
 
         public bool IsAuthorizedFor(Guid groupId) => AuthorizedGroup == groupId;
 
+        /// <summary>Open to the user: assigned to no group, or to a group the user belongs to.</summary>
+        public bool IsUserDisconnectedOrAuthorizedFor(User user) => !IsAuthorized || (user != null && user.Memberships.Contains(AuthorizedGroup));
+
         public void AssignTo(Guid groupId) => AuthorizedGroup = groupId;
 
         private string footprint;

@@ -47,6 +47,13 @@ namespace CyvaTixApi
         Processed = 0,
         OnHold,
         OnError,
+        // The counts the service (022) notifies and increments.
+        Error,
+        Ready,
+        Discarded,
+        Failed,
+        UpdateAvailable,
+        Rejected,
     }
 
     /// <summary>How a project is archived (see ArchiveFormat).</summary>

@@ -24,6 +24,12 @@ namespace CyvaTixApi
             Client = new ProjectClient(ProjectManagerService);
         }
 
+        /// <summary>A service working as that user (the synchronisation's AutoSyncUser).</summary>
+        public ManagedProjectLocalService(User user) : this()
+        {
+            CurrentUsername = user.Name;
+        }
+
         public ProjectManagerService ProjectManagerService { get; }
 
         public override string ToString() => Name;
@@ -121,17 +127,13 @@ namespace CyvaTixApi
 
         public Guid Token => Client.Token;
 
-        public void Log(string message, string project, string batch, string activity, string status)
-        {
-        }
+        public void Log(string message, string project, string batch, string activity, string status) =>
+            ProjectManagerService.Log(Token, message, CurrentUsername ?? ProjectManager.CurrentUser?.Name, string.Empty, project, batch, activity, status);
 
-        public void ConcatLog(string path)
-        {
-        }
+        /// <summary>Appends the log file of the repository's log folder (a worker's) to the repository's log and deletes it.</summary>
+        public void ConcatLog(string path) => ProjectManagerService.ConcatLog(Token, path);
 
-        public void CleanupLog()
-        {
-        }
+        public void CleanupLog() => ProjectManagerService.CleanupLog();
 
         public event PropertyChangedEventHandler PropertyChanged;
 

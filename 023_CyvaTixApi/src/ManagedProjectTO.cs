@@ -23,6 +23,7 @@ namespace CyvaTixApi
             IsShared = project.IsShared;
             Path = project.LocalPath;
             Build = project.Build;
+            ModificationDateTime = project.ModificationDateTime;
         }
 
         [DataMember] public Guid Id { get; set; }
@@ -31,6 +32,7 @@ namespace CyvaTixApi
         [DataMember] public bool IsShared { get; set; }
         [DataMember] public string Path { get; set; }
         [DataMember] public int Build { get; set; }
+        [DataMember] public DateTime ModificationDateTime { get; set; }
 
         public override string ToString() => Name;
     }
@@ -48,6 +50,9 @@ namespace CyvaTixApi
         [DataMember] public int Count { get; set; }
         /// <summary>File time (UTC) of the last change.</summary>
         [DataMember] public long Time { get; set; }
+
+        /// <summary>Free for a worker: unlocked, neither being worked nor done in its activity.</summary>
+        public bool Available => !Locked && Status != ActivityStatus.InProgress && Status != ActivityStatus.Completed;
     }
 
     /// <summary>What a client asks to download: a file of the repository.</summary>

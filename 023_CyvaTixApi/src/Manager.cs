@@ -43,6 +43,42 @@ namespace CyvaTixApi
                 ManagedProjectServiceFacade.ProjectManagerService.CurrentConfiguration.UpdateManagedProjects(true);
         }
 
+        /// <summary>Unpacks the zip of the install folder into the folder (files there kept unless overwrite); nothing when there is no such zip.</summary>
+        public static void CopyFiles(string zip, string folder, bool overwrite)
+        {
+            string path = Path.Combine(SystemVariables.InstallDir, zip);
+            if (!File.Exists(path))
+                return;
+            using (var archive = new System.IO.Compression.ZipArchive(File.OpenRead(path)))
+            {
+                foreach (var entry in archive.Entries)
+                {
+                    string file = Path.Combine(folder, entry.FullName);
+                    if (entry.Name.Length == 0 || (!overwrite && File.Exists(file)))
+                        continue;
+                    Directory.CreateDirectory(Path.GetDirectoryName(file));
+                    using (var source = entry.Open())
+                    using (var target = File.Create(file))
+                        source.CopyTo(target);
+                }
+            }
+        }
+
+        /// <summary>The version of an install file (&lt;Install&gt;&lt;system version=".."/&gt;&lt;/Install&gt;) under that element; null without one.</summary>
+        public static string GetVersion(string file, string name)
+        {
+            if (!File.Exists(file))
+                return null;
+            return (string)System.Xml.Linq.XDocument.Load(file).Root.Element(name)?.Attribute("version");
+        }
+
+        /// <summary>Writes the version as the repository's ("user") version of the install file.</summary>
+        public static void SetVersion(string file, string version)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            new System.Xml.Linq.XElement("Install", new System.Xml.Linq.XElement("user", new System.Xml.Linq.XAttribute("version", version ?? string.Empty))).Save(file);
+        }
+
         /// <summary>Unloads the engine.</summary>
         public static void Stop()
         {
