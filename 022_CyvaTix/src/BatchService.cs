@@ -620,6 +620,7 @@ namespace CyvaTix
 
             PluginManager.Application = this;
             PluginManager.Application.Event += OnAppEvent;
+            PluginManager.LoadAll();
 
             localService.GetClientId();
             Trace("Got client profile: " + SystemVariables.UserProfile, LogLevel.Debug);

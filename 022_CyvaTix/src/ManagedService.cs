@@ -169,21 +169,22 @@ namespace CyvaTix
             currentService.TryUnlockBatch(currentProject.Id, currentBatch);
         }
 
-        /// <summary>Loads the current project's definition from its files; false (and the error logged) when it can't.</summary>
-        protected bool LoadManagedProject() => Load(currentService.LoadManagedProject(currentProject));
+        /// <summary>Loads the current project's definition from its files (now the current project); false (and the error logged) when it can't.</summary>
+        protected bool LoadManagedProject() => Load(currentService.DownloadManagedProjectFiles(currentProject));
 
-        protected bool LoadSharedProject() => Load(currentService.LoadSharedProject(currentProject));
+        protected bool LoadSharedProject() => Load(currentService.DownloadSharedProjectFiles(currentProject));
 
-        private bool Load(System.Threading.Tasks.Task<Project> task)
+        private bool Load(string folder)
         {
             try
             {
-                task.RunSynchronously();
-                return task.Result != null;
+                var project = new Project((ProjectCollection)null, true) { FilePath = Directory.GetFiles(folder, "*.ipsx").First() };
+                project.Load(true);
+                return true;
             }
             catch (Exception ex)
             {
-                Log(currentProject.Name, (ex.InnerException ?? ex).Message, true);
+                Log(currentProject.Name, ex.Message, true);
                 return false;
             }
         }

@@ -134,7 +134,8 @@ namespace CyvaTix
             bool hasError = false;
 
             BatchCounter newState = project.GetBatchCounter(false);
-            BatchCounter oldState = counters[project.Id];
+            BatchCounter oldState;
+            counters.TryGetValue(project.Id, out oldState);
 
             if (oldState == null)
             {

@@ -50,7 +50,14 @@ namespace CyvaTix
                     newWidth = Console.LargestWindowWidth;
                 }
 
-                Console.WindowWidth = newWidth;
+                try
+                {
+                    Console.WindowWidth = newWidth;
+                }
+                catch (NotSupportedException)
+                {
+                    // Mono's terminals can't be resized.
+                }
 
                 Console.WriteLine("* IPS12 Service *");
 

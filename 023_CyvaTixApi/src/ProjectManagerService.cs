@@ -232,6 +232,7 @@ namespace CyvaTixApi
 			CurrentConfiguration = ProjectManager.Load(repositoryPath, accessControl, true);
 			if (remote && !isAccessControlEmpty) CurrentConfiguration.SetReadOnly();
 			LogDir = System.IO.Path.Combine(repositoryPath, "Logs");
+			Directory.CreateDirectory(LogDir);
 			SetLogFile("current");
 			_logMaxMb = ManagedProjectServiceSettings.Settings.ServiceLogMaxMb;
 			_logMaxDays = ManagedProjectServiceSettings.Settings.ServiceLogMaxDays;

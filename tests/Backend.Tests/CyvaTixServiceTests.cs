@@ -1,0 +1,246 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Pipes;
+using System.Linq;
+using System.Collections.Concurrent;
+using System.Text;
+using System.Threading.Tasks;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Xml;
+using System.Xml.Linq;
+using BitMiracle.LibTiff.Classic;
+using CyvaTixApi;
+using IPSxCore;
+using Xunit;
+using Activity = CyvaTixApi.Activity;
+
+// 022 (CyvaTix.exe) started as `mono CyvaTix.exe` with runAsConsole=true on a data folder made here (IPSxConsoleRepository's:
+// managed projects with a folder input and an image-file output). Its jobs start just behind the licence checks (the OCR
+// engine's modules, the AutoCapture feature): a small host marks them as passed, then runs CyvaTix.exe's Main in its
+// process, and is the worker the service starts, running IPSxConsole.exe's Main behind the same checks.
+public class CyvaTixServiceTests : IDisposable
+{
+    private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "cyvatix-" + Guid.NewGuid().ToString("N"));
+    private readonly IPSxConsoleRepository _repository = new IPSxConsoleRepository();
+
+    public CyvaTixServiceTests()
+    {
+        Directory.CreateDirectory(Path.Combine(_dir, "home"));
+    }
+
+    public void Dispose()
+    {
+        _repository.Dispose();
+        Directory.Delete(_dir, true);
+    }
+
+    private const string HostSource = @"
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+static class CyvaTixBehindTheGates
+{
+    static int Main(string[] args)
+    {
+        typeof(CyvaTixApi.Service).GetProperty(""Modules"").SetValue(null, CyvaTixApi.Modules.All);
+        var answers = (Dictionary<string, bool>)typeof(IPSxCore.Feature).GetField(""checkedFeatures"", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+        new Thread(() => { while (true) { if (IPSxCore.Safenet2.HasInstance) lock (answers) answers[""AutoCapture""] = true; Thread.Sleep(10); } }) { IsBackground = true }.Start();
+        string bin = AppDomain.CurrentDomain.BaseDirectory;
+        if (args.Length > 0)
+            return AppDomain.CurrentDomain.ExecuteAssembly(bin + ""IPSxConsole.exe"", args);
+        IPSxCore.SystemVariables.SetDataDir(Environment.GetEnvironmentVariable(""CYVATIX_DATA""));
+        CyvaTixApi.TaskManager.ConsolePath = typeof(CyvaTixBehindTheGates).Assembly.Location;
+        return AppDomain.CurrentDomain.ExecuteAssembly(bin + ""CyvaTix.exe"", args);
+    }
+}";
+
+    private static readonly Lazy<string> Host = new Lazy<string>(() =>
+    {
+        string exe = Path.Combine(Bin, "CyvaTixBehindTheGates.exe");
+        var options = new CompilerParameters(new[] { "System.dll", Path.Combine(Bin, "IPSxCore.dll"), Path.Combine(Bin, "CyvaTixApi.dll") }, exe) { GenerateExecutable = true };
+        var result = new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(options, HostSource);
+        Assert.False(result.Errors.HasErrors, string.Join("\n", result.Errors.Cast<CompilerError>()));
+        // CyvaTix.exe's settings, run in the console.
+        File.WriteAllText(exe + ".config", File.ReadAllText(Path.Combine(Bin, "CyvaTix.exe.config")).Replace("key=\"runAsConsole\" value=\"false\"", "key=\"runAsConsole\" value=\"true\""));
+        return exe;
+    });
+
+    private string Data => _repository.Data;
+
+    private string LocalProjects => Path.Combine(Data, "LocalProjects");
+
+    /// <summary>Starts the service on the data folder (HOME in the test's folder); a line on its input stops it.</summary>
+    private Process Start()
+    {
+        // In a terminal (script's), where the console waits for a key.
+        var start = new ProcessStartInfo("script", "-qfec \"mono '" + Host.Value + "'\" /dev/null") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
+        start.EnvironmentVariables["CYVATIX_DATA"] = Data;
+        start.EnvironmentVariables["HOME"] = Path.Combine(_dir, "home");
+        start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_dir, "home", ".config");
+        var process = Process.Start(start);
+        Assert.Contains("* IPS12 Service *", process.StandardOutput.ReadLine());
+        process.StandardOutput.ReadToEndAsync();
+        return process;
+    }
+
+    private static void Stop(Process service)
+    {
+        service.StandardInput.WriteLine();
+        Assert.True(service.WaitForExit(60000), "CyvaTix did not end");
+    }
+
+    /// <summary>Waits up to two minutes for the test to hold.</summary>
+    private static void Until(Func<bool> test)
+    {
+        for (int i = 0; i < 1200 && !test(); i++)
+            Thread.Sleep(100);
+        Assert.True(test());
+    }
+
+    /// <summary>A black-and-white page image, written an hour ago (the folder input takes it at once).</summary>
+    private static string Picture(string path)
+    {
+        Directory.CreateDirectory(Path.GetDirectoryName(path));
+        using (var tiff = Tiff.Open(path, "w"))
+        {
+            tiff.SetField(TiffTag.IMAGEWIDTH, 16);
+            tiff.SetField(TiffTag.IMAGELENGTH, 16);
+            tiff.SetField(TiffTag.BITSPERSAMPLE, 1);
+            tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
+            tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISWHITE);
+            for (int row = 0; row < 16; row++)
+                tiff.WriteScanline(new byte[2], row);
+        }
+        File.SetLastWriteTime(path, DateTime.Now.AddHours(-1));
+        return path;
+    }
+
+    private string[] Register(string name, string page, params ActivityStatus[] statuses) => _repository.Register(name, Path.Combine(_dir, "in"), page, statuses);
+
+    /// <summary>Makes the activity of the project automatic and the service's (once the projects are registered).</summary>
+    private void Automate(params (string project, string activity)[] activities)
+    {
+        string list = Path.Combine(LocalProjects, "Projects.ipmx");
+        var document = XDocument.Load(list);
+        foreach (var (project, name) in activities)
+        {
+            var activity = document.Descendants("ManagedProject").Single(p => (string)p.Attribute("guid") == project).Descendants("Activity").Single(a => (string)a.Attribute("name") == name);
+            activity.SetAttributeValue("mode", ExecutionMode.Automatic);
+            activity.SetAttributeValue("group", Group.ServiceGroupId);
+        }
+        document.Save(list);
+    }
+
+    /// <summary>Where the batch stands: "Validation.Completed".</summary>
+    private string State(string project, string batch) =>
+        Directory.GetFiles(Path.Combine(LocalProjects, "Batches", project), batch + ".ac.*").Select(f => Path.GetFileName(f).Substring(batch.Length + 4).Replace(".0", "")).SingleOrDefault();
+
+    // Job 1, the run pass: the capture worker started and a session signalled, a Ready batch validated, another exported,
+    // each through IPSxConsole; the finished workers collected and their logs merged into the repository's log; stopping
+    // the service ends the capture worker.
+    [Fact]
+    public void RunPassCapturesValidatesAndExportsThroughTheConsole()
+    {
+        string page = Picture(Path.Combine(_dir, "p1.tif"));
+        var validated = Register("ToValidate", page, ActivityStatus.Completed, ActivityStatus.Ready);
+        var exported = Register("ToExport", page, ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready);
+        Picture(Path.Combine(_dir, "in", "a1.tif"));
+        string captured = Register("ToCapture", null)[0];
+        Automate((validated[0], Activity.ValidationName), (exported[0], Activity.ExportationName), (captured, Activity.CaptureName));
+
+        var service = Start();
+        Until(() => State(validated[0], validated[1]) == "Validation.Completed" && State(exported[0], exported[1]) == "Exportation.Completed");
+        Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "ToExport")));
+        Until(() => Directory.Exists(Path.Combine(LocalProjects, "Batches", captured)) && Directory.GetFiles(Path.Combine(LocalProjects, "Batches", captured), "*.ac.*").Any(f => f.Contains("Capture.Completed")));
+        // The finished workers' logs merged; the capture worker's stays while it runs.
+        Until(() => Directory.GetFiles(Path.Combine(LocalProjects, "Logs"), "IPSxConsole-*").Length == 1);
+        Assert.Contains("|ToExport|Batch 1|", Log);
+        Assert.True(File.Exists(Path.Combine(Data, "Signals", captured, "0.up")));
+        Stop(service);
+
+        Assert.False(File.Exists(Path.Combine(Data, "Signals", captured, "0.up")));
+    }
+
+    private string Log => File.ReadAllText(Path.Combine(LocalProjects, "Logs", "current"));
+
+    // Job 2, a project's error: noted for the tray (a line into its pipe) and mailed through EmailService to the SMTP
+    // stand-in, once.
+    [Fact]
+    public void ProjectErrorIsNotifiedForTheTrayAndMailed()
+    {
+        string project = Register("Failing", null)[0];
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        string mail = Path.Combine(_dir, "mail");
+        var smtp = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Bin, "SmtpServer.exe")}\" {port} \"{mail}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+        smtp.StandardOutput.ReadLine();
+        var es = new EmailService { To = "office@example.com" };
+        es.SmtpClient.Host = "127.0.0.1";
+        es.SmtpClient.Port = port;
+        using (var xml = XmlWriter.Create(Path.Combine(LocalProjects, "ServiceSettings.xml")))
+        {
+            xml.WriteStartElement("ManagedProjectServiceSettings");
+            xml.WriteAttributeString("safe", "true");
+            xml.WriteAttributeString("emailOnError", "True");
+            es.Write(xml);
+            xml.WriteEndElement();
+        }
+        File.WriteAllText(Path.Combine(LocalProjects, ".notify"), "");
+        var notes = new BlockingCollection<string>();
+        try
+        {
+            using (var tray = new NamedPipeServerStream("IPS12ServicePipe", PipeDirection.In))
+            {
+                Task.Run(() =>
+                {
+                    tray.WaitForConnection();
+                    var reader = new StreamReader(tray);
+                    for (string line; (line = reader.ReadLine()) != null;)
+                        notes.Add(line);
+                });
+                var service = Start();
+                // Once the run pass has cleared the errors left from before.
+                Until(() => File.Exists(Path.Combine(LocalProjects, "Logs", "current")) && Log.Contains("Service delay"));
+                File.WriteAllText(Path.Combine(LocalProjects, "Projects", project + ".error"), "Unreadable input\n");
+                Until(() => Directory.Exists(mail) && Directory.GetFiles(mail).Any() && notes.Contains("Warning|Failing - Unreadable input"));
+                Thread.Sleep(3000);
+                Stop(service);
+            }
+            string message = File.ReadAllText(Assert.Single(Directory.GetFiles(mail)));
+            Assert.Contains("Subject: Error - Failing", message);
+            Assert.Contains("To: office@example.com", message);
+            Assert.Equal("Unreadable input", Encoding.UTF8.GetString(Convert.FromBase64String(message.Split(new[] { "\r\n\r\n" }, 2, StringSplitOptions.None)[1].Trim())));
+            Assert.Single(notes, n => n.EndsWith("Failing - Unreadable input"));
+        }
+        finally
+        {
+            smtp.Kill();
+        }
+    }
+
+    // NotifyHelper read the counters of a project it had not taken in (notifications switched on after Init): it throws
+    // no more and notifies nothing for it.
+    [Fact]
+    public void ProjectNotifyOfAProjectNotYetCountedNotifiesNothing()
+    {
+        string notify = Path.Combine(ProjectManager.LocalRepositoryPath, ".notify");
+        Directory.CreateDirectory(ProjectManager.LocalRepositoryPath);
+        File.WriteAllText(notify, "");
+        try
+        {
+            Assert.False(new CyvaTix.NotifyHelper().ProjectNotify(new ManagedProject()));
+        }
+        finally
+        {
+            File.Delete(notify);
+        }
+    }
+}
