@@ -180,11 +180,13 @@ static class CyvaTixBehindTheGates
         int port = ((IPEndPoint)listener.LocalEndpoint).Port;
         listener.Stop();
         string mail = Path.Combine(_dir, "mail");
-        var smtp = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Bin, "SmtpServer.exe")}\" {port} \"{mail}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+        var smtp = Process.Start(new ProcessStartInfo("mono", $"\"{Path.Combine(Bin, "SmtpServer.exe")}\" {port} \"{mail}\" --user service@example.com:secret") { UseShellExecute = false, RedirectStandardOutput = true });
         smtp.StandardOutput.ReadLine();
         var es = new EmailService { To = "office@example.com" };
         es.SmtpClient.Host = "127.0.0.1";
         es.SmtpClient.Port = port;
+        es.SmtpClient.Username = "service@example.com";
+        es.SmtpClient.Password = "secret";
         using (var xml = XmlWriter.Create(Path.Combine(LocalProjects, "ServiceSettings.xml")))
         {
             xml.WriteStartElement("ManagedProjectServiceSettings");
@@ -216,7 +218,7 @@ static class CyvaTixBehindTheGates
             }
             string message = File.ReadAllText(Assert.Single(Directory.GetFiles(mail)));
             Assert.Contains("Subject: Error - Failing", message);
-            Assert.Contains("To: office@example.com", message);
+            Assert.Contains("From: service@example.com", message);
             Assert.Equal("Unreadable input", Encoding.UTF8.GetString(Convert.FromBase64String(message.Split(new[] { "\r\n\r\n" }, 2, StringSplitOptions.None)[1].Trim())));
             Assert.Single(notes, n => n.EndsWith("Failing - Unreadable input"));
         }
