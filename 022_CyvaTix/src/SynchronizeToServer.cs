@@ -122,7 +122,7 @@ namespace CyvaTix
                     continue;
                 }
 
-                Log.TraceInformation(isShared ? "Shared project" : "Project " + localExceptProject.Name + ": deleting...");
+                Log.TraceInformation((isShared ? "Shared project " : "Project ") + localExceptProject.Name + ": deleting...");
 
                 if (isShared)
                 {
@@ -135,7 +135,7 @@ namespace CyvaTix
                     Service.DeleteManagedProject(serviceProject.Id).RunSynchronously();
                 }
 
-                Log.TraceInformation(isShared ? "Shared project" : "Project " + localExceptProject.Name + ": deleted.");
+                Log.TraceInformation((isShared ? "Shared project " : "Project ") + localExceptProject.Name + ": deleted.");
             }
 
             foreach (var commonProjectTO in commonProjectTos)
@@ -152,7 +152,7 @@ namespace CyvaTix
                     // refreshed, which flags it.
                     if (DateTime.Compare(localProject.ModificationDateTime.ToUniversalTime(), commonProjectTO.ModificationDateTime.ToUniversalTime()) != 0 || !localProject.ShareProject)
                     {
-                        Log.TraceInformation(isShared ? "Shared project" : "Project " + commonProjectTO.Name + ": updating activities...");
+                        Log.TraceInformation((isShared ? "Shared project " : "Project ") + commonProjectTO.Name + ": updating activities...");
 
                         localProject.UpdateActivitiesFromService(Server);
                         localProject.ShareProject = true;
@@ -169,7 +169,7 @@ namespace CyvaTix
                             ProjectManager.SaveManagedProject(localProject);
                         }
 
-                        Log.TraceInformation(isShared ? "Shared project" : "Project " + commonProjectTO.Name + ": activities updated.");
+                        Log.TraceInformation((isShared ? "Shared project " : "Project ") + commonProjectTO.Name + ": activities updated.");
                     }
 
                     retVal.Add(localProject);
@@ -190,7 +190,7 @@ namespace CyvaTix
                     continue;
                 }
 
-                Log.TraceInformation(isShared ? "Shared project" : "Project " + serverExceptProject.Name + ": downloading...");
+                Log.TraceInformation((isShared ? "Shared project " : "Project ") + serverExceptProject.Name + ": downloading...");
 
                 if (isShared)
                 {
@@ -212,7 +212,7 @@ namespace CyvaTix
                     ProjectManager.SaveManagedProject(remoteProject);
                 }
 
-                Log.TraceInformation(isShared ? "Shared project" : "Project " + serverExceptProject.Name + ": downloaded.");
+                Log.TraceInformation((isShared ? "Shared project " : "Project ") + serverExceptProject.Name + ": downloaded.");
 
                 retVal.Add(remoteProject);
             }

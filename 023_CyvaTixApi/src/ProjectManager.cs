@@ -229,9 +229,20 @@ namespace CyvaTixApi
             ReplaceProject(SharedProjects, project);
         }
 
-        public void SaveManagedProject(ManagedProject project) => WriteProjectList(false);
+        /// <summary>Writes the project list, the project in it (a project downloaded from the server is added).</summary>
+        public void SaveManagedProject(ManagedProject project)
+        {
+            if (!ManagedProjects.Contains(project))
+                AddManagedProject(project);
+            WriteProjectList(false);
+        }
 
-        public void SaveSharedProject(ManagedProject project) => WriteProjectList(true);
+        public void SaveSharedProject(ManagedProject project)
+        {
+            if (!SharedProjects.Contains(project))
+                AddSharedProject(project);
+            WriteProjectList(true);
+        }
 
         /// <summary>Writes the project lists (the given project's statistics with them).</summary>
         public void SaveConfiguration(ManagedProject project)

@@ -22,14 +22,17 @@ using Activity = CyvaTixApi.Activity;
 // managed projects with a folder input and an image-file output). Its jobs start just behind the licence checks (the OCR
 // engine's modules, the AutoCapture feature): a small host marks them as passed, then runs CyvaTix.exe's Main in its
 // process, and is the worker the service starts, running IPSxConsole.exe's Main behind the same checks.
-public class CyvaTixServiceTests : IDisposable
+public class CyvaTixServiceTests : IDisposable, IClassFixture<IPSxServerFixture>
 {
     private static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
     private readonly string _dir = Path.Combine(Path.GetTempPath(), "cyvatix-" + Guid.NewGuid().ToString("N"));
     private readonly IPSxConsoleRepository _repository = new IPSxConsoleRepository();
 
-    public CyvaTixServiceTests()
+    private readonly IPSxServerFixture _server;
+
+    public CyvaTixServiceTests(IPSxServerFixture server)
     {
+        _server = server;
         Directory.CreateDirectory(Path.Combine(_dir, "home"));
     }
 
@@ -244,5 +247,43 @@ static class CyvaTixBehindTheGates
         {
             File.Delete(notify);
         }
+    }
+
+    // Job 4, the AutoUpdate pass (SynchronizeToServer) just behind the Share licence gate: the projects the project server
+    // (020) shares, managed and shared, are downloaded into this machine's repository.
+    [Fact]
+    public void SynchronizationDownloadsTheProjectsTheServerShares()
+    {
+        var remote = _server.Remote();
+        var managed = new ManagedProject { Id = Guid.NewGuid(), Name = "SyncManaged", ShareProject = true };
+        var shared = new ManagedProject { Id = Guid.NewGuid(), Name = "SyncShared", ShareProject = true };
+        foreach (var project in new[] { managed, shared })
+        {
+            project.Activities.Add(new Activity(Activity.CaptureName, ExecutionMode.Manual));
+            (project == managed ? remote.CreateManagedProject(project) : remote.CreateSharedProject(project)).RunSynchronously();
+        }
+        var trace = new StringWriter();
+        var listener = new TextWriterTraceListener(trace);
+        Trace.Listeners.Add(listener);
+        var user = ProjectManager.CurrentUser;
+        ProjectManager.CurrentUser = User.AutomaticUser; // as the service runs
+        try
+        {
+            var sync = new CyvaTix.SynchronizeToServer();
+            sync.Init(remote, remote.GetUser("alice"));
+            sync.Run();
+            var local = new ManagedProjectLocalService();
+            local.UpdateManagedProjects();
+            local.UpdateSharedProjects();
+            Assert.Contains(local.ManagedProjects, p => p.Id == managed.Id);
+            Assert.Contains(local.SharedProjects, p => p.Id == shared.Id);
+        }
+        finally
+        {
+            Trace.Listeners.Remove(listener);
+            ProjectManager.CurrentUser = user;
+        }
+        Assert.Contains("Project SyncManaged: downloaded.", trace.ToString());
+        Assert.Contains("Shared project SyncShared: downloaded.", trace.ToString());
     }
 }
