@@ -4,7 +4,7 @@ using System.Xml;
 namespace IPSxCore
 {
     /// <summary>The settings of a scanner input (the scanner bridge's plug-ins): which scanner, duplex, blank-page size limits.</summary>
-    public class InputScanSettings : Settings
+    public class InputScanSettings : Settings, IInputScanSettings
     {
         public InputScanSettings(PluginFactory factory) : base(factory)
         {
@@ -20,6 +20,25 @@ namespace IPSxCore
 
         /// <summary>A page image larger than this (bytes) is refused; 0: no limit.</summary>
         public long MaxSize { get; set; }
+
+        /// <summary>How the sheets' sides come (the flow's Arrangement).</summary>
+        public Arrangement Arrangement { get; set; }
+
+        /// <summary>A duplex scanner's rears are not kept.</summary>
+        public bool ForceSimplex { get; set; }
+
+        /// <summary>Whether scanning pauses, with a countdown, before the next batch.</summary>
+        public bool PauseEnabled { get; set; }
+
+        /// <summary>The countdown of the pause, in seconds.</summary>
+        public int PauseDelay { get; set; } = 5;
+
+        /// <summary>The window waits for the scanner's buttons (the device stand-in has none).</summary>
+        public bool PollingScanButtons { get; private set; }
+
+        public void StartPollingScanButtons() => PollingScanButtons = true;
+
+        public void StopPollingScanButtons() => PollingScanButtons = false;
 
         public override bool SetOption(string name, string value)
         {
@@ -38,8 +57,26 @@ namespace IPSxCore
                 case "maxsize":
                     MaxSize = long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var max) ? max : 0;
                     return true;
+                case "pauseenabled":
+                    if (!bool.TryParse(value, out var enabled)) return false;
+                    PauseEnabled = enabled;
+                    return true;
+                case "pausedelay":
+                    if (!int.TryParse(value, out var delay)) return false;
+                    PauseDelay = delay;
+                    return true;
             }
             return base.SetOption(name, value);
+        }
+
+        public override string GetOption(string name)
+        {
+            switch (name.ToLowerInvariant())
+            {
+                case "pauseenabled": return PauseEnabled.ToString();
+                case "pausedelay": return PauseDelay.ToString();
+            }
+            return base.GetOption(name);
         }
 
         public override void Write(XmlWriter xml)

@@ -29,6 +29,9 @@ namespace IPSxCore
         public string Description { get; }
         public System.Version Version { get; }
 
+        /// <summary>The name the program shows for the plug-in, when its factory gives one.</summary>
+        public string NiceName { get; set; }
+
         public override string ToString() => Name;
     }
 

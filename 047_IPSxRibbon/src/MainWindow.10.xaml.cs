@@ -3,14 +3,10 @@ using RenvaVel;
 using IPSxCore;
 using IPSxDesigner;
 using IPSxManager;
-using DraneTia.ImageProcessing;
-using DraneTia.Input;
-using DraneTia.Mail;
 using DraneTia.Operation;
 using DraneTia.Printer;
 using CyvaTixApi;
-using Microsoft.Windows.Controls;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -520,38 +516,6 @@ namespace IPSxRibbon
 			StopAnim();
 			if (root != null) return SearchInChildren(root, searchString);
 			return emptyList;
-		}
-
-		/// <summary>
-		/// Results are yielded lazily, and deleted nodes are skipped together with their subtrees.
-		/// Nodes with a Selection flag are not searched themselves, only their children. Form
-		/// results are wrapped with the owning node.
-		/// </summary>
-		private static IEnumerable<ResultContainer> SearchInChildren(Node node, string searchString)
-		{
-			if (node == null || node.IsDeleted)
-				yield break;
-			if (((int)node.Type).HasFlag((int)ItemType.Selection))
-			{
-				foreach (var result in SearchInChildren(node.Children, searchString))
-					yield return result;
-				yield break;
-			}
-			if (node.IsFormCollection)
-			{
-				foreach (var f in node.Forms)
-				{
-					foreach (var result in f.Search(searchString))
-						yield return new ResultContainer(node, result);
-				}
-			}
-			else
-			{
-				foreach (var result in node.Search(searchString))
-					yield return result;
-			}
-			foreach (var result in SearchInChildren(node.Children, searchString))
-				yield return result;
 		}
 
 		private void OnNavigate(ResultContainer result)

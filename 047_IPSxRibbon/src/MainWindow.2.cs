@@ -1,22 +1,16 @@
-using IPSxApi;
 using RenvaVel;
 using IPSxCore;
 using IPSxCore.Expression;
 using IPSxDesigner;
 using IPSxManager;
-using DraneTia.Input;
 using DraneTia.Operation;
 using DraneTia.Printer;
-using DraneTia.ImageProcessing;
 using CyvaTixApi;
-using LicensingManager;
 using Microsoft.Win32;
-using Microsoft.Windows.Controls.Ribbon;
-using Microsoft.Windows.Shell;
+using System.Windows.Controls.Ribbon;
 using Microsoft.Windows.Themes;
 using Next;
 using NLog;
-using NLogTargets;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,7 +37,6 @@ using System.Windows.Shell;
 using System.Xml.Serialization;
 using CommandManager=System.Windows.Input.CommandManager;
 using WPFLocalizeExtension.Engine;
-using DraneTia.Mail;
 
 namespace IPSxRibbon
 {

@@ -7,7 +7,7 @@ using IPSxDesigner;
 using IPSxManager;
 using DraneTia;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using NLog;
 using System;
 using System.Collections;

@@ -24,15 +24,15 @@ using WPFLocalizeExtension.Providers;
 using DataFormats = System.Windows.DataFormats;
 using Image = IPSxCore.Image;
 using Page = IPSxCore.Page;
-using RibbonButton = Microsoft.Windows.Controls.Ribbon.RibbonButton;
-using RibbonMenuItem = Microsoft.Windows.Controls.Ribbon.RibbonMenuItem;
+using RibbonButton = System.Windows.Controls.Ribbon.RibbonButton;
+using RibbonMenuItem = System.Windows.Controls.Ribbon.RibbonMenuItem;
 
 namespace IPSxRibbon
 {
     /// <summary>
     /// Main window of the application.
     /// </summary>
-    public partial class MainWindow : Microsoft.Windows.Controls.Ribbon.RibbonWindow, RenvaVel.IProgressListener, IPSxCore.IApplication, IEventListener, System.ComponentModel.INotifyPropertyChanged, IHierarchicalDataClipBoardHost, IPSxCore.IException
+    public partial class MainWindow : System.Windows.Controls.Ribbon.RibbonWindow, RenvaVel.IProgressListener, IPSxCore.IApplication, IEventListener, System.ComponentModel.INotifyPropertyChanged, IHierarchicalDataClipBoardHost, IPSxCore.IException
     {
         private void rightClickDesignMenu_Opened(object sender, RoutedEventArgs e)
         {

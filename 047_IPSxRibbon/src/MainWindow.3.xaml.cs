@@ -4,7 +4,7 @@ using IPSxCore.Exceptions;
 using IPSxDesigner;
 using IPSxManager;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 using IPSx.Api;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using RenvaVel;
 using IPSxCore;
 using CyvaTixApi;

@@ -8,14 +8,13 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Interop;
 using IPSx.Api;
-using idr.ScanFramework.Interfaces;
 using RenvaVel;
 using IPSxCore;
 using IPSxDesigner;
 using IPSxManager;
 using DraneTia;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using Microsoft.Win32;
 using Next;
 using NLog;
@@ -449,13 +448,13 @@ namespace IPSxRibbon
 
             if (node.Type == ItemType.FingerprintedDocument)
             {
-                SendEvent(ScriptEvent.BatchDefinitionChanged);
-                Reporting.LogData(new NodeEventData(ScriptEvent.BatchDefinitionChanged, node));
+                SendEvent(ScriptEvent.UpdateBatch);
+                Reporting.LogData(new NodeEventData(ScriptEvent.UpdateBatch, node));
             }
             else if (node.Type == ItemType.Batch)
             {
-                SendEvent(ScriptEvent.BatchAdded);
-                Reporting.LogData(new NodeEventData(ScriptEvent.BatchAdded, node));
+                SendEvent(ScriptEvent.NewBatch);
+                Reporting.LogData(new NodeEventData(ScriptEvent.NewBatch, node));
             }
         }
         #endregion

@@ -6,9 +6,7 @@ namespace IPSxRibbon {
     using IPSxDesigner;
     using DraneTia;
     using CyvaTixApi;
-    using CyvaTixApi.UserControls;
-    using Microsoft.Windows.Controls.Ribbon;
-    using Microsoft.Windows.Shell;
+    using System.Windows.Controls.Ribbon;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -12,7 +12,7 @@ using IPSxCore;
 using IPSxDesigner;
 using DraneTia;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using WPFLocalizeExtension.Engine;
 using ExecutionContext = CyvaTixApi.ExecutionContext;
 using FieldsetUI = IPSxDesigner.FieldsetUI;
@@ -515,8 +515,8 @@ namespace IPSxRibbon
         private void Process(DataFlow flow, bool isRescanning, string stream, List<Node> nodes = null)
         {
             btnDesigner.IsEnabled = false;
-            SendEvent(isRescanning ? ScriptEvent.ScanStart : ScriptEvent.ExportStart);
-            Reporting.LogData(new EventData(isRescanning ? ScriptEvent.ScanStart : ScriptEvent.ExportStart));
+            SendEvent(isRescanning ? ScriptEvent.StartScanning : ScriptEvent.StartProcessing);
+            Reporting.LogData(new EventData(isRescanning ? ScriptEvent.StartScanning : ScriptEvent.StartProcessing));
             var selectedItem = SelectedItem;
             if (selectedItem == null)
             {
@@ -865,8 +865,8 @@ namespace IPSxRibbon
             {
                 _nodes?.Clear();
             }
-            SendEvent(isRescanning ? ScriptEvent.ScanEnd : ScriptEvent.ExportEnd);
-            Reporting.LogData(new EventData(isRescanning ? ScriptEvent.ScanEnd : ScriptEvent.ExportEnd));
+            SendEvent(isRescanning ? ScriptEvent.FinishScanning : ScriptEvent.FinishProcessing);
+            Reporting.LogData(new EventData(isRescanning ? ScriptEvent.FinishScanning : ScriptEvent.FinishProcessing));
         }
 
         private void Processing(object parameter)
@@ -892,15 +892,15 @@ namespace IPSxRibbon
 
                     if (node.Type == ItemType.Batch)
                     {
-                        Core.SendEvent(node, ScriptEvent.BatchDelete);
+                        Core.SendEvent(node, ScriptEvent.DeleteBatch);
                     }
                     else if (node.Type == ItemType.Page)
                     {
-                        Core.SendEvent(node, ScriptEvent.PageDelete);
+                        Core.SendEvent(node, ScriptEvent.DeletePage);
                     }
                     else if (node.Type == ItemType.Folder)
                     {
-                        Core.SendEvent(node, ScriptEvent.FolderDelete);
+                        Core.SendEvent(node, ScriptEvent.DeleteDocument);
                     }
 
                     change.Output = ctx.Output;

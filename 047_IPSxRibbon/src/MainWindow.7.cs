@@ -2,7 +2,7 @@ using IPSx.Api;
 using RenvaVel;
 using IPSxCore;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using NLog;
 using System;
 using System.Collections.Generic;

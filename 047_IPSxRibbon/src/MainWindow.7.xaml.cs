@@ -17,10 +17,9 @@ using IPSxCore;
 using IPSxDesigner;
 using IPSxManager;
 using DraneTia;
-using DraneTia.ImageProcessing;
 using CyvaTixApi;
 using Microsoft.Win32;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using NLog;
 using WPFLocalizeExtension.Engine;
 

@@ -1,21 +1,13 @@
-using IPSxApi;
 using RenvaVel;
-using RenvaVel.Common;
 using RenvaVel.Fields;
 using IPSxCore;
-using IPSxCore.Output;
 using IPSxDesigner;
 using IPSxManager;
 using IPSxManager.Enums;
 using DraneTia;
-using DraneTia.ImageProcessing;
-using DraneTia.Input;
-using DraneTia.Mail;
-using DraneTia.Output.Chorus;
 using DraneTia.Printer;
-using IPSxRibbon.Commands;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -683,7 +675,7 @@ namespace IPSxRibbon
                         // One separator character after "folder" is skipped: "/folder=D:\In" gives
                         // "D:\In". A folder that does not exist is ignored, and only an existing
                         // one turns on Scan.
-                        var folder = option.Substring("folder".Length + 1);
+                        var folder = option.Substring(Math.Min(option.Length, "folder".Length + 1));
                         if(Directory.Exists(folder))
                         {
                             cmdOptions.FromFolder = folder;

@@ -4,7 +4,7 @@ using RenvaVel;
 using IPSxDesigner;
 using DraneTia;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using Next;
 using System;
 using System.Collections.Generic;
@@ -99,7 +99,7 @@ namespace IPSxRibbon
 
                 btnDesigner.IsChecked = true;
                 btnNavigation.IsChecked = false;
-                Ribbon.SelectedItem = (Microsoft.Windows.Controls.Ribbon.RibbonTab)_lastTabInDesignerMode;
+                Ribbon.SelectedItem = (System.Windows.Controls.Ribbon.RibbonTab)_lastTabInDesignerMode;
 
                 ThumbnailZoom.Visibility = Visibility.Collapsed;
                 designTab.Visibility = Visibility.Visible; //this will show the tab and on next update, it will be selected
@@ -183,7 +183,7 @@ namespace IPSxRibbon
                 btnDesigner.IsChecked = false;
                 btnNavigation.IsChecked = true;
                 ImageViewer.Tool = Tool.Pan;
-                Ribbon.SelectedItem = (Microsoft.Windows.Controls.Ribbon.RibbonTab)_lastTabInNavigationMode;
+                Ribbon.SelectedItem = (System.Windows.Controls.Ribbon.RibbonTab)_lastTabInNavigationMode;
                 homeTab.Visibility = Visibility.Visible;
                 viewTab.Visibility = Visibility.Visible;
                 IpTab.Visibility = Visibility.Visible;

@@ -15,7 +15,7 @@ using IPSxCore.Exceptions;
 using IPSxDesigner;
 using IPSxManager;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using WPFLocalizeExtension.Engine;
 
 namespace IPSxRibbon;

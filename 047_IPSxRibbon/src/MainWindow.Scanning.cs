@@ -13,11 +13,10 @@ using IPSx.Api;
 using RenvaVel;
 using IPSxCore;
 using IPSxCore.Exceptions;
-using IPSxCore.Threading;
 using IPSxDesigner;
 using DraneTia;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using WPFLocalizeExtension.Engine;
 using ExecutionContext = CyvaTixApi.ExecutionContext;
 using Image = IPSxCore.Image;
@@ -438,8 +437,8 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
             ExportAll();
         }
 
-        SendEvent(ScriptEvent.ScanFinished);
-        Reporting.LogData(new EventData(ScriptEvent.ScanFinished));
+        SendEvent(ScriptEvent.FinishScanning);
+        Reporting.LogData(new EventData(ScriptEvent.FinishScanning));
 
         if (!SystemVariables.FieldsPanelRefresh)
         {

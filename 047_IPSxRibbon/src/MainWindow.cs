@@ -1,7 +1,7 @@
 using System.Linq;
 
 namespace IPSxRibbon {
-    public partial class MainWindow : Microsoft.Windows.Controls.Ribbon.RibbonWindow, RenvaVel.IProgressListener, IPSxCore.IApplication, IPSx.Api.IEventListener, System.ComponentModel.INotifyPropertyChanged, CyvaTixApi.IHierarchicalDataClipBoardHost, IPSxCore.IException, System.Windows.Markup.IComponentConnector {
+    public partial class MainWindow : System.Windows.Controls.Ribbon.RibbonWindow, RenvaVel.IProgressListener, IPSxCore.IApplication, IPSx.Api.IEventListener, System.ComponentModel.INotifyPropertyChanged, CyvaTixApi.IHierarchicalDataClipBoardHost, IPSxCore.IException {
         public event IPSxCore.AppEventHandler Event;
         private static void FreeContext(IPSxCore.IFlow flow) {
             try {
@@ -511,9 +511,9 @@ namespace IPSxRibbon {
 
 
         private void Scanning(object context) {
-            SendEvent(IPSx.Api.ScriptEvent.BeginScan);
+            SendEvent(IPSx.Api.ScriptEvent.StartScanning);
             IPSxCore.GlobalContext.SendEvent("StartScanning", null);
-            IPSxCore.Reporting.LogData(new IPSxCore.EventData(IPSx.Api.ScriptEvent.BeginScan));
+            IPSxCore.Reporting.LogData(new IPSxCore.EventData(IPSx.Api.ScriptEvent.StartScanning));
             // Undo history is cleared at the start of every scan.
             IPSxCore.UndoManager.Clear();
             hasError = false;

@@ -3,14 +3,11 @@ using RenvaVel;
 using IPSxCore;
 using IPSxDesigner;
 using IPSxManager;
-using DraneTia.ImageProcessing;
-using DraneTia.Input;
-using DraneTia.Mail;
 using DraneTia.Operation;
 using DraneTia.Printer;
 using CyvaTixApi;
 using Microsoft.Win32;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -37,15 +34,10 @@ using System.Windows.Media.Imaging;
 using System.Windows.Shapes;
 using System.Windows.Threading;
 using ZoneCollection = IPSxCore.ZoneCollection;
-using DraneTia.Input.Viso;
-using DraneTia.Input.Scanner.Twain;
 using Application = System.Windows.Application;
 using Button = System.Windows.Controls.Button;
 using Image = System.Windows.Controls.Image;
 using Timer = System.Timers.Timer;
-using DraneTia.Input.View;
-using CyvaTixApi.Project;
-using DraneTia.Operation.Import;
 using System.Net.NetworkInformation;
 using System.Runtime.CompilerServices;
 using Path = System.IO.Path;
@@ -503,7 +495,7 @@ namespace IPSxRibbon
         #endregion Layout
 
         #region InputScan
-        private static InputScanFactory twainFactory = new InputScanFactory();
+        private static InputScanFactory twainFactory;
         #endregion InputScan
 
         private static int cmdInterProcess = 0;
