@@ -12,6 +12,9 @@ namespace IPSxCore
     /// </summary>
     public partial class GlobalContext
     {
+        /// <summary>The summary of the window's current scan, shared by its flows (read by the speed meter).</summary>
+        public static Summary SharedSummary { get; set; }
+
         private static readonly object Sync = new object();
         private static readonly List<IEventListener> Listeners = new List<IEventListener>();
 

@@ -9,6 +9,20 @@ namespace RenvaVel
     /// </summary>
     public delegate void ImageChangedEventHandler(object sender);
 
+    /// <summary>The viewer's mouse tools.</summary>
+    [System.Flags]
+    public enum Tool
+    {
+        None = 0,
+        Zoom = 1,
+        Pan = 2,
+        SelectZone = 4,
+        Edit = 8,
+        InsertZone = 16,
+        AnalysisZoneMove = 32,
+        Design = SelectZone | Edit | InsertZone,
+    }
+
     public class ImageViewer : CustomControl
     {
         public ImageViewer()
@@ -58,6 +72,19 @@ namespace RenvaVel
         {
             get { return zoneEditor.Zones; }
             set { zoneEditor.Zones = value; }
+        }
+
+        private Tool tool;
+
+        /// <summary>What the mouse does on the page: zones are selected, edited and drawn only under the zone tools.</summary>
+        public Tool Tool
+        {
+            get { return tool; }
+            set
+            {
+                tool = value;
+                zoneEditor.IsHitTestVisible = (value & (Tool.SelectZone | Tool.Edit | Tool.InsertZone | Tool.AnalysisZoneMove)) != 0;
+            }
         }
 
         /// <summary>The zone selected on the page.</summary>

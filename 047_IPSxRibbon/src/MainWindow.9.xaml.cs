@@ -20,7 +20,6 @@ using WPFLocalizeExtension.Engine;
 using Button = System.Windows.Controls.Button;
 using Cursors = System.Windows.Input.Cursors;
 using Grid = System.Windows.Controls.Grid;
-using MessageBox = IPS.ClassLibrary.Classes.IPSMessageBox;
 using RenderTargetBitmap = System.Windows.Media.Imaging.RenderTargetBitmap;
 using Selection = IPSxCore.Selection;
 using Settings = IPSxCore.Settings;

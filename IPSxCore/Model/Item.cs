@@ -54,6 +54,9 @@ namespace IPSxCore
             }
         }
 
+        /// <summary>The page was attached to a stored batch by a later scan (the list's Attached filter, the condition Page.IsAttached).</summary>
+        public bool IsAttached { get; set; }
+
         public bool IsExpanded
         {
             get => isExpanded;

@@ -776,25 +776,25 @@ namespace IPSxCore
             node?.OnPropertyChanged("ImageType");
         }
 
-        /// <summary>Filter of the page list (PageFilter): all, invalid ones, deleted ones...</summary>
-        public static string PageFilter { get; set; }
+        /// <summary>Filter of the page list: all, invalid ones, deleted ones, attached ones, all but the deleted.</summary>
+        public static PageFilter PageFilter { get; set; }
 
-        public static bool IsVisibleInvalidNode(Node node) => node.IsInvalid || node.children.Any(IsVisibleInvalidNode);
+        public static bool IsVisibleInvalidNode(Item item) => item.Node.IsInvalid || item.Node.children.Any(c => IsVisibleInvalidNode(c.Item));
 
-        public static bool IsVisibleBasedFilter(Node node, string filter)
+        public static bool IsVisibleBasedFilter(Item item, PageFilter filter)
         {
             switch (filter)
             {
-                case null:
-                case "":
-                case "All":
-                    return !node.IsDeleted;
-                case "Invalid":
-                    return !node.IsDeleted && IsVisibleInvalidNode(node);
-                case "Deleted":
-                    return node.IsDeleted || node.children.Any(c => IsVisibleBasedFilter(c, filter));
+                case PageFilter.Invalid:
+                    return !item.Node.IsDeleted && IsVisibleInvalidNode(item);
+                case PageFilter.Deleted:
+                    return item.Node.IsDeleted || item.Node.children.Any(c => IsVisibleBasedFilter(c.Item, filter));
+                case PageFilter.Attached:
+                    return item.IsAttached || item.Node.children.Any(c => IsVisibleBasedFilter(c.Item, filter));
+                case PageFilter.HideDeleted:
+                    return !item.Node.IsDeleted;
                 default:
-                    return node.Name?.IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0;
+                    return true;
             }
         }
 

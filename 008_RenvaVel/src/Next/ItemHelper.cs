@@ -21,8 +21,8 @@ namespace Next
 
         public static event Action<FrameworkElement, Item> HidePopup;
 
-        /// <summary>An item was selected by clickCount clicks.</summary>
-        public static event Action<FrameworkElement, Item, int> ItemSelected;
+        /// <summary>An item was selected by clickCount clicks (the sender is the control clicked).</summary>
+        public static event Action<object, SelectionChangedEvent> SelectionChanged;
 
         public static void OnShowPopup(FrameworkElement control, Item item) => ShowPopup?.Invoke(control, item);
 
@@ -49,7 +49,7 @@ namespace Next
                 NodeSelection.Remove(item.Node);
             else if (!NodeSelection.Nodes.Contains(item.Node))
                 NodeSelection.Nodes.Add(item.Node);
-            ItemSelected?.Invoke(control, item, clickCount);
+            SelectionChanged?.Invoke(control, new SelectionChangedEvent { Items = new[] { item }, ClickCount = clickCount });
         }
 
         public static void Attach(Item item, PropertyChangedEventHandler handler)
@@ -63,5 +63,13 @@ namespace Next
             if (item != null)
                 item.PropertyChanged -= handler;
         }
+    }
+
+    /// <summary>The items a selection took and the clicks that made it.</summary>
+    public class SelectionChangedEvent : EventArgs
+    {
+        public System.Collections.Generic.IList<Item> Items { get; set; }
+
+        public int ClickCount { get; set; }
     }
 }
