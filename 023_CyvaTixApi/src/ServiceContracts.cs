@@ -57,6 +57,11 @@ namespace CyvaTixApi
     public interface IHierarchicalDataClipBoardHost
     {
         IList<IHierarchicalData> ClipboardItems { get; }
+
+        /// <summary>The host's command and key bindings, where the clipboard's commands are bound.</summary>
+        System.Windows.Input.CommandBindingCollection CommandBindings { get; }
+
+        System.Windows.Input.InputBindingCollection InputBindings { get; }
     }
 
     /// <summary>An error found while compiling a project's scripts.</summary>
