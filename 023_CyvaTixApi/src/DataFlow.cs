@@ -203,7 +203,26 @@ namespace CyvaTixApi
     }
 
     /// <summary>The scan flow the project runs.</summary>
-    public class ScanFlow
+    public class ScanFlow : DataFlow
     {
+        public ScanFlow(IPSxCore.Settings input) : base(input)
+        {
+        }
+
+        public string Name => Input?.Name;
+
+        /// <summary>The flow scans from a scanner (the scanner bridge's input).</summary>
+        public bool IsInputScan => Input is InputScanSettings;
+    }
+
+    /// <summary>What the window's scanning thread runs: the scan flow, where its pages go, how.</summary>
+    public class ExecutionScanContext : ExecutionContext
+    {
+        public ExecutionScanContext(ScanFlow flow, Node input, Node output, Node insertPoint, bool isRescanning, bool isFreeing, bool isAttaching, ScanOperation operation, uint maxPages = uint.MaxValue)
+            : base(flow, input, output, insertPoint, isRescanning, isFreeing, isAttaching, operation, maxPages)
+        {
+        }
+
+        public new ScanFlow Flow => (ScanFlow)base.Flow;
     }
 }

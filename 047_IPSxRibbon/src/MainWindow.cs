@@ -27,7 +27,7 @@ namespace IPSxRibbon {
             IPSxCore.Storage.Save(root, CyvaTixApi.Project.Current.Cache);
             IPSxCore.GlobalContext.SharedSummary = new IPSxCore.Summary();
             foreach (IPSxCore.Node input in context.Inputs) {
-                IPSxCore.ScanFlow flow = context.Flow;
+                CyvaTixApi.ScanFlow flow = context.Flow;
                 var autoCreate = IPSxCore.GlobalContext.AutoCreateDocument;
                 // Automatic document creation is switched off only while Begin runs. The finally
                 // block restores the saved value even when Begin throws.
