@@ -19,8 +19,6 @@ using System.Windows.Controls.Primitives;
 using WPFLocalizeExtension.Engine;
 using Image = System.Windows.Controls.Image;
 using MessageBox = System.Windows.MessageBox;
-using IPSxManager.Dialog;
-using IPSxManager.Printer;
 using Point = System.Windows.Point;
 using Orientation = System.Windows.Controls.Orientation;
 using Panel = System.Windows.Controls.Panel;

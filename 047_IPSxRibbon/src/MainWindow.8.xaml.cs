@@ -3,7 +3,6 @@ using RenvaVel.Fields;
 using IPSxCore;
 using IPSxDesigner;
 using IPSxManager;
-using IPSxManager.Enums;
 using DraneTia;
 using DraneTia.Printer;
 using CyvaTixApi;

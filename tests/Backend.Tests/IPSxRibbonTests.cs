@@ -1,0 +1,96 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using CyvaTixApi;
+using IPSxCore;
+using RenvaVel;
+using Xunit;
+
+// 047 (IPSxRibbon.exe) is a WPF window and does not load under Mono; what it rests on does: the
+// scanner input as the window registers it (008's InputScanFactory on the scanner bridge, its
+// library's stand-in beside the tests) run through the scan flow the window runs, and the
+// filters of its page list.
+public class IPSxRibbonTests : IDisposable
+{
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "ipsxribbon-" + Guid.NewGuid().ToString("N"));
+
+    public IPSxRibbonTests() => Directory.CreateDirectory(_dir);
+
+    public void Dispose() => Directory.Delete(_dir, true);
+
+    [Fact]
+    public void ScanningTakesTheFeedersSheetsAsPagesDuplexOnesAsRears()
+    {
+        var feeder = Directory.CreateDirectory(Path.Combine(_dir, "feeder")).FullName;
+        foreach (var name in new[] { "b.png", "a.png", "c.png", "notes.txt" })
+        {
+            if (name.EndsWith(".txt")) { File.WriteAllText(Path.Combine(feeder, name), ""); continue; }
+            using (var bitmap = new Bitmap(20, 30)) bitmap.Save(Path.Combine(feeder, name));
+        }
+        var library = typeof(DraneTia.Input.Scan.Scanner).Assembly.Location;
+        var factory = new InputScanFactory(library);
+        var settings = (InputScanSettings)factory.CreateSettings();
+        settings.ScannerCode = feeder;
+        settings.Duplex = true;
+        var flow = new ScanFlow(settings);
+        var batch = new Node(new Folder(ItemType.Batch, "B1"));
+
+        Assert.True(flow.IsInputScan);
+        Assert.Equal("InputScan", factory.Name);
+        Assert.True(flow.Begin(batch));
+        flow.Prepare(null, batch, null, false, false, ScanOperation.Scanning);
+        while (flow.IsScanning)
+            flow.RunOnce();
+        flow.End();
+        flow.Free(false);
+
+        var pages = batch.EnumerateChildren.Where(n => n.Type == ItemType.Page).ToList();
+        Assert.Equal(2, pages.Count);
+        Assert.Equal(new[] { true, false }, pages[0].Children.Select(c => c.IsFront));
+        Assert.Single(pages[1].Children);
+        Assert.Equal(new[] { "notes.txt" }, Directory.GetFiles(feeder).Select(Path.GetFileName));
+    }
+
+    [Fact]
+    public void ANamedScannerIsAFolderUnderScannersAndAMissingOneIsRefused()
+    {
+        var library = typeof(DraneTia.Input.Scan.Scanner).Assembly.Location;
+        var scanners = Path.Combine(Path.GetDirectoryName(library), "Scanners");
+        Directory.CreateDirectory(Path.Combine(scanners, "Front desk"));
+        try
+        {
+            var factory = new InputScanFactory(library);
+            Assert.Contains("Front desk", factory.GetSources());
+            var settings = (InputScanSettings)factory.CreateSettings();
+            settings.ScannerCode = "Front desk";
+            var flow = new ScanFlow(settings);
+            var batch = new Node(new Folder(ItemType.Batch, "B1"));
+            Assert.True(flow.Begin(batch));
+            settings.ScannerCode = "Back office";
+            Assert.ThrowsAny<Exception>(() => new ScanFlow(settings).Begin(batch));
+        }
+        finally
+        {
+            Directory.Delete(scanners, true);
+        }
+    }
+
+    [Fact]
+    public void ThePageListShowsDeletedAttachedOrAllButDeletedPages()
+    {
+        var document = new Node(new Document("D1"));
+        var kept = document.Add(new Page("p1"), ItemType.Page, "p1");
+        var deleted = document.Add(new Page("p2"), ItemType.Page, "p2");
+        var attached = document.Add(new Page("p3"), ItemType.Page, "p3");
+        deleted.IsDeleted = true;
+        attached.Item.IsAttached = true;
+
+        Assert.Equal(new[] { "p2" }, Shown(PageFilter.DELETE));
+        Assert.Equal(new[] { "p3" }, Shown(PageFilter.Added));
+        Assert.Equal(new[] { "p1", "p3" }, Shown(PageFilter.HideDeleted));
+        Assert.Equal(3, Shown(PageFilter.NONE).Length);
+
+        string[] Shown(PageFilter filter) => document.Children.Where(p => Node.IsVisibleBasedFilter(p.Item, filter)).Select(p => p.Name).ToArray();
+    }
+}
