@@ -18,6 +18,7 @@ using System.Windows.Controls.Ribbon;
 using Microsoft.Win32;
 using Next;
 using NLog;
+using WPFLocalizeExtension.Engine;
 using Exception = System.Exception;
 using TreeView = IPSxDesigner.TreeView;
 using System.Windows.Controls.Primitives;

@@ -282,8 +282,8 @@ namespace IPSxRibbon
 			if (node.Name.IndexOf(searchString, StringComparison.InvariantCultureIgnoreCase) >= 0)
 				yield return new SearchControl.ResultContainer(node, node);
 
-			// Fields of Structure nodes are never searched.
-			if ((node.Item is ItemWithFields i && node.Type != NodeType.Structure) && (i.Fields is FieldCollection c))
+			// Fields of Selection nodes are never searched.
+			if ((node.Item is ItemWithFields i && node.Type != ItemType.Selection) && (i.Fields is FieldCollection c))
 				foreach (var f in c)
 					if (f.HasValue && f.ValueAsString.IndexOf(searchString, StringComparison.InvariantCultureIgnoreCase) >= 0)
 						yield return new SearchControl.ResultContainer(f, node);
