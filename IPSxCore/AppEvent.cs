@@ -10,6 +10,11 @@ namespace IPSxCore
     /// </summary>
     public class AppEvent
     {
+        public AppEvent(string name)
+        {
+            Name = name;
+        }
+
         public AppEvent(string name, object sender)
         {
             Name = name;

@@ -79,7 +79,7 @@ namespace IPSxCore
 namespace IPSxCore
 {
     /// <summary>The languages of the user interface.</summary>
-    public static class Languages
+    public static partial class Languages
     {
         /// <summary>The culture of a language code ("En", "fr-FR").</summary>
         public static System.Globalization.CultureInfo GetCulture(string code) => System.Globalization.CultureInfo.GetCultureInfo(code);

@@ -1,7 +1,10 @@
+using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
 using IPSxCore;
 
 namespace RenvaVel
@@ -14,6 +17,38 @@ namespace RenvaVel
     {
         public ObservableCollection<IHierarchicalData> SelectedItems { get; } = new ObservableCollection<IHierarchicalData>();
 
+        /// <summary>None: selecting an item tells no one (SelectionsChanged is not raised).</summary>
+        public SelectionModalities SelectionMode { get; set; } = SelectionModalities.Single;
+
+        /// <summary>The selection changed (the user's or SelectItem's).</summary>
+        public event EventHandler<SelectionsChangedEventArgs> SelectionsChanged;
+
+        /// <summary>The user asks to add an item (Insert key) below the selected one.</summary>
+        public event EventHandler<RoutedEventContainerArgs<IHierarchicalData>> OnAddObject;
+
+        /// <summary>The user asks to remove the selected item (Delete key).</summary>
+        public event EventHandler<RoutedEventContainerArgs<IHierarchicalData>> OnRemoveObject;
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            var selected = SelectedItems.FirstOrDefault();
+            if (e.Key == Key.Insert && OnAddObject != null)
+                OnAddObject(this, new RoutedEventContainerArgs<IHierarchicalData>(selected));
+            else if (e.Key == Key.Delete && selected != null && OnRemoveObject != null)
+                OnRemoveObject(this, new RoutedEventContainerArgs<IHierarchicalData>(selected));
+        }
+
+        /// <summary>RemoveItem on the tree's thread (for callers on other threads).</summary>
+        public void InvokedRemoveItem(IHierarchicalData item)
+        {
+            Dispatcher.Invoke((Action)(() =>
+            {
+                RemoveItem(item);
+                SelectedItems.Remove(item);
+            }));
+        }
+
         protected override DependencyObject GetContainerForItemOverride() => new MultipleSelectionTreeViewItem();
 
         protected override bool IsItemItsOwnContainerOverride(object item) => item is MultipleSelectionTreeViewItem;
@@ -23,6 +58,9 @@ namespace RenvaVel
             base.OnSelectedItemChanged(e);
             if (e.NewValue is IHierarchicalData data)
                 SelectItem(data);
+            if (SelectionMode != SelectionModalities.None && e.NewValue is IHierarchicalData)
+                SelectionsChanged?.Invoke(this, new SelectionsChangedEventArgs(Selector.SelectionChangedEvent, e.OldValue == null ? new object[0] : new[] { e.OldValue },
+                    new[] { e.NewValue }, new SelectedItemsCollection { (IHierarchicalData)e.NewValue }));
         }
 
         /// <summary>Makes item the only item selected, its ancestors expanded.</summary>
@@ -80,5 +118,13 @@ namespace RenvaVel
                     return found;
             return null;
         }
+    }
+
+    /// <summary>How a MultipleSelectionTreeView tells of its selection: not at all, or for one item.</summary>
+    public enum SelectionModalities
+    {
+        None,
+        Single,
+        Selection
     }
 }

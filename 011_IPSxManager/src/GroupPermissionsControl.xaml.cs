@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using RenvaVel;
 using CyvaTixApi;
 using WPFLocalizeExtension.Engine;
+using Engine = WPFLocalizeExtension.Engine;
 
 namespace IPSxManager
 {

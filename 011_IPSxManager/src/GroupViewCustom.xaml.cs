@@ -11,7 +11,9 @@ using System.Windows.Media.Imaging;
 using RenvaVel;
 using IPSxCore;
 using CyvaTixApi;
+using Group = CyvaTixApi.Group;
 using WPFLocalizeExtension.Engine;
+using Engine = WPFLocalizeExtension.Engine;
 
 namespace IPSxManager
 {
@@ -260,7 +262,7 @@ namespace IPSxManager
 			return IsValid(NameBox);
 		}
 
-		public static bool ShowDialog(Group group, bool isNew)
+		public static bool ShowDialog(Group group, bool isNew = false)
 		{
 			var dialog = new ContentDialog(new GroupViewCustom(group, ProjectManagerHelper.SaveConfiguration, isNew), Engine.Babl.GetString("Group"), ScrollBarVisibility.Disabled, ScrollBarVisibility.Disabled, true, true, true, false, null, true)
 			{

@@ -243,7 +243,7 @@ namespace IPSxManager
                     return;
             }
 
-            ((Collection<Group>)CyvaTixApi.ManagedProjectServiceFacade.ProjectManagerService.CurrentConfiguration.Groups).Remove(group);
+            CyvaTixApi.ManagedProjectServiceFacade.ProjectManagerService.CurrentConfiguration.Groups.Remove(group);
             // When hosted inside a ContentDialog, deleting also closes that dialog as accepted;
             // otherwise nothing is closed.
             Helper.FindAncestor<ContentDialog>(this)?.Accept();

@@ -8,6 +8,7 @@ using RenvaVel;
 using IPSxCore;
 using CyvaTixApi;
 using WPFLocalizeExtension.Engine;
+using Engine = WPFLocalizeExtension.Engine;
 using ManagedProjectServiceFacade = CyvaTixApi.ManagedProjectServiceFacade;
 
 namespace IPSxManager

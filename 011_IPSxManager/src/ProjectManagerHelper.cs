@@ -1423,7 +1423,7 @@ namespace IPSxManager
                 _ = CMessageBox.Show(string.Format(Babl.GetString("UnableLockBatch"), current.DisplayName), Babl.GetString("Error"), eMessageBoxButton.OK, eMessageBoxImage.Hand);
                 return;
             }
-            _ = ManagedProjectServiceFacade.UpdateActivity(current, ActivityStatus.Finished, ProjectManager.CurrentUser.Id, "");
+            ManagedProjectServiceFacade.UpdateActivity(current, ActivityStatus.Finished, ProjectManager.CurrentUser.Id, "", false);
             if (!ManagedProjectServiceFacade.TryUnlockBatch(current))
             {
                 _ = CMessageBox.Show(string.Format(Babl.GetString("UnableUnlockBatch"), current.DisplayName), Babl.GetString("Error"), eMessageBoxButton.OK, eMessageBoxImage.Hand);

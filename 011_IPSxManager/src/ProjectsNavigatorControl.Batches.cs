@@ -13,6 +13,7 @@ using Microsoft.Win32;
 using RenvaVel;
 using IPSxCore;
 using CyvaTixApi;
+using InputType = CyvaTixApi.InputType;
 using WPFLocalizeExtension.Engine;
 
 namespace IPSxManager
@@ -358,7 +359,7 @@ namespace IPSxManager
                     }
 
                     project.Properties.Name = newName;
-                    project.Save(null, null, forceSave: true, gotStoredVersions: true);
+                    project.Save(null, null, quiet: true);
 
                     string modificationIpsUserId = ProjectManagerHelper.FindUser(project.ModificationIpsUser, string.Empty)?.Id.ToString();
 

@@ -441,9 +441,9 @@ namespace IPSxManager
                 project.DisplayName = currentSourceProjectName;
                 project.Properties.Name = currentSourceProjectName;
 
-                project.Save(null, null, forceSave: true);
+                project.Save(null, null, quiet: true);
 
-                ManagedProjectServiceFacade.ExportToService(project);
+                ManagedProjectServiceFacade.ExportToService(project, null);
                 OnRefresh?.Invoke();
             }
         }

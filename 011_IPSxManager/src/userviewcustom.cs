@@ -334,7 +334,7 @@ namespace IPSxManager
             return false;
         }
 
-        public static bool ShowDialog(User user, bool isNew)
+        public static bool ShowDialog(User user, bool isNew = false)
         {
             ContentDialog dlg =
                 new ContentDialog(new UserViewCustom(user, ProjectManagerHelper.SaveConfiguration, isNew),

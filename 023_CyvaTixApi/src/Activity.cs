@@ -15,6 +15,8 @@ namespace CyvaTixApi
         Manual = 0,
         Automatic,
         Download,
+        Simulation,
+        Effective,
     }
 
     /// <summary>
@@ -39,6 +41,16 @@ namespace CyvaTixApi
             ExecutionMode = mode;
         }
 
+        /// <summary>A copy of other (an editable copy of a project's activity).</summary>
+        public Activity(IHierarchicalData parent, Activity other)
+        {
+            Id = other.Id;
+            Name = other.Name;
+            ExecutionMode = other.ExecutionMode;
+            AuthorizedGroup = other.AuthorizedGroup;
+            Parent = parent;
+        }
+
         [DataMember] public Guid Id { get; set; }
         [DataMember] public string Name { get; set; }
         [DataMember] public ExecutionMode ExecutionMode { get; set; }
@@ -59,6 +71,7 @@ namespace CyvaTixApi
         public bool IsServerAuthorized => AuthorizedGroup == Group.ServerGroupId;
 
         public bool IsAuthorizedFor(Guid groupId) => AuthorizedGroup == groupId;
+        public bool IsAuthorizedFor(Group group) => IsAuthorizedFor(group.Id);
 
         public void AssignTo(Guid groupId) => AuthorizedGroup = groupId;
 
@@ -164,5 +177,11 @@ namespace CyvaTixApi
                 activity.Write(xml);
             xml.WriteEndElement();
         }
+    }
+
+    public static class ActivityEx
+    {
+        /// <summary>Authorizes the group for the activity.</summary>
+        public static void AssignTo(Activity activity, Guid group) => activity.AuthorizedGroup = group;
     }
 }

@@ -10,7 +10,7 @@ namespace CyvaTixApi
     /// A project repository the facade works with: the local one (ManagedProjectLocalService) or a
     /// project server (ManagedProjectRemoteService). The members are those the two services offer.
     /// </summary>
-    public interface IManagedProjectService : INotifyPropertyChanged
+    public interface IManagedProjectService : INotifyPropertyChanged, IIdentificationTokenSource
     {
         bool Open();
         bool Init();

@@ -32,6 +32,9 @@ namespace CyvaTixApi
         [DataMember] public string Path { get; set; }
         [DataMember] public int Build { get; set; }
 
+        /// <summary>The navigator's list is editing the project's name.</summary>
+        public bool IsRenaming { get; set; }
+
         public override string ToString() => Name;
     }
 

@@ -14,6 +14,7 @@ using DraneTia;
 using Expression = IPSxCore.Expression;
 
 using IdrsLanguage;
+using Language = IdrsLanguage.Language;
 using WPFLocalizeExtension.Engine;
 
 

@@ -2,6 +2,7 @@ using IPSx.Api;
 using IPSxCore;
 using IPSxCore.Expression;
 using IdrsLanguage;
+using Language = IdrsLanguage.Language;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;

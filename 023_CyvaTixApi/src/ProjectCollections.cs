@@ -73,12 +73,41 @@ namespace CyvaTixApi
     [CollectionDataContract(IsReference = true)]
     public sealed class ManagedProjectCollection : HierarchicalDataCollection<ManagedProject>
     {
+        public void Update(ManagedProjectCollection other, ManagedProject.OnDelete onDelete) => ProjectLists.Update(this, other, onDelete);
     }
 
     /// <summary>The shared projects of a repository.</summary>
     [CollectionDataContract(IsReference = true)]
     public sealed class SharedProjectCollection : HierarchicalDataCollection<ManagedProject>
     {
+        public void Update(SharedProjectCollection other, ManagedProject.OnDelete onDelete) => ProjectLists.Update(this, other, onDelete);
+    }
+
+    internal static class ProjectLists
+    {
+        /// <summary>
+        /// Merges another list of projects: projects it lacks are removed (and handed to onDelete), projects it adds
+        /// are added, the others take its values (ManagedProject.Update).
+        /// </summary>
+        public static void Update(HierarchicalDataCollection<ManagedProject> list, HierarchicalDataCollection<ManagedProject> other, ManagedProject.OnDelete onDelete)
+        {
+            foreach (var project in list.Where(p => other.All(o => o.Id != p.Id)).ToArray())
+            {
+                list.Remove(project);
+                onDelete?.Invoke(project);
+            }
+            foreach (var project in other.ToArray())
+            {
+                var own = list.FirstOrDefault(p => p.Id == project.Id);
+                if (own == null)
+                {
+                    list.Add(project);
+                    project.Parent = list;
+                }
+                else
+                    own.Update(project, onDelete);
+            }
+        }
     }
 
     /// <summary>Project definitions open side by side.</summary>
@@ -86,6 +115,11 @@ namespace CyvaTixApi
     {
         /// <summary>The projects open in this process.</summary>
         public static ProjectCollection Instance { get; } = new ProjectCollection();
+
+        /// <summary>The open project of that name; null when none is.</summary>
+        public Project Find(string name) => this.FirstOrDefault(p => p.DisplayName == name);
+
+        public bool Contains(string name) => Find(name) != null;
 
         /// <summary>
         /// Opens the project file into the collection. A project already open from that file is

@@ -73,6 +73,9 @@ namespace IPSxCore
             GenerateName(DisplayName, Parent);
         }
 
+        /// <summary>GenerateName under its own parent.</summary>
+        public void GenerateName(string name) => GenerateName(name, Parent);
+
         /// <summary>
         /// Sets DisplayName to name, or to "name (n)" with the first n that no other child of
         /// parent uses.
