@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using IPSxCore;
@@ -19,11 +20,17 @@ namespace RenvaVel
         private readonly TextBlock _error = new TextBlock { Foreground = System.Windows.Media.Brushes.Red, Margin = new Thickness(4), TextWrapping = TextWrapping.Wrap };
 
         public ActivateControl()
+            : this("Activate", new TextBlock { Text = Babl.GetString("SerialNumber") + " : " + Safenet2.Instance?.SerialNumber, Margin = new Thickness(4) })
         {
-            var button = new Button { Content = Babl.GetString("Activate"), HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(4) };
-            button.Click += (s, e) => Activate();
+        }
+
+        protected ActivateControl(string action, params UIElement[] header)
+        {
+            var button = new Button { Content = Babl.GetString(action), HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(4) };
+            button.Click += (s, e) => Send();
             var panel = new StackPanel();
-            panel.Children.Add(new TextBlock { Text = Babl.GetString("SerialNumber") + " : " + Safenet2.Instance?.SerialNumber, Margin = new Thickness(4) });
+            foreach (var element in header)
+                panel.Children.Add(element);
             panel.Children.Add(_code);
             panel.Children.Add(button);
             panel.Children.Add(_error);
@@ -36,67 +43,42 @@ namespace RenvaVel
             set { _error.Text = value; }
         }
 
-        private void Activate()
+        private void Send()
         {
+            bool installed;
             StopDataUpdate?.Invoke();
             try
             {
-                if (!Safenet2.Instance.Activate(_code.Text.Trim()))
-                {
-                    Error = Safenet2.Instance.LastError;
-                    return;
-                }
-                Feature.ResetActiveFeatures();
-            }
-            finally
-            {
-                StartDataUpdate?.Invoke();
-            }
-            (Window.GetWindow(this) as ContentDialog)?.Accept();
-        }
-    }
-
-    /// <summary>
-    /// The licence revocation pane: the revocation ticket typed in is sent to the licence service as its codes are;
-    /// Updated tells whether the service took it (the licence then changed).
-    /// </summary>
-    public class RevokeControl : CustomControl
-    {
-        public static Action StartDataUpdate;
-        public static Action StopDataUpdate;
-
-        private readonly TextBox _ticket = new TextBox { MinWidth = 300, Margin = new Thickness(4) };
-        private readonly TextBlock _error = new TextBlock { Foreground = System.Windows.Media.Brushes.Red, Margin = new Thickness(4), TextWrapping = TextWrapping.Wrap };
-
-        public RevokeControl()
-        {
-            var button = new Button { Content = Babl.GetString("Revoke"), HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(4) };
-            button.Click += (s, e) => Revoke();
-            var panel = new StackPanel();
-            foreach (var feature in Safenet2.Instance.Features)
-                panel.Children.Add(new TextBlock { Text = feature.Name, Margin = new Thickness(4, 0, 4, 0) });
-            panel.Children.Add(_ticket);
-            panel.Children.Add(button);
-            panel.Children.Add(_error);
-            Content = panel;
-        }
-
-        public bool Updated { get; private set; }
-
-        private void Revoke()
-        {
-            StopDataUpdate?.Invoke();
-            try
-            {
-                Updated = Safenet2.Instance.Activate(_ticket.Text.Trim());
-                _error.Text = Updated ? string.Empty : Safenet2.Instance.LastError;
-                if (Updated)
+                installed = Safenet2.Instance.Activate(_code.Text.Trim());
+                Error = installed ? string.Empty : Safenet2.Instance.LastError;
+                if (installed)
                     Feature.ResetActiveFeatures();
             }
             finally
             {
                 StartDataUpdate?.Invoke();
             }
+            if (installed)
+                Installed();
         }
+
+        /// <summary>The service installed the code.</summary>
+        protected virtual void Installed() => (Window.GetWindow(this) as ContentDialog)?.Accept();
+    }
+
+    /// <summary>
+    /// The licence revocation pane: the licence's features, and the revocation ticket typed in sent to the licence
+    /// service as its codes are; Updated tells whether the service took it (the licence then changed).
+    /// </summary>
+    public class RevokeControl : ActivateControl
+    {
+        public RevokeControl()
+            : base("Revoke", Safenet2.Instance.Features.Select(f => (UIElement)new TextBlock { Text = f.Name, Margin = new Thickness(4, 0, 4, 0) }).ToArray())
+        {
+        }
+
+        public bool Updated { get; private set; }
+
+        protected override void Installed() => Updated = true;
     }
 }
