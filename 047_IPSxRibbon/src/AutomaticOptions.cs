@@ -35,11 +35,4 @@ namespace IPSxRibbon
         Navigator,
         Designer,
     }
-
-    /// <summary>Which neighbour a document is merged with.</summary>
-    public enum MergeChangeType
-    {
-        Previous,
-        Next,
-    }
 }

@@ -58,7 +58,17 @@ namespace IPSxCore
         }
 
         /// <summary>The page was attached to a stored batch by a later scan (the list's Attached filter, the condition Page.IsAttached).</summary>
-        public bool IsAttached { get; set; }
+        public bool IsAttached
+        {
+            get => isAttached;
+            set
+            {
+                isAttached = value;
+                OnPropertyChanged("IsAttached");
+            }
+        }
+
+        private bool isAttached;
 
         public bool IsExpanded
         {

@@ -1,0 +1,299 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace IPSxCore
+{
+    /// <summary>
+    /// A change of the batch tree's shape made by the window's commands: the operation runs when
+    /// the change is made; the children of every node under the scope, as they were before and
+    /// after, are kept, and undo and redo put them back.
+    /// </summary>
+    public abstract class TreeChange : Change
+    {
+        private Dictionary<Node, List<Node>> before;
+        private Dictionary<Node, List<Node>> after;
+
+        public event EventHandler Undone;
+
+        public event EventHandler Redone;
+
+        /// <summary>The node the change leaves the user on.</summary>
+        public Node Target { get; protected set; }
+
+        protected void Run(Node scope, Action operation)
+        {
+            before = Snapshot(scope);
+            operation();
+            after = Snapshot(scope);
+        }
+
+        private static Dictionary<Node, List<Node>> Snapshot(Node scope) =>
+            new[] { scope }.Concat(scope.EnumerateChildren).ToDictionary(n => n, n => n.Children.ToList());
+
+        private static void Restore(Dictionary<Node, List<Node>> shape)
+        {
+            foreach (var node in shape.Keys)
+                node.ClearChildren();
+            foreach (var pair in shape)
+                foreach (var child in pair.Value)
+                    pair.Key.Insert(child, pair.Key.Children.Count, false);
+        }
+
+        public override void Undo()
+        {
+            Restore(before);
+            Undone?.Invoke(this, EventArgs.Empty);
+        }
+
+        public override void Redo()
+        {
+            Restore(after);
+            Redone?.Invoke(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>A document (a page: its document) cut in two before the node; the second part is the target.</summary>
+    public class SplitChange : TreeChange
+    {
+        public SplitChange(Node node)
+        {
+            var scope = node.RealParent.RealParent ?? node.RealParent;
+            Run(scope, () => Target = node.Split());
+        }
+    }
+
+    /// <summary>A document or folder merged with its previous sibling (into it) or its next one (taken into it).</summary>
+    public class MergeChange : TreeChange
+    {
+        public MergeChange(Node node, MergeChangeType type)
+        {
+            Run(node.RealParent, () =>
+            {
+                if (type == MergeChangeType.Previous)
+                {
+                    Target = node.GetPrevSibling();
+                    Target.Merge(node);
+                }
+                else
+                {
+                    Target = node;
+                    node.Merge(node.GetNextSibling());
+                }
+            });
+        }
+    }
+
+    /// <summary>Which neighbour a document is merged with.</summary>
+    public enum MergeChangeType
+    {
+        Previous,
+        Next,
+    }
+
+    /// <summary>The nodes sorted by name under their parent.</summary>
+    public class SortChange : TreeChange
+    {
+        public SortChange(List<Node> nodes)
+        {
+            var parent = nodes[0].RealParent;
+            Run(parent, () =>
+            {
+                var sorted = nodes.Where(n => n.RealParent == parent).OrderBy(n => n.Name, new LogicalComparer()).ToList();
+                var places = sorted.Select(n => n.Index).OrderBy(i => i).ToList();
+                for (int i = 0; i < sorted.Count; i++)
+                    parent.Insert(sorted[i], places[i], false);
+            });
+        }
+    }
+
+    /// <summary>The pages of a document put in the order of map (the new i-th page is the old map[i]-th); duplex ones alternate front and rear.</summary>
+    public class ReorderingChange : TreeChange
+    {
+        private readonly string description;
+
+        public ReorderingChange(Node document, int[] map, bool duplex, string description)
+        {
+            this.description = description;
+            Target = document;
+            Run(document, () =>
+            {
+                var pages = document.Children.ToList();
+                for (int i = 0; i < map.Length; i++)
+                {
+                    document.Insert(pages[map[i]], i, false);
+                    if (duplex)
+                        pages[map[i]].IsFront = i % 2 == 0;
+                }
+            });
+        }
+
+        public override string Description => description;
+    }
+
+    /// <summary>How a stack scanned one side at a time is put back in order.</summary>
+    public enum ReorderAutoModeEnum
+    {
+        /// <summary>All fronts, then all rears in the same order.</summary>
+        Sequential,
+        /// <summary>All fronts, then all rears in reverse order (the stack turned over).</summary>
+        Reversed,
+        /// <summary>The stack came out last page first.</summary>
+        PickUp,
+    }
+
+    /// <summary>The page orders of the automatic reordering.</summary>
+    public static class ReorderSettings
+    {
+        /// <summary>Fronts and rears need an even number of pages; any stack of two or more can be picked up.</summary>
+        public static bool IsAutoSequenceable(int count, ReorderAutoModeEnum mode) =>
+            count >= 2 && (mode == ReorderAutoModeEnum.PickUp || count % 2 == 0);
+
+        /// <summary>The new order: the i-th page is the old map[i]-th (duplex: the pages' sides are already paired, only picked up).</summary>
+        public static int[] BuildAutoSequence(int count, bool duplex, ReorderAutoModeEnum mode)
+        {
+            if (mode == ReorderAutoModeEnum.PickUp || duplex)
+                return Enumerable.Range(0, count).Reverse().ToArray();
+            int half = count / 2;
+            return Enumerable.Range(0, count)
+                .Select(i => i % 2 == 0 ? i / 2 : mode == ReorderAutoModeEnum.Sequential ? half + i / 2 : count - 1 - i / 2)
+                .ToArray();
+        }
+    }
+
+    /// <summary>Each page's sides swapped: the front becomes the rear.</summary>
+    public class SwapChange : TreeChange
+    {
+        private readonly List<Node> pages;
+
+        public SwapChange(List<Node> nodes)
+        {
+            pages = nodes.Where(n => n.Type == ItemType.Page).ToList();
+            Target = pages.FirstOrDefault();
+            Run(pages[0].RealParent, () =>
+            {
+                foreach (var page in pages)
+                    foreach (var side in page.Children.Reverse().ToList())
+                        page.Insert(side, page.Children.Count, false);
+                FlipSides();
+            });
+        }
+
+        public override void Undo()
+        {
+            base.Undo();
+            FlipSides();
+        }
+
+        public override void Redo()
+        {
+            base.Redo();
+            FlipSides();
+        }
+
+        private void FlipSides()
+        {
+            foreach (var side in pages.SelectMany(p => p.Children))
+                side.IsFront = !side.IsFront;
+        }
+    }
+
+    /// <summary>Pages (an image: its page) marked attached to their document, or no longer (detach).</summary>
+    public class AttachChange : Change
+    {
+        private readonly List<Item> pages;
+        private readonly bool attach;
+
+        public AttachChange(List<Node> nodes) : this(nodes, true)
+        {
+        }
+
+        protected AttachChange(List<Node> nodes, bool attach)
+        {
+            this.attach = attach;
+            pages = nodes.Select(n => n.Type == ItemType.Image ? n.RealParent : n).Where(n => n?.Type == ItemType.Page).Select(n => n.Item).Distinct().ToList();
+            Redo();
+        }
+
+        private void Set(bool value)
+        {
+            foreach (var page in pages)
+                page.IsAttached = value;
+        }
+
+        public override void Undo() => Set(!attach);
+
+        public override void Redo() => Set(attach);
+    }
+
+    public class DetachChange : AttachChange
+    {
+        public DetachChange(List<Node> nodes) : base(nodes, false)
+        {
+        }
+    }
+
+    /// <summary>A page or image turned by angle degrees.</summary>
+    public class RotateChange : Change
+    {
+        private readonly Node node;
+        private readonly int angle;
+
+        public RotateChange(Node node, int angle) : base(ChangePriority.Low)
+        {
+            this.node = node;
+            this.angle = angle;
+            Redo();
+        }
+
+        public override bool IsImageChange => true;
+
+        public override void Undo() => Rotate(-angle);
+
+        public override void Redo() => Rotate(angle);
+
+        private void Rotate(int degrees)
+        {
+            if (node.Item is Page page)
+                page.Rotate(degrees);
+            else
+                (node.Item as Image)?.Rotate(degrees);
+        }
+    }
+
+    /// <summary>
+    /// A node taken out of the tree for good (redo does it; deleting is told first), put back at
+    /// its place by undo (Restored is told after).
+    /// </summary>
+    public class HardDeleteChange : Change
+    {
+        public delegate void DeleteAndRestoredEventHandler(object sender, ContainerEventArgs e);
+
+        private readonly Node node;
+        private readonly Node parent;
+        private readonly int index;
+        private readonly DeleteAndRestoredEventHandler deleting;
+
+        public HardDeleteChange(Node node, DeleteAndRestoredEventHandler deleting = null)
+        {
+            this.node = node;
+            this.deleting = deleting;
+            parent = node.RealParent;
+            index = node.Index;
+        }
+
+        public event DeleteAndRestoredEventHandler Restored;
+
+        public override void Redo()
+        {
+            deleting?.Invoke(this, new ContainerEventArgs(node));
+            node.Delete(true);
+        }
+
+        public override void Undo()
+        {
+            parent.Insert(node, index);
+            Restored?.Invoke(this, new ContainerEventArgs(node));
+        }
+    }
+}
