@@ -33,6 +33,15 @@ namespace IPSxCore
         /// <summary>The countdown of the pause, in seconds.</summary>
         public int PauseDelay { get; set; } = 5;
 
+        /// <summary>Whether the sheets come from the feeder or the flatbed.</summary>
+        public ScanningSide ScanningSide { get; set; } = ScanningSide.Feeder;
+
+        /// <summary>The scanner chosen (none: no scanner named).</summary>
+        public Scanner Scanner => string.IsNullOrEmpty(ScannerCode) ? null : new Scanner(ScannerCode);
+
+        /// <summary>Hands the options to the scanner through the bridge (it opens the scanner named).</summary>
+        public void SendOptionsToScanner() => (Factory as BridgeCFactory)?.Call("Open", ScannerCode ?? "");
+
         /// <summary>The window waits for the scanner's buttons (the device stand-in has none).</summary>
         public bool PollingScanButtons { get; private set; }
 
@@ -56,6 +65,9 @@ namespace IPSxCore
                     return true;
                 case "maxsize":
                     MaxSize = long.TryParse(value, NumberStyles.Integer, CultureInfo.InvariantCulture, out var max) ? max : 0;
+                    return true;
+                case "feederenabled":
+                    ScanningSide = bool.TryParse(value, out var feeder) && !feeder ? ScanningSide.Flatbed : ScanningSide.Feeder;
                     return true;
                 case "pauseenabled":
                     if (!bool.TryParse(value, out var enabled)) return false;
@@ -87,6 +99,30 @@ namespace IPSxCore
             xml.WriteAttributeString("minSize", MinSize.ToString(CultureInfo.InvariantCulture));
             xml.WriteAttributeString("maxSize", MaxSize.ToString(CultureInfo.InvariantCulture));
         }
+    }
+
+    /// <summary>Where a scanner takes the sheets from.</summary>
+    public enum ScanningSide
+    {
+        Feeder,
+        Flatbed,
+    }
+
+    public static class ScanningSideHelper
+    {
+        /// <summary>The sheets come one after the other from the feeder (no pause between them is needed).</summary>
+        public static bool FeederEnabled(ScanningSide side) => side == ScanningSide.Feeder;
+    }
+
+    /// <summary>A scanner the bridge drives, by its name.</summary>
+    public class Scanner
+    {
+        public Scanner(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
     }
 
     /// <summary>The settings of the 32-bit scanner bridge's input (the same options).</summary>

@@ -38,6 +38,8 @@ namespace IPSxCore
         Delete,
         FilePageCreating,
         FileImageCreating,
+        ExportBatches,
+        ExportDocuments,
     }
 
     /// <summary>A batch change on a project server logged for the activity report.</summary>

@@ -188,7 +188,19 @@ namespace CyvaTixApi
             running.Clear();
         }
 
-        public void Free(bool force) => FreeContext(force);
+        public void Free(bool force = false) => FreeContext(force);
+
+        /// <summary>The flow scans from a scanner (the scanner bridge's input).</summary>
+        public bool IsInputScan => Input is InputScanSettings;
+
+        /// <summary>The name of the document the run is on.</summary>
+        public string GetDocumentPath() => Context?.DocumentPath;
+
+        /// <summary>The index of the page the run is on (from 0).</summary>
+        public int GetPage() => GlobalContext.PageIndex - 1;
+
+        /// <summary>A flow is named and reported as its input.</summary>
+        public static explicit operator IPSxCore.Settings(DataFlow flow) => flow.Input;
     }
 
     /// <summary>The flows of one kind (scanning, processing, exportation) of a project.</summary>
@@ -210,9 +222,6 @@ namespace CyvaTixApi
         }
 
         public string Name => Input?.Name;
-
-        /// <summary>The flow scans from a scanner (the scanner bridge's input).</summary>
-        public bool IsInputScan => Input is InputScanSettings;
     }
 
     /// <summary>What the window's scanning thread runs: the scan flow, where its pages go, how.</summary>

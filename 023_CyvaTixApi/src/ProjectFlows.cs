@@ -16,6 +16,18 @@ namespace CyvaTixApi
 
         public DataFlowCollection Exportation => flows[2];
 
+        /// <summary>The window's scan: the scanning flow (made by GenerateDataFlow).</summary>
+        public ScanFlow ScanningFlow => Scanning.FirstOrDefault() as ScanFlow;
+
+        /// <summary>What the window runs on the pages it scanned: the processing flows.</summary>
+        public DataFlowCollection PostScanning => Processing;
+
+        public void ClearFlows()
+        {
+            foreach (var flow in flows)
+                flow.Clear();
+        }
+
         /// <summary>
         /// The scanning flow: the input of the project's input type (taking the files given, when
         /// given), then the project's operations. False when something is missing or invalid (Errors).
@@ -32,7 +44,7 @@ namespace CyvaTixApi
             }
             if (files != null)
                 input.SetOption("includeFiles", string.Join(";", files));
-            var flow = new DataFlow(input);
+            var flow = new ScanFlow(input);
             AddSteps(flow, Operations);
             Scanning.Add(flow);
             return errors.Count == 0;
