@@ -42,7 +42,14 @@ namespace IPSxCore
         {
             if (library == null)
                 throw new InvalidOperationException("The scanner library is not loaded.");
-            return library.GetMethod(function).Invoke(null, args);
+            try
+            {
+                return library.GetMethod(function).Invoke(null, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                throw new Exceptions.ScannerException(e.InnerException.Message, e.InnerException);
+            }
         }
     }
 
@@ -101,6 +108,18 @@ namespace IPSxCore
             public Context(Settings settings) : base(settings)
             {
             }
+        }
+    }
+}
+
+namespace IPSxCore.Exceptions
+{
+    /// <summary>A failure the scanner reported (no such scanner, a jam...): its message is shown as it is.</summary>
+    [Serializable]
+    public class ScannerException : Exception
+    {
+        public ScannerException(string message, Exception inner) : base(message, inner)
+        {
         }
     }
 }

@@ -679,7 +679,7 @@ namespace IPSxRibbon
                 InputFileSettings settings = Project.Current.InputType.Settings as InputFileSettings;
                 settings.DeleteAfter = true;
                 settings.IsInteractive = false;
-                settings.Sorting = cmdOptions.SortByName ? SortMode.Filename : SortMode.Creation;
+                settings.Sorting = cmdOptions.SortByName ? SortMode.SortedByName : SortMode.SortedByCreationDate;
                 // The path is wrapped in quotes so the expression reads it as a string literal.
                 settings.Filepath.Expression = "\"" + cmdOptions.FromFolder + "\"";
             }

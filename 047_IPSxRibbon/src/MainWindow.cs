@@ -485,7 +485,7 @@ namespace IPSxRibbon {
                         var settings = CyvaTixApi.Project.Current.InputType.Settings as DraneTia.InputFileSettings;
                         settings.DeleteAfter = true;
                         settings.IsInteractive = false;
-                        settings.Sorting = options.SortByName ? DraneTia.SortMode.NameLowToHigh : DraneTia.SortMode.NameHighToLow;
+                        settings.Sorting = options.SortByName ? DraneTia.SortMode.SortedByName : DraneTia.SortMode.SortedByCreationDate;
                         // The folder path is quoted before it is used as the file path expression.
                         settings.Filepath.Expression = "\"" + options.FromFolder + "\"";
                     }

@@ -68,7 +68,7 @@ public class IPSxRibbonTests : IDisposable
             var batch = new Node(new Folder(ItemType.Batch, "B1"));
             Assert.True(flow.Begin(batch));
             settings.ScannerCode = "Back office";
-            Assert.ThrowsAny<Exception>(() => new ScanFlow(settings).Begin(batch));
+            Assert.Throws<IPSxCore.Exceptions.ScannerException>(() => new ScanFlow(settings).Begin(batch));
         }
         finally
         {
@@ -92,5 +92,37 @@ public class IPSxRibbonTests : IDisposable
         Assert.Equal(3, Shown(PageFilter.NONE).Length);
 
         string[] Shown(PageFilter filter) => document.Children.Where(p => Node.IsVisibleBasedFilter(p.Item, filter)).Select(p => p.Name).ToArray();
+    }
+
+    [Fact]
+    public void SplitAndMergeAreUndoneAndRedone()
+    {
+        var batch = new Node(new Folder(ItemType.Batch, "B1"));
+        var document = batch.Add(new Document("D1"), ItemType.Document, "D1");
+        foreach (var name in new[] { "p1", "p2", "p3" })
+            document.Add(new Page(name), ItemType.Page, name);
+
+        var split = new SplitChange(document.Children[1]);
+        Assert.Equal(new[] { "p2", "p3" }, split.Target.Children.Select(p => p.Name));
+        Assert.Equal(2, batch.Children.Count);
+        split.Undo();
+        Assert.Equal(new[] { "p1", "p2", "p3" }, Assert.Single(batch.Children).Children.Select(p => p.Name));
+        split.Redo();
+        Assert.Equal(new[] { "p1" }, document.Children.Select(p => p.Name));
+
+        var merge = new MergeChange(split.Target, MergeChangeType.Previous);
+        Assert.Same(document, merge.Target);
+        Assert.Equal(new[] { "p1", "p2", "p3" }, Assert.Single(batch.Children).Children.Select(p => p.Name));
+        merge.Undo();
+        Assert.Equal(2, batch.Children.Count);
+    }
+
+    [Fact]
+    public void TheAutomaticOrdersInterleaveFrontsAndRears()
+    {
+        Assert.Equal(new[] { 0, 2, 1, 3 }, ReorderSettings.BuildAutoSequence(4, false, ReorderAutoModeEnum.Sequential));
+        Assert.Equal(new[] { 0, 3, 1, 2 }, ReorderSettings.BuildAutoSequence(4, false, ReorderAutoModeEnum.Reversed));
+        Assert.Equal(new[] { 2, 1, 0 }, ReorderSettings.BuildAutoSequence(3, false, ReorderAutoModeEnum.PickUp));
+        Assert.False(ReorderSettings.IsAutoSequenceable(3, ReorderAutoModeEnum.Sequential));
     }
 }
