@@ -76,6 +76,9 @@ namespace CyvaTixApi
 
     public partial class OutputType
     {
+        /// <summary>The output type the window's export runs (one at a time is chosen in its menu).</summary>
+        public bool IsEnabled { get; set; }
+
         public OutputArchive Archive { get; } = new OutputArchive();
 
         public OutputChecksum Checksum { get; } = new OutputChecksum();

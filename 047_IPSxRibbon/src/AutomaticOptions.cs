@@ -32,6 +32,7 @@ namespace IPSxRibbon
     /// <summary>Which side of the window shows: the batches (navigator) or the project's design.</summary>
     public enum MainWindowState
     {
+        None,
         Navigator,
         Designer,
     }

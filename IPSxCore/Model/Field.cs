@@ -446,7 +446,8 @@ namespace IPSxCore
         public bool IsSelected { get; set; }
 
         /// <summary>When set, the field counts as valid whatever its value.</summary>
-        public bool IsIgnoringValidation { get; set; }
+        /// <summary>While set (a run fills fields), no field is checked.</summary>
+        public static bool IsIgnoringValidation { get; set; }
 
         public bool IsValid => isValid;
 

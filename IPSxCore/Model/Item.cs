@@ -307,6 +307,9 @@ namespace IPSxCore
     {
         public static ImageType DefaultDisplayImageType { get; set; } = ImageType.Color;
 
+        /// <summary>The page's image changed: its views draw its thumbnail again.</summary>
+        public void InvalidateThumbnail() => OnPropertyChanged("Thumbnail");
+
         public Page(string name) : base(ItemType.Page, name)
         {
         }

@@ -110,6 +110,12 @@ namespace IPSxCore
     /// <summary>What a scan or a process run did: counts and one entry per page.</summary>
     public class Summary
     {
+        /// <summary>The pages the run made.</summary>
+        public int PageCount => ProcessedPages;
+
+        /// <summary>The pages an export wrote.</summary>
+        public int SavedPages => ProcessedPages;
+
         public class PageSummary
         {
             public Node Node { get; set; }
@@ -187,6 +193,12 @@ namespace IPSxCore
 
         /// <summary>The engine is (re)started: no phase is asked to stop.</summary>
         public static void Initialize() => AbortedPhase = null;
+
+        /// <summary>A new run from phase: nothing is asked to stop.</summary>
+        public static void Reset(ProgressPhase phase) => Initialize();
+
+        /// <summary>Tells the page callback the document and page (from 1) being read.</summary>
+        public static void SetPageIndex(string document, int page) => PageCallback?.Invoke(document, (uint)page);
 
         public static void RemoveCallbacks()
         {
