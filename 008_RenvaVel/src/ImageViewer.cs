@@ -23,7 +23,7 @@ namespace RenvaVel
         Design = SelectZone | Edit | InsertZone,
     }
 
-    public class ImageViewer : CustomControl
+    public partial class ImageViewer : CustomControl
     {
         public ImageViewer()
         {
@@ -31,7 +31,7 @@ namespace RenvaVel
             ImageGrid.Children.Add(page);
             ImageGrid.Children.Add(zoneEditor);
             ImageGrid.LayoutTransform = ImageScale;
-            Content = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = ImageGrid };
+            Content = scroller = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = ImageGrid };
             Instance = this;
         }
 
