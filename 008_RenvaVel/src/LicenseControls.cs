@@ -14,7 +14,7 @@ namespace RenvaVel
     public class ActivateControl : CustomControl
     {
         public static Action StartDataUpdate;
-        public static Action StopDataUpdate;
+        public static Action<bool> StopDataUpdate;
 
         private readonly TextBox _code = new TextBox { MinWidth = 300, Margin = new Thickness(4) };
         private readonly TextBlock _error = new TextBlock { Foreground = System.Windows.Media.Brushes.Red, Margin = new Thickness(4), TextWrapping = TextWrapping.Wrap };
@@ -46,7 +46,7 @@ namespace RenvaVel
         private void Send()
         {
             bool installed;
-            StopDataUpdate?.Invoke();
+            StopDataUpdate?.Invoke(false);
             try
             {
                 installed = Safenet2.Instance.Activate(_code.Text.Trim());

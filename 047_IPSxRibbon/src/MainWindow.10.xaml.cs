@@ -739,14 +739,14 @@ namespace IPSxRibbon
 			UserSettings.Save();
 			// Modules[0] is the running executable. The new instance starts with /restart before
 			// this one shuts down.
-			string path = Process.GetCurrentProcess().Modules[0].FileName;
+			string path = System.Diagnostics.Process.GetCurrentProcess().Modules[0].FileName;
 			if (path.EndsWith("vshost.exe", StringComparison.InvariantCultureIgnoreCase))
 			{
 				CMessageBox.Show(this, "Restart doesn't work if the application is launched from Visual Studio",
 					Babl.GetString("Login"), eMessageBoxButton.OK, eMessageBoxImage.Error);
 				return;
 			}
-			Process.Start(path, "/restart");
+			System.Diagnostics.Process.Start(path, "/restart");
 			Application.Current.Shutdown();
 		}
 
@@ -763,19 +763,19 @@ namespace IPSxRibbon
 		}
 		private void ShowVideo(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Video);
+			System.Diagnostics.Process.Start(UserSettings.Current.Video);
 		}
 		private void ShowSupport(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Support);
+			System.Diagnostics.Process.Start(UserSettings.Current.Support);
 		}
 		private void ShowFeedback(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Support);
+			System.Diagnostics.Process.Start(UserSettings.Current.Support);
 		}
 		private void ShowRefill(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Refill);
+			System.Diagnostics.Process.Start(UserSettings.Current.Refill);
 		}
 		private void ShowUpdate(object sender, RoutedEventArgs e)
 		{
@@ -788,7 +788,7 @@ namespace IPSxRibbon
 		}
 		private void ShowUpgrade(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Upgrade);
+			System.Diagnostics.Process.Start(UserSettings.Current.Upgrade);
 		}
 		#endregion
 	}

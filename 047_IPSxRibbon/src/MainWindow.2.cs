@@ -645,8 +645,8 @@ namespace IPSxRibbon
 		/// </summary>
 		private void RequestPropertiesAndMoreVisibility(FrameworkElement element, Visibility visibility)
 		{
-			this.grdFields.Visibility = this.boolToVisibility(this.btnFields.IsChecked == true);
-			this.expOperations.Visibility = this.boolToVisibility(this.btnOperations.IsChecked == true);
+			this.grdFields.Visibility = boolToVisibility(this.btnFields.IsChecked == true);
+			this.expOperations.Visibility = boolToVisibility(this.btnOperations.IsChecked == true);
 			element.Visibility = visibility;
 			if (this.btnFields.IsChecked == true)
 			{
@@ -685,16 +685,16 @@ namespace IPSxRibbon
 		/// </summary>
 		void SetQuickAccessToolbar()
 		{
-			this.btnQuickAccessScan.Visibility = this.boolToVisibility(HasScanModule && UserSettings.Current.ShowQuickAccessScan);
+			this.btnQuickAccessScan.Visibility = boolToVisibility(HasScanModule && UserSettings.Current.ShowQuickAccessScan);
 			this.mnuQuickScan.IsChecked = UserSettings.Current.ShowQuickAccessScan;
 
-			this.btnQuickAccessExport.Visibility = this.boolToVisibility(UserSettings.Current.ShowQuickAccessExport);
+			this.btnQuickAccessExport.Visibility = boolToVisibility(UserSettings.Current.ShowQuickAccessExport);
 			this.mnuQuickExport.IsChecked = UserSettings.Current.ShowQuickAccessExport;
 
-			this.btnQuickAccessUndo.Visibility = this.boolToVisibility(UserSettings.Current.ShowQuickAccessUndo);
+			this.btnQuickAccessUndo.Visibility = boolToVisibility(UserSettings.Current.ShowQuickAccessUndo);
 			this.mnuQuickUndo.IsChecked = UserSettings.Current.ShowQuickAccessUndo;
 
-			this.btnQuickAccessRedo.Visibility = this.boolToVisibility(UserSettings.Current.ShowQuickAccessRedo);
+			this.btnQuickAccessRedo.Visibility = boolToVisibility(UserSettings.Current.ShowQuickAccessRedo);
 			this.mnuQuickRedo.IsChecked = UserSettings.Current.ShowQuickAccessRedo;
 		}
 

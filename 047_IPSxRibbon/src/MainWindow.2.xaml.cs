@@ -7,6 +7,7 @@ using IPSxDesigner;
 using IPSxManager;
 using DraneTia;
 using CyvaTixApi;
+using InputType = CyvaTixApi.InputType;
 using System.Windows.Controls.Ribbon;
 using NLog;
 using System;

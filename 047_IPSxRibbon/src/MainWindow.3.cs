@@ -19,6 +19,7 @@ using RenvaVel;
 using IPSxDesigner;
 using DraneTia;
 using CyvaTixApi;
+using InputType = CyvaTixApi.InputType;
 using WPFLocalizeExtension.Engine;
 using WPFLocalizeExtension.Providers;
 using DataFormats = System.Windows.DataFormats;

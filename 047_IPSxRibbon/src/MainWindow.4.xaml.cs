@@ -13,6 +13,7 @@ using System.Windows.Controls.Ribbon;
 using NLog;
 using RenvaVel;
 using IPSxCore;
+using Image = System.Windows.Controls.Image;
 using CyvaTixApi;
 using WPFLocalizeExtension.Engine;
 using IPSxCore.Exceptions;

@@ -18,6 +18,7 @@ using IPSxDesigner;
 using IPSxManager;
 using DraneTia;
 using CyvaTixApi;
+using InputType = CyvaTixApi.InputType;
 using Microsoft.Win32;
 using System.Windows.Controls.Ribbon;
 using NLog;

@@ -868,7 +868,7 @@ namespace IPSxRibbon
             UpdateManager.ClearTempFiles();
             // The installer arguments suppress any reboot. The application shuts down right after
             // launching it so that the installer can replace its files.
-            Process.Start(Path.Combine(SystemVariables.AppSettingsDir, UpdateManager.AskedVersion, SystemVariables.AssemblyName + ".msi"), " REBOOT=ReallySuppress /norestart");
+            System.Diagnostics.Process.Start(Path.Combine(SystemVariables.AppSettingsDir, UpdateManager.AskedVersion, SystemVariables.AssemblyName + ".msi"), " REBOOT=ReallySuppress /norestart");
             Application.Current.Shutdown();
         }
     }

@@ -36,7 +36,7 @@ namespace IPSxRibbon
             if (string.IsNullOrEmpty(port))
                 port = "8082";
 
-            Process.Start($"http://localhost:{port}/profile_Verify_FS_1?Lang={UserSettings.Current.Language.Code}");
+            System.Diagnostics.Process.Start($"http://localhost:{port}/profile_Verify_FS_1?Lang={UserSettings.Current.Language.Code}");
         }
 
         private void OnSwitchSkipVerify(object o, ExecutedRoutedEventArgs e)
@@ -83,7 +83,7 @@ namespace IPSxRibbon
         #region MasterData
         private void OnLaunchMasterData(object sender, RoutedEventArgs e)
         {
-            Process.Start("IPSxDataEditor.exe");
+            System.Diagnostics.Process.Start("IPSxDataEditor.exe");
         }
         #endregion
 

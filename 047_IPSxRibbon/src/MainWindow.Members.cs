@@ -81,6 +81,8 @@ namespace IPSxRibbon
             Title = string.IsNullOrEmpty(name) ? SystemVariables.ApplicationName : SystemVariables.ApplicationName + " - " + name;
         }
 
+        private void UpdateTitle() => SetTitle(null);
+
         /// <summary>The scan flow's inputs as the sources menu: choosing one enables it alone.</summary>
         private void UpdateInputs()
         {
