@@ -83,6 +83,8 @@ namespace IPSxRibbon
 
         private void UpdateTitle() => SetTitle(null);
 
+        private void IsReady(object sender, CanExecuteRoutedEventArgs e) => e.CanExecute = IsReady();
+
         /// <summary>The scan flow's inputs as the sources menu: choosing one enables it alone.</summary>
         private void UpdateInputs()
         {

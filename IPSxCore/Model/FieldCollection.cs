@@ -29,6 +29,12 @@ namespace IPSxCore
         /// <summary>Whether a field is not valid.</summary>
         public bool IsInvalid() => this.Any(f => !f.IsValid);
 
+        /// <summary>The field after field that matches (the first one when field is not here).</summary>
+        public Field GetNext(Field field, Func<Field, bool> match) => this.Skip(IndexOf(field) + 1).FirstOrDefault(match);
+
+        /// <summary>The field before field that matches (the last one when field is not here).</summary>
+        public Field GetPrev(Field field, Func<Field, bool> match) => this.Take(IndexOf(field) < 0 ? Count : IndexOf(field)).LastOrDefault(match);
+
         /// <summary>The field of that name (compared as comparison says).</summary>
         public bool TryFind(string name, out Field field, StringComparison comparison)
         {

@@ -515,6 +515,13 @@ namespace IPSxCore
             return all.Skip(index + 1).FirstOrDefault(n => n.IsOfType(itemType) && (withDeleted || !n.IsDeleted));
         }
 
+        /// <summary>The next node in document order that matches (within this node's batch when asked), before stop.</summary>
+        public Node GetNext(Func<Node, bool> match, bool withinBatch = true, Node stop = null) =>
+            WalkScope(withinBatch).SkipWhile(n => n != this).Skip(1).TakeWhile(n => n != stop).FirstOrDefault(match);
+
+        public Node GetPrev(Func<Node, bool> match, bool withinBatch = true, Node stop = null) =>
+            WalkScope(withinBatch).TakeWhile(n => n != this).Reverse().TakeWhile(n => n != stop).FirstOrDefault(match);
+
         public Node GetPrev(ItemType itemType) => GetPrev(itemType, true, false);
 
         public Node GetPrev(ItemType itemType, bool withinBatch, bool withDeleted)

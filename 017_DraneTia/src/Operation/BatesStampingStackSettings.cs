@@ -15,7 +15,7 @@ namespace DraneTia
         /// Adds a step of the named plug-in (null when it is not loaded); select: it becomes the
         /// selected step. A change of a step's settings is a change of the stack.
         /// </summary>
-        public StackElement Add(string name, bool select)
+        public StackElement Add(string name, bool select = false)
         {
             var settings = PluginManager.CreateSettings(name);
             if (settings == null)
