@@ -69,6 +69,13 @@ namespace IPSxCore
         private readonly IList list;
         private readonly int index;
 
+        public event EventHandler<ContainerEventArgs> UndoEvent;
+
+        public event EventHandler<ContainerEventArgs> RedoEvent;
+
+        /// <summary>Where the item was in its list.</summary>
+        public int Index => index;
+
         /// <summary>Records item, still in its list.</summary>
         public RemoveHierarchicalChange(IHierarchicalData item)
         {
@@ -83,11 +90,13 @@ namespace IPSxCore
         {
             if (list != null && !list.Contains(item))
                 list.Insert(index < 0 || index > list.Count ? list.Count : index, item);
+            UndoEvent?.Invoke(this, new ContainerEventArgs(item));
         }
 
         public override void Redo()
         {
             list?.Remove(item);
+            RedoEvent?.Invoke(this, new ContainerEventArgs(item));
         }
     }
 

@@ -21,11 +21,20 @@ namespace IPSxCore
         /// <summary>The node the change leaves the user on.</summary>
         public Node Target { get; protected set; }
 
+        private Node scope;
+
         protected void Run(Node scope, Action operation)
         {
             before = Snapshot(scope);
             operation();
             after = Snapshot(scope);
+        }
+
+        /// <summary>The tree under scope as it is now; what the caller does next is what undo takes back.</summary>
+        protected void Record(Node scope)
+        {
+            this.scope = scope;
+            before = Snapshot(scope);
         }
 
         private static Dictionary<Node, List<Node>> Snapshot(Node scope) =>
@@ -42,6 +51,8 @@ namespace IPSxCore
 
         public override void Undo()
         {
+            if (after == null)
+                after = Snapshot(scope);
             Restore(before);
             Undone?.Invoke(this, EventArgs.Empty);
         }
@@ -295,5 +306,81 @@ namespace IPSxCore
             parent.Insert(node, index);
             Restored?.Invoke(this, new ContainerEventArgs(node));
         }
+    }
+
+    /// <summary>What the window does to nodes next (a paste), recorded before it does it: undone and redone as one step.</summary>
+    public class PasteChange : TreeChange
+    {
+        public PasteChange(Node[] nodes, Node target)
+        {
+            var scope = target ?? nodes[0];
+            while (scope.RealParent != null)
+                scope = scope.RealParent;
+            Record(scope);
+        }
+    }
+
+    /// <summary>Nodes marked deleted (or restored): undo gives them back the mark they had.</summary>
+    public class DeleteChange : Change
+    {
+        private readonly Dictionary<Node, bool> marks;
+        private readonly bool deleted;
+
+        public DeleteChange(IEnumerable<Node> nodes, bool deleted)
+        {
+            this.deleted = deleted;
+            marks = nodes.Distinct().ToDictionary(n => n, n => n.IsDeleted);
+        }
+
+        public override void Undo()
+        {
+            foreach (var mark in marks)
+                mark.Key.IsDeleted = mark.Value;
+        }
+
+        public override void Redo()
+        {
+            foreach (var node in marks.Keys)
+                node.IsDeleted = deleted;
+        }
+    }
+
+    /// <summary>A property of an object as it was (recorded before it is set): undo puts it back, redo sets it again.</summary>
+    public class PropertyChange : Change
+    {
+        private readonly object target;
+        private readonly System.Reflection.PropertyInfo property;
+        private readonly object before;
+        private object after;
+
+        public PropertyChange(object target, string name)
+        {
+            this.target = target;
+            property = target.GetType().GetProperty(name);
+            before = property.GetValue(target);
+        }
+
+        public override void Undo()
+        {
+            after = property.GetValue(target);
+            property.SetValue(target, before);
+        }
+
+        public override void Redo() => property.SetValue(target, after);
+    }
+
+    public static partial class UndoManager
+    {
+        /// <summary>The nodes are about to be marked deleted.</summary>
+        public static void AddDelete(IEnumerable<Node> nodes) => Add(new DeleteChange(nodes, true));
+
+        /// <summary>The nodes are about to be restored.</summary>
+        public static void AddUndelete(IEnumerable<Node> nodes) => Add(new DeleteChange(nodes, false));
+
+        /// <summary>The property is about to be set.</summary>
+        public static void AddProperty(object target, string name) => Add(new PropertyChange(target, name));
+
+        /// <summary>The nodes are about to be pasted (into target, or their own tree).</summary>
+        public static void AddChange(Node[] nodes, Node target) => Add(new PasteChange(nodes, target));
     }
 }
