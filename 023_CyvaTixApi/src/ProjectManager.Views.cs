@@ -14,16 +14,26 @@ namespace CyvaTixApi
     /// <summary>The project manager as 011's navigator and 047 show it: its nodes and the batches of its projects.</summary>
     public partial class ProjectManager
     {
-        private Dashboard dashboard;
-        private Logs logs;
         private List<IHierarchicalData> children;
 
-        public Dashboard Dashboard => dashboard ?? (dashboard = new Dashboard(this));
+        public Dashboard Dashboard => Children.OfType<Dashboard>().First();
 
-        public Logs Logs => logs ?? (logs = new Logs(this));
+        public Logs Logs => Children.OfType<Logs>().First();
 
-        /// <summary>The navigator's root nodes.</summary>
-        public override IList Children => children ?? (children = new List<IHierarchicalData> { Dashboard, Logs, Groups, Users, ManagedProjects, Recipients, SharedProjects });
+        /// <summary>The navigator's root nodes (the dashboard and the logs join as their Parent is set).</summary>
+        public override IList Children
+        {
+            get
+            {
+                if (children != null)
+                    return children;
+                children = new List<IHierarchicalData>();
+                foreach (var node in new IHierarchicalData[] { new Dashboard(this), new Logs(this), Groups, Users, ManagedProjects, Recipients, SharedProjects })
+                    if (node != null && !children.Contains(node))
+                        children.Add(node);
+                return children;
+            }
+        }
 
         /// <summary>The batches of every managed project.</summary>
         public ObservableCollectionEx<ManagedBatch> AllBatches { get; } = new ObservableCollectionEx<ManagedBatch>();

@@ -66,7 +66,7 @@ namespace CyvaTixApi
             CanLaunchSetup = false;
         }
 
-        /// <summary>Reads the versions the server offers; true when one is newer than this program. A server that can't be reached counts a time-out.</summary>
+        /// <summary>Reads the versions the server offers; true when one is newer than this program. A server that can't be reached (or none set) counts a time-out.</summary>
         public static bool IsUpdateAvailable()
         {
             string list;
@@ -75,7 +75,7 @@ namespace CyvaTixApi
                 using (var client = new WebClient { Proxy = GetProxy() })
                     list = client.DownloadString(ProductURL);
             }
-            catch (WebException)
+            catch (Exception e) when (e is WebException || e is UriFormatException)
             {
                 NbrTimeOut++;
                 return false;
@@ -96,7 +96,7 @@ namespace CyvaTixApi
                     client.DownloadFile(ProductURL + AskedVersion + ".html", ReleaseNotePath);
                 return true;
             }
-            catch (WebException)
+            catch (Exception e) when (e is WebException || e is UriFormatException)
             {
                 return false;
             }
