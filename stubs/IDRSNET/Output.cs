@@ -250,6 +250,64 @@ namespace IDRSNET
         }
     }
 
+    public class CXpsOutputParams : COutputParams
+    {
+        public PageDisplay PageDisplay { get; }
+        public bool CreateBookmarks { get; set; }
+        public CompressionQuality CompressionQuality { get; set; } = CompressionQuality.COMPRESSION_QUALITY_MEDIUM;
+
+        public CXpsOutputParams(PageDisplay pageDisplay)
+        {
+            PageDisplay = pageDisplay;
+        }
+    }
+
+    public class CDocxOutputParams : COutputParams
+    {
+        public PageLayout PageLayout { get; }
+        public bool AddImageAsPageBackground { get; set; }
+
+        public CDocxOutputParams(PageLayout pageLayout)
+        {
+            PageLayout = pageLayout;
+        }
+    }
+
+    public class CRtfOutputParams : COutputParams
+    {
+        public bool AddImageAsPageBackground { get; set; }
+    }
+
+    public class CXlsxOutputParams : COutputParams
+    {
+        public SpreadsheetLayout SpreadsheetLayout { get; }
+
+        public CXlsxOutputParams(SpreadsheetLayout spreadsheetLayout)
+        {
+            SpreadsheetLayout = spreadsheetLayout;
+        }
+    }
+
+    public class CPptxOutputParams : COutputParams
+    {
+        public SlideSize SlideSize { get; }
+
+        public CPptxOutputParams(SlideSize slideSize)
+        {
+            SlideSize = slideSize;
+        }
+    }
+
+    public class CTextOutputParams : COutputParams
+    {
+        public CharacterEncoding CharacterEncoding { get; }
+
+        public CTextOutputParams(CharacterEncoding characterEncoding)
+        {
+            CharacterEncoding = characterEncoding;
+        }
+    }
+
     /// <summary>Hands the writer the streams a document is written to.</summary>
     public interface IStreamFactory
     {
