@@ -41,7 +41,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.containerID = containerID;
             inValue.options = options;
             GetNodesInContainerResponse retVal = ((DocumentManagement)(this)).GetNodesInContainer(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodesInContainerResult;
         }
         
@@ -59,7 +59,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.sourceID = sourceID;
             inValue.metadata = metadata;
             CreateShortcutResponse retVal = ((DocumentManagement)(this)).CreateShortcut(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateShortcutResult;
         }
         
@@ -74,7 +74,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.nodeID = nodeID;
             inValue.metadata = metadata;
             UpdateMultilingualMetadataResponse retVal = ((DocumentManagement)(this)).UpdateMultilingualMetadata(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -87,7 +87,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.nodeID = nodeID;
             GetAllMultilingualMetadataResponse retVal = ((DocumentManagement)(this)).GetAllMultilingualMetadata(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetAllMultilingualMetadataResult;
         }
         
@@ -102,7 +102,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.nodeID = nodeID;
             inValue.languageCodes = languageCodes;
             GetMultilingualMetadataResponse retVal = ((DocumentManagement)(this)).GetMultilingualMetadata(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetMultilingualMetadataResult;
         }
         
@@ -116,7 +116,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.nodeID = nodeID;
             GetNodeGUIDResponse retVal = ((DocumentManagement)(this)).GetNodeGUID(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeGUIDResult;
         }
         
@@ -130,7 +130,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.guid = guid;
             GetNodeByGUIDResponse retVal = ((DocumentManagement)(this)).GetNodeByGUID(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeByGUIDResult;
         }
         
@@ -145,7 +145,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.nodeID = nodeID;
             inValue.versionNumber = versionNumber;
             GetVersionGUIDResponse retVal = ((DocumentManagement)(this)).GetVersionGUID(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetVersionGUIDResult;
         }
         
@@ -159,7 +159,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.guid = guid;
             GetVersionByGUIDResponse retVal = ((DocumentManagement)(this)).GetVersionByGUID(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetVersionByGUIDResult;
         }
         
@@ -173,7 +173,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.nodeID = nodeID;
             AddFavoriteResponse retVal = ((DocumentManagement)(this)).AddFavorite(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -185,7 +185,7 @@ namespace DrareNo.ContentServer.DmRef {
             GetAllFavoritesRequest inValue = new GetAllFavoritesRequest();
             inValue.OTAuthentication = OTAuthentication;
             GetAllFavoritesResponse retVal = ((DocumentManagement)(this)).GetAllFavorites(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetAllFavoritesResult;
         }
         
@@ -199,7 +199,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.nodeID = nodeID;
             RemoveFavoriteResponse retVal = ((DocumentManagement)(this)).RemoveFavorite(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -211,7 +211,7 @@ namespace DrareNo.ContentServer.DmRef {
             GetMetadataLanguagesRequest inValue = new GetMetadataLanguagesRequest();
             inValue.OTAuthentication = OTAuthentication;
             GetMetadataLanguagesResponse retVal = ((DocumentManagement)(this)).GetMetadataLanguages(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetMetadataLanguagesResult;
         }
         
@@ -226,7 +226,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.userID = userID;
             ReserveNodeResponse retVal = ((DocumentManagement)(this)).ReserveNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -239,7 +239,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.ID = ID;
             UnreserveNodeResponse retVal = ((DocumentManagement)(this)).UnreserveNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -253,7 +253,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.versionNum = versionNum;
             GetVersionResponse retVal = ((DocumentManagement)(this)).GetVersion(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetVersionResult;
         }
         
@@ -268,7 +268,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.versionNum = versionNum;
             GetVersionContentsResponse retVal = ((DocumentManagement)(this)).GetVersionContents(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetVersionContentsResult;
         }
         
@@ -283,7 +283,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.versionNum = versionNum;
             GetVersionContentsContextResponse retVal = ((DocumentManagement)(this)).GetVersionContentsContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetVersionContentsContextResult;
         }
         
@@ -299,7 +299,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.metadata = metadata;
             inValue.attach = attach;
             AddVersionResponse retVal = ((DocumentManagement)(this)).AddVersion(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.AddVersionResult;
         }
         
@@ -314,7 +314,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.metadata = metadata;
             AddVersionContextResponse retVal = ((DocumentManagement)(this)).AddVersionContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.AddVersionContextResult;
         }
         
@@ -330,7 +330,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.metadata = metadata;
             inValue.attach = attach;
             AddMajorVersionResponse retVal = ((DocumentManagement)(this)).AddMajorVersion(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.AddMajorVersionResult;
         }
         
@@ -345,7 +345,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.metadata = metadata;
             AddMajorVersionContextResponse retVal = ((DocumentManagement)(this)).AddMajorVersionContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.AddMajorVersionContextResult;
         }
         
@@ -360,7 +360,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.numberToKeep = numberToKeep;
             PurgeVersionsResponse retVal = ((DocumentManagement)(this)).PurgeVersions(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -375,7 +375,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.versionNum = versionNum;
             inValue.metadata = metadata;
             PromoteVersionResponse retVal = ((DocumentManagement)(this)).PromoteVersion(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.PromoteVersionResult;
         }
         
@@ -390,7 +390,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.parentID = parentID;
             inValue.partialData = partialData;
             ListNodesResponse retVal = ((DocumentManagement)(this)).ListNodes(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.ListNodesResult;
         }
         
@@ -405,7 +405,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.parentID = parentID;
             inValue.pageSpec = pageSpec;
             ListNodesByPageResponse retVal = ((DocumentManagement)(this)).ListNodesByPage(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.ListNodesByPageResult;
         }
         
@@ -419,7 +419,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.ID = ID;
             ListReferencesResponse retVal = ((DocumentManagement)(this)).ListReferences(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.ListReferencesResult;
         }
         
@@ -436,7 +436,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.newName = newName;
             inValue.copyOptions = copyOptions;
             CopyNodeResponse retVal = ((DocumentManagement)(this)).CopyNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CopyNodeResult;
         }
         
@@ -450,7 +450,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.ID = ID;
             DeleteNodeResponse retVal = ((DocumentManagement)(this)).DeleteNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -466,7 +466,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.newName = newName;
             inValue.moveOptions = moveOptions;
             MoveNodeResponse retVal = ((DocumentManagement)(this)).MoveNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -479,7 +479,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.version = version;
             UpdateVersionResponse retVal = ((DocumentManagement)(this)).UpdateVersion(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -493,7 +493,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.versionNum = versionNum;
             DeleteVersionResponse retVal = ((DocumentManagement)(this)).DeleteVersion(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -507,7 +507,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.versionNum = versionNum;
             LockVersionResponse retVal = ((DocumentManagement)(this)).LockVersion(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -521,7 +521,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.versionNum = versionNum;
             UnlockVersionResponse retVal = ((DocumentManagement)(this)).UnlockVersion(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -536,7 +536,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.major = major;
             inValue.releaseName = releaseName;
             CreateReleaseResponse retVal = ((DocumentManagement)(this)).CreateRelease(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateReleaseResult;
         }
         
@@ -550,7 +550,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.ID = ID;
             ListReleasesResponse retVal = ((DocumentManagement)(this)).ListReleases(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.ListReleasesResult;
         }
         
@@ -566,7 +566,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.major = major;
             inValue.minor = minor;
             GetReleaseResponse retVal = ((DocumentManagement)(this)).GetRelease(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetReleaseResult;
         }
         
@@ -582,7 +582,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.major = major;
             inValue.minor = minor;
             DeleteReleaseResponse retVal = ((DocumentManagement)(this)).DeleteRelease(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -597,7 +597,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.major = major;
             inValue.minor = minor;
             LockReleaseResponse retVal = ((DocumentManagement)(this)).LockRelease(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -612,7 +612,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.major = major;
             inValue.minor = minor;
             UnlockReleaseResponse retVal = ((DocumentManagement)(this)).UnlockRelease(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -625,7 +625,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.ID = ID;
             GetNodeAuditRecordsResponse retVal = ((DocumentManagement)(this)).GetNodeAuditRecords(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeAuditRecordsResult;
         }
         
@@ -640,7 +640,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.pageHandle = pageHandle;
             GetPagedNodeAuditDataResponse retVal = ((DocumentManagement)(this)).GetPagedNodeAuditData(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetPagedNodeAuditDataResult;
         }
         
@@ -654,7 +654,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.ID = ID;
             GetNodeRightsResponse retVal = ((DocumentManagement)(this)).GetNodeRights(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeRightsResult;
         }
         
@@ -669,7 +669,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.rights = rights;
             SetNodeRightsResponse retVal = ((DocumentManagement)(this)).SetNodeRights(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -683,7 +683,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.nodeRight = nodeRight;
             AddNodeRightResponse retVal = ((DocumentManagement)(this)).AddNodeRight(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -697,7 +697,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.nodeRight = nodeRight;
             RemoveNodeRightResponse retVal = ((DocumentManagement)(this)).RemoveNodeRight(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -711,7 +711,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.nodeRight = nodeRight;
             UpdateNodeRightResponse retVal = ((DocumentManagement)(this)).UpdateNodeRight(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -727,7 +727,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.rights = rights;
             inValue.propagation = propagation;
             UpdateNodeRightsContextResponse retVal = ((DocumentManagement)(this)).UpdateNodeRightsContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.UpdateNodeRightsContextResult;
         }
         
@@ -741,7 +741,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.context = context;
             UpdateNodeRightsResponse retVal = ((DocumentManagement)(this)).UpdateNodeRights(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.UpdateNodeRightsResult;
         }
         
@@ -758,7 +758,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.comment = comment;
             inValue.metadata = metadata;
             CreateFolderResponse retVal = ((DocumentManagement)(this)).CreateFolder(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateFolderResult;
         }
         
@@ -777,7 +777,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.metadata = metadata;
             inValue.attach = attach;
             CreateDocumentResponse retVal = ((DocumentManagement)(this)).CreateDocument(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateDocumentResult;
         }
         
@@ -795,7 +795,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.advancedVersionControl = advancedVersionControl;
             inValue.metadata = metadata;
             CreateDocumentContextResponse retVal = ((DocumentManagement)(this)).CreateDocumentContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateDocumentContextResult;
         }
         
@@ -813,7 +813,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.location = location;
             inValue.metadata = metadata;
             CreateURLResponse retVal = ((DocumentManagement)(this)).CreateURL(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateURLResult;
         }
         
@@ -831,7 +831,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.attributes = attributes;
             inValue.metadata = metadata;
             CreateCategoryResponse retVal = ((DocumentManagement)(this)).CreateCategory(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateCategoryResult;
         }
         
@@ -847,7 +847,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.version = version;
             inValue.addVersion = addVersion;
             UpgradeCategoryItemsContextResponse retVal = ((DocumentManagement)(this)).UpgradeCategoryItemsContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.UpgradeCategoryItemsContextResult;
         }
         
@@ -861,7 +861,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.context = context;
             UpgradeCategoryItemsResponse retVal = ((DocumentManagement)(this)).UpgradeCategoryItems(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.UpgradeCategoryItemsResult;
         }
         
@@ -876,7 +876,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.parentID = parentID;
             inValue.nodeType = nodeType;
             GetNodeTemplateResponse retVal = ((DocumentManagement)(this)).GetNodeTemplate(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeTemplateResult;
         }
         
@@ -889,7 +889,7 @@ namespace DrareNo.ContentServer.DmRef {
             GetNodeTypesRequest inValue = new GetNodeTypesRequest();
             inValue.OTAuthentication = OTAuthentication;
             GetNodeTypesResponse retVal = ((DocumentManagement)(this)).GetNodeTypes(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeTypesResult;
         }
         
@@ -903,7 +903,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.node = node;
             CreateNodeResponse retVal = ((DocumentManagement)(this)).CreateNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateNodeResult;
         }
         
@@ -918,7 +918,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.node = node;
             inValue.attach = attach;
             CreateNodeAndVersionResponse retVal = ((DocumentManagement)(this)).CreateNodeAndVersion(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateNodeAndVersionResult;
         }
         
@@ -932,7 +932,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.node = node;
             CreateNodeAndVersionContextResponse retVal = ((DocumentManagement)(this)).CreateNodeAndVersionContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateNodeAndVersionContextResult;
         }
         
@@ -946,7 +946,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.ID = ID;
             GetNodeResponse retVal = ((DocumentManagement)(this)).GetNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeResult;
         }
         
@@ -960,7 +960,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.IDs = IDs;
             GetNodesResponse retVal = ((DocumentManagement)(this)).GetNodes(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodesResult;
         }
         
@@ -974,7 +974,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.rootType = rootType;
             GetRootNodeResponse retVal = ((DocumentManagement)(this)).GetRootNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetRootNodeResult;
         }
         
@@ -987,7 +987,7 @@ namespace DrareNo.ContentServer.DmRef {
             GetRootNodeTypesRequest inValue = new GetRootNodeTypesRequest();
             inValue.OTAuthentication = OTAuthentication;
             GetRootNodeTypesResponse retVal = ((DocumentManagement)(this)).GetRootNodeTypes(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetRootNodeTypesResult;
         }
         
@@ -1002,7 +1002,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.parentID = parentID;
             inValue.name = name;
             GetNodeByNameResponse retVal = ((DocumentManagement)(this)).GetNodeByName(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeByNameResult;
         }
         
@@ -1016,7 +1016,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.nickname = nickname;
             GetNodeByNicknameResponse retVal = ((DocumentManagement)(this)).GetNodeByNickname(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeByNicknameResult;
         }
         
@@ -1030,7 +1030,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.nicknames = nicknames;
             GetNodesByNicknameResponse retVal = ((DocumentManagement)(this)).GetNodesByNickname(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodesByNicknameResult;
         }
         
@@ -1045,7 +1045,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.rootID = rootID;
             inValue.pathElements = pathElements;
             GetNodeByPathResponse retVal = ((DocumentManagement)(this)).GetNodeByPath(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetNodeByPathResult;
         }
         
@@ -1060,7 +1060,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.type = type;
             inValue.key = key;
             GetAttributeGroupTemplateResponse retVal = ((DocumentManagement)(this)).GetAttributeGroupTemplate(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetAttributeGroupTemplateResult;
         }
         
@@ -1075,7 +1075,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.type = type;
             inValue.key = key;
             GetAttributeGroupDefinitionResponse retVal = ((DocumentManagement)(this)).GetAttributeGroupDefinition(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetAttributeGroupDefinitionResult;
         }
         
@@ -1089,7 +1089,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.categoryID = categoryID;
             GetCategoryDefinitionResponse retVal = ((DocumentManagement)(this)).GetCategoryDefinition(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetCategoryDefinitionResult;
         }
         
@@ -1103,7 +1103,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.categoryIDs = categoryIDs;
             GetCategoryDefinitionsResponse retVal = ((DocumentManagement)(this)).GetCategoryDefinitions(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetCategoryDefinitionsResult;
         }
         
@@ -1117,7 +1117,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.categoryID = categoryID;
             GetCategoryTemplateResponse retVal = ((DocumentManagement)(this)).GetCategoryTemplate(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetCategoryTemplateResult;
         }
         
@@ -1132,7 +1132,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.nodeID = nodeID;
             inValue.versionNum = versionNum;
             ListRenditionsResponse retVal = ((DocumentManagement)(this)).ListRenditions(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.ListRenditionsResult;
         }
         
@@ -1149,7 +1149,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.renditionType = renditionType;
             inValue.attach = attach;
             CreateRenditionResponse retVal = ((DocumentManagement)(this)).CreateRendition(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateRenditionResult;
         }
         
@@ -1165,7 +1165,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.versionNum = versionNum;
             inValue.renditionType = renditionType;
             CreateRenditionContextResponse retVal = ((DocumentManagement)(this)).CreateRenditionContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.CreateRenditionContextResult;
         }
         
@@ -1181,7 +1181,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.versionNum = versionNum;
             inValue.renditionType = renditionType;
             DeleteRenditionResponse retVal = ((DocumentManagement)(this)).DeleteRendition(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -1196,7 +1196,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.versionNum = versionNum;
             inValue.renditionType = renditionType;
             GetRenditionContentsResponse retVal = ((DocumentManagement)(this)).GetRenditionContents(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetRenditionContentsResult;
         }
         
@@ -1212,7 +1212,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.versionNum = versionNum;
             inValue.renditionType = renditionType;
             GetRenditionContentsContextResponse retVal = ((DocumentManagement)(this)).GetRenditionContentsContext(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.GetRenditionContentsContextResult;
         }
         
@@ -1226,7 +1226,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.OTAuthentication = OTAuthentication;
             inValue.node = node;
             UpdateNodeResponse retVal = ((DocumentManagement)(this)).UpdateNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -1240,7 +1240,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.categoryID = categoryID;
             inValue.attributes = attributes;
             UpdateCategoryResponse retVal = ((DocumentManagement)(this)).UpdateCategory(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
             return retVal.UpdateCategoryResult;
         }
         
@@ -1255,7 +1255,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.newName = newName;
             RenameNodeResponse retVal = ((DocumentManagement)(this)).RenameNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -1269,7 +1269,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.position = position;
             RepositionNodeResponse retVal = ((DocumentManagement)(this)).RepositionNode(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
         
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
@@ -1283,7 +1283,7 @@ namespace DrareNo.ContentServer.DmRef {
             inValue.ID = ID;
             inValue.positions = positions;
             RearrangeNodesResponse retVal = ((DocumentManagement)(this)).RearrangeNodes(inValue);
-            OTAuthentication = retVal.OTAuthentication;
+            OTAuthentication = retVal.OTAuthentication ?? OTAuthentication;
         }
     }
 }
