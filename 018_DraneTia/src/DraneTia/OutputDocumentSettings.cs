@@ -5,30 +5,10 @@ using IdrsExtensions;
 
 namespace DraneTia
 {
-    /// <summary>The kinds of XPS the output writes, by their stored code (as PdfTypeEx).</summary>
-    public class XpsType
+    /// <summary>The kinds of XPS the output writes: those of the PDF output, by the same codes.</summary>
+    public static class XpsType
     {
-        public static readonly IList<XpsType> All = new[]
-        {
-            new XpsType("imagetext", PageDisplay.Image),
-            new XpsType("image_fast_text", PageDisplay.Image),
-            new XpsType("image", PageDisplay.ImageOnly),
-            new XpsType("textimage", PageDisplay.Text),
-            new XpsType("text", PageDisplay.Text),
-            new XpsType("ihqc", PageDisplay.Ihqc),
-        };
-
-        private XpsType(string code, PageDisplay type)
-        {
-            Code = code;
-            Type = type;
-        }
-
-        public string Code { get; }
-
-        public PageDisplay Type { get; }
-
-        public override string ToString() => Code;
+        public static IList<PdfTypeEx> All => PdfTypeEx.All;
     }
 
     // The settings of the XPS, Word, RTF, Excel, PowerPoint and text outputs, as their editors
@@ -44,10 +24,10 @@ namespace DraneTia
         {
             OutputCommonSettings = new OutputCommonSettings(CommonSettingsUse.JpegQualityFactor);
             OutputIhqcSettings = new OutputIhqcSettings();
-            XpsType = XpsType.All[0];
+            XpsType = PdfTypeEx.All[0];
         }
 
-        public XpsType XpsType { get; set; }
+        public PdfTypeEx XpsType { get; set; }
         public bool CreateBookmark { get; set; }
         public OutputCommonSettings OutputCommonSettings { get; set; }
         public OutputIhqcSettings OutputIhqcSettings { get; set; }
@@ -61,7 +41,7 @@ namespace DraneTia
             OutputIhqcSettings.UpdateOutputParameters();
             outputParameters = new CXpsOutputParams(XpsType.Type)
             {
-                CreateBookmarks = CreateBookmark && !ImageOnly,
+                CreateBookmarks = CreateBookmark,
                 CompressionQuality = XpsType.Type == PageDisplay.Ihqc
                     ? OutputIhqcSettings.QualityFactor
                     : OutputCommonSettings.JpegQualityFactor.ToCompressionQuality()
