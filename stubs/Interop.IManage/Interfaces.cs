@@ -45,6 +45,13 @@ namespace IManage
         imSearchEnabledOrDisabled = 0, imSearchEnabledOnly = 1024, imSearchDisabledOnly = 2048
     }
 
+    // Named only by the connector's embedded interface copies that nothing calls (no members used).
+    public enum imFolderAttributeID { }
+
+    public enum imObjectType { }
+
+    public interface IManFolderSearchParameter { }
+
     public interface IManObject
     {
         string ObjectID { get; }
