@@ -28,7 +28,7 @@ namespace CyvaTixApi
     /// plug-in on each enabled step, all on one stream; each RunOnce has the input hand on its
     /// next image and the other steps take it, until the input stops the stream; End ends them.
     /// </summary>
-    public class DataFlow : IFlow
+    public partial class DataFlow : IFlow
     {
         private readonly List<KeyValuePair<Plugin, IPluginContext>> running = new List<KeyValuePair<Plugin, IPluginContext>>();
         private Node input;

@@ -53,6 +53,29 @@ public class IPSxRibbonTests : IDisposable
     }
 
     [Fact]
+    public void TheScanFlowsEnabledSettingsAreWrittenEncryptedAndReadBack()
+    {
+        // Registered under the ISIS scanner's name, which no project's default inputs look for.
+        var factory = new InputScanIsisFactory(typeof(DraneTia.Input.Scan.Scanner).Assembly.Location);
+        PluginManager.AddFactory(factory, null, true);
+        var chosen = (InputScanSettings)factory.CreateSettings();
+        chosen.ScannerCode = "Front desk";
+        var other = factory.CreateSettings();
+        other.IsDisabled = true;
+        var flow = new ScanFlow(chosen);
+        flow.Steps.Add(other);
+        var file = Path.Combine(_dir, "project.scan");
+
+        flow.SaveSettings(file, encrypt: true, saveOnlyEnabled: true);
+        Assert.DoesNotContain("Front desk", File.ReadAllText(file));
+        Assert.True(flow.LoadSettings(file));
+
+        var read = Assert.IsType<InputScanSettings>(Assert.Single(flow.Steps));
+        Assert.Equal("Front desk", read.ScannerCode);
+        Assert.Same(read, flow.Find(chosen.Guid));
+    }
+
+    [Fact]
     public void ANamedScannerIsAFolderUnderScannersAndAMissingOneIsRefused()
     {
         var library = typeof(DraneTia.Input.Scan.Scanner).Assembly.Location;
