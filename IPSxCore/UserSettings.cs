@@ -84,6 +84,9 @@ namespace IPSxCore
         public bool EnablePreviewInNavigator { get; set; } = true;
         public bool HideSpeedo { get; set; }
         public bool ShowGettingStarted { get; set; } = true;
+
+        /// <summary>A field's value is highlighted on the page where it was read.</summary>
+        public bool AdvancedHighlight { get; set; }
         public bool ShowPanAndZoomInDesigner { get; set; }
         public bool ShowPanAndZoomInNavigation { get; set; }
         public bool ShowRulerInDesigner { get; set; }

@@ -17,6 +17,13 @@ namespace RenvaVel
     {
         public ObservableCollection<IHierarchicalData> SelectedItems { get; } = new ObservableCollection<IHierarchicalData>();
 
+        /// <summary>The tree's context menu.</summary>
+        public ContextMenu Menu
+        {
+            get => ContextMenu;
+            set => ContextMenu = value;
+        }
+
         /// <summary>None: selecting an item tells no one (SelectionsChanged is not raised).</summary>
         public SelectionModalities SelectionMode { get; set; } = SelectionModalities.Single;
 

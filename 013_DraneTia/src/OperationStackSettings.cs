@@ -37,6 +37,9 @@ namespace DraneTia
         /// <summary>The steps, in the order they run.</summary>
         public OperationStack Stack { get; } = new OperationStack();
 
+        /// <summary>The window added the page definition's step itself (its preview is not run again).</summary>
+        public bool SettingsAlreadyAdded { get; set; }
+
         /// <summary>The processed image is kept as the page's image (off while a preview runs).</summary>
         public bool StoreImage { get; set; } = true;
 

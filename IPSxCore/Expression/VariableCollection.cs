@@ -8,5 +8,20 @@ namespace IPSxCore
     /// </summary>
     public class VariableCollection : Dictionary<string, object>
     {
+        public VariableCollection()
+        {
+        }
+
+        /// <summary>A copy of variables.</summary>
+        public VariableCollection(IDictionary<string, object> variables) : base(variables)
+        {
+        }
+
+        /// <summary>Takes the variables given (a name already here gets their value); none: nothing.</summary>
+        public void Add(IDictionary<string, object> variables)
+        {
+            foreach (var pair in variables ?? new Dictionary<string, object>())
+                this[pair.Key] = pair.Value;
+        }
     }
 }

@@ -189,6 +189,9 @@ namespace IPSxCore
         /// <summary>A value the field must have.</summary>
         public bool IsRequired { get; set; }
 
+        /// <summary>The field is asked for before a scan (the window's batch dialog).</summary>
+        public bool IsRequiredBeforeScan { get; set; }
+
         /// <summary>A condition the value must meet; it sees the item's fields by name and the value as "Value".</summary>
         public BooleanExpression Condition { get; set; }
 
@@ -669,6 +672,9 @@ namespace IPSxCore
         }
 
         public IndexingType Find(string name) => this.FirstOrDefault(t => string.Equals(t.Name, name, StringComparison.OrdinalIgnoreCase));
+
+        /// <summary>The type of that name among the project's own (compared as asked).</summary>
+        public IndexingType LocalFind(string name, StringComparison comparison) => this.FirstOrDefault(t => string.Equals(t.Name, name, comparison));
     }
 
     /// <summary>The batch, document and page types of the open project.</summary>

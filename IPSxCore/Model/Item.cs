@@ -58,6 +58,9 @@ namespace IPSxCore
         }
 
         /// <summary>The page was attached to a stored batch by a later scan (the list's Attached filter, the condition Page.IsAttached).</summary>
+        /// <summary>A field of the item is not valid.</summary>
+        public bool HasError => this is ItemWithFields withFields && withFields.HasInvalidFields;
+
         public bool IsAttached
         {
             get => isAttached;

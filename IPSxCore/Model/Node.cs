@@ -522,6 +522,9 @@ namespace IPSxCore
         public Node GetPrev(Func<Node, bool> match, bool withinBatch = true, Node stop = null) =>
             WalkScope(withinBatch).TakeWhile(n => n != this).Reverse().TakeWhile(n => n != stop).FirstOrDefault(match);
 
+        /// <summary>The node's item has a field that matches.</summary>
+        public bool HasFields(Func<Field, bool> match) => Item is ItemWithFields withFields && withFields.Fields != null && withFields.Fields.Any(match);
+
         public Node GetPrev(ItemType itemType) => GetPrev(itemType, true, false);
 
         public Node GetPrev(ItemType itemType, bool withinBatch, bool withDeleted)
