@@ -79,6 +79,9 @@ namespace CyvaTixApi
         /// <summary>The output type the window's export runs (one at a time is chosen in its menu).</summary>
         public bool IsEnabled { get; set; }
 
+        /// <summary>Its place among the project's output types.</summary>
+        public int Index => Parent?.Children.IndexOf(this) ?? -1;
+
         public OutputArchive Archive { get; } = new OutputArchive();
 
         public OutputChecksum Checksum { get; } = new OutputChecksum();

@@ -522,6 +522,16 @@ namespace IPSxCore
         public Node GetPrev(Func<Node, bool> match, bool withinBatch = true, Node stop = null) =>
             WalkScope(withinBatch).TakeWhile(n => n != this).Reverse().TakeWhile(n => n != stop).FirstOrDefault(match);
 
+        /// <summary>A name for the child node that no other child has: its own, or "name (n)" with the first free n.</summary>
+        public string GetUniqueName(Node node)
+        {
+            var used = children.Where(c => c != node).Select(c => c.Name).ToList();
+            var name = node.Name;
+            for (var i = 2; used.Contains(name, StringComparer.OrdinalIgnoreCase); i++)
+                name = node.Name + " (" + i + ")";
+            return name;
+        }
+
         /// <summary>The node's item has a field that matches.</summary>
         public bool HasFields(Func<Field, bool> match) => Item is ItemWithFields withFields && withFields.Fields != null && withFields.Fields.Any(match);
 
