@@ -771,6 +771,9 @@ namespace IPSxCore
         }
 
         /// <summary>A deep copy of node (items cloned, new ids), not attached to any tree.</summary>
+        /// <summary>A copy of this node and its subtree.</summary>
+        public object Clone() => Clone(this);
+
         public static Node Clone(Node node)
         {
             var copy = new Node(node.Type, node.name)

@@ -358,6 +358,15 @@ namespace IPSxCore
 
         private static int ReadInt(XmlReader xml, string name, int defaultValue) => int.TryParse(xml.GetAttribute(name), out var value) ? value : defaultValue;
 
+        /// <summary>The zone, as its XML, onto the clipboard (as text).</summary>
+        public void CopyToClipBoard()
+        {
+            var text = new System.IO.StringWriter();
+            using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
+                Write(xml, 0, true);
+            System.Windows.Clipboard.SetText(text.ToString());
+        }
+
         /// <summary>
         /// Writes the zone as a &lt;Zone&gt; element: name, kind and rectangle, with index its
         /// position (none when negative), and with withSettings its recognition settings.
