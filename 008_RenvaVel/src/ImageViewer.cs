@@ -9,7 +9,21 @@ namespace RenvaVel
     /// </summary>
     public delegate void ImageChangedEventHandler(object sender);
 
-    public class ImageViewer : CustomControl
+    /// <summary>The viewer's mouse tools.</summary>
+    [System.Flags]
+    public enum Tool
+    {
+        None = 0,
+        Zoom = 1,
+        Pan = 2,
+        SelectZone = 4,
+        Edit = 8,
+        InsertZone = 16,
+        AnalysisZoneMove = 32,
+        Design = SelectZone | Edit | InsertZone,
+    }
+
+    public partial class ImageViewer : CustomControl
     {
         public ImageViewer()
         {
@@ -17,7 +31,7 @@ namespace RenvaVel
             ImageGrid.Children.Add(page);
             ImageGrid.Children.Add(zoneEditor);
             ImageGrid.LayoutTransform = ImageScale;
-            Content = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = ImageGrid };
+            Content = scroller = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = ImageGrid };
             Instance = this;
         }
 
@@ -58,6 +72,19 @@ namespace RenvaVel
         {
             get { return zoneEditor.Zones; }
             set { zoneEditor.Zones = value; }
+        }
+
+        private Tool tool;
+
+        /// <summary>What the mouse does on the page: zones are selected, edited and drawn only under the zone tools.</summary>
+        public Tool Tool
+        {
+            get { return tool; }
+            set
+            {
+                tool = value;
+                zoneEditor.IsHitTestVisible = (value & (Tool.SelectZone | Tool.Edit | Tool.InsertZone | Tool.AnalysisZoneMove)) != 0;
+            }
         }
 
         /// <summary>The zone selected on the page.</summary>

@@ -28,7 +28,7 @@ namespace CyvaTixApi
     /// plug-in on each enabled step, all on one stream; each RunOnce has the input hand on its
     /// next image and the other steps take it, until the input stops the stream; End ends them.
     /// </summary>
-    public class DataFlow : IFlow
+    public partial class DataFlow : IFlow
     {
         private readonly List<KeyValuePair<Plugin, IPluginContext>> running = new List<KeyValuePair<Plugin, IPluginContext>>();
         private Node input;
@@ -188,7 +188,19 @@ namespace CyvaTixApi
             running.Clear();
         }
 
-        public void Free(bool force) => FreeContext(force);
+        public void Free(bool force = false) => FreeContext(force);
+
+        /// <summary>The flow scans from a scanner (the scanner bridge's input).</summary>
+        public bool IsInputScan => Input is InputScanSettings;
+
+        /// <summary>The name of the document the run is on.</summary>
+        public string GetDocumentPath() => Context?.DocumentPath;
+
+        /// <summary>The index of the page the run is on (from 0).</summary>
+        public int GetPage() => GlobalContext.PageIndex - 1;
+
+        /// <summary>A flow is named and reported as its input.</summary>
+        public static explicit operator IPSxCore.Settings(DataFlow flow) => flow.Input;
     }
 
     /// <summary>The flows of one kind (scanning, processing, exportation) of a project.</summary>
@@ -203,7 +215,23 @@ namespace CyvaTixApi
     }
 
     /// <summary>The scan flow the project runs.</summary>
-    public class ScanFlow
+    public class ScanFlow : DataFlow
     {
+        public ScanFlow(IPSxCore.Settings input) : base(input)
+        {
+        }
+
+        public string Name => Input?.Name;
+    }
+
+    /// <summary>What the window's scanning thread runs: the scan flow, where its pages go, how.</summary>
+    public class ExecutionScanContext : ExecutionContext
+    {
+        public ExecutionScanContext(ScanFlow flow, Node input, Node output, Node insertPoint, bool isRescanning, bool isFreeing, bool isAttaching, ScanOperation operation, uint maxPages = uint.MaxValue)
+            : base(flow, input, output, insertPoint, isRescanning, isFreeing, isAttaching, operation, maxPages)
+        {
+        }
+
+        public new ScanFlow Flow => (ScanFlow)base.Flow;
     }
 }

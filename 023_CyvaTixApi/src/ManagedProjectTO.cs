@@ -34,6 +34,9 @@ namespace CyvaTixApi
         [DataMember] public int Build { get; set; }
         [DataMember] public DateTime ModificationDateTime { get; set; }
 
+        /// <summary>The navigator's list is editing the project's name.</summary>
+        public bool IsRenaming { get; set; }
+
         public override string ToString() => Name;
     }
 

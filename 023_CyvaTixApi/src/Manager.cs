@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using IPSxCore;
 
 namespace CyvaTixApi
@@ -64,19 +65,19 @@ namespace CyvaTixApi
             }
         }
 
-        /// <summary>The version of an install file (&lt;Install&gt;&lt;system version=".."/&gt;&lt;/Install&gt;) under that element; null without one.</summary>
-        public static string GetVersion(string file, string name)
+        /// <summary>The version an install file holds (its Version element, as the splash reads it), else the default given.</summary>
+        public static string GetVersion(string file, string defaultVersion)
         {
             if (!File.Exists(file))
-                return null;
-            return (string)System.Xml.Linq.XDocument.Load(file).Root.Element(name)?.Attribute("version");
+                return defaultVersion;
+            return System.Xml.Linq.XDocument.Load(file).Descendants().LastOrDefault(e => string.Equals(e.Name.LocalName, "Version", StringComparison.OrdinalIgnoreCase))?.Value ?? defaultVersion;
         }
 
-        /// <summary>Writes the version as the repository's ("user") version of the install file.</summary>
+        /// <summary>Writes the version as the install file's Version element.</summary>
         public static void SetVersion(string file, string version)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(file));
-            new System.Xml.Linq.XElement("Install", new System.Xml.Linq.XElement("user", new System.Xml.Linq.XAttribute("version", version ?? string.Empty))).Save(file);
+            new System.Xml.Linq.XElement("Install", new System.Xml.Linq.XElement("Version", version)).Save(file);
         }
 
         /// <summary>Unloads the engine.</summary>

@@ -3,14 +3,10 @@ using RenvaVel;
 using IPSxCore;
 using IPSxDesigner;
 using IPSxManager;
-using DraneTia.ImageProcessing;
-using DraneTia.Input;
-using DraneTia.Mail;
 using DraneTia.Operation;
 using DraneTia.Printer;
 using CyvaTixApi;
-using Microsoft.Windows.Controls;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -522,38 +518,6 @@ namespace IPSxRibbon
 			return emptyList;
 		}
 
-		/// <summary>
-		/// Results are yielded lazily, and deleted nodes are skipped together with their subtrees.
-		/// Nodes with a Selection flag are not searched themselves, only their children. Form
-		/// results are wrapped with the owning node.
-		/// </summary>
-		private static IEnumerable<ResultContainer> SearchInChildren(Node node, string searchString)
-		{
-			if (node == null || node.IsDeleted)
-				yield break;
-			if (((int)node.Type).HasFlag((int)ItemType.Selection))
-			{
-				foreach (var result in SearchInChildren(node.Children, searchString))
-					yield return result;
-				yield break;
-			}
-			if (node.IsFormCollection)
-			{
-				foreach (var f in node.Forms)
-				{
-					foreach (var result in f.Search(searchString))
-						yield return new ResultContainer(node, result);
-				}
-			}
-			else
-			{
-				foreach (var result in node.Search(searchString))
-					yield return result;
-			}
-			foreach (var result in SearchInChildren(node.Children, searchString))
-				yield return result;
-		}
-
 		private void OnNavigate(ResultContainer result)
 		{
 			// A null result or a deleted node is ignored. Focus moves to a field only when the
@@ -775,14 +739,14 @@ namespace IPSxRibbon
 			UserSettings.Save();
 			// Modules[0] is the running executable. The new instance starts with /restart before
 			// this one shuts down.
-			string path = Process.GetCurrentProcess().Modules[0].FileName;
+			string path = System.Diagnostics.Process.GetCurrentProcess().Modules[0].FileName;
 			if (path.EndsWith("vshost.exe", StringComparison.InvariantCultureIgnoreCase))
 			{
 				CMessageBox.Show(this, "Restart doesn't work if the application is launched from Visual Studio",
 					Babl.GetString("Login"), eMessageBoxButton.OK, eMessageBoxImage.Error);
 				return;
 			}
-			Process.Start(path, "/restart");
+			System.Diagnostics.Process.Start(path, "/restart");
 			Application.Current.Shutdown();
 		}
 
@@ -799,19 +763,19 @@ namespace IPSxRibbon
 		}
 		private void ShowVideo(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Video);
+			System.Diagnostics.Process.Start(UserSettings.Current.Video);
 		}
 		private void ShowSupport(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Support);
+			System.Diagnostics.Process.Start(UserSettings.Current.Support);
 		}
 		private void ShowFeedback(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Support);
+			System.Diagnostics.Process.Start(UserSettings.Current.Support);
 		}
 		private void ShowRefill(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Refill);
+			System.Diagnostics.Process.Start(UserSettings.Current.Refill);
 		}
 		private void ShowUpdate(object sender, RoutedEventArgs e)
 		{
@@ -824,7 +788,7 @@ namespace IPSxRibbon
 		}
 		private void ShowUpgrade(object sender, RoutedEventArgs e)
 		{
-			Process.Start(UserSettings.Current.Upgrade);
+			System.Diagnostics.Process.Start(UserSettings.Current.Upgrade);
 		}
 		#endregion
 	}

@@ -12,9 +12,8 @@ using System.Windows.Media;
 using RenvaVel;
 using IPSxCore;
 using IPSxDesigner;
-using IPSxRibbon.Properties;
 using CyvaTixApi;
-using Microsoft.Windows.Controls.Ribbon;
+using System.Windows.Controls.Ribbon;
 using NLog;
 using WPFLocalizeExtension.Engine;
 using Application = System.Windows.Application;
@@ -37,7 +36,7 @@ namespace IPSxRibbon
             if (string.IsNullOrEmpty(port))
                 port = "8082";
 
-            Process.Start($"http://localhost:{port}/profile_Verify_FS_1?Lang={UserSettings.Current.Language.Code}");
+            System.Diagnostics.Process.Start($"http://localhost:{port}/profile_Verify_FS_1?Lang={UserSettings.Current.Language.Code}");
         }
 
         private void OnSwitchSkipVerify(object o, ExecutedRoutedEventArgs e)
@@ -84,7 +83,7 @@ namespace IPSxRibbon
         #region MasterData
         private void OnLaunchMasterData(object sender, RoutedEventArgs e)
         {
-            Process.Start("IPSxDataEditor.exe");
+            System.Diagnostics.Process.Start("IPSxDataEditor.exe");
         }
         #endregion
 

@@ -1,7 +1,7 @@
 using System.Linq;
 
 namespace IPSxRibbon {
-    public partial class MainWindow : Microsoft.Windows.Controls.Ribbon.RibbonWindow, RenvaVel.IProgressListener, IPSxCore.IApplication, IPSx.Api.IEventListener, System.ComponentModel.INotifyPropertyChanged, CyvaTixApi.IHierarchicalDataClipBoardHost, IPSxCore.IException, System.Windows.Markup.IComponentConnector {
+    public partial class MainWindow : System.Windows.Controls.Ribbon.RibbonWindow, RenvaVel.IProgressListener, IPSxCore.IApplication, IPSx.Api.IEventListener, System.ComponentModel.INotifyPropertyChanged, CyvaTixApi.IHierarchicalDataClipBoardHost, IPSxCore.IException {
         public event IPSxCore.AppEventHandler Event;
         private static void FreeContext(IPSxCore.IFlow flow) {
             try {
@@ -27,7 +27,7 @@ namespace IPSxRibbon {
             IPSxCore.Storage.Save(root, CyvaTixApi.Project.Current.Cache);
             IPSxCore.GlobalContext.SharedSummary = new IPSxCore.Summary();
             foreach (IPSxCore.Node input in context.Inputs) {
-                IPSxCore.ScanFlow flow = context.Flow;
+                CyvaTixApi.ScanFlow flow = context.Flow;
                 var autoCreate = IPSxCore.GlobalContext.AutoCreateDocument;
                 // Automatic document creation is switched off only while Begin runs. The finally
                 // block restores the saved value even when Begin throws.
@@ -485,7 +485,7 @@ namespace IPSxRibbon {
                         var settings = CyvaTixApi.Project.Current.InputType.Settings as DraneTia.InputFileSettings;
                         settings.DeleteAfter = true;
                         settings.IsInteractive = false;
-                        settings.Sorting = options.SortByName ? DraneTia.SortMode.NameLowToHigh : DraneTia.SortMode.NameHighToLow;
+                        settings.Sorting = options.SortByName ? DraneTia.SortMode.SortedByName : DraneTia.SortMode.SortedByCreationDate;
                         // The folder path is quoted before it is used as the file path expression.
                         settings.Filepath.Expression = "\"" + options.FromFolder + "\"";
                     }
@@ -511,9 +511,9 @@ namespace IPSxRibbon {
 
 
         private void Scanning(object context) {
-            SendEvent(IPSx.Api.ScriptEvent.BeginScan);
+            SendEvent(IPSx.Api.ScriptEvent.StartScanning);
             IPSxCore.GlobalContext.SendEvent("StartScanning", null);
-            IPSxCore.Reporting.LogData(new IPSxCore.EventData(IPSx.Api.ScriptEvent.BeginScan));
+            IPSxCore.Reporting.LogData(new IPSxCore.EventData(IPSx.Api.ScriptEvent.StartScanning));
             // Undo history is cleared at the start of every scan.
             IPSxCore.UndoManager.Clear();
             hasError = false;

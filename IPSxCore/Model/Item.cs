@@ -57,6 +57,22 @@ namespace IPSxCore
             }
         }
 
+        /// <summary>The page was attached to a stored batch by a later scan (the list's Attached filter, the condition Page.IsAttached).</summary>
+        /// <summary>A field of the item is not valid.</summary>
+        public bool HasError => this is ItemWithFields withFields && withFields.HasInvalidFields;
+
+        public bool IsAttached
+        {
+            get => isAttached;
+            set
+            {
+                isAttached = value;
+                OnPropertyChanged("IsAttached");
+            }
+        }
+
+        private bool isAttached;
+
         public bool IsExpanded
         {
             get => isExpanded;
@@ -293,6 +309,9 @@ namespace IPSxCore
     public class Page : ItemWithFields
     {
         public static ImageType DefaultDisplayImageType { get; set; } = ImageType.Color;
+
+        /// <summary>The page's image changed: its views draw its thumbnail again.</summary>
+        public void InvalidateThumbnail() => OnPropertyChanged("Thumbnail");
 
         public Page(string name) : base(ItemType.Page, name)
         {

@@ -515,6 +515,26 @@ namespace IPSxCore
             return all.Skip(index + 1).FirstOrDefault(n => n.IsOfType(itemType) && (withDeleted || !n.IsDeleted));
         }
 
+        /// <summary>The next node in document order that matches (within this node's batch when asked), before stop.</summary>
+        public Node GetNext(Func<Node, bool> match, bool withinBatch = true, Node stop = null) =>
+            WalkScope(withinBatch).SkipWhile(n => n != this).Skip(1).TakeWhile(n => n != stop).FirstOrDefault(match);
+
+        public Node GetPrev(Func<Node, bool> match, bool withinBatch = true, Node stop = null) =>
+            WalkScope(withinBatch).TakeWhile(n => n != this).Reverse().TakeWhile(n => n != stop).FirstOrDefault(match);
+
+        /// <summary>A name for the child node that no other child has: its own, or "name (n)" with the first free n.</summary>
+        public string GetUniqueName(Node node)
+        {
+            var used = children.Where(c => c != node).Select(c => c.Name).ToList();
+            var name = node.Name;
+            for (var i = 2; used.Contains(name, StringComparer.OrdinalIgnoreCase); i++)
+                name = node.Name + " (" + i + ")";
+            return name;
+        }
+
+        /// <summary>The node's item has a field that matches.</summary>
+        public bool HasFields(Func<Field, bool> match) => Item is ItemWithFields withFields && withFields.Fields != null && withFields.Fields.Any(match);
+
         public Node GetPrev(ItemType itemType) => GetPrev(itemType, true, false);
 
         public Node GetPrev(ItemType itemType, bool withinBatch, bool withDeleted)
@@ -751,6 +771,9 @@ namespace IPSxCore
         }
 
         /// <summary>A deep copy of node (items cloned, new ids), not attached to any tree.</summary>
+        /// <summary>A copy of this node and its subtree.</summary>
+        public object Clone() => Clone(this);
+
         public static Node Clone(Node node)
         {
             var copy = new Node(node.Type, node.name)
@@ -776,25 +799,25 @@ namespace IPSxCore
             node?.OnPropertyChanged("ImageType");
         }
 
-        /// <summary>Filter of the page list (PageFilter): all, invalid ones, deleted ones...</summary>
-        public static string PageFilter { get; set; }
+        /// <summary>Filter of the page list: all, invalid ones, deleted ones, attached ones, all but the deleted.</summary>
+        public static PageFilter PageFilter { get; set; }
 
-        public static bool IsVisibleInvalidNode(Node node) => node.IsInvalid || node.children.Any(IsVisibleInvalidNode);
+        public static bool IsVisibleInvalidNode(Item item) => item.Node.IsInvalid || item.Node.children.Any(c => IsVisibleInvalidNode(c.Item));
 
-        public static bool IsVisibleBasedFilter(Node node, string filter)
+        public static bool IsVisibleBasedFilter(Item item, PageFilter filter)
         {
             switch (filter)
             {
-                case null:
-                case "":
-                case "All":
-                    return !node.IsDeleted;
-                case "Invalid":
-                    return !node.IsDeleted && IsVisibleInvalidNode(node);
-                case "Deleted":
-                    return node.IsDeleted || node.children.Any(c => IsVisibleBasedFilter(c, filter));
+                case PageFilter.Invalid:
+                    return !item.Node.IsDeleted && IsVisibleInvalidNode(item);
+                case PageFilter.Deleted:
+                    return item.Node.IsDeleted || item.Node.children.Any(c => IsVisibleBasedFilter(c.Item, filter));
+                case PageFilter.Attached:
+                    return item.IsAttached || item.Node.children.Any(c => IsVisibleBasedFilter(c.Item, filter));
+                case PageFilter.HideDeleted:
+                    return !item.Node.IsDeleted;
                 default:
-                    return node.Name?.IndexOf(filter, StringComparison.OrdinalIgnoreCase) >= 0;
+                    return true;
             }
         }
 
