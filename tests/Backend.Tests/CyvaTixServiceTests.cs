@@ -12,7 +12,6 @@ using System.Net.Sockets;
 using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
-using BitMiracle.LibTiff.Classic;
 using CyvaTixApi;
 using IPSxCore;
 using Xunit;
@@ -106,20 +105,10 @@ static class CyvaTixBehindTheGates
         Assert.True(test());
     }
 
-    /// <summary>A black-and-white page image, written an hour ago (the folder input takes it at once).</summary>
+    /// <summary>A page image (IPSxConsoleTests'), written an hour ago (the folder input takes it at once).</summary>
     private static string Picture(string path)
     {
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        using (var tiff = Tiff.Open(path, "w"))
-        {
-            tiff.SetField(TiffTag.IMAGEWIDTH, 16);
-            tiff.SetField(TiffTag.IMAGELENGTH, 16);
-            tiff.SetField(TiffTag.BITSPERSAMPLE, 1);
-            tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
-            tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISWHITE);
-            for (int row = 0; row < 16; row++)
-                tiff.WriteScanline(new byte[2], row);
-        }
+        IPSxConsoleTests.Picture(path);
         File.SetLastWriteTime(path, DateTime.Now.AddHours(-1));
         return path;
     }

@@ -94,7 +94,7 @@ static class BehindTheGates
     }
 
     /// <summary>A black-and-white page image of 200 dpi (as a scanner gives it).</summary>
-    private static string Picture(string path)
+    internal static string Picture(string path)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (var tiff = Tiff.Open(path, "w"))
