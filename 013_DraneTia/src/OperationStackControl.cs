@@ -30,6 +30,12 @@ namespace DraneTia
             }
         }
 
+        /// <summary>The steps' conditions are offered with them (this stack shows none; the window turns them off).</summary>
+        public bool ShowCondition { get; set; }
+
+        /// <summary>The stack emptied once its steps were applied.</summary>
+        public void Reset() => settings?.Stack.Elements.Clear();
+
         private void OnStackChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             Update();

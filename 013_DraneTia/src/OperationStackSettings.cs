@@ -1,3 +1,4 @@
+using System.Linq;
 using IPSxCore;
 using System.Windows.Controls;
 using WPFLocalizeExtension.Engine;
@@ -42,6 +43,13 @@ namespace DraneTia
 
         /// <summary>The processed image is kept as the page's image (off while a preview runs).</summary>
         public bool StoreImage { get; set; } = true;
+
+        /// <summary>Each enabled step run on the image in turn; path: the image's file after the last.</summary>
+        public override void Apply(IPSxCore.Image image, ref string path)
+        {
+            foreach (var element in Stack.Elements.Where(e => !e.Settings.IsDisabled))
+                element.Settings.Apply(image, ref path);
+        }
 
         /// <summary>Adds a rotation step by degrees (90, 180, 270).</summary>
         public void AddRotation(int degrees)

@@ -66,6 +66,9 @@ namespace IPSxDesigner
             Update();
             ItemHelper.SelectItem(this, item, 1);
         }
+
+        /// <summary>The row of item (when shown) scrolled into view.</summary>
+        public void BringIntoView(Item item) => Items.OfType<TreeItem>().FirstOrDefault(r => r.Item == item)?.BringIntoView();
     }
 
     /// <summary>The thumbnails of the pages of Root (a batch or a document), the pages kept as the filter says.</summary>
@@ -134,6 +137,9 @@ namespace IPSxDesigner
             foreach (ListItem item in items.Children)
                 item.Show(Sizes[size]);
         }
+
+        /// <summary>The thumbnail of item (when shown) scrolled into view.</summary>
+        public void BringIntoView(Item item) => items.Children.OfType<ListItem>().FirstOrDefault(i => i.Item == item)?.BringIntoView();
 
         private static IEnumerable<Node> Pages(Node node) =>
             node.Type == ItemType.Page ? new[] { node } : node.Children.SelectMany(Pages);

@@ -528,7 +528,7 @@ namespace IPSxRibbon
 			Show(node, true, true, true);
 			Field field = result.Field as Field;
 			if (field == null) return;
-			Fieldset owner = IPSxDesigner.FieldsetUI.GetOwner(field);
+			FieldsetUI owner = IPSxDesigner.FieldsetUI.GetOwner(field);
 			owner?.FocusField(field);
 		}
 
@@ -784,7 +784,7 @@ namespace IPSxRibbon
 			// dialog as opaque.
 			settings.CheckForUpdate();
 			(new CMessageBox(eMessageBoxButton.OK, eMessageBoxImage.Update, "", Babl.GetString("Update"), eMessageBoxResult.OK,
-				Application.Current.MainWindow, opaque: settings)).ShowDialog();
+				Application.Current.MainWindow, content: settings)).ShowDialog();
 		}
 		private void ShowUpgrade(object sender, RoutedEventArgs e)
 		{

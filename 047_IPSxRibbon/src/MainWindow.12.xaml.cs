@@ -56,7 +56,7 @@ namespace IPSxRibbon
                 // only nulls, and CanPaste then sees a null first item and refuses to paste.
                 _clipboard = new Node[nodes.Count()];
 
-                IdrsProgressWindow.Show(Babl.GetString("Copy"), Babl.GetString("Copying"), OnCancelCopy, this, progressBarMaxValue: 100, canAbort: true);
+                IdrsProgressWindow.Show(Babl.GetString("Copy"), Babl.GetString("Copying"), OnCancelCopy, this, 100, true);
 
                 List<Node> list = new List<Node>();
                 foreach (var node in nodes)
@@ -148,7 +148,7 @@ namespace IPSxRibbon
                     var image = DesignerHelper.ProjectTree.SelectedItems.First().GetCurrentImage();
                     if ( image != null)
                     {
-                        CopyImage(sender, e, image.Image);
+                        CopyImage(sender, e, image);
                     }
                     disableUsingTree = false;
                 }
@@ -336,7 +336,7 @@ namespace IPSxRibbon
             }
             else
             {
-                IdrsProgressWindow.Show(Babl.GetString("Paste"), Babl.GetString("Pasting"), OnCancelPaste, this, progressBarMaxValue: 100, canAbort: true);
+                IdrsProgressWindow.Show(Babl.GetString("Paste"), Babl.GetString("Pasting"), OnCancelPaste, this, 100, true);
 
                 var selectedNode = SelectedItem;
                 Node parent;
@@ -452,11 +452,11 @@ namespace IPSxRibbon
                             }
                             else if (selectedNode.Type == clip.Type)
                             {
-                                parent.Insert(selectedNode.Index, nodeToAdd, isCopy);
+                                parent.Insert(nodeToAdd, selectedNode.Index, isCopy);
                             }
                             else
                             {
-                                parent.Add(array, null, isCopy);
+                                parent.AddAfter(nodeToAdd, null, isCopy);
                             }
                         }
                         Project.Current.FinalizeCreation(nodeToAdd);
@@ -506,7 +506,7 @@ namespace IPSxRibbon
                         List.Focus();
                         List.ClearSelection();
                     }
-                    Goto(clip, isExplicit: true);
+                    Goto(clip, true);
                     if (!isCopy)
                     {
                         ClearClipboard();

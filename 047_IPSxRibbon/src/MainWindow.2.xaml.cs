@@ -561,7 +561,7 @@ namespace IPSxRibbon
                         if (changed)
                             Dispatcher.BeginInvoke((Action)(() =>
                             {
-                                Goto(edited, false, false, false);
+                                Show(edited, false, false, false);
                                 OnPropertyChanged(nameof(Node));
                             }));
                     }

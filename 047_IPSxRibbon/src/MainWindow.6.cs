@@ -862,7 +862,7 @@ namespace IPSxRibbon
                 ImageView.Image != null &&
                 node.Parent != ImageView.Image.Parent;
 
-            ImageView.Set(node, page, scan: false);
+            ImageView.Set(node);
             UpdateProperties();
             operationsTree.OriginalImage = node.Item as IPSxCore.Image;
             operationsTree.SetImage(node.Item as IPSxCore.Image);

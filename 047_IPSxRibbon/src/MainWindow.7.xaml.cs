@@ -137,7 +137,7 @@ namespace IPSxRibbon
             // Launch the rescan process
             IsScanning = true;
             _startRescan = DateTime.UtcNow;
-            Process(flow, true);
+            Process(flow, true, null);
         }
 
         /// <summary>
@@ -202,7 +202,7 @@ namespace IPSxRibbon
                 return;
             }
             // Clear the image viewer
-            _ = ImageView.Set();
+            ImageView.Set(null);
             // Rescan
             Rescan(e.Parameter);
         }

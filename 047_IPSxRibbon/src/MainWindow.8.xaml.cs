@@ -824,7 +824,7 @@ namespace IPSxRibbon
         {
             // The same settings object serves both the Operations panel and Image.OperationStack,
             // so edits in the panel apply to image processing.
-            var settings = PluginManager.GetFactory(nameof(ImageProcessing)).CreateSettings() as OperationStackSettings;
+            var settings = PluginManager.GetFactory("ImageProcessing").CreateSettings() as OperationStackSettings;
 
             Operations.ShowCondition = false;
             Operations.Settings = settings;

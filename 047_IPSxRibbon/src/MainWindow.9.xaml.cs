@@ -348,12 +348,12 @@ namespace IPSxRibbon
             RightPane.Visibility = boolToVisibility(rightPaneNeeded);
             if (rightPaneNeeded && RightPane.Window == null)
                 RightPane.Show();
-            RightSplitter.Visibility = boolToVisibility(RightPane.State == Next.DockPanel.DockPanelState.Pinned && rightPaneNeeded);
-            // Width is 0 when hidden, 40 in the tray, and the preferred width only when pinned or
-            // floating.
-            if (!RightPane.IsVisible || RightPane.State == Next.DockPanel.DockPanelState.Hidden)
+            RightSplitter.Visibility = boolToVisibility(RightPane.State == Next.DockPanel.DockPanelState.Show && rightPaneNeeded);
+            // Width is 0 when hidden or floating (the content is then in its own window), 40 in
+            // the tray (the panel's Hide strip), and the preferred width only when shown in place.
+            if (!RightPane.IsVisible || RightPane.State == Next.DockPanel.DockPanelState.Detach)
                 RightPane.SetWidth(0);
-            else if (RightPane.State == Next.DockPanel.DockPanelState.Tray)
+            else if (RightPane.State == Next.DockPanel.DockPanelState.Hide)
                 RightPane.SetWidth(40);
             else
                 RightPane.SetWidth(RightPane.PreferedWidth);

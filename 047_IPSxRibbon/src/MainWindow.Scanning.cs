@@ -743,7 +743,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
             if (node.IsCheckedIn)
             {
                 output = root.Add(Folder.Create(root, ItemType.Batch, isDocument: true));
-                Goto(output, stopProcessing: true);
+                Goto(output, true);
             }
         }
 
@@ -937,7 +937,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
         // this rescan.
         _startRescan = DateTime.UtcNow;
         IsScanning = true;
-        Process(file, rescan: true);
+        Process(file, true);
     }
 
     private void DeleteNewerFiles(Node node)

@@ -168,6 +168,9 @@ namespace IPSxCore
 
         public bool HasDescription => !string.IsNullOrEmpty(Description);
 
+        /// <summary>The page (from 0) the field is shown on when its own image gives none; -1: none.</summary>
+        public int TargetPageIndexAsInt { get; set; } = -1;
+
         public FieldType Type
         {
             get => type;

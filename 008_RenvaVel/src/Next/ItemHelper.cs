@@ -13,6 +13,9 @@ namespace Next
     /// </summary>
     public static class ItemHelper
     {
+        /// <summary>The image kind the items show (the window sets it with Page.DefaultDisplayImageType).</summary>
+        public static ImageType ImageType { get; set; } = ImageType.Color;
+
         /// <summary>Clicks change no selection while set (a run is going).</summary>
         public static bool Locked { get; set; }
 
