@@ -149,3 +149,52 @@ public class IPSxRibbonTests : IDisposable
         Assert.False(ReorderSettings.IsAutoSequenceable(3, ReorderAutoModeEnum.Sequential));
     }
 }
+
+// The window's "applyOperationStack" (helper C): each page's image goes through the stack's
+// enabled steps in turn, each step's plug-in run on it as a flow runs its steps.
+public class IPSxRibbonOperationStackTests : IDisposable
+{
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "ipsxribbon-" + Guid.NewGuid().ToString("N"));
+
+    public IPSxRibbonOperationStackTests() => Directory.CreateDirectory(_dir);
+
+    public void Dispose() => Directory.Delete(_dir, true);
+
+    [Fact]
+    public void TheOperationStackRunsItsEnabledStepsOnTheImageInTurn()
+    {
+        PluginManager.AddFactory(new TurnFactory(), null, true);
+        Settings stack = new DraneTia.ImageProcessingFactory().CreateSettings();
+        var steps = ((DraneTia.OperationStackSettings)stack).Stack;
+        steps.Add("RibbonTurn");
+        steps.Add("RibbonTurn").Settings.IsDisabled = true;
+        steps.Add("RibbonTurn");
+        var file = Path.Combine(_dir, "page.png");
+        using (var bitmap = new Bitmap(20, 30)) bitmap.Save(file);
+        var image = new IPSxCore.Image(file);
+        var dest = file;
+
+        stack.Apply(image, ref dest);
+
+        Assert.Equal(180, image.Orientation);
+        Assert.Equal(image.PathOnDisk, dest);
+    }
+
+    private class TurnFactory : PluginFactory
+    {
+        public TurnFactory() => Description = new PluginDescription("Operation", "RibbonTurn", "", 1);
+        public override Plugin CreateInstance(IService service) => new Turn(this);
+        public override Settings CreateSettings() => new Settings(this);
+        public override System.Windows.Controls.Control CreateUserInterface(Settings settings, object parameter = null) => null;
+    }
+
+    private class Turn : Plugin
+    {
+        private readonly PluginFactory factory;
+        public Turn(PluginFactory factory) => this.factory = factory;
+        public override PluginFactory Factory => factory;
+        public override IPluginContext Begin(Settings settings) => new Context(settings);
+        public override void Run(IPluginContext context) => context.Stream.Global.Image.Rotate(90);
+        private class Context : IPluginContext { public Context(Settings settings) : base(settings) { } }
+    }
+}
