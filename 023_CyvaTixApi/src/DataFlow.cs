@@ -106,7 +106,7 @@ namespace CyvaTixApi
             if (input != null)
             {
                 if (input.Item == null)
-                    input.Item = new Folder(input.Type, input.Name);
+                    input.Item = input.Type == ItemType.Batch ? new Batch(input.Name) : new Folder(input.Type, input.Name);
                 GlobalContext.Folder = input.Item as Folder;
             }
             IsScanning = true;

@@ -415,6 +415,8 @@ namespace CyvaTixApi
         public BatchFieldsDefinition(IndexingDefinition definition) : base(definition)
         {
         }
+
+        public new BatchDefinition Definition => base.Definition as BatchDefinition;
     }
 
     public class DocumentFieldsDefinition : FieldsDefinition
@@ -422,6 +424,8 @@ namespace CyvaTixApi
         public DocumentFieldsDefinition(IndexingDefinition definition) : base(definition)
         {
         }
+
+        public new DocumentDefinition Definition => base.Definition as DocumentDefinition;
     }
 
     /// <summary>The project file is of a version this program does not open.</summary>

@@ -956,7 +956,7 @@ namespace IPSxRibbon
             uint resolution = 300;
             uint depth = 1;
 
-            selectedNode = selectedNode?.GetBestImage();
+            selectedNode = selectedNode?.GetBestImage()?.Node;
 
             if (selectedNode?.Item is Image selectedNodeImage)
             {

@@ -612,7 +612,7 @@ namespace IPSxRibbon
                 // that is already in the tree.
                 Project.Current.FinalizeCreation(child, SetIsCreating);
 
-                parent.Insert(index, child);
+                parent.Insert(child, index);
 
                 OnCreate(child);
                 

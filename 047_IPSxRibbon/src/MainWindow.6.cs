@@ -979,7 +979,7 @@ namespace IPSxRibbon
                 if (type == ItemType.Page)
                 {
                     pageNode = node;
-                    imageNode = node.GetBestImage();
+                    imageNode = node.GetBestImage()?.Node;
                 }
                 else if (type == ItemType.Image)
                 {

@@ -684,7 +684,7 @@ namespace IPSxRibbon
 
             nodesToProcess = nodes;
 
-            processThread.Start(new ExecutionContext(processingFlow, nodes, actualNode, null, isRescanning));
+            processThread.Start(new ExecutionContext(processingFlow, nodes, actualNode, null, isRescanning, false, ScanOperation.Processing));
         }
 
         private void OnFinishProcessing()

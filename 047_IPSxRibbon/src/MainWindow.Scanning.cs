@@ -20,6 +20,7 @@ using System.Windows.Controls.Ribbon;
 using WPFLocalizeExtension.Engine;
 using ExecutionContext = CyvaTixApi.ExecutionContext;
 using Image = IPSxCore.Image;
+using ImageContract = IPSxCore.Image;
 
 namespace IPSxRibbon;
 
@@ -349,7 +350,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
                 if (prevActivity.IsCapture)
                 {
                     mb.ImageCount = captureBatch.CountExternalFiles();
-                    ManagedProjectServiceFacade.UpdateManagedBatch(mb, ActivityStatus.Completed, ProjectManager.CurrentUser.Id, Babl.GetString("Finish"));
+                    ManagedProjectServiceFacade.UpdateManagedBatch(mb, ActivityStatus.Completed, ProjectManager.CurrentUser.Id, Babl.GetString("Finish"), false);
                     if (nextActivity.IsManual && nextActivity.IsAuthorized)
                     {
                         ManagedProjectServiceFacade.UpdateManagedBatch(

@@ -276,12 +276,19 @@ namespace IPSxCore
         public static Node Create(Node parent, ItemType type, bool isDocument)
         {
             var kind = isDocument && type != ItemType.Batch ? ItemType.Document : type;
-            var folder = kind == ItemType.Document ? new Document(kind.ToString()) : new Folder(kind, kind.ToString());
+            var folder = kind == ItemType.Document ? new Document(kind.ToString()) : kind == ItemType.Batch ? new Batch(kind.ToString()) : new Folder(kind, kind.ToString());
             folder.IndexingType = kind == ItemType.Batch ? TypesContext.DefaultBatchType : TypesContext.DefaultDocumentType;
             var count = parent?.Children.Count(c => c.Type == kind) ?? 0;
             folder.Name = kind + " " + (count + 1);
             var node = new Node(kind, folder.Name) { Item = folder };
             return node;
+        }
+
+        /// <summary>A new folder of the kind for parent, its node not yet in the tree (the creation dialog's variables made when none).</summary>
+        public static Folder Create(Node parent, ItemType type, ref VariableCollection variables)
+        {
+            variables = variables ?? new VariableCollection();
+            return (Folder)Create(parent, type, false).Item;
         }
 
         internal override Item CreateSibling()
@@ -296,6 +303,12 @@ namespace IPSxCore
     {
         public Document(string name) : base(ItemType.Document, name)
         {
+        }
+
+        /// <summary>A document made with its own node (stealth: out of sight).</summary>
+        public Document(string name, bool stealth) : this(name)
+        {
+            new Node(this) { Stealth = stealth };
         }
 
         /// <summary>Writes the document's tree (its pages and images) to a cache file.</summary>

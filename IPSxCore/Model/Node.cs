@@ -150,7 +150,11 @@ namespace IPSxCore
 
         public bool IsTrueColor => ImageType == ImageType.Color;
 
-        public int OrientationInDegrees => (Item as Image)?.Orientation ?? (GetBestImage()?.Orientation ?? 0);
+        public int OrientationInDegrees
+        {
+            get => (Item as Image)?.Orientation ?? (GetBestImage()?.Orientation ?? 0);
+            set => (Item as Image)?.SetOrientation(value);
+        }
 
         #endregion
 
@@ -482,11 +486,11 @@ namespace IPSxCore
             return node;
         }
 
-        public Node GetBatch() => GetParent(ItemType.Batch);
+        public Batch GetBatch() => GetParent(ItemType.Batch)?.Item as Batch;
 
         public Node GetDocument() => GetParent(ItemType.Document);
 
-        public Node GetFolder() => Type == ItemType.Folder ? this : GetAncestor(ItemType.Folder);
+        public Folder GetFolder() => GetParent(ItemType.Folder)?.Item as Folder;
 
         public Node GetNextSibling()
         {
@@ -546,7 +550,7 @@ namespace IPSxCore
 
         private IEnumerable<Node> WalkScope(bool withinBatch)
         {
-            var top = withinBatch ? GetBatch() : null;
+            var top = withinBatch ? GetParent(ItemType.Batch) : null;
             if (top == null)
             {
                 top = this;

@@ -11,7 +11,7 @@ namespace IPSxCore
         public static Selection Instance { get; } = new Selection();
 
         private Image currentImage;
-        private IHierarchicalData currentPage;
+        private Page currentPage;
         private IHierarchicalData currentImageDefinition;
         private HierarchicalData currentSettings;
         private Zone currentTemporaryZone;
@@ -24,8 +24,8 @@ namespace IPSxCore
             set => Set(ref currentImage, value, "CurrentImage");
         }
 
-        /// <summary>The page definition shown (a project item).</summary>
-        public IHierarchicalData CurrentPage
+        /// <summary>The page shown (a page definition's page in the designer).</summary>
+        public Page CurrentPage
         {
             get => currentPage;
             set => Set(ref currentPage, value, "CurrentPage");

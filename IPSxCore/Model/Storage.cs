@@ -186,6 +186,7 @@ namespace IPSxCore
             switch (type)
             {
                 case ItemType.Batch:
+                    return new Batch(name);
                 case ItemType.Folder:
                     return new Folder(type, name);
                 case ItemType.Document:

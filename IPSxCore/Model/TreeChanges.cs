@@ -295,6 +295,9 @@ namespace IPSxCore
 
         public event DeleteAndRestoredEventHandler Restored;
 
+        /// <summary>The output of the flow that deleted the node.</summary>
+        public Node Output { get; set; }
+
         public override void Redo()
         {
             deleting?.Invoke(this, new ContainerEventArgs(node));
