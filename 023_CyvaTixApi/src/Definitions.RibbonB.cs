@@ -13,7 +13,7 @@ namespace CyvaTixApi
             height = image?.Height ?? 0;
             depth = image?.BitsPerPixel ?? 0;
             resolution = (int)(image?.Resolution ?? 0);
-            return image != null && width > 0;
+            return image != null;
         }
     }
 }

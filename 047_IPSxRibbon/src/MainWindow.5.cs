@@ -582,7 +582,7 @@ namespace IPSxRibbon
             // Show creation dialogue
             VariableCollection variables = new VariableCollection(GlobalContext.Instance.Variables);
 
-            Folder newFolder = Folder.Create(parent, type, ref variables);
+            Folder newFolder = (Folder)Folder.Create(parent, type, false).Item;
 
             Node child = newFolder.Node;
             bool? modalres = null;

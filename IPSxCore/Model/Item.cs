@@ -284,13 +284,6 @@ namespace IPSxCore
             return node;
         }
 
-        /// <summary>A new folder of the kind for parent, its node not yet in the tree (the creation dialog's variables made when none).</summary>
-        public static Folder Create(Node parent, ItemType type, ref VariableCollection variables)
-        {
-            variables = variables ?? new VariableCollection();
-            return (Folder)Create(parent, type, false).Item;
-        }
-
         internal override Item CreateSibling()
         {
             var sibling = Type == ItemType.Document ? new Document(Name) : new Folder(Type, Name);

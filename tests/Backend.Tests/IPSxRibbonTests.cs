@@ -149,3 +149,23 @@ public class IPSxRibbonTests : IDisposable
         Assert.False(ReorderSettings.IsAutoSequenceable(3, ReorderAutoModeEnum.Sequential));
     }
 }
+
+// The window's batch model (Batch, RootFolder) on the core's nodes.
+public class IPSxRibbonBatchTests
+{
+    [Fact]
+    public void ASortingRescanMovesTheBatchsPagesIntoANewBatchUnderANewRoot()
+    {
+        var batch = (Batch)Folder.Create(null, ItemType.Batch, false).Item;
+        var page = batch.Node.Add(new Page("p1"), ItemType.Page, "p1");
+        Assert.Same(batch, page.GetBatch());
+
+        var root = new RootFolder(".", false).Node;
+        root.Add(new Batch(batch.Name, false) as Item).AdoptChildren(batch.Node);
+
+        Assert.Empty(batch.Node.Children);
+        Assert.NotSame(batch, page.GetBatch());
+        Assert.Equal(batch.Name, page.GetBatch().Name);
+        Assert.Same(root, page.GetBatch().Node.Parent);
+    }
+}
