@@ -11,6 +11,9 @@ namespace IPSxCore
         private static CIDRS instance;
 
         public static CIDRS Instance => instance ?? (instance = new CIDRS());
+
+        /// <summary>Drops the shared instance: the next use makes a new one (a project being opened starts afresh).</summary>
+        public static void Reset() => instance = null;
     }
 
     /// <summary>Turns a page image into black and white (SystemVariables.BinarizationThreshold, 0..255).</summary>

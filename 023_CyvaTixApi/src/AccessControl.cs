@@ -11,7 +11,7 @@ namespace CyvaTixApi
     /// users.ipmx, groups.ipmx, permissions.ipmx, recipients.ipmx; and remote.ipmx, the account
     /// this machine logs in with on the project server.
     /// </summary>
-    public class AccessControl
+    public partial class AccessControl
     {
         private string path;
         private bool remote;

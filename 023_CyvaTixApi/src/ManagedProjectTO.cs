@@ -9,7 +9,7 @@ namespace CyvaTixApi
     /// The row of a project list that a project service hands out (managed or shared project).
     /// </summary>
     [DataContract]
-    public class ManagedProjectTO
+    public partial class ManagedProjectTO
     {
         public ManagedProjectTO()
         {

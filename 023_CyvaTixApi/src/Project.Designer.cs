@@ -32,7 +32,7 @@ namespace CyvaTixApi
         public string GetUniqueDataSourceName(string prefix = null) => UniqueName(prefix ?? Babl.GetString("DataSource"), DataSourceTypes);
 
         /// <summary>prefix, else prefix1, prefix2... the first that no item of items is named (as GetUniquePageDefinitionName).</summary>
-        private static string UniqueName(string prefix, IEnumerable<IHierarchicalData> items)
+        internal static string UniqueName(string prefix, IEnumerable<IHierarchicalData> items)
         {
             var used = items.Select(i => i.DisplayName).ToList();
             string name = prefix;

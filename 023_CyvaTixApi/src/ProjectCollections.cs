@@ -121,6 +121,9 @@ namespace CyvaTixApi
 
         public bool Contains(string name) => Find(name) != null;
 
+        /// <summary>A name for a new project that no open project has ("Project", "Project1"...).</summary>
+        public string GetUniqueName() => Project.UniqueName(WPFLocalizeExtension.Engine.Babl.GetString("Project"), this);
+
         /// <summary>
         /// Opens the project file into the collection. A project already open from that file is
         /// given back, or closed and read again with closeIfLoaded. Null when it can't be read.

@@ -56,7 +56,7 @@ namespace CyvaTixApi
         public SharedProjectCollection SharedProjects { get; } = new SharedProjectCollection();
 
         /// <summary>Names of the current user's permissions.</summary>
-        public IEnumerable<string> CurrentPermissions => CurrentUser == null ? new string[0] : GetUserPermissions(CurrentUser);
+        public IEnumerable<string> CurrentPermissions { get => currentPermissions ?? (CurrentUser == null ? new string[0] : GetUserPermissions(CurrentUser)); set => currentPermissions = value; }
 
         public static ProjectManager Load(string repositoryPath, AccessControl accessControl, bool loadProjects)
         {
@@ -271,6 +271,7 @@ namespace CyvaTixApi
 
         public ManagedBatch LoadBatch(Guid projectId, Guid batchId)
         {
+            cancel.Token.ThrowIfCancellationRequested();
             var project = FindManagedProject(projectId) ?? FindSharedProject(projectId);
             if (project != null && UseDb)
                 return ReadDbBatches(project, "guid", batchId).FirstOrDefault();

@@ -647,7 +647,7 @@ namespace IPSxRibbon
                 return;
 
             // Undoing an add puts the selection back on the item that was selected before the add.
-            IPSxDesigner.DesignerHelper.SelectItem(change.SelectedItem);
+            IPSxDesigner.DesignerHelper.SelectItem(change.SelectedItem as IHierarchicalData);
         }
 
         private static void RedoAddHierarchical(object sender, ContainerEventArgs e)

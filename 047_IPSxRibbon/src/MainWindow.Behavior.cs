@@ -98,7 +98,7 @@ namespace IPSxRibbon
             {
                 i.IsChecked = false;
             }
-            Extension.IndexOf<object>(this.AvailableOutputs, sender);
+            this.AvailableOutputs.IndexOf(sender as Control);
 
             (sender as RibbonMenuItem).IsChecked = true;
             var tag = (string)(sender as RibbonMenuItem).Tag;
