@@ -149,3 +149,26 @@ public class IPSxRibbonTests : IDisposable
         Assert.False(ReorderSettings.IsAutoSequenceable(3, ReorderAutoModeEnum.Sequential));
     }
 }
+
+// 047's background refresh (helper A): StopDataUpdate cancels the repository read in progress,
+// StartDataUpdate lets the next one run.
+public class IPSxRibbonRefreshTests
+{
+    [Fact]
+    public void TheRefreshsBatchReadEndsOnCancelAndRunsAgainAfterInitCancel()
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "ipsxribbon-" + Guid.NewGuid().ToString("N"));
+        try
+        {
+            var manager = ProjectManager.Load(dir, null, false);
+            manager.Cancel();
+            Assert.Throws<OperationCanceledException>(() => manager.LoadBatch(Guid.NewGuid(), Guid.NewGuid()));
+            manager.InitCancel();
+            Assert.Null(manager.LoadBatch(Guid.NewGuid(), Guid.NewGuid()));
+        }
+        finally
+        {
+            Directory.Delete(dir, true);
+        }
+    }
+}
