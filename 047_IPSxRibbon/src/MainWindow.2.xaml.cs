@@ -609,7 +609,7 @@ namespace IPSxRibbon
                     if (batch != null)
                         localService.CheckInManagedBatch(batch, true);
                     else
-                        localService.DeleteBatch(itemWithFields.Id, Project.Current.ImageId, string.Empty).RunSynchronously();
+                        localService.DeleteManagedBatch(itemWithFields.Id).RunSynchronously();
                     localService.DeleteUserSetting(itemWithFields.Id).RunSynchronously();
                 }
                 IdrsProgressWindow.Instance.Set((double)progress);

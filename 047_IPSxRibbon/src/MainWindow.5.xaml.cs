@@ -531,7 +531,7 @@ namespace IPSxRibbon {
                     _image.IsSample = true;
                     Node.Pending.Add(_image.Node, false);
                     //should load the temporary image
-                    ImageView.Set(_image.Node, true, sample, false);
+                    ImageView.Set(_image.Node, null, true, false);
                 }
                 Selection.Instance.CurrentImageDefinition = sample;
 	            //only the settings zones remains

@@ -443,7 +443,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
 
         if (!SystemVariables.FieldsPanelRefresh)
         {
-            Show(SelectedItem);
+            Show(SelectedItem, true);
         }
         else
         {

@@ -523,7 +523,7 @@ namespace IPSxRibbon {
                 if (selected != null) {
                     var batch = selected.GetBatch();
                     if (batch != null) {
-                        _captureBatches.Add(batch);
+                        _captureBatches.Add(batch.Node);
                     }
                 }
                 // Delayed collection notifications are switched on for the scan and switched off
