@@ -561,7 +561,7 @@ namespace IPSxRibbon
                         if (changed)
                             Dispatcher.BeginInvoke((Action)(() =>
                             {
-                                Goto(edited, false, false, false);
+                                Show(edited, false, false, false);
                                 OnPropertyChanged(nameof(Node));
                             }));
                     }
@@ -609,7 +609,7 @@ namespace IPSxRibbon
                     if (batch != null)
                         localService.CheckInManagedBatch(batch, true);
                     else
-                        localService.DeleteBatch(itemWithFields.Id, Project.Current.ImageId, string.Empty).RunSynchronously();
+                        localService.DeleteManagedBatch(itemWithFields.Id).RunSynchronously();
                     localService.DeleteUserSetting(itemWithFields.Id).RunSynchronously();
                 }
                 IdrsProgressWindow.Instance.Set((double)progress);

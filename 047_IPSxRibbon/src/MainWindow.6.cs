@@ -862,7 +862,7 @@ namespace IPSxRibbon
                 ImageView.Image != null &&
                 node.Parent != ImageView.Image.Parent;
 
-            ImageView.Set(node, page, scan: false);
+            ImageView.Set(node);
             UpdateProperties();
             operationsTree.OriginalImage = node.Item as IPSxCore.Image;
             operationsTree.SetImage(node.Item as IPSxCore.Image);
@@ -979,7 +979,7 @@ namespace IPSxRibbon
                 if (type == ItemType.Page)
                 {
                     pageNode = node;
-                    imageNode = node.GetBestImage();
+                    imageNode = node.GetBestImage()?.Node;
                 }
                 else if (type == ItemType.Image)
                 {

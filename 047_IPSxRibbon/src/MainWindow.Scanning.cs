@@ -20,6 +20,7 @@ using System.Windows.Controls.Ribbon;
 using WPFLocalizeExtension.Engine;
 using ExecutionContext = CyvaTixApi.ExecutionContext;
 using Image = IPSxCore.Image;
+using ImageContract = IPSxCore.Image;
 
 namespace IPSxRibbon;
 
@@ -349,7 +350,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
                 if (prevActivity.IsCapture)
                 {
                     mb.ImageCount = captureBatch.CountExternalFiles();
-                    ManagedProjectServiceFacade.UpdateManagedBatch(mb, ActivityStatus.Completed, ProjectManager.CurrentUser.Id, Babl.GetString("Finish"));
+                    ManagedProjectServiceFacade.UpdateManagedBatch(mb, ActivityStatus.Completed, ProjectManager.CurrentUser.Id, Babl.GetString("Finish"), false);
                     if (nextActivity.IsManual && nextActivity.IsAuthorized)
                     {
                         ManagedProjectServiceFacade.UpdateManagedBatch(
@@ -442,7 +443,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
 
         if (!SystemVariables.FieldsPanelRefresh)
         {
-            Show(SelectedItem);
+            Show(SelectedItem, true);
         }
         else
         {
@@ -743,7 +744,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
             if (node.IsCheckedIn)
             {
                 output = root.Add(Folder.Create(root, ItemType.Batch, isDocument: true));
-                Goto(output, stopProcessing: true);
+                Goto(output, true);
             }
         }
 
@@ -937,7 +938,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
         // this rescan.
         _startRescan = DateTime.UtcNow;
         IsScanning = true;
-        Process(file, rescan: true);
+        Process(file, true);
     }
 
     private void DeleteNewerFiles(Node node)

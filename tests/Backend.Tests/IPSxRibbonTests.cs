@@ -149,3 +149,95 @@ public class IPSxRibbonTests : IDisposable
         Assert.False(ReorderSettings.IsAutoSequenceable(3, ReorderAutoModeEnum.Sequential));
     }
 }
+
+// The window's "applyOperationStack" (helper C): each page's image goes through the stack's
+// enabled steps in turn, each step's plug-in run on it as a flow runs its steps.
+public class IPSxRibbonOperationStackTests : IDisposable
+{
+    private readonly string _dir = Path.Combine(Path.GetTempPath(), "ipsxribbon-" + Guid.NewGuid().ToString("N"));
+
+    public IPSxRibbonOperationStackTests() => Directory.CreateDirectory(_dir);
+
+    public void Dispose() => Directory.Delete(_dir, true);
+
+    [Fact]
+    public void TheOperationStackRunsItsEnabledStepsOnTheImageInTurn()
+    {
+        PluginManager.AddFactory(new TurnFactory(), null, true);
+        Settings stack = new DraneTia.ImageProcessingFactory().CreateSettings();
+        var steps = ((DraneTia.OperationStackSettings)stack).Stack;
+        steps.Add("RibbonTurn");
+        steps.Add("RibbonTurn").Settings.IsDisabled = true;
+        steps.Add("RibbonTurn");
+        var file = Path.Combine(_dir, "page.png");
+        using (var bitmap = new Bitmap(20, 30)) bitmap.Save(file);
+        var image = new IPSxCore.Image(file);
+        var dest = file;
+
+        stack.Apply(image, ref dest);
+
+        Assert.Equal(180, image.Orientation);
+        Assert.Equal(image.PathOnDisk, dest);
+    }
+
+    private class TurnFactory : PluginFactory
+    {
+        public TurnFactory() => Description = new PluginDescription("Operation", "RibbonTurn", "", 1);
+        public override Plugin CreateInstance(IService service) => new Turn(this);
+        public override Settings CreateSettings() => new Settings(this);
+        public override System.Windows.Controls.Control CreateUserInterface(Settings settings, object parameter = null) => null;
+    }
+
+    private class Turn : Plugin
+    {
+        private readonly PluginFactory factory;
+        public Turn(PluginFactory factory) => this.factory = factory;
+        public override PluginFactory Factory => factory;
+        public override IPluginContext Begin(Settings settings) => new Context(settings);
+        public override void Run(IPluginContext context) => context.Stream.Global.Image.Rotate(90);
+        private class Context : IPluginContext { public Context(Settings settings) : base(settings) { } }
+    }
+}
+
+// The window's batch model (Batch, RootFolder) on the core's nodes.
+public class IPSxRibbonBatchTests
+{
+    [Fact]
+    public void ASortingRescanMovesTheBatchsPagesIntoANewBatchUnderANewRoot()
+    {
+        var batch = (Batch)Folder.Create(null, ItemType.Batch, false).Item;
+        var page = batch.Node.Add(new Page("p1"), ItemType.Page, "p1");
+        Assert.Same(batch, page.GetBatch());
+
+        var root = new RootFolder(".", false).Node;
+        root.Add(new Batch(batch.Name, false) as Item).AdoptChildren(batch.Node);
+
+        Assert.Empty(batch.Node.Children);
+        Assert.NotSame(batch, page.GetBatch());
+        Assert.Equal(batch.Name, page.GetBatch().Name);
+        Assert.Same(root, page.GetBatch().Node.Parent);
+    }
+}
+
+// 047's background refresh (helper A): StopDataUpdate cancels the repository read in progress,
+// StartDataUpdate lets the next one run.
+public class IPSxRibbonRefreshTests
+{
+    [Fact]
+    public void TheRefreshsBatchReadEndsOnCancelAndRunsAgainAfterInitCancel()
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "ipsxribbon-" + Guid.NewGuid().ToString("N"));
+        try
+        {
+            var manager = ProjectManager.Load(dir, null, false);
+            manager.Cancel();
+            Assert.Throws<OperationCanceledException>(() => manager.LoadBatch(Guid.NewGuid(), Guid.NewGuid()));
+            manager.InitCancel();
+            Assert.Null(manager.LoadBatch(Guid.NewGuid(), Guid.NewGuid()));
+        }
+        finally
+        {
+            Directory.Delete(dir, true);
+        }
+    }
+}
