@@ -17,7 +17,6 @@ namespace CyvaTixApi
             ModificationUser = project.ModificationIpsUser;
         }
 
-        [DataMember] public DateTime ModificationDateTime { get; set; }
         [DataMember] public string ModificationUser { get; set; }
     }
 }
