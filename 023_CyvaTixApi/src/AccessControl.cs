@@ -42,10 +42,14 @@ namespace CyvaTixApi
         /// <summary>The lists as the project server holds them.</summary>
         public static AccessControl Download(ProjectManagerRemoteService remoteService)
         {
+            var users = remoteService.GetUserCollection();
+            // The users come without their list as parent (users.ipmx's reader sets it): they take it.
+            foreach (var user in users.ToList())
+                user.Parent = users;
             return new AccessControl
             {
                 remote = true,
-                Users = remoteService.GetUserCollection(),
+                Users = users,
                 Groups = remoteService.GetGroupCollection(),
                 Permissions = remoteService.GetPermissionCollection(),
                 Recipients = remoteService.GetRecipientCollection(),

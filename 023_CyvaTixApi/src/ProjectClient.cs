@@ -120,19 +120,23 @@ namespace CyvaTixApi
         /// Asks the server for the account salt and a nonce, answers with a token made from the
         /// shared secret, and keeps the user's id as the session token.
         /// </summary>
-        public User Login(string username, string password, bool interactive = true)
+        public User Login(string username, string password, bool interactive = true) =>
+            Login(username, salt => Crypto.GenerateSharedPassword(password, salt));
+
+        /// <summary>A remote user as kept (remote.ipmx): its password is already the shared secret.</summary>
+        public User Login(User user) => Login(user.Name, salt => user.Password);
+
+        private User Login(string username, Func<string, string> secretOf)
         {
             var (salt, nonce) = Http.Login(username);
             if (salt == null)
                 return null;
-            string secret = Crypto.GenerateSharedPassword(password, salt);
+            string secret = secretOf(salt);
             User user = Http.Authenticate(username, Crypto.GenerateAuthenticationToken(secret, nonce));
             if (user != null)
                 Token = user.Id;
             return user;
         }
-
-        public User Login(User user) => Login(user.Name, user.Password);
 
         public void Logout()
         {

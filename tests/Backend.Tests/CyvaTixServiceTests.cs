@@ -238,6 +238,26 @@ static class CyvaTixBehindTheGates
         }
     }
 
+    // Job 3, the AutoCheck pass: the settings name the project server (020; its name resolved, its address kept) and its
+    // user (remote.ipmx); the service switches to the server and keeps its users and groups in the repository's Server folder.
+    [Fact]
+    public void AutoCheckSwitchesToTheServerAndSynchronisesItsUsers()
+    {
+        File.WriteAllText(Path.Combine(LocalProjects, "ServiceSettings.xml"), $"<ManagedProjectServiceSettings safe=\"true\" useRemoteServer=\"True\"><CurrentManagedProjectServer host=\"127.0.0.1\" name=\"localhost\" port=\"{_server.Port}\"/></ManagedProjectServiceSettings>");
+        File.SetLastWriteTime(Path.Combine(LocalProjects, "ServiceSettings.xml"), DateTime.Now.AddHours(-1));
+        // alice's account as the server keeps it.
+        new XElement("Users", XDocument.Load(Path.Combine(_server.Repository, "users.ipmx")).Root.Elements().First()).Save(Path.Combine(LocalProjects, "remote.ipmx"));
+        Directory.CreateDirectory(Path.Combine(Data, "Settings"));
+        File.WriteAllText(Path.Combine(Data, "Settings", "currentUser.ipmx"), "");
+        var service = Start();
+        Until(() => File.Exists(Path.Combine(LocalProjects, "Server", "users.ipmx")));
+        Stop(service);
+
+        Assert.Contains("Server connected", Log);
+        Assert.Contains("name=\"bob\"", File.ReadAllText(Path.Combine(LocalProjects, "Server", "users.ipmx")));
+        Assert.Equal("Operators", (string)XDocument.Load(Path.Combine(LocalProjects, "Server", "groups.ipmx")).Descendants("Group").Single().Attribute("name"));
+    }
+
     // Job 4, the AutoUpdate pass (SynchronizeToServer) just behind the Share licence gate: the projects the project server
     // (020) shares, managed and shared, are downloaded into this machine's repository.
     [Fact]
