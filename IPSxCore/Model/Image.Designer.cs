@@ -17,7 +17,7 @@ namespace IPSxCore
         {
             var folder = temporary ? Path.GetTempPath() : Path.GetDirectoryName(PathOnDisk ?? Path.GetTempPath());
             var file = Path.Combine(folder, "IPSxImage-" + Guid.NewGuid().ToString("N") + ".tif");
-            new CImageIO(Idrs.Instance).SaveImage(image, file, ImageFormat.Tiff);
+            image.SaveExternal(file);
             PathOnDisk = file;
         }
     }
