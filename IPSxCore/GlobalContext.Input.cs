@@ -122,4 +122,10 @@ namespace IPSxCore
             return Output;
         }
     }
+
+    public partial class GlobalContext
+    {
+        /// <summary>The scanned images of the scan running, in the order they were scanned.</summary>
+        public OrderedTasks<Image> OrderedScanTasks { get; set; }
+    }
 }

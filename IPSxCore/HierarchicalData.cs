@@ -134,4 +134,20 @@ namespace IPSxCore
 
         public override string ToString() => DisplayName ?? base.ToString();
     }
+
+    public abstract partial class HierarchicalData
+    {
+        private bool isExpanded;
+
+        /// <summary>The item is open in the project tree.</summary>
+        public bool IsExpanded
+        {
+            get => isExpanded;
+            set
+            {
+                isExpanded = value;
+                OnPropertyChanged("IsExpanded");
+            }
+        }
+    }
 }

@@ -414,4 +414,31 @@ namespace IPSxCore
 
         public override string ToString() => DisplayName;
     }
+
+    public partial class Settings
+    {
+        /// <summary>
+        /// The plug-in of these settings run on one image, as a flow runs its step on the stream's
+        /// image (a plug-in that is not loaded changes nothing); path: the image's file after it.
+        /// </summary>
+        public virtual void Apply(Image image, ref string path)
+        {
+            var plugin = PluginManager.GetPlugin(Factory);
+            var context = plugin?.Begin(this);
+            if (context != null)
+            {
+                context.Stream = new StreamContext(new GlobalContext()) { Node = image.Node };
+                context.Stream.Global.Image = image;
+                plugin.Run(context);
+                plugin.End(context);
+                plugin.Free(context);
+            }
+            path = image.PathOnDisk;
+        }
+    }
+
+    public partial class Settings
+    {
+        public bool Validate(bool interactive) => Validate(interactive, out _);
+    }
 }

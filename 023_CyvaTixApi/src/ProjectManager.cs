@@ -10,6 +10,7 @@ namespace CyvaTixApi
     using System.Xml;
     using IPSxCore;
     using WPFLocalizeExtension.Engine;
+    using System.Threading;
 
     /// <summary>
     /// The project repository of this machine or of a project server: its folder, its users,
@@ -385,6 +386,25 @@ namespace CyvaTixApi
                     entry.ExtractToFile(file, true);
                 }
             }
+        }
+    }
+
+    /// <summary>The main window's background refresh: a fetch it cancels, the permissions it sets aside.</summary>
+    public partial class ProjectManager
+    {
+        private CancellationTokenSource cancel = new CancellationTokenSource();
+
+        /// <summary>Permissions set in place of the current user's (null: the user's own).</summary>
+        private IEnumerable<string> currentPermissions;
+
+        /// <summary>Ends the fetch in progress (reading batches) with an OperationCanceledException.</summary>
+        public void Cancel() => cancel.Cancel();
+
+        /// <summary>Lets the next fetch run after a Cancel.</summary>
+        public void InitCancel()
+        {
+            if (cancel.IsCancellationRequested)
+                cancel = new CancellationTokenSource();
         }
     }
 }

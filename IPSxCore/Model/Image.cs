@@ -372,4 +372,13 @@ namespace IPSxCore
 
         internal void SetResolution(float dpi) => resolution = dpi;
     }
+
+    public partial class Image
+    {
+        /// <summary>An image of the file, of that kind and side, on a node of its own.</summary>
+        public Image(string pathOnDisk, ImageType imageType, ImageSide side) : this(imageType, side)
+        {
+            PathOnDisk = pathOnDisk;
+        }
+    }
 }

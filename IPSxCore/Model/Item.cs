@@ -340,4 +340,47 @@ namespace IPSxCore
 
         internal override Item CreateSibling() => new Page(Name) { IndexingType = IndexingType };
     }
+
+    /// <summary>A batch: the folder at the top of a capture, made with its own node.</summary>
+    public class Batch : Folder
+    {
+        public Batch(string name) : this(name, false)
+        {
+        }
+
+        /// <summary>A stealth batch is scanned out of sight (Node.StealthMaster).</summary>
+        public Batch(string name, bool stealth) : base(ItemType.Batch, name)
+        {
+            new Node(this) { Stealth = stealth };
+        }
+
+        internal override Item CreateSibling() => new Batch(Name) { IndexingType = IndexingType };
+    }
+
+    /// <summary>The root of a document tree (the item of its root node), made with its node.</summary>
+    public class RootFolder : Folder
+    {
+        public RootFolder(string name) : this(name, false)
+        {
+        }
+
+        public RootFolder(string name, bool stealth) : base(ItemType.Root, name)
+        {
+            new Node(this) { Stealth = stealth };
+        }
+    }
+
+    public abstract partial class Item
+    {
+        /// <summary>The input file the item was made from, and its page there.</summary>
+        public string InputPath { get; private set; }
+
+        public int InputPage { get; private set; }
+
+        public void SetInput(string path, int page)
+        {
+            InputPath = path;
+            InputPage = page;
+        }
+    }
 }

@@ -829,4 +829,46 @@ namespace IPSxCore
 
         public override string ToString() => Type + " " + Name;
     }
+
+    // What the capture window asks of the tree in the shapes it calls.
+    public partial class Node
+    {
+        /// <summary>Whether node may be a child of this one (by its kind).</summary>
+        public bool CanContains(Node node) => CanContains(node.Type);
+
+        /// <summary>Deep copies of the nodes, in their order.</summary>
+        public static Node[] Clone(IEnumerable<Node> nodes) => nodes.Select(n => Clone(n)).ToArray();
+
+        /// <summary>Which image kind the viewer shows, the nodes told of it (none: only the kind is set).</summary>
+        public static void SetDisplayType(IEnumerable<Node> nodes, ImageType imageType)
+        {
+            SetDisplayType((Node)null, imageType);
+            foreach (var node in nodes ?? Enumerable.Empty<Node>())
+                node.OnPropertyChanged("ImageType");
+        }
+
+        /// <summary>The parent's views told its children changed (a node added while a scan holds the tree's notices back).</summary>
+        public void NotifyParentCollectionChanged() => RealParent?.OnPropertyChanged(nameof(Children));
+    }
+
+    public partial class Node
+    {
+        /// <summary>Adds the item's node (a new one when it has none) as the last child; singleMode false raises no Inserted.</summary>
+        public Node Add(Item newItem, bool singleMode = true) => Add(newItem.Node ?? new Node(newItem), singleMode);
+
+        public Node Add(Node node, bool singleMode) => Insert(node, children.Count, singleMode);
+
+        /// <summary>Moves the children of other under this node, after its own; other stays where it is.</summary>
+        public void AdoptChildren(Node other)
+        {
+            foreach (var child in other.children.ToList())
+                Insert(child, children.Count, false);
+        }
+    }
+
+    public partial class Node
+    {
+        /// <summary>Whether at least count of the nodes satisfy the test.</summary>
+        public static bool Any(IEnumerable<Node> nodes, System.Func<Node, bool> test, int count) => nodes.Count(test) >= count;
+    }
 }
