@@ -99,7 +99,7 @@ namespace CyvaTixApi
             handed = null;
             page = null;
             document = null;
-            GlobalContext.IsScanning = operation == ScanOperation.Scanning;
+            GlobalContext.IsScanning = operation is ScanOperation.Scanning or ScanOperation.AppendSimple or ScanOperation.InsertBefore or ScanOperation.InsertAfter;
             GlobalContext.IsExporting = IsExportation;
             Context.IsRescaning = isRescanning;
             GlobalContext.IsReadingStorage = GlobalContext.IsProcessingStorage = true;
@@ -115,7 +115,8 @@ namespace CyvaTixApi
 
         /// <summary>
         /// The input hands on its next image and each other step takes it. A scanned image is kept
-        /// in the capture session's folder (Node.CurrentScanningContext), as is its batch.
+        /// in the capture session's folder (Node.CurrentScanningContext), as is its batch; a
+        /// multi-threaded scan then hands it to the post-scanning flow (OrderedScanTasks).
         /// </summary>
         public void RunOnce()
         {
@@ -156,6 +157,8 @@ namespace CyvaTixApi
             }
             for (int i = 1; i < running.Count; i++)
                 running[i].Key.Run(running[i].Value);
+            if (SystemVariables.IsMultiThreadFlow && this is ScanFlow)
+                IPSxCore.GlobalContext.Instance.OrderedScanTasks.Add(image);
         }
 
         /// <summary>

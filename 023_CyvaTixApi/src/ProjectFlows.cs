@@ -30,12 +30,15 @@ namespace CyvaTixApi
 
         /// <summary>
         /// The scanning flow: the input of the project's input type (taking the files given, when
-        /// given), then the project's operations. False when something is missing or invalid (Errors).
+        /// given), then the project's operations; and the post-scanning flow: the scanned images
+        /// in order (InputScanned). A multi-threaded scan runs the operations in the post-scanning
+        /// flow instead. False when something is missing or invalid (Errors).
         /// </summary>
         public bool GenerateDataFlow(string[] files = null)
         {
             errors.Clear();
             Scanning.Clear();
+            PostScanning.Clear();
             var input = InputType?.Settings;
             if (input == null)
             {
@@ -45,8 +48,10 @@ namespace CyvaTixApi
             if (files != null)
                 input.SetOption("includeFiles", string.Join(";", files));
             var flow = new ScanFlow(input);
-            AddSteps(flow, Operations);
+            var postScanning = new DataFlow(new InputScannedFactory().CreateSettings());
+            AddSteps(SystemVariables.IsMultiThreadFlow ? postScanning : flow, Operations);
             Scanning.Add(flow);
+            PostScanning.Add(postScanning);
             return errors.Count == 0;
         }
 

@@ -18,6 +18,12 @@ namespace IPSxCore
 
         public CancellationToken Token { get; }
 
+        /// <summary>Adds item after those added before (OperationCanceledException once the token is cancelled).</summary>
+        public void Add(T item) => items.Add(item, Token);
+
+        /// <summary>Waits for the next item in the order added: false once adding is complete and all were taken.</summary>
+        public bool TryTake(out T item) => items.TryTake(out item, Timeout.Infinite, Token);
+
         public void CompleteAdding() => items.CompleteAdding();
     }
 }

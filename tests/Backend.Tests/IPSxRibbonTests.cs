@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using CyvaTixApi;
 using IPSxCore;
 using RenvaVel;
@@ -50,6 +52,63 @@ public class IPSxRibbonTests : IDisposable
         Assert.Equal(new[] { true, false }, pages[0].Children.Select(c => c.IsFront));
         Assert.Single(pages[1].Children);
         Assert.Equal(new[] { "notes.txt" }, Directory.GetFiles(feeder).Select(Path.GetFileName));
+    }
+
+    // The window's scan (MainWindow.Scanning.cs Scan; MainWindow.cs Scanning, PostScanning): the
+    // scanning flow scans into a hidden batch on one thread, the post-scanning flow takes its
+    // images in order on another into the user's batch and runs the project's operations on them.
+    [Fact]
+    public void TheWindowsTwoThreadScanPutsTheSheetsInOrderIntoTheUsersBatchWithTheOperationsRun()
+    {
+        var feeder = Directory.CreateDirectory(Path.Combine(_dir, "feeder")).FullName;
+        for (var i = 1; i <= 3; i++)
+            using (var bitmap = new Bitmap(40, 10 * i)) bitmap.Save(Path.Combine(feeder, "sheet" + i + ".png"));
+        var settings = (InputScanSettings)new InputScanFactory(typeof(DraneTia.Input.Scan.Scanner).Assembly.Location).CreateSettings();
+        settings.ScannerCode = feeder;
+        PluginManager.AddFactory(new IPSxRibbonOperationStackTests.TurnFactory(), null, true);
+        var project = new Project { InputType = new InputType("InputScan", "Scanner", "Scanner") { Settings = settings } };
+        project.Operations.AddPlugin("RibbonTurn", Guid.NewGuid());
+        SystemVariables.CacheDirectory = Path.Combine(_dir, "cache");
+        SystemVariables.IsMultiThreadFlow = true;
+        try
+        {
+            Assert.True(project.GenerateDataFlow());
+            var postScanning = project.PostScanning.First();
+            var session = Node.NewScanningContext();
+            GlobalContext.Instance.OrderedScanTasks = new OrderedTasks<IPSxCore.Image>(SystemVariables.Threads, CancellationToken.None);
+            var stealth = new Batch("Stealth", true);
+            stealth.Node.Add(new Document("Stealth", true), singleMode: false);
+            var batch = new Node(new Folder(ItemType.Batch, "B1"));
+
+            var scan = Task.Run(() =>
+            {
+                try { Run(project.ScanningFlow, stealth.Node.Children[0]); }
+                finally { GlobalContext.Instance.OrderedScanTasks.CompleteAdding(); }
+            });
+            Run(postScanning, batch);
+            scan.Wait();
+
+            var images = batch.Children.Select(p => (IPSxCore.Image)Assert.Single(p.Children).Item).ToList();
+            Assert.Equal(new[] { 10, 20, 30 }, images.Select(i => i.Width));
+            Assert.All(images, i => Assert.Equal(90, i.Orientation));
+            Assert.All(images, i => Assert.StartsWith(session.DirectoryName, i.PathOnDisk));
+            Assert.Equal((3, 3), (postScanning.Summary.ScannedPages, postScanning.Summary.PageCount));
+        }
+        finally
+        {
+            SystemVariables.IsMultiThreadFlow = false;
+            SystemVariables.CacheDirectory = null;
+        }
+
+        static void Run(DataFlow flow, Node output)
+        {
+            Assert.True(flow.Begin(output));
+            flow.Prepare(null, output, output, false, false, ScanMode.Append.Mode);
+            while (flow.IsScanning)
+                flow.RunOnce();
+            flow.End();
+            flow.FreeContext(false);
+        }
     }
 
     [Fact]
@@ -180,7 +239,7 @@ public class IPSxRibbonOperationStackTests : IDisposable
         Assert.Equal(image.PathOnDisk, dest);
     }
 
-    private class TurnFactory : PluginFactory
+    internal class TurnFactory : PluginFactory
     {
         public TurnFactory() => Description = new PluginDescription("Operation", "RibbonTurn", "", 1);
         public override Plugin CreateInstance(IService service) => new Turn(this);
