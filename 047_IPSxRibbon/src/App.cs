@@ -1,12 +1,16 @@
 using System;
 using System.Windows;
+using CyvaTixApi;
+using IPSxCore;
 
 namespace IPSxRibbon
 {
     /// <summary>
-    /// The program's start: the theme, the icons and the main window's own resources, the splash
-    /// screen (the window closes it when loaded), then the main window, which reads the command line itself (-scan or -s, -nb, -nd, -project&lt;Name&gt;,
-    /// -open or -o, /folder=&lt;dir&gt;, -sortbyname).
+    /// The program's start: the theme, the icons and the main window's own resources, the login (the user settings'
+    /// automatic logon, else the login dialog; no login, no window), the splash screen (the window closes it when
+    /// loaded), then the main window, which reads the command line itself (-scan or -s, -nb, -nd, -project&lt;Name&gt;,
+    /// -open or -o, /folder=&lt;dir&gt;, -sortbyname), and its background refresh, stopped at exit. Errors left
+    /// unhandled on the dispatcher go to the window's error box (IException).
     /// </summary>
     public class App : Application
     {
@@ -15,9 +19,30 @@ namespace IPSxRibbon
         {
             var app = new App();
             app.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/IPSxRibbon;component/Themes/IPSxRibbon.xaml", UriKind.Relative) });
+            if (!Login())
+                return;
             CyvaTixApi.Theme.Apply();
+            app.DispatcherUnhandledException += (sender, e) =>
+            {
+                var appEvent = new AppEvent("Exception", sender, e.Exception.Message) { Exception = e.Exception };
+                RenvaVel.AppHelper.ExceptionHandler?.SendExceptionEvent(appEvent);
+                e.Handled = appEvent.IsHandled;
+            };
             RenvaVel.AppHelper.ShowSplashScreen();
-            app.Run(new MainWindow());
+            var window = new MainWindow();
+            window.StartAutoUpdate();
+            app.Exit += (sender, e) => window.KillAutoUpdate();
+            app.Run(window);
+        }
+
+        /// <summary>
+        /// Logs in as the start does: automatically as the user settings' user unless a change of user asked for the
+        /// dialog at this start (LoginAsked), else through the login dialog. True once someone is logged in.
+        /// </summary>
+        public static bool Login()
+        {
+            ManagedProjectServiceFacade.AllowAutoLogon = !UserSettings.Current.LoginAsked;
+            return IPSxManager.LoginDialog.Login() == true;
         }
     }
 }

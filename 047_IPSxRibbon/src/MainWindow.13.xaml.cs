@@ -363,6 +363,7 @@ namespace IPSxRibbon
             MainAdornerLayer = new WpfControls.Canvas();
             btnOpenMenu = new WpfControls.Button
             {
+                Command = Commands.OpenFileMenu,
                 HorizontalAlignment = HorizontalAlignment.Left,
                 VerticalAlignment = VerticalAlignment.Top
             };
@@ -424,8 +425,8 @@ namespace IPSxRibbon
             btnProcess = new RibbonControls.RibbonSplitButton();
             // As with scan, only the main part of the button runs BtnProcess_OnClick.
             btnProcess.Click += BtnProcess_OnClick;
-            MenuItemAllBatches = new RibbonControls.RibbonMenuItem();
-            MenuItemDiscard = new RibbonControls.RibbonMenuItem();
+            MenuItemAllBatches = new RibbonControls.RibbonMenuItem { Command = ItemsCommands.ExportAll };
+            MenuItemDiscard = new RibbonControls.RibbonMenuItem { Command = ItemsCommands.Discard };
             ctlDestinations = new RibbonControls.RibbonSeparator();
             ctlDestinationSettings = new RibbonControls.RibbonSeparator();
             rmiDestinationSettings = new RibbonControls.RibbonMenuItem();
@@ -451,13 +452,13 @@ namespace IPSxRibbon
                 btnAttach, btnSplit, btnMerge, btnReorder, btnInsertBlankPage);
 
             RibbonHelp = new RibbonControls.RibbonGroup();
-            RibbonVideo = new RibbonControls.RibbonButton();
-            RibbonSupport = new RibbonControls.RibbonButton();
-            RibbonFeedback = new RibbonControls.RibbonButton();
+            RibbonVideo = new RibbonControls.RibbonButton { Command = DesignerCommands.ShowVideo };
+            RibbonSupport = new RibbonControls.RibbonButton { Command = DesignerCommands.ShowSupport };
+            RibbonFeedback = new RibbonControls.RibbonButton { Command = DesignerCommands.ShowFeedback };
             RibbonGetMore = new RibbonControls.RibbonSplitButton();
-            RibbonUpdate = new RibbonControls.RibbonMenuItem();
-            RibbonRefill = new RibbonControls.RibbonMenuItem();
-            RibbonUpgrade = new RibbonControls.RibbonMenuItem();
+            RibbonUpdate = new RibbonControls.RibbonMenuItem { Command = DesignerCommands.ShowUpdate };
+            RibbonRefill = new RibbonControls.RibbonMenuItem { Command = DesignerCommands.ShowRefill };
+            RibbonUpgrade = new RibbonControls.RibbonMenuItem { Command = DesignerCommands.ShowUpgrade };
             AddItems(RibbonGetMore, RibbonUpdate, RibbonRefill, RibbonUpgrade);
             AddItems(RibbonHelp, RibbonVideo, RibbonSupport, RibbonFeedback, RibbonGetMore);
 
@@ -485,16 +486,19 @@ namespace IPSxRibbon
             // The three colour entries are held in no field, so Color_Click can tell them apart
             // only by the sender or its place in showButton.Items. The same holds for Color_Check
             // on btnCheck.
-            AddItems(showButton, CreateRibbonMenuItem(Color_Click), CreateRibbonMenuItem(Color_Click), CreateRibbonMenuItem(Color_Click));
+            AddItems(showButton, CreateRibbonMenuItem(Color_Click, "Color", ViewerCommands.ShowColor), CreateRibbonMenuItem(Color_Click, "GS", ViewerCommands.ShowGrayscale),
+                CreateRibbonMenuItem(Color_Click, "BW", ViewerCommands.ShowBlackAndWhite));
             btnCheck = new RibbonControls.RibbonSplitButton();
-            AddItems(btnCheck, CreateRibbonMenuItem(Color_Check), CreateRibbonMenuItem(Color_Check), CreateRibbonMenuItem(Color_Check));
+            AddItems(btnCheck, CreateRibbonMenuItem(Color_Check, "Color", ViewerCommands.CheckColor), CreateRibbonMenuItem(Color_Check, "GS", ViewerCommands.CheckGrayscale),
+                CreateRibbonMenuItem(Color_Check, "BW", ViewerCommands.CheckBlackAndWhite));
             AddItems(rbnGColor, showButton, btnCheck);
 
             rbnGFilters = new RibbonControls.RibbonGroup();
             showFilters = new RibbonControls.RibbonSplitButton();
             // Five filter entries, all sharing Filter_Click and held in no field.
-            AddItems(showFilters, CreateRibbonMenuItem(Filter_Click), CreateRibbonMenuItem(Filter_Click), CreateRibbonMenuItem(Filter_Click),
-                CreateRibbonMenuItem(Filter_Click), CreateRibbonMenuItem(Filter_Click));
+            AddItems(showFilters, CreateRibbonMenuItem(Filter_Click, "NOF", ViewerCommands.ShowNoFilterPages), CreateRibbonMenuItem(Filter_Click, "DL", ViewerCommands.ShowDeletedPages),
+                CreateRibbonMenuItem(Filter_Click, "AT", ViewerCommands.ShowAttachedPages), CreateRibbonMenuItem(Filter_Click, "HDL", ViewerCommands.HideDeletedPages),
+                CreateRibbonMenuItem(Filter_Click, "IV", ViewerCommands.IsInvalidNode));
             btnFit = new RibbonControls.RibbonSplitButton();
             btnCapture = new RibbonControls.RibbonSplitButton();
             // No field holds the colour picker, so it is reachable only through rbnGFilters.Items.
@@ -550,7 +554,7 @@ namespace IPSxRibbon
             StatusBar = new WpfControls.Primitives.StatusBar();
             WpfControls.DockPanel.SetDock(StatusBar, WpfControls.Dock.Bottom);
 
-            BtnService = new WpfControls.Button();
+            BtnService = new WpfControls.Button { Command = Commands.SwitchService.Command };
             ServiceStatusControl = new RenvaVel.ServiceStatusControl();
             BtnService.Content = ServiceStatusControl;
             NetworkStatusControl = new RenvaVel.NetworkStatusControl();
@@ -744,9 +748,9 @@ namespace IPSxRibbon
             // handler, so it must tell them apart by sender. Inserting an entry shifts every later
             // one.
             for (var i = 0; i < 5; i++)
-                speedoMenu.Items.Add(CreateMenuItem(OnSpeedoMeterSize));
+                speedoMenu.Items.Add(CreateMenuItem(OnSpeedoMeterSize, i.ToString()));
             for (var i = 0; i < 4; i++)
-                speedoMenu.Items.Add(CreateMenuItem(OnSpeedoMeterLocation));
+                speedoMenu.Items.Add(CreateMenuItem(OnSpeedoMeterLocation, i.ToString()));
             Speedo.ContextMenu = speedoMenu;
         }
 
@@ -769,7 +773,7 @@ namespace IPSxRibbon
             mnAppInfo = new WpfControls.Menu();
             // The header is the TextBlock kept in MenuUpdateInfo, so the menu text changes through
             // that field rather than through Header.
-            MenuItemInfo = CreateMenuItem(mnAppPrin_Click);
+            MenuItemInfo = CreateMenuItem(mnAppPrin_Click, "Info");
             MenuUpdateInfo = new WpfControls.TextBlock();
             MenuItemInfo.Header = MenuUpdateInfo;
             mnAppInfo.Items.Add(MenuItemInfo);
@@ -779,32 +783,32 @@ namespace IPSxRibbon
             mnAppPrin = new WpfControls.Menu();
             // These entries, MenuItemInfo, MenuItemManage and the two print entries all share
             // mnAppPrin_Click, which has only the sender to tell them apart.
-            MenuItemLogin = CreateMenuItem(mnAppPrin_Click);
-            MenuItemCreateProject = CreateMenuItem(mnAppPrin_Click);
-            MenuItemOpenProjects = CreateMenuItem(mnAppPrin_Click);
-            MenuItemSaveProject = CreateMenuItem(mnAppPrin_Click);
-            MenuItemSaveProjectAs = CreateMenuItem(mnAppPrin_Click);
+            MenuItemLogin = CreateMenuItem(mnAppPrin_Click, "Login", Commands.ChangeUser);
+            MenuItemCreateProject = CreateMenuItem(mnAppPrin_Click, "Create");
+            MenuItemOpenProjects = CreateMenuItem(mnAppPrin_Click, "Open");
+            MenuItemSaveProject = CreateMenuItem(mnAppPrin_Click, "Save", System.Windows.Input.ApplicationCommands.Save);
+            MenuItemSaveProjectAs = CreateMenuItem(mnAppPrin_Click, "SaveAs", System.Windows.Input.ApplicationCommands.SaveAs);
             AddItems(mnAppPrin, MenuItemLogin, MenuItemCreateProject, MenuItemOpenProjects, MenuItemSaveProject, MenuItemSaveProjectAs);
             mnAppPrin0 = new WpfShapes.Path();
             mnAppPrin1 = new WpfShapes.Path();
 
             mnAppManage = new WpfControls.Menu();
-            MenuItemManage = CreateMenuItem(mnAppPrin_Click);
+            MenuItemManage = CreateMenuItem(mnAppPrin_Click, "Manage");
             mnAppManage.Items.Add(MenuItemManage);
             mnAppManage0 = new WpfShapes.Path();
             mnAppManage1 = new WpfShapes.Path();
 
             mnAppPrintHelp = new WpfControls.Menu();
-            MenuItemPrintPreview = CreateMenuItem(mnAppPrin_Click);
-            MenuItemPrint = CreateMenuItem(mnAppPrin_Click);
-            // Help and Exit get no Click handler in this method.
-            MenuItemHelp = new WpfControls.MenuItem();
+            MenuItemPrintPreview = CreateMenuItem(mnAppPrin_Click, "PrintPreview", System.Windows.Input.ApplicationCommands.PrintPreview);
+            MenuItemPrint = CreateMenuItem(mnAppPrin_Click, "Print", System.Windows.Input.ApplicationCommands.Print);
+            // Help and Exit get no Click handler in this method: their commands do the work.
+            MenuItemHelp = new WpfControls.MenuItem { Command = System.Windows.Input.ApplicationCommands.Help };
             AddItems(mnAppPrintHelp, MenuItemPrintPreview, MenuItemPrint, MenuItemHelp);
             mnAppPrintHelp0 = new WpfShapes.Path();
             mnAppPrintHelp1 = new WpfShapes.Path();
 
             mnAppExit = new WpfControls.Menu();
-            MenuItemExit = new WpfControls.MenuItem();
+            MenuItemExit = new WpfControls.MenuItem { Command = Commands.Exit.Command };
             mnAppExit.Items.Add(MenuItemExit);
 
             var menuPanel = new WpfControls.StackPanel();
@@ -872,18 +876,19 @@ namespace IPSxRibbon
 
         /// <summary>
         /// Each call returns a new item with the handler attached once. Items from separate calls
-        /// stay distinct even when they share a handler.
+        /// stay distinct even when they share a handler, which tells them apart by the Tag (also
+        /// the label's string key); the command, if any, does the item's work after the handler.
         /// </summary>
-        private static RibbonControls.RibbonMenuItem CreateRibbonMenuItem(RoutedEventHandler onClick)
+        private static RibbonControls.RibbonMenuItem CreateRibbonMenuItem(RoutedEventHandler onClick, string tag = null, System.Windows.Input.ICommand command = null)
         {
-            var item = new RibbonControls.RibbonMenuItem();
+            var item = new RibbonControls.RibbonMenuItem { Tag = tag, Header = tag == null ? null : Babl.GetString(tag), Command = command };
             item.Click += onClick;
             return item;
         }
 
-        private static WpfControls.MenuItem CreateMenuItem(RoutedEventHandler onClick)
+        private static WpfControls.MenuItem CreateMenuItem(RoutedEventHandler onClick, string tag = null, System.Windows.Input.ICommand command = null)
         {
-            var item = new WpfControls.MenuItem();
+            var item = new WpfControls.MenuItem { Tag = tag, Header = tag == null ? null : Babl.GetString(tag), Command = command };
             item.Click += onClick;
             return item;
         }

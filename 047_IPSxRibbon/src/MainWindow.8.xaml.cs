@@ -797,6 +797,13 @@ namespace IPSxRibbon
             Event += MainWindow_Event;
 
             Analytics.RuiInitialize();
+
+            // The update worker waits for a downloaded update the user chose to install, then runs
+            // its setup and ends the program.
+            var updateWorker = new BackgroundWorker();
+            updateWorker.DoWork += backgroudWorkerUpdate_DoWork;
+            updateWorker.RunWorkerCompleted += backgroundWorker_RunWorkerCompleted;
+            updateWorker.RunWorkerAsync();
         }
 
         private void MainWindow_Event(AppEvent appEvent)

@@ -30,6 +30,15 @@ namespace System.Windows.Controls
   {
   }
 
+  /// <summary>The base of the kit's editable controls and the login dialog's password box, so the start's login loads.</summary>
+  public class UserControl : ContentControl
+  {
+  }
+
+  public class PasswordBox : Control
+  {
+  }
+
   public class Panel : FrameworkElement
   {
   }

@@ -241,3 +241,29 @@ public class IPSxRibbonRefreshTests
         }
     }
 }
+
+// 047's start (App.Login, before the window is made): the user settings' automatic logon on this machine's
+// repository, as App.Main logs in.
+public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
+{
+    [Fact]
+    public void TheStartLogsInAutomaticallyAsTheRepositorysGuest()
+    {
+        var configuration = ManagedProjectServiceFacade.LocalService.ProjectManagerService.CurrentConfiguration;
+        configuration.AddUser("guest");
+        configuration.SaveUsers(configuration.RepositoryPath);
+        var user = ProjectManager.CurrentUser;
+        UserSettings.Current.AutoLoggedUser = null;
+        UserSettings.Current.LoginAsked = false;
+        try
+        {
+            Assert.True(IPSxRibbon.App.Login());
+            Assert.Equal("guest", ProjectManager.CurrentUser.Name);
+        }
+        finally
+        {
+            ProjectManager.CurrentUser = user;
+            UserSettings.Current.AutoLoggedUser = null;
+        }
+    }
+}
