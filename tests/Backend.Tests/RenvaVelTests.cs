@@ -1,4 +1,8 @@
+using System.IO;
 using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
 using RenvaVel;
 using Xunit;
 
@@ -28,4 +32,26 @@ public class RenvaVelTests
         Assert.False(ProjectLanguage.IsCompatible(new[] { 0, ProjectLanguage.IdNone }, 40));
         Assert.False(ProjectLanguage.IsCompatible(0, 0));
     }
+
+    [Fact]
+    public void EveryResourceKeyTheWpfPartsFindIsInTheirDictionaries()
+    {
+        // What the WPF parts look up by a literal key (FindResource throws when it is missing: every message box
+        // asks for BasicBackground) is in the resource assembly, the window's theme or the part's own XAML.
+        var root = Path.GetFullPath(Path.Combine(SourceDirectory(), "..", ".."));
+        XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+        string[] Keys(string xaml) => XDocument.Load(xaml).Descendants().Select(e => (string)e.Attribute(x + "Key")).Where(k => k != null).ToArray();
+        var dictionaries = new[] { "IPSxResources/Styles/Common/RibbonLightStyle.xaml", "IPSxResources/Icons/all.xaml", "047_IPSxRibbon/Themes/IPSxRibbon.xaml" }
+            .SelectMany(f => Keys(Path.Combine(root, f))).ToList();
+        foreach (var part in new[] { "005_PriroVex", "008_RenvaVel", "010_IPSxDesigner", "011_IPSxManager", "015_DraneTia", "016_DraneTia", "019_DraneTia", "023_CyvaTixApi", "047_IPSxRibbon" })
+        {
+            var src = Path.Combine(root, part, "src");
+            var own = Directory.GetFiles(src, "*.xaml", SearchOption.AllDirectories).SelectMany(Keys);
+            var found = Directory.GetFiles(src, "*.cs", SearchOption.AllDirectories)
+                .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"FindResource\s*\(\s*""([^""]+)""").Cast<Match>().Select(m => m.Groups[1].Value));
+            Assert.Empty(found.Except(dictionaries).Except(own));
+        }
+    }
+
+    private static string SourceDirectory([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
 }
