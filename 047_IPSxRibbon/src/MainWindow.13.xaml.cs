@@ -483,8 +483,8 @@ namespace IPSxRibbon
             viewTab = new RibbonControls.RibbonTab();
             rbnGColor = new RibbonControls.RibbonGroup();
             showButton = new RibbonControls.RibbonSplitButton();
-            // The three colour entries are held in no field, so Color_Click can tell them apart
-            // only by the sender or its place in showButton.Items. The same holds for Color_Check
+            // The three colour entries are held in no field; Color_Click tells them apart by their
+            // Tag, and their commands show the page in that colour. The same holds for Color_Check
             // on btnCheck.
             AddItems(showButton, CreateRibbonMenuItem(Color_Click, "Color", ViewerCommands.ShowColor), CreateRibbonMenuItem(Color_Click, "GS", ViewerCommands.ShowGrayscale),
                 CreateRibbonMenuItem(Color_Click, "BW", ViewerCommands.ShowBlackAndWhite));
@@ -495,7 +495,8 @@ namespace IPSxRibbon
 
             rbnGFilters = new RibbonControls.RibbonGroup();
             showFilters = new RibbonControls.RibbonSplitButton();
-            // Five filter entries, all sharing Filter_Click and held in no field.
+            // Five filter entries, all sharing Filter_Click (which sets the icon by Tag) and held in
+            // no field; their commands filter the pages.
             AddItems(showFilters, CreateRibbonMenuItem(Filter_Click, "NOF", ViewerCommands.ShowNoFilterPages), CreateRibbonMenuItem(Filter_Click, "DL", ViewerCommands.ShowDeletedPages),
                 CreateRibbonMenuItem(Filter_Click, "AT", ViewerCommands.ShowAttachedPages), CreateRibbonMenuItem(Filter_Click, "HDL", ViewerCommands.HideDeletedPages),
                 CreateRibbonMenuItem(Filter_Click, "IV", ViewerCommands.IsInvalidNode));
@@ -745,8 +746,7 @@ namespace IPSxRibbon
             speedoMenu.Items.Add(CreateMenuItem(OnSpeedoMeterHide));
             // These loops fix the menu order: index 0 hides, indices 1 to 5 are the five size
             // entries, and 6 to 9 are the four location entries. Entries of one kind share a
-            // handler, so it must tell them apart by sender. Inserting an entry shifts every later
-            // one.
+            // handler, which tells them apart by their Tag, the entry's number within its kind.
             for (var i = 0; i < 5; i++)
                 speedoMenu.Items.Add(CreateMenuItem(OnSpeedoMeterSize, i.ToString()));
             for (var i = 0; i < 4; i++)
@@ -782,7 +782,7 @@ namespace IPSxRibbon
 
             mnAppPrin = new WpfControls.Menu();
             // These entries, MenuItemInfo, MenuItemManage and the two print entries all share
-            // mnAppPrin_Click, which has only the sender to tell them apart.
+            // mnAppPrin_Click, which tells them apart by their Tag.
             MenuItemLogin = CreateMenuItem(mnAppPrin_Click, "Login", Commands.ChangeUser);
             MenuItemCreateProject = CreateMenuItem(mnAppPrin_Click, "Create");
             MenuItemOpenProjects = CreateMenuItem(mnAppPrin_Click, "Open");
