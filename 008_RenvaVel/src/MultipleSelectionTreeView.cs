@@ -24,7 +24,7 @@ namespace RenvaVel
             set => ContextMenu = value;
         }
 
-        /// <summary>None: selecting an item tells no one (SelectionsChanged is not raised).</summary>
+        /// <summary>How the caller selects (047's designer tree: None, 011's tree: Selection); each selection is told (SelectionsChanged).</summary>
         public SelectionModalities SelectionMode { get; set; } = SelectionModalities.Single;
 
         /// <summary>The selection changed (the user's or SelectItem's).</summary>
@@ -65,7 +65,7 @@ namespace RenvaVel
             base.OnSelectedItemChanged(e);
             if (e.NewValue is IHierarchicalData data)
                 SelectItem(data);
-            if (SelectionMode != SelectionModalities.None && e.NewValue is IHierarchicalData)
+            if (e.NewValue is IHierarchicalData)
                 SelectionsChanged?.Invoke(this, new SelectionsChangedEventArgs(Selector.SelectionChangedEvent, e.OldValue == null ? new object[0] : new[] { e.OldValue },
                     new[] { e.NewValue }, new SelectedItemsCollection { (IHierarchicalData)e.NewValue }));
         }
@@ -78,12 +78,22 @@ namespace RenvaVel
             SelectedItems.Clear();
             if (item == null)
                 return;
-            for (var parent = item.Parent; parent != null; parent = parent.Parent)
+            // From the root down, each node laid out so its children's nodes exist to be found.
+            foreach (var parent in Ancestors(item).Reverse())
+            {
                 ExpandItem(parent);
+                UpdateLayout();
+            }
             item.IsSelected = true;
             SelectedItems.Add(item);
             if (FindContainer(this, item) is TreeViewItem container)
                 container.IsSelected = true;
+        }
+
+        private static System.Collections.Generic.IEnumerable<IHierarchicalData> Ancestors(IHierarchicalData item)
+        {
+            for (var parent = item.Parent; parent != null; parent = parent.Parent)
+                yield return parent;
         }
 
         /// <summary>Opens the item's node (when it is shown).</summary>
@@ -127,7 +137,7 @@ namespace RenvaVel
         }
     }
 
-    /// <summary>How a MultipleSelectionTreeView tells of its selection: not at all, or for one item.</summary>
+    /// <summary>How a MultipleSelectionTreeView's caller selects; every mode selects one item at a time and tells of it.</summary>
     public enum SelectionModalities
     {
         None,
