@@ -19,6 +19,37 @@ namespace IPSxDesigner
         private Item root;
         private PageFilter filter;
 
+        /// <summary>
+        /// The tree's right-click commands (handled by the window); MainWindow.UpdateCommands shows
+        /// or hides the named ones as the settings and permissions say.
+        /// </summary>
+        public TreeView()
+        {
+            ContextMenu = new ContextMenu
+            {
+                Items =
+                {
+                    MenuItem(RenvaVel.ItemsCommands.Rename, "Rename", "mnuRename"),
+                    MenuItem(RenvaVel.ItemsCommands.Rescan, "DigitalScan", "mnuRescan"),
+                    new Separator(),
+                    MenuItem(RenvaVel.ItemsCommands.Separate, "Separate"),
+                    MenuItem(RenvaVel.ItemsCommands.Merge, "Collate"),
+                    MenuItem(RenvaVel.ItemsCommands.Reorder, "Reorder", "mnuReorder"),
+                    MenuItem(RenvaVel.ItemsCommands.Sort, "Sort"),
+                    new Separator(),
+                    MenuItem(RenvaVel.ItemsCommands.AttachPage, "Attach", "mnuAttach"),
+                    MenuItem(RenvaVel.ItemsCommands.DetachPage, "Detach", "mnuDetach"),
+                    new Separator(),
+                    MenuItem(RenvaVel.ItemsCommands.Delete, "Delete"),
+                    MenuItem(RenvaVel.ItemsCommands.Undelete, "Undelete"),
+                }
+            };
+        }
+
+        /// <summary>A menu item for command, labelled by the text of the string key babel; name as UpdateCommands looks for it.</summary>
+        internal static MenuItem MenuItem(ICommand command, string babel, string name = "") =>
+            new MenuItem { Name = name, Header = WPFLocalizeExtension.Engine.Babl.GetString(babel), Command = command };
+
         public Item Root
         {
             get { return root; }
@@ -80,10 +111,32 @@ namespace IPSxDesigner
         private PageFilter filter;
         private int size = 1;
 
+        /// <summary>The page list's right-click commands, as the tree's (the image versions checked under the names mnuCheck..2).</summary>
         public ListView()
         {
             Content = items;
             VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
+            ContextMenu = new ContextMenu
+            {
+                Items =
+                {
+                    TreeView.MenuItem(RenvaVel.ItemsCommands.Rename, "Rename", "mnuRename0"),
+                    TreeView.MenuItem(RenvaVel.ItemsCommands.Rescan, "DigitalScan", "mnuRescan0"),
+                    new Separator(),
+                    TreeView.MenuItem(RenvaVel.ItemsCommands.SwapSides, "SwapSides"),
+                    TreeView.MenuItem(RenvaVel.ItemsCommands.InsertBlankPage, "InsertBlankPage"),
+                    TreeView.MenuItem(RenvaVel.ItemsCommands.RotateLeft, "RotateLeft"),
+                    TreeView.MenuItem(RenvaVel.ItemsCommands.RotateRight, "RotateRight"),
+                    new Separator(),
+                    TreeView.MenuItem(RenvaVel.ItemsCommands.Check, "Check", "mnuCheck"),
+                    TreeView.MenuItem(RenvaVel.ViewerCommands.CheckColor, "CheckColor", "mnuCheck0"),
+                    TreeView.MenuItem(RenvaVel.ViewerCommands.CheckGrayscale, "CheckGrayscale", "mnuCheck1"),
+                    TreeView.MenuItem(RenvaVel.ViewerCommands.CheckBlackAndWhite, "CheckBlackAndWhite", "mnuCheck2"),
+                    new Separator(),
+                    TreeView.MenuItem(RenvaVel.ItemsCommands.Delete, "Delete"),
+                    TreeView.MenuItem(RenvaVel.ItemsCommands.Undelete, "Undelete"),
+                }
+            };
         }
 
         public Item Root

@@ -706,6 +706,8 @@ namespace IPSxRibbon
 			MenuItem menuItem2 = new MenuItem()
 			{
 				DataContext = controlData,
+				Header = controlData.Label,
+				Command = controlData.Command,
 				Icon = new System.Windows.Controls.Image { Source = Application.Current.FindResource(image) as ImageSource, Width = 16, Height = 16 }
 			};
 			return menuItem2;
