@@ -66,7 +66,9 @@ namespace IPSxDesigner
         /// <summary>
         /// The core's wizards: "Zone" (the zone's settings; parameter: whether it is new) and
         /// "TextFinder" give whether they were finished; on an expression, the expression built
-        /// (null when cancelled).
+        /// (null when cancelled): by the flow its name gives (e.g. addBatesStampingCondition), a
+        /// condition by the page of the item it is the condition of (parameter: a page, document
+        /// or batch type, an operation), else by the expression's pages.
         /// </summary>
         class CoreWizard : IWizard
         {
@@ -80,9 +82,21 @@ namespace IPSxDesigner
                     wizard.Pages.Add(new WizardPage(page, "Wizard" + name));
                     return wizard.ShowDialog(800, 660) == true;
                 }
-                wizard.Flow = WizardFlow.addCondition;
                 wizard.ExpressionBase = target as ExpressionBase;
+                wizard.Flow = Enum.TryParse(name, out WizardFlow flow) ? flow : target is BooleanExpression ? ConditionFlow(wizard, parameter) : WizardFlow.addCondition;
                 return wizard.ShowDialog(800, 660) == true ? wizard.ExpressionBase?.Expression : null;
+            }
+
+            static WizardFlow ConditionFlow(WizardControl wizard, object item)
+            {
+                switch (item)
+                {
+                    case PageDefinition page: wizard.PageDefinition = page; return WizardFlow.addPageTypeCondition;
+                    case DocumentDefinition document: wizard.DocumentDefinition = document; return WizardFlow.addDocumentTypeCondition;
+                    case BatchDefinition batch: wizard.BatchDefinition = batch; return WizardFlow.addBatchTypeCondition;
+                    case Settings settings: wizard.Settings = settings; return WizardFlow.addSettingsCondition;
+                    default: return WizardFlow.addCondition;
+                }
             }
         }
 

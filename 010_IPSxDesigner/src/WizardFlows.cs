@@ -51,6 +51,38 @@ namespace IPSxDesigner
                     wizard.DataSourceType = new DataSourceType(null);
                     AddNext(wizard, new WizardPage(new AddDataSourceTypeControl(wizard), "WizardAddDataSourceType"));
                     break;
+                case WizardFlow.choice:
+                    // What to add (ChoiceControl), then its pages; the items the choices make wait
+                    // outside the project until their flow is finished (OnClosing).
+                    wizard.PageDefinition = new PageDefinition();
+                    wizard.ExpressionBase = wizard.PageDefinition.Condition ??= new BooleanExpression();
+                    wizard.DocumentDefinition = new DocumentDefinition(null, null);
+                    wizard.BatchDefinition = new BatchDefinition(null, null);
+                    wizard.OutputType = new OutputType();
+                    wizard.DataSourceType = new DataSourceType(null);
+                    var choice = new ChoiceControl(wizard);
+                    foreach (var name in File.Exists(wizard.PathOnDisk) ? Choices.Append("addImage") : Choices)
+                        choice.Choices.Add(new WizardChoice(name, WPFLocalizeExtension.Engine.Babl.GetString("Wizard" + char.ToUpper(name[0]) + name.Substring(1))));
+                    AddNext(wizard, new WizardPage(choice, "WizardChoice"));
+                    break;
+            }
+        }
+
+        /// <summary>The designer wizard's choices (ChoiceControl's names); an image to add to a type when one is given.</summary>
+        static readonly string[] Choices = { "addPageType", "addDocumentType", "addBatchType", "addOutputType", "addOperation", "addDataSource" };
+
+        /// <summary>The item the flow made (for the image flows: the type the image was added to).</summary>
+        public static IHierarchicalData Made(this WizardControl wizard)
+        {
+            switch (wizard.Flow)
+            {
+                case WizardFlow.addPageType: case WizardFlow.addImageToPage: return wizard.PageDefinition;
+                case WizardFlow.addDocumentType: case WizardFlow.addImageToDocument: return wizard.DocumentDefinition;
+                case WizardFlow.addBatchType: case WizardFlow.addImageToBatch: return wizard.BatchDefinition;
+                case WizardFlow.addOutputType: return wizard.OutputType;
+                case WizardFlow.addOperation: return wizard.Settings;
+                case >= WizardFlow.addDataSourceType and <= WizardFlow.addDataSourceDrareNo: return wizard.DataSourceType;
+                default: return null;
             }
         }
 
@@ -77,6 +109,25 @@ namespace IPSxDesigner
                 case WizardFlow.addCondition when wizard.ExpressionBase != null:
                     AddNext(wizard, new WizardPage(new AddExpressionControl(wizard, wizard.ExpressionBase, "Boolean"), "WizardAddExpression"));
                     break;
+                case WizardFlow.addPageTypeCondition:
+                    AddNext(wizard, new WizardPage(new AddPageTypeConditionControl(wizard), "WizardAddPageTypeCondition"));
+                    break;
+                case WizardFlow.addDocumentTypeCondition:
+                    AddNext(wizard, new WizardPage(new AddDocumentTypeConditionControl(wizard), "WizardAddDocumentTypeCondition"));
+                    break;
+                case WizardFlow.addBatchTypeCondition:
+                    AddNext(wizard, new WizardPage(new AddBatchTypeConditionControl(wizard), "WizardAddBatchTypeCondition"));
+                    break;
+                case WizardFlow.addSettingsCondition:
+                    AddNext(wizard, new WizardPage(new AddSettingsConditionControl(wizard), "WizardAddSettingsCondition"));
+                    break;
+                case WizardFlow.addBatesStampingCondition:
+                    AddNext(wizard, new WizardPage(new GenericWizard.AddBatesStampingConditionControl(wizard), "WizardAddBatesStampingCondition"));
+                    break;
+                case WizardFlow.addBatesStampingExpression:
+                    AddNext(wizard, new WizardPage(new GenericWizard.AddBatesStampingExpressionControl(wizard), "WizardAddBatesStampingExpression"),
+                        new WizardPage(new GenericWizard.AddBatesStampingOptionsControl(wizard), "WizardAddBatesStampingOptions"));
+                    break;
             }
         }
 
@@ -101,13 +152,18 @@ namespace IPSxDesigner
         }
 
         /// <summary>
-        /// A finished flow gives its item the condition chosen (a new data source joins the
-        /// project's); a cancelled one takes out the item it made.
+        /// A finished flow gives its item the condition chosen (a new data source or output type
+        /// and a type made outside the project join the project's; an image joins its type's
+        /// samples); a cancelled one takes out the item it made.
         /// </summary>
         static void OnClosing(WizardControl wizard, bool finished)
         {
             if (finished && wizard.Flow >= WizardFlow.addDataSourceType && wizard.Flow <= WizardFlow.addDataSourceDrareNo && wizard.DataSourceType != null)
                 wizard.DataSourceType.Parent = wizard.Project.DataSourceTypes;
+            if (finished && wizard.Flow == WizardFlow.addOutputType)
+                wizard.OutputType.Parent ??= wizard.Project.OutputTypes;
+            if (finished && wizard.Flow is WizardFlow.addImageToPage or WizardFlow.addImageToDocument or WizardFlow.addImageToBatch && wizard.Made() is IndexingDefinition owner)
+                owner.CurrentImages.AddImage(wizard.AddSampleImage(wizard.ImageName ?? Path.GetFileNameWithoutExtension(wizard.PathOnDisk), wizard.PathOnDisk));
             IndexingDefinition definition = wizard.Flow switch
             {
                 WizardFlow.addPageType => wizard.PageDefinition,
@@ -118,8 +174,13 @@ namespace IPSxDesigner
             if (definition == null)
                 return;
             if (!finished)
+            {
                 definition.Parent = null;
-            else if (wizard.Condition != null)
+                return;
+            }
+            definition.Parent ??= wizard.Flow == WizardFlow.addPageType ? wizard.Project.Pages
+                : wizard.Flow == WizardFlow.addDocumentType ? wizard.Project.Documents : (IHierarchicalData)wizard.Project.Batches;
+            if (wizard.Condition != null)
                 definition.Condition = wizard.Condition;
         }
 

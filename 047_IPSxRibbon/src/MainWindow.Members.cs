@@ -164,10 +164,19 @@ namespace IPSxRibbon
             ShowGettingStarted();
         }
 
-        /// <summary>Opens the project's wizard on the open project (F12).</summary>
+        /// <summary>
+        /// Opens the designer's wizard (F12, the design tab's button): what to add to the open
+        /// project (a type, an output, an operation, a data source, the image shown to a type),
+        /// then its pages; what it added is selected in the design tree.
+        /// </summary>
         private void ShowWizard(object sender, ExecutedRoutedEventArgs e)
         {
-            new WizardControl().CreateProject(Project.Current, 640, 480, this);
+            var wizard = new WizardControl { PathOnDisk = ImageView.Image?.PathOnDisk };
+            wizard.Initialize(WizardFlow.choice, null);
+            if (wizard.ShowDialog(800, 660, this) != true || wizard.Made() == null)
+                return;
+            Project.Current.Refactor();
+            SelectItem(wizard.Made());
         }
 
         /// <summary>
