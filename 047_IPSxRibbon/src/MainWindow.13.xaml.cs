@@ -409,14 +409,15 @@ namespace IPSxRibbon
             CheckOutIMF = new RibbonControls.RibbonButton();
 
             // A click on the main part of the split button runs Btnscan_OnClick. The drop-down
-            // holds Rescan followed by the three separators, in this order.
+            // holds Rescan followed by the three separators, in this order, the scan modes and the
+            // inputs (bound lists) after theirs.
             btnscan = new RibbonControls.RibbonSplitButton();
             btnscan.Click += Btnscan_OnClick;
             btnRescan = new RibbonControls.RibbonMenuItem();
             ctlModes = new RibbonControls.RibbonSeparator();
             ctlInputs = new RibbonControls.RibbonSeparator();
             ctlSettings = new RibbonControls.RibbonSeparator();
-            AddItems(btnscan, btnRescan, ctlModes, ctlInputs, ctlSettings);
+            btnscan.ItemsSource = new System.Windows.Data.CompositeCollection { btnRescan, ctlModes, Bound("AvailableScanModes"), ctlInputs, Bound("AvailableInputs"), ctlSettings };
 
             btnCreate = new RibbonControls.RibbonSplitButton();
             btnDelete = new RibbonControls.RibbonSplitButton();
@@ -429,7 +430,7 @@ namespace IPSxRibbon
             ctlDestinations = new RibbonControls.RibbonSeparator();
             ctlDestinationSettings = new RibbonControls.RibbonSeparator();
             rmiDestinationSettings = new RibbonControls.RibbonMenuItem();
-            AddItems(btnProcess, MenuItemAllBatches, MenuItemDiscard, ctlDestinations, ctlDestinationSettings, rmiDestinationSettings);
+            btnProcess.ItemsSource = new System.Windows.Data.CompositeCollection { MenuItemAllBatches, MenuItemDiscard, ctlDestinations, Bound("AvailableOutputs"), ctlDestinationSettings, rmiDestinationSettings };
 
             btnSettings = new RibbonControls.RibbonButton();
             btnAttach = new RibbonControls.RibbonSplitButton();

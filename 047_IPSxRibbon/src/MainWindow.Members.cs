@@ -85,7 +85,15 @@ namespace IPSxRibbon
 
         private void IsReady(object sender, CanExecuteRoutedEventArgs e) => e.CanExecute = IsReady();
 
-        /// <summary>The scan flow's inputs as the sources menu: choosing one enables it alone.</summary>
+        /// <summary>The window's list property as a menu's part (the scan and process buttons'): bound, so a new list shows.</summary>
+        private System.Windows.Data.CollectionContainer Bound(string property)
+        {
+            var container = new System.Windows.Data.CollectionContainer();
+            System.Windows.Data.BindingOperations.SetBinding(container, System.Windows.Data.CollectionContainer.CollectionProperty, new System.Windows.Data.Binding(property) { Source = this });
+            return container;
+        }
+
+        /// <summary>The scan flow's inputs as the sources menu (the scan button's): choosing one enables it alone.</summary>
         private void UpdateInputs()
         {
             var avail = new ObservableCollection<Control>();

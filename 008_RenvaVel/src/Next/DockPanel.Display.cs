@@ -7,13 +7,13 @@ namespace Next
     {
         /// <summary>
         /// The pane's operations (the operation stack's panel and the operations tree) shown
-        /// whenever the tree is, when no fields share the pane (the window then offers no button
-        /// to switch to them).
+        /// with the tree and hidden without it, when no fields share the pane (the window then
+        /// offers no button to switch to them; with fields, its buttons choose).
         /// </summary>
         public void UpdateDisplay(UIElement operations, UIElement operationsTree, bool hasFields)
         {
-            if (!hasFields && operationsTree.Visibility == Visibility.Visible)
-                operations.Visibility = Visibility.Visible;
+            if (!hasFields)
+                operations.Visibility = operationsTree.Visibility == Visibility.Visible ? Visibility.Visible : Visibility.Collapsed;
         }
     }
 }
