@@ -1,7 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
 using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Shapes;
 
 namespace RenvaVel
 {
@@ -52,12 +55,58 @@ namespace RenvaVel
             set { scroller.VerticalScrollBarVisibility = scroller.HorizontalScrollBarVisibility = value; }
         }
 
-        /// <summary>The ruler, the pan-and-zoom navigator and the page buttons the window shows with the view (this view draws none of them).</summary>
-        public Visibility Ruler { get; set; } = Visibility.Collapsed;
+        // The ruler above the page (a tick every tenth of an inch), the pan-and-zoom navigator (the
+        // page small, the part in view framed; a click brings that point to the middle) and the
+        // previous and next page buttons, which the window shows or hides.
+        private readonly TickBar ruler = new TickBar { Placement = TickBarPlacement.Top, Fill = Brushes.Gray, Height = 8, Minimum = 0, TickFrequency = 9.6, HorizontalAlignment = HorizontalAlignment.Left, Visibility = Visibility.Collapsed };
+        private readonly System.Windows.Controls.Image navigatorPage = new System.Windows.Controls.Image { Width = 120 };
+        private readonly Rectangle viewport = new Rectangle { Stroke = Brushes.Red, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, IsHitTestVisible = false };
+        private readonly Grid navigator;
+        private readonly StackPanel pageButtons = new StackPanel
+        {
+            Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(8), Visibility = Visibility.Collapsed,
+            Children = { new Button { Content = "<", Width = 24, Command = NavigationCommands.PrevImage }, new Button { Content = ">", Width = 24, Command = NavigationCommands.NextImage } },
+        };
+        // Where the field shown was read.
+        private readonly Rectangle highlight = new Rectangle { Stroke = Brushes.Orange, StrokeThickness = 3, HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top, IsHitTestVisible = false, Visibility = Visibility.Collapsed };
 
-        public Visibility NavigatorVisibility { get; set; } = Visibility.Collapsed;
+        public Visibility Ruler
+        {
+            get { return ruler.Visibility; }
+            set { ruler.Visibility = value; }
+        }
 
-        public Visibility PageNavigatorButtonsVisibility { get; set; } = Visibility.Collapsed;
+        public Visibility NavigatorVisibility
+        {
+            get { return navigator.Visibility; }
+            set { navigator.Visibility = value; }
+        }
+
+        public Visibility PageNavigatorButtonsVisibility
+        {
+            get { return pageButtons.Visibility; }
+            set { pageButtons.Visibility = value; }
+        }
+
+        /// <summary>The navigator's page to the page's scale in view.</summary>
+        private double NavigatorScale => page.ActualWidth > 0 ? navigatorPage.ActualWidth / (page.ActualWidth * Scaling) : 0;
+
+        private void ShowViewport()
+        {
+            var k = NavigatorScale;
+            viewport.Margin = new Thickness(scroller.HorizontalOffset * k, scroller.VerticalOffset * k, 0, 0);
+            viewport.Width = Math.Min(navigatorPage.ActualWidth, scroller.ViewportWidth * k);
+            viewport.Height = Math.Min(navigatorPage.ActualHeight, scroller.ViewportHeight * k);
+        }
+
+        private void PanTo(Point point)
+        {
+            var k = NavigatorScale;
+            if (k <= 0)
+                return;
+            scroller.ScrollToHorizontalOffset(point.X / k - scroller.ViewportWidth / 2);
+            scroller.ScrollToVerticalOffset(point.Y / k - scroller.ViewportHeight / 2);
+        }
 
         public void Scale(double factor) => Scaling *= factor;
 
@@ -73,7 +122,7 @@ namespace RenvaVel
         public void WriteChanges() => Image?.SaveExternal();
 
         /// <summary>The image's file is let go.</summary>
-        public void CloseImage() => page.Source = null;
+        public void CloseImage() => page.Source = navigatorPage.Source = null;
 
         public void Rotate(int angle)
         {
@@ -85,11 +134,27 @@ namespace RenvaVel
 
         public void MoveRight() => scroller.LineRight();
 
-        /// <summary>The field's place on the page is shown: the view is brought to it (fields here carry no zone of their own to select).</summary>
+        /// <summary>
+        /// Where the field's value was read on the page (its location, in centi-inches) is framed;
+        /// zoom fits it in the view, select brings it into view. A field read nowhere frames nothing.
+        /// </summary>
         public void Highlight(IPSxCore.Field field, bool zoom, bool select)
         {
+            var location = field?.Location;
+            highlight.Visibility = location == null ? Visibility.Collapsed : Visibility.Visible;
+            if (location == null)
+                return;
+            var ratio = ZoneControl.GetResolution() / 100.0;    // as the zones are drawn
+            highlight.Margin = new Thickness(location.Left * ratio, location.Top * ratio, 0, 0);
+            highlight.Width = location.GetWidth() * ratio;
+            highlight.Height = location.GetHeight() * ratio;
+            if (zoom && highlight.Width > 0 && highlight.Height > 0)
+                Scaling = Math.Min(scroller.ViewportWidth / highlight.Width, scroller.ViewportHeight / highlight.Height);
             if (select)
-                BringIntoView();
+            {
+                UpdateLayout();
+                highlight.BringIntoView();
+            }
         }
 
         public void IsReady(object sender, CanExecuteRoutedEventArgs e) => e.CanExecute = !IsLoading && Node != null;

@@ -32,8 +32,14 @@ namespace RenvaVel
             ImageGrid = new Grid();
             ImageGrid.Children.Add(page);
             ImageGrid.Children.Add(zoneEditor);
+            ImageGrid.Children.Add(highlight);
             ImageGrid.LayoutTransform = ImageScale;
-            Content = scroller = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = ImageGrid };
+            ruler.LayoutTransform = ImageScale;
+            navigator = new Grid { Background = Brushes.White, Margin = new System.Windows.Thickness(8), Cursor = Cursors.Hand, Visibility = System.Windows.Visibility.Collapsed, Children = { navigatorPage, viewport } };
+            scroller = new ScrollViewer { HorizontalScrollBarVisibility = ScrollBarVisibility.Auto, VerticalScrollBarVisibility = ScrollBarVisibility.Auto, Content = new StackPanel { Children = { ruler, ImageGrid } } };
+            Content = new Grid { Children = { scroller, new StackPanel { HorizontalAlignment = System.Windows.HorizontalAlignment.Right, VerticalAlignment = System.Windows.VerticalAlignment.Bottom, Children = { navigator, pageButtons } } } };
+            scroller.ScrollChanged += (s, e) => ShowViewport();
+            navigator.MouseLeftButtonDown += (s, e) => PanTo(e.GetPosition(navigatorPage));
             Instance = this;
         }
 
@@ -106,7 +112,9 @@ namespace RenvaVel
             Node = node;
             IsPreview = isPreview;
             var image = node?.Item as IPSxCore.Image ?? node?.GetBestImage();
-            page.Source = image?.PathOnDisk != null ? image.GetBitmapSource() : null;
+            page.Source = navigatorPage.Source = image?.PathOnDisk != null ? image.GetBitmapSource() : null;
+            ruler.Width = ruler.Maximum = page.Source?.Width ?? 0;
+            highlight.Visibility = System.Windows.Visibility.Collapsed;
             IPSxCore.Selection.Instance.CurrentImage = image;
             if (!keepPosition)
                 Scaling = 1;

@@ -211,7 +211,7 @@ namespace RenvaVel
         }
 
 
-        private static int GetResolution()
+        internal static int GetResolution()
         {
             var reader = PageReader.Instance;
             var resolution = (int)reader.Resolution;
