@@ -64,8 +64,8 @@ namespace IPSxDesigner
         public static void Register() => Core.Wizard = new CoreWizard();
 
         /// <summary>
-        /// The core's wizards: "Zone" (the zone's settings; parameter: whether it is new) and
-        /// "TextFinder" give whether they were finished; on an expression, the expression built
+        /// The core's wizards: "Zone" (the zone's settings; parameter: whether it is new),
+        /// "TextFinder" and "Format" (a field's) give whether they were finished; on an expression, the expression built
         /// (null when cancelled): by the flow its name gives (e.g. addBatesStampingCondition), a
         /// condition by the page of the item it is the condition of (parameter: a page, document
         /// or batch type, an operation), else by the expression's pages.
@@ -80,6 +80,12 @@ namespace IPSxDesigner
                     wizard.Zone = zone;
                     RenvaVel.WizardPageControl page = name == "TextFinder" ? new TextFinderProperties(zone) : new ZoneProperties(zone, parameter as bool? == true);
                     wizard.Pages.Add(new WizardPage(page, "Wizard" + name));
+                    return wizard.ShowDialog(800, 660) == true;
+                }
+                if (target is FieldDescriptor descriptor)
+                {
+                    // "Format": the format page of the field's type (the designer's CreatePages).
+                    wizard.FieldDescriptor = descriptor;
                     return wizard.ShowDialog(800, 660) == true;
                 }
                 wizard.ExpressionBase = target as ExpressionBase;

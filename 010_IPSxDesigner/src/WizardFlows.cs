@@ -109,6 +109,15 @@ namespace IPSxDesigner
                 case WizardFlow.addCondition when wizard.ExpressionBase != null:
                     AddNext(wizard, new WizardPage(new AddExpressionControl(wizard, wizard.ExpressionBase, "Boolean"), "WizardAddExpression"));
                     break;
+                case WizardFlow.choice when wizard.FieldDescriptor is FieldDescriptor descriptor:
+                    // A field's format (Core.Wizard "Format"): the page of its type.
+                    if (descriptor.Type.IsDate)
+                        AddNext(wizard, new WizardPage(new FormatDateTimeControl(wizard), "WizardFormatDateTime"));
+                    else if (descriptor.Type == Types.Currency)
+                        AddNext(wizard, new WizardPage(new FormatCurrencyControl(wizard), "WizardFormatCurrency"));
+                    else if (descriptor.Type.IsNumber)
+                        AddNext(wizard, new WizardPage(new FormatNumberControl(wizard), "WizardFormatNumber"));
+                    break;
                 case WizardFlow.addPageTypeCondition:
                     AddNext(wizard, new WizardPage(new AddPageTypeConditionControl(wizard), "WizardAddPageTypeCondition"));
                     break;
