@@ -85,6 +85,44 @@ public class IPSxDesignerTests : IDisposable
     }
 
     [Fact]
+    public void TheDesignersWizardKeepsItsTypeOutsideTheProjectUntilFinished()
+    {
+        // What the choice wizard makes waits outside the project, named apart from the project's
+        // types, and joins them once when its flow is finished.
+        var project = Project.Current = new Project();
+        try
+        {
+            var existing = new BatchDefinition(null, project.Batches);
+            var made = new BatchDefinition(null, null);
+            Assert.Same(existing, Assert.Single(project.Batches));
+            Assert.NotEqual(existing.DisplayName, made.DisplayName);
+            made.Parent ??= project.Batches;
+            made.Parent = project.Batches;
+            Assert.Equal(new[] { existing, made }, project.Batches);
+        }
+        finally
+        {
+            Project.Current = null;
+        }
+    }
+
+    [Fact]
+    public void ABarcodeZonesPrimaryTypeLeadsItsTypesOnce()
+    {
+        // The zone's barcode types control sets the primary type; the others checked follow it.
+        var settings = new BcrSettings();
+        var changed = new System.Collections.Generic.List<string>();
+        settings.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+        var first = AdvancedBarcodeTypes.Types[0];
+        var second = AdvancedBarcodeTypes.Types[1];
+        settings.Primary = first;
+        settings.Types.Add(second);
+        settings.Primary = second;
+        Assert.Equal(new[] { second, first }, settings.Types);
+        Assert.Equal(new[] { "Primary", "Primary" }, changed);
+    }
+
+    [Fact]
     public void ThePageReaderReadsAZoneAndKeepsACheckMarkSample()
     {
         var path = Path.Combine(dir, "page.png");
