@@ -64,9 +64,11 @@ namespace IPSxDesigner
         public static void Register() => Core.Wizard = new CoreWizard();
 
         /// <summary>
-        /// The core's wizards: "Zone" (the zone's settings; parameter: whether it is new) and
-        /// "TextFinder" give whether they were finished; on an expression, the expression built
-        /// (null when cancelled).
+        /// The core's wizards: "Zone" (the zone's settings; parameter: whether it is new),
+        /// "TextFinder" and "Format" (a field's) give whether they were finished; on an expression, the expression built
+        /// (null when cancelled): by the flow its name gives (e.g. addBatesStampingCondition), a
+        /// condition by the page of the item it is the condition of (parameter: a page, document
+        /// or batch type, an operation), else by the expression's pages.
         /// </summary>
         class CoreWizard : IWizard
         {
@@ -80,9 +82,27 @@ namespace IPSxDesigner
                     wizard.Pages.Add(new WizardPage(page, "Wizard" + name));
                     return wizard.ShowDialog(800, 660) == true;
                 }
-                wizard.Flow = WizardFlow.addCondition;
+                if (target is FieldDescriptor descriptor)
+                {
+                    // "Format": the format page of the field's type (the designer's CreatePages).
+                    wizard.FieldDescriptor = descriptor;
+                    return wizard.ShowDialog(800, 660) == true;
+                }
                 wizard.ExpressionBase = target as ExpressionBase;
+                wizard.Flow = Enum.TryParse(name, out WizardFlow flow) ? flow : target is BooleanExpression ? ConditionFlow(wizard, parameter) : WizardFlow.addCondition;
                 return wizard.ShowDialog(800, 660) == true ? wizard.ExpressionBase?.Expression : null;
+            }
+
+            static WizardFlow ConditionFlow(WizardControl wizard, object item)
+            {
+                switch (item)
+                {
+                    case PageDefinition page: wizard.PageDefinition = page; return WizardFlow.addPageTypeCondition;
+                    case DocumentDefinition document: wizard.DocumentDefinition = document; return WizardFlow.addDocumentTypeCondition;
+                    case BatchDefinition batch: wizard.BatchDefinition = batch; return WizardFlow.addBatchTypeCondition;
+                    case Settings settings: wizard.Settings = settings; return WizardFlow.addSettingsCondition;
+                    default: return WizardFlow.addCondition;
+                }
             }
         }
 

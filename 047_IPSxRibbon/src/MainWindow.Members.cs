@@ -85,7 +85,15 @@ namespace IPSxRibbon
 
         private void IsReady(object sender, CanExecuteRoutedEventArgs e) => e.CanExecute = IsReady();
 
-        /// <summary>The scan flow's inputs as the sources menu: choosing one enables it alone.</summary>
+        /// <summary>The window's list property as a menu's part (the scan and process buttons'): bound, so a new list shows.</summary>
+        private System.Windows.Data.CollectionContainer Bound(string property)
+        {
+            var container = new System.Windows.Data.CollectionContainer();
+            System.Windows.Data.BindingOperations.SetBinding(container, System.Windows.Data.CollectionContainer.CollectionProperty, new System.Windows.Data.Binding(property) { Source = this });
+            return container;
+        }
+
+        /// <summary>The scan flow's inputs as the sources menu (the scan button's): choosing one enables it alone.</summary>
         private void UpdateInputs()
         {
             var avail = new ObservableCollection<Control>();
@@ -164,10 +172,19 @@ namespace IPSxRibbon
             ShowGettingStarted();
         }
 
-        /// <summary>Opens the project's wizard on the open project (F12).</summary>
+        /// <summary>
+        /// Opens the designer's wizard (F12, the design tab's button): what to add to the open
+        /// project (a type, an output, an operation, a data source, the image shown to a type),
+        /// then its pages; what it added is selected in the design tree.
+        /// </summary>
         private void ShowWizard(object sender, ExecutedRoutedEventArgs e)
         {
-            new WizardControl().CreateProject(Project.Current, 640, 480, this);
+            var wizard = new WizardControl { PathOnDisk = ImageView.Image?.PathOnDisk };
+            wizard.Initialize(WizardFlow.choice, null);
+            if (wizard.ShowDialog(800, 660, this) != true || wizard.Made() == null)
+                return;
+            Project.Current.Refactor();
+            SelectItem(wizard.Made());
         }
 
         /// <summary>
