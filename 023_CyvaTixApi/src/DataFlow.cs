@@ -147,6 +147,8 @@ namespace CyvaTixApi
                 GlobalContext.ImageIndex = 0;
             }
             Context.ImageIndex = ++GlobalContext.ImageIndex;
+            // The first image the flow hands on for its page (the Bates counter's condition).
+            GlobalContext.Variables["Image.IsFirstStream"] = Context.Node != page;
             if (Context.Node != page)
             {
                 page = Context.Node;

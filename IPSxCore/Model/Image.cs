@@ -155,6 +155,13 @@ namespace IPSxCore
             IsOriginal = false;
         }
 
+        /// <summary>Draws on the image file (a stamp) and writes it back in its own format.</summary>
+        public void Draw(Action<Graphics> draw)
+        {
+            Transform(bitmap => { using (var graphics = Graphics.FromImage(bitmap)) draw(graphics); });
+            IsOriginal = false;
+        }
+
         private static RotateFlipType ToRotateFlip(int quarterTurns)
         {
             switch (quarterTurns & 3)

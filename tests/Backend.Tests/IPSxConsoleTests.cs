@@ -302,6 +302,52 @@ static class BehindTheGates
             Assert.Equal(0, console.ExitCode);
         }
     }
+
+    // The Bates numbering as the wizard sets it up (a counter kept by the project that never starts again, a stack
+    // stamping a prefix and the counter padded to 5 in the footer): two capture sessions of two pages number them 1 to 4.
+    [Fact]
+    public void CaptureStampsTheBatesNumbersBatchAfterBatch()
+    {
+        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
+        var (counter, stack) = DraneTiaBatesTests.Bates(0, 0);
+        var operations = new StringWriter();
+        using (var xml = XmlWriter.Create(operations, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+            new SettingsCollection("Operations", null) { counter, stack }.Write(xml);
+        string project = _repository.Register("Bates", Path.Combine(_dir, "in"), null, new ActivityStatus[0], operations.ToString())[0];
+        string signals = Path.Combine(Data, "Signals", project);
+
+        using (var console = Start(true, "-capture", "Capture", Data, project))
+        {
+            Until(() => File.Exists(Path.Combine(signals, "0.up")));
+            foreach (string batch in new[] { "a", "b" })
+            {
+                foreach (string file in Directory.GetFiles(Directory.CreateDirectory(Path.Combine(_dir, "in")).FullName))
+                    File.Delete(file);
+                foreach (string page in new[] { batch + "1", batch + "2" })
+                    File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", page + ".tif")), DateTime.Now.AddHours(-1));
+                File.WriteAllText(Path.Combine(signals, "0.start"), "");
+                Until(() => !File.Exists(Path.Combine(signals, "0.start")));
+            }
+            File.Delete(Path.Combine(signals, "0.up"));
+            Assert.True(console.WaitForExit(60000));
+        }
+
+        // Each page, batch after batch in the order captured, is the page stamped here with the next number.
+        var pages = Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Select(Path.GetFileNameWithoutExtension).OrderBy(b => (string)Content(project, b).Element("Node").Attribute("name"))
+            .SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, b, (string)n.Attribute("path")))).ToList();
+        Assert.Equal(4, pages.Count);
+        for (int number = 1; number <= 4; number++)
+        {
+            var stream = new StreamContext(new GlobalContext());
+            stream.Global.Image = new IPSxCore.Image(Picture(Path.Combine(_dir, number + ".tif")));
+            stream.Global.Variables["BatesCounter"] = number;
+            var plugin = PluginManager.GetPlugin(stack.Factory);
+            var context = plugin.Begin(stack);
+            context.Stream = stream;
+            plugin.Run(context);
+            Assert.Equal((0, 0), DraneTiaBatesTests.Changes(stream.Global.Image.PathOnDisk, pages[number - 1]));
+        }
+    }
 }
 
 /// <summary>
@@ -326,14 +372,14 @@ public sealed class IPSxConsoleRepository : IDisposable
 
     public void Dispose() => Directory.Delete(Data, true);
 
-    /// <summary>Registers the project, and with a page given, a batch of it checked in and set through the statuses: their ids.</summary>
-    public string[] Register(string name, string input, string page, ActivityStatus[] statuses)
+    /// <summary>Registers the project (with its operations' XML), and with a page given, a batch of it checked in and set through the statuses: their ids.</summary>
+    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "")
     {
         string file = Path.Combine(Data, "Projects", name, "project.ipsx");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" +
             "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"><Filepath>\"" + input + "\"</Filepath></Plugin></InputType>" +
-            "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Export\">" +
+            operations + "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Export\">" +
             "<OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType></OutputTypes></Project>");
         _domain.SetData("file", file);
         _domain.SetData("page", page);
