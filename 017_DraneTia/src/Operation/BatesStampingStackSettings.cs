@@ -48,6 +48,7 @@ namespace DraneTia
         /// <summary>Reads the steps from the &lt;Plugin&gt; elements under the element the reader stands on (a step whose plug-in is not loaded is left out).</summary>
         public void Read(XmlReader xml)
         {
+            Elements.Clear();
             var steps = new SettingsCollection(Settings.ElementName, null);
             steps.Read(xml);
             foreach (var settings in steps.ToList())
