@@ -303,17 +303,20 @@ static class BehindTheGates
         }
     }
 
-    // The Bates numbering as the wizard sets it up (a counter kept by the project that never starts again, a stack
-    // stamping a prefix and the counter padded to 5 in the footer): two capture sessions of two pages number them 1 to 4.
-    [Fact]
-    public void CaptureStampsTheBatesNumbersBatchAfterBatch()
+    // The Bates numbering as the wizard sets it up (a counter kept by the project, a stack stamping a prefix and the
+    // counter padded to 5 in the footer): two capture sessions of two pages number them 1 to 4, or 1, 2 and again 1, 2
+    // when the counter starts again with each batch.
+    [Theory]
+    [InlineData(0, new[] { 1, 2, 3, 4 })]
+    [InlineData(2, new[] { 1, 2, 1, 2 })]
+    public void CaptureStampsTheBatesNumbersBatchAfterBatch(int reset, int[] numbers)
     {
         Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-        var (counter, stack) = DraneTiaBatesTests.Bates(0, 0);
+        var (counter, stack) = DraneTiaBatesTests.Bates(0, reset);
         var operations = new StringWriter();
         using (var xml = XmlWriter.Create(operations, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
             new SettingsCollection("Operations", null) { counter, stack }.Write(xml);
-        string project = _repository.Register("Bates", Path.Combine(_dir, "in"), null, new ActivityStatus[0], operations.ToString())[0];
+        string project = _repository.Register("Bates" + reset, Path.Combine(_dir, "in"), null, new ActivityStatus[0], operations.ToString())[0];
         string signals = Path.Combine(Data, "Signals", project);
 
         using (var console = Start(true, "-capture", "Capture", Data, project))
@@ -332,20 +335,20 @@ static class BehindTheGates
             Assert.True(console.WaitForExit(60000));
         }
 
-        // Each page, batch after batch in the order captured, is the page stamped here with the next number.
+        // Each page, batch after batch in the order captured, is the page stamped here with its number.
         var pages = Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Select(Path.GetFileNameWithoutExtension).OrderBy(b => (string)Content(project, b).Element("Node").Attribute("name"))
             .SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, b, (string)n.Attribute("path")))).ToList();
         Assert.Equal(4, pages.Count);
-        for (int number = 1; number <= 4; number++)
+        for (int i = 0; i < 4; i++)
         {
             var stream = new StreamContext(new GlobalContext());
-            stream.Global.Image = new IPSxCore.Image(Picture(Path.Combine(_dir, number + ".tif")));
-            stream.Global.Variables["BatesCounter"] = number;
+            stream.Global.Image = new IPSxCore.Image(Picture(Path.Combine(_dir, i + ".tif")));
+            stream.Global.Variables["BatesCounter"] = numbers[i];
             var plugin = PluginManager.GetPlugin(stack.Factory);
             var context = plugin.Begin(stack);
             context.Stream = stream;
             plugin.Run(context);
-            Assert.Equal((0, 0), DraneTiaBatesTests.Changes(stream.Global.Image.PathOnDisk, pages[number - 1]));
+            Assert.Equal((0, 0), DraneTiaBatesTests.Changes(stream.Global.Image.PathOnDisk, pages[i]));
         }
     }
 }
