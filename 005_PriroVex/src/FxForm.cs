@@ -593,6 +593,7 @@ namespace PriroVex
 
                     zip.ExtractFile(file, target);
                 }
+                zip.Close();
 
                 xml = XmlReader.Create(Path.Combine(Temp, "project.ipsdg"));
                 xml.MoveToContent();

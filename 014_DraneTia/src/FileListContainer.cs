@@ -842,9 +842,10 @@ namespace DraneTia
                     if (dir.Equals("ROOTEDFILES") || Directory.Exists(dir))
                     {
                         FLDirectory f = new FLDirectory() { RelativePath = dir, RootPath = actualRootDir, Files = null };
-                        // Subdirectories are added before their parent, so they are served first.
+                        // Subdirectories are added before their parent, so they are served first. They are taken
+                        // by name, in the order Windows lists them.
                         if (settings.IsRecursing && dir.Length > 0 && dir != "ROOTEDFILES")
-                            Add(Directory.GetDirectories(dir), files, actualRootDir);
+                            Add(Directory.GetDirectories(dir).OrderBy(d => d, StringComparer.OrdinalIgnoreCase).ToArray(), files, actualRootDir);
                         Directories.Add(f);
                         // if sorted files, feed list only at first openning
                         if (settings.Sorting == SortMode.Unsorted)

@@ -135,7 +135,12 @@ namespace IPSxCore
                 height = image.Height;
                 resolution = image.HorizontalResolution;
                 bitsPerPixel = DrawingImage.GetPixelFormatSize(image.PixelFormat);
+                if (!image.RawFormat.Equals(ImageFormat.Tiff))
+                    return;
             }
+            // A TIFF's depth is its own (Mono's System.Drawing reads every TIFF as colour).
+            using (var tiff = BitMiracle.LibTiff.Classic.Tiff.Open(pathOnDisk, "r"))
+                bitsPerPixel = tiff.GetFieldDefaulted(BitMiracle.LibTiff.Classic.TiffTag.BITSPERSAMPLE)[0].ToInt() * tiff.GetFieldDefaulted(BitMiracle.LibTiff.Classic.TiffTag.SAMPLESPERPIXEL)[0].ToInt();
         }
 
         /// <summary>Sets the resolution (dpi) the image is written with, keeping the pixels.</summary>

@@ -124,8 +124,8 @@ namespace IPSxCore
 
         public string RealDisplayName => string.IsNullOrEmpty(Name) ? Type.ToString() : Name;
 
-        /// <summary>The folder path of the node below the root ("Batch 1\Document 2").</summary>
-        public string Path => string.Join("\\", GetRealAncestors(ItemType.Root).Reverse().Skip(1).Select(n => n.Name).Concat(new[] { Name }));
+        /// <summary>The folder path of the node below the root ("Batch 1\Document 2" on Windows), joined as file paths are.</summary>
+        public string Path => string.Join(System.IO.Path.DirectorySeparatorChar.ToString(), GetRealAncestors(ItemType.Root).Reverse().Skip(1).Select(n => n.Name).Concat(new[] { Name }));
 
         public int Counter { get; set; }
 

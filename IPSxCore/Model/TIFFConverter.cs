@@ -2,7 +2,9 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
+using BitMiracle.LibTiff.Classic;
 
 namespace IPSxCore
 {
@@ -55,21 +57,45 @@ namespace IPSxCore
             }
         }
 
-        /// <summary>Writes each allowed page of Filename to prefix + page + ".tif".</summary>
+        /// <summary>The tags of a page that describe its pixels, copied with them.</summary>
+        private static readonly TiffTag[] PageTags =
+        {
+            TiffTag.IMAGEWIDTH, TiffTag.IMAGELENGTH, TiffTag.BITSPERSAMPLE, TiffTag.SAMPLESPERPIXEL, TiffTag.COMPRESSION,
+            TiffTag.PHOTOMETRIC, TiffTag.FILLORDER, TiffTag.ORIENTATION, TiffTag.PLANARCONFIG, TiffTag.ROWSPERSTRIP,
+            TiffTag.TILEWIDTH, TiffTag.TILELENGTH, TiffTag.XRESOLUTION, TiffTag.YRESOLUTION, TiffTag.RESOLUTIONUNIT,
+            TiffTag.T4OPTIONS, TiffTag.T6OPTIONS, TiffTag.PREDICTOR, TiffTag.COLORMAP, TiffTag.EXTRASAMPLES,
+            TiffTag.SAMPLEFORMAT, TiffTag.JPEGTABLES, TiffTag.YCBCRSUBSAMPLING, TiffTag.REFERENCEBLACKWHITE,
+        };
+
+        /// <summary>
+        /// Writes each allowed page of Filename to prefix + page + ".tif", its pixels as they are
+        /// (depth and compression kept).
+        /// </summary>
         public void ConvertTIFF(int pageCount, string prefix)
         {
-            using (var stream = new MemoryStream(File.ReadAllBytes(Filename)))
-            using (var image = System.Drawing.Image.FromStream(stream))
+            using (var source = Tiff.Open(Filename, "r"))
             {
                 for (var page = 1; page <= pageCount; page++)
                 {
                     if (!IsPageAllowed(pageCount, page)) continue;
-                    image.SelectActiveFrame(FrameDimension.Page, page - 1);
-                    using (var frame = new Bitmap(image))
+                    source.SetDirectory((short)(page - 1));
+                    using (var target = Tiff.Open(prefix + page + ".tif", "w"))
                     {
-                        if (image.HorizontalResolution > 0 && image.VerticalResolution > 0)
-                            frame.SetResolution(image.HorizontalResolution, image.VerticalResolution);
-                        frame.Save(prefix + page + ".tif", ImageFormat.Tiff);
+                        foreach (var tag in PageTags)
+                        {
+                            var value = source.GetField(tag);
+                            if (value != null)
+                                target.SetField(tag, value.Select(v => v.Value).ToArray());
+                        }
+                        bool tiled = source.IsTiled();
+                        for (int part = 0; part < (tiled ? source.NumberOfTiles() : source.NumberOfStrips()); part++)
+                        {
+                            var data = new byte[tiled ? source.RawTileSize(part) : source.RawStripSize(part)];
+                            if (tiled)
+                                target.WriteRawTile(part, data, source.ReadRawTile(part, data, 0, data.Length));
+                            else
+                                target.WriteRawStrip(part, data, source.ReadRawStrip(part, data, 0, data.Length));
+                        }
                     }
                 }
             }

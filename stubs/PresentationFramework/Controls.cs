@@ -32,6 +32,22 @@ namespace System.Windows.Controls
 
   public class Panel : FrameworkElement
   {
+    public UIElementCollection Children { get; } = new UIElementCollection();
+  }
+
+  public class Grid : Panel
+  {
+  }
+
+  public class UIElementCollection
+  {
+    private readonly System.Collections.Generic.List<UIElement> elements = new System.Collections.Generic.List<UIElement>();
+
+    public virtual UIElement this[int index]
+    {
+      get => elements[index];
+      set => elements[index] = value;
+    }
   }
 
   public class Canvas : Panel
@@ -49,8 +65,32 @@ namespace System.Windows.Controls
 
 namespace System.Windows.Documents
 {
-  /// <summary>The document the printer output's settings build for the spooler (a field), so they load.</summary>
+  /// <summary>The document the printer output's settings build for the spooler (a field, its preview's pages), so they load.</summary>
   public class FixedDocument
   {
+    public PageContentCollection Pages { get; } = new PageContentCollection();
+
+    public DocumentPaginator DocumentPaginator => null;
+  }
+
+  public class PageContentCollection : System.Collections.Generic.IEnumerable<PageContent>
+  {
+    private readonly System.Collections.Generic.List<PageContent> pages = new System.Collections.Generic.List<PageContent>();
+
+    public int Count => pages.Count;
+
+    public System.Collections.Generic.IEnumerator<PageContent> GetEnumerator() => pages.GetEnumerator();
+
+    System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() => GetEnumerator();
+  }
+
+  public class PageContent : FrameworkElement
+  {
+    public FixedPage Child { get; set; }
+  }
+
+  public class FixedPage : FrameworkElement
+  {
+    public Controls.UIElementCollection Children { get; } = new Controls.UIElementCollection();
   }
 }

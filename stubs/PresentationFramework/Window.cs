@@ -2,8 +2,11 @@
 // window types, so the classes that name them load off Windows. There is no screen: nothing opens.
 namespace System.Windows
 {
-  public class FrameworkElement : DependencyObject
+  public class FrameworkElement : UIElement
   {
+    public double Width { get; set; }
+
+    public double Height { get; set; }
   }
 
   public class Window : Controls.ContentControl

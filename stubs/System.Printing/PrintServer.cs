@@ -36,9 +36,18 @@ namespace System.Printing
 
   public class PrintQueue : PrintSystemObject
   {
+    /// <summary>The queue's ticket for the user (none is listed without a spooler).</summary>
+    public PrintTicket UserPrintTicket { get; set; }
   }
 
-  public class PrintQueueCollection : PrintSystemObject, IEnumerable<PrintQueue>
+  public class PrintSystemObjects : IDisposable
+  {
+    public void Dispose()
+    {
+    }
+  }
+
+  public class PrintQueueCollection : PrintSystemObjects, IEnumerable<PrintQueue>
   {
     private readonly List<PrintQueue> queues = new List<PrintQueue>();
 

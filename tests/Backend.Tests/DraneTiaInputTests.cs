@@ -161,6 +161,26 @@ public class DraneTiaInputTests : IDisposable
         Assert.Equal(new[] { "scan: scan_tiff_page1 scan_tiff_page3", "in: single" }, Run(settings));
     }
 
+    // A bitonal TIFF is split into bitonal pages, which read as bitonal: InputStorage takes them by image type.
+    [Fact]
+    public void TiffPagesKeepTheirDepth()
+    {
+        var converter = new TIFFConverter { Filename = Picture(Path.Combine(_in, "scan.tif"), 2) };
+        converter.ConvertTIFF(2, Path.Combine(_dir, "page"));
+        Assert.Equal(ImageType.Bitonal, new IPSxCore.Image(Path.Combine(_dir, "page2.tif")).ImageType);
+    }
+
+    // Folders are taken by name, as Windows lists them, whatever order the file system keeps.
+    [Fact]
+    public void FoldersAreTakenByName()
+    {
+        Picture(Path.Combine(_in, "d2", "q.tif"));
+        Picture(Path.Combine(_in, "d1", "p.tif"));
+        var settings = Settings();
+        settings.IsRecursing = true;
+        Assert.Equal(new[] { "d1: p", "d2: q" }, Run(settings).Take(2));
+    }
+
     // The PDF tool (Pdf.exe) and the office libraries stop at their licence checks; the input reports the file it
     // could not read, or with SkipInvalidImages goes on without it.
     [Fact]
@@ -323,7 +343,7 @@ public class DraneTiaInputTests : IDisposable
     [Fact]
     public void StoredBatchIsReplayedByImageType()
     {
-        var batch = Folder.Create(null, ItemType.Batch, false);
+        var batch = new Node(ItemType.Root, "Root").Add(Folder.Create(null, ItemType.Batch, false));
         foreach (var name in new[] { "D1", "D2" })
         {
             var document = batch.Add(Folder.Create(batch, ItemType.Document, true));
@@ -344,6 +364,7 @@ public class DraneTiaInputTests : IDisposable
 
         Run(settings, global);
         Assert.Equal(new[] { "D11c", "D12c", "D22c" }, _handed);
+        Assert.Equal("D2", global.Variables["Document.Name"]);
         Assert.Equal(1, global.Summary.ManuallyDeletedPages);
         Assert.Equal(3, global.Variables["Page.DCount"]);
         Assert.Equal(2, global.Variables["Page.DIndex"]);

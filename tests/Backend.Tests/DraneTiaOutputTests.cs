@@ -151,6 +151,54 @@ public class DraneTiaOutputTests : IDisposable
         Assert.Equal(3, Directory.GetFiles(target).Length);
     }
 
+    // An export flow (023's DataFlow) reads the stored batch again through 014's InputStorage, which hands on one page
+    // image per step: in image mode the copy connector copies every page of every document.
+    [Fact]
+    public void CopyConnectorInImageModeCopiesEveryPageOfTheExport()
+    {
+        Assert.True(PluginManager.Load("DraneTia.Input.dll"));
+        var batch = Folder.Create(null, ItemType.Batch, false);
+        foreach (var name in new[] { "D1", "D2" })
+        {
+            var document = batch.Add(Folder.Create(batch, ItemType.Document, true));
+            foreach (var page in new[] { name + "p1", name + "p2" })
+                document.Add(new Page(page), ItemType.Page, page).Add(new Node(new IPSxCore.Image(Picture(page))));
+        }
+        string target = Path.Combine(_dir, "copies");
+        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile", "imageMode", "True");
+        copy.Filepath = new StringExpression("\"" + target + "\"");
+        var flow = new CyvaTixApi.DataFlow(PluginManager.CreateSettings("InputStorage")) { IsExportation = true };
+        flow.Steps.Add(copy);
+
+        Assert.True(flow.Begin(null) && flow.Prepare(batch, null, null, false, false, CyvaTixApi.ScanOperation.Normal));
+        while (flow.IsScanning)
+            flow.RunOnce();
+        flow.End();
+        flow.Free();
+        Assert.Equal(new[] { "D1p1.png", "D1p2.png", "D2p1.png", "D2p2.png" }, Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n));
+    }
+
+    // A copy-files destination written without whitespace between its elements reads its signal back.
+    [Fact]
+    public void CopyConnectorSettingsReadTheirSignalBack()
+    {
+        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile");
+        copy.Signal = new StringExpression("\"done.sig\"");
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text))
+        {
+            xml.WriteStartElement("Plugin");
+            copy.Write(xml);
+        }
+        var read = (ConnectorCopyFileSettings)New("ConnectorCopyFile");
+        using (var xml = XmlReader.Create(new StringReader(text.ToString())))
+        {
+            xml.MoveToContent();
+            read.Read(xml);
+        }
+        Assert.Equal("\"done.sig\"", read.Signal.Expression);
+    }
+
     // The PDF of a document is written by the console (IPSxConsole -exec): it takes the configuration the output
     // writes (its settings, the page files, the output path) and builds the PDF through the OCR engine's document
     // writer (the SDK stand-in's image-only writer).

@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Xml;
 using DraneTia;
 using IPSxCore;
 using IPSxCore.Exceptions;
@@ -29,6 +31,49 @@ public class PrinterTests
         context.Stream = new StreamContext(new GlobalContext());
         Assert.True(SpinWait.SpinUntil(() => settings.PrintException != null, 10000));
         Assert.Contains("print spooler is not running", Assert.ThrowsAny<Exception>(() => plugin.Run(context)).Message);
+    }
+
+    // A project with a printer output loads (Project.Load writes each step to take its footprint): the settings are
+    // written with the chosen printer's ticket saved in the data folder, and read back with it (the print-ticket
+    // stand-in keeps what they set of it: the copies).
+    [Fact]
+    public void PrinterSettingsAndTicketAreWrittenAndReadBack()
+    {
+        Assert.True(PluginManager.Load("DraneTia.Printer.dll"));
+        SystemVariables.SetDataDir(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "printer-" + Guid.NewGuid().ToString("N"))).FullName);
+        try
+        {
+            var settings = (OutputPrinterSettings)PluginManager.CreateSettings("OutputPrinter");
+            settings.CopyCount = 3;
+            typeof(OutputPrinterSettings).GetField("_printerName", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, "Office");
+            var ticket = typeof(OutputPrinterSettings).GetField("printTicket");
+            ticket.SetValue(settings, Activator.CreateInstance(ticket.FieldType));
+
+            var read = (OutputPrinterSettings)PluginManager.CreateSettings("OutputPrinter");
+            using (var xml = XmlReader.Create(new StringReader(Written(settings))))
+            {
+                xml.MoveToContent();
+                read.Read(xml);
+            }
+            Assert.Equal(("Office", 3), (read.PrinterName, read.CopyCount));
+            Assert.Equal(3, ticket.FieldType.GetProperty("CopyCount").GetValue(ticket.GetValue(read)));
+        }
+        finally
+        {
+            Directory.Delete(SystemVariables.GetDataDir(), true);
+            SystemVariables.SetDataDir(null);
+        }
+    }
+
+    private static string Written(Settings settings)
+    {
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text))
+        {
+            xml.WriteStartElement("Plugin");
+            settings.Write(xml);
+        }
+        return text.ToString();
     }
 
     [Fact]

@@ -238,10 +238,11 @@ namespace DraneTia
           if (xml.NodeType == XmlNodeType.Element)
           {
             // Element names match without regard to case; unknown child elements are skipped.
+            // ReadString stops on the end tag, so the next Read reaches an element right after it.
             if (xml.Name.Equals("Filepath", StringComparison.InvariantCultureIgnoreCase))
-              filepath = new StringExpression(xml.ReadElementContentAsString());
+              filepath = new StringExpression(xml.ReadString());
             else if (xml.Name.Equals("Signal", StringComparison.InvariantCultureIgnoreCase))
-              signal = new StringExpression(xml.ReadElementContentAsString());
+              signal = new StringExpression(xml.ReadString());
           }
         }
       }

@@ -13,7 +13,8 @@ namespace DraneTia
 {
     /// <summary>
     /// Copies the files the outputs wrote in this export into the folder of Filepath (an
-    /// expression), at the end of the run, then writes the signal file when one is set.
+    /// expression), at the end of the run, then writes the signal file when one is set. The
+    /// files are gathered at each step, as the input hands on only the current image's.
     /// </summary>
     public class ConnectorCopyFile : Plugin
     {
@@ -27,8 +28,14 @@ namespace DraneTia
             return new Context(settings);
         }
 
+        public override void Run(IPluginContext context)
+        {
+            ((Context)context).Gather();
+        }
+
         public override void End(IPluginContext context)
         {
+            ((Context)context).Gather();
             ((Context)context).End();
         }
 
@@ -44,14 +51,24 @@ namespace DraneTia
 
             public List<string> Copied { get; } = new List<string>();
 
+            private readonly List<string> documents = new List<string>();
+            private readonly List<string> images = new List<string>();
+
+            /// <summary>Keeps the files written since the last step.</summary>
+            public void Gather()
+            {
+                documents.AddRange(Stream.Global.OutputDocuments.Except(documents).ToList());
+                images.AddRange(Stream.Global.OutputImages.Except(images).ToList());
+            }
+
             public void End()
             {
                 var settings = (ConnectorCopyFileSettings)Settings;
                 var variables = Stream.Global.Variables;
                 string folder = Convert.ToString(settings.Filepath.Evaluate(variables, true));
-                IEnumerable<string> files = Stream.Global.OutputDocuments;
+                IEnumerable<string> files = documents;
                 if (settings.ImageMode || settings.ArchiveImages)
-                    files = files.Concat(Stream.Global.OutputImages);
+                    files = files.Concat(images);
                 foreach (var file in files.ToList())
                 {
                     string target = Copy(settings, file, Path.Combine(folder, Path.GetFileName(file)));

@@ -1,0 +1,19 @@
+// Stand-in for the WPF graphics library (PresentationCore), which Mono does not have: the element and paginator
+// types the printer output's preview names, so its settings load off Windows (nothing is laid out here).
+namespace System.Windows
+{
+  public class UIElement : DependencyObject
+  {
+    public void UpdateLayout()
+    {
+    }
+  }
+}
+
+namespace System.Windows.Documents
+{
+  public abstract class DocumentPaginator
+  {
+    public abstract Size PageSize { get; set; }
+  }
+}
