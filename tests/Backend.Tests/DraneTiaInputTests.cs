@@ -364,7 +364,7 @@ public class DraneTiaInputTests : IDisposable
 
         Run(settings, global);
         Assert.Equal(new[] { "D11c", "D12c", "D22c" }, _handed);
-        Assert.Equal("D2", global.Variables["Document.Name"]);
+        Assert.Equal(Path.Combine(batch.Name, "D2"), global.Variables["Document.Path"]);
         Assert.Equal(1, global.Summary.ManuallyDeletedPages);
         Assert.Equal(3, global.Variables["Page.DCount"]);
         Assert.Equal(2, global.Variables["Page.DIndex"]);

@@ -183,6 +183,7 @@ public class DraneTiaOutputTests : IDisposable
     public void CopyConnectorSettingsReadTheirSignalBack()
     {
         var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile");
+        copy.Filepath = new StringExpression("\"copies\"");
         copy.Signal = new StringExpression("\"done.sig\"");
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text))

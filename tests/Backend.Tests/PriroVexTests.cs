@@ -71,6 +71,8 @@ public class PriroVexTests
         Assert.Equal(3, ((FxRect)zones[4]).Thickness);
         Assert.Equal("form", form.Name);
         Assert.False(form.HasChanges());
+        // Loading let go of the file: the form is saved back to it.
+        Assert.True(form.Save(Path.Combine(dir, "form.ipsdg")));
     }
 
     [Fact]
