@@ -14,7 +14,9 @@ namespace DraneTia
   /// "Kind.Name", "Kind.Type", "Type.Field" and "Field"), the targets that take signals get
   /// StartBatch, StartDocument, EndDocument and EndBatch, and each document is added as an object
   /// of its type and name with its files: its page images in image mode, else the documents the
-  /// outputs wrote for it.
+  /// outputs wrote for it. A document of no kind goes as "Document". IRISXtract takes the page
+  /// images one by one instead, each page after its StartPage, typed by side and kind
+  /// ("FrontBitonal").
   /// </summary>
   class ConnectorDrareNo : Plugin
   {
@@ -55,6 +57,7 @@ namespace DraneTia
       int _state;
       Folder _batch;
       Folder _document;
+      Page _page;
       // The output documents already handed on.
       int _written;
       // The configuration written for this run from the settings (none with a configuration file).
@@ -86,7 +89,12 @@ namespace DraneTia
           StartDocument(document);
 
         if (Connector.ImageMode && Stream.Global.Image?.PathOnDisk != null)
-          _files.Add(Stream.Global.Image.PathOnDisk);
+        {
+          if (Connector.Target.Is(Targets.BrarozoXtract))
+            AddPage(page);
+          else
+            _files.Add(Stream.Global.Image.PathOnDisk);
+        }
 
         if (Stream.IsLastImage())
           EndDocument();
@@ -153,13 +161,22 @@ namespace DraneTia
         _state = 1;
       }
 
+      void AddPage(Page page)
+      {
+        if (page != _page)
+          Signal("StartPage", page.Name);
+        _page = page;
+        var image = Stream.Global.Image;
+        Check(_output.AddObject((Stream.Global.Rear ? "Rear" : "Front") + image.ImageType, page.Name, new[] { image.PathOnDisk }));
+      }
+
       void SetFields(string kind, Folder folder)
       {
-        if (folder?.Fields == null)
+        if (folder == null)
           return;
         _output.SetField(kind + ".Name", folder.Name);
-        _output.SetField(kind + ".Type", folder.IndexingType.DisplayName);
-        foreach (var field in folder.Fields)
+        _output.SetField(kind + ".Type", folder.IndexingType?.DisplayName ?? kind);
+        foreach (var field in folder.Fields ?? Enumerable.Empty<Field>())
         {
           _output.SetField(folder.IndexingType.DisplayName + "." + field.Name, field.GetValue());
           _output.SetField(field.Name, field.GetValue());

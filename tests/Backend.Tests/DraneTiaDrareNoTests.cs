@@ -161,13 +161,26 @@ public class DraneTiaDrareNoTests : IDisposable
         invoice.Fields.Add(new FieldDescriptor("Number", Types.Text));
         var batch = new Folder(ItemType.Batch, "B1") { IndexingType = mail };
         batch["Sender"].Value = "alice";
+        Export(settings, batch, d =>
+        {
+            var document = new Document("D" + d) { IndexingType = invoice };
+            document["Number"].Value = "INV-" + d;
+            return document;
+        });
+
+        Assert.Equal(new[] { "p1.png", "p2.png" }, Directory.GetFiles(Path.Combine(outDir, "INV-1")).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.Equal(new[] { "p3.png", "p4.png" }, Directory.GetFiles(Path.Combine(outDir, "INV-2")).Select(Path.GetFileName).OrderBy(f => f));
+        Assert.Equal("[B1 alice](D1 #INV-1: p1.png p2.png)(D2 #INV-2: p3.png p4.png)[/B1]", File.ReadAllText(Path.Combine(outDir, "batch.txt")));
+    }
+
+    /// <summary>The connector run over a batch of two documents of two colour pages each (p1.png to p4.png), as an export streams them.</summary>
+    void Export(ConnectorDrareNoSettings settings, Folder batch, Func<int, Document> newDocument)
+    {
         var batchNode = new Node(ItemType.Root, "Root").Add(new Node(batch));
         var context = new ConnectorDrareNo.Context(settings) { Stream = new StreamContext(new GlobalContext()) };
         for (var d = 1; d <= 2; d++)
         {
-            var document = new Document("D" + d) { IndexingType = invoice };
-            document["Number"].Value = "INV-" + d;
-            var documentNode = batchNode.Add(new Node(document));
+            var documentNode = batchNode.Add(new Node(newDocument(d)));
             for (var p = 1; p <= 2; p++)
             {
                 var file = Path.Combine(_dir, "p" + (2 * d + p - 2) + ".png");
@@ -183,10 +196,27 @@ public class DraneTiaDrareNoTests : IDisposable
         }
         context.End();
         context.Free();
+    }
 
-        Assert.Equal(new[] { "p1.png", "p2.png" }, Directory.GetFiles(Path.Combine(outDir, "INV-1")).Select(Path.GetFileName).OrderBy(f => f));
-        Assert.Equal(new[] { "p3.png", "p4.png" }, Directory.GetFiles(Path.Combine(outDir, "INV-2")).Select(Path.GetFileName).OrderBy(f => f));
-        Assert.Equal("[B1 alice](D1 #INV-1: p1.png p2.png)(D2 #INV-2: p3.png p4.png)[/B1]", File.ReadAllText(Path.Combine(outDir, "batch.txt")));
+    // A captured batch (documents of no kind) goes to IRISXtract's hot folder (035, which needs no licence): a folder
+    // per document with its fields and each page's image, then the batch's marker.
+    [Fact]
+    public void ABatchGoesToTheIRISXtractHotFolderWithItsDocumentsAndPages()
+    {
+        var hot = Directory.CreateDirectory(Path.Combine(_dir, "hot")).FullName;
+        var config = Path.Combine(_dir, "xtract.xml");
+        File.WriteAllText(config, "<config target='DrareNo.IRISXtract.dll'><connection name='(Default)' server='" + hot + "'><ruleset name='(Default)'><rule/></ruleset></connection></config>");
+        var settings = NewSettings("DrareNo.IRISXtract.dll");
+        settings.ImageMode = true;
+        settings.ConfigFile = config;
+        Assert.True(settings.IsRegistered());
+
+        Export(settings, new Folder(ItemType.Batch, "B1"), d => new Document("D" + d));
+
+        Assert.Equal(new[] { "B1/U00000001/D00000001/P00000001FC.jpg", "B1/U00000001/D00000001/P00000002FC.jpg", "B1/U00000001/D00000001/para.dat",
+            "B1/U00000001/D00000002/P00000001FC.jpg", "B1/U00000001/D00000002/P00000002FC.jpg", "B1/U00000001/D00000002/para.dat", "B1/para.dat" },
+            Directory.GetFiles(Path.Combine(hot, "data"), "*", SearchOption.AllDirectories).Select(f => f.Substring(hot.Length + 6)).OrderBy(f => f, StringComparer.Ordinal));
+        Assert.True(File.Exists(Path.Combine(hot, "signal", "B1.scanned")));
     }
 
     [Fact]
