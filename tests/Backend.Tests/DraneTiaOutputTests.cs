@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -53,7 +54,8 @@ public class DraneTiaOutputTests : IDisposable
 
     private GlobalContext Export(params Settings[] steps)
     {
-        var global = new GlobalContext();
+        // As the flow sets them: the images of the export, and (below) each document's last image.
+        var global = new GlobalContext { ImageTotalCount = 4 };
         var stream = new StreamContext(global);
         var runs = steps.Select(s => PluginManager.GetPlugin(PluginManager.GetFactory(s.Name))).Zip(steps, (plugin, s) => (plugin, context: plugin.Begin(s))).ToList();
         runs.ForEach(r => r.context.Stream = stream);
@@ -198,6 +200,44 @@ public class DraneTiaOutputTests : IDisposable
             read.Read(xml);
         }
         Assert.Equal("\"done.sig\"", read.Signal.Expression);
+    }
+
+    // In an export the PDF output writes one PDF per document: at the document's last image its pages go with
+    // config.xml to IPSxConsole.exe -exec, which writes it. That console starts behind the OCR licence gate: the export
+    // runs from a folder of links to the program's files whose IPSxConsole.exe is the gates host.
+    [Fact]
+    public void PdfOutputWritesOnePdfPerDocument()
+    {
+        string bin = Path.Combine(_dir, "bin");
+        Process.Start("cp", "-rs \"" + AppDomain.CurrentDomain.BaseDirectory + "\" \"" + bin + "\"").WaitForExit();
+        File.Delete(Path.Combine(bin, "IPSxConsole.exe"));
+        File.Copy(IPSxConsoleTests.Host.Value, Path.Combine(bin, "IPSxConsole.exe"));
+        Environment.SetEnvironmentVariable("IPSXCONSOLE", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IPSxConsole.exe"));
+        var domain = AppDomain.CreateDomain("export", null, new AppDomainSetup { ApplicationBase = bin });
+        try
+        {
+            domain.SetData("output", _out);
+            domain.DoCallBack(ExportPdf);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+            Environment.SetEnvironmentVariable("IPSXCONSOLE", null);
+        }
+
+        var pdfs = Directory.GetFiles(_out, "*.pdf");
+        Assert.Equal(2, pdfs.Length);
+        Assert.All(pdfs, pdf =>
+        {
+            using (var document = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                Assert.Equal(2, document.PageCount);
+        });
+    }
+
+    private static void ExportPdf()
+    {
+        using (var test = new DraneTiaOutputTests())
+            test.Export(New("OutputPdf", "output", (string)AppDomain.CurrentDomain.GetData("output")));
     }
 
     // The PDF of a document is written by the console (IPSxConsole -exec): it takes the configuration the output

@@ -42,11 +42,12 @@ static class BehindTheGates
         var answers = (Dictionary<string, bool>)typeof(IPSxCore.Feature).GetField(""checkedFeatures"", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         bool made = IPSxCore.Safenet2.HasInstance;
         new Thread(() => { while (true) { if (IPSxCore.Safenet2.HasInstance) lock (answers) answers[""AutoCapture""] = true; Thread.Sleep(10); } }) { IsBackground = true }.Start();
-        return AppDomain.CurrentDomain.ExecuteAssembly(AppDomain.CurrentDomain.BaseDirectory + ""IPSxConsole.exe"", args);
+        // The program beside the host, or the one IPSXCONSOLE names (the host itself being named IPSxConsole.exe).
+        return AppDomain.CurrentDomain.ExecuteAssembly(Environment.GetEnvironmentVariable(""IPSXCONSOLE"") ?? AppDomain.CurrentDomain.BaseDirectory + ""IPSxConsole.exe"", args);
     }
 }";
 
-    private static readonly Lazy<string> Host = new Lazy<string>(() =>
+    internal static readonly Lazy<string> Host = new Lazy<string>(() =>
     {
         string exe = Path.Combine(Bin, "IPSxConsoleBehindTheGates.exe");
         var options = new CompilerParameters(new[] { "System.dll", Path.Combine(Bin, "IPSxCore.dll"), Path.Combine(Bin, "CyvaTixApi.dll") }, exe) { GenerateExecutable = true };

@@ -50,7 +50,7 @@ namespace DraneTia
 
         public override IPluginContext Begin(Settings settings)
         {
-            return new OutputContext((OutputSettings)settings);
+            return new OutputPdfContext((OutputPdfSettings)settings);
         }
 
         public override void Run(IPluginContext context)
@@ -66,6 +66,30 @@ namespace DraneTia
         public override void Abort(IPluginContext context)
         {
             ((OutputContext)context).Abort();
+        }
+    }
+
+    /// <summary>
+    /// A PDF (PDF-A, iHQC) output's documents: each is named as the multipage image output names
+    /// its files, "&lt;document guid&gt;_&lt;image index&gt;.pdf" in the output folder, and its pages are
+    /// handed with config.xml to IPSxConsole.exe -exec, which writes it (OutputContext).
+    /// </summary>
+    public class OutputPdfContext : OutputContext
+    {
+        public OutputPdfContext(OutputPdfSettings settings)
+            : base(settings)
+        {
+        }
+
+        protected override void BeginDocument()
+        {
+            outputPath = System.IO.Path.Combine(((OutputPdfSettings)settings).Output, Stream.Global.Document.Guid + "_" + Stream.Global.ImageIndex + ".pdf");
+            BeginDocument(outputPath);
+        }
+
+        protected override void EndDocument()
+        {
+            EndDocument(OutputPdfFactory.Instance.Name, settings.GetOutputParameters());
         }
     }
 
