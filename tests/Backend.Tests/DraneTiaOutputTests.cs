@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -53,7 +54,8 @@ public class DraneTiaOutputTests : IDisposable
 
     private GlobalContext Export(params Settings[] steps)
     {
-        var global = new GlobalContext();
+        // As the flow sets them: the images of the export, and (below) each document's last image.
+        var global = new GlobalContext { ImageTotalCount = 4 };
         var stream = new StreamContext(global);
         var runs = steps.Select(s => PluginManager.GetPlugin(PluginManager.GetFactory(s.Name))).Zip(steps, (plugin, s) => (plugin, context: plugin.Begin(s))).ToList();
         runs.ForEach(r => r.context.Stream = stream);
@@ -149,6 +151,93 @@ public class DraneTiaOutputTests : IDisposable
         copy.OverwriteExistingFiles = true;
         plugin.End(context);
         Assert.Equal(3, Directory.GetFiles(target).Length);
+    }
+
+    // An export flow (023's DataFlow) reads the stored batch again through 014's InputStorage, which hands on one page
+    // image per step: in image mode the copy connector copies every page of every document.
+    [Fact]
+    public void CopyConnectorInImageModeCopiesEveryPageOfTheExport()
+    {
+        Assert.True(PluginManager.Load("DraneTia.Input.dll"));
+        var batch = Folder.Create(null, ItemType.Batch, false);
+        foreach (var name in new[] { "D1", "D2" })
+        {
+            var document = batch.Add(Folder.Create(batch, ItemType.Document, true));
+            foreach (var page in new[] { name + "p1", name + "p2" })
+                document.Add(new Page(page), ItemType.Page, page).Add(new Node(new IPSxCore.Image(Picture(page))));
+        }
+        string target = Path.Combine(_dir, "copies");
+        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile", "imageMode", "True");
+        copy.Filepath = new StringExpression("\"" + target + "\"");
+        var flow = new CyvaTixApi.DataFlow(PluginManager.CreateSettings("InputStorage")) { IsExportation = true };
+        flow.Steps.Add(copy);
+
+        Assert.True(flow.Begin(null) && flow.Prepare(batch, null, null, false, false, CyvaTixApi.ScanOperation.Normal));
+        while (flow.IsScanning)
+            flow.RunOnce();
+        flow.End();
+        flow.Free();
+        Assert.Equal(new[] { "D1p1.png", "D1p2.png", "D2p1.png", "D2p2.png" }, Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n));
+    }
+
+    // A copy-files destination written without whitespace between its elements reads its signal back.
+    [Fact]
+    public void CopyConnectorSettingsReadTheirSignalBack()
+    {
+        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile");
+        copy.Filepath = new StringExpression("\"copies\"");
+        copy.Signal = new StringExpression("\"done.sig\"");
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text))
+        {
+            xml.WriteStartElement("Plugin");
+            copy.Write(xml);
+        }
+        var read = (ConnectorCopyFileSettings)New("ConnectorCopyFile");
+        using (var xml = XmlReader.Create(new StringReader(text.ToString())))
+        {
+            xml.MoveToContent();
+            read.Read(xml);
+        }
+        Assert.Equal("\"done.sig\"", read.Signal.Expression);
+    }
+
+    // In an export the PDF output writes one PDF per document: at the document's last image its pages go with
+    // config.xml to IPSxConsole.exe -exec, which writes it. That console starts behind the OCR licence gate: the export
+    // runs from a folder of links to the program's files whose IPSxConsole.exe is the gates host.
+    [Fact]
+    public void PdfOutputWritesOnePdfPerDocument()
+    {
+        string bin = Path.Combine(_dir, "bin");
+        Process.Start("cp", "-rs \"" + AppDomain.CurrentDomain.BaseDirectory + "\" \"" + bin + "\"").WaitForExit();
+        File.Delete(Path.Combine(bin, "IPSxConsole.exe"));
+        File.Copy(IPSxConsoleTests.Host.Value, Path.Combine(bin, "IPSxConsole.exe"));
+        Environment.SetEnvironmentVariable("IPSXCONSOLE", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IPSxConsole.exe"));
+        var domain = AppDomain.CreateDomain("export", null, new AppDomainSetup { ApplicationBase = bin });
+        try
+        {
+            domain.SetData("output", _out);
+            domain.DoCallBack(ExportPdf);
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+            Environment.SetEnvironmentVariable("IPSXCONSOLE", null);
+        }
+
+        var pdfs = Directory.GetFiles(_out, "*.pdf");
+        Assert.Equal(2, pdfs.Length);
+        Assert.All(pdfs, pdf =>
+        {
+            using (var document = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+                Assert.Equal(2, document.PageCount);
+        });
+    }
+
+    private static void ExportPdf()
+    {
+        using (var test = new DraneTiaOutputTests())
+            test.Export(New("OutputPdf", "output", (string)AppDomain.CurrentDomain.GetData("output")));
     }
 
     // The PDF of a document is written by the console (IPSxConsole -exec): it takes the configuration the output
