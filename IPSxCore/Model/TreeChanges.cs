@@ -153,25 +153,6 @@ namespace IPSxCore
         PickUp,
     }
 
-    /// <summary>The page orders of the automatic reordering.</summary>
-    public static class ReorderSettings
-    {
-        /// <summary>Fronts and rears need an even number of pages; any stack of two or more can be picked up.</summary>
-        public static bool IsAutoSequenceable(int count, ReorderAutoModeEnum mode) =>
-            count >= 2 && (mode == ReorderAutoModeEnum.PickUp || count % 2 == 0);
-
-        /// <summary>The new order: the i-th page is the old map[i]-th (duplex: the pages' sides are already paired, only picked up).</summary>
-        public static int[] BuildAutoSequence(int count, bool duplex, ReorderAutoModeEnum mode)
-        {
-            if (mode == ReorderAutoModeEnum.PickUp || duplex)
-                return Enumerable.Range(0, count).Reverse().ToArray();
-            int half = count / 2;
-            return Enumerable.Range(0, count)
-                .Select(i => i % 2 == 0 ? i / 2 : mode == ReorderAutoModeEnum.Sequential ? half + i / 2 : count - 1 - i / 2)
-                .ToArray();
-        }
-    }
-
     /// <summary>Each page's sides swapped: the front becomes the rear.</summary>
     public class SwapChange : TreeChange
     {

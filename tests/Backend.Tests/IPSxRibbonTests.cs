@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using CyvaTixApi;
+using DraneTia;
 using IPSxCore;
 using RenvaVel;
 using Xunit;
