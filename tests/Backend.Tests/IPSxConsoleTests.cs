@@ -276,17 +276,13 @@ static class BehindTheGates
         Assert.True(test());
     }
 
-    // The service's side of the signals: it waits for the up signal, touches a start signal per session and ends the console by deleting the up signal.
-    [Fact]
-    public void CaptureRunsASessionPerStartSignalUntilTheUpSignalGoes()
+    /// <summary>
+    /// One capture session of the project as the service runs it (it waits for the up signal, touches a start signal, ends the
+    /// console by deleting the up signal): the stored tree of the batch it completed.
+    /// </summary>
+    private XElement CaptureSession(string project)
     {
-        Picture(Path.Combine(_dir, "in", "a1.tif"));
-        Picture(Path.Combine(_dir, "in", "a2.tif"));
-        foreach (string file in Directory.GetFiles(Path.Combine(_dir, "in")))
-            File.SetLastWriteTime(file, DateTime.Now.AddHours(-1));
-        string project = Register("Captured", null)[0];
         string signals = Path.Combine(Data, "Signals", project);
-
         using (var console = Start(true, "-capture", "Capture", Data, project))
         {
             Until(() => File.Exists(Path.Combine(signals, "0.up")));
@@ -295,12 +291,42 @@ static class BehindTheGates
 
             string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
             Assert.Equal("Capture.Completed", State(project, batch));
-            Assert.Equal(new[] { "a1", "a2" }, Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
 
             File.Delete(Path.Combine(signals, "0.up"));
             Assert.True(console.WaitForExit(60000));
             Assert.Equal(0, console.ExitCode);
+            return Content(project, batch);
         }
+    }
+
+    [Fact]
+    public void CaptureRunsASessionPerStartSignalUntilTheUpSignalGoes()
+    {
+        Picture(Path.Combine(_dir, "in", "a1.tif"));
+        Picture(Path.Combine(_dir, "in", "a2.tif"));
+        foreach (string file in Directory.GetFiles(Path.Combine(_dir, "in")))
+            File.SetLastWriteTime(file, DateTime.Now.AddHours(-1));
+        string project = Register("Captured", null)[0];
+
+        var content = CaptureSession(project);
+        Assert.Equal(new[] { "a1", "a2" }, content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
+    }
+
+    // Five duplex sheets; the project's operations mark the third sheet blank (a SetVariable, where a project has its
+    // blank-page detection), delete blank pages, swap the sides and put the pages in the Reversed order (1, 4, 2, 3).
+    [Fact]
+    public void CaptureRunsThePageOperationsOnTheBatch()
+    {
+        for (int i = 1; i <= 10; i++)
+            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", $"p{i:00}.tif")), DateTime.Now.AddHours(-1));
+        string project = _repository.Register("Operated", Path.Combine(_dir, "in"), null, new ActivityStatus[0], " duplex=\"True\" sorting=\"SortedByName\"",
+            "<Plugin factory=\"SetVariable\" variable=\"Page.IsBlank\" expression=\"Input.FileName == &quot;p05&quot;\" />" +
+            "<Plugin factory=\"Delete\" page=\"True\" expression=\"Page.IsBlank\" />" +
+            "<Plugin factory=\"SwapFrontRear\" /><Plugin factory=\"ReorderPage\" mode=\"Reversed\" />")[0];
+
+        var pages = CaptureSession(project).Descendants("Node").Where(n => (string)n.Attribute("type") == "Page").Select(p => p.Elements("Node")).ToList();
+        Assert.Equal(new[] { "p02 p01", "p10 p09", "p04 p03", "p08 p07" }, pages.Select(p => string.Join(" ", p.Select(i => (string)i.Attribute("name")))));
+        Assert.All(pages, p => Assert.Equal(new[] { "true", "false" }, p.Select(i => (string)i.Attribute("front"))));
     }
 }
 
@@ -326,13 +352,17 @@ public sealed class IPSxConsoleRepository : IDisposable
 
     public void Dispose() => Directory.Delete(Data, true);
 
-    /// <summary>Registers the project, and with a page given, a batch of it checked in and set through the statuses: their ids.</summary>
-    public string[] Register(string name, string input, string page, ActivityStatus[] statuses)
+    /// <summary>
+    /// Registers the project (its input's own options and the operations when given), and with a page given, a batch of
+    /// it checked in and set through the statuses: their ids.
+    /// </summary>
+    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string inputOptions = "", string operations = null)
     {
         string file = Path.Combine(Data, "Projects", name, "project.ipsx");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" +
-            "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"><Filepath>\"" + input + "\"</Filepath></Plugin></InputType>" +
+            "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"" + inputOptions + "><Filepath>\"" + input + "\"</Filepath></Plugin></InputType>" +
+            (operations == null ? "" : "<Operations>" + operations + "</Operations>") +
             "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Export\">" +
             "<OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType></OutputTypes></Project>");
         _domain.SetData("file", file);
