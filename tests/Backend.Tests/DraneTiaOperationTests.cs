@@ -10,29 +10,10 @@ using Xunit;
 
 /// <summary>
 /// 013 (DraneTia.Operation): the stamp settings as PluginManager loads them (the stack executor that burns them
-/// into pages exists nowhere); the barcode type table; the page operations the designer adds by name.
+/// into pages exists nowhere); the barcode type table.
 /// </summary>
-public class DraneTiaOperationTests : IDisposable
+public class DraneTiaOperationTests
 {
-    private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dranetia-operation-" + Guid.NewGuid().ToString("N"))).FullName;
-
-    public void Dispose() => Directory.Delete(_dir, true);
-
-    /// <summary>The operations written into a project and read back through their factories.</summary>
-    private static SettingsCollection WrittenAndRead(SettingsCollection operations)
-    {
-        var text = new StringWriter();
-        using (var xml = XmlWriter.Create(text, IPSxCore.Extensions.Xml.Settings))
-            operations.Write(xml);
-        var read = new SettingsCollection("Operations", null);
-        using (var xml = XmlReader.Create(new StringReader(text.ToString())))
-        {
-            xml.MoveToContent();
-            read.Read(xml);
-        }
-        return read;
-    }
-
     // An image stamp and a barcode stamp written into a project's operations and read back through the factories.
     [Fact]
     public void StampSettingsAreWrittenAndReadBackThroughTheFactories()
@@ -57,7 +38,15 @@ public class DraneTiaOperationTests : IDisposable
             barcode.TextPositionAsInteger = 1;
             barcode.Resolution = 200;
 
-            var read = WrittenAndRead(stamps);
+            var text = new StringWriter();
+            using (var xml = XmlWriter.Create(text, IPSxCore.Extensions.Xml.Settings))
+                stamps.Write(xml);
+            var read = new SettingsCollection("Operations", null);
+            using (var xml = XmlReader.Create(new StringReader(text.ToString())))
+            {
+                xml.MoveToContent();
+                read.Read(xml);
+            }
 
             var readImage = Assert.IsType<StampImageSettings>(read[0]);
             Assert.Equal((image.Guid, 40, 25), (readImage.Guid, readImage.X, readImage.Y));
@@ -82,28 +71,56 @@ public class DraneTiaOperationTests : IDisposable
     }
 
     // What the designer's "add operation" page and its blank-page and separator wizards make by name (010
-    // AddOperationPageControl, AutoLearningBlankPageControl, addseparationbasedonpagetypecontrol), kept in the project.
+    // AddOperationPageControl, AutoLearningBlankPageControl, addseparationbasedonpagetypecontrol), written as steps
+    // and read back.
     [Fact]
     public void TheDesignersPageOperationsAreMadeByNameAndKept()
     {
         Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-        var operations = new SettingsCollection("Operations", null);
+        var flow = new CyvaTixApi.DataFlow("operations");
         foreach (var name in new[] { "SwapFrontRear", "ReorderPage", "SetVariable", "Delete", "Delete" })
-            operations.Add(PluginManager.GetFactory(name).CreateSettings());
+            flow.AddPlugin(PluginManager.GetFactory(name).CreateSettings());
+        var operations = flow.Steps;
         Assert.True(operations[1].SetOption("mode", "PickUp"));
         Assert.True(operations[2].SetOption("variable", "Client") && operations[2].SetOption("expression", "Input.Folder"));
         Assert.True(operations[3].SetOption("condition", "Page.IsBlank") && operations[3].SetOption("page", "true"));
         Assert.True(operations[4].SetOption("page", "false"));
+        string file = Path.GetTempFileName();
+        flow.SaveSettings(file);
+        Assert.True(flow.LoadSettings(file));
+        File.Delete(file);
 
-        var read = WrittenAndRead(operations);
-        Assert.Equal("SwapFrontRear", read[0].Name);
-        Assert.Equal(ReorderAutoModeEnum.PickUp, Assert.IsType<ReorderSettings>(read[1]).Mode);
-        var setVariable = Assert.IsType<SetVariableSettings>(read[2]);
+        Assert.Equal("SwapFrontRear", operations[0].Name);
+        Assert.Equal(ReorderAutoModeEnum.PickUp, Assert.IsType<ReorderSettings>(operations[1]).Mode);
+        var setVariable = Assert.IsType<SetVariableSettings>(operations[2]);
         Assert.Equal(("Client", "Input.Folder"), (setVariable.VariableName, setVariable.Expression.Expression));
         Assert.Equal("Client", Assert.Single(setVariable.Variables).FullName);
-        var blank = (DeleteSettings)Assert.IsType<DeleteSettings>(read[3]).Clone();
+        var blank = (DeleteSettings)Assert.IsType<DeleteSettings>(operations[3]).Clone();
         Assert.Equal((true, "Page.IsBlank"), (blank.Page, blank.Expression.Expression));
-        Assert.Equal((false, ""), (((DeleteSettings)read[4]).Page, ((DeleteSettings)read[4]).Expression.Expression));
+        Assert.Equal((false, ""), (((DeleteSettings)operations[4]).Page, ((DeleteSettings)operations[4]).Expression.Expression));
+    }
+
+    // The blank-image delete (page "false") takes out only the side its expression selects; the page stays.
+    [Fact]
+    public void DeletingAnImageLeavesItsPage()
+    {
+        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
+        var delete = PluginManager.CreateSettings("Delete");
+        delete.SetOption("expression", "Image.IsBlank");
+        delete.SetOption("page", "false");
+        var document = new Node(new Document("D1"));
+        var page = document.Add(new Page("P1"), ItemType.Page, "P1");
+        var front = page.Add(new Node(new IPSxCore.Image { Name = "front" }));
+        var rear = page.Add(new Node(new IPSxCore.Image { Name = "rear" }));
+        var plugin = PluginManager.GetPlugin(delete.Factory);
+        var context = plugin.Begin(delete);
+        context.Stream = new StreamContext(new GlobalContext()) { Node = page };
+        context.Stream.Global.Image = (IPSxCore.Image)rear.Item;
+        context.Stream.Global.Variables["Image.IsBlank"] = true;
+
+        plugin.Run(context);
+        Assert.Equal(new[] { front }, page.Children);
+        Assert.Same(document, page.RealParent);
     }
 
     // An export flow as 023 builds it (the stored batch read again, an output type's operations, its format and its
@@ -111,32 +128,40 @@ public class DraneTiaOperationTests : IDisposable
     [Fact]
     public void ASetVariablesValueReachesTheDestinationsFolderName()
     {
-        foreach (var plugins in new[] { "DraneTia.Operation.dll", "DraneTia.Input.dll", "DraneTia.Output.dll" })
-            Assert.True(PluginManager.Load(plugins));
-        var batch = Folder.Create(null, ItemType.Batch, false);
-        batch.Add(Folder.Create(batch, ItemType.Document, true)).Add(new Page("P1"), ItemType.Page, "P1")
-            .Add(new Node(new IPSxCore.Image(IPSxConsoleTests.Picture(Path.Combine(_dir, "p1.tif")))));
-        var setVariable = PluginManager.CreateSettings("SetVariable");
-        setVariable.SetOption("variable", "Client");
-        setVariable.SetOption("expression", "\"AC\" + \"ME\"");
-        var format = PluginManager.CreateSettings("OutputImageFile");
-        format.SetOption("output", Path.Combine(_dir, "out"));
-        format.SetOption("format", "tif");
-        var copy = (ConnectorCopyFileSettings)PluginManager.CreateSettings("ConnectorCopyFile");
-        copy.SetOption("imageMode", "True");
-        copy.Filepath = new IPSxCore.Expression.StringExpression("\"" + _dir + "/\" + Client");
-        var flow = new CyvaTixApi.DataFlow(PluginManager.CreateSettings("InputStorage")) { IsExportation = true };
-        foreach (var step in new[] { setVariable, format, copy })
-            flow.Steps.Add(step);
+        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dranetia-operation-" + Guid.NewGuid().ToString("N"))).FullName;
+        try
+        {
+            foreach (var plugins in new[] { "DraneTia.Operation.dll", "DraneTia.Input.dll", "DraneTia.Output.dll" })
+                Assert.True(PluginManager.Load(plugins));
+            var batch = Folder.Create(null, ItemType.Batch, false);
+            batch.Add(Folder.Create(batch, ItemType.Document, true)).Add(new Page("P1"), ItemType.Page, "P1")
+                .Add(new Node(new IPSxCore.Image(IPSxConsoleTests.Picture(Path.Combine(dir, "p1.tif")))));
+            var setVariable = PluginManager.CreateSettings("SetVariable");
+            setVariable.SetOption("variable", "Client");
+            setVariable.SetOption("expression", "\"AC\" + \"ME\"");
+            var format = PluginManager.CreateSettings("OutputImageFile");
+            format.SetOption("output", Path.Combine(dir, "out"));
+            format.SetOption("format", "tif");
+            var copy = (ConnectorCopyFileSettings)PluginManager.CreateSettings("ConnectorCopyFile");
+            copy.SetOption("imageMode", "True");
+            copy.Filepath = new IPSxCore.Expression.StringExpression("\"" + dir + "/\" + Client");
+            var flow = new CyvaTixApi.DataFlow(PluginManager.CreateSettings("InputStorage")) { IsExportation = true };
+            foreach (var step in new[] { setVariable, format, copy })
+                flow.Steps.Add(step);
 
-        Assert.True(flow.Begin(null));
-        flow.Prepare(batch, null, null, false, false, CyvaTixApi.ScanOperation.Normal);
-        while (flow.IsScanning)
-            flow.RunOnce();
-        flow.End();
-        flow.Free();
+            Assert.True(flow.Begin(null));
+            flow.Prepare(batch, null, null, false, false, CyvaTixApi.ScanOperation.Normal);
+            while (flow.IsScanning)
+                flow.RunOnce();
+            flow.End();
+            flow.Free();
 
-        string written = Path.GetFileName(Directory.GetFiles(Path.Combine(_dir, "out")).Single(f => f.EndsWith(".tif")));
-        Assert.Contains(written, Directory.GetFiles(Path.Combine(_dir, "ACME")).Select(Path.GetFileName));
+            string written = Path.GetFileName(Directory.GetFiles(Path.Combine(dir, "out")).Single(f => f.EndsWith(".tif")));
+            Assert.Contains(written, Directory.GetFiles(Path.Combine(dir, "ACME")).Select(Path.GetFileName));
+        }
+        finally
+        {
+            Directory.Delete(dir, true);
+        }
     }
 }

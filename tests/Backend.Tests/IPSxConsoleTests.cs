@@ -319,10 +319,11 @@ static class BehindTheGates
     {
         for (int i = 1; i <= 10; i++)
             File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", $"p{i:00}.tif")), DateTime.Now.AddHours(-1));
-        string project = _repository.Register("Operated", Path.Combine(_dir, "in"), null, new ActivityStatus[0], " duplex=\"True\" sorting=\"SortedByName\"",
-            "<Plugin factory=\"SetVariable\" variable=\"Page.IsBlank\" expression=\"Input.FileName == &quot;p05&quot;\" />" +
+        string project = _repository.Register("Operated", Path.Combine(_dir, "in"), null, new ActivityStatus[0],
+            "<Operations><Plugin factory=\"SetVariable\" variable=\"Page.IsBlank\" expression=\"Input.FileName == &quot;p05&quot;\" />" +
             "<Plugin factory=\"Delete\" page=\"True\" expression=\"Page.IsBlank\" />" +
-            "<Plugin factory=\"SwapFrontRear\" /><Plugin factory=\"ReorderPage\" mode=\"Reversed\" />")[0];
+            "<Plugin factory=\"SwapFrontRear\" /><Plugin factory=\"ReorderPage\" mode=\"Reversed\" /></Operations>",
+            " duplex=\"True\" sorting=\"SortedByName\"")[0];
 
         var pages = CaptureSession(project).Descendants("Node").Where(n => (string)n.Attribute("type") == "Page").Select(p => p.Elements("Node")).ToList();
         Assert.Equal(new[] { "p02 p01", "p10 p09", "p04 p03", "p08 p07" }, pages.Select(p => string.Join(" ", p.Select(i => (string)i.Attribute("name")))));
@@ -353,16 +354,15 @@ public sealed class IPSxConsoleRepository : IDisposable
     public void Dispose() => Directory.Delete(Data, true);
 
     /// <summary>
-    /// Registers the project (its input's own options and the operations when given), and with a page given, a batch of
+    /// Registers the project (with the operations' XML and its input's own options, when given), and with a page given, a batch of
     /// it checked in and set through the statuses: their ids.
     /// </summary>
-    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string inputOptions = "", string operations = null)
+    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "", string inputOptions = "")
     {
         string file = Path.Combine(Data, "Projects", name, "project.ipsx");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" +
+        File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" + operations +
             "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"" + inputOptions + "><Filepath>\"" + input + "\"</Filepath></Plugin></InputType>" +
-            (operations == null ? "" : "<Operations>" + operations + "</Operations>") +
             "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Export\">" +
             "<OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType></OutputTypes></Project>");
         _domain.SetData("file", file);
