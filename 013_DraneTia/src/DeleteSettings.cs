@@ -79,7 +79,7 @@ namespace DraneTia
         }
     }
 
-    /// <summary>On each image the flow hands on: the page (or the image) is taken out of the tree when the expression holds.</summary>
+    /// <summary>On each image the flow hands on (a duplex page: on its rear), the page or the image is taken out of the tree when the expression holds.</summary>
     public class Delete : PageOperation
     {
         public Delete(PluginFactory factory) : base(factory)
@@ -89,6 +89,9 @@ namespace DraneTia
         public override void Run(IPluginContext context)
         {
             var settings = (DeleteSettings)context.Settings;
+            // A duplex page is whole once its rear is handed on: its expression is taken then, not on its front.
+            if (settings.Page && context.Stream.Global.Duplex && !context.Stream.Global.Rear)
+                return;
             var image = context.Stream.Global.Image?.Node;
             var node = settings.Page ? image?.GetParent(ItemType.Page) ?? context.Stream.Node : image;
             if (node == null)

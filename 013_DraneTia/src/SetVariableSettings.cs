@@ -77,7 +77,10 @@ namespace DraneTia
         }
     }
 
-    /// <summary>On each image the flow hands on, the variable takes the expression's value on the run's variables (later steps read it).</summary>
+    /// <summary>
+    /// On each image the flow hands on, the variable takes the expression's value on the run's variables, as text (the
+    /// expressions of later steps read it as a number or a boolean where they need one).
+    /// </summary>
     public class SetVariable : PageOperation
     {
         public SetVariable(PluginFactory factory) : base(factory)

@@ -312,15 +312,16 @@ static class BehindTheGates
         Assert.Equal(new[] { "a1", "a2" }, content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
     }
 
-    // Five duplex sheets; the project's operations mark the third sheet blank (a SetVariable, where a project has its
-    // blank-page detection), delete blank pages, swap the sides and put the pages in the Reversed order (1, 4, 2, 3).
+    // Five duplex sheets; the project's operations mark the third sheet's sides and the fourth's front blank (a SetVariable,
+    // where a project has its blank-page detection), delete blank pages (the third sheet: a duplex page is taken on its
+    // rear), swap the sides and put the pages in the Reversed order (1, 4, 2, 3).
     [Fact]
     public void CaptureRunsThePageOperationsOnTheBatch()
     {
         for (int i = 1; i <= 10; i++)
             File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", $"p{i:00}.tif")), DateTime.Now.AddHours(-1));
         string project = _repository.Register("Operated", Path.Combine(_dir, "in"), null, new ActivityStatus[0],
-            "<Operations><Plugin factory=\"SetVariable\" variable=\"Page.IsBlank\" expression=\"Input.FileName == &quot;p05&quot;\" />" +
+            "<Operations><Plugin factory=\"SetVariable\" variable=\"Page.IsBlank\" expression=\"Input.FileName == &quot;p05&quot; || Input.FileName == &quot;p06&quot; || Input.FileName == &quot;p07&quot;\" />" +
             "<Plugin factory=\"Delete\" page=\"True\" expression=\"Page.IsBlank\" />" +
             "<Plugin factory=\"SwapFrontRear\" /><Plugin factory=\"ReorderPage\" mode=\"Reversed\" /></Operations>",
             " duplex=\"True\" sorting=\"SortedByName\"")[0];
