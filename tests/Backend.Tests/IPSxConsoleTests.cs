@@ -286,6 +286,9 @@ static class BehindTheGates
         using (var console = Start(true, "-capture", "Capture", Data, project))
         {
             Until(() => File.Exists(Path.Combine(signals, "0.up")));
+            // The console watches for the start signal only just after it touches the up signal; the service writes it
+            // on a later pass.
+            System.Threading.Thread.Sleep(1000);
             File.WriteAllText(Path.Combine(signals, "0.start"), "");
             Until(() => !File.Exists(Path.Combine(signals, "0.start")));
 
