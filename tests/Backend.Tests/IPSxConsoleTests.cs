@@ -277,7 +277,32 @@ static class BehindTheGates
         Assert.True(test());
     }
 
-    // The service's side of the signals: it waits for the up signal, touches a start signal per session and ends the console by deleting the up signal.
+    /// <summary>
+    /// One capture session of the project as the service runs it (it waits for the up signal, touches a start signal, ends the
+    /// console by deleting the up signal): the stored tree of the batch it completed.
+    /// </summary>
+    private XElement CaptureSession(string project)
+    {
+        string signals = Path.Combine(Data, "Signals", project);
+        using (var console = Start(true, "-capture", "Capture", Data, project))
+        {
+            Until(() => File.Exists(Path.Combine(signals, "0.up")));
+            // The console watches for the start signal only just after it touches the up signal; the service writes it
+            // on a later pass.
+            System.Threading.Thread.Sleep(1000);
+            File.WriteAllText(Path.Combine(signals, "0.start"), "");
+            Until(() => !File.Exists(Path.Combine(signals, "0.start")));
+
+            string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
+            Assert.Equal("Capture.Completed", State(project, batch));
+
+            File.Delete(Path.Combine(signals, "0.up"));
+            Assert.True(console.WaitForExit(60000));
+            Assert.Equal(0, console.ExitCode);
+            return Content(project, batch);
+        }
+    }
+
     [Fact]
     public void CaptureRunsASessionPerStartSignalUntilTheUpSignalGoes()
     {
@@ -286,22 +311,28 @@ static class BehindTheGates
         foreach (string file in Directory.GetFiles(Path.Combine(_dir, "in")))
             File.SetLastWriteTime(file, DateTime.Now.AddHours(-1));
         string project = Register("Captured", null)[0];
-        string signals = Path.Combine(Data, "Signals", project);
 
-        using (var console = Start(true, "-capture", "Capture", Data, project))
-        {
-            Until(() => File.Exists(Path.Combine(signals, "0.up")));
-            File.WriteAllText(Path.Combine(signals, "0.start"), "");
-            Until(() => !File.Exists(Path.Combine(signals, "0.start")));
+        var content = CaptureSession(project);
+        Assert.Equal(new[] { "a1", "a2" }, content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
+    }
 
-            string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
-            Assert.Equal("Capture.Completed", State(project, batch));
-            Assert.Equal(new[] { "a1", "a2" }, Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
+    // Five duplex sheets; the project's operations mark the third sheet's sides and the fourth's front blank (a SetVariable,
+    // where a project has its blank-page detection), delete blank pages (the third sheet: a duplex page is taken on its
+    // rear), swap the sides and put the pages in the Reversed order (1, 4, 2, 3).
+    [Fact]
+    public void CaptureRunsThePageOperationsOnTheBatch()
+    {
+        for (int i = 1; i <= 10; i++)
+            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", $"p{i:00}.tif")), DateTime.Now.AddHours(-1));
+        string project = _repository.Register("Operated", Path.Combine(_dir, "in"), null, new ActivityStatus[0],
+            "<Operations><Plugin factory=\"SetVariable\" variable=\"Page.IsBlank\" expression=\"Input.FileName == &quot;p05&quot; || Input.FileName == &quot;p06&quot; || Input.FileName == &quot;p07&quot;\" />" +
+            "<Plugin factory=\"Delete\" page=\"True\" expression=\"Page.IsBlank\" />" +
+            "<Plugin factory=\"SwapFrontRear\" /><Plugin factory=\"ReorderPage\" mode=\"Reversed\" /></Operations>",
+            " duplex=\"True\" sorting=\"SortedByName\"")[0];
 
-            File.Delete(Path.Combine(signals, "0.up"));
-            Assert.True(console.WaitForExit(60000));
-            Assert.Equal(0, console.ExitCode);
-        }
+        var pages = CaptureSession(project).Descendants("Node").Where(n => (string)n.Attribute("type") == "Page").Select(p => p.Elements("Node")).ToList();
+        Assert.Equal(new[] { "p02 p01", "p10 p09", "p04 p03", "p08 p07" }, pages.Select(p => string.Join(" ", p.Select(i => (string)i.Attribute("name")))));
+        Assert.All(pages, p => Assert.Equal(new[] { "true", "false" }, p.Select(i => (string)i.Attribute("front"))));
     }
 
     // The Bates numbering as the wizard sets it up (a counter kept by the project, a stack stamping a prefix and the
@@ -376,14 +407,17 @@ public sealed class IPSxConsoleRepository : IDisposable
 
     public void Dispose() => Directory.Delete(Data, true);
 
-    /// <summary>Registers the project (with its operations' XML), and with a page given, a batch of it checked in and set through the statuses: their ids.</summary>
-    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "")
+    /// <summary>
+    /// Registers the project (with the operations' XML and its input's own options, when given), and with a page given, a batch of
+    /// it checked in and set through the statuses: their ids.
+    /// </summary>
+    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "", string inputOptions = "")
     {
         string file = Path.Combine(Data, "Projects", name, "project.ipsx");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" +
-            "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"><Filepath>\"" + input + "\"</Filepath></Plugin></InputType>" +
-            operations + "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Export\">" +
+        File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" + operations +
+            "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"" + inputOptions + "><Filepath>\"" + input + "\"</Filepath></Plugin></InputType>" +
+            "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Export\">" +
             "<OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType></OutputTypes></Project>");
         _domain.SetData("file", file);
         _domain.SetData("page", page);

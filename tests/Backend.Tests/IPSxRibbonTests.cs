@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using CyvaTixApi;
+using DraneTia;
 using IPSxCore;
 using RenvaVel;
 using Xunit;
