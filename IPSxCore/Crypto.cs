@@ -95,9 +95,10 @@ namespace IPSxCore
             return UserPrefix + salt + "$" + Derive(password, salt);
         }
 
+        /// <summary>The password against a local user's hash, or a server user's shared secret (as a station keeps the server's users).</summary>
         public static bool CheckUserPwd(string password, string stored)
         {
-            return Check(UserPrefix, password, stored);
+            return Check(UserPrefix, password, stored) || Check(SharedPrefix, password, stored);
         }
 
         /// <summary>The shared secret of a remote user from the account salt: "$s$salt$hash".</summary>

@@ -243,9 +243,10 @@ namespace IPSxCore
 
         #region Write
 
+        /// <summary>Makes the path ready for a new file: its folder created, a file already there removed.</summary>
         public static bool PrepareWrite(string path)
         {
-            return PrepareWrite(path, CopyFlags.CreateDirectory, 0);
+            return PrepareWrite(path, CopyFlags.CreateDirectory | CopyFlags.File, 0);
         }
 
         public static bool PrepareWrite(string path, CopyFlags flags)

@@ -25,10 +25,10 @@ namespace CyvaTixApi
 
         private ProjectManager manager;
 
-        /// <summary>The lists of the repository folder, or null when it holds no user list.</summary>
+        /// <summary>The lists of the repository folder (empty where it holds none); a kept copy of the server's lists (remote) without its user list is none (null).</summary>
         public static AccessControl Load(string path, bool remote)
         {
-            if (!File.Exists(Path.Combine(path, "users.ipmx")))
+            if (remote && !File.Exists(Path.Combine(path, "users.ipmx")))
                 return null;
             var access = new AccessControl { path = path, remote = remote };
             access.LoadUsers(path);

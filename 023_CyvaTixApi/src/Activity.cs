@@ -144,11 +144,14 @@ namespace CyvaTixApi
             Add(new Activity(Activity.ExportationName, ExecutionMode.Manual));
         }
 
+        /// <summary>A copy of the activities; a managed project given as parent takes it as its activities.</summary>
         public ActivityCollection Clone(object parent = null)
         {
             var copy = new ActivityCollection(parent ?? Parent);
             foreach (var activity in this)
                 copy.Add(new Activity { Id = activity.Id, Name = activity.Name, ExecutionMode = activity.ExecutionMode, AuthorizedGroup = activity.AuthorizedGroup });
+            if (parent is ManagedProject managedProject)
+                managedProject.Activities = copy;
             return copy;
         }
 

@@ -154,6 +154,8 @@ namespace CyvaTixApi
                 if (GlobalContext.IsScanning)
                     Summary.ScannedPages++;
             }
+            // A stored document ends at its last image (of its pages not deleted): the outputs close their document there.
+            Context.LastImage = !GlobalContext.IsScanning && image == document?.Node?.EnumerateChildren.LastOrDefault(n => n.Item is Image && !n.IsDeleted && !(n.GetParent(ItemType.Page)?.IsDeleted ?? false))?.Item;
             for (int i = 1; i < running.Count; i++)
                 running[i].Key.Run(running[i].Value);
         }

@@ -244,10 +244,21 @@ namespace CyvaTixApi
 
         public Task<Project> GetSharedProject(ManagedProject sharedProject) => new Task<Project>(() => LoadProject(DownloadSharedProjectFiles(sharedProject)));
 
-        private Project currentProject;
+        private ManagedProject openedProject;
 
-        /// <summary>The project last opened through this client.</summary>
-        public Task<Project> GetProject() => new Task<Project>(() => currentProject);
+        /// <summary>
+        /// The project of the managed or shared project last opened (loaded) through this client: its files taken from the
+        /// repository (from the server first) into the station's copy (&lt;data&gt;\Projects\&lt;name&gt;), for the caller to load.
+        /// </summary>
+        public Task<Project> GetProject() => new Task<Project>(() =>
+        {
+            if (openedProject == null)
+                return null;
+            string folder = Path.Combine(SystemVariables.GetDataDir(), openedProject.IsShared ? "SharedProjects" : "Projects", openedProject.DisplayName);
+            FileIO.CopyFiles(DownloadManagedProjectFiles(openedProject), folder);
+            string file = Directory.GetFiles(folder, "*.ipsx").FirstOrDefault();
+            return file == null ? null : new Project((ProjectCollection)null, true) { FilePath = file };
+        });
 
         private Project LoadProject(string folder)
         {
@@ -256,7 +267,6 @@ namespace CyvaTixApi
                 return null;
             var project = new Project((ProjectCollection)null, false);
             project.LoadFrom(file);
-            currentProject = project;
             return project;
         }
 
@@ -322,9 +332,11 @@ namespace CyvaTixApi
 
         public SharedProjectCollection GetSharedProjectCollection() => Http.GetSharedProjectCollection(Token);
 
-        public ManagedProject GetManagedProject(Guid projectId, bool load) => Http.GetManagedProject(Token, projectId, load);
+        public ManagedProject GetManagedProject(Guid projectId, bool load) => Opened(Http.GetManagedProject(Token, projectId, load), load);
 
-        public ManagedProject GetSharedProject(Guid sharedProjectId, bool load) => Http.GetSharedProject(Token, sharedProjectId, load);
+        public ManagedProject GetSharedProject(Guid sharedProjectId, bool load) => Opened(Http.GetSharedProject(Token, sharedProjectId, load), load);
+
+        private ManagedProject Opened(ManagedProject project, bool load) => load ? openedProject = project : project;
 
         public ActivityCollection GetActivityCollection(Guid projectId) => Http.GetActivityCollection(Token, projectId);
 

@@ -53,7 +53,7 @@ namespace CyvaTixApi
         /// <summary>
         /// The exportation flow: the stored batches read again (InputStorage), then each output
         /// type's operations, its format (writing into the
-        /// export folder, &lt;user documents&gt;\&lt;project&gt;) and its destinations, without the
+        /// export folder, &lt;user documents&gt;\&lt;project&gt;\&lt;output type&gt;) and its destinations, without the
         /// "Delete" operations unless final. The path is the project's folder.
         /// </summary>
         public bool GenerateDataFlowForExportation(string path, bool final)
@@ -64,7 +64,7 @@ namespace CyvaTixApi
             foreach (OutputType output in OutputTypes)
             {
                 AddSteps(flow, output.Operations.Where(s => final || s.Name != "Delete"));
-                output.Format?.Settings?.SetOption("output", System.IO.Path.Combine(SystemVariables.UserDocuments, DisplayName));
+                output.Format?.Settings?.SetOption("output", System.IO.Path.Combine(SystemVariables.UserDocuments, DisplayName, output.DisplayName));
                 AddSteps(flow, new[] { output.Format?.Settings });
                 AddSteps(flow, output.Destinations.Select(d => d.Settings));
             }
@@ -76,7 +76,7 @@ namespace CyvaTixApi
         {
             foreach (var settings in steps.Where(s => s != null && !s.IsDisabled))
             {
-                if (!settings.IsValid)
+                if (settings.HasError)
                     errors.Add(new CompilationError(settings.DisplayName + ": " + settings.ErrorMessage));
                 flow.Steps.Add(settings);
             }

@@ -224,6 +224,16 @@ namespace CyvaTixApi
 
         public void AddManagedProject(ManagedProject project) => ReplaceProject(ManagedProjects, project);
 
+        /// <summary>Takes the project (its files deleted) out of its list and writes the list.</summary>
+        public void RemoveProject(ManagedProject project)
+        {
+            if (project.IsShared)
+                SharedProjects.Remove(project);
+            else
+                ManagedProjects.Remove(project);
+            WriteProjectList(project.IsShared);
+        }
+
         public void AddSharedProject(ManagedProject project)
         {
             project.IsShared = true;
@@ -357,10 +367,17 @@ namespace CyvaTixApi
                 Activity = b.CurrentActivity?.Name,
                 Status = b.CurrentActivityStatus,
                 ContentState = b.ContentState,
-                Locked = b.Owner != null,
+                Locked = IsLocked(Path.Combine(BatchFolder(projectId), b.Id + ".lock")),
                 Count = b.ImageCount,
                 Time = File.GetLastWriteTimeUtc(Path.Combine(BatchFolder(projectId), b.Id + ".ipmx")).ToFileTimeUtc(),
             }).ToArray();
+        }
+
+        /// <summary>Whether somebody holds the lock (the batch's .lock, or its row of the database).</summary>
+        private bool IsLocked(string lockPath)
+        {
+            var lockData = new LockData();
+            return lockData.Read(lockPath, this) && lockData.IsOk;
         }
 
         public void SaveManagedBatchState(ManagedBatch batch) => batch.Write(this);

@@ -1068,6 +1068,7 @@ namespace CyvaTixApi
 						if (!FileIO.TryDeleteDirectory(localPath, "*.*"))
 							throw new FaultException(Engine.Babl.GetString("DeleteDirError") + localPath);
 					}
+					CurrentConfiguration.RemoveProject(project);
 				}
 				finally
 				{
@@ -1125,6 +1126,7 @@ namespace CyvaTixApi
 			            if (!FileIO.TryDeleteDirectory(localPath, "*.*"))
 							throw new FaultException(Engine.Babl.GetString("DeleteDirError") + localPath);
 		            }
+		            CurrentConfiguration.RemoveProject(project);
 	            }
 	            finally
 	            {

@@ -268,6 +268,7 @@ namespace CyvaTixApi
             }
         }
 
+        [DataMember]
         public string Password
         {
             // An unset password defaults to the stored form of an empty password, so serialization

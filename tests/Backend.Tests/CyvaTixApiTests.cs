@@ -10,6 +10,7 @@ using System.Text;
 using CyvaTixApi;
 using IPSxCore;
 using Xunit;
+using Activity = CyvaTixApi.Activity;
 
 /// <summary>
 /// The data folder of the tests' programs: its repository (LocalProjects, installed with an empty
@@ -101,6 +102,7 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         var batch = ManagedProjectServiceFacade.CreateManagedBatchSync("B1", Guid.NewGuid());
         Assert.Equal("Capture", batch.CurrentActivityName);
         Assert.True(service.TryLockBatch(batch) && batch.CheckedOut);
+        Assert.True(service.GetBatchSnapshots(managed.Id).Single().Locked);
         ProjectManager.CurrentUser = User.ServerUser;
         Assert.False(service.TryLockBatch(service.GetManagedBatch(managed.Id, batch.Id)));
         ProjectManager.CurrentUser = User.AutomaticUser;
@@ -119,9 +121,27 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         Assert.Equal(new[] { "Capture Ready", "Capture InProgress", "Capture Completed", "Validation Ready" },
             stored.HistoryLog.Select(h => h.ActivityName + " " + h.Status));
         Assert.Equal(ActivityStatus.Ready, service.GetBatchSnapshots(managed.Id).Single().Status);
+        Assert.False(service.GetBatchSnapshots(managed.Id).Single().Locked);
 
         ManagedProjectServiceFacade.BatchDeleteSync(batch.Id);
         Assert.Null(service.GetManagedBatch(managed.Id, batch.Id));
+    }
+
+    // The project's activities (a service's validation) are the managed project's; a deleted project leaves the list.
+    [Fact]
+    public void ManagedProjectKeepsTheProjectsActivitiesAndIsDeletedFromTheList()
+    {
+        var project = fixture.NewProject("Routed");
+        project.Activities.Add(new Activity(Activity.CaptureName, ExecutionMode.Manual));
+        project.Activities.Add(new Activity(Activity.ValidationName, ExecutionMode.Automatic));
+        var managed = ManagedProjectServiceFacade.ExportToService(project, null);
+        var service = ManagedProjectServiceFacade.LocalService;
+        Assert.Equal(new[] { "Capture Manual", "Validation Automatic" }, managed.Activities.Select(a => a.Name + " " + a.ExecutionMode));
+
+        ManagedProjectServiceFacade.ProjectDelete(managed.Id).RunSynchronously();
+        service.UpdateManagedProjects();
+        Assert.DoesNotContain(service.ManagedProjects, p => p.Id == managed.Id);
+        Assert.Null(new ProjectManagerService(ProjectManager.LocalRepositoryPath).CurrentConfiguration.FindManagedProject(managed.Id));
     }
 
     [Fact]
@@ -231,9 +251,9 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
             {
                 throw new InvalidOperationException("PostgreSQL is not reachable through the system DSN DrareNoODBC; run tests/Backend.Tests/odbc/start-postgres.sh as root first (" + e.Message + ")", e);
             }
-            foreach (var sql in new[] { "DROP TABLE IF EXISTS batches", "DROP TABLE IF EXISTS logs",
-                "CREATE TABLE batches (guid char(36), project_guid char(36), substitute_guid char(36), version_guid char(36), name varchar(100), description varchar(1000), autocheckout char(1))",
-                "CREATE TABLE logs (batch_guid char(36), activity_guid char(36), user_guid char(36), user_name varchar(100), start_date timestamp, status varchar(100), comment_text varchar(1000))" })
+            // The schema shipped with 023 (Database.sql).
+            foreach (var sql in new[] { "DROP TABLE IF EXISTS batches, logs, locks, stats" }.Concat(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Database.sql")).Split(';')
+                .Select(sql => string.Join("\n", sql.Split('\n').Where(line => !line.StartsWith("--")))).Where(sql => sql.Trim().Length > 0)))
                 new OdbcCommand(sql, db).ExecuteNonQuery();
         }
         // A project server's repository (as 020 opens it) keeping its batches in the database.
@@ -247,6 +267,12 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
 
         var id = Guid.NewGuid();
         var batch = server.CreateManagedBatch(token, "B7", managed.Id, id);
+        // Its lock is kept in the database, not in a file.
+        Assert.True(server.TryLockBatch(token, managed.Id, batch));
+        Assert.True(server.GetBatchSnapshots(token, managed.Id).Single().Locked);
+        Assert.True(server.TryUnlockBatch(token, batch, false));
+        Assert.False(server.GetBatchSnapshots(token, managed.Id).Single().Locked);
+        Assert.Empty(Directory.GetFiles(repository, "*.lock", SearchOption.AllDirectories));
         server.UpdateManagedBatch(token, batch, ActivityStatus.InProgress, token, "", false);
         server.UpdateManagedBatch(token, batch, ActivityStatus.Error, token, "OCR failed", false);
 

@@ -148,7 +148,7 @@ static class CyvaTixBehindTheGates
 
         var service = Start();
         Until(() => State(validated[0], validated[1]) == "Validation.Completed" && State(exported[0], exported[1]) == "Exportation.Completed");
-        Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "ToExport")));
+        Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "ToExport", "Export")));
         Until(() => Directory.Exists(Path.Combine(LocalProjects, "Batches", captured)) && Directory.GetFiles(Path.Combine(LocalProjects, "Batches", captured), "*.ac.*").Any(f => f.Contains("Capture.Completed")));
         // The finished workers' logs merged; the capture worker's stays while it runs.
         Until(() => Directory.GetFiles(Path.Combine(LocalProjects, "Logs"), "IPSxConsole-*").Length == 1);
@@ -160,6 +160,36 @@ static class CyvaTixBehindTheGates
     }
 
     private string Log => File.ReadAllText(Path.Combine(LocalProjects, "Logs", "current"));
+
+    // A repository installed without a user list: the service runs its passes (AutoCheck's included) until stopped.
+    [Fact]
+    public void ServiceRunsWithoutAUserList()
+    {
+        File.Delete(Path.Combine(LocalProjects, "users.ipmx"));
+        // Installed already: the install's lists are not unpacked again.
+        File.WriteAllText(Path.Combine(LocalProjects, "Install.xml"), "<Install><Version>system</Version></Install>");
+        var service = Start();
+        Until(() => File.Exists(Path.Combine(LocalProjects, "Logs", "current")) && Log.Contains("Service delay"));
+        Thread.Sleep(5000);
+        Stop(service);
+
+        Assert.Contains("Stopped", Log);
+        Assert.False(File.Exists(Path.Combine(LocalProjects, "users.ipmx")));
+    }
+
+    // A fresh data folder gets the install's lists (LocalProjects.zip beside the program): the guest user the console logs in as.
+    [Fact]
+    public void FreshDataFolderIsInstalledWithTheGuestUser()
+    {
+        File.Delete(Path.Combine(LocalProjects, "users.ipmx"));
+        var service = Start();
+        Until(() => File.Exists(Path.Combine(LocalProjects, "Logs", "current")) && Log.Contains("Service delay"));
+        Stop(service);
+
+        var guest = new ProjectManagerService(LocalProjects).CurrentConfiguration.FindUser("guest", "");
+        Assert.True(Crypto.CheckUserPwd("", guest.Password));
+        Assert.True(File.Exists(Path.Combine(LocalProjects, "groups.ipmx")) && File.Exists(Path.Combine(LocalProjects, "permissions.ipmx")));
+    }
 
     // Job 2, a project's error: noted for the tray (a line into its pipe) and mailed through EmailService to the SMTP
     // stand-in, once.

@@ -252,9 +252,66 @@ static class BehindTheGates
 
         Assert.Equal("Exportation.Completed", State(ids[0], ids[1]));
         string document = (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
-        Assert.Equal(new[] { document + "_1.tif" }, Directory.GetFiles(Path.Combine(_dir, "home", "Exported")).Select(Path.GetFileName));
+        Assert.Equal(new[] { document + "_1.tif" }, Directory.GetFiles(Path.Combine(_dir, "home", "Exported", "Export")).Select(Path.GetFileName));
         Assert.All(Content(ids[0], ids[1]).DescendantsAndSelf("Node").Where(n => (string)n.Attribute("type") != "Page" && (string)n.Attribute("type") != "Image"),
             n => Assert.Equal("true", (string)n.Attribute("exported")));
+    }
+
+    // A new process loads the registered project from the repository into the station's copy when that is missing or out of date.
+    [Fact]
+    public void ExportLoadsTheProjectFromTheRepositoryWithoutTheStationsCopy()
+    {
+        var ids = Register("Uncopied", Picture(Path.Combine(_dir, "p1.tif")), ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready);
+        Directory.Delete(Path.Combine(Data, "Projects", "Uncopied"), true);
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal("Exportation.Completed", State(ids[0], ids[1]));
+        Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "Uncopied", "Export")));
+        Assert.True(File.Exists(Path.Combine(Data, "Projects", "Uncopied", "project.ipsx")));
+    }
+
+    /// <summary>The number of pages of a TIFF file.</summary>
+    private static int Pages(string path)
+    {
+        using (var tiff = Tiff.Open(path, "r"))
+            return tiff.NumberOfDirectories();
+    }
+
+    // Each output type writes into its own folder; the document's file is made anew, ended at the document's last
+    // image and handed to the destination (a copy of the documents).
+    [Fact]
+    public void ExportWritesEachOutputTypesFilesApartAndHandsOnTheDocumentsFile()
+    {
+        string copies = Path.Combine(_dir, "copies");
+        var ids = _repository.Register("TwoOutputs", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
+            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat>" +
+            "<OutputDestination id=\"ConnectorCopyFile\"><Plugin factory=\"ConnectorCopyFile\" imageMode=\"False\"><Filepath>\"" + copies + "\"</Filepath></Plugin></OutputDestination></OutputType>");
+        string document = (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
+        string file = document + "_1.tif", docs = Path.Combine(_dir, "home", "TwoOutputs", "Docs");
+        // A file of the same name left by an earlier export.
+        Picture(Path.Combine(docs, file));
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal(1, Pages(Path.Combine(_dir, "home", "TwoOutputs", "Pages", file)));
+        Assert.Equal(1, Pages(Path.Combine(docs, file)));
+        Assert.Equal(new[] { file }, Directory.GetFiles(copies).Select(Path.GetFileName));
+    }
+
+    // A destination whose settings have an error (a mail without recipient) stops the export before anything is written.
+    [Fact]
+    public void ExportStopsAtADestinationWithAnError()
+    {
+        var ids = _repository.Register("MailNoTo", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            "<OutputType name=\"Mail\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" +
+            "<OutputDestination id=\"ConnectorMail\"><Plugin factory=\"ConnectorMail\" protocol=\"smtp\"><EmailServiceProvider name=\"SMTP\" host=\"127.0.0.1\" port=\"25\" username=\"scan@example.com\" password=\"secret\" /></Plugin></OutputDestination></OutputType>");
+
+        Assert.Equal(1, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.NotEqual("Exportation.Completed", State(ids[0], ids[1]));
+        Assert.False(Directory.Exists(Path.Combine(_dir, "home", "MailNoTo")));
     }
 
     [Fact]
@@ -326,15 +383,15 @@ public sealed class IPSxConsoleRepository : IDisposable
 
     public void Dispose() => Directory.Delete(Data, true);
 
-    /// <summary>Registers the project, and with a page given, a batch of it checked in and set through the statuses: their ids.</summary>
-    public string[] Register(string name, string input, string page, ActivityStatus[] statuses)
+    /// <summary>Registers the project (its output types given, else image files), and with a page given, a batch of it checked in and set through the statuses: their ids.</summary>
+    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string outputTypes = null)
     {
         string file = Path.Combine(Data, "Projects", name, "project.ipsx");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
         File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" +
             "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"><Filepath>\"" + input + "\"</Filepath></Plugin></InputType>" +
-            "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Export\">" +
-            "<OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType></OutputTypes></Project>");
+            "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes>" + (outputTypes ?? "<OutputType name=\"Export\">" +
+            "<OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>") + "</OutputTypes></Project>");
         _domain.SetData("file", file);
         _domain.SetData("page", page);
         _domain.SetData("statuses", statuses);
@@ -345,6 +402,8 @@ public sealed class IPSxConsoleRepository : IDisposable
     private static void RegisterInDomain()
     {
         var domain = AppDomain.CurrentDomain;
+        // Mail destinations keep their server in their settings, as 007 and 022 run them.
+        DraneTia.ConnectorMail.IsPegasusMode = true;
         SystemVariables.SetDataDir((string)domain.GetData("data"));
         ProjectManager.CurrentUser = User.AutomaticUser;
         PluginManager.LoadAll();

@@ -159,6 +159,22 @@ public class IPSxServerTests : IClassFixture<IPSxServerFixture>
         Assert.Contains(IPSxServerFixture.OperatorsId, remote.GetUserCollection().Single(u => u.Name == "alice").Memberships);
         Assert.Equal("Operators", Assert.Single(remote.GetGroupCollection()).Name);
 
+        // A station keeps the server's users (022's AutoCheck) and logs them in against its copy with their own password.
+        var kept = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "kept-" + Guid.NewGuid().ToString("N"))).FullName;
+        try
+        {
+            var station = new ProjectManagerService(kept).CurrentConfiguration;
+            AccessControl.Download(remote).Attach(station);
+            station.SaveUsers(kept);
+            var login = new ProjectManagerService(kept);
+            Assert.Equal("WrongPwd", Assert.ThrowsAny<Exception>(() => login.Authenticate("alice", "", true)).Message);
+            Assert.Equal("alice", login.Authenticate("alice", "Secret1a", true).Name);
+        }
+        finally
+        {
+            Directory.Delete(kept, true);
+        }
+
         var project = NewProject(remote, "Counters");
         var invoice = new IndexingType(ItemType.Batch, "Invoice");
         remote.WriteCounter(project, "batch." + invoice.Guid + ".counter", 12);
