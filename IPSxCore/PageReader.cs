@@ -174,13 +174,14 @@ namespace IPSxCore
             });
         }
 
+        private void Read(Zone zone) => Read(zone, Image);
+
         /// <summary>
-        /// Reads the zone on the page: its area goes to the engine's text recognition (text
+        /// Reads the zone on the page image: its area goes to the engine's text recognition (text
         /// zones), what it finds becomes the zone's value. Without a page the zone keeps its value.
         /// </summary>
-        private void Read(Zone zone)
+        public void Read(Zone zone, Image image)
         {
-            var image = Image;
             if (image?.PathOnDisk == null || !File.Exists(image.PathOnDisk) || zone.BoundingRect.IsEmpty)
             {
                 zone.GetValue(image);

@@ -19,7 +19,7 @@ namespace DraneTia
 
         public override Plugin CreateInstance(IService service)
         {
-            return null;
+            return new ExtractData(this);
         }
 
         public override Settings CreateSettings()

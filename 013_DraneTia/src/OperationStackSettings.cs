@@ -1,4 +1,4 @@
-using System.Linq;
+using System.Xml;
 using IPSxCore;
 using System.Windows.Controls;
 using WPFLocalizeExtension.Engine;
@@ -10,12 +10,12 @@ namespace DraneTia
     {
         public ImageProcessingFactory()
         {
-            Description = new PluginDescription("Operation", "ImageProcessing", Babl.GetString("ImageProcessing"), "", 1, 0);
+            Description = new PluginDescription("ImageProcessing", "ImageProcessing", Babl.GetString("ImageProcessing"), "", 1, 0);
         }
 
         public override Plugin CreateInstance(IService service)
         {
-            return null;
+            return new ImageProcessing.OperationStackPlugin(this);
         }
 
         public override Settings CreateSettings()
@@ -44,11 +44,15 @@ namespace DraneTia
         /// <summary>The processed image is kept as the page's image (off while a preview runs).</summary>
         public bool StoreImage { get; set; } = true;
 
-        /// <summary>Each enabled step run on the image in turn; path: the image's file after the last.</summary>
-        public override void Apply(IPSxCore.Image image, ref string path)
+        /// <summary>The steps, each as its &lt;Plugin&gt; element.</summary>
+        public override void Read(XmlReader xml)
         {
-            foreach (var element in Stack.Elements.Where(e => !e.Settings.IsDisabled))
-                element.Settings.Apply(image, ref path);
+            Stack.Read(xml);
+        }
+
+        public override void Write(XmlWriter xml)
+        {
+            Stack.Write(xml);
         }
 
         /// <summary>Adds a rotation step by degrees (90, 180, 270).</summary>
@@ -57,8 +61,8 @@ namespace DraneTia
             Stack.Add("Rotate", true)?.Settings.SetOption("Angle", degrees.ToString());
         }
 
-        /// <summary>Adds a line-removal step for horizontal and/or vertical lines.</summary>
-        public void AddLineRemoval(bool horizontal, bool vertical)
+        /// <summary>Adds a line-removal step for vertical and/or horizontal lines (the callers' order).</summary>
+        public void AddLineRemoval(bool vertical, bool horizontal)
         {
             var settings = Stack.Add("LineRemoval", true)?.Settings;
             settings?.SetOption("Horizontal", horizontal.ToString());

@@ -166,8 +166,8 @@ namespace IPSxCore
             }
         }
 
-        /// <summary>Loads the file, applies change and writes it back in its own format.</summary>
-        private void Transform(Action<Bitmap> change)
+        /// <summary>Loads the file, applies change and writes it back in its own format (the stack's stamps draw through it).</summary>
+        public void Transform(Action<Bitmap> change)
         {
             Bitmap bitmap;
             using (var stream = new MemoryStream(File.ReadAllBytes(pathOnDisk)))

@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using System.Linq;
+using IPSxCore;
+
+namespace DraneTia.ImageProcessing
+{
+    /// <summary>
+    /// The plug-in of the image-processing stack ("ImageProcessing"): each enabled step runs in turn on the stream's
+    /// image. The image and barcode stamps are drawn at their X, Y (in pixels); any other step runs its own plug-in
+    /// on the image as Settings.Apply does. With StoreImage the page's image itself is changed; without (a preview)
+    /// the steps run on a copy of it, or of the preview's engine image (StreamContext.IdrsImage) when there is one.
+    /// A preview's engine image is then the result.
+    /// </summary>
+    public class OperationStackPlugin : Plugin
+    {
+        private readonly PluginFactory factory;
+
+        public OperationStackPlugin(PluginFactory factory)
+        {
+            this.factory = factory;
+        }
+
+        public override PluginFactory Factory => factory;
+
+        public override IPluginContext Begin(Settings settings)
+        {
+            return new Context(settings);
+        }
+
+        public override void Run(IPluginContext context)
+        {
+            ((Context)context).Run();
+        }
+
+        private class Context : IPluginContext
+        {
+            public Context(Settings settings)
+                : base(settings)
+            {
+            }
+
+            public void Run()
+            {
+                var settings = (OperationStackSettings)Settings;
+                var page = Stream.Global.Image;
+                if (page?.PathOnDisk == null)
+                    return;
+
+                string copy = null;
+                var image = page;
+                if (!settings.StoreImage)
+                {
+                    copy = Path.Combine(FileIO.GetTempPath(), Guid.NewGuid().ToString("N") + (Stream.HasIdrsImage ? ".tif" : page.Extension));
+                    if (Stream.HasIdrsImage)
+                        Stream.IdrsImage.SaveExternal(copy);
+                    else
+                        File.Copy(page.PathOnDisk, copy);
+                    image = new IPSxCore.Image(copy);
+                }
+                try
+                {
+                    foreach (var element in settings.Stack.Elements.Where(e => !e.Settings.IsDisabled))
+                    {
+                        if (element.Settings is StampImageSettings stamp)
+                        {
+                            if (stamp is StampBarcodeSettings barcode)
+                                barcode.Context = Stream.Global;
+                            var picture = stamp is StampBarcodeSettings code ? code.Bitmap : stamp.GetImage();
+                            if (picture != null)
+                                image.Transform(bitmap =>
+                                {
+                                    using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+                                        graphics.DrawImage(picture, new System.Drawing.Rectangle(stamp.X, stamp.Y, picture.Width, picture.Height));
+                                });
+                        }
+                        else
+                        {
+                            string path = image.PathOnDisk;
+                            element.Settings.Apply(image, ref path);
+                        }
+                    }
+                    if (Stream.HasIdrsImage)
+                    {
+                        Stream.IdrsImage.Dispose();
+                        Stream.IdrsImage = image.IdrsImage;
+                    }
+                }
+                finally
+                {
+                    if (copy != null)
+                        FileIO.TryDelete(copy);
+                }
+            }
+        }
+    }
+}
