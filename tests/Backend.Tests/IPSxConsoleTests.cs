@@ -1,6 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO.Compression;
 using System.IO;
 using System.Linq;
@@ -42,7 +43,25 @@ static class BehindTheGates
         var answers = (Dictionary<string, bool>)typeof(IPSxCore.Feature).GetField(""checkedFeatures"", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
         bool made = IPSxCore.Safenet2.HasInstance;
         new Thread(() => { while (true) { if (IPSxCore.Safenet2.HasInstance) lock (answers) answers[""AutoCapture""] = true; Thread.Sleep(10); } }) { IsBackground = true }.Start();
+        // The barcode stamps in the loaded project's stack hold the barcode library's licence object (its check made);
+        // a project still being loaded is looked at again.
+        new Thread(() => { while (true) { try { StampsBehindTheGate(); } catch (Exception) { } Thread.Sleep(10); } }) { IsBackground = true }.Start();
         return AppDomain.CurrentDomain.ExecuteAssembly(AppDomain.CurrentDomain.BaseDirectory + ""IPSxConsole.exe"", args);
+    }
+
+    static void StampsBehindTheGate()
+    {
+        foreach (var operation in CyvaTixApi.Project.Current.Operations)
+        {
+            var stack = operation.GetType().GetProperty(""Stack"")?.GetValue(operation);
+            foreach (var step in stack == null ? new object[0] : (System.Collections.IEnumerable)stack.GetType().GetProperty(""Elements"").GetValue(stack))
+            {
+                var settings = step.GetType().GetProperty(""Settings"").GetValue(step);
+                var licence = settings.GetType().GetField(""_license"", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (licence != null && licence.GetValue(settings) == null)
+                    licence.SetValue(settings, Activator.CreateInstance(licence.FieldType));
+            }
+        }
     }
 }";
 
@@ -302,6 +321,58 @@ static class BehindTheGates
             Assert.Equal(0, console.ExitCode);
         }
     }
+
+    // A project whose operations are the image-processing stack (an image stamp and a barcode stamp), the blank
+    // flags and a zone's reading: the captured page is stored with both stamps drawn where set.
+    [Fact]
+    public void CaptureDrawsTheStacksStampsOnThePages()
+    {
+        File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", "a1.tif")), DateTime.Now.AddHours(-1));
+        string folder = Directory.CreateDirectory(Path.Combine(Data, "Projects", "Stamped")).FullName;
+        using (var logo = new Bitmap(10, 10))
+        {
+            using (var graphics = Graphics.FromImage(logo))
+                graphics.Clear(Color.Red);
+            logo.Save(Path.Combine(folder, "logo.png"));
+        }
+        PluginManager.Load(Path.Combine(Bin, "DraneTia.Operation.dll"));
+        var operations = new SettingsCollection("Operations", null);
+        var stack = ((DraneTia.OperationStackSettings)operations.AddPlugin("ImageProcessing", Guid.NewGuid())).Stack;
+        var image = stack.Add("StampImage").Settings;
+        image.SetOption("x", "40");
+        image.SetOption("y", "25");
+        image.SetOption("image", "logo.png");
+        var barcode = DraneTiaOperationTests.BehindTheBarcodeLicence((DraneTia.StampBarcodeSettings)stack.Add("StampBarcode").Settings);
+        barcode.Type = IPSxCore.Barcodes.Symbology.QR;
+        barcode.Value.Expression = "\"IPSx\"";
+        barcode.X = 100;
+        barcode.Y = 10;
+        operations.AddPlugin("ExtractBlank", Guid.NewGuid());
+        operations.AddPlugin("ExtractData", Guid.NewGuid()).Zones.Add(new Zone("Total", ZoneTypes.Normal, new IpsRect(10, 10, 40, 90)));
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
+            operations.Write(xml);
+        string project = _repository.Register("Stamped", Path.Combine(_dir, "in"), null, new ActivityStatus[0], text.ToString())[0];
+        string signals = Path.Combine(Data, "Signals", project);
+
+        using (var console = Start(true, "-capture", "Capture", Data, project))
+        {
+            Until(() => File.Exists(Path.Combine(signals, "0.up")));
+            File.WriteAllText(Path.Combine(signals, "0.start"), "");
+            Until(() => !File.Exists(Path.Combine(signals, "0.start")));
+            File.Delete(Path.Combine(signals, "0.up"));
+            Assert.True(console.WaitForExit(60000));
+        }
+
+        string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
+        string page = (string)Content(project, batch).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path");
+        using (var code = (Bitmap)barcode.Bitmap.Clone())
+        using (var stamped = new Bitmap(Path.Combine(Repository, project, batch, page)))
+        {
+            Assert.Equal(Color.Red.ToArgb(), stamped.GetPixel(45, 30).ToArgb());
+            Assert.All(Enumerable.Range(0, Math.Min(code.Height, 90)), y => Assert.Equal(code.GetPixel(20, y).ToArgb(), stamped.GetPixel(120, 10 + y).ToArgb()));
+        }
+    }
 }
 
 /// <summary>
@@ -326,12 +397,12 @@ public sealed class IPSxConsoleRepository : IDisposable
 
     public void Dispose() => Directory.Delete(Data, true);
 
-    /// <summary>Registers the project, and with a page given, a batch of it checked in and set through the statuses: their ids.</summary>
-    public string[] Register(string name, string input, string page, ActivityStatus[] statuses)
+    /// <summary>Registers the project (with the operations' XML given), and with a page given, a batch of it checked in and set through the statuses: their ids.</summary>
+    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "")
     {
         string file = Path.Combine(Data, "Projects", name, "project.ipsx");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
-        File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" +
+        File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>" + name + "</Name>" + operations +
             "<InputType name=\"Folders\" plugin=\"InputFile\" default=\"true\"><Plugin factory=\"InputFile\" wildcard=\"*.tif\" interactive=\"False\" hierarchical=\"True\"><Filepath>\"" + input + "\"</Filepath></Plugin></InputType>" +
             "<BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions><OutputTypes><OutputType name=\"Export\">" +
             "<OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType></OutputTypes></Project>");
