@@ -67,17 +67,20 @@ public class DraneTiaOperationTests
         }
     }
 
-    /// <summary>The plug-in of the settings run on the image as a flow runs its step (Begin, Run, End, Free) on a stream carrying the image.</summary>
-    internal static GlobalContext Run(Settings settings, IPSxCore.Image image, GlobalContext global = null)
+    /// <summary>
+    /// The plug-in of the settings run on the image as a flow runs its step (Begin, Run, End, Free) on a stream
+    /// carrying the image (and the engine's image of a preview, when given): the stream.
+    /// </summary>
+    internal static StreamContext Run(Settings settings, IPSxCore.Image image, GlobalContext global = null, IDRSNET.CImage preview = null)
     {
         var plugin = PluginManager.GetPlugin(settings.Factory);
         var context = plugin.Begin(settings);
-        context.Stream = new StreamContext(global ?? new GlobalContext()) { Node = image.Parent ?? image.Node };
+        context.Stream = new StreamContext(global ?? new GlobalContext()) { Node = image.Parent ?? image.Node, IdrsImage = preview };
         context.Stream.Global.Image = image;
         plugin.Run(context);
         plugin.End(context);
         plugin.Free(context);
-        return context.Stream.Global;
+        return context.Stream;
     }
 
     /// <summary>The barcode settings past the barcode library's licence check (they keep the licence object they made).</summary>
@@ -135,6 +138,41 @@ public class DraneTiaOperationTests
                 Assert.Contains(Enumerable.Range(0, code.Height), y => code.GetPixel(code.Width / 2, y).GetBrightness() < 0.5f);
                 Assert.All(Enumerable.Range(0, Math.Min(code.Height, 140)), y => Assert.Equal(code.GetPixel(code.Width / 2, y).ToArgb(), page.GetPixel(100 + code.Width / 2, 60 + y).ToArgb()));
             }
+        }
+        finally
+        {
+            SystemVariables.ProjectDirectory = null;
+            Directory.Delete(dir, true);
+        }
+    }
+
+    // A preview (StoreImage off) leaves the page as it is: the stamped image is the stream's engine image.
+    [Fact]
+    public void APreviewStampsTheEngineImageAndLeavesThePage()
+    {
+        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dranetia-operation-" + Guid.NewGuid().ToString("N"))).FullName;
+        SystemVariables.ProjectDirectory = dir;
+        try
+        {
+            Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
+            string logo = Path.Combine(dir, "logo.png"), shown = Path.Combine(dir, "shown.tif");
+            using (var bitmap = new Bitmap(10, 10))
+            {
+                using (var graphics = Graphics.FromImage(bitmap))
+                    graphics.Clear(Color.Red);
+                bitmap.Save(logo);
+            }
+            var stack = (OperationStackSettings)PluginManager.CreateSettings("ImageProcessing");
+            ((StampImageSettings)stack.Stack.Add("StampImage").Settings).SetImage(logo);
+            stack.StoreImage = false;
+            var page = Side(Path.Combine(dir, "page.png"), false, new Node(new Page("P1")));
+            byte[] before = File.ReadAllBytes(page.PathOnDisk);
+
+            Run(stack, page, null, page.IdrsImage).IdrsImage.SaveExternal(shown);
+
+            Assert.Equal(before, File.ReadAllBytes(page.PathOnDisk));
+            using (var bitmap = new Bitmap(shown))
+                Assert.Equal((Color.Red.ToArgb(), Color.White.ToArgb()), (bitmap.GetPixel(15, 15).ToArgb(), bitmap.GetPixel(25, 25).ToArgb()));
         }
         finally
         {
@@ -236,11 +274,11 @@ public class DraneTiaOperationTests
             var both = new Node(new Page("P2"));
             Side(Path.Combine(dir, "front2.png"), false, both);
 
-            var variables = Run(blank, front).Variables;
+            var variables = Run(blank, front).Global.Variables;
             Assert.Equal((true, false), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
-            variables = Run(blank, Side(Path.Combine(dir, "rear2.png"), false, both)).Variables;
+            variables = Run(blank, Side(Path.Combine(dir, "rear2.png"), false, both)).Global.Variables;
             Assert.Equal((true, true), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
-            variables = Run(blank, (IPSxCore.Image)sheet.Children[1].Item).Variables;
+            variables = Run(blank, (IPSxCore.Image)sheet.Children[1].Item).Global.Variables;
             Assert.Equal((false, false), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
         }
         finally
