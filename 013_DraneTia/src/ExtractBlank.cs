@@ -11,65 +11,43 @@ namespace DraneTia
     /// binarization threshold) are no more than the settings' MaxInk percent of it ("Image.IsBlank"); its page is
     /// blank when each of its images is ("Page.IsBlank").
     /// </summary>
-    public class ExtractBlank : Plugin
+    public class ExtractBlank : OperationPlugin
     {
-        private readonly PluginFactory factory;
-
         public ExtractBlank(PluginFactory factory)
+            : base(factory)
         {
-            this.factory = factory;
         }
 
-        public override PluginFactory Factory => factory;
-
-        public override IPluginContext Begin(Settings settings)
+        protected override void Run(Settings settings, StreamContext stream)
         {
-            return new Context(settings);
+            var image = stream.Global.Image;
+            if (image?.PathOnDisk == null)
+                return;
+            double maxInk = ((ExtractBlankSettings)settings).MaxInk;
+            bool blank = IsBlank(image, maxInk);
+            var sides = (image.Parent?.Item as Page)?.Images ?? new IPSxCore.Image[0];
+            stream.Global.Variables["Image.IsBlank"] = blank;
+            stream.Global.Variables["Page.IsBlank"] = blank && sides.Where(side => side != image).All(side => IsBlank(side, maxInk));
         }
 
-        public override void Run(IPluginContext context)
+        private static bool IsBlank(IPSxCore.Image image, double maxInk)
         {
-            ((Context)context).Run();
-        }
-
-        private class Context : IPluginContext
-        {
-            public Context(Settings settings)
-                : base(settings)
+            int threshold = SystemVariables.BinarizationThreshold > 0 ? SystemVariables.BinarizationThreshold : 128;
+            using (var picture = new Bitmap(image.PathOnDisk))
+            using (var bitmap = picture.Clone(new Rectangle(0, 0, picture.Width, picture.Height), PixelFormat.Format24bppRgb))
             {
-            }
-
-            public void Run()
-            {
-                var image = Stream.Global.Image;
-                if (image?.PathOnDisk == null)
-                    return;
-                double maxInk = ((ExtractBlankSettings)Settings).MaxInk;
-                bool blank = IsBlank(image, maxInk);
-                var sides = (image.Parent?.Item as Page)?.Images ?? new IPSxCore.Image[0];
-                Stream.Global.Variables["Image.IsBlank"] = blank;
-                Stream.Global.Variables["Page.IsBlank"] = blank && sides.Where(side => side != image).All(side => IsBlank(side, maxInk));
-            }
-
-            private static bool IsBlank(IPSxCore.Image image, double maxInk)
-            {
-                int threshold = SystemVariables.BinarizationThreshold > 0 ? SystemVariables.BinarizationThreshold : 128;
-                using (var picture = new Bitmap(image.PathOnDisk))
-                using (var bitmap = picture.Clone(new Rectangle(0, 0, picture.Width, picture.Height), PixelFormat.Format24bppRgb))
+                var data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
+                long dark = 0;
+                var row = new byte[bitmap.Width * 3];
+                for (int y = 0; y < bitmap.Height; y++)
                 {
-                    var data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format24bppRgb);
-                    long dark = 0;
-                    var row = new byte[bitmap.Width * 3];
-                    for (int y = 0; y < bitmap.Height; y++)
-                    {
-                        Marshal.Copy(data.Scan0 + y * data.Stride, row, 0, row.Length);
-                        for (int x = 0; x < row.Length; x += 3)
-                            if ((row[x] * 114 + row[x + 1] * 587 + row[x + 2] * 299) / 1000 < threshold)
-                                dark++;
-                    }
-                    bitmap.UnlockBits(data);
-                    return dark * 100.0 <= maxInk * bitmap.Width * bitmap.Height;
+                    Marshal.Copy(data.Scan0 + y * data.Stride, row, 0, row.Length);
+                    for (int x = 0; x < row.Length; x += 3)
+                        if ((row[x] * 114 + row[x + 1] * 587 + row[x + 2] * 299) / 1000 < threshold)
+                            dark++;
                 }
+                bitmap.UnlockBits(data);
+                return dark * 100.0 <= maxInk * bitmap.Width * bitmap.Height;
             }
         }
     }

@@ -9,57 +9,35 @@ namespace DraneTia
     /// ".LastValue"); the fields of the page, its document and its batch whose formula names the zone take the
     /// reading.
     /// </summary>
-    public class ExtractData : Plugin
+    public class ExtractData : OperationPlugin
     {
-        private readonly PluginFactory factory;
-
         public ExtractData(PluginFactory factory)
+            : base(factory)
         {
-            this.factory = factory;
         }
 
-        public override PluginFactory Factory => factory;
-
-        public override IPluginContext Begin(Settings settings)
+        protected override void Run(Settings settings, StreamContext stream)
         {
-            return new Context(settings);
-        }
-
-        public override void Run(IPluginContext context)
-        {
-            ((Context)context).Run();
-        }
-
-        private class Context : IPluginContext
-        {
-            public Context(Settings settings)
-                : base(settings)
+            var image = stream.Global.Image;
+            if (image == null)
+                return;
+            var variables = stream.Global.Variables;
+            foreach (var zone in settings.Zones.ToList())
             {
-            }
-
-            public void Run()
-            {
-                var image = Stream.Global.Image;
-                if (image == null)
-                    return;
-                var variables = Stream.Global.Variables;
-                foreach (var zone in Settings.Zones.ToList())
+                PageReader.Instance.Read(zone, image);
+                string name = "Image." + zone.DisplayName;
+                if (variables.TryGetValue(name, out var last))
+                    variables[name + ".LastValue"] = last;
+                variables[name] = zone.Value;
+                for (var node = stream.Node; node != null; node = node.Parent)
                 {
-                    PageReader.Instance.Read(zone, image);
-                    string name = "Image." + zone.DisplayName;
-                    if (variables.TryGetValue(name, out var last))
-                        variables[name + ".LastValue"] = last;
-                    variables[name] = zone.Value;
-                    for (var node = Stream.Node; node != null; node = node.Parent)
+                    if (!(node.Item is ItemWithFields item) || item.Fields == null)
+                        continue;
+                    foreach (var field in item.Fields.Where(f => f.Descriptor.HasFormula && !f.Descriptor.Formula.HasError && f.Descriptor.Formula.DependsOn(name)))
                     {
-                        if (!(node.Item is ItemWithFields item) || item.Fields == null)
-                            continue;
-                        foreach (var field in item.Fields.Where(f => f.Descriptor.HasFormula && !f.Descriptor.Formula.HasError && f.Descriptor.Formula.DependsOn(name)))
-                        {
-                            var values = new VariableCollection(variables);
-                            values.Add(item.GetVariables());
-                            field.Value = field.Descriptor.Formula.Evaluate(values, true);
-                        }
+                        var values = new VariableCollection(variables);
+                        values.Add(item.GetVariables());
+                        field.Value = field.Descriptor.Formula.Evaluate(values, true);
                     }
                 }
             }

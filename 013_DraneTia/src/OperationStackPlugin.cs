@@ -12,85 +12,63 @@ namespace DraneTia.ImageProcessing
     /// the steps run on a copy of it, or of the preview's engine image (StreamContext.IdrsImage) when there is one.
     /// A preview's engine image is then the result.
     /// </summary>
-    public class OperationStackPlugin : Plugin
+    public class OperationStackPlugin : OperationPlugin
     {
-        private readonly PluginFactory factory;
-
         public OperationStackPlugin(PluginFactory factory)
+            : base(factory)
         {
-            this.factory = factory;
         }
 
-        public override PluginFactory Factory => factory;
-
-        public override IPluginContext Begin(Settings settings)
+        protected override void Run(Settings settings, StreamContext stream)
         {
-            return new Context(settings);
-        }
+            var stack = (OperationStackSettings)settings;
+            var page = stream.Global.Image;
+            if (page?.PathOnDisk == null)
+                return;
 
-        public override void Run(IPluginContext context)
-        {
-            ((Context)context).Run();
-        }
-
-        private class Context : IPluginContext
-        {
-            public Context(Settings settings)
-                : base(settings)
+            string copy = null;
+            var image = page;
+            if (!stack.StoreImage)
             {
+                copy = Path.Combine(FileIO.GetTempPath(), Guid.NewGuid().ToString("N") + (stream.HasIdrsImage ? ".tif" : page.Extension));
+                if (stream.HasIdrsImage)
+                    stream.IdrsImage.SaveExternal(copy);
+                else
+                    File.Copy(page.PathOnDisk, copy);
+                image = new IPSxCore.Image(copy);
             }
-
-            public void Run()
+            try
             {
-                var settings = (OperationStackSettings)Settings;
-                var page = Stream.Global.Image;
-                if (page?.PathOnDisk == null)
-                    return;
-
-                string copy = null;
-                var image = page;
-                if (!settings.StoreImage)
+                foreach (var element in stack.Stack.Elements.Where(e => !e.Settings.IsDisabled))
                 {
-                    copy = Path.Combine(FileIO.GetTempPath(), Guid.NewGuid().ToString("N") + (Stream.HasIdrsImage ? ".tif" : page.Extension));
-                    if (Stream.HasIdrsImage)
-                        Stream.IdrsImage.SaveExternal(copy);
+                    if (element.Settings is StampImageSettings stamp)
+                    {
+                        if (stamp is StampBarcodeSettings barcode)
+                            barcode.Context = stream.Global;
+                        var picture = stamp is StampBarcodeSettings code ? code.Bitmap : stamp.GetImage();
+                        if (picture != null)
+                            image.Transform(bitmap =>
+                            {
+                                using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
+                                    graphics.DrawImage(picture, new System.Drawing.Rectangle(stamp.X, stamp.Y, picture.Width, picture.Height));
+                            });
+                    }
                     else
-                        File.Copy(page.PathOnDisk, copy);
-                    image = new IPSxCore.Image(copy);
-                }
-                try
-                {
-                    foreach (var element in settings.Stack.Elements.Where(e => !e.Settings.IsDisabled))
                     {
-                        if (element.Settings is StampImageSettings stamp)
-                        {
-                            if (stamp is StampBarcodeSettings barcode)
-                                barcode.Context = Stream.Global;
-                            var picture = stamp is StampBarcodeSettings code ? code.Bitmap : stamp.GetImage();
-                            if (picture != null)
-                                image.Transform(bitmap =>
-                                {
-                                    using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
-                                        graphics.DrawImage(picture, new System.Drawing.Rectangle(stamp.X, stamp.Y, picture.Width, picture.Height));
-                                });
-                        }
-                        else
-                        {
-                            string path = image.PathOnDisk;
-                            element.Settings.Apply(image, ref path);
-                        }
-                    }
-                    if (Stream.HasIdrsImage)
-                    {
-                        Stream.IdrsImage.Dispose();
-                        Stream.IdrsImage = image.IdrsImage;
+                        string path = image.PathOnDisk;
+                        element.Settings.Apply(image, ref path);
                     }
                 }
-                finally
+                if (stream.HasIdrsImage)
                 {
-                    if (copy != null)
-                        FileIO.TryDelete(copy);
+                    stream.IdrsImage.Dispose();
+                    stream.IdrsImage = image.IdrsImage;
                 }
+            }
+            finally
+            {
+                if (copy != null)
+                    FileIO.TryDelete(copy);
             }
         }
     }

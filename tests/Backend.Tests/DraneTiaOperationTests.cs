@@ -14,57 +14,52 @@ using Xunit;
 /// stamps, the zone reading ("ExtractData") and the blank flags ("ExtractBlank"), each plug-in run as a flow runs
 /// its steps; the barcode type table.
 /// </summary>
-public class DraneTiaOperationTests
+public class DraneTiaOperationTests : IDisposable
 {
-    // An image stamp and a barcode stamp in the project's image-processing stack, written with the project's
-    // operations and read back through the factories.
-    [Fact]
-    public void StampSettingsAreWrittenAndReadBackThroughTheFactories()
+    private readonly string _dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dranetia-operation-" + Guid.NewGuid().ToString("N"))).FullName;
+
+    public DraneTiaOperationTests()
     {
-        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dranetia-operation-" + Guid.NewGuid().ToString("N"))).FullName;
-        SystemVariables.ProjectDirectory = dir;
-        try
-        {
-            Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-            string logo = Path.Combine(dir, "logo.png");
-            using (var bitmap = new Bitmap(10, 10))
-                bitmap.Save(logo);
-            var operations = new SettingsCollection("Operations", null);
-            var stamps = ((OperationStackSettings)operations.AddPlugin("ImageProcessing", Guid.NewGuid())).Stack;
-            var image = (StampImageSettings)stamps.Add("StampImage").Settings;
-            image.X = 40;
-            image.Y = 25;
-            image.SetImage(logo);
-            var barcode = (StampBarcodeSettings)stamps.Add("StampBarcode").Settings;
-            barcode.Type = Symbology.QR;
-            barcode.Value.Expression = "Document.Name";
-            barcode.Width = 3;
-            barcode.TextPositionAsInteger = 1;
-            barcode.Resolution = 200;
+        SystemVariables.ProjectDirectory = _dir;
+        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
+    }
 
-            var text = new StringWriter();
-            using (var xml = XmlWriter.Create(text, IPSxCore.Extensions.Xml.Settings))
-                operations.Write(xml);
-            var read = new SettingsCollection("Operations", null);
-            using (var xml = XmlReader.Create(new StringReader(text.ToString())))
+    public void Dispose()
+    {
+        SystemVariables.ProjectDirectory = null;
+        Directory.Delete(_dir, true);
+    }
+
+    /// <summary>A red square of 10 pixels in the test's folder (a stamp's picture).</summary>
+    private string Logo()
+    {
+        string logo = Path.Combine(_dir, "logo.png");
+        using (var bitmap = new Bitmap(10, 10))
+        {
+            using (var graphics = Graphics.FromImage(bitmap))
+                graphics.Clear(Color.Red);
+            bitmap.Save(logo);
+        }
+        return logo;
+    }
+
+    /// <summary>A side of the page (200 by 100, white, with a black band when inked) in the test's folder, on the page's node.</summary>
+    private IPSxCore.Image Side(string name, bool inked, Node page)
+    {
+        string file = Path.Combine(_dir, name);
+        using (var bitmap = new Bitmap(200, 100))
+        {
+            using (var graphics = Graphics.FromImage(bitmap))
             {
-                xml.MoveToContent();
-                read.Read(xml);
+                graphics.Clear(Color.White);
+                if (inked)
+                    graphics.FillRectangle(Brushes.Black, 0, 40, 200, 10);
             }
-
-            var readStamps = Assert.IsType<OperationStackSettings>(Assert.Single(read)).Stack.Elements;
-            var readImage = Assert.IsType<StampImageSettings>(readStamps[0].Settings);
-            Assert.Equal((image.Guid, 40, 25), (readImage.Guid, readImage.X, readImage.Y));
-            Assert.Equal(File.ReadAllBytes(logo), File.ReadAllBytes(Path.Combine(dir, readImage.Image)));
-            var readBarcode = Assert.IsType<StampBarcodeSettings>(readStamps[1].Settings);
-            Assert.Equal((Symbology.QR, "Document.Name", 3f, -1f, 1, 200u),
-                (readBarcode.Type, readBarcode.Value.Expression, readBarcode.Width, readBarcode.Height, readBarcode.TextPositionAsInteger, readBarcode.Resolution));
+            bitmap.Save(file);
         }
-        finally
-        {
-            SystemVariables.ProjectDirectory = null;
-            Directory.Delete(dir, true);
-        }
+        var image = new IPSxCore.Image(file);
+        page.Add(new Node(image));
+        return image;
     }
 
     /// <summary>
@@ -90,59 +85,74 @@ public class DraneTiaOperationTests
         return settings;
     }
 
+    // An image stamp and a barcode stamp in the project's image-processing stack, written with the project's
+    // operations and read back through the factories.
+    [Fact]
+    public void StampSettingsAreWrittenAndReadBackThroughTheFactories()
+    {
+        string logo = Logo();
+        var operations = new SettingsCollection("Operations", null);
+        var stamps = ((OperationStackSettings)operations.AddPlugin("ImageProcessing", Guid.NewGuid())).Stack;
+        var image = (StampImageSettings)stamps.Add("StampImage").Settings;
+        image.X = 40;
+        image.Y = 25;
+        image.SetImage(logo);
+        var barcode = (StampBarcodeSettings)stamps.Add("StampBarcode").Settings;
+        barcode.Type = Symbology.QR;
+        barcode.Value.Expression = "Document.Name";
+        barcode.Width = 3;
+        barcode.TextPositionAsInteger = 1;
+        barcode.Resolution = 200;
+
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text, IPSxCore.Extensions.Xml.Settings))
+            operations.Write(xml);
+        var read = new SettingsCollection("Operations", null);
+        using (var xml = XmlReader.Create(new StringReader(text.ToString())))
+        {
+            xml.MoveToContent();
+            read.Read(xml);
+        }
+
+        var readStamps = Assert.IsType<OperationStackSettings>(Assert.Single(read)).Stack.Elements;
+        var readImage = Assert.IsType<StampImageSettings>(readStamps[0].Settings);
+        Assert.Equal((image.Guid, 40, 25), (readImage.Guid, readImage.X, readImage.Y));
+        Assert.Equal(File.ReadAllBytes(logo), File.ReadAllBytes(Path.Combine(_dir, readImage.Image)));
+        var readBarcode = Assert.IsType<StampBarcodeSettings>(readStamps[1].Settings);
+        Assert.Equal((Symbology.QR, "Document.Name", 3f, -1f, 1, 200u),
+            (readBarcode.Type, readBarcode.Value.Expression, readBarcode.Width, readBarcode.Height, readBarcode.TextPositionAsInteger, readBarcode.Resolution));
+    }
+
     // The stack (found by its category, as the previews look for it) draws the image stamp and the barcode of the
     // stream's values at their places on the page.
     [Fact]
     public void TheStackDrawsItsStampsWhereSetOnThePage()
     {
-        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dranetia-operation-" + Guid.NewGuid().ToString("N"))).FullName;
-        SystemVariables.ProjectDirectory = dir;
-        try
-        {
-            Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-            string logo = Path.Combine(dir, "logo.png"), file = Path.Combine(dir, "page.png");
-            using (var bitmap = new Bitmap(10, 10))
-            {
-                using (var graphics = Graphics.FromImage(bitmap))
-                    graphics.Clear(Color.Red);
-                bitmap.Save(logo);
-            }
-            using (var bitmap = new Bitmap(300, 200))
-            {
-                using (var graphics = Graphics.FromImage(bitmap))
-                    graphics.Clear(Color.White);
-                bitmap.Save(file);
-            }
-            var stack = (OperationStackSettings)PluginManager.CreateSettings("ImageProcessing");
-            Assert.Equal("ImageProcessing", stack.Factory.Category);
-            var image = (StampImageSettings)stack.Stack.Add("StampImage").Settings;
-            image.X = 40;
-            image.Y = 25;
-            image.SetImage(logo);
-            var barcode = BehindTheBarcodeLicence((StampBarcodeSettings)stack.Stack.Add("StampBarcode").Settings);
-            barcode.Type = Symbology.QR;
-            barcode.Value.Expression = "Document.Name";
-            barcode.X = 100;
-            barcode.Y = 60;
-            var global = new GlobalContext();
-            global.Variables["Document.Name"] = "D1";
+        var stack = (OperationStackSettings)PluginManager.CreateSettings("ImageProcessing");
+        Assert.Equal("ImageProcessing", stack.Factory.Category);
+        var image = (StampImageSettings)stack.Stack.Add("StampImage").Settings;
+        image.X = 40;
+        image.Y = 25;
+        image.SetImage(Logo());
+        var barcode = BehindTheBarcodeLicence((StampBarcodeSettings)stack.Stack.Add("StampBarcode").Settings);
+        barcode.Type = Symbology.QR;
+        barcode.Value.Expression = "Document.Name";
+        barcode.X = 100;
+        barcode.Y = 20;
+        var global = new GlobalContext();
+        global.Variables["Document.Name"] = "D1";
+        var page = Side("page.png", false, new Node(new Page("P1")));
 
-            Run(stack, new IPSxCore.Image(file), global);
+        Run(stack, page, global);
 
-            barcode.Context = global;
-            using (var code = (Bitmap)barcode.Bitmap.Clone())
-            using (var page = new Bitmap(file))
-            {
-                Assert.Equal(Color.Red.ToArgb(), page.GetPixel(45, 30).ToArgb());
-                Assert.Equal(Color.White.ToArgb(), page.GetPixel(45, 50).ToArgb());
-                Assert.Contains(Enumerable.Range(0, code.Height), y => code.GetPixel(code.Width / 2, y).GetBrightness() < 0.5f);
-                Assert.All(Enumerable.Range(0, Math.Min(code.Height, 140)), y => Assert.Equal(code.GetPixel(code.Width / 2, y).ToArgb(), page.GetPixel(100 + code.Width / 2, 60 + y).ToArgb()));
-            }
-        }
-        finally
+        barcode.Context = global;
+        using (var code = (Bitmap)barcode.Bitmap.Clone())
+        using (var stamped = new Bitmap(page.PathOnDisk))
         {
-            SystemVariables.ProjectDirectory = null;
-            Directory.Delete(dir, true);
+            int x = Math.Min(code.Width, 100) / 2;
+            Assert.Equal((Color.Red.ToArgb(), Color.White.ToArgb()), (stamped.GetPixel(45, 30).ToArgb(), stamped.GetPixel(45, 50).ToArgb()));
+            Assert.Contains(Enumerable.Range(0, code.Height), y => code.GetPixel(x, y).GetBrightness() < 0.5f);
+            Assert.All(Enumerable.Range(0, Math.Min(code.Height, 80)), y => Assert.Equal(code.GetPixel(x, y).ToArgb(), stamped.GetPixel(100 + x, 20 + y).ToArgb()));
         }
     }
 
@@ -150,42 +160,24 @@ public class DraneTiaOperationTests
     [Fact]
     public void APreviewStampsTheEngineImageAndLeavesThePage()
     {
-        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dranetia-operation-" + Guid.NewGuid().ToString("N"))).FullName;
-        SystemVariables.ProjectDirectory = dir;
-        try
-        {
-            Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-            string logo = Path.Combine(dir, "logo.png"), shown = Path.Combine(dir, "shown.tif");
-            using (var bitmap = new Bitmap(10, 10))
-            {
-                using (var graphics = Graphics.FromImage(bitmap))
-                    graphics.Clear(Color.Red);
-                bitmap.Save(logo);
-            }
-            var stack = (OperationStackSettings)PluginManager.CreateSettings("ImageProcessing");
-            ((StampImageSettings)stack.Stack.Add("StampImage").Settings).SetImage(logo);
-            stack.StoreImage = false;
-            var page = Side(Path.Combine(dir, "page.png"), false, new Node(new Page("P1")));
-            byte[] before = File.ReadAllBytes(page.PathOnDisk);
+        var stack = (OperationStackSettings)PluginManager.CreateSettings("ImageProcessing");
+        ((StampImageSettings)stack.Stack.Add("StampImage").Settings).SetImage(Logo());
+        stack.StoreImage = false;
+        var page = Side("page.png", false, new Node(new Page("P1")));
+        byte[] before = File.ReadAllBytes(page.PathOnDisk);
+        string shown = Path.Combine(_dir, "shown.tif");
 
-            Run(stack, page, null, page.IdrsImage).IdrsImage.SaveExternal(shown);
+        Run(stack, page, null, page.IdrsImage).IdrsImage.SaveExternal(shown);
 
-            Assert.Equal(before, File.ReadAllBytes(page.PathOnDisk));
-            using (var bitmap = new Bitmap(shown))
-                Assert.Equal((Color.Red.ToArgb(), Color.White.ToArgb()), (bitmap.GetPixel(15, 15).ToArgb(), bitmap.GetPixel(25, 25).ToArgb()));
-        }
-        finally
-        {
-            SystemVariables.ProjectDirectory = null;
-            Directory.Delete(dir, true);
-        }
+        Assert.Equal(before, File.ReadAllBytes(page.PathOnDisk));
+        using (var bitmap = new Bitmap(shown))
+            Assert.Equal((Color.Red.ToArgb(), Color.White.ToArgb()), (bitmap.GetPixel(15, 15).ToArgb(), bitmap.GetPixel(25, 25).ToArgb()));
     }
 
     // The window's line-removal entries: the first flag is vertical, the second horizontal (047 MainWindow.5.cs:89-98).
     [Fact]
     public void AddLineRemovalTakesTheVerticalFlagFirst()
     {
-        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
         PluginManager.AddFactory(new LineRemovalFactory(), null, true);
         var stack = (OperationStackSettings)PluginManager.CreateSettings("ImageProcessing");
 
@@ -210,81 +202,44 @@ public class DraneTiaOperationTests
         public override System.Windows.Controls.Control CreateUserInterface(Settings settings, object parameter = null) => null;
     }
 
-    /// <summary>A page of the image (white, with a black band when inked) on its own page node.</summary>
-    private static IPSxCore.Image Side(string file, bool inked, Node page)
-    {
-        using (var bitmap = new Bitmap(200, 100))
-        {
-            using (var graphics = Graphics.FromImage(bitmap))
-            {
-                graphics.Clear(Color.White);
-                if (inked)
-                    graphics.FillRectangle(Brushes.Black, 0, 40, 200, 10);
-            }
-            bitmap.Save(file);
-        }
-        var image = new IPSxCore.Image(file);
-        page.Add(new Node(image));
-        return image;
-    }
-
     // Each zone's reading goes into the stream's "Image.<zone>" variables and into the batch's field whose formula
     // names the zone (the SDK stand-in recognises no text: the reading is empty).
     [Fact]
     public void ExtractDataReadsEachZoneIntoTheFieldNamingIt()
     {
-        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dranetia-operation-" + Guid.NewGuid().ToString("N"))).FullName;
-        try
-        {
-            Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-            var extract = (ExtractSettings)PluginManager.CreateSettings("ExtractData");
-            extract.Zones.Add(new Zone("Total", ZoneTypes.Normal, new IpsRect(10, 10, 60, 90)));
-            var type = new IndexingType(ItemType.Batch, "Batch");
-            type.Fields.Add(new FieldDescriptor("Total") { Formula = new IPSxCore.Expression.StringExpression("\"[\" + Image.Total + \"]\"") });
-            type.Fields.Add(new FieldDescriptor("Other") { Formula = new IPSxCore.Expression.StringExpression("\"x\"") });
-            var batch = new Batch("B1") { IndexingType = type };
-            var page = batch.Node.Add(new Page("P1"), ItemType.Page, "P1");
-            var global = new GlobalContext();
-            global.Variables["Image.Total"] = "before";
+        var extract = (ExtractSettings)PluginManager.CreateSettings("ExtractData");
+        extract.Zones.Add(new Zone("Total", ZoneTypes.Normal, new IpsRect(10, 10, 60, 90)));
+        var type = new IndexingType(ItemType.Batch, "Batch");
+        type.Fields.Add(new FieldDescriptor("Total") { Formula = new IPSxCore.Expression.StringExpression("\"[\" + Image.Total + \"]\"") });
+        type.Fields.Add(new FieldDescriptor("Other") { Formula = new IPSxCore.Expression.StringExpression("\"x\"") });
+        var batch = new Batch("B1") { IndexingType = type };
+        var global = new GlobalContext();
+        global.Variables["Image.Total"] = "before";
 
-            Run(extract, Side(Path.Combine(dir, "p1.png"), true, page), global);
+        Run(extract, Side("p1.png", true, batch.Node.Add(new Page("P1"), ItemType.Page, "P1")), global);
 
-            Assert.Equal(("", "before"), (global.Variables["Image.Total"], global.Variables["Image.Total.LastValue"]));
-            Assert.Equal("[]", batch["Total"].Value);
-            Assert.False(batch["Other"].HasValue);
-        }
-        finally
-        {
-            Directory.Delete(dir, true);
-        }
+        Assert.Equal(("", "before"), (global.Variables["Image.Total"], global.Variables["Image.Total.LastValue"]));
+        Assert.Equal("[]", batch["Total"].Value);
+        Assert.False(batch["Other"].HasValue);
     }
 
     // An image without ink is blank; its page is blank only when each of its sides is.
     [Fact]
     public void ExtractBlankFlagsTheImageAndItsPageByTheirInk()
     {
-        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dranetia-operation-" + Guid.NewGuid().ToString("N"))).FullName;
-        try
-        {
-            Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-            var blank = PluginManager.CreateSettings("ExtractBlank");
-            var sheet = new Node(new Page("P1"));
-            var front = Side(Path.Combine(dir, "front.png"), false, sheet);
-            Side(Path.Combine(dir, "rear.png"), true, sheet);
-            var both = new Node(new Page("P2"));
-            Side(Path.Combine(dir, "front2.png"), false, both);
+        var blank = PluginManager.CreateSettings("ExtractBlank");
+        var sheet = new Node(new Page("P1"));
+        var front = Side("front.png", false, sheet);
+        var rear = Side("rear.png", true, sheet);
+        var both = new Node(new Page("P2"));
+        Side("front2.png", false, both);
 
-            var variables = Run(blank, front).Global.Variables;
-            Assert.Equal((true, false), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
-            variables = Run(blank, Side(Path.Combine(dir, "rear2.png"), false, both)).Global.Variables;
-            Assert.Equal((true, true), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
-            variables = Run(blank, (IPSxCore.Image)sheet.Children[1].Item).Global.Variables;
-            Assert.Equal((false, false), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
-        }
-        finally
-        {
-            Directory.Delete(dir, true);
-        }
+        var variables = Run(blank, front).Global.Variables;
+        Assert.Equal((true, false), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
+        variables = Run(blank, Side("rear2.png", false, both)).Global.Variables;
+        Assert.Equal((true, true), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
+        variables = Run(blank, rear).Global.Variables;
+        Assert.Equal((false, false), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
     }
 
     [Fact]
