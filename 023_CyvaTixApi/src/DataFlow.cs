@@ -69,9 +69,8 @@ namespace CyvaTixApi
         public void InsertPlugin(int index, IPSxCore.Settings settings) => Steps.Insert(index, settings);
 
         /// <summary>
-        /// A plug-in begun on each enabled step (a step whose factory makes none, as the empty
-        /// image-processing stack, is passed over), all on a new stream into output (the root: a new
-        /// batch under it).
+        /// A plug-in begun on each enabled step (a step whose factory makes none is passed over), all
+        /// on a new stream into output (the root: a new batch under it).
         /// </summary>
         public bool Begin(Node output)
         {

@@ -323,7 +323,7 @@ static class BehindTheGates
     }
 
     // A project whose operations are the image-processing stack (an image stamp and a barcode stamp), the blank
-    // flags and a zone's reading: the captured page is stored with both stamps drawn where set.
+    // flags and a zone's reading: the capture completes, its page stored with both stamps drawn where set.
     [Fact]
     public void CaptureDrawsTheStacksStampsOnThePages()
     {
@@ -365,6 +365,7 @@ static class BehindTheGates
         }
 
         string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
+        Assert.Equal("Capture.Completed", State(project, batch));
         string page = (string)Content(project, batch).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path");
         using (var code = (Bitmap)barcode.Bitmap.Clone())
         using (var stamped = new Bitmap(Path.Combine(Repository, project, batch, page)))
