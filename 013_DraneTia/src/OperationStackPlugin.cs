@@ -47,11 +47,7 @@ namespace DraneTia.ImageProcessing
                             barcode.Context = stream.Global;
                         var picture = stamp is StampBarcodeSettings code ? code.Bitmap : stamp.GetImage();
                         if (picture != null)
-                            image.Transform(bitmap =>
-                            {
-                                using (var graphics = System.Drawing.Graphics.FromImage(bitmap))
-                                    graphics.DrawImage(picture, new System.Drawing.Rectangle(stamp.X, stamp.Y, picture.Width, picture.Height));
-                            });
+                            image.Draw(graphics => graphics.DrawImage(picture, new System.Drawing.Rectangle(stamp.X, stamp.Y, picture.Width, picture.Height)));
                     }
                     else
                     {

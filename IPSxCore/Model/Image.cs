@@ -155,6 +155,13 @@ namespace IPSxCore
             IsOriginal = false;
         }
 
+        /// <summary>Draws on the image file (a stamp) and writes it back in its own format.</summary>
+        public void Draw(Action<Graphics> draw)
+        {
+            Transform(bitmap => { using (var graphics = Graphics.FromImage(bitmap)) draw(graphics); });
+            IsOriginal = false;
+        }
+
         private static RotateFlipType ToRotateFlip(int quarterTurns)
         {
             switch (quarterTurns & 3)
@@ -166,8 +173,8 @@ namespace IPSxCore
             }
         }
 
-        /// <summary>Loads the file, applies change and writes it back in its own format (the stack's stamps draw through it).</summary>
-        public void Transform(Action<Bitmap> change)
+        /// <summary>Loads the file, applies change and writes it back in its own format.</summary>
+        private void Transform(Action<Bitmap> change)
         {
             Bitmap bitmap;
             using (var stream = new MemoryStream(File.ReadAllBytes(pathOnDisk)))

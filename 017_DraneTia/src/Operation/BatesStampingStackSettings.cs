@@ -1,7 +1,9 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Xml;
+using System.Xml.Linq;
 using IPSxCore;
 
 namespace DraneTia
@@ -17,13 +19,16 @@ namespace DraneTia
         /// Adds a step of the named plug-in (null when it is not loaded); select: it becomes the
         /// selected step. A change of a step's settings is a change of the stack.
         /// </summary>
-        public StackElement Add(string name, bool select = false) => Add(PluginManager.CreateSettings(name), select);
-
-        /// <summary>Adds a step of the settings given (null: none).</summary>
-        public StackElement Add(Settings settings, bool select = false)
+        public StackElement Add(string name, bool select = false)
         {
+            var settings = PluginManager.CreateSettings(name);
             if (settings == null)
                 return null;
+            return Add(settings, select);
+        }
+
+        private StackElement Add(Settings settings, bool select)
+        {
             settings.PropertyChanged += (sender, e) => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(nameof(Elements)));
             if (select)
                 foreach (var element in Elements)
@@ -33,21 +38,24 @@ namespace DraneTia
             return added;
         }
 
-        /// <summary>Writes each step as its &lt;Plugin&gt; element.</summary>
+        /// <summary>Writes each step as a &lt;Plugin&gt; element.</summary>
         public void Write(XmlWriter xml)
         {
             foreach (var element in Elements)
                 element.Settings.WriteSettings(xml);
         }
 
-        /// <summary>The steps read from the &lt;Plugin&gt; elements in the element the reader stands on (one of a plug-in not loaded is skipped).</summary>
+        /// <summary>Reads the steps from the &lt;Plugin&gt; elements under the element the reader stands on (a step whose plug-in is not loaded is left out).</summary>
         public void Read(XmlReader xml)
         {
             Elements.Clear();
-            var steps = new SettingsCollection(IPSxCore.Settings.ElementName, null);
+            var steps = new SettingsCollection(Settings.ElementName, null);
             steps.Read(xml);
             foreach (var settings in steps.ToList())
-                Add(settings);
+            {
+                settings.Parent = null;
+                Add(settings, false);
+            }
         }
     }
 
