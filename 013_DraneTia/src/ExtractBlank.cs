@@ -11,19 +11,19 @@ namespace DraneTia
     /// binarization threshold) are no more than the settings' MaxInk percent of it ("Image.IsBlank"); its page is
     /// blank when each of its images is ("Page.IsBlank").
     /// </summary>
-    public class ExtractBlank : OperationPlugin
+    public class ExtractBlank : PageOperation
     {
-        public ExtractBlank(PluginFactory factory)
-            : base(factory)
+        public ExtractBlank(PluginFactory factory) : base(factory)
         {
         }
 
-        protected override void Run(Settings settings, StreamContext stream)
+        public override void Run(IPluginContext context)
         {
+            var stream = context.Stream;
             var image = stream.Global.Image;
             if (image?.PathOnDisk == null)
                 return;
-            double maxInk = ((ExtractBlankSettings)settings).MaxInk;
+            double maxInk = ((ExtractBlankSettings)context.Settings).MaxInk;
             bool blank = IsBlank(image, maxInk);
             var sides = (image.Parent?.Item as Page)?.Images ?? new IPSxCore.Image[0];
             stream.Global.Variables["Image.IsBlank"] = blank;

@@ -9,20 +9,20 @@ namespace DraneTia
     /// ".LastValue"); the fields of the page, its document and its batch whose formula names the zone take the
     /// reading.
     /// </summary>
-    public class ExtractData : OperationPlugin
+    public class ExtractData : PageOperation
     {
-        public ExtractData(PluginFactory factory)
-            : base(factory)
+        public ExtractData(PluginFactory factory) : base(factory)
         {
         }
 
-        protected override void Run(Settings settings, StreamContext stream)
+        public override void Run(IPluginContext context)
         {
+            var stream = context.Stream;
             var image = stream.Global.Image;
             if (image == null)
                 return;
             var variables = stream.Global.Variables;
-            foreach (var zone in settings.Zones.ToList())
+            foreach (var zone in context.Settings.Zones.ToList())
             {
                 PageReader.Instance.Read(zone, image);
                 string name = "Image." + zone.DisplayName;

@@ -12,16 +12,16 @@ namespace DraneTia.ImageProcessing
     /// the steps run on a copy of it, or of the preview's engine image (StreamContext.IdrsImage) when there is one.
     /// A preview's engine image is then the result.
     /// </summary>
-    public class OperationStackPlugin : OperationPlugin
+    public class OperationStackPlugin : PageOperation
     {
-        public OperationStackPlugin(PluginFactory factory)
-            : base(factory)
+        public OperationStackPlugin(PluginFactory factory) : base(factory)
         {
         }
 
-        protected override void Run(Settings settings, StreamContext stream)
+        public override void Run(IPluginContext context)
         {
-            var stack = (OperationStackSettings)settings;
+            var stream = context.Stream;
+            var stack = (OperationStackSettings)context.Settings;
             var page = stream.Global.Image;
             if (page?.PathOnDisk == null)
                 return;
