@@ -1,0 +1,46 @@
+using System.Linq;
+using IPSxCore;
+
+namespace DraneTia
+{
+    /// <summary>
+    /// The plug-in of "ExtractData": each zone of its settings is read on the stream's image, as the core's
+    /// PageReader reads a zone (through the OCR engine), into the zone's variables ("Image.&lt;zone&gt;" and its
+    /// ".LastValue"); the fields of the page, its document and its batch whose formula names the zone take the
+    /// reading.
+    /// </summary>
+    public class ExtractData : PageOperation
+    {
+        public ExtractData(PluginFactory factory) : base(factory)
+        {
+        }
+
+        public override void Run(IPluginContext context)
+        {
+            var stream = context.Stream;
+            var image = stream.Global.Image;
+            if (image == null)
+                return;
+            var variables = stream.Global.Variables;
+            foreach (var zone in context.Settings.Zones.ToList())
+            {
+                PageReader.Instance.Read(zone, image);
+                string name = "Image." + zone.DisplayName;
+                if (variables.TryGetValue(name, out var last))
+                    variables[name + ".LastValue"] = last;
+                variables[name] = zone.Value;
+                for (var node = stream.Node; node != null; node = node.Parent)
+                {
+                    if (!(node.Item is ItemWithFields item) || item.Fields == null)
+                        continue;
+                    foreach (var field in item.Fields.Where(f => f.Descriptor.HasFormula && !f.Descriptor.Formula.HasError && f.Descriptor.Formula.DependsOn(name)))
+                    {
+                        var values = new VariableCollection(variables);
+                        values.Add(item.GetVariables());
+                        field.Value = field.Descriptor.Formula.Evaluate(values, true);
+                    }
+                }
+            }
+        }
+    }
+}
