@@ -100,6 +100,8 @@ namespace CyvaTixApi
             document = null;
             GlobalContext.IsScanning = operation is ScanOperation.Scanning or ScanOperation.AppendSimple or ScanOperation.InsertBefore or ScanOperation.InsertAfter;
             GlobalContext.IsExporting = IsExportation;
+            // A stored tree's images are counted (the outputs close a document at its last image only when the count is known).
+            GlobalContext.ImageTotalCount = GlobalContext.IsScanning ? 0 : input?.EnumerateChildren.Count(n => n.Item is Image && !n.IsDeleted) ?? 0;
             Context.IsRescaning = isRescanning;
             GlobalContext.IsReadingStorage = GlobalContext.IsProcessingStorage = true;
             if (input != null)

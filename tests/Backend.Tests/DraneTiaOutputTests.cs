@@ -158,6 +158,16 @@ public class DraneTiaOutputTests : IDisposable
     [Fact]
     public void CopyConnectorInImageModeCopiesEveryPageOfTheExport()
     {
+        string target = Path.Combine(_dir, "copies");
+        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile", "imageMode", "True");
+        copy.Filepath = new StringExpression("\"" + target + "\"");
+        ExportStored(copy);
+        Assert.Equal(new[] { "D1p1.png", "D1p2.png", "D2p1.png", "D2p2.png" }, Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n));
+    }
+
+    /// <summary>The steps run by an export flow (023's DataFlow) on a stored batch of two documents of two pages, read again through 014's InputStorage.</summary>
+    private void ExportStored(params Settings[] steps)
+    {
         Assert.True(PluginManager.Load("DraneTia.Input.dll"));
         var batch = Folder.Create(null, ItemType.Batch, false);
         foreach (var name in new[] { "D1", "D2" })
@@ -166,18 +176,15 @@ public class DraneTiaOutputTests : IDisposable
             foreach (var page in new[] { name + "p1", name + "p2" })
                 document.Add(new Page(page), ItemType.Page, page).Add(new Node(new IPSxCore.Image(Picture(page))));
         }
-        string target = Path.Combine(_dir, "copies");
-        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile", "imageMode", "True");
-        copy.Filepath = new StringExpression("\"" + target + "\"");
         var flow = new CyvaTixApi.DataFlow(PluginManager.CreateSettings("InputStorage")) { IsExportation = true };
-        flow.Steps.Add(copy);
+        foreach (var step in steps)
+            flow.Steps.Add(step);
 
         Assert.True(flow.Begin(null) && flow.Prepare(batch, null, null, false, false, CyvaTixApi.ScanOperation.Normal));
         while (flow.IsScanning)
             flow.RunOnce();
         flow.End();
         flow.Free();
-        Assert.Equal(new[] { "D1p1.png", "D1p2.png", "D2p1.png", "D2p2.png" }, Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n));
     }
 
     // A copy-files destination written without whitespace between its elements reads its signal back.
@@ -202,7 +209,7 @@ public class DraneTiaOutputTests : IDisposable
         Assert.Equal("\"done.sig\"", read.Signal.Expression);
     }
 
-    // In an export the PDF output writes one PDF per document: at the document's last image its pages go with
+    // In an export flow the PDF output writes one PDF per document: at the document's last image its pages go with
     // config.xml to IPSxConsole.exe -exec, which writes it. That console starts behind the OCR licence gate: the export
     // runs from a folder of links to the program's files whose IPSxConsole.exe is the gates host.
     [Fact]
@@ -237,7 +244,7 @@ public class DraneTiaOutputTests : IDisposable
     private static void ExportPdf()
     {
         using (var test = new DraneTiaOutputTests())
-            test.Export(New("OutputPdf", "output", (string)AppDomain.CurrentDomain.GetData("output")));
+            test.ExportStored(New("OutputPdf", "output", (string)AppDomain.CurrentDomain.GetData("output")));
     }
 
     // The PDF of a document is written by the console (IPSxConsole -exec): it takes the configuration the output
