@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Mail;
@@ -30,6 +31,7 @@ namespace DraneTia
         public override void Run(IPluginContext context)
         {
             var mail = (ConnectorMailContext)context;
+            mail.Gather();
             if (mail.Settings.Split && mail.Stream.IsLastImage())
                 mail.Send();
         }
@@ -46,7 +48,8 @@ namespace DraneTia
     public class ConnectorMailContext : IPluginContext
     {
         private int documents;
-        private int images;
+        private readonly List<string> images = new List<string>();
+        private readonly HashSet<string> mailed = new HashSet<string>();
 
         public ConnectorMailContext(ConnectorMailSettings settings)
             : base(settings)
@@ -58,6 +61,9 @@ namespace DraneTia
             get { return (ConnectorMailSettings)base.Settings; }
         }
 
+        /// <summary>Keeps the images handed on in this step (an input may hand on only the current one).</summary>
+        public void Gather() => images.AddRange(Stream.Global.OutputImages.Where(i => !mailed.Contains(i) && !images.Contains(i)).ToList());
+
         /// <summary>
         /// Mails the documents the outputs wrote since the last mail (and their images in image
         /// mode). A file that would take the attachments past SizeLimit (KB) starts another mail.
@@ -65,11 +71,13 @@ namespace DraneTia
         public void Send()
         {
             var variables = Stream.Global.Variables;
+            Gather();
             var files = Stream.Global.OutputDocuments.Skip(documents).ToList();
             if (Settings.ImageMode)
-                files.AddRange(Stream.Global.OutputImages.Skip(images));
+                files.AddRange(images);
             documents = Stream.Global.OutputDocuments.Count;
-            images = Stream.Global.OutputImages.Count;
+            mailed.UnionWith(images);
+            images.Clear();
 
             MailMessage message = NewMessage(variables);
             long size = 0;

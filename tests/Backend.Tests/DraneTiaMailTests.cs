@@ -39,8 +39,8 @@ public class DraneTiaMailTests : IDisposable
         return settings;
     }
 
-    // Two documents, each with the file an output wrote at its last image, go out as two mails through the SMTP
-    // stand-in on 127.0.0.1.
+    // Two documents, each with the file an output wrote at its last image and (image mode) the page images the input
+    // handed on one per step, as a stored batch's input does, go out as two mails through the SMTP stand-in on 127.0.0.1.
     [Fact]
     public void EachDocumentIsMailedWithItsFiles()
     {
@@ -53,7 +53,7 @@ public class DraneTiaMailTests : IDisposable
         try
         {
             Assert.Contains("listening", server.StandardOutput.ReadLine());
-            var settings = Settings("<Plugin protocol='smtp' priority='High'>\n" +
+            var settings = Settings("<Plugin protocol='smtp' priority='High' imageMode='True'>\n" +
                 " <EmailServiceProvider name='SMTP' host='127.0.0.1' port='" + port + "' username='scan@example.com' password='secret' />\n" +
                 " <To>\"ann@example.com;bob@example.com\"</To>\n <Cc>Document.Name + \"@example.com\"</Cc>\n</Plugin>");
             Assert.False(settings.HasError);
@@ -67,6 +67,10 @@ public class DraneTiaMailTests : IDisposable
                 for (int page = 1; page <= 2; page++)
                 {
                     context.Stream.LastImage = page == 2;
+                    string image = Path.Combine(_dir, name + "p" + page + ".png");
+                    File.WriteAllText(image, "page");
+                    context.Stream.Global.ClearOutputImages();
+                    context.Stream.Global.AddOutputImage(image);
                     if (page == 2)
                     {
                         File.WriteAllText(Path.Combine(_dir, name + ".txt"), "pages of " + name);
@@ -87,7 +91,7 @@ public class DraneTiaMailTests : IDisposable
                 Assert.Contains("To: ann@example.com, bob@example.com", sent[i]);
                 Assert.Contains("Cc: " + name + "@example.com", sent[i]);
                 Assert.Contains("X-Priority: 1", sent[i]);
-                Assert.Equal(new[] { "filename=" + name + ".txt" }, sent[i].Split('\n').Where(l => l.Contains("attachment;")).Select(l => l.Trim().Split(' ').Last()));
+                Assert.Equal(new[] { "filename=" + name + ".txt", "filename=" + name + "p1.png", "filename=" + name + "p2.png" }, sent[i].Split('\n').Where(l => l.Contains("attachment;")).Select(l => l.Trim().Split(' ').Last()));
             }
         }
         finally
