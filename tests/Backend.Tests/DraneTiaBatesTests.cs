@@ -194,15 +194,7 @@ public class DraneTiaBatesTests : IDisposable
         ((HeaderOrFooterSettings)stack.Stack.Elements[0].Settings).Condition.Expression = "!Page.IsAttached";
         stack.Stack.Elements[0].Settings.IsDisabled = true;
 
-        var text = new StringWriter();
-        using (var xml = XmlWriter.Create(text, IPSxCore.Extensions.Xml.Settings))
-            operations.Write(xml);
-        var read = new SettingsCollection("Operations", null);
-        using (var xml = XmlReader.Create(new StringReader(text.ToString())))
-        {
-            xml.MoveToContent();
-            read.Read(xml);
-        }
+        var read = DraneTiaOperationTests.WrittenAndReadBack(operations);
 
         var readCounter = Assert.IsType<SetCounterSettings>(read[0]);
         Assert.Equal((41, 41, 4, "BatesCounter", "Image.IsFirstStream", "Batch.Name == \"New\""),

@@ -87,6 +87,21 @@ public class DraneTiaOperationTests : IDisposable
 
     // An image stamp and a barcode stamp in the project's image-processing stack, written with the project's
     // operations and read back through the factories.
+    /// <summary>The operations as the project writes them, read back.</summary>
+    internal static SettingsCollection WrittenAndReadBack(SettingsCollection operations)
+    {
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text, IPSxCore.Extensions.Xml.Settings))
+            operations.Write(xml);
+        var read = new SettingsCollection("Operations", null);
+        using (var xml = XmlReader.Create(new StringReader(text.ToString())))
+        {
+            xml.MoveToContent();
+            read.Read(xml);
+        }
+        return read;
+    }
+
     [Fact]
     public void StampSettingsAreWrittenAndReadBackThroughTheFactories()
     {
@@ -104,15 +119,7 @@ public class DraneTiaOperationTests : IDisposable
         barcode.TextPositionAsInteger = 1;
         barcode.Resolution = 200;
 
-        var text = new StringWriter();
-        using (var xml = XmlWriter.Create(text, IPSxCore.Extensions.Xml.Settings))
-            operations.Write(xml);
-        var read = new SettingsCollection("Operations", null);
-        using (var xml = XmlReader.Create(new StringReader(text.ToString())))
-        {
-            xml.MoveToContent();
-            read.Read(xml);
-        }
+        var read = WrittenAndReadBack(operations);
 
         var readStamps = Assert.IsType<OperationStackSettings>(Assert.Single(read)).Stack.Elements;
         var readImage = Assert.IsType<StampImageSettings>(readStamps[0].Settings);
