@@ -1,5 +1,5 @@
 // Stand-in for the TorroVan server: the plain HTTP/1.1 framing it is reached through (one
-// request per connection; bodies by Content-Length or chunked; "Expect: 100-continue" answered).
+// connection kept open for the next request; bodies by Content-Length or chunked; "Expect: 100-continue" answered).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -135,7 +135,7 @@ namespace TorroVanServer
             {
                 head.Append(header.Key).Append(": ").Append(header.Value).Append("\r\n");
             }
-            head.Append("Content-Length: ").Append(OutputStream.Length).Append("\r\nConnection: close\r\n\r\n");
+            head.Append("Content-Length: ").Append(OutputStream.Length).Append("\r\n\r\n");
             byte[] bytes = Encoding.UTF8.GetBytes(head.ToString());
             stream.Write(bytes, 0, bytes.Length);
             OutputStream.WriteTo(stream);

@@ -103,7 +103,7 @@ namespace TorroVanServer
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();
-                System.Threading.ThreadPool.QueueUserWorkItem(_ => server.Serve(client, port));
+                new System.Threading.Thread(() => server.Serve(client, port)) { IsBackground = true }.Start();
             }
             return 0;
         }
@@ -141,41 +141,32 @@ namespace TorroVanServer
         }
 
         /// <summary>
-        /// Answers one request per connection.
+        /// Answers the requests of one connection until the client closes it. The server never closes
+        /// first: a client still finishing its request write would see its socket closed under it.
         /// </summary>
         public void Serve(TcpClient client, int port)
         {
             using (client)
             using (NetworkStream stream = client.GetStream())
             {
-                HttpRequest request;
-                try
+                while (true)
                 {
-                    request = HttpRequest.Read(stream, port);
-                }
-                catch (IOException)
-                {
-                    return;
-                }
-                if (request != null)
-                {
+                    HttpRequest request;
+                    try
+                    {
+                        request = HttpRequest.Read(stream, port);
+                    }
+                    catch (IOException)
+                    {
+                        return;
+                    }
+                    if (request == null)
+                    {
+                        return;
+                    }
                     var response = new HttpResponse();
                     Handle(request, response);
                     response.WriteTo(stream);
-                }
-                // Closing with unread bytes pending would reset the connection under the client's
-                // feet: end the sending side, then drain what the client still sends.
-                try
-                {
-                    client.Client.Shutdown(SocketShutdown.Send);
-                    client.ReceiveTimeout = 5000;
-                    var rest = new byte[4096];
-                    while (stream.Read(rest, 0, rest.Length) > 0)
-                    {
-                    }
-                }
-                catch (Exception)
-                {
                 }
             }
         }

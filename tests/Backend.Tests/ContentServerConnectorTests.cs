@@ -12,6 +12,7 @@ using Xunit;
 // Connector 030 (target ContentServer) run from the connector console 027 against the web services stand-in
 // (stubs/ContentServer), which keeps its nodes in a folder. The folder holds the category "Invoice" (node 3000,
 // version 2): Customer (string, two valid values), Amount (integer), Notes (multi-line), Date and a set.
+[Collection("WinForms dialogs")]
 public class ContentServerConnectorTests : IDisposable
 {
     static readonly XNamespace Ns = "urn:contentserver.ws";

@@ -10,6 +10,7 @@ using Xunit;
 
 // The FileNet connector run from the connector console (027) and the host's ConfigApi against the
 // content-engine stand-in, on a copy of its sample domain (stubs/FileNet.Api/domain).
+[Collection("WinForms dialogs")]
 public class FileNetConnectorTests : IDisposable
 {
     readonly string _dir = Path.Combine(Path.GetTempPath(), "filenet-" + Guid.NewGuid());
