@@ -354,6 +354,17 @@ static class BehindTheGates
     }
 
     /// <summary>
+    /// Writes the start signal as the service does, on a later pass than the one that saw the up signal (the console
+    /// watches for it only just after it touches the up signal), and waits until the console has taken it.
+    /// </summary>
+    private static void StartSignal(string signals)
+    {
+        System.Threading.Thread.Sleep(2000);
+        File.WriteAllText(Path.Combine(signals, "0.start"), "");
+        Until(() => !File.Exists(Path.Combine(signals, "0.start")));
+    }
+
+    /// <summary>
     /// One capture session of the project as the service runs it (it waits for the up signal, touches a start signal, ends the
     /// console by deleting the up signal): the stored tree of the batch it completed.
     /// </summary>
@@ -363,11 +374,7 @@ static class BehindTheGates
         using (var console = Start(true, "-capture", "Capture", Data, project))
         {
             Until(() => File.Exists(Path.Combine(signals, "0.up")));
-            // The console watches for the start signal only just after it touches the up signal; the service writes it
-            // on a later pass.
-            System.Threading.Thread.Sleep(1000);
-            File.WriteAllText(Path.Combine(signals, "0.start"), "");
-            Until(() => !File.Exists(Path.Combine(signals, "0.start")));
+            StartSignal(signals);
 
             string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
             Assert.Equal("Capture.Completed", State(project, batch));
@@ -436,8 +443,7 @@ static class BehindTheGates
                     File.Delete(file);
                 foreach (string page in new[] { batch + "1", batch + "2" })
                     File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", page + ".tif")), DateTime.Now.AddHours(-1));
-                File.WriteAllText(Path.Combine(signals, "0.start"), "");
-                Until(() => !File.Exists(Path.Combine(signals, "0.start")));
+                StartSignal(signals);
             }
             File.Delete(Path.Combine(signals, "0.up"));
             Assert.True(console.WaitForExit(60000));
@@ -496,8 +502,7 @@ static class BehindTheGates
         using (var console = Start(true, "-capture", "Capture", Data, project))
         {
             Until(() => File.Exists(Path.Combine(signals, "0.up")));
-            File.WriteAllText(Path.Combine(signals, "0.start"), "");
-            Until(() => !File.Exists(Path.Combine(signals, "0.start")));
+            StartSignal(signals);
             File.Delete(Path.Combine(signals, "0.up"));
             Assert.True(console.WaitForExit(60000));
         }
