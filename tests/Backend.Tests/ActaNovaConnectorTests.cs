@@ -70,6 +70,7 @@ namespace Backend.Tests
     }
 
     // Connector 028 (target ActaNova), run from the console 027 and through the host's configuration facade.
+    [Collection("WinForms dialogs")]
     public class ActaNovaConnectorTests : IClassFixture<ActaNovaServiceFixture>
     {
         readonly ActaNovaServiceFixture service;

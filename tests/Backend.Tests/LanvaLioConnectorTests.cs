@@ -130,6 +130,7 @@ namespace Backend.Tests
         }
     }
 
+    [Collection("WinForms dialogs")]
     public class LanvaLioConnectorTests : IClassFixture<LanvaLioConnectorFixture>
     {
         readonly LanvaLioConnectorFixture server;
