@@ -121,8 +121,8 @@ namespace IPSxDesigner
 
         /// <summary>
         /// Parents the wizard's Settings under the chosen target. Delete-blank variants are matched
-        /// by DisplayName against the localized strings, so they get the same ExtractBlank
-        /// guarantee as on the operation page.
+        /// by their blank test (the expression the operation page gives them), so they get the same
+        /// ExtractBlank guarantee as on the operation page.
         /// </summary>
         public override bool Validate()
         {
@@ -151,7 +151,7 @@ namespace IPSxDesigner
 
             if (_wizard.Settings?.Name == "Delete")
             {
-                if (_wizard.Settings.DisplayName == Babl.GetString("ISettingsDeleteBlankPage") || _wizard.Settings.DisplayName == Babl.GetString("ISettingsDeleteBlankImage"))
+                if (_wizard.Settings is DraneTia.DeleteSettings { Expression.Expression: "Page.IsBlank" or "Image.IsBlank" })
                 {
                     if (!_wizard.CheckExtractBlank(Project.Current.Operations) && !_wizard.CheckExtractBlank(settings))
                         PluginManager.CreateSettings("ExtractBlank").Parent = settings;
