@@ -58,6 +58,9 @@ namespace IPSxCore
         /// <summary>The node the input's documents go into (a new batch under Node.Master when none is set).</summary>
         public Node Output { get; set; }
 
+        /// <summary>The node new pages go before, when it is among their document's (or output's) children; else they go at the end.</summary>
+        public Node InsertBefore { get; set; }
+
         public bool IsRescaning { get; set; }
 
         /// <summary>The name of the current document; setting it renames the document.</summary>
@@ -96,7 +99,7 @@ namespace IPSxCore
         /// <summary>
         /// Hands the image on. A new image goes into the tree: a rear side onto the page given (or
         /// the current one), else on a new page of the current document (of the output when there
-        /// is none yet).
+        /// is none yet), put before InsertBefore or at the end.
         /// </summary>
         public void SetImage(Image image, bool rear, Node page)
         {
@@ -104,7 +107,10 @@ namespace IPSxCore
             {
                 page = page ?? (rear ? Node : null);
                 if (page == null)
-                    page = (Global.Document?.Node ?? GetOutput()).Add(new Page(image.Name), ItemType.Page, image.Name);
+                {
+                    var parent = Global.Document?.Node ?? GetOutput();
+                    page = parent.Insert(new Node(new Page(image.Name)), InsertBefore?.RealParent == parent ? InsertBefore.Index : parent.ChildCount);
+                }
                 page.Add(new Node(image)).IsFront = !rear;
             }
             Node = image.Node.GetParent(ItemType.Page) ?? image.Node;

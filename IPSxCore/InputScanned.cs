@@ -5,7 +5,8 @@ namespace IPSxCore
     /// <summary>
     /// The input of the window's post-scanning flow: the images the scanning flow handed to
     /// GlobalContext.Instance.OrderedScanTasks, taken in the order they were scanned until the scan
-    /// completes adding. Each is set on the flow's output (a rear onto the page before) and counted.
+    /// completes adding. Each is set on the flow's output (a rear onto the page before) and counted;
+    /// each page is recorded in the summary (what the auto-learning wizard reads).
     /// </summary>
     public class InputScannedFactory : PluginFactory
     {
@@ -45,7 +46,10 @@ namespace IPSxCore
             context.Stream.SetImage(new Image(scanned.PathOnDisk), rear, null);
             var summary = context.Stream.Global.Summary;
             if (!rear)
+            {
                 summary.AddProcessedPage();
+                summary.Pages.Add(new Summary.PageSummary { Node = context.Stream.Node });
+            }
             summary.AddProcessedImage(1);
         }
 

@@ -246,7 +246,8 @@ namespace IPSxCore
 
         /// <summary>
         /// Puts node at index among the children, taking it out of its former parent first (so it
-        /// also moves a node within the tree), and raises Inserted.
+        /// also moves a node within the tree), and raises Inserted; a node new to a tree in sight
+        /// (no stealth node above it) also raises Added.
         /// </summary>
         public Node Insert(Node node, int index, bool raise = true)
         {
@@ -265,6 +266,8 @@ namespace IPSxCore
             children.Insert(index, node);
             if (raise)
                 RaiseNodeEvent(this, new NodeEventArgs(node, NodeEvent.Inserted));
+            if (raise && former == null && GetRealAncestors(ItemType.Root).Prepend(this).All(n => !n.Stealth))
+                RaiseNodeEvent(this, new NodeEventArgs(node, NodeEvent.Added));
             return node;
         }
 

@@ -61,8 +61,44 @@ public class IPSxRibbonTests : IDisposable
     [Fact]
     public void TheWindowsTwoThreadScanPutsTheSheetsInOrderIntoTheUsersBatchWithTheOperationsRun()
     {
+        var batch = new Node(new Folder(ItemType.Batch, "B1"));
+        var postScanning = ScanTwoThreads(batch, batch, ScanMode.Append.Mode, 3);
+
+        var images = batch.Children.Select(p => (IPSxCore.Image)Assert.Single(p.Children).Item).ToList();
+        Assert.Equal(new[] { 10, 20, 30 }, images.Select(i => i.Width));
+        Assert.All(images, i => Assert.Equal(90, i.Orientation));
+        Assert.All(images, i => Assert.StartsWith(Path.Combine(_dir, "cache"), i.PathOnDisk));
+        Assert.Equal((3, 3), (postScanning.Summary.ScannedPages, postScanning.Summary.PageCount));
+    }
+
+    // Scanning before a page (the window's insert point, its selected item): the pages go before it,
+    // each is told as added when it is (the window shows it then), and the summary keeps them for the
+    // auto-learning wizard (which reads their colour).
+    [Fact]
+    public void AScanBeforeAPagePutsItsPagesThereTellsEachAsAddedAndKeepsThemForLearning()
+    {
+        var batch = new Node(new Folder(ItemType.Batch, "B1"));
+        var point = batch.Add(new Page("p1"), ItemType.Page, "p1");
+        var added = new System.Collections.Generic.List<Node>();
+        NodeEventHandler listener = (s, e) => { if (e.Event == NodeEvent.Added && e.Node.RealParent == batch) added.Add(e.Node); };
+        Node.NodeEventHandler += listener;
+        DataFlow postScanning;
+        try { postScanning = ScanTwoThreads(batch, point, ScanOperation.InsertBefore, 2); }
+        finally { Node.NodeEventHandler -= listener; }
+
+        var scanned = batch.Children.Take(2).ToList();
+        Assert.Equal(new[] { 10, 20, 0 }, batch.Children.Select(p => (p.Children.FirstOrDefault()?.Item as IPSxCore.Image)?.Width ?? 0));
+        Assert.Equal(scanned, added);
+        Assert.Equal(scanned, postScanning.Summary.Pages.Select(p => p.Node));
+        Assert.All(postScanning.Summary.Pages, p => Assert.True(p.IsColor));
+    }
+
+    // Sheets of 40 x 10, 20, ... pixels scanned on the window's two threads into output at the insert
+    // point, in a capture session of its own (ended after); the post-scanning flow is returned.
+    private DataFlow ScanTwoThreads(Node output, Node insertPoint, ScanOperation mode, int sheets)
+    {
         var feeder = Directory.CreateDirectory(Path.Combine(_dir, "feeder")).FullName;
-        for (var i = 1; i <= 3; i++)
+        for (var i = 1; i <= sheets; i++)
             using (var bitmap = new Bitmap(40, 10 * i)) bitmap.Save(Path.Combine(feeder, "sheet" + i + ".png"));
         var settings = (InputScanSettings)new InputScanFactory(typeof(DraneTia.Input.Scan.Scanner).Assembly.Location).CreateSettings();
         settings.ScannerCode = feeder;
@@ -75,36 +111,31 @@ public class IPSxRibbonTests : IDisposable
         {
             Assert.True(project.GenerateDataFlow());
             var postScanning = project.PostScanning.First();
-            var session = Node.NewScanningContext();
+            Node.NewScanningContext();
             GlobalContext.Instance.OrderedScanTasks = new OrderedTasks<IPSxCore.Image>(SystemVariables.Threads, CancellationToken.None);
             var stealth = new Batch("Stealth", true);
             stealth.Node.Add(new Document("Stealth", true), singleMode: false);
-            var batch = new Node(new Folder(ItemType.Batch, "B1"));
 
             var scan = Task.Run(() =>
             {
-                try { Run(project.ScanningFlow, stealth.Node.Children[0]); }
+                try { Run(project.ScanningFlow, stealth.Node.Children[0], stealth.Node.Children[0]); }
                 finally { GlobalContext.Instance.OrderedScanTasks.CompleteAdding(); }
             });
-            Run(postScanning, batch);
+            Run(postScanning, output, insertPoint);
             scan.Wait();
-
-            var images = batch.Children.Select(p => (IPSxCore.Image)Assert.Single(p.Children).Item).ToList();
-            Assert.Equal(new[] { 10, 20, 30 }, images.Select(i => i.Width));
-            Assert.All(images, i => Assert.Equal(90, i.Orientation));
-            Assert.All(images, i => Assert.StartsWith(session.DirectoryName, i.PathOnDisk));
-            Assert.Equal((3, 3), (postScanning.Summary.ScannedPages, postScanning.Summary.PageCount));
+            return postScanning;
         }
         finally
         {
+            Node.StopScanningContext(Node.CurrentScanningContext);
             SystemVariables.IsMultiThreadFlow = false;
             SystemVariables.CacheDirectory = null;
         }
 
-        static void Run(DataFlow flow, Node output)
+        void Run(DataFlow flow, Node into, Node at)
         {
-            Assert.True(flow.Begin(output));
-            flow.Prepare(null, output, output, false, false, ScanMode.Append.Mode);
+            Assert.True(flow.Begin(into));
+            flow.Prepare(null, into, at, false, false, mode);
             while (flow.IsScanning)
                 flow.RunOnce();
             flow.End();
