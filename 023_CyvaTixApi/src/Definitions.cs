@@ -89,6 +89,8 @@ namespace CyvaTixApi
                 Naming = new StringExpression(xml.ReadElementContentAsString());
             else if (xml.Name.Equals("Operations", StringComparison.InvariantCultureIgnoreCase))
                 Operations.Read(xml);
+            else if (xml.Name.Equals("Fields", StringComparison.InvariantCultureIgnoreCase))
+                ReadFields(xml, Fields);
         }
 
         public virtual void Write(XmlWriter xml, bool isLimited = false)
@@ -97,6 +99,7 @@ namespace CyvaTixApi
                 xml.WriteElementString("Condition", Condition.ToString());
             if (Naming != null)
                 xml.WriteElementString("Naming", Naming.ToString());
+            WriteFields(xml, Fields);
             if (!isLimited)
                 Images.Write(xml);
             Operations.Write(xml, isLimited);
@@ -115,10 +118,119 @@ namespace CyvaTixApi
         public virtual void Refactor(string oldValue, string newValue)
         {
             if (Condition != null)
-                Condition = new BooleanExpression(Condition.ToString().Replace(oldValue, newValue));
+                Condition.Refactor(oldValue, newValue);
             if (Naming != null)
-                Naming = new StringExpression(Naming.ToString().Replace(oldValue, newValue));
+                Naming.Refactor(oldValue, newValue);
         }
+
+        /// <summary>Writes the field descriptors as a Fields element; a table field holds its columns in its own Fields.</summary>
+        private static void WriteFields(XmlWriter xml, FieldDescriptorCollection fields)
+        {
+            xml.WriteStartElement("Fields");
+            foreach (var field in fields)
+            {
+                xml.WriteStartElement("Field");
+                xml.WriteAttributeString("name", field.Name ?? string.Empty);
+                xml.WriteAttributeString("type", field.Type.BaseType.ToString());
+                if (field.Label != null)
+                    xml.WriteAttributeString("label", field.Label);
+                if (field.Description != null)
+                    xml.WriteAttributeString("description", field.Description);
+                if (field.Mask != null)
+                    xml.WriteAttributeString("mask", field.Mask);
+                if (field.IsRequired)
+                    xml.WriteAttributeString("required", "true");
+                if (field.Overwrite)
+                    xml.WriteAttributeString("overwrite", "true");
+                if (field.IsReadOnly)
+                    xml.WriteAttributeString("readOnly", "true");
+                if (field.IsMultiValues)
+                    xml.WriteAttributeString("multiple", "true");
+                if (field.IsReadOnlyValues)
+                    xml.WriteAttributeString("readOnlyValues", "true");
+                if (field.ValuesProviderParameter != null)
+                    xml.WriteAttributeString("provider", field.ValuesProviderParameter);
+                // The culture's code and the number, currency and date formats set on it.
+                if (field.Culture != null)
+                {
+                    xml.WriteAttributeString("culture", field.Culture.Code ?? string.Empty);
+                    xml.WriteAttributeString("decimalDigits", field.Culture.DecimalDigits.ToString());
+                    xml.WriteAttributeString("numberNegativePattern", field.Culture.NumberNegativePattern.ToString());
+                    xml.WriteAttributeString("currencySymbol", field.Culture.CurrencySymbol);
+                    xml.WriteAttributeString("currencyNegativePattern", field.Culture.CurrencyNegativePattern.ToString());
+                    xml.WriteAttributeString("currencyPositivePattern", field.Culture.CurrencyPositivePattern.ToString());
+                    xml.WriteAttributeString("dateTimePattern", field.Culture.DateTimePattern);
+                }
+                if (field.Condition != null)
+                    xml.WriteElementString("Condition", field.Condition.ToString());
+                if (field.Formula != null)
+                    xml.WriteElementString("Formula", field.Formula.ToString());
+                if (field.Count > 0)
+                    WriteFields(xml, field.Fields);
+                xml.WriteEndElement();
+            }
+            xml.WriteEndElement();
+        }
+
+        /// <summary>Reads the Fields element at the reader's position into fields, as WriteFields writes it.</summary>
+        private static void ReadFields(XmlReader xml, FieldDescriptorCollection fields)
+        {
+            if (xml.IsEmptyElement)
+            {
+                xml.Read();
+                return;
+            }
+            int depth = xml.Depth;
+            while (xml.Read() && xml.Depth > depth)
+            {
+                if (xml.NodeType != XmlNodeType.Element || xml.Depth != depth + 1
+                    || !xml.Name.Equals("Field", StringComparison.InvariantCultureIgnoreCase))
+                    continue;
+                var baseType = (BaseType)Enum.Parse(typeof(BaseType), xml.GetAttribute("type"), true);
+                var field = new FieldDescriptor(xml.GetAttribute("name"), KnownTypes.FirstOrDefault(t => t.BaseType == baseType) ?? new FieldType(baseType))
+                {
+                    Label = xml.GetAttribute("label"),
+                    Description = xml.GetAttribute("description"),
+                    Mask = xml.GetAttribute("mask"),
+                    IsRequired = xml.GetAttribute("required") == "true",
+                    Overwrite = xml.GetAttribute("overwrite") == "true",
+                    IsReadOnly = xml.GetAttribute("readOnly") == "true",
+                    IsMultiValues = xml.GetAttribute("multiple") == "true",
+                    IsReadOnlyValues = xml.GetAttribute("readOnlyValues") == "true",
+                    ValuesProviderParameter = xml.GetAttribute("provider"),
+                };
+                if (xml.GetAttribute("culture") != null)
+                    field.Culture = new Culture(xml.GetAttribute("culture"))
+                    {
+                        DecimalDigits = int.Parse(xml.GetAttribute("decimalDigits")),
+                        NumberNegativePattern = int.Parse(xml.GetAttribute("numberNegativePattern")),
+                        CurrencySymbol = xml.GetAttribute("currencySymbol"),
+                        CurrencyNegativePattern = int.Parse(xml.GetAttribute("currencyNegativePattern")),
+                        CurrencyPositivePattern = int.Parse(xml.GetAttribute("currencyPositivePattern")),
+                        DateTimePattern = xml.GetAttribute("dateTimePattern"),
+                    };
+                fields.Add(field);
+                if (xml.IsEmptyElement)
+                    continue;
+                // The condition, the formula and a table's columns, up to the field's end tag.
+                int fieldDepth = xml.Depth;
+                xml.Read();
+                while (xml.Depth > fieldDepth)
+                {
+                    if (xml.NodeType == XmlNodeType.Element && xml.Name.Equals("Condition", StringComparison.InvariantCultureIgnoreCase))
+                        field.Condition = new BooleanExpression(xml.ReadElementContentAsString());
+                    else if (xml.NodeType == XmlNodeType.Element && xml.Name.Equals("Formula", StringComparison.InvariantCultureIgnoreCase))
+                        field.Formula = new StringExpression(xml.ReadElementContentAsString());
+                    else if (xml.NodeType == XmlNodeType.Element && xml.Name.Equals("Fields", StringComparison.InvariantCultureIgnoreCase))
+                        ReadFields(xml, field.Fields);
+                    else
+                        xml.Read();
+                }
+            }
+        }
+
+        /// <summary>The field types a descriptor is made with, which a read type is matched to.</summary>
+        private static readonly FieldType[] KnownTypes = { Types.Text, Types.Number, Types.Integer, Types.Currency, Types.DateTime, Types.Boolean, Types.Table };
 
         public virtual void OnProjectPathChanged(string oldDir, string newDir)
         {
@@ -206,6 +318,8 @@ namespace CyvaTixApi
         public override void Read(XmlReader xml)
         {
             DisplayName = xml.GetAttribute("name");
+            IsDefault = xml.GetAttribute("default") == "true";
+            ResetCounter = xml.GetAttribute("resetCounter") == "true";
             int depth = xml.Depth;
             while (!xml.IsEmptyElement && xml.Read() && xml.Depth > depth)
                 if (xml.NodeType == XmlNodeType.Element)
@@ -216,6 +330,10 @@ namespace CyvaTixApi
         {
             xml.WriteStartElement(ElementName);
             xml.WriteAttributeString("name", DisplayName ?? string.Empty);
+            if (IsDefault)
+                xml.WriteAttributeString("default", "true");
+            if (ResetCounter)
+                xml.WriteAttributeString("resetCounter", "true");
             base.Write(xml, isLimited);
             xml.WriteEndElement();
         }

@@ -1,5 +1,6 @@
 using System;
 using System.CodeDom.Compiler;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO.Compression;
@@ -260,6 +261,29 @@ static class BehindTheGates
         Assert.Equal("Validation.Completed", State(ids[0], ids[1]));
         Assert.Single(Content(ids[0], ids[1]).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image"));
         Assert.Empty(Directory.GetFiles(Path.Combine(Repository, ids[0]), "*.lock"));
+    }
+
+    /// <summary>The document type as the designer's wizard makes it, with a required number field and a naming rule.</summary>
+    private static void InvoiceType()
+    {
+        var document = new DocumentDefinition { IsDefault = true, DisplayName = "Document", Naming = new IPSxCore.Expression.StringExpression("\"Invoice \" + Document.Index") };
+        document.Fields.Add(new FieldDescriptor("Total", Types.Number) { IsRequired = true });
+        document.Parent = Project.Current.Documents;
+    }
+
+    // The document type and its field are saved with the project and loaded by the console, which keeps the field in the batch.
+    [Fact]
+    public void ValidateLoadsTheSavedDocumentTypeAndKeepsItsField()
+    {
+        var ids = _repository.Register("Invoiced", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready },
+            design: InvoiceType, fields: new Dictionary<string, object> { ["Total"] = 12.5 });
+
+        Assert.Equal(0, Run(true, "-validate", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal("Validation.Completed", State(ids[0], ids[1]));
+        var document = Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document");
+        Assert.Equal("Document", (string)document.Attribute("kind"));
+        Assert.Equal("12.5", (string)document.Elements("Field").Single(f => (string)f.Attribute("name") == "Total").Attribute("value"));
     }
 
     [Fact]
@@ -543,9 +567,12 @@ public sealed class IPSxConsoleRepository : IDisposable
 
     /// <summary>
     /// Registers the project (with the operations' XML, its input's own options and its output types, when given; else
-    /// image files), and with a page given, a batch of it checked in and set through the statuses: their ids.
+    /// image files), and with a page given, a batch of it checked in and set through the statuses: their ids. A design
+    /// step given is run on the loaded project (the current one), which is then saved and loaded again; with fields
+    /// given, the batch's document is of the project's default document type, with those values.
     /// </summary>
-    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "", string inputOptions = "", string outputTypes = null)
+    public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "", string inputOptions = "", string outputTypes = null,
+        CrossAppDomainDelegate design = null, Dictionary<string, object> fields = null)
     {
         string file = Path.Combine(Data, "Projects", name, "project.ipsx");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
@@ -556,6 +583,8 @@ public sealed class IPSxConsoleRepository : IDisposable
         _domain.SetData("file", file);
         _domain.SetData("page", page);
         _domain.SetData("statuses", statuses);
+        _domain.SetData("design", design);
+        _domain.SetData("fields", fields);
         _domain.DoCallBack(RegisterInDomain);
         return new[] { (string)_domain.GetData("project"), (string)_domain.GetData("batch") };
     }
@@ -570,6 +599,13 @@ public sealed class IPSxConsoleRepository : IDisposable
         PluginManager.LoadAll();
         var project = new Project((ProjectCollection)null, true) { FilePath = (string)domain.GetData("file") };
         project.Load(true);
+        if (domain.GetData("design") is CrossAppDomainDelegate design)
+        {
+            design();
+            project.Save(null, null, true);
+            project = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+            project.Load(true);
+        }
         var managed = ManagedProjectServiceFacade.ExportToService(project, null);
         domain.SetData("project", managed.Id.ToString());
         domain.SetData("batch", null);
@@ -579,7 +615,14 @@ public sealed class IPSxConsoleRepository : IDisposable
         ManagedProjectServiceFacade.OpenManagedProject(managed.Id, managed.Name);
         Node.Master.ClearChildren();
         var batchNode = Node.Master.Add(Folder.Create(Node.Master, ItemType.Batch, false));
-        batchNode.Add(new Node(new Document("D1"))).Add(new Node(new Page("P1"))).Add(new Node(new IPSxCore.Image(page)));
+        var document = new Document("D1");
+        if (domain.GetData("fields") is Dictionary<string, object> fields)
+        {
+            document.SetKind(TypesContext.DefaultDocumentType);
+            foreach (var field in fields)
+                document[field.Key].Value = field.Value;
+        }
+        batchNode.Add(new Node(document)).Add(new Node(new Page("P1"))).Add(new Node(new IPSxCore.Image(page)));
         var batch = ManagedProjectServiceFacade.CreateManagedBatchSync(batchNode.Name, batchNode.Id);
         var service = ManagedProjectServiceFacade.LocalService;
         service.BatchCheckIn(managed, batchNode).RunSynchronously();
