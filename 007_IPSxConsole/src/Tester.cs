@@ -234,6 +234,8 @@ namespace IPSxConsole
                     if (!(pro is null))
                     {
                         ManagedProjectServiceFacade.ProjectDelete(pro.Id).RunSynchronously();
+                        // The station's copy goes too, or the import would take another name.
+                        FileIO.TryDeleteDirectory(Path.Combine(SystemVariables.GetProjectDir(), name));
 
                         GetManagedProjects();
                     }

@@ -184,6 +184,12 @@ static class BehindTheGates
         Assert.Equal(0, Run(false, "-test", "Invoices").code);
         Assert.True(File.Exists(Path.Combine(home, "Invoices_OK.xml")));
         Assert.True(File.Exists(Path.Combine(home, "Invoices", "a1.tif")));
+
+        // Run again, the zip replaces the project under its name.
+        File.Delete(Path.Combine(home, "Invoices_OK.xml"));
+        Assert.Equal(0, Run(false, "-test", "Invoices").code);
+        Assert.True(File.Exists(Path.Combine(home, "Invoices_OK.xml")));
+        Assert.Equal(new[] { "Invoices" }, XDocument.Load(Path.Combine(Path.GetDirectoryName(users), "Projects.ipmx")).Root.Elements().Select(p => (string)p.Attribute("name")));
     }
 
     /// <summary>The output plug-in's document built out of process, as OutputContext hands it over: its config.xml (settings, output, page files).</summary>
