@@ -6,8 +6,7 @@ namespace IPSxCore
 {
     /// <summary>
     /// The evaluation context of expressions and scripts: the open project, or a plain Context
-    /// for the console and the service. The members that use the expression types (variables,
-    /// functions) come with the expression engine (issue F2).
+    /// for the console and the service.
     /// </summary>
     public partial interface IContext
     {

@@ -193,7 +193,7 @@ namespace IPSxCore
     }
 
     /// <summary>
-    /// The stream a plug-in works on during a run (document-model side, issue F3): here only as
+    /// The stream a plug-in works on during a run: here only as
     /// far as IPluginContext and GlobalContext need it.
     /// </summary>
     public partial class StreamContext

@@ -5,9 +5,8 @@ using System.Runtime.Serialization;
 
 namespace IPSxCore
 {
-    // Document-model types (issue F3) written here only as far as Settings and SettingsCollection
-    // need them to compile: a tree item with a parent, children, a display name and change
-    // notification. F3 completes them (they are partial).
+    // Document-model types as far as Settings and SettingsCollection need them: a tree item with a
+    // parent, children, a display name and change notification. Model/ completes them (they are partial).
 
     public partial interface IHierarchicalData
     {

@@ -210,7 +210,7 @@ public class IPSxRibbonTests : IDisposable
     }
 }
 
-// The window's "applyOperationStack" (helper C): each page's image goes through the stack's
+// The window's "applyOperationStack": each page's image goes through the stack's
 // enabled steps in turn, each step's plug-in run on it as a flow runs its steps.
 public class IPSxRibbonOperationStackTests : IDisposable
 {
@@ -279,7 +279,7 @@ public class IPSxRibbonBatchTests
     }
 }
 
-// 047's background refresh (helper A): StopDataUpdate cancels the repository read in progress,
+// 047's background refresh: StopDataUpdate cancels the repository read in progress,
 // StartDataUpdate lets the next one run.
 public class IPSxRibbonRefreshTests
 {
