@@ -8,7 +8,7 @@ namespace DraneTia
 {
     /// <summary>
     /// The plug-in of "ExtractBlank": the stream's image is blank when its dark pixels (darker than the
-    /// binarization threshold) are no more than the settings' MaxInk percent of it ("Image.IsBlank"); its page is
+    /// binarization threshold) are no more than 0.5 percent of it ("Image.IsBlank"); its page is
     /// blank when each of its images is ("Page.IsBlank").
     /// </summary>
     public class ExtractBlank : PageOperation
@@ -23,7 +23,7 @@ namespace DraneTia
             var image = stream.Global.Image;
             if (image?.PathOnDisk == null)
                 return;
-            double maxInk = ((ExtractBlankSettings)context.Settings).MaxInk;
+            const double maxInk = 0.5;
             bool blank = IsBlank(image, maxInk);
             var sides = (image.Parent?.Item as Page)?.Images ?? new IPSxCore.Image[0];
             stream.Global.Variables["Image.IsBlank"] = blank;

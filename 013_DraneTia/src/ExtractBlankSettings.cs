@@ -1,6 +1,4 @@
-using System.Globalization;
 using System.Windows.Controls;
-using System.Xml;
 using IPSxCore;
 using WPFLocalizeExtension.Engine;
 
@@ -34,31 +32,6 @@ namespace DraneTia
     {
         public ExtractBlankSettings(PluginFactory factory) : base(factory)
         {
-        }
-
-        /// <summary>The most dark pixels (percent of the image) a blank image holds.</summary>
-        public double MaxInk { get; set; } = 0.5;
-
-        public override bool SetOption(string name, string value)
-        {
-            if (name.ToLowerInvariant() == "maxink" && double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out var maxInk))
-            {
-                MaxInk = maxInk;
-                return true;
-            }
-            return base.SetOption(name, value);
-        }
-
-        public override void Copy(Settings other)
-        {
-            base.Copy(other);
-            if (other is ExtractBlankSettings blank)
-                MaxInk = blank.MaxInk;
-        }
-
-        public override void Write(XmlWriter xml)
-        {
-            xml.WriteAttributeString("maxInk", MaxInk.ToString(CultureInfo.InvariantCulture));
         }
     }
 }

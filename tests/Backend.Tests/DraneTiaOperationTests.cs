@@ -247,6 +247,10 @@ public class DraneTiaOperationTests : IDisposable
         Assert.Equal((true, true), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
         variables = Run(blank, rear).Global.Variables;
         Assert.Equal((false, false), ((bool)variables["Image.IsBlank"], (bool)variables["Page.IsBlank"]));
+        var saved = new StringWriter();
+        using (var xml = XmlWriter.Create(saved, IPSxCore.Extensions.Xml.Settings))
+            blank.WriteSettings(xml);
+        Assert.DoesNotContain("maxInk", saved.ToString());
     }
 
     [Fact]
