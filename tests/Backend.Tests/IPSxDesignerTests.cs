@@ -2,9 +2,12 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Runtime.CompilerServices;
+using System.Runtime.Serialization;
 using CyvaTixApi;
 using IPSxCore;
 using IPSxCore.Expression;
+using IPSxDesigner;
 using Xunit;
 using Image = IPSxCore.Image;
 
@@ -88,16 +91,21 @@ public class IPSxDesignerTests : IDisposable
     public void TheDesignersWizardKeepsItsTypeOutsideTheProjectUntilFinished()
     {
         // What the choice wizard makes waits outside the project, named apart from the project's
-        // types, and joins them once when its flow is finished.
+        // types, and joins them once when its flow is finished: the closing work the designer gives
+        // the wizard when it loads, run on the wizard without its view (WPF does not run here).
         var project = Project.Current = new Project();
         try
         {
             var existing = new BatchDefinition(null, project.Batches);
             var made = new BatchDefinition(null, null);
+            var wizard = (WizardControl)FormatterServices.GetUninitializedObject(typeof(WizardControl));
+            wizard.Project = project;
+            wizard.Flow = WizardFlow.addBatchType;
+            wizard.BatchDefinition = made;
             Assert.Same(existing, Assert.Single(project.Batches));
             Assert.NotEqual(existing.DisplayName, made.DisplayName);
-            made.Parent ??= project.Batches;
-            made.Parent = project.Batches;
+            RuntimeHelpers.RunModuleConstructor(typeof(WizardFlows).Module.ModuleHandle);
+            WizardControl.Closing(wizard, true);
             Assert.Equal(new[] { existing, made }, project.Batches);
         }
         finally
