@@ -17,15 +17,33 @@ namespace IPSxCore
         /// <summary>The image files the outputs wrote in this export.</summary>
         public List<string> OutputImages { get; } = new List<string>();
 
-        public void AddOutputDocument(string path) => OutputDocuments.Add(path);
+        /// <summary>The output type whose steps run now (an export runs every output type's steps in one flow); null outside them.</summary>
+        public object OutputType { get; set; }
 
-        public void AddOutputImage(string path) => OutputImages.Add(path);
+        // The output type that wrote each file (null for the images an input hands on).
+        private readonly Dictionary<string, object> writers = new Dictionary<string, object>();
+
+        public void AddOutputDocument(string path)
+        {
+            OutputDocuments.Add(path);
+            writers[path] = OutputType;
+        }
+
+        public void AddOutputImage(string path)
+        {
+            OutputImages.Add(path);
+            writers[path] = OutputType;
+        }
+
+        /// <summary>Whether the file is for the output type whose steps run now: it wrote the file, or no output type did.</summary>
+        public bool IsForOutputType(string path) => !writers.TryGetValue(path, out var writer) || writer == null || writer == OutputType;
 
         /// <summary>Forgets the files written, for a new export.</summary>
         public void ResetExport()
         {
             OutputDocuments.Clear();
             OutputImages.Clear();
+            writers.Clear();
         }
     }
 

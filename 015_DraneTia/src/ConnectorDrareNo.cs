@@ -13,8 +13,8 @@ namespace DraneTia
   /// streams through, page by page. The batch and each document hand on their fields (as
   /// "Kind.Name", "Kind.Type", "Type.Field" and "Field"), the targets that take signals get
   /// StartBatch, StartDocument, EndDocument and EndBatch, and each document is added as an object
-  /// of its type and name with its files: its page images in image mode, else the documents the
-  /// outputs wrote for it. A document of no kind goes as "Document". IRISXtract takes the page
+  /// of its type and name with its files: its page images in image mode, else the documents its
+  /// output type wrote for it. A document of no kind goes as "Document". IRISXtract takes the page
   /// images one by one instead, each page after its StartPage, typed by side and kind
   /// ("FrontBitonal").
   /// </summary>
@@ -152,7 +152,7 @@ namespace DraneTia
       {
         if (!Connector.ImageMode)
         {
-          _files.AddRange(Stream.Global.OutputDocuments.Skip(_written));
+          _files.AddRange(Stream.Global.OutputDocuments.Skip(_written).Where(Stream.Global.IsForOutputType));
           _written = Stream.Global.OutputDocuments.Count;
         }
         Check(_output.AddObject(_document?.IndexingType?.DisplayName ?? "Document", _document?.Name, _files.ToList()));
@@ -167,7 +167,22 @@ namespace DraneTia
           Signal("StartPage", page.Name);
         _page = page;
         var image = Stream.Global.Image;
-        Check(_output.AddObject((Stream.Global.Rear ? "Rear" : "Front") + image.ImageType, page.Name, new[] { image.PathOnDisk }));
+        // IRISXtract names a bitonal page .tif and a grey or colour one .jpg: a page kept in another
+        // format goes as a copy in that format, written by the OCR engine.
+        bool bitonal = image.ImageType == ImageType.Bitonal;
+        string file = image.PathOnDisk, extension = image.Extension.ToLowerInvariant();
+        if (bitonal ? extension != ".tif" && extension != ".tiff" : extension != ".jpg" && extension != ".jpeg")
+        {
+          file = Path.GetTempFileName();
+          using (var engineImage = image.IdrsImage)
+          using (var io = new IDRSNET.CImageIO(Idrs.Instance))
+            io.SaveImage(engineImage, file, bitonal ? IDRSNET.ImageFormat.Tiff : IDRSNET.ImageFormat.Jpeg);
+        }
+        // The side is the image's own.
+        bool added = _output.AddObject((image.Node.IsFront ? "Front" : "Rear") + image.ImageType, page.Name, new[] { file });
+        if (file != image.PathOnDisk)
+          File.Delete(file);
+        Check(added);
       }
 
       void SetFields(string kind, Folder folder)

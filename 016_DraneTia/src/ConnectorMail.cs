@@ -9,7 +9,7 @@ using IPSxCore.Expression;
 namespace DraneTia
 {
     /// <summary>
-    /// The mail connector plug-in made by ConnectorMailFactory: the files the outputs wrote go out
+    /// The mail connector plug-in made by ConnectorMailFactory: the files its output type wrote go out
     /// by mail, one mail per document (at its last image) when the settings split, else one for the
     /// batch at the end. The console and the batch service set IsPegasusMode, which makes the
     /// settings keep their own MAPI/SMTP choice instead of the shared provider lists.
@@ -61,18 +61,18 @@ namespace DraneTia
             get { return (ConnectorMailSettings)base.Settings; }
         }
 
-        /// <summary>Keeps the images handed on in this step (an input may hand on only the current one).</summary>
-        public void Gather() => images.AddRange(Stream.Global.OutputImages.Where(i => !mailed.Contains(i) && !images.Contains(i)).ToList());
+        /// <summary>Keeps the images handed on in this step for its output type (an input may hand on only the current one).</summary>
+        public void Gather() => images.AddRange(Stream.Global.OutputImages.Where(i => Stream.Global.IsForOutputType(i) && !mailed.Contains(i) && !images.Contains(i)).ToList());
 
         /// <summary>
-        /// Mails the documents the outputs wrote since the last mail (and their images in image
+        /// Mails the documents its output type wrote since the last mail (and their images in image
         /// mode). A file that would take the attachments past SizeLimit (KB) starts another mail.
         /// </summary>
         public void Send()
         {
             var variables = Stream.Global.Variables;
             Gather();
-            var files = Stream.Global.OutputDocuments.Skip(documents).ToList();
+            var files = Stream.Global.OutputDocuments.Skip(documents).Where(Stream.Global.IsForOutputType).ToList();
             if (Settings.ImageMode)
                 files.AddRange(images);
             documents = Stream.Global.OutputDocuments.Count;

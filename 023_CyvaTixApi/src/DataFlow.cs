@@ -55,6 +55,9 @@ namespace CyvaTixApi
 
         public Summary Summary => GlobalContext?.Summary;
 
+        /// <summary>The output type each step of an exportation flow belongs to (the run tells the steps whose files are theirs).</summary>
+        public Dictionary<IPSxCore.Settings, object> OutputTypes { get; } = new Dictionary<IPSxCore.Settings, object>();
+
         /// <summary>The flow exports (what it reads is flagged exported at its end).</summary>
         public bool IsExportation { get; set; }
 
@@ -161,7 +164,11 @@ namespace CyvaTixApi
             // A stored document ends at its last image (of its pages not deleted): the outputs close their document there.
             Context.LastImage = !GlobalContext.IsScanning && image == document?.Node?.EnumerateChildren.LastOrDefault(n => n.Item is Image && !n.IsDeleted && !(n.GetParent(ItemType.Page)?.IsDeleted ?? false))?.Item;
             for (int i = 1; i < running.Count; i++)
+            {
+                GlobalContext.OutputType = OutputTypeOf(running[i].Value);
                 running[i].Key.Run(running[i].Value);
+            }
+            GlobalContext.OutputType = null;
             if (SystemVariables.IsMultiThreadFlow && this is ScanFlow)
                 IPSxCore.GlobalContext.Instance.OrderedScanTasks.Add(image);
         }
@@ -173,7 +180,11 @@ namespace CyvaTixApi
         public void End()
         {
             foreach (var step in running)
+            {
+                GlobalContext.OutputType = OutputTypeOf(step.Value);
                 step.Key.End(step.Value);
+            }
+            GlobalContext.OutputType = null;
             if (GlobalContext.IsExporting && !GlobalContext.EndInError && input != null)
             {
                 foreach (var node in new[] { input }.Concat(input.EnumerateChildren).Where(n => (n.Type == ItemType.Batch || n.Type == ItemType.Document) && !n.IsDeleted))
@@ -182,6 +193,8 @@ namespace CyvaTixApi
             if (operation == ScanOperation.Scanning && Context.Output?.Item is Folder batch)
                 GlobalContext.SendEvent("closeBatch", batch);
         }
+
+        private object OutputTypeOf(IPluginContext step) => OutputTypes.TryGetValue(step.Settings, out var output) ? output : null;
 
         public void Abort()
         {

@@ -68,10 +68,14 @@ namespace CyvaTixApi
             var flow = new DataFlow(PluginManager.CreateSettings("InputStorage")) { IsExportation = true };
             foreach (OutputType output in OutputTypes)
             {
+                int first = flow.Steps.Count;
                 AddSteps(flow, output.Operations.Where(s => final || s.Name != "Delete"));
                 output.Format?.Settings?.SetOption("output", System.IO.Path.Combine(SystemVariables.UserDocuments, DisplayName, output.DisplayName));
                 AddSteps(flow, new[] { output.Format?.Settings });
                 AddSteps(flow, output.Destinations.Select(d => d.Settings));
+                // Its steps are marked as its own: its destinations then take only the files its format wrote.
+                foreach (var step in flow.Steps.Skip(first))
+                    flow.OutputTypes[step] = output;
             }
             Exportation.Add(flow);
             return errors.Count == 0;

@@ -208,11 +208,15 @@ namespace IDRSNET
                 case ImageFormat.Jpeg:
                     var quality = new EncoderParameters(1);
                     quality.Param[0] = new EncoderParameter(Encoder.Quality, (long)JpegSaveOptions.CompressionQuality * 100 / 9);
-                    if (image.ColorMode == ColorMode.RGB)
-                        bitmap.Save(path, Codec(System.Drawing.Imaging.ImageFormat.Jpeg), quality);
-                    else
-                        using (var rgb = ToRgb(bitmap))
-                            rgb.Save(path, Codec(System.Drawing.Imaging.ImageFormat.Jpeg), quality);
+                    using (var jpeg = new MemoryStream())
+                    {
+                        if (image.ColorMode == ColorMode.RGB)
+                            bitmap.Save(jpeg, Codec(System.Drawing.Imaging.ImageFormat.Jpeg), quality);
+                        else
+                            using (var rgb = ToRgb(bitmap))
+                                rgb.Save(jpeg, Codec(System.Drawing.Imaging.ImageFormat.Jpeg), quality);
+                        File.WriteAllBytes(path, WithResolution(jpeg.ToArray(), bitmap));
+                    }
                     break;
                 case ImageFormat.Tiff:
                     TiffFile.Save(image, path, image.ColorMode == ColorMode.Binary ? TiffSaveOptions.BitonalCompression : TiffSaveOptions.ColorCompression);
@@ -248,6 +252,25 @@ namespace IDRSNET
                 throw new CIDRSException(IDRS_ERROR.IDRS_ERROR_UNSUPPORTED_FORMAT, "Unsupported image format: " + path, ex);
             }
             throw new CIDRSException(IDRS_ERROR.IDRS_ERROR_UNSUPPORTED_FORMAT, "Unsupported image format: " + path);
+        }
+
+        /// <summary>
+        /// The JPEG with the bitmap's resolution in its JFIF header (units: dots per inch), which
+        /// Mono's encoder leaves with no unit and a density of 1.
+        /// </summary>
+        private static byte[] WithResolution(byte[] jpeg, Bitmap bitmap)
+        {
+            // Start of image, then the APP0 segment "JFIF\0": version (2 bytes), unit, X and Y density (2 bytes each, high byte first).
+            if (jpeg.Length > 18 && jpeg[2] == 0xFF && jpeg[3] == 0xE0 && System.Text.Encoding.ASCII.GetString(jpeg, 6, 5) == "JFIF\0")
+            {
+                int x = (int)Math.Round(bitmap.HorizontalResolution), y = (int)Math.Round(bitmap.VerticalResolution);
+                jpeg[13] = 1;
+                jpeg[14] = (byte)(x >> 8);
+                jpeg[15] = (byte)x;
+                jpeg[16] = (byte)(y >> 8);
+                jpeg[17] = (byte)y;
+            }
+            return jpeg;
         }
 
         private static ImageCodecInfo Codec(System.Drawing.Imaging.ImageFormat format)

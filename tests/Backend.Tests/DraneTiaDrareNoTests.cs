@@ -173,8 +173,11 @@ public class DraneTiaDrareNoTests : IDisposable
         Assert.Equal("[B1 alice](D1 #INV-1: p1.png p2.png)(D2 #INV-2: p3.png p4.png)[/B1]", File.ReadAllText(Path.Combine(outDir, "batch.txt")));
     }
 
-    /// <summary>The connector run over a batch of two documents of two colour pages each (p1.png to p4.png), as an export streams them.</summary>
-    void Export(ConnectorDrareNoSettings settings, Folder batch, Func<int, Document> newDocument)
+    /// <summary>
+    /// The connector run over a batch of two documents of two colour pages each (p1.png to p4.png; duplex: with a rear
+    /// side each, p1r.png to p4r.png), as an export streams them: the input hands each image on as a front.
+    /// </summary>
+    void Export(ConnectorDrareNoSettings settings, Folder batch, Func<int, Document> newDocument, bool duplex = false)
     {
         var batchNode = new Node(ItemType.Root, "Root").Add(new Node(batch));
         var context = new ConnectorDrareNo.Context(settings) { Stream = new StreamContext(new GlobalContext()) };
@@ -183,23 +186,28 @@ public class DraneTiaDrareNoTests : IDisposable
             var documentNode = batchNode.Add(new Node(newDocument(d)));
             for (var p = 1; p <= 2; p++)
             {
-                var file = Path.Combine(_dir, "p" + (2 * d + p - 2) + ".png");
-                using (var bitmap = new System.Drawing.Bitmap(8, 8))
-                    bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
                 var page = new Page(p.ToString());
-                documentNode.Add(new Node(page)).Add(new Node(new Image(file)));
-                context.Stream.Global.Page = page;
-                context.Stream.Global.Image = page.Images[0];
-                context.Stream.LastImage = p == 2;
-                context.Run();
+                var pageNode = documentNode.Add(new Node(page));
+                foreach (var front in duplex ? new[] { true, false } : new[] { true })
+                {
+                    var file = Path.Combine(_dir, "p" + (2 * d + p - 2) + (front ? "" : "r") + ".png");
+                    using (var bitmap = new System.Drawing.Bitmap(8, 8))
+                        bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
+                    var image = new Image(file);
+                    pageNode.Add(new Node(image)).IsFront = front;
+                    context.Stream.Global.Page = page;
+                    context.Stream.Global.Image = image;
+                    context.Stream.LastImage = p == 2 && !(duplex && front);
+                    context.Run();
+                }
             }
         }
         context.End();
         context.Free();
     }
 
-    // A captured batch (documents of no kind) goes to IRISXtract's hot folder (035, which needs no licence): a folder
-    // per document with its fields and each page's image, then the batch's marker.
+    // A captured duplex batch (documents of no kind) goes to IRISXtract's hot folder (035, which needs no licence): a
+    // folder per document with its fields and each page's front and rear, colour sides as JPEG, then the batch's marker.
     [Fact]
     public void ABatchGoesToTheIRISXtractHotFolderWithItsDocumentsAndPages()
     {
@@ -211,11 +219,14 @@ public class DraneTiaDrareNoTests : IDisposable
         settings.ConfigFile = config;
         Assert.True(settings.IsRegistered());
 
-        Export(settings, new Folder(ItemType.Batch, "B1"), d => new Document("D" + d));
+        Export(settings, new Folder(ItemType.Batch, "B1"), d => new Document("D" + d), true);
 
-        Assert.Equal(new[] { "B1/U00000001/D00000001/P00000001FC.jpg", "B1/U00000001/D00000001/P00000002FC.jpg", "B1/U00000001/D00000001/para.dat",
-            "B1/U00000001/D00000002/P00000001FC.jpg", "B1/U00000001/D00000002/P00000002FC.jpg", "B1/U00000001/D00000002/para.dat", "B1/para.dat" },
-            Directory.GetFiles(Path.Combine(hot, "data"), "*", SearchOption.AllDirectories).Select(f => f.Substring(hot.Length + 6)).OrderBy(f => f, StringComparer.Ordinal));
+        var files = Directory.GetFiles(Path.Combine(hot, "data"), "*", SearchOption.AllDirectories);
+        Assert.Equal(new[] { "B1/U00000001/D00000001/P00000001FC.jpg", "B1/U00000001/D00000001/P00000001RC.jpg", "B1/U00000001/D00000001/P00000002FC.jpg",
+            "B1/U00000001/D00000001/P00000002RC.jpg", "B1/U00000001/D00000001/para.dat", "B1/U00000001/D00000002/P00000001FC.jpg", "B1/U00000001/D00000002/P00000001RC.jpg",
+            "B1/U00000001/D00000002/P00000002FC.jpg", "B1/U00000001/D00000002/P00000002RC.jpg", "B1/U00000001/D00000002/para.dat", "B1/para.dat" },
+            files.Select(f => f.Substring(hot.Length + 6)).OrderBy(f => f, StringComparer.Ordinal));
+        Assert.All(files.Where(f => f.EndsWith(".jpg")), f => Assert.Equal(new byte[] { 0xFF, 0xD8 }, File.ReadAllBytes(f).Take(2)));
         Assert.True(File.Exists(Path.Combine(hot, "signal", "B1.scanned")));
     }
 

@@ -39,20 +39,28 @@ public class DraneTiaMailTests : IDisposable
         return settings;
     }
 
+    /// <summary>The SMTP stand-in on a free port of 127.0.0.1, listening, with the user scan@example.com (password secret); it writes each mail it takes into mails.</summary>
+    internal static Process StartSmtpServer(string mails, out int port)
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SmtpServer.exe");
+        var server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} \"{mails}\" --user scan@example.com:secret") { UseShellExecute = false, RedirectStandardOutput = true });
+        Assert.Contains("listening", server.StandardOutput.ReadLine());
+        return server;
+    }
+
     // Two documents, each with the file an output wrote at its last image and (image mode) the page images the input
     // handed on one per step, as a stored batch's input does, go out as two mails through the SMTP stand-in on 127.0.0.1.
     [Fact]
     public void EachDocumentIsMailedWithItsFiles()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SmtpServer.exe"), mails = Path.Combine(_dir, "mails");
-        var server = Process.Start(new ProcessStartInfo("mono", $"\"{exe}\" {port} \"{mails}\" --user scan@example.com:secret") { UseShellExecute = false, RedirectStandardOutput = true });
+        string mails = Path.Combine(_dir, "mails");
+        var server = StartSmtpServer(mails, out int port);
         try
         {
-            Assert.Contains("listening", server.StandardOutput.ReadLine());
             var settings = Settings("<Plugin protocol='smtp' priority='High' imageMode='True'>\n" +
                 " <EmailServiceProvider name='SMTP' host='127.0.0.1' port='" + port + "' username='scan@example.com' password='secret' />\n" +
                 " <To>\"ann@example.com;bob@example.com\"</To>\n <Cc>Document.Name + \"@example.com\"</Cc>\n</Plugin>");

@@ -44,6 +44,27 @@ public class DraneTiaOutputTests : IDisposable
         return path;
     }
 
+    // A page image of 80 x 60 pixels at 200 dpi as a TIFF of the depth given (1, 8: grey, 24: colour), with a gradient.
+    private string Scan(string name, int depth)
+    {
+        string path = Path.Combine(_dir, name + ".tif");
+        using (var tiff = Tiff.Open(path, "w"))
+        {
+            tiff.SetField(TiffTag.IMAGEWIDTH, 80);
+            tiff.SetField(TiffTag.IMAGELENGTH, 60);
+            tiff.SetField(TiffTag.BITSPERSAMPLE, depth == 1 ? 1 : 8);
+            tiff.SetField(TiffTag.SAMPLESPERPIXEL, depth == 24 ? 3 : 1);
+            tiff.SetField(TiffTag.PHOTOMETRIC, depth == 24 ? Photometric.RGB : Photometric.MINISBLACK);
+            tiff.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
+            tiff.SetField(TiffTag.XRESOLUTION, 200.0);
+            tiff.SetField(TiffTag.YRESOLUTION, 200.0);
+            tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
+            for (int row = 0; row < 60; row++)
+                tiff.WriteScanline(Enumerable.Range(0, (80 * depth + 7) / 8).Select(i => (byte)(i * 3 + row)).ToArray(), row);
+        }
+        return path;
+    }
+
     private static Settings New(string name, params string[] options)
     {
         var settings = PluginManager.CreateSettings(name);
@@ -162,10 +183,13 @@ public class DraneTiaOutputTests : IDisposable
         var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile", "imageMode", "True");
         copy.Filepath = new StringExpression("\"" + target + "\"");
         ExportStored(copy);
-        Assert.Equal(new[] { "D1p1.png", "D1p2.png", "D2p1.png", "D2p2.png" }, Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n));
+        Assert.Equal(new[] { "D1p1.tif", "D1p2.tif", "D2p1.tif", "D2p2.tif" }, Directory.GetFiles(target).Select(Path.GetFileName).OrderBy(n => n));
     }
 
-    /// <summary>The steps run by an export flow (023's DataFlow) on a stored batch of two documents of two pages, read again through 014's InputStorage.</summary>
+    /// <summary>
+    /// The steps run by an export flow (023's DataFlow) on a stored batch of two documents of two pages (D1 a grey and a
+    /// colour page, D2 two bitonal pages), read again through 014's InputStorage.
+    /// </summary>
     private void ExportStored(params Settings[] steps)
     {
         Assert.True(PluginManager.Load("DraneTia.Input.dll"));
@@ -173,8 +197,8 @@ public class DraneTiaOutputTests : IDisposable
         foreach (var name in new[] { "D1", "D2" })
         {
             var document = batch.Add(Folder.Create(batch, ItemType.Document, true));
-            foreach (var page in new[] { name + "p1", name + "p2" })
-                document.Add(new Page(page), ItemType.Page, page).Add(new Node(new IPSxCore.Image(Picture(page))));
+            foreach (var (page, depth) in name == "D1" ? new[] { ("D1p1", 8), ("D1p2", 24) } : new[] { ("D2p1", 1), ("D2p2", 1) })
+                document.Add(new Page(page), ItemType.Page, page).Add(new Node(new IPSxCore.Image(Scan(page, depth))));
         }
         var flow = new CyvaTixApi.DataFlow(PluginManager.CreateSettings("InputStorage")) { IsExportation = true };
         foreach (var step in steps)
@@ -210,7 +234,7 @@ public class DraneTiaOutputTests : IDisposable
     }
 
     // In an export flow the PDF output writes one PDF per document: at the document's last image its pages go with
-    // config.xml to IPSxConsole.exe -exec, which writes it. That console starts behind the OCR licence gate: the export
+    // config.xml to IPSxConsole.exe -exec, which writes it, each page of its image's size (80 x 60 pixels at 200 dpi). That console starts behind the OCR licence gate: the export
     // runs from a folder of links to the program's files whose IPSxConsole.exe is the gates host.
     [Fact]
     public void PdfOutputWritesOnePdfPerDocument()
@@ -237,7 +261,10 @@ public class DraneTiaOutputTests : IDisposable
         Assert.All(pdfs, pdf =>
         {
             using (var document = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+            {
                 Assert.Equal(2, document.PageCount);
+                Assert.All(document.Pages.Cast<PdfSharp.Pdf.PdfPage>(), page => Assert.Equal((28.8, 21.6), (Math.Round(page.MediaBox.Width, 2), Math.Round(page.MediaBox.Height, 2))));
+            }
         });
     }
 

@@ -320,6 +320,33 @@ static class BehindTheGates
         Assert.Equal(new[] { file }, Directory.GetFiles(copies).Select(Path.GetFileName));
     }
 
+    // Two output types, each writing the document's file and mailing it per document, in one export: each mail carries
+    // only its own output type's file.
+    [Fact]
+    public void EachOutputTypesMailCarriesOnlyItsOwnFiles()
+    {
+        string mails = Path.Combine(_dir, "mails");
+        var server = DraneTiaMailTests.StartSmtpServer(mails, out int port);
+        try
+        {
+            string Type(string name) => "<OutputType name=\"" + name + "\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat>" +
+                "<OutputDestination id=\"ConnectorMail\"><Plugin factory=\"ConnectorMail\" protocol=\"smtp\"><EmailServiceProvider name=\"SMTP\" host=\"127.0.0.1\" port=\"" + port +
+                "\" username=\"scan@example.com\" password=\"secret\" /><To>\"" + name + "@example.com\"</To>\n</Plugin></OutputDestination></OutputType>";
+            var ids = _repository.Register("TwoMails", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+                outputTypes: Type("first") + Type("second"));
+
+            Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+        }
+        finally
+        {
+            server.Kill();
+        }
+
+        var sent = Directory.GetFiles(mails, "*.eml").Select(File.ReadAllText).ToArray();
+        Assert.Equal(new[] { "To: first@example.com", "To: second@example.com" }, sent.Select(m => m.Split('\n').First(l => l.StartsWith("To: ")).Trim()).OrderBy(t => t));
+        Assert.All(sent, mail => Assert.Single(mail.Split('\n').Where(l => l.Contains("attachment;"))));
+    }
+
     // A destination whose settings have an error (a mail without recipient) stops the export before anything is written.
     [Fact]
     public void ExportStopsAtADestinationWithAnError()

@@ -12,7 +12,7 @@ using WPFLocalizeExtension.Engine;
 namespace DraneTia
 {
     /// <summary>
-    /// Copies the files the outputs wrote in this export into the folder of Filepath (an
+    /// Copies the files its output type wrote in this export into the folder of Filepath (an
     /// expression), at the end of the run, then writes the signal file when one is set. The
     /// files are gathered at each step, as the input hands on only the current image's.
     /// </summary>
@@ -54,11 +54,11 @@ namespace DraneTia
             private readonly List<string> documents = new List<string>();
             private readonly List<string> images = new List<string>();
 
-            /// <summary>Keeps the files written since the last step.</summary>
+            /// <summary>Keeps the files of its output type written since the last step.</summary>
             public void Gather()
             {
-                documents.AddRange(Stream.Global.OutputDocuments.Except(documents).ToList());
-                images.AddRange(Stream.Global.OutputImages.Except(images).ToList());
+                documents.AddRange(Stream.Global.OutputDocuments.Except(documents).Where(Stream.Global.IsForOutputType).ToList());
+                images.AddRange(Stream.Global.OutputImages.Except(images).Where(Stream.Global.IsForOutputType).ToList());
             }
 
             public void End()
