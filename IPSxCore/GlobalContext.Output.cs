@@ -20,23 +20,25 @@ namespace IPSxCore
         /// <summary>The output type whose steps run now (an export runs every output type's steps in one flow); null outside them.</summary>
         public object OutputType { get; set; }
 
-        // The output type that wrote each file (null for the images an input hands on).
+        // The output type that wrote each file (the images an input hands on have none).
         private readonly Dictionary<string, object> writers = new Dictionary<string, object>();
 
         public void AddOutputDocument(string path)
         {
             OutputDocuments.Add(path);
-            writers[path] = OutputType;
+            if (OutputType != null)
+                writers[path] = OutputType;
         }
 
         public void AddOutputImage(string path)
         {
             OutputImages.Add(path);
-            writers[path] = OutputType;
+            if (OutputType != null)
+                writers[path] = OutputType;
         }
 
         /// <summary>Whether the file is for the output type whose steps run now: it wrote the file, or no output type did.</summary>
-        public bool IsForOutputType(string path) => !writers.TryGetValue(path, out var writer) || writer == null || writer == OutputType;
+        public bool IsForOutputType(string path) => path == null || !writers.TryGetValue(path, out var writer) || writer == OutputType;
 
         /// <summary>Forgets the files written, for a new export.</summary>
         public void ResetExport()
