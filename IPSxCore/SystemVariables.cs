@@ -383,50 +383,53 @@ namespace IPSxCore
         public static bool SideName { get; set; }
         public static bool StreamThumbnails { get; set; }
         public static bool ThumbnailsRendering { get; set; }
+        // The parts the programs show: each built part starts shown; those left out or empty start
+        // hidden (achievements, anchors, check marks, the fingerprint operation, the templates
+        // list, the updates of another edition, the two empty wizard groups of the ribbon).
         public static bool ShowAchievements { get; set; }
         public static bool ShowAnchors { get; set; }
-        public static bool ShowAttach { get; set; }
-        public static bool ShowBatches { get; set; }
-        public static bool ShowCapture { get; set; }
+        public static bool ShowAttach { get; set; } = true;
+        public static bool ShowBatches { get; set; } = true;
+        public static bool ShowCapture { get; set; } = true;
         public static bool ShowCheckMarks { get; set; }
-        public static bool ShowCreateProject { get; set; }
-        public static bool ShowDatasources { get; set; }
-        public static bool ShowDeleteProject { get; set; }
-        public static bool ShowDesigner { get; set; }
-        public static bool ShowDocuments { get; set; }
-        public static bool ShowExportProject { get; set; }
-        public static bool ShowFeatures { get; set; }
-        public static bool ShowFieldsInBatches { get; set; }
-        public static bool ShowFieldsInDocuments { get; set; }
-        public static bool ShowFieldsInPages { get; set; }
+        public static bool ShowCreateProject { get; set; } = true;
+        public static bool ShowDatasources { get; set; } = true;
+        public static bool ShowDeleteProject { get; set; } = true;
+        public static bool ShowDesigner { get; set; } = true;
+        public static bool ShowDocuments { get; set; } = true;
+        public static bool ShowExportProject { get; set; } = true;
+        public static bool ShowFeatures { get; set; } = true;
+        public static bool ShowFieldsInBatches { get; set; } = true;
+        public static bool ShowFieldsInDocuments { get; set; } = true;
+        public static bool ShowFieldsInPages { get; set; } = true;
         public static bool ShowFingerPrint { get; set; }
-        public static bool ShowGroups { get; set; }
-        public static bool ShowImportProject { get; set; }
-        public static bool ShowInsertAfter { get; set; }
-        public static bool ShowInsertBefore { get; set; }
-        public static bool ShowLogin { get; set; }
+        public static bool ShowGroups { get; set; } = true;
+        public static bool ShowImportProject { get; set; } = true;
+        public static bool ShowInsertAfter { get; set; } = true;
+        public static bool ShowInsertBefore { get; set; } = true;
+        public static bool ShowLogin { get; set; } = true;
         public static bool ShowLogs { get; set; }
         public static bool ShowLogsForced { get; set; }
-        public static bool ShowManage { get; set; }
-        public static bool ShowOperationsInNavigation { get; set; }
-        public static bool ShowOutputs { get; set; }
-        public static bool ShowPages { get; set; }
-        public static bool ShowParameters { get; set; }
-        public static bool ShowPrint { get; set; }
-        public static bool ShowRename { get; set; }
-        public static bool ShowReorder { get; set; }
-        public static bool ShowRescan { get; set; }
-        public static bool ShowSaveAsProject { get; set; }
-        public static bool ShowScripts { get; set; }
-        public static bool ShowServer { get; set; }
+        public static bool ShowManage { get; set; } = true;
+        public static bool ShowOperationsInNavigation { get; set; } = true;
+        public static bool ShowOutputs { get; set; } = true;
+        public static bool ShowPages { get; set; } = true;
+        public static bool ShowParameters { get; set; } = true;
+        public static bool ShowPrint { get; set; } = true;
+        public static bool ShowRename { get; set; } = true;
+        public static bool ShowReorder { get; set; } = true;
+        public static bool ShowRescan { get; set; } = true;
+        public static bool ShowSaveAsProject { get; set; } = true;
+        public static bool ShowScripts { get; set; } = true;
+        public static bool ShowServer { get; set; } = true;
         public static bool ShowTemplates { get; set; }
-        public static bool ShowTextTypes { get; set; }
+        public static bool ShowTextTypes { get; set; } = true;
         public static bool ShowUpdates { get; set; }
-        public static bool ShowUserSettings { get; set; }
-        public static bool ShowUsers { get; set; }
+        public static bool ShowUserSettings { get; set; } = true;
+        public static bool ShowUsers { get; set; } = true;
         public static bool ShowWizardInDesigner { get; set; }
         public static bool ShowWizardInNavigation { get; set; }
-        public static bool ShowWizardInViewer { get; set; }
+        public static bool ShowWizardInViewer { get; set; } = true;
 
         #endregion
 

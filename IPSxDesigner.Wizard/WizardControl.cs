@@ -218,7 +218,9 @@ namespace IPSxDesigner
             return false;
         }
 
-        bool CanNext() => _step >= 0 && _step + 1 < Pages.Count && Pages[_step].IsValid() && Pages[_step].CanNext();
+        // The choice page adds the pages of what is chosen when it is left (its Next), so until
+        // then no page follows it.
+        bool CanNext() => _step >= 0 && (_step + 1 < Pages.Count || Flow == WizardFlow.choice) && Pages[_step].IsValid() && Pages[_step].CanNext();
 
         bool CanFinish() => _step >= 0 && Pages[_step].IsValid() && Pages[_step].CanFinish();
 

@@ -100,6 +100,9 @@ namespace CyvaTixApi
     public partial class PageDefinition
     {
         public string Description { get; set; }
+
+        /// <summary>The page type's branches of the tree: its images, its operations and the page types under it.</summary>
+        public override System.Collections.IList Children { get; } = new System.Collections.ObjectModel.ObservableCollection<IHierarchicalData>();
     }
 
     public partial class ImageDefinition

@@ -7,10 +7,10 @@ namespace IPSxRibbon
 {
     /// <summary>
     /// The program's start: the theme, the icons and the main window's own resources, the login (the user settings'
-    /// automatic logon, else the login dialog; no login, no window), the splash screen (the window closes it when
-    /// loaded), then the main window, which reads the command line itself (-scan or -s, -nb, -nd, -project&lt;Name&gt;,
-    /// -open or -o, /folder=&lt;dir&gt;, -sortbyname), and its background refresh, stopped at exit. Errors left
-    /// unhandled on the dispatcher go to the window's error box (IException).
+    /// automatic logon, else the login dialog; no login, no window), the files the install ships for the data folder,
+    /// the splash screen (the window closes it when loaded), then the main window, which reads the command line itself
+    /// (-scan or -s, -nb, -nd, -project&lt;Name&gt;, -open or -o, /folder=&lt;dir&gt;, -sortbyname), and its background
+    /// refresh, stopped at exit. Errors left unhandled on the dispatcher go to the window's error box (IException).
     /// </summary>
     public class App : Application
     {
@@ -19,8 +19,14 @@ namespace IPSxRibbon
         {
             var app = new App();
             app.Resources.MergedDictionaries.Add(new ResourceDictionary { Source = new Uri("/IPSxRibbon;component/Themes/IPSxRibbon.xaml", UriKind.Relative) });
+            // The login dialog may be the only window and closes before the main window is made:
+            // until the main window runs, closing a window does not end the program.
+            app.ShutdownMode = ShutdownMode.OnExplicitShutdown;
             if (!Login())
                 return;
+            // The data folder takes the files the install ships beside the program that it lacks
+            // (DataMain.zip: the Default template a new project starts from).
+            Manager.CopyFiles("DataMain.zip", SystemVariables.UserDataDir, false);
             CyvaTixApi.Theme.Apply();
             app.DispatcherUnhandledException += (sender, e) =>
             {
@@ -32,6 +38,7 @@ namespace IPSxRibbon
             var window = new MainWindow();
             window.StartAutoUpdate();
             app.Exit += (sender, e) => window.KillAutoUpdate();
+            app.ShutdownMode = ShutdownMode.OnLastWindowClose;
             app.Run(window);
         }
 

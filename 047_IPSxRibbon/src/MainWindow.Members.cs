@@ -16,7 +16,7 @@ using WPFLocalizeExtension.Engine;
 
 namespace IPSxRibbon
 {
-    /// <summary>The window's members its other parts call and none defined, written from those calls.</summary>
+    /// <summary>The window's members its other parts call: the command guards, the title, the scan and process menus' lists, the user's settings on the window.</summary>
     public partial class MainWindow
     {
         private const int WindowMinWidth = 800;
@@ -132,11 +132,12 @@ namespace IPSxRibbon
         private void OnAchievementDone(string achievement) =>
             CMessageBox.Show(Babl.GetString("AchievementDone") + " " + achievement, SystemVariables.ApplicationName);
 
-        /// <summary>The window's keys: F5 scans, Escape stops.</summary>
+        /// <summary>
+        /// The window's keys: its commands carry their own (F4 scans, Shift+F4 stops, F5 rescans,
+        /// Escape cancels a cut), so the window adds none.
+        /// </summary>
         private void SetShortcuts()
         {
-            InputBindings.Add(new KeyBinding(ScannerCommands.Scan, Key.F5, ModifierKeys.None));
-            InputBindings.Add(new KeyBinding(ScannerCommands.Stop, Key.Escape, ModifierKeys.None));
         }
 
         /// <summary>Shows the ribbon tab the command names by its index, else the next one.</summary>
@@ -161,7 +162,7 @@ namespace IPSxRibbon
         ForceCheckIn,
     }
 
-    /// <summary>The window's start checks, its wizard and the check-in of a batch, written from their callers.</summary>
+    /// <summary>The window's start checks, its wizard and the check-in of a batch.</summary>
     public partial class MainWindow
     {
         /// <summary>Once the window shows: the licence checks (activation, trial, expiry, volumes), the select-once choice, the getting-started page.</summary>
@@ -173,9 +174,9 @@ namespace IPSxRibbon
         }
 
         /// <summary>
-        /// Opens the designer's wizard (F12, the design tab's button): what to add to the open
-        /// project (a type, an output, an operation, a data source, the image shown to a type),
-        /// then its pages; what it added is selected in the design tree.
+        /// Opens the designer's wizard (F12): what to add to the open project (a type, an output, an
+        /// operation, a data source, the image shown to a type), then its pages; what it added is
+        /// selected in the design tree.
         /// </summary>
         private void ShowWizard(object sender, ExecutedRoutedEventArgs e)
         {

@@ -303,9 +303,40 @@ public class IPSxRibbonRefreshTests
 }
 
 // 047's start (App.Login, before the window is made): the user settings' automatic logon on this machine's
-// repository, as App.Main logs in.
+// repository, as App.Main logs in; the files the install ships for the data folder, and the project the window
+// creates and opens.
 public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
 {
+    readonly CyvaTixApiFixture fixture;
+
+    public IPSxRibbonStartTests(CyvaTixApiFixture fixture) => this.fixture = fixture;
+
+    [Fact]
+    public void CreateStartsFromTheDefaultTemplateTheInstallShips()
+    {
+        // App.Main unpacks DataMain.zip into the data folder; Create (no templates list) reads
+        // <data>/Templates/Default as OnCreateProjectFrom does.
+        Manager.CopyFiles("DataMain.zip", SystemVariables.UserDataDir, false);
+        var template = new Project((ProjectCollection)null, true) { FilePath = Path.Combine(SystemVariables.UserDataDir, "Templates", "Default", "project.ipsx") };
+        template.Load(true);
+        var project = new Project((ProjectCollection)null, true);
+        project.LoadFrom(template.FilePath);
+        Assert.Equal("Folders", project.InputType.Name);
+    }
+
+    [Fact]
+    public void APageTypeOfTheDesignerIsReadBackWithTheProject()
+    {
+        // The parts the window shows start shown (SystemVariables.Show*): the project's page types
+        // are read with it.
+        var project = fixture.NewProject("PageTypes");
+        new PageDefinition(project.Pages) { DisplayName = "Invoice" };
+        project.Save(null, null, true);
+        var loaded = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+        loaded.Load(true);
+        Assert.Equal("Invoice", Assert.Single(loaded.Pages).DisplayName);
+    }
+
     [Fact]
     public void TheStartLogsInAutomaticallyAsTheRepositorysGuest()
     {
