@@ -34,8 +34,8 @@ namespace IPSxCore
     {
         public bool LastImage { get; set; }
 
-        /// <summary>Whether the stream's page is the first of its document.</summary>
-        public bool IsNewDocument() => Node != null && Node.Index == 0 && Node.RealParent?.Type == ItemType.Document;
+        /// <summary>Whether the stream's page is the first of its document and its image the first handed on for it.</summary>
+        public bool IsNewDocument() => Node != null && Node.Index == 0 && Node.RealParent?.Type == ItemType.Document && ImageIndex <= GlobalContext.FirstIndex;
 
         public bool IsLastImage() => LastImage;
 

@@ -222,12 +222,15 @@ namespace IPSxCore
 
         public bool IsSkipped() => Skipped;
 
-        /// <summary>Hands each image of the stream's node to add, stopping at the first it refuses; true when all were taken.</summary>
+        /// <summary>
+        /// Hands the stream's image (a page's side; without one, each image of the stream's node) to add, stopping at
+        /// the first it refuses; true when all were taken.
+        /// </summary>
         public bool AddImage(Func<Image, bool> add)
         {
             if (Node == null)
                 return false;
-            var images = Node.Item is Image image ? new[] { image } : Node.Children.Select(c => c.Item).OfType<Image>().ToArray();
+            var images = Global.Image != null ? new[] { Global.Image } : Node.Item is Image image ? new[] { image } : Node.Children.Select(c => c.Item).OfType<Image>().ToArray();
             return images.All(add);
         }
     }

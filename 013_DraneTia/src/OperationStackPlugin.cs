@@ -8,7 +8,8 @@ namespace DraneTia.ImageProcessing
     /// <summary>
     /// The plug-in of the image-processing stack ("ImageProcessing"): each enabled step runs in turn on the stream's
     /// image. The image and barcode stamps are drawn at their X, Y (in pixels); any other step runs its own plug-in
-    /// on the image as Settings.Apply does. With StoreImage the page's image itself is changed; without (a preview)
+    /// on the image as Settings.Apply does. With StoreImage the page's image itself is changed (in an export, a copy of
+    /// it handed on in its place: DrawContext); without (a preview)
     /// the steps run on a copy of it, or of the preview's engine image (StreamContext.IdrsImage) when there is one.
     /// A preview's engine image is then the result.
     /// </summary>
@@ -17,6 +18,8 @@ namespace DraneTia.ImageProcessing
         public OperationStackPlugin(PluginFactory factory) : base(factory)
         {
         }
+
+        public override IPluginContext Begin(Settings settings) => new DrawContext(settings);
 
         public override void Run(IPluginContext context)
         {
@@ -27,7 +30,7 @@ namespace DraneTia.ImageProcessing
                 return;
 
             string copy = null;
-            var image = page;
+            var image = stack.StoreImage ? ((DrawContext)context).GetImage() : page;
             if (!stack.StoreImage)
             {
                 copy = Path.Combine(FileIO.GetTempPath(), Guid.NewGuid().ToString("N") + (stream.HasIdrsImage ? ".tif" : page.Extension));
@@ -67,5 +70,9 @@ namespace DraneTia.ImageProcessing
                     FileIO.TryDelete(copy);
             }
         }
+
+        public override void End(IPluginContext context) => ((DrawContext)context).DeleteCopy();
+
+        public override void Free(IPluginContext context) => ((DrawContext)context)?.DeleteCopy();
     }
 }

@@ -195,7 +195,7 @@ namespace IPSxCore
                     Save(bitmap, pathOnDisk, format);
                 }
             }
-            // Some writers (libgdiplus) do not store the resolution: the image keeps the one it had.
+            // Some writers (libgdiplus's JPEG and PNG) do not store the resolution: the image keeps the one it had.
             var before = resolution;
             ReadInfo();
             if (before > 0) resolution = before;
@@ -211,6 +211,15 @@ namespace IPSxCore
             else
             {
                 bitmap.Save(path, format.Guid == ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : format);
+                // libgdiplus writes a TIFF without its resolution: the bitmap's is set in the file.
+                if (format.Guid == ImageFormat.Tiff.Guid && bitmap.HorizontalResolution > 0 && bitmap.VerticalResolution > 0)
+                    using (var tiff = BitMiracle.LibTiff.Classic.Tiff.Open(path, "r+"))
+                    {
+                        tiff.SetField(BitMiracle.LibTiff.Classic.TiffTag.XRESOLUTION, bitmap.HorizontalResolution);
+                        tiff.SetField(BitMiracle.LibTiff.Classic.TiffTag.YRESOLUTION, bitmap.VerticalResolution);
+                        tiff.SetField(BitMiracle.LibTiff.Classic.TiffTag.RESOLUTIONUNIT, BitMiracle.LibTiff.Classic.ResUnit.INCH);
+                        tiff.RewriteDirectory();
+                    }
             }
         }
 

@@ -113,21 +113,21 @@ static class BehindTheGates
         document.Save(config);
     }
 
-    /// <summary>A black-and-white page image of 200 dpi (as a scanner gives it).</summary>
-    internal static string Picture(string path)
+    /// <summary>A black-and-white page image of 200 dpi (as a scanner gives it), 200 pixels wide and height high.</summary>
+    internal static string Picture(string path, int height = 100)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (var tiff = Tiff.Open(path, "w"))
         {
             tiff.SetField(TiffTag.IMAGEWIDTH, 200);
-            tiff.SetField(TiffTag.IMAGELENGTH, 100);
+            tiff.SetField(TiffTag.IMAGELENGTH, height);
             tiff.SetField(TiffTag.BITSPERSAMPLE, 1);
             tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
             tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISWHITE);
             tiff.SetField(TiffTag.XRESOLUTION, 200.0);
             tiff.SetField(TiffTag.YRESOLUTION, 200.0);
             tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
-            for (int row = 0; row < 100; row++)
+            for (int row = 0; row < height; row++)
                 tiff.WriteScanline(Enumerable.Repeat((byte)(row / 10 % 2 * 0xFF), 25).ToArray(), row);
         }
         return path;
@@ -320,6 +320,52 @@ static class BehindTheGates
         Assert.Equal(new[] { file }, Directory.GetFiles(copies).Select(Path.GetFileName));
     }
 
+    /// <summary>The height of each page of a TIFF file.</summary>
+    private static int[] Heights(string path)
+    {
+        using (var tiff = Tiff.Open(path, "r"))
+            return Enumerable.Range(0, tiff.NumberOfDirectories()).Select(i => tiff.SetDirectory((short)i) ? tiff.GetField(TiffTag.IMAGELENGTH)[0].ToInt() : 0).ToArray();
+    }
+
+    // A duplex batch of two sheets (its sides told apart by their heights): each side is written once, to a file of its own
+    // and into the document's file, in order.
+    [Fact]
+    public void ExportWritesEachSideOfADuplexBatchOnce()
+    {
+        string sides = string.Join("|", Enumerable.Range(0, 4).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i)));
+        var ids = _repository.Register("Duplex", Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            outputTypes: "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
+            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>");
+        string document = (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal(new[] { 100, 101, 102, 103 }, Enumerable.Range(1, 4).Select(i => Heights(Path.Combine(_dir, "home", "Duplex", "Pages", document + "_" + i + ".tif")).Single()));
+        Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "Duplex", "Docs"), "*.tif"))));
+    }
+
+    // A Bates stack as an output type's operation stamps the page the export writes; the stored page stays as it was.
+    [Fact]
+    public void ExportStampsTheOutputsPagesNotTheStoredOnes()
+    {
+        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
+        var (counter, stack) = DraneTiaBatesTests.Bates(0, 0);
+        var operations = new StringWriter();
+        using (var xml = XmlWriter.Create(operations, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+            new SettingsCollection("Operations", null) { counter, stack }.Write(xml);
+        var ids = _repository.Register("BatesExport", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            outputTypes: "<OutputType name=\"Export\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + operations + "</OutputType>");
+        var content = Content(ids[0], ids[1]);
+        string document = (string)content.Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
+        string stored = Path.Combine(Repository, ids[0], ids[1], (string)content.Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path"));
+        byte[] before = File.ReadAllBytes(stored);
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal(before, File.ReadAllBytes(stored));
+        Assert.True(DraneTiaBatesTests.Changes(stored, Path.Combine(_dir, "home", "BatesExport", "Export", document + "_1.tif")).bottom > 0);
+    }
+
     // A destination whose settings have an error (a mail without recipient) stops the export before anything is written.
     [Fact]
     public void ExportStopsAtADestinationWithAnError()
@@ -401,7 +447,7 @@ static class BehindTheGates
 
     // Five duplex sheets; the project's operations mark the third sheet's sides and the fourth's front blank (a SetVariable,
     // where a project has its blank-page detection), delete blank pages (the third sheet: a duplex page is taken on its
-    // rear), swap the sides and put the pages in the Reversed order (1, 4, 2, 3).
+    // rear), swap the sides and reorder the pages, whose sides are paired: picked up (4, 3, 2, 1).
     [Fact]
     public void CaptureRunsThePageOperationsOnTheBatch()
     {
@@ -414,7 +460,7 @@ static class BehindTheGates
             " duplex=\"True\" sorting=\"SortedByName\"")[0];
 
         var pages = CaptureSession(project).Descendants("Node").Where(n => (string)n.Attribute("type") == "Page").Select(p => p.Elements("Node")).ToList();
-        Assert.Equal(new[] { "p02 p01", "p10 p09", "p04 p03", "p08 p07" }, pages.Select(p => string.Join(" ", p.Select(i => (string)i.Attribute("name")))));
+        Assert.Equal(new[] { "p10 p09", "p08 p07", "p04 p03", "p02 p01" }, pages.Select(p => string.Join(" ", p.Select(i => (string)i.Attribute("name")))));
         Assert.All(pages, p => Assert.Equal(new[] { "true", "false" }, p.Select(i => (string)i.Attribute("front"))));
     }
 
@@ -514,6 +560,7 @@ static class BehindTheGates
         using (var stamped = new Bitmap(Path.Combine(Repository, project, batch, page)))
         {
             Assert.Equal(Color.Red.ToArgb(), stamped.GetPixel(45, 30).ToArgb());
+            Assert.Equal(200, stamped.HorizontalResolution);
             Assert.All(Enumerable.Range(0, Math.Min(code.Height, 90)), y => Assert.Equal(code.GetPixel(20, y).ToArgb(), stamped.GetPixel(120, 10 + y).ToArgb()));
         }
     }
@@ -543,7 +590,8 @@ public sealed class IPSxConsoleRepository : IDisposable
 
     /// <summary>
     /// Registers the project (with the operations' XML, its input's own options and its output types, when given; else
-    /// image files), and with a page given, a batch of it checked in and set through the statuses: their ids.
+    /// image files), and with a page given, a batch of it checked in and set through the statuses: their ids. Several
+    /// pages given (joined by '|') are duplex sheets, front and rear in turn.
     /// </summary>
     public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "", string inputOptions = "", string outputTypes = null)
     {
@@ -579,7 +627,10 @@ public sealed class IPSxConsoleRepository : IDisposable
         ManagedProjectServiceFacade.OpenManagedProject(managed.Id, managed.Name);
         Node.Master.ClearChildren();
         var batchNode = Node.Master.Add(Folder.Create(Node.Master, ItemType.Batch, false));
-        batchNode.Add(new Node(new Document("D1"))).Add(new Node(new Page("P1"))).Add(new Node(new IPSxCore.Image(page)));
+        var document = batchNode.Add(new Node(new Document("D1")));
+        string[] sides = page.Split('|');
+        for (int i = 0; i < sides.Length; i++)
+            (i % 2 == 0 ? document.Add(new Node(new Page("P" + (i / 2 + 1)))) : document.Children.Last()).Add(new Node(new IPSxCore.Image(sides[i]))).IsFront = i % 2 == 0;
         var batch = ManagedProjectServiceFacade.CreateManagedBatchSync(batchNode.Name, batchNode.Id);
         var service = ManagedProjectServiceFacade.LocalService;
         service.BatchCheckIn(managed, batchNode).RunSynchronously();

@@ -39,7 +39,8 @@ namespace DraneTia
     /// <summary>
     /// Stamps the Bates stack on the stream's image: each enabled step whose condition holds draws
     /// its text, centred in the page's header or footer. A preview's image (the stream's engine
-    /// image) is stamped in its place; otherwise the page's image file is.
+    /// image) is stamped in its place; otherwise the page's image file is (in an export, a copy of
+    /// it handed on in its place: DrawContext).
     /// </summary>
     public class HeaderAndFooters : Plugin
     {
@@ -73,7 +74,7 @@ namespace DraneTia
 
             if (!stream.HasIdrsImage)
             {
-                stream.Global.Image?.Draw(draw);
+                ((Context)context).GetImage()?.Draw(draw);
                 return;
             }
             string path = Path.Combine(FileIO.GetTempPath(), Guid.NewGuid().ToString());
@@ -84,7 +85,11 @@ namespace DraneTia
             File.Delete(path);
         }
 
-        private class Context : IPluginContext
+        public override void End(IPluginContext context) => ((Context)context).DeleteCopy();
+
+        public override void Free(IPluginContext context) => ((Context)context)?.DeleteCopy();
+
+        private class Context : DrawContext
         {
             public Context(Settings settings) : base(settings)
             {
