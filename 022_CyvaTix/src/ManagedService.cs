@@ -95,7 +95,9 @@ namespace CyvaTix
                 foreach (var batchId in localService.GetBatchIds(project.Id))
                 {
                     var batch = localService.GetManagedBatch(project.Id, batchId);
-                    if (batch != null && !batch.CheckedIn)
+                    // A batch read back has no owner: its lock tells whether it is free or the service's user holds
+                    // it (a worker that died); a batch another user holds is left alone.
+                    if (batch != null && localService.CanLockBatch(batchId))
                         localService.TryUnlockBatch(project.Id, batch, force);
                 }
             }

@@ -161,6 +161,30 @@ static class CyvaTixBehindTheGates
 
     private string Log => File.ReadAllText(Path.Combine(LocalProjects, "Logs", "current"));
 
+    // A worker killed while validating leaves its batch in progress, locked by the service's user: at the next start the
+    // service frees it and sets it in error (a dead batch). A batch locked by another user keeps its lock.
+    [Fact]
+    public void DeadWorkersBatchIsSetInErrorAtStartAndAnotherUsersLockStays()
+    {
+        string page = Picture(Path.Combine(_dir, "p1.tif"));
+        Directory.CreateDirectory(Path.Combine(_dir, "in"));
+        var dead = Register("Killed", page, ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.InProgress);
+        var held = Register("Held", page, ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.InProgress);
+        // The dead batches of a project are looked for where the service captures it.
+        Automate((dead[0], Activity.CaptureName));
+        string Lock(string[] batch) => Path.Combine(LocalProjects, "Batches", batch[0], batch[1] + ".lock");
+        File.WriteAllText(Lock(dead), "owner " + User.AutomaticUserId + "\n");
+        File.WriteAllText(Lock(held), "owner " + Guid.NewGuid() + "\n");
+
+        var service = Start();
+        Until(() => State(dead[0], dead[1]) == "Validation.OnError");
+        Stop(service);
+
+        Assert.False(File.Exists(Lock(dead)));
+        Assert.Equal("Validation.InProgress", State(held[0], held[1]));
+        Assert.True(File.Exists(Lock(held)));
+    }
+
     // A repository installed without a user list: the service runs its passes (AutoCheck's included) until stopped.
     [Fact]
     public void ServiceRunsWithoutAUserList()
