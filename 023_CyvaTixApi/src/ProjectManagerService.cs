@@ -1552,7 +1552,8 @@ namespace CyvaTixApi
 			var path = GetLockPath(directoryPath);
 			return MutexedExecute((t, p) =>
 			{
-				if (!File.Exists(p)) return true;
+				// With the database the lock is a row of locks, read below (none: nobody holds it).
+				if (!CurrentConfiguration.UseDb && !File.Exists(p)) return true;
 				var lockData = new LockData();
 				lockData.Read(p, CurrentConfiguration);
 				if (exclusive)
@@ -1635,7 +1636,10 @@ namespace CyvaTixApi
 				IEnumerable<string> locks;
 				try
 				{
-					locks = Directory.EnumerateFiles(p, "*.lock", SearchOption.TopDirectoryOnly);
+					// With the database the locks are rows of locks, named as the folders' lock files would be.
+					locks = CurrentConfiguration.UseDb
+						? Directory.EnumerateDirectories(p).Select(d => d + ".lock")
+						: Directory.EnumerateFiles(p, "*.lock", SearchOption.TopDirectoryOnly);
 				}
 				catch (Exception)
 				{
@@ -1663,7 +1667,7 @@ namespace CyvaTixApi
 							}
 						}
 					}
-					// Remove locks older than 10 s
+					// Remove locks older than 10 s (a row of the database has no file, whose time reads as 1601)
 					var localTime = new FileInfo(l);
 					var lastTime = localTime.LastWriteTime;
 					if ((DateTime.Now - lastTime).TotalSeconds > 10) RemoveLock(l);

@@ -237,11 +237,12 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         }
     }
 
-    [Fact]
-    public void BatchHistoryIsKeptInTheDatabase()
+    const string Dsn = "DSN=DrareNoODBC;Uid=drareno;Pwd=drareno";
+
+    /// <summary>A project server's repository (as 020 opens it) keeping its batches in the database, made anew.</summary>
+    ProjectManagerService DatabaseRepository(string name)
     {
-        const string dsn = "DSN=DrareNoODBC;Uid=drareno;Pwd=drareno";
-        using (var db = new OdbcConnection(dsn))
+        using (var db = new OdbcConnection(Dsn))
         {
             try
             {
@@ -256,11 +257,17 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
                 .Select(sql => string.Join("\n", sql.Split('\n').Where(line => !line.StartsWith("--")))).Where(sql => sql.Trim().Length > 0)))
                 new OdbcCommand(sql, db).ExecuteNonQuery();
         }
-        // A project server's repository (as 020 opens it) keeping its batches in the database.
-        var repository = Path.Combine(fixture.Dir, "Server");
+        var repository = Path.Combine(fixture.Dir, name);
         Directory.CreateDirectory(repository);
-        File.WriteAllText(Path.Combine(repository, "Database.txt"), dsn);
-        var server = new ProjectManagerService(repository);
+        File.WriteAllText(Path.Combine(repository, "Database.txt"), Dsn);
+        return new ProjectManagerService(repository);
+    }
+
+    [Fact]
+    public void BatchHistoryIsKeptInTheDatabase()
+    {
+        var server = DatabaseRepository("Server");
+        var repository = server.CurrentConfiguration.RepositoryPath;
         var token = User.AutomaticUserId;
         var managed = new ManagedProject(fixture.NewProject("Claims"));
         server.CreateManagedProject(token, managed);
@@ -286,5 +293,26 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
 
         restarted.DeleteManagedBatch(token, id);
         Assert.Empty(new ProjectManagerService(repository).GetBatchIds(token, managed.Id));
+    }
+
+    // With the database a lock is a row of locks: a batch another user locked can't be locked, and the service's start
+    // (022's RemoveAllLocks) clears the project lock a session that died left.
+    [Fact]
+    public void DatabaseLockRowsAreHeldAndClearedAtStart()
+    {
+        var server = DatabaseRepository("Locks");
+        var token = User.AutomaticUserId;
+        var project = fixture.NewProject("Permits");
+        var managed = new ManagedProject(project);
+        server.CreateManagedProject(token, managed);
+        server.UploadSync(token, project.FilePath, Path.Combine("Projects", managed.Id.ToString(), "project.ipsx"));
+        // Another user's session makes a batch (locked as it is made) and locks the project, then ends.
+        var batch = server.CreateManagedBatch(User.ServerUserId, "B1", managed.Id, Guid.NewGuid());
+        Assert.True(server.TryLockManagedProject(User.ServerUserId, managed, true));
+        Assert.False(server.CanLockBatch(token, batch.Id));
+
+        var restarted = new ProjectManagerService(server.CurrentConfiguration.RepositoryPath);
+        Assert.True(restarted.TryUnlockAllManagedProjects(token, true));
+        Assert.True(restarted.TryLockManagedProject(token, managed, true));
     }
 }
