@@ -83,6 +83,8 @@ static class CyvaTixBehindTheGates
         // In a terminal (script's), where the console waits for a key.
         var start = new ProcessStartInfo("script", "-qfec \"mono '" + Host.Value + "'\" /dev/null") { UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true };
         start.EnvironmentVariables["CYVATIX_DATA"] = Data;
+        // As the README runs it: the install's zip is named with a backslash.
+        start.EnvironmentVariables["MONO_IOMAP"] = "all";
         start.EnvironmentVariables["HOME"] = Path.Combine(_dir, "home");
         start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_dir, "home", ".config");
         var process = Process.Start(start);
