@@ -212,8 +212,13 @@ static class CyvaTixBehindTheGates
         Until(() => File.Exists(Path.Combine(LocalProjects, "Logs", "current")) && Log.Contains("Service delay"));
         Stop(service);
 
-        var guest = new ProjectManagerService(LocalProjects).CurrentConfiguration.FindUser("guest", "");
+        var configuration = new ProjectManagerService(LocalProjects).CurrentConfiguration;
+        var guest = configuration.FindUser("guest", "");
         Assert.True(Crypto.CheckUserPwd("", guest.Password));
+        // The guest, logged in automatically, is of the supervisors and holds what the window's designer and settings ask.
+        Assert.Contains(Group.SupervisorsId, guest.Memberships);
+        Assert.Contains("Design", configuration.GetUserPermissions(guest));
+        Assert.Contains("Administrate", configuration.GetUserPermissions(guest));
         Assert.True(File.Exists(Path.Combine(LocalProjects, "groups.ipmx")) && File.Exists(Path.Combine(LocalProjects, "permissions.ipmx")));
     }
 
