@@ -168,7 +168,11 @@ namespace CyvaTixApi
             Context.LastImage = !GlobalContext.IsScanning && image == document?.Node?.EnumerateChildren.LastOrDefault(n => n.Item is Image && !n.IsDeleted && !(n.GetParent(ItemType.Page)?.IsDeleted ?? false))?.Item;
             for (int i = 1; i < running.Count; i++)
             {
-                GlobalContext.OutputType = OutputTypeOf(running[i].Value);
+                var outputType = OutputTypeOf(running[i].Value);
+                // Each output type's steps start from the image handed on (another type's operations drew on a copy of it).
+                if (outputType != GlobalContext.OutputType)
+                    GlobalContext.Image = image;
+                GlobalContext.OutputType = outputType;
                 running[i].Key.Run(running[i].Value);
             }
             GlobalContext.OutputType = null;

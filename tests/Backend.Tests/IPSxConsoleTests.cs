@@ -401,7 +401,8 @@ static class BehindTheGates
         Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "Duplex", "Docs"), "*.tif"))));
     }
 
-    // A Bates stack as an output type's operation stamps the page the export writes; the stored page stays as it was.
+    // A Bates stack as an output type's operation stamps the page that type's output writes; the stored page, and another
+    // output type's, stay as they were.
     [Fact]
     public void ExportStampsTheOutputsPagesNotTheStoredOnes()
     {
@@ -411,7 +412,8 @@ static class BehindTheGates
         using (var xml = XmlWriter.Create(operations, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
             new SettingsCollection("Operations", null) { counter, stack }.Write(xml);
         var ids = _repository.Register("BatesExport", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
-            outputTypes: "<OutputType name=\"Export\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + operations + "</OutputType>");
+            outputTypes: "<OutputType name=\"Export\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + operations + "</OutputType>" +
+            "<OutputType name=\"Plain\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>");
         var content = Content(ids[0], ids[1]);
         string document = (string)content.Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
         string stored = Path.Combine(Repository, ids[0], ids[1], (string)content.Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path"));
@@ -421,6 +423,8 @@ static class BehindTheGates
 
         Assert.Equal(before, File.ReadAllBytes(stored));
         Assert.True(DraneTiaBatesTests.Changes(stored, Path.Combine(_dir, "home", "BatesExport", "Export", document + "_1.tif")).bottom > 0);
+        // Another output type, without the operation, writes the page as stored.
+        Assert.Equal((0, 0), DraneTiaBatesTests.Changes(stored, Path.Combine(_dir, "home", "BatesExport", "Plain", document + "_1.tif")));
     }
 
     // A destination whose settings have an error (a mail without recipient) stops the export before anything is written.
