@@ -49,7 +49,7 @@ namespace DraneTia
 
         public override PluginFactory Factory => HeaderAndFootersFactory.Instance;
 
-        public override IPluginContext Begin(Settings settings) => new Context(settings);
+        public override IPluginContext Begin(Settings settings) => new DrawContext(settings);
 
         public override void Run(IPluginContext context)
         {
@@ -74,7 +74,7 @@ namespace DraneTia
 
             if (!stream.HasIdrsImage)
             {
-                ((Context)context).GetImage()?.Draw(draw);
+                ((DrawContext)context).GetImage()?.Draw(draw);
                 return;
             }
             string path = Path.Combine(FileIO.GetTempPath(), Guid.NewGuid().ToString());
@@ -85,15 +85,8 @@ namespace DraneTia
             File.Delete(path);
         }
 
-        public override void End(IPluginContext context) => ((Context)context).DeleteCopy();
+        public override void End(IPluginContext context) => ((DrawContext)context).DeleteCopy();
 
-        public override void Free(IPluginContext context) => ((Context)context)?.DeleteCopy();
-
-        private class Context : DrawContext
-        {
-            public Context(Settings settings) : base(settings)
-            {
-            }
-        }
+        public override void Free(IPluginContext context) => ((DrawContext)context)?.DeleteCopy();
     }
 }
