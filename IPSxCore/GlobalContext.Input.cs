@@ -63,6 +63,9 @@ namespace IPSxCore
 
         public bool IsRescaning { get; set; }
 
+        /// <summary>The run attaches its new pages to a stored batch (Page.IsAttached).</summary>
+        public bool IsAttaching { get; set; }
+
         /// <summary>The name of the current document; setting it renames the document.</summary>
         public string DocumentPath
         {
@@ -110,6 +113,7 @@ namespace IPSxCore
                 {
                     var parent = Global.Document?.Node ?? GetOutput();
                     page = parent.Insert(new Node(new Page(image.Name)), InsertBefore?.RealParent == parent ? InsertBefore.Index : parent.ChildCount);
+                    page.Item.IsAttached = IsAttaching;
                 }
                 page.Add(new Node(image)).IsFront = !rear;
             }

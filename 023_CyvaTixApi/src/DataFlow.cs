@@ -106,6 +106,7 @@ namespace CyvaTixApi
             // A stored tree's images are counted (the outputs close a document at its last image only when the count is known).
             GlobalContext.ImageTotalCount = GlobalContext.IsScanning ? 0 : input?.EnumerateChildren.Count(n => n.Item is Image && !n.IsDeleted) ?? 0;
             Context.IsRescaning = isRescanning;
+            Context.IsAttaching = isAttaching;
             // A scan inserting before (after) a page or its image puts its pages before that page (before the one after it).
             var point = insertPoint?.GetParent(ItemType.Page);
             Context.InsertBefore = operation == ScanOperation.InsertBefore ? point : operation == ScanOperation.InsertAfter ? point?.GetNextSibling() : null;

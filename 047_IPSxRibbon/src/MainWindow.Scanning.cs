@@ -915,7 +915,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
 
     private void OnAttachCmd_Executed(object sender, ExecutedRoutedEventArgs e)
     {
-        Scan(true);
+        Scan(true, false);
     }
 
     private void Rescan(string file)

@@ -93,9 +93,22 @@ public class IPSxRibbonTests : IDisposable
         Assert.All(postScanning.Summary.Pages, p => Assert.True(p.IsColor));
     }
 
+    // The scan menu's Attach (MainWindow.Scanning.cs Scan(true, false)): the pages it adds to a stored
+    // batch are attached (the list's Attached filter, Page.IsAttached); the pages already there are not.
+    [Fact]
+    public void AnAttachScanMarksTheNewPagesAttached()
+    {
+        var batch = new Node(new Folder(ItemType.Batch, "B1"));
+        batch.Add(new Page("p1"), ItemType.Page, "p1");
+        ScanTwoThreads(batch, batch, ScanMode.Append.Mode, 2, true);
+
+        Assert.Equal(new[] { false, true, true }, batch.Children.Select(p => p.Item.IsAttached));
+    }
+
     // Sheets of 40 x 10, 20, ... pixels scanned on the window's two threads into output at the insert
-    // point, in a capture session of its own (ended after); the post-scanning flow is returned.
-    private DataFlow ScanTwoThreads(Node output, Node insertPoint, ScanOperation mode, int sheets)
+    // point (attaching them when attaching), in a capture session of its own (ended after); the
+    // post-scanning flow is returned.
+    private DataFlow ScanTwoThreads(Node output, Node insertPoint, ScanOperation mode, int sheets, bool attaching = false)
     {
         var feeder = Directory.CreateDirectory(Path.Combine(_dir, "feeder")).FullName;
         for (var i = 1; i <= sheets; i++)
@@ -135,7 +148,7 @@ public class IPSxRibbonTests : IDisposable
         void Run(DataFlow flow, Node into, Node at)
         {
             Assert.True(flow.Begin(into));
-            flow.Prepare(null, into, at, false, false, mode);
+            flow.Prepare(null, into, at, false, attaching, mode);
             while (flow.IsScanning)
                 flow.RunOnce();
             flow.End();
