@@ -365,9 +365,9 @@ namespace RenvaVel
                     break;
 
                 case nameof(OcrSettings.TextType):
-                    // A text type change reselects the matching entry, with out-of-range values
-                    // falling back to the first one.
-                    var index = Zone.OcrSettings == null ? 0 : (int)Zone.OcrSettings.TextType;
+                    // A text type change reselects the matching entry (shifted down by ten for a
+                    // RelativeOcr zone, as in BeginEdit), with out-of-range values falling back to the first one.
+                    var index = Zone.OcrSettings == null ? 0 : (int)Zone.OcrSettings.TextType - (Zone.Type == ZoneTypes.RelativeOcr ? 10 : 0);
                     ctlOcrTextType.ItemsSource = _textTypes;
                     ctlOcrTextType.SelectedIndex = index > -1 && index < _textTypes.Count ? index : 0;
                     break;
@@ -668,7 +668,8 @@ namespace RenvaVel
                 return;
             }
 
-            Zone.OcrSettings.TextType = (IdrsZone.TextTypeEx)ctlOcrTextType.SelectedIndex;
+            // A RelativeOcr zone lists the hand-print types only: its index is shifted back up by ten.
+            Zone.OcrSettings.TextType = (IdrsZone.TextTypeEx)(ctlOcrTextType.SelectedIndex + (Zone.Type == ZoneTypes.RelativeOcr ? 10 : 0));
             // A zone without a custom character set switches to the default set of its new text
             // type.
             if (!Zone.OcrSettings.IsCustomCharset) {

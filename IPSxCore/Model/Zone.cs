@@ -344,6 +344,7 @@ namespace IPSxCore
             OcrSettings.SecondaryLanguage = ReadInt(xml, "secondaryLanguage", OcrSettings.NoLanguage);
             OcrSettings.ThirdLanguage = ReadInt(xml, "thirdLanguage", OcrSettings.NoLanguage);
             OcrSettings.FourthLanguage = ReadInt(xml, "fourthLanguage", OcrSettings.NoLanguage);
+            OcrSettings.TextType = (IdrsZone.TextTypeEx)ReadInt(xml, "textType", 0);
             OcrSettings.Charset = xml.GetAttribute("charset");
             OcrSettings.IsCustomCharset = xml.GetAttribute("customCharset") == "true";
             Condition = new BooleanExpression(xml.GetAttribute("condition"));
@@ -388,6 +389,7 @@ namespace IPSxCore
                 xml.WriteAttributeString("secondaryLanguage", OcrSettings.SecondaryLanguage.ToString());
                 xml.WriteAttributeString("thirdLanguage", OcrSettings.ThirdLanguage.ToString());
                 xml.WriteAttributeString("fourthLanguage", OcrSettings.FourthLanguage.ToString());
+                xml.WriteAttributeString("textType", ((int)OcrSettings.TextType).ToString());
                 if (OcrSettings.Charset != null)
                     xml.WriteAttributeString("charset", OcrSettings.Charset);
                 if (OcrSettings.IsCustomCharset)

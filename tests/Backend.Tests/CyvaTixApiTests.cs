@@ -91,6 +91,21 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         Assert.False(loaded.ScriptAnswered(other) || loaded.ScriptResponse(other));
     }
 
+    // The text type the designer gives a zone (ZoneProperties) is kept with the project's operations.
+    [Fact]
+    public void AZonesTextTypeIsSavedWithTheProject()
+    {
+        var project = fixture.NewProject("Cheques");
+        var zone = new Zone("Amount", ZoneTypes.Normal, new IpsRect(10, 10, 40, 90));
+        zone.OcrSettings.TextType = IdrsZone.TextTypeEx.OCRB1Numeric;
+        project.Operations.AddPlugin("ExtractData", Guid.NewGuid()).Zones.Add(zone);
+        project.Save(null, null, true);
+
+        var loaded = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+        loaded.Load(true);
+        Assert.Equal(IdrsZone.TextTypeEx.OCRB1Numeric, loaded.AllOperations.Single(o => o.Zones != null).Zones.Single().OcrSettings.TextType);
+    }
+
     [Fact]
     public void ManagedProjectBatchesAreLockedMovedThroughActivitiesAndDeleted()
     {
