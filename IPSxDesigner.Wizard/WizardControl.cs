@@ -218,9 +218,9 @@ namespace IPSxDesigner
             return false;
         }
 
-        // The choice page adds the pages of what is chosen when it is left (its Next), so until
-        // then no page follows it.
-        bool CanNext() => _step >= 0 && (_step + 1 < Pages.Count || Flow == WizardFlow.choice) && Pages[_step].IsValid() && Pages[_step].CanNext();
+        // The designer's choice page adds the pages of what is chosen when it is left (its Next), so
+        // until then no page follows it. Other wizards leave Flow at choice (its default) too.
+        bool CanNext() => _step >= 0 && (_step + 1 < Pages.Count || FromDesigner && Flow == WizardFlow.choice) && Pages[_step].IsValid() && Pages[_step].CanNext();
 
         bool CanFinish() => _step >= 0 && Pages[_step].IsValid() && Pages[_step].CanFinish();
 

@@ -651,6 +651,8 @@ namespace RenvaVel
 					else
 					{
 						SetCurrent(zone);
+						// The zone Add zone to current (the window's command) takes into the page's operations.
+						Selection.Instance.CurrentTemporaryZone = zone;
 						// A clone of the finished quick zone becomes the template whose settings
 						// the next quick zone copies.
 						Zone.Temporary = zone.Clone() as Zone;

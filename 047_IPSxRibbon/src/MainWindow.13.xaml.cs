@@ -414,7 +414,7 @@ namespace IPSxRibbon
             // inputs (bound lists) after theirs.
             btnscan = new RibbonControls.RibbonSplitButton();
             btnscan.Click += Btnscan_OnClick;
-            btnRescan = new RibbonControls.RibbonMenuItem();
+            btnRescan = new RibbonControls.RibbonMenuItem { Header = Babl.GetString("DigitalScan"), Command = ItemsCommands.Rescan };
             ctlModes = new RibbonControls.RibbonSeparator();
             ctlInputs = new RibbonControls.RibbonSeparator();
             ctlSettings = new RibbonControls.RibbonSeparator();
