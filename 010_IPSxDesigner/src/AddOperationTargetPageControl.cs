@@ -151,7 +151,8 @@ namespace IPSxDesigner
 
             if (_wizard.Settings?.Name == "Delete")
             {
-                if (_wizard.Settings is DraneTia.DeleteSettings { Expression.Expression: "Page.IsBlank" or "Image.IsBlank" })
+                var expression = (_wizard.Settings as DraneTia.DeleteSettings)?.Expression?.Expression;
+                if (expression == "Page.IsBlank" || expression == "Image.IsBlank")
                 {
                     if (!_wizard.CheckExtractBlank(Project.Current.Operations) && !_wizard.CheckExtractBlank(settings))
                         PluginManager.CreateSettings("ExtractBlank").Parent = settings;
