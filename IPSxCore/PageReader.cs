@@ -7,14 +7,15 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Threading;
 using IDRSNET;
+using ZXing;
 
 namespace IPSxCore
 {
     /// <summary>
     /// Reads the zones of page images through the OCR engine; one for the process. The page read
     /// is the image the designer shows (Selection.CurrentImage). A zone's text is what the
-    /// engine's recognition of its area gives; barcodes and check marks need the engine's
-    /// readers.
+    /// engine's recognition of its area gives, its barcodes what ZXing.Net finds there; check
+    /// marks need the engine's reader.
     /// </summary>
     public class PageReader : IDisposable
     {
@@ -40,6 +41,13 @@ namespace IPSxCore
 
         /// <summary>Readings are still running.</summary>
         public bool HasPending => pending > 0;
+
+        /// <summary>The reader's format of each barcode type a zone can look for.</summary>
+        private static readonly Dictionary<IDRSNET.BarcodeType, BarcodeFormat> Formats = new Dictionary<IDRSNET.BarcodeType, BarcodeFormat>
+        {
+            [IDRSNET.BarcodeType.CODE128] = BarcodeFormat.CODE_128,
+            [IDRSNET.BarcodeType.TwoDimensional_Datamatrix] = BarcodeFormat.DATA_MATRIX,
+        };
 
         /// <summary>Keeps a copy of zone as the clipboard's; with withValue its value also goes to the system clipboard.</summary>
         public static void SetToClipboard(Zone zone, System.Windows.TextDataFormat format, bool withValue)
@@ -178,7 +186,8 @@ namespace IPSxCore
 
         /// <summary>
         /// Reads the zone on the page image: its area goes to the engine's text recognition (text
-        /// zones), what it finds becomes the zone's value. Without a page the zone keeps its value.
+        /// zones) or to the barcode reader (barcode zones, each code found a blob of BarcodeZone),
+        /// what it finds (the first code) becomes the zone's value. Without a page the zone keeps its value.
         /// </summary>
         public void Read(Zone zone, Image image)
         {
@@ -188,6 +197,7 @@ namespace IPSxCore
                 return;
             }
             string text = null;
+            var barcodes = new CaptureZone();
             if (zone.IsText || zone.IsTextFinder || zone.IsAnchorText)
             {
                 var file = Path.Combine(Path.GetTempPath(), "IPSxZone-" + Guid.NewGuid().ToString("N") + ".bmp");
@@ -207,21 +217,40 @@ namespace IPSxCore
                     FileIO.TryDelete(file);
                 }
             }
+            else if (zone.IsBarcode)
+            {
+                // The zone's area (the whole page for a zone found anywhere) in the page's pixels, read for the
+                // zone's types (every type when it names none); a code's place is the bounds of its points.
+                var info = new ImageInfo(image.Width, image.Height, image.Resolution);
+                var rect = zone.IsAnywhere ? new IpsRect(0, 0, image.Height, image.Width) : zone.BoundingRect.GetScaled((int)Math.Round(image.Resolution), 100);
+                var reader = new BarcodeReader();
+                if (zone.BcrSettings?.Types.Count > 0)
+                    reader.Options.PossibleFormats = zone.BcrSettings.Types.Select(t => Formats[t.Type]).ToList();
+                using (var area = Crop(image, rect))
+                    foreach (var code in reader.DecodeMultiple(area) ?? new Result[0])
+                    {
+                        var place = new IpsRect((int)code.ResultPoints.Min(p => p.Y), (int)code.ResultPoints.Min(p => p.X), (int)code.ResultPoints.Max(p => p.Y), (int)code.ResultPoints.Max(p => p.X));
+                        place.MulDiv(1, 1, Math.Max(rect.Left, 0), Math.Max(rect.Top, 0));
+                        info.ConvertPixelToCentiInch(place);
+                        barcodes.Blobs.Add(new Blob { Value = code.Text, Rect = place });
+                    }
+            }
             zone.GetValue(image);
             zone.PageZone = new CaptureZone();
             if (!string.IsNullOrEmpty(text))
                 zone.PageZone.Blobs.Add(new Blob { Value = text, Rect = zone.BoundingRect });
-            zone.BarcodeZone = new CaptureZone();
-            zone.Value = text ?? string.Empty;
+            zone.BarcodeZone = barcodes;
+            zone.Value = text ?? barcodes.Blobs.FirstOrDefault()?.Value ?? string.Empty;
         }
 
         /// <summary>The zone's area of the page (the zone is in centi-inches, the page in pixels at its resolution).</summary>
-        private static Bitmap Crop(Image image, Zone zone)
+        private static Bitmap Crop(Image image, Zone zone) => Crop(image, zone.BoundingRect.GetScaled((int)Math.Round(image.Resolution), 100));
+
+        /// <summary>The area of the page, in its pixels (a pixel of it when the area is off the page).</summary>
+        private static Bitmap Crop(Image image, IpsRect rect)
         {
             using (var page = new Bitmap(image.PathOnDisk))
             {
-                var rect = zone.BoundingRect;
-                rect.MulDiv((int)Math.Round(image.Resolution), 100, 0, 0);
                 var area = Rectangle.Intersect(new Rectangle(rect.Left, rect.Top, rect.GetWidth(), rect.GetHeight()), new Rectangle(0, 0, page.Width, page.Height));
                 if (area.Width <= 0 || area.Height <= 0)
                     area = new Rectangle(0, 0, 1, 1);

@@ -5,9 +5,9 @@ namespace DraneTia
 {
     /// <summary>
     /// The plug-in of "ExtractData": each zone of its settings is read on the stream's image, as the core's
-    /// PageReader reads a zone (through the OCR engine), into the zone's variables ("Image.&lt;zone&gt;" and its
-    /// ".LastValue"); the fields of the page, its document and its batch whose formula names the zone take the
-    /// reading.
+    /// PageReader reads a zone (text through the OCR engine, barcodes through ZXing.Net), into the zone's
+    /// variables ("Image.&lt;zone&gt;" and its ".LastValue"); the fields of the page, its document and its batch
+    /// whose formula names the zone take the reading.
     /// </summary>
     public class ExtractData : PageOperation
     {

@@ -573,12 +573,20 @@ static class BehindTheGates
         }
     }
 
+    /// <summary>The batch type takes the readings of the barcode zones "Code" and "Blank" in its fields of those names.</summary>
+    private static void CodeFields()
+    {
+        foreach (string zone in new[] { "Code", "Blank" })
+            Project.Current.Batches[0].Fields.Add(new FieldDescriptor(zone) { Formula = new IPSxCore.Expression.StringExpression("Image." + zone) });
+    }
+
     // A project whose operations are the image-processing stack (an image stamp and a barcode stamp), the blank
-    // flags and a zone's reading: the capture completes, its page stored with both stamps drawn where set.
+    // flags and the zones' reading: the capture completes, its page stored with both stamps drawn where set; the
+    // barcode zone over the stamp reads its code into the batch's field, the one over blank paper reads nothing.
     [Fact]
     public void CaptureDrawsTheStacksStampsOnThePages()
     {
-        File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", "a1.tif")), DateTime.Now.AddHours(-1));
+        File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", "a1.tif"), 200), DateTime.Now.AddHours(-1));
         string folder = Directory.CreateDirectory(Path.Combine(Data, "Projects", "Stamped")).FullName;
         using (var logo = new Bitmap(10, 10))
         {
@@ -599,11 +607,14 @@ static class BehindTheGates
         barcode.X = 100;
         barcode.Y = 10;
         operations.AddPlugin("ExtractBlank", Guid.NewGuid());
-        operations.AddPlugin("ExtractData", Guid.NewGuid()).Zones.Add(new Zone("Total", ZoneTypes.Normal, new IpsRect(10, 10, 40, 90)));
+        var zones = operations.AddPlugin("ExtractData", Guid.NewGuid()).Zones;
+        zones.Add(new Zone("Total", ZoneTypes.Normal, new IpsRect(10, 10, 40, 90)));
+        zones.Add(new Zone("Code", ZoneTypes.Barcode, new IpsRect(5, 50, 80, 100)));
+        zones.Add(new Zone("Blank", ZoneTypes.Barcode, new IpsRect(0, 0, 4, 100)));
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
-        string project = _repository.Register("Stamped", Path.Combine(_dir, "in"), null, new ActivityStatus[0], text.ToString())[0];
+        string project = _repository.Register("Stamped", Path.Combine(_dir, "in"), null, new ActivityStatus[0], text.ToString(), design: CodeFields)[0];
         string signals = Path.Combine(Data, "Signals", project);
 
         using (var console = Start(true, "-capture", "Capture", Data, project))
@@ -616,6 +627,8 @@ static class BehindTheGates
 
         string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
         Assert.Equal("Capture.Completed", State(project, batch));
+        var fields = Content(project, batch).Element("Node").Elements("Field").ToDictionary(f => (string)f.Attribute("name"), f => (string)f.Attribute("value"));
+        Assert.Equal(("IPSx", ""), (fields["Code"], fields["Blank"]));
         string page = (string)Content(project, batch).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path");
         using (var code = (Bitmap)barcode.Bitmap.Clone())
         using (var stamped = new Bitmap(Path.Combine(Repository, project, batch, page)))
