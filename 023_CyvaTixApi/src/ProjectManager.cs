@@ -255,11 +255,20 @@ namespace CyvaTixApi
             WriteProjectList(true);
         }
 
-        /// <summary>Writes the project lists (the given project's statistics with them).</summary>
+        /// <summary>
+        /// Writes the project lists (the given project's statistics with them), and the users, groups, permissions and
+        /// recipients the 011 panes edit (not into a copy of the server's).
+        /// </summary>
         public void SaveConfiguration(ManagedProject project)
         {
             WriteProjectList(false);
             WriteProjectList(true);
+            if (readOnly || AccessControl == null)
+                return;
+            SaveUsers(RepositoryPath);
+            SaveGroups(RepositoryPath);
+            SavePermissions(RepositoryPath);
+            SaveRecipients(RepositoryPath);
         }
 
         public ManagedProject LoadManagedProject(Guid projectId, ManagedProjectCollection projects)

@@ -154,9 +154,8 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         var supervisors = configuration.AddGroup("Supervisors", "");
         supervisors.Permissions.Add(administrate.Id);
         configuration.AddUser("alice", "secret", UserStatus.Enabled, new ObservableCollection<Guid> { supervisors.Id });
-        configuration.SaveUsers(configuration.RepositoryPath);
-        configuration.SaveGroups(configuration.RepositoryPath);
-        configuration.SavePermissions(configuration.RepositoryPath);
+        // As 011's users and groups panes save them.
+        IPSxManager.ProjectManagerHelper.SaveConfiguration();
 
         var reloaded = new ProjectManagerService(ProjectManager.LocalRepositoryPath).CurrentConfiguration;
         Assert.Equal(supervisors.Id, reloaded.FindUser("alice", "").Memberships.Single());
