@@ -7,10 +7,11 @@ namespace IPSxRibbon
 {
     /// <summary>
     /// The program's start: the theme, the icons and the main window's own resources, the login (the user settings'
-    /// automatic logon, else the login dialog; no login, no window), the files the install ships for the data folder,
-    /// the splash screen (the window closes it when loaded), then the main window, which reads the command line itself
-    /// (-scan or -s, -nb, -nd, -project&lt;Name&gt;, -open or -o, /folder=&lt;dir&gt;, -sortbyname), and its background
-    /// refresh, stopped at exit. Errors left unhandled on the dispatcher go to the window's error box (IException).
+    /// automatic logon, else the login dialog; no login, no window) with the files the install ships for the repository
+    /// and the data folder, the splash screen (the window closes it when loaded), then the main window, which reads the
+    /// command line itself (-scan or -s, -nb, -nd, -project&lt;Name&gt;, -open or -o, /folder=&lt;dir&gt;, -sortbyname),
+    /// and its background refresh, stopped at exit. Errors left unhandled on the dispatcher go to the window's error box
+    /// (IException).
     /// </summary>
     public class App : Application
     {
@@ -24,9 +25,6 @@ namespace IPSxRibbon
             app.ShutdownMode = ShutdownMode.OnExplicitShutdown;
             if (!Login())
                 return;
-            // The data folder takes the files the install ships beside the program that it lacks
-            // (DataMain.zip: the Default template a new project starts from).
-            Manager.CopyFiles("DataMain.zip", SystemVariables.UserDataDir, false);
             CyvaTixApi.Theme.Apply();
             app.DispatcherUnhandledException += (sender, e) =>
             {
@@ -44,12 +42,22 @@ namespace IPSxRibbon
 
         /// <summary>
         /// Logs in as the start does: automatically as the user settings' user unless a change of user asked for the
-        /// dialog at this start (LoginAsked), else through the login dialog. True once someone is logged in.
+        /// dialog at this start (LoginAsked), else through the login dialog. True once someone is logged in. The install's
+        /// repository files come first, its data folder files after the login.
         /// </summary>
         public static bool Login()
         {
+            // This machine's repository takes the files the install ships beside the program that it lacks
+            // (LocalProjects.zip: guest, of the supervisors, with their groups and permissions), before the local
+            // service opens it (ManagedProjectServiceFacade's static constructor).
+            Manager.CopyFiles("LocalProjects.zip", ProjectManager.LocalRepositoryPath, false);
             ManagedProjectServiceFacade.AllowAutoLogon = !UserSettings.Current.LoginAsked;
-            return IPSxManager.LoginDialog.Login() == true;
+            if (IPSxManager.LoginDialog.Login() != true)
+                return false;
+            // Once logged in, the data folder takes the files the install ships that it lacks
+            // (DataMain.zip: the Default template a new project starts from).
+            Manager.CopyFiles("DataMain.zip", SystemVariables.UserDataDir, false);
+            return true;
         }
     }
 }

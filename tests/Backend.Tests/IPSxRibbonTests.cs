@@ -333,26 +333,44 @@ public class IPSxRibbonRefreshTests
     }
 }
 
-// 047's start (App.Login, before the window is made): the user settings' automatic logon on this machine's
-// repository, as App.Main logs in; the files the install ships for the data folder, and the project the window
-// creates and opens.
+// 047's start (App.Login, before the window is made): on a fresh data folder, in a domain of its own where the local
+// service opens the repository anew, the files the install ships and the user settings' automatic logon, as App.Main
+// logs in; the project the window creates and opens.
 public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
 {
     readonly CyvaTixApiFixture fixture;
 
     public IPSxRibbonStartTests(CyvaTixApiFixture fixture) => this.fixture = fixture;
 
+    /// <summary>Logs in as App.Main does on a fresh data folder, in a new domain, then runs the check there.</summary>
+    AppDomain Start(CrossAppDomainDelegate check)
+    {
+        var domain = AppDomain.CreateDomain("start", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
+        domain.SetData("data", Path.Combine(fixture.Dir, Guid.NewGuid().ToString("N")));
+        domain.DoCallBack(() =>
+        {
+            SystemVariables.SetDataDir((string)AppDomain.CurrentDomain.GetData("data"));
+            Assert.True(IPSxRibbon.App.Login());
+        });
+        domain.DoCallBack(check);
+        return domain;
+    }
+
     [Fact]
     public void CreateStartsFromTheDefaultTemplateTheInstallShips()
     {
-        // App.Main unpacks DataMain.zip into the data folder; Create (no templates list) reads
-        // <data>/Templates/Default as OnCreateProjectFrom does.
-        Manager.CopyFiles("DataMain.zip", SystemVariables.UserDataDir, false);
-        var template = new Project((ProjectCollection)null, true) { FilePath = Path.Combine(SystemVariables.UserDataDir, "Templates", "Default", "project.ipsx") };
-        template.Load(true);
-        var project = new Project((ProjectCollection)null, true);
-        project.LoadFrom(template.FilePath);
-        Assert.Equal("Folders", project.InputType.Name);
+        // Create (no templates list) makes the project from <data>/Templates/Default as OnCreateProjectFrom does, the
+        // window's plug-ins loaded; the create wizard takes its batch and document types.
+        var domain = Start(() =>
+        {
+            PluginManager.LoadAll();
+            var template = new Project((ProjectCollection)null, true) { FilePath = Path.Combine(SystemVariables.UserDataDir, "Templates", "Default", "project.ipsx") };
+            template.Load(true);
+            var project = new Project((ProjectCollection)null, true);
+            project.LoadFrom(template.FilePath);
+            AppDomain.CurrentDomain.SetData("types", project.Batches.Single(b => b.IsDefault).DisplayName + "," + project.Documents.Single(d => d.IsDefault).DisplayName);
+        });
+        Assert.Equal("Batch,Document", domain.GetData("types"));
     }
 
     [Fact]
@@ -371,21 +389,7 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
     [Fact]
     public void TheStartLogsInAutomaticallyAsTheRepositorysGuest()
     {
-        var configuration = ManagedProjectServiceFacade.LocalService.ProjectManagerService.CurrentConfiguration;
-        configuration.AddUser("guest");
-        configuration.SaveUsers(configuration.RepositoryPath);
-        var user = ProjectManager.CurrentUser;
-        UserSettings.Current.AutoLoggedUser = null;
-        UserSettings.Current.LoginAsked = false;
-        try
-        {
-            Assert.True(IPSxRibbon.App.Login());
-            Assert.Equal("guest", ProjectManager.CurrentUser.Name);
-        }
-        finally
-        {
-            ProjectManager.CurrentUser = user;
-            UserSettings.Current.AutoLoggedUser = null;
-        }
+        var domain = Start(() => AppDomain.CurrentDomain.SetData("user", ProjectManager.CurrentUser.Name + "," + SecurityManager.HasPermissions("Design", "Administrate")));
+        Assert.Equal("guest,True", domain.GetData("user"));
     }
 }
