@@ -75,8 +75,8 @@ namespace IPSxCore
         }
 
         /// <summary>
-        /// Starts a document named name with the page just set (the current document is only
-        /// renamed when that page is all it holds).
+        /// Starts a document named name, of the default document type, with the page just set
+        /// (the current document is only renamed when that page is all it holds).
         /// </summary>
         public void NewDocument(string name)
         {
@@ -86,7 +86,7 @@ namespace IPSxCore
                 DocumentPath = name;
                 return;
             }
-            var document = new Document(name);
+            var document = new Document(name) { IndexingType = TypesContext.DefaultDocumentType };
             GetOutput().AddAfter(new Node(document), current ?? Node);
             Global.Document = document;
             Global.DocumentCount++;
@@ -120,6 +120,25 @@ namespace IPSxCore
         }
 
         public void StopReadingStorage() => Global.IsReadingStorage = false;
+
+        /// <summary>
+        /// Starts a batch (Folder.Create, under Node.Master) with the page just set and its document, when the page
+        /// is the document's first (else with the document's part from the page on). The listeners are told the
+        /// current batch is complete ("closePreviousBatch") before the new one is added, so they take it without the
+        /// page. The new batch is the output from then on.
+        /// </summary>
+        public Node NewBatch()
+        {
+            var parent = Node.RealParent;
+            var moved = parent.Type != ItemType.Document ? Node : Node.Index == 0 ? parent : Node.Split();
+            var batch = Folder.Create(Node.Master, ItemType.Batch, false);
+            batch.Add(moved);
+            if (moved.Item is Document document)
+                Global.Document = document;
+            GlobalContext.SendEvent("closePreviousBatch", Output.Item);
+            Output = Node.Master.Add(batch);
+            return Output;
+        }
 
         private Node GetOutput()
         {

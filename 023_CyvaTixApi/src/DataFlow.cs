@@ -79,6 +79,7 @@ namespace CyvaTixApi
         {
             Context = new StreamContext(new GlobalContext()) { Output = output?.Type == ItemType.Root ? null : output };
             running.Clear();
+            typed.Clear();
             foreach (var settings in Steps.Where(s => !s.IsDisabled))
             {
                 var plugin = PluginManager.GetPlugin(settings.Factory);
@@ -88,7 +89,7 @@ namespace CyvaTixApi
                 if (context == null)
                     return false;
                 context.Stream = Context;
-                running.Add(new KeyValuePair<Plugin, IPluginContext>(plugin, context));
+                (PageTypes.ContainsKey(settings) ? typed : running).Add(new KeyValuePair<Plugin, IPluginContext>(plugin, context));
             }
             return running.Count > 0;
         }
@@ -163,6 +164,8 @@ namespace CyvaTixApi
                 GlobalContext.PageIndex++;
                 if (GlobalContext.IsScanning)
                     Summary.ScannedPages++;
+                if (Project != null)
+                    PublishPlace();
             }
             // A stored document ends at its last image (of its pages not deleted): the outputs close their document there.
             Context.LastImage = !GlobalContext.IsScanning && image == document?.Node?.EnumerateChildren.LastOrDefault(n => n.Item is Image && !n.IsDeleted && !(n.GetParent(ItemType.Page)?.IsDeleted ?? false))?.Item;
@@ -176,6 +179,8 @@ namespace CyvaTixApi
                 running[i].Key.Run(running[i].Value);
             }
             GlobalContext.OutputType = null;
+            if (Project != null)
+                ApplyTypes();
             if (SystemVariables.IsMultiThreadFlow && this is ScanFlow)
                 IPSxCore.GlobalContext.Instance.OrderedScanTasks.Add(image);
         }
@@ -186,7 +191,7 @@ namespace CyvaTixApi
         /// </summary>
         public void End()
         {
-            foreach (var step in running)
+            foreach (var step in running.Concat(typed))
             {
                 GlobalContext.OutputType = OutputTypeOf(step.Value);
                 step.Key.End(step.Value);
@@ -205,15 +210,16 @@ namespace CyvaTixApi
 
         public void Abort()
         {
-            foreach (var step in running)
+            foreach (var step in running.Concat(typed))
                 step.Key.Abort(step.Value);
         }
 
         public void FreeContext(bool force)
         {
-            foreach (var step in running)
+            foreach (var step in running.Concat(typed))
                 step.Key.Free(step.Value);
             running.Clear();
+            typed.Clear();
         }
 
         public void Free(bool force = false) => FreeContext(force);

@@ -315,11 +315,15 @@ namespace CyvaTixApi
 
         protected abstract string ElementName { get; }
 
+        /// <summary>The page that starts a batch or document of this kind (its separator sheet) is taken out.</summary>
+        public bool DeleteFirstPage { get; set; }
+
         public override void Read(XmlReader xml)
         {
             DisplayName = xml.GetAttribute("name");
             IsDefault = xml.GetAttribute("default") == "true";
             ResetCounter = xml.GetAttribute("resetCounter") == "true";
+            DeleteFirstPage = xml.GetAttribute("deleteFirstPage") == "true";
             int depth = xml.Depth;
             while (!xml.IsEmptyElement && xml.Read() && xml.Depth > depth)
                 if (xml.NodeType == XmlNodeType.Element)
@@ -334,6 +338,8 @@ namespace CyvaTixApi
                 xml.WriteAttributeString("default", "true");
             if (ResetCounter)
                 xml.WriteAttributeString("resetCounter", "true");
+            if (DeleteFirstPage)
+                xml.WriteAttributeString("deleteFirstPage", "true");
             base.Write(xml, isLimited);
             xml.WriteEndElement();
         }

@@ -218,6 +218,9 @@ namespace CyvaTixApi
             {
                 GetVariables(pageDefinition, ref variables);
             }
+            // The page type the capture gives each page (Page.Type == "<page type>").
+            if (Pages.Count > 0)
+                variables.Add(new StringVariable("Page.Type", "Types", "Types"));
 
             foreach (DocumentDefinition documentDefinition in Documents)
             {

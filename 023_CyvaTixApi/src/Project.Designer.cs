@@ -52,13 +52,9 @@ namespace CyvaTixApi
                 SetDocumentCounter(kind, value);
         }
 
-        /// <summary>The name a new batch or document of that type gets: its naming expression on the variables (the default type's when none is named).</summary>
-        public string GetName(ItemType type, VariableCollection variables, string kind)
-        {
-            IEnumerable<IndexingDefinition> definitions = type == ItemType.Batch ? Batches : (IEnumerable<IndexingDefinition>)Documents;
-            var definition = definitions.FirstOrDefault(d => kind == null ? d.IsDefault : d.DisplayName == kind) ?? definitions.FirstOrDefault();
-            return definition?.Naming?.Evaluate(variables, false) as string;
-        }
+        /// <summary>The name a new batch or document of that type gets (GetBatchName, GetDocumentName).</summary>
+        public string GetName(ItemType type, VariableCollection variables, string kind) =>
+            type == ItemType.Batch ? GetBatchName(variables, kind) : GetDocumentName(variables, kind);
     }
 
     public partial class BatchDefinition
@@ -72,9 +68,6 @@ namespace CyvaTixApi
                 DisplayName = Project.Current?.GetUniqueBatchDefinitionName() ?? Babl.GetString("Batch");
             Parent = parent;
         }
-
-        /// <summary>The first page of each batch (its separator sheet) is taken out.</summary>
-        public bool DeleteFirstPage { get; set; }
     }
 
     public partial class DocumentDefinition
@@ -92,9 +85,6 @@ namespace CyvaTixApi
                 DisplayName = Project.Current?.GetUniqueDocumentDefinitionName() ?? Babl.GetString("Document");
             Parent = parent;
         }
-
-        /// <summary>The first page of each document (its separator sheet) is taken out.</summary>
-        public bool DeleteFirstPage { get; set; }
     }
 
     public partial class PageDefinition

@@ -30,9 +30,10 @@ namespace CyvaTixApi
 
         /// <summary>
         /// The scanning flow: the input of the project's input type (taking the files given, when
-        /// given), then the project's operations; and the post-scanning flow: the scanned images
-        /// in order (InputScanned). A multi-threaded scan runs the operations in the post-scanning
-        /// flow instead. False when something is missing or invalid (Errors).
+        /// given), then the project's operations and its page types' operations, the flow giving
+        /// the project's types to what it captures; and the post-scanning flow: the scanned images
+        /// in order (InputScanned). A multi-threaded scan runs the operations (and the types) in
+        /// the post-scanning flow instead. False when something is missing or invalid (Errors).
         /// </summary>
         public bool GenerateDataFlow(string[] files = null)
         {
@@ -49,7 +50,17 @@ namespace CyvaTixApi
                 input.SetOption("includeFiles", string.Join(";", files));
             var flow = new ScanFlow(input);
             var postScanning = new DataFlow(new InputScannedFactory().CreateSettings());
-            AddSteps(SystemVariables.IsMultiThreadFlow ? postScanning : flow, Operations);
+            var operated = SystemVariables.IsMultiThreadFlow ? postScanning : flow;
+            AddSteps(operated, Operations);
+            // The project's types go with its operations; each page type's operations are steps marked as its own.
+            operated.Project = this;
+            foreach (PageDefinition page in Pages)
+            {
+                int first = operated.Steps.Count;
+                AddSteps(operated, page.Operations);
+                foreach (var step in operated.Steps.Skip(first))
+                    operated.PageTypes[step] = page;
+            }
             Scanning.Add(flow);
             PostScanning.Add(postScanning);
             return errors.Count == 0;

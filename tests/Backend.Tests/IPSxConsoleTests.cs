@@ -114,22 +114,26 @@ static class BehindTheGates
         document.Save(config);
     }
 
-    /// <summary>A black-and-white page image of 200 dpi (as a scanner gives it), 200 pixels wide and height high.</summary>
-    internal static string Picture(string path, int height = 100)
+    /// <summary>A file of black-and-white page images of 200 dpi (as a scanner gives them), 200 pixels wide and height high.</summary>
+    internal static string Picture(string path, int height = 100, int pages = 1)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (var tiff = Tiff.Open(path, "w"))
         {
-            tiff.SetField(TiffTag.IMAGEWIDTH, 200);
-            tiff.SetField(TiffTag.IMAGELENGTH, height);
-            tiff.SetField(TiffTag.BITSPERSAMPLE, 1);
-            tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
-            tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISWHITE);
-            tiff.SetField(TiffTag.XRESOLUTION, 200.0);
-            tiff.SetField(TiffTag.YRESOLUTION, 200.0);
-            tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
-            for (int row = 0; row < height; row++)
-                tiff.WriteScanline(Enumerable.Repeat((byte)(row / 10 % 2 * 0xFF), 25).ToArray(), row);
+            for (int page = 0; page < pages; page++)
+            {
+                tiff.SetField(TiffTag.IMAGEWIDTH, 200);
+                tiff.SetField(TiffTag.IMAGELENGTH, height);
+                tiff.SetField(TiffTag.BITSPERSAMPLE, 1);
+                tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
+                tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISWHITE);
+                tiff.SetField(TiffTag.XRESOLUTION, 200.0);
+                tiff.SetField(TiffTag.YRESOLUTION, 200.0);
+                tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
+                for (int row = 0; row < height; row++)
+                    tiff.WriteScanline(Enumerable.Repeat((byte)(row / 10 % 2 * 0xFF), 25).ToArray(), row);
+                tiff.WriteDirectory();
+            }
         }
         return path;
     }
@@ -473,9 +477,9 @@ static class BehindTheGates
 
     /// <summary>
     /// One capture session of the project as the service runs it (it waits for the up signal, touches a start signal, ends the
-    /// console by deleting the up signal): the stored tree of the batch it completed.
+    /// console by deleting the up signal): the batches it completed, by name.
     /// </summary>
-    private XElement CaptureSession(string project)
+    private string[] CaptureSession(string project)
     {
         string signals = Path.Combine(Data, "Signals", project);
         using (var console = Start(true, "-capture", "Capture", Data, project))
@@ -483,13 +487,13 @@ static class BehindTheGates
             Until(() => File.Exists(Path.Combine(signals, "0.up")));
             StartSignal(signals);
 
-            string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
-            Assert.Equal("Capture.Completed", State(project, batch));
+            var batches = Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Select(Path.GetFileNameWithoutExtension).OrderBy(b => (string)Content(project, b).Element("Node").Attribute("name")).ToArray();
+            Assert.All(batches, batch => Assert.Equal("Capture.Completed", State(project, batch)));
 
             File.Delete(Path.Combine(signals, "0.up"));
             Assert.True(console.WaitForExit(60000));
             Assert.Equal(0, console.ExitCode);
-            return Content(project, batch);
+            return batches;
         }
     }
 
@@ -502,7 +506,7 @@ static class BehindTheGates
             File.SetLastWriteTime(file, DateTime.Now.AddHours(-1));
         string project = Register("Captured", null)[0];
 
-        var content = CaptureSession(project);
+        var content = Content(project, CaptureSession(project).Single());
         Assert.Equal(new[] { "a1", "a2" }, content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
     }
 
@@ -520,9 +524,79 @@ static class BehindTheGates
             "<Plugin factory=\"SwapFrontRear\" /><Plugin factory=\"ReorderPage\" mode=\"Reversed\" /></Operations>",
             " duplex=\"True\" sorting=\"SortedByName\"")[0];
 
-        var pages = CaptureSession(project).Descendants("Node").Where(n => (string)n.Attribute("type") == "Page").Select(p => p.Elements("Node")).ToList();
+        var pages = Content(project, CaptureSession(project).Single()).Descendants("Node").Where(n => (string)n.Attribute("type") == "Page").Select(p => p.Elements("Node")).ToList();
         Assert.Equal(new[] { "p10 p09", "p08 p07", "p04 p03", "p02 p01" }, pages.Select(p => string.Join(" ", p.Select(i => (string)i.Attribute("name")))));
         Assert.All(pages, p => Assert.Equal(new[] { "true", "false" }, p.Select(i => (string)i.Attribute("front"))));
+    }
+
+    /// <summary>The project's input takes the files of its folder as pages of its batch, without documents of its own.</summary>
+    private static void NotHierarchical() => Project.Current.InputType.Settings.SetOption("hierarchical", "False");
+
+    // A document type whose condition holds on each file's first page (the wizard's "every file"), over two files of two
+    // pages: a document of the type named by its naming rule for each file, its formula field filled on that page, without
+    // the page when the type deletes it.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void CaptureStartsADocumentOfTheTypeWhoseConditionHolds(bool deleteFirstPage)
+    {
+        foreach (string file in new[] { "a", "b" })
+            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
+        string project = _repository.Register("Separated" + deleteFirstPage, Path.Combine(_dir, "in"), null, new ActivityStatus[0],
+            "<DocumentDefinitions><DocumentDefinition name=\"Invoice\" default=\"true\"" + (deleteFirstPage ? " deleteFirstPage=\"true\"" : "") + ">\n" +
+            "<Condition>Input.PageIndex == 1</Condition>\n<Naming>\"Invoice \" + Document.Index</Naming>\n" +
+            "<Fields><Field name=\"File\" type=\"WideString\"><Formula>Input.FileName</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>", design: NotHierarchical)[0];
+
+        var documents = Content(project, CaptureSession(project).Single()).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").ToList();
+        Assert.Equal(new[] { "Invoice 1", "Invoice 2" }, documents.Select(d => (string)d.Attribute("name")));
+        Assert.All(documents, d => Assert.Equal("Invoice", (string)d.Attribute("kind")));
+        Assert.All(documents, d => Assert.Equal(deleteFirstPage ? 1 : 2, d.Elements("Node").Count()));
+        Assert.Equal(new[] { "a", "b" }, documents.Select(d => (string)d.Elements("Field").Single().Attribute("value")));
+    }
+
+    // A page type of each file's first page, whose operations are the Bates counter and stack: only those pages are stamped.
+    [Fact]
+    public void CaptureRunsAPageTypesOperationsOnItsPagesOnly()
+    {
+        foreach (string file in new[] { "a", "b" })
+            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
+        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
+        var (counter, stack) = DraneTiaBatesTests.Bates(0, 0);
+        var operations = new StringWriter();
+        using (var xml = XmlWriter.Create(operations, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
+            new SettingsCollection("Operations", null) { counter, stack }.Write(xml);
+        string project = _repository.Register("PageTyped", Path.Combine(_dir, "in"), null, new ActivityStatus[0],
+            "<PageDefinitions><PageDefinition name=\"First\">\n<Condition>Input.PageIndex == 1</Condition>\n" + operations + "\n</PageDefinition></PageDefinitions>")[0];
+
+        string batch = CaptureSession(project).Single();
+        var images = Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").OrderBy(n => (string)n.Attribute("name"));
+        string page = Picture(Path.Combine(_dir, "page.tif"));
+        Assert.Equal(new[] { true, false, true, false }, images.Select(i => DraneTiaBatesTests.Changes(page, Path.Combine(Repository, project, batch, (string)i.Attribute("path"))).bottom > 0));
+    }
+
+    /// <summary>The document type of InvoiceType, and a batch type of at most one document (the wizard's counter on the batch).</summary>
+    private static void InvoicesBatchByBatch()
+    {
+        InvoiceType();
+        Project.Current.Batches.Single().Condition = new IPSxCore.Expression.BooleanExpression("Document.Count > 1");
+    }
+
+    // The batch type's condition holds on the second file's document: it starts a batch of its own, and each batch is
+    // completed with its document, of the default document type. Validation checks the document's required field.
+    [Fact]
+    public void CaptureStartsABatchWhereTheBatchTypesConditionHolds()
+    {
+        foreach (string file in new[] { "a", "b" })
+            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
+        string project = _repository.Register("Parted", Path.Combine(_dir, "in"), null, new ActivityStatus[0], design: InvoicesBatchByBatch)[0];
+
+        var batches = CaptureSession(project);
+        Assert.Equal(new[] { "a", "b" }, batches.Select(b => (string)Content(project, b).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("name")));
+        Assert.All(batches, b => Assert.Equal("Document", (string)Content(project, b).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("kind")));
+
+        _repository.Advance(project, batches[0], ActivityStatus.Ready);
+        Run(true, "-validate", "Capture", Data, project, batches[0]);
+        Assert.Equal("Validation.OnError", State(project, batches[0]));
     }
 
     // The Bates numbering as the wizard sets it up (a counter kept by the project, a stack stamping a prefix and the
@@ -712,11 +786,27 @@ public sealed class IPSxConsoleRepository : IDisposable
         for (int i = 0; i < sides.Length; i++)
             (i % 2 == 0 ? documentNode.Add(new Node(new Page("P" + (i / 2 + 1)))) : documentNode.Children.Last()).Add(new Node(new IPSxCore.Image(sides[i]))).IsFront = i % 2 == 0;
         var batch = ManagedProjectServiceFacade.CreateManagedBatchSync(batchNode.Name, batchNode.Id);
+        ManagedProjectServiceFacade.LocalService.BatchCheckIn(managed, batchNode).RunSynchronously();
+        domain.SetData("batch", batch.Id.ToString());
+        AdvanceInDomain();
+    }
+
+    /// <summary>Sets a batch of the project through the statuses, as Register sets the batch it makes.</summary>
+    public void Advance(string project, string batch, params ActivityStatus[] statuses)
+    {
+        _domain.SetData("project", project);
+        _domain.SetData("batch", batch);
+        _domain.SetData("statuses", statuses);
+        _domain.DoCallBack(AdvanceInDomain);
+    }
+
+    private static void AdvanceInDomain()
+    {
+        var domain = AppDomain.CurrentDomain;
         var service = ManagedProjectServiceFacade.LocalService;
-        service.BatchCheckIn(managed, batchNode).RunSynchronously();
+        var batch = service.GetManagedBatch(Guid.Parse((string)domain.GetData("project")), Guid.Parse((string)domain.GetData("batch")));
         foreach (var status in (ActivityStatus[])domain.GetData("statuses"))
             service.UpdateManagedBatch(batch, status, User.AutomaticUserId, "", status == ActivityStatus.Ready);
         service.TryUnlockBatch(batch);
-        domain.SetData("batch", batch.Id.ToString());
     }
 }
