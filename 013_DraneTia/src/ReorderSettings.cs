@@ -83,8 +83,8 @@ namespace DraneTia
 
     /// <summary>
     /// Keeps the documents of the pages handed on; at the end, puts the pages of each in the order of
-    /// the mode (in a duplex run, whose sheets are already paired: picked up), as the window's reorder
-    /// command does (a document whose page count the mode can't take stays as it is).
+    /// the mode (in a duplex run, whose sheets are already paired: picked up, whatever their count), as
+    /// the window's reorder command does (a document whose page count the mode can't take stays as it is).
     /// </summary>
     public class ReorderPage : PageOperation
     {
@@ -112,7 +112,7 @@ namespace DraneTia
             foreach (var document in ((Documents)context).Nodes)
             {
                 int count = document.Children.Count;
-                if (ReorderSettings.IsAutoSequenceable(count, mode))
+                if (ReorderSettings.IsAutoSequenceable(count, duplex ? ReorderAutoModeEnum.PickUp : mode))
                     new ReorderingChange(document, ReorderSettings.BuildAutoSequence(count, duplex, mode), duplex, "ReorderPage");
             }
         }

@@ -506,13 +506,13 @@ static class BehindTheGates
         Assert.Equal(new[] { "a1", "a2" }, content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
     }
 
-    // Five duplex sheets; the project's operations mark the third sheet's sides and the fourth's front blank (a SetVariable,
+    // Four duplex sheets; the project's operations mark the third sheet's sides and the fourth's front blank (a SetVariable,
     // where a project has its blank-page detection), delete blank pages (the third sheet: a duplex page is taken on its
-    // rear), swap the sides and reorder the pages, whose sides are paired: picked up (4, 3, 2, 1).
+    // rear), swap the sides and reorder the three pages left, whose sides are paired: picked up (4, 2, 1).
     [Fact]
     public void CaptureRunsThePageOperationsOnTheBatch()
     {
-        for (int i = 1; i <= 10; i++)
+        for (int i = 1; i <= 8; i++)
             File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", $"p{i:00}.tif")), DateTime.Now.AddHours(-1));
         string project = _repository.Register("Operated", Path.Combine(_dir, "in"), null, new ActivityStatus[0],
             "<Operations><Plugin factory=\"SetVariable\" variable=\"Page.IsBlank\" expression=\"Input.FileName == &quot;p05&quot; || Input.FileName == &quot;p06&quot; || Input.FileName == &quot;p07&quot;\" />" +
@@ -521,7 +521,7 @@ static class BehindTheGates
             " duplex=\"True\" sorting=\"SortedByName\"")[0];
 
         var pages = CaptureSession(project).Descendants("Node").Where(n => (string)n.Attribute("type") == "Page").Select(p => p.Elements("Node")).ToList();
-        Assert.Equal(new[] { "p10 p09", "p08 p07", "p04 p03", "p02 p01" }, pages.Select(p => string.Join(" ", p.Select(i => (string)i.Attribute("name")))));
+        Assert.Equal(new[] { "p08 p07", "p04 p03", "p02 p01" }, pages.Select(p => string.Join(" ", p.Select(i => (string)i.Attribute("name")))));
         Assert.All(pages, p => Assert.Equal(new[] { "true", "false" }, p.Select(i => (string)i.Attribute("front"))));
     }
 
