@@ -37,8 +37,18 @@ namespace IPSxCore
                 writers[path] = OutputType;
         }
 
-        /// <summary>Whether the file is for the output type whose steps run now: it wrote the file, or no output type did.</summary>
-        public bool IsForOutputType(string path) => path == null || !writers.TryGetValue(path, out var writer) || writer == OutputType;
+        // The images handed on that an output type's operations copied to draw on, with that output type.
+        private readonly HashSet<(string, object)> copied = new HashSet<(string, object)>();
+
+        /// <summary>Puts the copy of an image handed on, which the operations of the output type whose steps run now draw on, in the image's place among that output type's files.</summary>
+        public void AddOutputCopy(string path, string copy)
+        {
+            copied.Add((path, OutputType));
+            AddOutputImage(copy);
+        }
+
+        /// <summary>Whether the file is for the output type whose steps run now: it wrote the file, or no output type did and its operations did not copy it.</summary>
+        public bool IsForOutputType(string path) => path == null || (writers.TryGetValue(path, out var writer) ? writer == OutputType : !copied.Contains((path, OutputType)));
 
         /// <summary>Forgets the files written, for a new export.</summary>
         public void ResetExport()
@@ -46,6 +56,7 @@ namespace IPSxCore
             OutputDocuments.Clear();
             OutputImages.Clear();
             writers.Clear();
+            copied.Clear();
         }
     }
 

@@ -1885,6 +1885,8 @@ namespace IPSxConsole
 				while (flow.IsScanning);
 
 				flow.End();
+				// The steps are freed (the copies an output type's operations drew on are deleted).
+				flow.FreeContext(false);
 			}
 			catch (Exception e)
 			{

@@ -71,8 +71,6 @@ namespace DraneTia.ImageProcessing
             }
         }
 
-        public override void End(IPluginContext context) => ((DrawContext)context).DeleteCopy();
-
         public override void Free(IPluginContext context) => ((DrawContext)context)?.DeleteCopy();
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using IPSxCore;
 
@@ -34,12 +35,13 @@ namespace DraneTia
 
     /// <summary>
     /// The context of an operation that draws on the stream's image. In an export the stored page stays as it is:
-    /// the operation draws on a copy of it, handed on in its place as the stream's image (the one the outputs write);
-    /// the copy is deleted at the operation's next copy, at its end, or when it is freed.
+    /// the operation draws on a copy of it (of the same file name), handed on in its place as the stream's image (with
+    /// its node, side and name) and as its output type's image file: the outputs write it, the destinations take it.
+    /// The copies are deleted when the operation is freed, as destinations send what they took at the end.
     /// </summary>
     internal class DrawContext : IPluginContext
     {
-        private string copy;
+        private readonly List<string> copies = new List<string>();
 
         public DrawContext(Settings settings) : base(settings)
         {
@@ -49,20 +51,22 @@ namespace DraneTia
         public IPSxCore.Image GetImage()
         {
             var image = Stream.Global.Image;
-            if (!Stream.Global.IsExporting || image?.Node == null || image.PathOnDisk == null)
+            if (!Stream.Global.IsExporting || image?.Node == null || image.Node.Item != image || image.PathOnDisk == null)
                 return image;
-            DeleteCopy();
-            copy = Path.Combine(FileIO.GetTempPath(), Guid.NewGuid().ToString("N") + image.Extension);
+            string copy = Path.Combine(FileIO.GetTempPath(), Guid.NewGuid().ToString("N"), Path.GetFileName(image.PathOnDisk));
+            Directory.CreateDirectory(Path.GetDirectoryName(copy));
             File.Copy(image.PathOnDisk, copy);
-            return Stream.Global.Image = new IPSxCore.Image(copy) { Name = image.Name };
+            copies.Add(copy);
+            Stream.Global.AddOutputCopy(image.PathOnDisk, copy);
+            return Stream.Global.Image = image.StandIn(copy);
         }
 
-        /// <summary>Deletes the copy made last.</summary>
+        /// <summary>Deletes the copies made.</summary>
         public void DeleteCopy()
         {
-            if (copy != null)
-                FileIO.TryDelete(copy);
-            copy = null;
+            foreach (var copy in copies)
+                FileIO.TryDeleteDirectory(Path.GetDirectoryName(copy));
+            copies.Clear();
         }
     }
 }

@@ -176,6 +176,9 @@ namespace CyvaTixApi
                 running[i].Key.Run(running[i].Value);
             }
             GlobalContext.OutputType = null;
+            // The stream's image is again the one handed on: where the input hands on none (a document without images),
+            // no output type's copy of it goes through the steps again.
+            GlobalContext.Image = image;
             if (SystemVariables.IsMultiThreadFlow && this is ScanFlow)
                 IPSxCore.GlobalContext.Instance.OrderedScanTasks.Add(image);
         }

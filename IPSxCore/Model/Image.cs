@@ -55,6 +55,9 @@ namespace IPSxCore
             Orientation = other.Orientation;
         }
 
+        /// <summary>The image of a copy of its file (path), standing in its place: the same node (side) and name.</summary>
+        public Image StandIn(string path) => new Image(path) { Name = Name, Node = Node };
+
         /// <summary>The file the image was made from, for a copy.</summary>
         private string source;
 

@@ -98,13 +98,13 @@ public class DraneTiaBatesTests : IDisposable
         return values;
     }
 
-    /// <summary>How many pixels differ between the two images, in their top and bottom halves.</summary>
-    internal static (int top, int bottom) Changes(string before, string after)
+    /// <summary>How many pixels differ (in brightness, by more than the tolerance) between the two images, in their top and bottom halves.</summary>
+    internal static (int top, int bottom) Changes(string before, string after, float tolerance = 0)
     {
         using (var a = new Bitmap(before))
         using (var b = new Bitmap(after))
         {
-            var changed = Enumerable.Range(0, a.Height).SelectMany(y => Enumerable.Range(0, a.Width).Where(x => a.GetPixel(x, y).GetBrightness() != b.GetPixel(x, y).GetBrightness()).Select(x => y)).ToList();
+            var changed = Enumerable.Range(0, a.Height).SelectMany(y => Enumerable.Range(0, a.Width).Where(x => Math.Abs(a.GetPixel(x, y).GetBrightness() - b.GetPixel(x, y).GetBrightness()) > tolerance).Select(x => y)).ToList();
             return (changed.Count(y => y < a.Height / 2), changed.Count(y => y >= a.Height / 2));
         }
     }

@@ -329,15 +329,16 @@ static class BehindTheGates
     }
 
     // Each output type writes into its own folder; the document's file is made anew, ended at the document's last
-    // image and handed to the destination (a copy of the documents).
+    // image and handed to the destination (a copy of the documents). The other output type's copy of its documents
+    // (it writes none) takes none.
     [Fact]
     public void ExportWritesEachOutputTypesFilesApartAndHandsOnTheDocumentsFile()
     {
         string copies = Path.Combine(_dir, "copies");
+        string Copy(string folder) => "<OutputDestination id=\"ConnectorCopyFile\"><Plugin factory=\"ConnectorCopyFile\" imageMode=\"False\"><Filepath>\"" + folder + "\"</Filepath></Plugin></OutputDestination>";
         var ids = _repository.Register("TwoOutputs", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
-            outputTypes: "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
-            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat>" +
-            "<OutputDestination id=\"ConnectorCopyFile\"><Plugin factory=\"ConnectorCopyFile\" imageMode=\"False\"><Filepath>\"" + copies + "\"</Filepath></Plugin></OutputDestination></OutputType>");
+            outputTypes: "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + Copy(copies + "Pages") + "</OutputType>" +
+            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat>" + Copy(copies) + "</OutputType>");
         string document = (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
         string file = document + "_1.tif", docs = Path.Combine(_dir, "home", "TwoOutputs", "Docs");
         // A file of the same name left by an earlier export.
@@ -348,22 +349,28 @@ static class BehindTheGates
         Assert.Equal(1, Pages(Path.Combine(_dir, "home", "TwoOutputs", "Pages", file)));
         Assert.Equal(1, Pages(Path.Combine(docs, file)));
         Assert.Equal(new[] { file }, Directory.GetFiles(copies).Select(Path.GetFileName));
+        Assert.False(Directory.Exists(copies + "Pages"));
     }
 
-    // Two output types, each writing the document's file and mailing it per document, in one export: each mail carries
-    // only its own output type's file.
+    // Two output types, each writing the document's file and mailing it per document with the page (image mode), in one
+    // export: each mail carries only its own output type's files, the first's the page its Bates operation stamped, the
+    // second's the page as stored. The second's IRISXtract hot folder (035 takes the first file of a document of a type
+    // named as a side) gets its own document's file.
     [Fact]
     public void EachOutputTypesMailCarriesOnlyItsOwnFiles()
     {
-        string mails = Path.Combine(_dir, "mails");
+        string mails = Path.Combine(_dir, "mails"), hot = Directory.CreateDirectory(Path.Combine(_dir, "hot")).FullName, config = Path.Combine(_dir, "xtract.xml");
+        File.WriteAllText(config, "<config target='DrareNo.IRISXtract.dll'><connection name='(Default)' server='" + hot + "'><ruleset name='(Default)'><rule/></ruleset></connection></config>");
         var server = DraneTiaMailTests.StartSmtpServer(mails, out int port);
+        string[] ids;
         try
         {
-            string Type(string name) => "<OutputType name=\"" + name + "\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat>" +
-                "<OutputDestination id=\"ConnectorMail\"><Plugin factory=\"ConnectorMail\" protocol=\"smtp\"><EmailServiceProvider name=\"SMTP\" host=\"127.0.0.1\" port=\"" + port +
-                "\" username=\"scan@example.com\" password=\"secret\" /><To>\"" + name + "@example.com\"</To>\n</Plugin></OutputDestination></OutputType>";
-            var ids = _repository.Register("TwoMails", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
-                outputTypes: Type("first") + Type("second"));
+            string Type(string name, string steps) => "<OutputType name=\"" + name + "\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat>" +
+                "<OutputDestination id=\"ConnectorMail\"><Plugin factory=\"ConnectorMail\" protocol=\"smtp\" imageMode=\"True\"><EmailServiceProvider name=\"SMTP\" host=\"127.0.0.1\" port=\"" + port +
+                "\" username=\"scan@example.com\" password=\"secret\" /><To>\"" + name + "@example.com\"</To>\n</Plugin></OutputDestination>" + steps + "</OutputType>";
+            ids = _repository.Register("TwoMails", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+                outputTypes: Type("first", Bates(0).operations) + Type("second", "<OutputDestination id=\"ConnectorDrareNo\"><Plugin factory=\"ConnectorDrareNo\" target=\"DrareNo.IRISXtract.dll\"><ConfigFile>" +
+                config + "</ConfigFile>\n</Plugin></OutputDestination>"), design: FrontBitonalType, fields: new Dictionary<string, object>());
 
             Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
         }
@@ -372,9 +379,31 @@ static class BehindTheGates
             server.Kill();
         }
 
-        var sent = Directory.GetFiles(mails, "*.eml").Select(File.ReadAllText).ToArray();
-        Assert.Equal(new[] { "To: first@example.com", "To: second@example.com" }, sent.Select(m => m.Split('\n').First(l => l.StartsWith("To: ")).Trim()).OrderBy(t => t));
-        Assert.All(sent, mail => Assert.Single(mail.Split('\n').Where(l => l.Contains("attachment;"))));
+        var sent = Directory.GetFiles(mails, "*.eml").Select(File.ReadAllText).ToDictionary(m => m.Split('\n').First(l => l.StartsWith("To: ")).Trim().Substring(4), Attachments);
+        Assert.Equal(new[] { "first@example.com", "second@example.com" }, sent.Keys.OrderBy(t => t));
+        string stored = Path.Combine(Repository, ids[0], ids[1], (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path"));
+        foreach (string type in new[] { "first", "second" })
+        {
+            string document = Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "TwoMails", type)));
+            Assert.Equal(new[] { Path.GetFileName(document), Path.GetFileName(stored) }.OrderBy(f => f), sent[type + "@example.com"].Keys.OrderBy(f => f));
+            Assert.Equal(File.ReadAllBytes(document), sent[type + "@example.com"][Path.GetFileName(document)]);
+        }
+        Assert.Equal(File.ReadAllBytes(Directory.GetFiles(Path.Combine(_dir, "home", "TwoMails", "second"))[0]),
+            File.ReadAllBytes(Assert.Single(Directory.GetFiles(Path.Combine(hot, "data"), "*.tif", SearchOption.AllDirectories))));
+        File.WriteAllBytes(Path.Combine(_dir, "stamped.tif"), sent["first@example.com"][Path.GetFileName(stored)]);
+        Assert.True(DraneTiaBatesTests.Changes(stored, Path.Combine(_dir, "stamped.tif")).bottom > 0);
+        Assert.Equal(File.ReadAllBytes(stored), sent["second@example.com"][Path.GetFileName(stored)]);
+    }
+
+    /// <summary>The default document type, named as IRISXtract names a front bitonal page.</summary>
+    private static void FrontBitonalType() => new DocumentDefinition { IsDefault = true, DisplayName = "FrontBitonal" }.Parent = Project.Current.Documents;
+
+    /// <summary>The attachments of a mail as the SMTP stand-in keeps it: each file's name and content.</summary>
+    private static Dictionary<string, byte[]> Attachments(string mail)
+    {
+        var parts = mail.Split(new[] { "\r\n\r\n" }, StringSplitOptions.None);
+        return Enumerable.Range(0, parts.Length - 1).Where(i => parts[i].Contains("attachment; filename="))
+            .ToDictionary(i => parts[i].Substring(parts[i].IndexOf("filename=") + 9).Trim(), i => Convert.FromBase64String(parts[i + 1]));
     }
 
     /// <summary>The height of each page of a TIFF file.</summary>
@@ -401,30 +430,60 @@ static class BehindTheGates
         Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "Duplex", "Docs"), "*.tif"))));
     }
 
-    // A Bates stack as an output type's operation stamps the page that type's output writes; the stored page, and another
-    // output type's, stay as they were.
-    [Fact]
-    public void ExportStampsTheOutputsPagesNotTheStoredOnes()
+    /// <summary>The Bates numbering of DraneTiaBatesTests.Bates (its counter reset as given): its stack and the project's Operations element holding it.</summary>
+    private static (DraneTia.BatesStampingStackSettings stack, string operations) Bates(int reset)
     {
         Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-        var (counter, stack) = DraneTiaBatesTests.Bates(0, 0);
+        var (counter, stack) = DraneTiaBatesTests.Bates(0, reset);
         var operations = new StringWriter();
         using (var xml = XmlWriter.Create(operations, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
             new SettingsCollection("Operations", null) { counter, stack }.Write(xml);
-        var ids = _repository.Register("BatesExport", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
-            outputTypes: "<OutputType name=\"Export\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + operations + "</OutputType>" +
-            "<OutputType name=\"Plain\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>");
+        return (stack, operations.ToString());
+    }
+
+    // A Bates stack as an output type's operation stamps the pages of a duplex sheet that type's output writes, its
+    // IRISXtract hot folder (035, which needs no licence) takes as front and rear and its copy of the images (image mode)
+    // holds; the stored pages, and another output type's, stay as they were. A document without pages writes nothing.
+    // The copies the operation drew on are gone after the export.
+    [Fact]
+    public void ExportStampsTheOutputsPagesNotTheStoredOnes()
+    {
+        string operations = Bates(0).operations, hot = Directory.CreateDirectory(Path.Combine(_dir, "hot")).FullName, config = Path.Combine(_dir, "xtract.xml"), copies = Path.Combine(_dir, "copies");
+        File.WriteAllText(config, "<config target='DrareNo.IRISXtract.dll'><connection name='(Default)' server='" + hot + "'><ruleset name='(Default)'><rule/></ruleset></connection></config>");
+        string Copy(string type) => "<OutputDestination id=\"ConnectorCopyFile\"><Plugin factory=\"ConnectorCopyFile\" imageMode=\"True\"><Filepath>\"" + Path.Combine(copies, type) + "\"</Filepath></Plugin></OutputDestination>";
+        string sides = Picture(Path.Combine(_dir, "p1.tif")) + "|" + Picture(Path.Combine(_dir, "p2.tif"), 101);
+        var ids = _repository.Register("BatesExport", Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            outputTypes: "<OutputType name=\"Plain\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + Copy("Plain") + "</OutputType>" +
+            "<OutputType name=\"Export\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + operations +
+            "<OutputDestination id=\"ConnectorDrareNo\"><Plugin factory=\"ConnectorDrareNo\" target=\"DrareNo.IRISXtract.dll\" imageMode=\"True\"><ConfigFile>" + config + "</ConfigFile>\n</Plugin></OutputDestination>" +
+            Copy("Export") + "</OutputType>", emptyDocument: true);
         var content = Content(ids[0], ids[1]);
-        string document = (string)content.Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
-        string stored = Path.Combine(Repository, ids[0], ids[1], (string)content.Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path"));
-        byte[] before = File.ReadAllBytes(stored);
+        string document = (string)content.Descendants("Node").First(n => (string)n.Attribute("type") == "Document").Attribute("id");
+        string[] stored = content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, ids[0], ids[1], (string)n.Attribute("path"))).ToArray();
+        var before = stored.Select(File.ReadAllBytes).ToList();
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
 
-        Assert.Equal(before, File.ReadAllBytes(stored));
-        Assert.True(DraneTiaBatesTests.Changes(stored, Path.Combine(_dir, "home", "BatesExport", "Export", document + "_1.tif")).bottom > 0);
-        // Another output type, without the operation, writes the page as stored.
-        Assert.Equal((0, 0), DraneTiaBatesTests.Changes(stored, Path.Combine(_dir, "home", "BatesExport", "Plain", document + "_1.tif")));
+        Assert.Equal(before, stored.Select(File.ReadAllBytes));
+        string[] written = { document + "_1.tif", document + "_2.tif" }, names = stored.Select(Path.GetFileName).ToArray();
+        foreach (string type in new[] { "Plain", "Export" })
+        {
+            Assert.Equal(written, Directory.GetFiles(Path.Combine(_dir, "home", "BatesExport", type)).Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Equal(written.Concat(names).OrderBy(f => f), Directory.GetFiles(Path.Combine(copies, type)).Select(Path.GetFileName).OrderBy(f => f));
+        }
+        for (int i = 0; i < 2; i++)
+        {
+            Assert.True(DraneTiaBatesTests.Changes(stored[i], Path.Combine(_dir, "home", "BatesExport", "Export", written[i])).bottom > 0);
+            Assert.True(DraneTiaBatesTests.Changes(stored[i], Path.Combine(copies, "Export", names[i])).bottom > 0);
+            // Another output type, without the operation, writes the page as stored.
+            Assert.Equal((0, 0), DraneTiaBatesTests.Changes(stored[i], Path.Combine(_dir, "home", "BatesExport", "Plain", written[i])));
+            Assert.Equal(before[i], File.ReadAllBytes(Path.Combine(copies, "Plain", names[i])));
+        }
+        var pages = Directory.GetFiles(Path.Combine(hot, "data"), "P*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal).ToArray();
+        Assert.Equal(new[] { "P00000001FC.jpg", "P00000001RC.jpg" }, pages.Select(Path.GetFileName));
+        Assert.All(pages.Zip(stored, (page, side) => DraneTiaBatesTests.Changes(side, page, 0.5f)), changes => Assert.True(changes.top == 0 && changes.bottom > 0));
+        // The program's temporary folder is its root directory.
+        Assert.Equal(stored[0], Assert.Single(Directory.GetFiles(Data, names[0], SearchOption.AllDirectories)));
     }
 
     // A destination whose settings have an error (a mail without recipient) stops the export before anything is written.
@@ -533,12 +592,8 @@ static class BehindTheGates
     [InlineData(2, new[] { 1, 2, 1, 2 })]
     public void CaptureStampsTheBatesNumbersBatchAfterBatch(int reset, int[] numbers)
     {
-        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-        var (counter, stack) = DraneTiaBatesTests.Bates(0, reset);
-        var operations = new StringWriter();
-        using (var xml = XmlWriter.Create(operations, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
-            new SettingsCollection("Operations", null) { counter, stack }.Write(xml);
-        string project = _repository.Register("Bates" + reset, Path.Combine(_dir, "in"), null, new ActivityStatus[0], operations.ToString())[0];
+        var (stack, operations) = Bates(reset);
+        string project = _repository.Register("Bates" + reset, Path.Combine(_dir, "in"), null, new ActivityStatus[0], operations)[0];
         string signals = Path.Combine(Data, "Signals", project);
 
         using (var console = Start(true, "-capture", "Capture", Data, project))
@@ -654,10 +709,10 @@ public sealed class IPSxConsoleRepository : IDisposable
     /// image files), and with a page given, a batch of it checked in and set through the statuses: their ids. Several
     /// pages given (joined by '|') are duplex sheets, front and rear in turn. A design step given is run on the loaded
     /// project (the current one), which is then saved and loaded again; with fields given, the batch's document is of
-    /// the project's default document type, with those values.
+    /// the project's default document type, with those values; with emptyDocument, a document without pages follows it.
     /// </summary>
     public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "", string inputOptions = "", string outputTypes = null,
-        CrossAppDomainDelegate design = null, Dictionary<string, object> fields = null)
+        CrossAppDomainDelegate design = null, Dictionary<string, object> fields = null, bool emptyDocument = false)
     {
         string file = Path.Combine(Data, "Projects", name, "project.ipsx");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
@@ -670,6 +725,7 @@ public sealed class IPSxConsoleRepository : IDisposable
         _domain.SetData("statuses", statuses);
         _domain.SetData("design", design);
         _domain.SetData("fields", fields);
+        _domain.SetData("empty", emptyDocument);
         _domain.DoCallBack(RegisterInDomain);
         return new[] { (string)_domain.GetData("project"), (string)_domain.GetData("batch") };
     }
@@ -711,6 +767,8 @@ public sealed class IPSxConsoleRepository : IDisposable
         string[] sides = page.Split('|');
         for (int i = 0; i < sides.Length; i++)
             (i % 2 == 0 ? documentNode.Add(new Node(new Page("P" + (i / 2 + 1)))) : documentNode.Children.Last()).Add(new Node(new IPSxCore.Image(sides[i]))).IsFront = i % 2 == 0;
+        if ((bool)domain.GetData("empty"))
+            batchNode.Add(new Node(new Document("D2")));
         var batch = ManagedProjectServiceFacade.CreateManagedBatchSync(batchNode.Name, batchNode.Id);
         var service = ManagedProjectServiceFacade.LocalService;
         service.BatchCheckIn(managed, batchNode).RunSynchronously();

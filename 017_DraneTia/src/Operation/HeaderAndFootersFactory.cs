@@ -85,8 +85,6 @@ namespace DraneTia
             File.Delete(path);
         }
 
-        public override void End(IPluginContext context) => ((DrawContext)context).DeleteCopy();
-
         public override void Free(IPluginContext context) => ((DrawContext)context)?.DeleteCopy();
     }
 }
