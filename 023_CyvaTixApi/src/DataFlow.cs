@@ -182,6 +182,9 @@ namespace CyvaTixApi
             GlobalContext.OutputType = null;
             if (Project != null)
                 ApplyTypes();
+            // The stream's image is again the one handed on: where the input hands on none (a document without images),
+            // no output type's copy of it goes through the steps again.
+            GlobalContext.Image = image;
             if (SystemVariables.IsMultiThreadFlow && this is ScanFlow)
                 IPSxCore.GlobalContext.Instance.OrderedScanTasks.Add(image);
         }
