@@ -140,7 +140,7 @@ namespace DraneTia
                 {
                     image.SaveExternal();
                 }
-                settings.EnQueue(image.Node);
+                settings.EnQueue(image.Node, image);
                 return true;
             }
 

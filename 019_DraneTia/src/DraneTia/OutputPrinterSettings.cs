@@ -201,15 +201,15 @@ namespace DraneTia
         }
 
         //
-        // EnQueue
+        // EnQueue (the node's image, or the copy of it handed on in its place)
         //
-        public void EnQueue(Node node)
+        public void EnQueue(Node node, Image handed = null)
         {
             lock (_locker)
             {
                 if (node != null)
                 {
-                    var image = node.Item as Image;
+                    var image = handed ?? node.Item as Image;
                     if (image != null)
                     {
                         string pathOnDisk = image.PathOnDisk;
