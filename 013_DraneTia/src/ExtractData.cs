@@ -6,8 +6,8 @@ namespace DraneTia
     /// <summary>
     /// The plug-in of "ExtractData": each zone of its settings is read on the stream's image, as the core's
     /// PageReader reads a zone (text through the OCR engine, barcodes through ZXing.Net), into the zone's
-    /// variables ("Image.&lt;zone&gt;" and its ".LastValue"); the fields of the page, its document and its batch
-    /// whose formula names the zone take the reading.
+    /// variables ("Image.&lt;zone&gt;" and its ".LastValue"); the fields of the page whose formula names the zone
+    /// take the reading, and those of its document and its batch when it is their first page.
     /// </summary>
     public class ExtractData : PageOperation
     {
@@ -22,6 +22,7 @@ namespace DraneTia
             if (image == null)
                 return;
             var variables = stream.Global.Variables;
+            var page = stream.Node?.GetParent(ItemType.Page);
             foreach (var zone in context.Settings.Zones.ToList())
             {
                 PageReader.Instance.Read(zone, image);
@@ -32,6 +33,10 @@ namespace DraneTia
                 for (var node = stream.Node; node != null; node = node.Parent)
                 {
                     if (!(node.Item is ItemWithFields item) || item.Fields == null)
+                        continue;
+                    // A document or batch takes the reading of the page that starts it (a separator sheet is read
+                    // while it still stands in the document before it).
+                    if ((node.Type == ItemType.Document || node.Type == ItemType.Batch) && page != null && node.EnumerateChildren.FirstOrDefault(n => n.Type == ItemType.Page && !n.IsDeleted) != page)
                         continue;
                     foreach (var field in item.Fields.Where(f => f.Descriptor.HasFormula && !f.Descriptor.Formula.HasError && f.Descriptor.Formula.DependsOn(name)))
                     {

@@ -633,6 +633,40 @@ static class BehindTheGates
         Assert.Equal(new[] { true, false, true, false }, images.Select(i => DraneTiaBatesTests.Changes(page, Path.Combine(Repository, project, batch, (string)i.Attribute("path"))).bottom > 0));
     }
 
+    // The wizard's barcode separation: ExtractData reads a barcode zone anywhere on the page, a document of the type
+    // starts at each page carrying a code, and the type's field of formula Image.<zone> takes that page's code.
+    [Fact]
+    public void CaptureStartsADocumentAtEachPageCarryingACode()
+    {
+        Assert.True(PluginManager.Load(Path.Combine(Bin, "DraneTia.Operation.dll")));
+        var stack = (DraneTia.OperationStackSettings)new SettingsCollection("Operations", null).AddPlugin("ImageProcessing", Guid.NewGuid());
+        var barcode = DraneTiaOperationTests.BehindTheBarcodeLicence((DraneTia.StampBarcodeSettings)stack.Stack.Add("StampBarcode").Settings);
+        barcode.Type = IPSxCore.Barcodes.Symbology.QR;
+        foreach (string file in new[] { "A1", "A2", "B1", "B2", "B3" })
+        {
+            var stream = new StreamContext(new GlobalContext());
+            stream.Global.Image = new IPSxCore.Image(Picture(Path.Combine(_dir, "in", file + ".tif"), 200));
+            barcode.Value.Expression = "\"" + file[0] + "\"";
+            var plugin = PluginManager.GetPlugin(stack.Factory);
+            var context = plugin.Begin(stack);
+            context.Stream = stream;
+            if (file.EndsWith("1"))
+                plugin.Run(context);
+            File.SetLastWriteTime(stream.Global.Image.PathOnDisk, DateTime.Now.AddHours(-1));
+        }
+        var operations = new SettingsCollection("Operations", null);
+        operations.AddPlugin("ExtractData", Guid.NewGuid()).Zones.Add(new Zone("Code", ZoneTypes.Barcode, new IpsRect(0, 0, 10, 10)) { IsAnywhere = true });
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
+            operations.Write(xml);
+        string project = _repository.Register("Coded", Path.Combine(_dir, "in"), null, new ActivityStatus[0], text +
+            "<DocumentDefinitions><DocumentDefinition name=\"Coded\" default=\"true\">\n<Condition>!IsNullOrEmpty(Image.Code)</Condition>\n" +
+            "<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>", " sorting=\"SortedByName\"", design: NotHierarchical)[0];
+
+        var documents = Content(project, CaptureSession(project).Single()).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").ToList();
+        Assert.Equal(new[] { "A 2", "B 3" }, documents.Select(d => (string)d.Elements("Field").Single().Attribute("value") + " " + d.Elements("Node").Count()));
+    }
+
     /// <summary>The document type of InvoiceType, and a batch type of at most one document (the wizard's counter on the batch).</summary>
     private static void InvoicesBatchByBatch()
     {
@@ -767,6 +801,7 @@ static class BehindTheGates
             Assert.All(Enumerable.Range(0, Math.Min(code.Height, 90)), y => Assert.Equal(code.GetPixel(20, y).ToArgb(), stamped.GetPixel(120, 10 + y).ToArgb()));
         }
     }
+
 }
 
 /// <summary>
