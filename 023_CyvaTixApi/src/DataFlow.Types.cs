@@ -43,8 +43,8 @@ namespace CyvaTixApi
         /// (a duplex page's rear, as Delete takes a page), the first document type whose condition holds starts a
         /// document of that type at the page (the first document is of the default type when none holds), then the
         /// first batch type whose condition holds a batch of that type (the batch itself takes the type when it holds no
-        /// other page). Each is named by its type's naming rule, a document's formula fields are filled, and the page is
-        /// taken out when the type deletes its first page.
+        /// other page). Each is counted, then named by its type's naming rule, a document's formula fields are filled, and
+        /// the page is taken out when the type deletes its first page.
         /// </summary>
         private void ApplyTypes()
         {
@@ -76,6 +76,7 @@ namespace CyvaTixApi
                 var document = GlobalContext.Document;
                 document.SetKind(documentType.IndexingType);
                 PublishPlace();
+                Count(ItemType.Document, documentType.DisplayName);
                 Context.DocumentPath = Project.GetName(ItemType.Document, variables, documentType.DisplayName) ?? Context.DocumentPath;
                 foreach (var field in document.Fields.Where(f => f.Descriptor.HasFormula && !f.Descriptor.Formula.HasError))
                 {
@@ -93,11 +94,27 @@ namespace CyvaTixApi
                     batch = Context.NewBatch();
                 ((Folder)batch.Item).SetKind(batchType.IndexingType);
                 PublishPlace();
+                Count(ItemType.Batch, batchType.DisplayName);
                 batch.Name = Project.GetName(ItemType.Batch, variables, batchType.DisplayName) ?? batch.Name;
                 delete |= batchType.DeleteFirstPage;
             }
             if (delete)
                 Context.Node.Delete(true);
+        }
+
+        /// <summary>
+        /// Counts one more batch or document of the type named kind (and of all types) in the counters of the managed
+        /// project (of the project's folder when it is not managed, as ReadCounter reads them), then puts the counters
+        /// in the variables the naming reads (so the first one is number 1).
+        /// </summary>
+        private void Count(ItemType type, string kind)
+        {
+            var variables = GlobalContext.Variables;
+            if (ManagedProjectServiceFacade.ManagedProject == null)
+                Project.IncrementCounter(Project.Path, type, kind);
+            else
+                ManagedProjectServiceFacade.LocalService.IncrementCounter(ManagedProjectServiceFacade.ManagedProject, type, kind);
+            Project.GetCounters(type, ref variables);
         }
     }
 }

@@ -592,8 +592,9 @@ static class BehindTheGates
     private static void NotHierarchical() => Project.Current.InputType.Settings.SetOption("hierarchical", "False");
 
     // A document type whose condition holds on each file's first page (the wizard's "every file"), over two files of two
-    // pages: a document of the type named by its naming rule for each file, its formula field filled on that page, without
-    // the page when the type deletes it.
+    // pages: a document of the type for each file, named by the designer's default rule (its type and the project's
+    // document counter, counted on from its stored value and kept), its formula field filled on that page, without the
+    // page when the type deletes it.
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -603,14 +604,17 @@ static class BehindTheGates
             File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
         string project = _repository.Register("Separated" + deleteFirstPage, Path.Combine(_dir, "in"), null, new ActivityStatus[0],
             "<DocumentDefinitions><DocumentDefinition name=\"Invoice\" default=\"true\"" + (deleteFirstPage ? " deleteFirstPage=\"true\"" : "") + ">\n" +
-            "<Condition>Input.PageIndex == 1</Condition>\n<Naming>\"Invoice \" + Document.Index</Naming>\n" +
+            "<Condition>Input.PageIndex == 1</Condition>\n<Naming>Document.Type + \" \" + Document.Counter</Naming>\n" +
             "<Fields><Field name=\"File\" type=\"WideString\"><Formula>Input.FileName</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>", design: NotHierarchical)[0];
+        string counters = Path.Combine(Data, "LocalProjects", "Projects", project);
+        Project.WriteCounter(counters, "document.counter", 5);
 
         var documents = Content(project, CaptureSession(project).Single()).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").ToList();
-        Assert.Equal(new[] { "Invoice 1", "Invoice 2" }, documents.Select(d => (string)d.Attribute("name")));
+        Assert.Equal(new[] { "Invoice 6", "Invoice 7" }, documents.Select(d => (string)d.Attribute("name")));
         Assert.All(documents, d => Assert.Equal("Invoice", (string)d.Attribute("kind")));
         Assert.All(documents, d => Assert.Equal(deleteFirstPage ? 1 : 2, d.Elements("Node").Count()));
         Assert.Equal(new[] { "a", "b" }, documents.Select(d => (string)d.Elements("Field").Single().Attribute("value")));
+        Assert.Equal(7, Project.ReadCounter(counters, "document"));
     }
 
     // A page type of each file's first page, whose operations are the Bates counter and stack: only those pages are stamped.
