@@ -95,9 +95,10 @@ namespace CyvaTix
                 foreach (var batchId in localService.GetBatchIds(project.Id))
                 {
                     var batch = localService.GetManagedBatch(project.Id, batchId);
-                    // A batch read back has no owner: its lock tells whether it is free or the service's user holds
-                    // it (a worker that died); a batch another user holds is left alone.
-                    if (batch != null && localService.CanLockBatch(batchId))
+                    // A batch read back has no owner. The forced pass (at start, before any worker runs) asks its
+                    // lock: free, or held by the service's user (a worker that died); a batch another user holds is
+                    // left alone. The unforced pass leaves the locks of running workers.
+                    if (batch != null && (force ? localService.CanLockBatch(batchId) : !batch.CheckedIn))
                         localService.TryUnlockBatch(project.Id, batch, force);
                 }
             }

@@ -164,7 +164,8 @@ static class CyvaTixBehindTheGates
     private string Log => File.ReadAllText(Path.Combine(LocalProjects, "Logs", "current"));
 
     // A worker killed while validating leaves its batch in progress, locked by the service's user: at the next start the
-    // service frees it and sets it in error (a dead batch). A batch locked by another user keeps its lock.
+    // service frees it and sets it in error (a dead batch). A batch locked by another user keeps its lock, and so does the
+    // batch of a worker still running when a pass fails.
     [Fact]
     public void DeadWorkersBatchIsSetInErrorAtStartAndAnotherUsersLockStays()
     {
@@ -172,6 +173,7 @@ static class CyvaTixBehindTheGates
         Directory.CreateDirectory(Path.Combine(_dir, "in"));
         var dead = Register("Killed", page, ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.InProgress);
         var held = Register("Held", page, ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.InProgress);
+        var running = Register("Running", page, ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.InProgress);
         // The dead batches of a project are looked for where the service captures it.
         Automate((dead[0], Activity.CaptureName));
         string Lock(string[] batch) => Path.Combine(LocalProjects, "Batches", batch[0], batch[1] + ".lock");
@@ -180,8 +182,14 @@ static class CyvaTixBehindTheGates
 
         var service = Start();
         Until(() => State(dead[0], dead[1]) == "Validation.OnError");
+        // A worker holds its batch while a pass fails: the list of shared projects is unreadable (cut short).
+        File.WriteAllText(Lock(running), "owner " + User.AutomaticUserId + "\n");
+        int logged = Log.Length;
+        File.WriteAllText(Path.Combine(LocalProjects, "SharedProjects.ipmx"), "<SharedProjects>");
+        Until(() => Log.Substring(logged).Contains("Error"));
         Stop(service);
 
+        Assert.True(File.Exists(Lock(running)));
         Assert.False(File.Exists(Lock(dead)));
         Assert.Equal("Validation.InProgress", State(held[0], held[1]));
         Assert.True(File.Exists(Lock(held)));
