@@ -321,9 +321,14 @@ namespace CyvaTixApi
             IsDefault = xml.GetAttribute("default") == "true";
             ResetCounter = xml.GetAttribute("resetCounter") == "true";
             int depth = xml.Depth;
-            while (!xml.IsEmptyElement && xml.Read() && xml.Depth > depth)
+            while ((xml.Depth > depth || !xml.IsEmptyElement) && xml.Read() && xml.Depth > depth)
                 if (xml.NodeType == XmlNodeType.Element)
-                    base.Read(xml);
+                    // Each child in a reader of its own, which leaves this one on the child's end whatever follows it.
+                    using (var child = xml.ReadSubtree())
+                    {
+                        child.Read();
+                        base.Read(child);
+                    }
         }
 
         public override void Write(XmlWriter xml, bool isLimited = false)

@@ -156,18 +156,23 @@ namespace CyvaTixApi
             int depth = xml.Depth;
             do
             {
-                if (xml.NodeType != XmlNodeType.Element) { continue; }
-                // Nested page lists go to Pages; every other element, the starting one included,
-                // goes to the base reader.
-                if (xml.Name.Equals("PageDefinitions", StringComparison.InvariantCultureIgnoreCase))
+                if (xml.NodeType != XmlNodeType.Element || xml.Depth == depth) { continue; }
+                // Nested page lists go to Pages; every other child element goes to the base reader,
+                // each in a reader of its own, which leaves this one on the child's end whatever
+                // follows it.
+                using (var child = xml.ReadSubtree())
                 {
-                    Pages.Read(xml);
+                    child.Read();
+                    if (child.Name.Equals("PageDefinitions", StringComparison.InvariantCultureIgnoreCase))
+                    {
+                        Pages.Read(child);
+                    }
+                    else
+                    {
+                        base.Read(child);
+                    }
                 }
-                else
-                {
-                    base.Read(xml);
-                }
-            } while (xml.Read() && (xml.Depth > depth));
+            } while ((xml.Depth > depth || !xml.IsEmptyElement) && xml.Read() && (xml.Depth > depth));
 
             if (!SystemVariables.ShowFieldsInPages)
             {

@@ -7,8 +7,10 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Xml.Linq;
 using CyvaTixApi;
 using IPSxCore;
+using IPSxCore.Expression;
 using Xunit;
 using Activity = CyvaTixApi.Activity;
 
@@ -75,7 +77,16 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
     {
         var project = fixture.NewProject("Letters");
         project.Description = "Incoming letters";
+        var batch = project.Batches.Single();
+        batch.Naming = new StringExpression("\"Mail \" + Batch.Index");
+        batch.Fields.Add(new FieldDescriptor("Operator", Types.Text));
+        var document = new DocumentDefinition { DisplayName = "Letter", Condition = new BooleanExpression("Document.Index > 0"), Naming = new StringExpression("\"Letter \" + Document.Index"), Parent = project.Documents };
+        document.Fields.Add(new FieldDescriptor("Sender", Types.Text));
+        foreach (string name in new[] { "Front", "Back" })
+            new PageDefinition(project.Pages) { DisplayName = name, Condition = new BooleanExpression("Page.Index > 0") }.Operations.AddPlugin("ImageProcessing", Guid.NewGuid());
         project.Save(null, null, true);
+        // Written on one line, as by hand: every element is read whatever follows it.
+        XDocument.Load(project.FilePath).Save(project.FilePath, SaveOptions.DisableFormatting);
 
         // Every empty collection (images, operations, definitions, scripts) is written as an empty element.
         var loaded = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
@@ -83,6 +94,12 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         Assert.Equal("Letters", loaded.DisplayName);
         Assert.Equal("Incoming letters", loaded.Description);
         Assert.Equal("Folders", loaded.InputType.Name);
+        Assert.Equal("Operator", loaded.Batches.Single().Fields.Single().Name);
+        Assert.Equal(batch.Naming.ToString(), loaded.Batches.Single().Naming.ToString());
+        var letter = loaded.Documents.Single(d => d.DisplayName == "Letter");
+        Assert.Equal(new[] { document.Condition.ToString(), document.Naming.ToString(), "Sender" }, new[] { letter.Condition?.ToString(), letter.Naming?.ToString(), letter.Fields.SingleOrDefault()?.Name });
+        Assert.Equal(new[] { "Front", "Back" }, loaded.Pages.Select(p => p.DisplayName));
+        Assert.All(loaded.Pages, p => Assert.Equal(new[] { "Page.Index > 0", "1" }, new[] { p.Condition?.ToString(), p.Operations.Count.ToString() }));
 
         // 021 keeps the answer on the project's scripts per managed project.
         string id = Guid.NewGuid().ToString(), other = Guid.NewGuid().ToString();
