@@ -234,11 +234,13 @@ namespace IPSxConsole
                     if (!(pro is null))
                     {
                         ManagedProjectServiceFacade.ProjectDelete(pro.Id).RunSynchronously();
-                        // The station's copy goes too, or the import would take another name.
-                        FileIO.TryDeleteDirectory(Path.Combine(SystemVariables.GetProjectDir(), name));
 
                         GetManagedProjects();
                     }
+
+                    // The station's copy goes too, even when the project was deleted before (which
+                    // leaves it), or the import would take another name.
+                    FileIO.TryDeleteDirectory(Path.Combine(SystemVariables.GetProjectDir(), name));
 
                     Import(fullpath);
                 }

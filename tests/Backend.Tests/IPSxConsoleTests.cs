@@ -185,11 +185,22 @@ static class BehindTheGates
         Assert.True(File.Exists(Path.Combine(home, "Invoices_OK.xml")));
         Assert.True(File.Exists(Path.Combine(home, "Invoices", "a1.tif")));
 
-        // Run again, the zip replaces the project under its name.
-        File.Delete(Path.Combine(home, "Invoices_OK.xml"));
-        Assert.Equal(0, Run(false, "-test", "Invoices").code);
-        Assert.True(File.Exists(Path.Combine(home, "Invoices_OK.xml")));
-        Assert.Equal(new[] { "Invoices" }, XDocument.Load(Path.Combine(Path.GetDirectoryName(users), "Projects.ipmx")).Root.Elements().Select(p => (string)p.Attribute("name")));
+        // Run again, the zip replaces the project under its name; and again once the project is gone from the list (as
+        // the manager deletes it, leaving the station's copy).
+        string list = Path.Combine(Path.GetDirectoryName(users), "Projects.ipmx");
+        foreach (bool deleted in new[] { false, true })
+        {
+            if (deleted)
+            {
+                var projects = XDocument.Load(list);
+                projects.Root.Elements().Remove();
+                projects.Save(list);
+            }
+            File.Delete(Path.Combine(home, "Invoices_OK.xml"));
+            Assert.Equal(0, Run(false, "-test", "Invoices").code);
+            Assert.True(File.Exists(Path.Combine(home, "Invoices_OK.xml")));
+            Assert.Equal(new[] { "Invoices" }, XDocument.Load(list).Root.Elements().Select(p => (string)p.Attribute("name")));
+        }
     }
 
     /// <summary>The output plug-in's document built out of process, as OutputContext hands it over: its config.xml (settings, output, page files).</summary>
