@@ -38,13 +38,22 @@ namespace DraneTia
                     // while it still stands in the document before it).
                     if ((node.Type == ItemType.Document || node.Type == ItemType.Batch) && page != null && node.EnumerateChildren.FirstOrDefault(n => n.Type == ItemType.Page && !n.IsDeleted) != page)
                         continue;
-                    foreach (var field in item.Fields.Where(f => f.Descriptor.HasFormula && !f.Descriptor.Formula.HasError && f.Descriptor.Formula.DependsOn(name)))
-                    {
-                        var values = new VariableCollection(variables);
-                        values.Add(item.GetVariables());
-                        field.Value = field.Descriptor.Formula.Evaluate(values, true);
-                    }
+                    Fill(item, variables, name);
                 }
+            }
+        }
+
+        /// <summary>
+        /// Computes the fields of item whose formula names the variable (every field with a formula when none is named)
+        /// from the run's variables and the item's own.
+        /// </summary>
+        public static void Fill(ItemWithFields item, VariableCollection variables, string name = null)
+        {
+            foreach (var field in item.Fields.Where(f => f.Descriptor.HasFormula && !f.Descriptor.Formula.HasError && (name == null || f.Descriptor.Formula.DependsOn(name))))
+            {
+                var values = new VariableCollection(variables);
+                values.Add(item.GetVariables());
+                field.Value = field.Descriptor.Formula.Evaluate(values, true);
             }
         }
     }

@@ -78,12 +78,7 @@ namespace CyvaTixApi
                 PublishPlace();
                 Count(ItemType.Document, documentType.DisplayName);
                 Context.DocumentPath = Project.GetName(ItemType.Document, variables, documentType.DisplayName) ?? Context.DocumentPath;
-                foreach (var field in document.Fields.Where(f => f.Descriptor.HasFormula && !f.Descriptor.Formula.HasError))
-                {
-                    var values = new VariableCollection(variables);
-                    values.Add(document.GetVariables());
-                    field.Value = field.Descriptor.Formula.Evaluate(values, true);
-                }
+                DraneTia.ExtractData.Fill(document, variables);
                 delete = documentType.DeleteFirstPage;
             }
             var batchType = Project.Batches.FirstOrDefault(b => DraneTia.SetCounter.Holds(b.Condition, variables, false));
