@@ -152,8 +152,9 @@ static class CyvaTixBehindTheGates
         Until(() => State(validated[0], validated[1]) == "Validation.Completed" && State(exported[0], exported[1]) == "Exportation.Completed");
         Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "ToExport", "Export")));
         Until(() => Directory.Exists(Path.Combine(LocalProjects, "Batches", captured)) && Directory.GetFiles(Path.Combine(LocalProjects, "Batches", captured), "*.ac.*").Any(f => f.Contains("Capture.Completed")));
-        // The finished workers' logs merged; the capture worker's stays while it runs.
-        Until(() => Directory.GetFiles(Path.Combine(LocalProjects, "Logs"), "IPSxConsole-*").Length == 1);
+        // The finished workers' logs merged; the capture worker's (its session log, and its copy once a session ended) stay
+        // while it runs.
+        Until(() => Directory.GetFiles(Path.Combine(LocalProjects, "Logs"), "IPSxConsole-*").Select(f => Path.GetFileName(f).Split('.')[0]).Distinct().Count() == 1);
         Assert.Contains("|ToExport|Batch 1|", Log);
         Assert.True(File.Exists(Path.Combine(Data, "Signals", captured, "0.up")));
         Stop(service);
