@@ -634,13 +634,8 @@ static class BehindTheGates
     {
         foreach (string file in new[] { "a", "b" })
             File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
-        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
-        var (counter, stack) = DraneTiaBatesTests.Bates(0, 0);
-        var operations = new StringWriter();
-        using (var xml = XmlWriter.Create(operations, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
-            new SettingsCollection("Operations", null) { counter, stack }.Write(xml);
         string project = _repository.Register("PageTyped", Path.Combine(_dir, "in"), null, new ActivityStatus[0],
-            "<PageDefinitions><PageDefinition name=\"First\">\n<Condition>Input.PageIndex == 1</Condition>\n" + operations + "\n</PageDefinition></PageDefinitions>")[0];
+            "<PageDefinitions><PageDefinition name=\"First\">\n<Condition>Input.PageIndex == 1</Condition>\n" + Bates(0).operations + "\n</PageDefinition></PageDefinitions>")[0];
 
         string batch = CaptureSession(project).Single();
         var images = Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").OrderBy(n => (string)n.Attribute("name"));
