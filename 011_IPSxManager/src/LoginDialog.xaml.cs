@@ -159,7 +159,8 @@ namespace IPSxManager
 
 		/// <summary>
 		/// Returns null when no service is available or the dialog yields null. Auto-logon uses the
-		/// stored user with an empty password.
+		/// stored user with an empty password. A login the dialog's service refuses is shown and asked
+		/// again; a cancel returns false.
 		/// </summary>
 		public static bool? Login()
 		{
@@ -212,11 +213,19 @@ namespace IPSxManager
 				if (success)
 					return true;
 
-				// automatic login failed, ask for login with name/password
-				var result = ShowDialog(service, UserSettings.Current.AutoLoggedUser);
-				if (result == null)
-					return null;
-				return result.Value;
+				// automatic login failed, ask for login with name/password; a login the service refuses (wrong
+				// password, unknown or inactive user) shows its message as ServerLogin does and the dialog asks again
+				while (true)
+				{
+					try
+					{
+						return ShowDialog(service, UserSettings.Current.AutoLoggedUser);
+					}
+					catch (Exception ex)
+					{
+						CMessageBox.Show(ex.Message, Engine.Babl.GetString("ConnectionError"), eMessageBoxButton.OK, eMessageBoxImage.Error);
+					}
+				}
 			} 
 			SecurityManager.Login(null, null, null);
 			return true;
