@@ -102,7 +102,8 @@ namespace IPSxCore
         /// <summary>
         /// Hands the image on. A new image goes into the tree: a rear side onto the page given (or
         /// the current one), else on a new page of the current document (of the output when there
-        /// is none yet), put before InsertBefore or at the end.
+        /// is none yet), put before InsertBefore or at the end. The page's flag is published as Page.IsAttached
+        /// (the Bates wizard's "except attached" condition reads it).
         /// </summary>
         public void SetImage(Image image, bool rear, Node page)
         {
@@ -120,6 +121,7 @@ namespace IPSxCore
             Node = image.Node.GetParent(ItemType.Page) ?? image.Node;
             Global.Image = image;
             Global.Page = Node.Item as Page;
+            Global.Variables["Page.IsAttached"] = Global.Page?.IsAttached == true;
             Global.Rear = rear;
         }
 

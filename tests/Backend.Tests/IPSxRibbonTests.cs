@@ -95,20 +95,30 @@ public class IPSxRibbonTests : IDisposable
 
     // The scan menu's Attach (MainWindow.Scanning.cs Scan(true, false)): the pages it adds to a stored
     // batch are attached (the list's Attached filter, Page.IsAttached); the pages already there are not.
+    // A Bates step "except attached" (the wizard's !Page.IsAttached) stamps only those scanned before.
     [Fact]
     public void AnAttachScanMarksTheNewPagesAttached()
     {
+        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
+        var (counter, stack) = DraneTiaBatesTests.Bates(0, 0);
+        stack.EnabledSteps.Single().Condition.Expression = "!Page.IsAttached";
         var batch = new Node(new Folder(ItemType.Batch, "B1"));
-        batch.Add(new Page("p1"), ItemType.Page, "p1");
-        ScanTwoThreads(batch, batch, ScanMode.Append.Mode, 2, true);
+        ScanTwoThreads(batch, batch, ScanMode.Append.Mode, 1, false, counter, stack);
+        ScanTwoThreads(batch, batch, ScanMode.Append.Mode, 2, true, counter, stack);
 
         Assert.Equal(new[] { false, true, true }, batch.Children.Select(p => p.Item.IsAttached));
+        // The sheets are blank (transparent): a stamp's pixels are not.
+        Assert.Equal(new[] { true, false, false }, batch.Children.Select(p =>
+        {
+            using (var image = new Bitmap(((IPSxCore.Image)p.Children[0].Item).PathOnDisk))
+                return Enumerable.Range(0, image.Width * image.Height).Any(i => image.GetPixel(i % image.Width, i / image.Width).A > 0);
+        }));
     }
 
     // Sheets of 40 x 10, 20, ... pixels scanned on the window's two threads into output at the insert
-    // point (attaching them when attaching), in a capture session of its own (ended after); the
-    // post-scanning flow is returned.
-    private DataFlow ScanTwoThreads(Node output, Node insertPoint, ScanOperation mode, int sheets, bool attaching = false)
+    // point (attaching them when attaching), in a capture session of its own (ended after), with the
+    // operations after the project's turn; the post-scanning flow is returned.
+    private DataFlow ScanTwoThreads(Node output, Node insertPoint, ScanOperation mode, int sheets, bool attaching = false, params Settings[] operations)
     {
         var feeder = Directory.CreateDirectory(Path.Combine(_dir, "feeder")).FullName;
         for (var i = 1; i <= sheets; i++)
@@ -118,6 +128,8 @@ public class IPSxRibbonTests : IDisposable
         PluginManager.AddFactory(new IPSxRibbonOperationStackTests.TurnFactory(), null, true);
         var project = new Project { InputType = new InputType("InputScan", "Scanner", "Scanner") { Settings = settings } };
         project.Operations.AddPlugin("RibbonTurn", Guid.NewGuid());
+        foreach (var operation in operations)
+            project.Operations.Add(operation);
         SystemVariables.CacheDirectory = Path.Combine(_dir, "cache");
         SystemVariables.IsMultiThreadFlow = true;
         try
