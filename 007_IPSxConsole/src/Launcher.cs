@@ -1885,13 +1885,16 @@ namespace IPSxConsole
 				while (flow.IsScanning);
 
 				flow.End();
-				// The steps are freed (the copies an output type's operations drew on are deleted).
-				flow.FreeContext(false);
 			}
 			catch (Exception e)
 			{
 				error = e.Message;
 				failed = true;
+			}
+			finally
+			{
+				// The steps are freed, the run failed or not (the copies an output type's operations drew on are deleted).
+				flow.FreeContext(false);
 			}
 
 			if (failed)

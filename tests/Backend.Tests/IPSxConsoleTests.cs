@@ -380,11 +380,8 @@ static class BehindTheGates
         string[] ids;
         try
         {
-            string Type(string name, string steps) => "<OutputType name=\"" + name + "\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat>" +
-                "<OutputDestination id=\"ConnectorMail\"><Plugin factory=\"ConnectorMail\" protocol=\"smtp\" imageMode=\"True\"><EmailServiceProvider name=\"SMTP\" host=\"127.0.0.1\" port=\"" + port +
-                "\" username=\"scan@example.com\" password=\"secret\" /><To>\"" + name + "@example.com\"</To>\n</Plugin></OutputDestination>" + steps + "</OutputType>";
             ids = _repository.Register("TwoMails", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
-                outputTypes: Type("first", Bates(0).operations) + Type("second", "<OutputDestination id=\"ConnectorDrareNo\"><Plugin factory=\"ConnectorDrareNo\" target=\"DrareNo.IRISXtract.dll\"><ConfigFile>" +
+                outputTypes: MailType("first", port, Bates(0).operations) + MailType("second", port, "<OutputDestination id=\"ConnectorDrareNo\"><Plugin factory=\"ConnectorDrareNo\" target=\"DrareNo.IRISXtract.dll\"><ConfigFile>" +
                 config + "</ConfigFile>\n</Plugin></OutputDestination>"), design: FrontBitonalType, fields: new Dictionary<string, object>());
 
             Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
@@ -408,6 +405,28 @@ static class BehindTheGates
         File.WriteAllBytes(Path.Combine(_dir, "stamped.tif"), sent["first@example.com"][Path.GetFileName(stored)]);
         Assert.True(DraneTiaBatesTests.Changes(stored, Path.Combine(_dir, "stamped.tif")).bottom > 0);
         Assert.Equal(File.ReadAllBytes(stored), sent["second@example.com"][Path.GetFileName(stored)]);
+    }
+
+    /// <summary>An output type writing the document's file and mailing it with the pages (image mode) to name@example.com through the SMTP server on the port; then the steps.</summary>
+    private static string MailType(string name, int port, string steps) => "<OutputType name=\"" + name + "\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat>" +
+        "<OutputDestination id=\"ConnectorMail\"><Plugin factory=\"ConnectorMail\" protocol=\"smtp\" imageMode=\"True\"><EmailServiceProvider name=\"SMTP\" host=\"127.0.0.1\" port=\"" + port +
+        "\" username=\"scan@example.com\" password=\"secret\" /><To>\"" + name + "@example.com\"</To>\n</Plugin></OutputDestination>" + steps + "</OutputType>";
+
+    // An export whose mail server is down (nothing listens on its port) fails; the copy its Bates operation drew on is deleted all the same.
+    [Fact]
+    public void AnExportWhoseMailServerIsDownLeavesNoCopy()
+    {
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        var ids = _repository.Register("MailDown", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            outputTypes: MailType("down", port, Bates(0).operations));
+        string stored = Path.Combine(Repository, ids[0], ids[1], (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path"));
+
+        Assert.Equal(1, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal(stored, Assert.Single(Directory.GetFiles(Data, Path.GetFileName(stored), SearchOption.AllDirectories)));
     }
 
     /// <summary>The default document type, named as IRISXtract names a front bitonal page.</summary>
