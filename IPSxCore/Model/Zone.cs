@@ -345,6 +345,9 @@ namespace IPSxCore
             OcrSettings.ThirdLanguage = ReadInt(xml, "thirdLanguage", OcrSettings.NoLanguage);
             OcrSettings.FourthLanguage = ReadInt(xml, "fourthLanguage", OcrSettings.NoLanguage);
             OcrSettings.TextType = (IdrsZone.TextTypeEx)ReadInt(xml, "textType", 0);
+            foreach (var name in (xml.GetAttribute("barcodeTypes") ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                BcrSettings.Types.Add(AdvancedBarcodeTypes.Types.First(t => t.Name == name));
+            BcrSettings.Directions = (byte)ReadInt(xml, "directions", (byte)ScanDirection.All);
             OcrSettings.Charset = xml.GetAttribute("charset");
             OcrSettings.IsCustomCharset = xml.GetAttribute("customCharset") == "true";
             Condition = new BooleanExpression(xml.GetAttribute("condition"));
@@ -390,6 +393,10 @@ namespace IPSxCore
                 xml.WriteAttributeString("thirdLanguage", OcrSettings.ThirdLanguage.ToString());
                 xml.WriteAttributeString("fourthLanguage", OcrSettings.FourthLanguage.ToString());
                 xml.WriteAttributeString("textType", ((int)OcrSettings.TextType).ToString());
+                if (BcrSettings?.Types.Count > 0)
+                    xml.WriteAttributeString("barcodeTypes", string.Join(",", BcrSettings.Types));
+                if (BcrSettings != null)
+                    xml.WriteAttributeString("directions", BcrSettings.Directions.ToString());
                 if (OcrSettings.Charset != null)
                     xml.WriteAttributeString("charset", OcrSettings.Charset);
                 if (OcrSettings.IsCustomCharset)

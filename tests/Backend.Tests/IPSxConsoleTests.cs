@@ -746,16 +746,17 @@ static class BehindTheGates
         }
     }
 
-    /// <summary>The batch type takes the readings of the barcode zones "Code" and "Blank" in its fields of those names.</summary>
+    /// <summary>The batch type takes the readings of the barcode zones "Code", "Blank" and "Matrix" in its fields of those names.</summary>
     private static void CodeFields()
     {
-        foreach (string zone in new[] { "Code", "Blank" })
+        foreach (string zone in new[] { "Code", "Blank", "Matrix" })
             Project.Current.Batches[0].Fields.Add(new FieldDescriptor(zone) { Formula = new IPSxCore.Expression.StringExpression("Image." + zone) });
     }
 
     // A project whose operations are the image-processing stack (an image stamp and a barcode stamp), the blank
     // flags and the zones' reading: the capture completes, its page stored with both stamps drawn where set; the
-    // barcode zone over the stamp reads its code into the batch's field, the one over blank paper reads nothing.
+    // barcode zone over the stamp reads its code into the batch's field, the one over blank paper reads nothing, and
+    // so does the wizard's zone found anywhere with its type (Data Matrix) kept with the project.
     [Fact]
     public void CaptureDrawsTheStacksStampsOnThePages()
     {
@@ -784,6 +785,7 @@ static class BehindTheGates
         zones.Add(new Zone("Total", ZoneTypes.Normal, new IpsRect(10, 10, 40, 90)));
         zones.Add(new Zone("Code", ZoneTypes.Barcode, new IpsRect(5, 50, 80, 100)));
         zones.Add(new Zone("Blank", ZoneTypes.Barcode, new IpsRect(0, 0, 4, 100)));
+        zones.Add(new Zone("Matrix", ZoneTypes.Barcode, new IpsRect(0, 0, 10, 10)) { IsAnywhere = true, BcrSettings = { Primary = AdvancedBarcodeTypes.Find(IDRSNET.BarcodeType.TwoDimensional_Datamatrix) } });
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
@@ -801,7 +803,7 @@ static class BehindTheGates
         string batch = Path.GetFileNameWithoutExtension(Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Single());
         Assert.Equal("Capture.Completed", State(project, batch));
         var fields = Content(project, batch).Element("Node").Elements("Field").ToDictionary(f => (string)f.Attribute("name"), f => (string)f.Attribute("value"));
-        Assert.Equal(("IPSx", ""), (fields["Code"], fields["Blank"]));
+        Assert.Equal(("IPSx", "", ""), (fields["Code"], fields["Blank"], fields["Matrix"]));
         string page = (string)Content(project, batch).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path");
         using (var code = (Bitmap)barcode.Bitmap.Clone())
         using (var stamped = new Bitmap(Path.Combine(Repository, project, batch, page)))
