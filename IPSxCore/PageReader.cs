@@ -219,11 +219,12 @@ namespace IPSxCore
             }
             else if (zone.IsBarcode)
             {
-                // The zone's area (the whole page for a zone found anywhere) in the page's pixels, read for the
-                // zone's types (every type when it names none); a code's place is the bounds of its points.
+                // The zone's area (the whole page for a zone found anywhere) in the page's pixels, read in full (ZXing
+                // otherwise looks for a 1-D code near its middle only) for the zone's types (every type when it names
+                // none); a code's place is the bounds of its points.
                 var info = new ImageInfo(image.Width, image.Height, image.Resolution);
                 var rect = zone.IsAnywhere ? new IpsRect(0, 0, image.Height, image.Width) : zone.BoundingRect.GetScaled((int)Math.Round(image.Resolution), 100);
-                var reader = new BarcodeReader();
+                var reader = new BarcodeReader { Options = { TryHarder = true } };
                 if (zone.BcrSettings?.Types.Count > 0)
                     reader.Options.PossibleFormats = zone.BcrSettings.Types.Select(t => Formats[t.Type]).ToList();
                 using (var area = Crop(image, rect))
