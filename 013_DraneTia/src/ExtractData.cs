@@ -35,8 +35,8 @@ namespace DraneTia
                     if (!(node.Item is ItemWithFields item) || item.Fields == null)
                         continue;
                     // A document or batch takes the reading of the page that starts it (a separator sheet is read
-                    // while it still stands in the document before it).
-                    if ((node.Type == ItemType.Document || node.Type == ItemType.Batch) && page != null && node.EnumerateChildren.FirstOrDefault(n => n.Type == ItemType.Page && !n.IsDeleted) != page)
+                    // while it still stands in the document before it), and keeps it when the page is taken out.
+                    if ((node.Type == ItemType.Document || node.Type == ItemType.Batch) && page != null && (stream.Global.Separated.Contains(node) || node.EnumerateChildren.FirstOrDefault(n => n.Type == ItemType.Page && !n.IsDeleted) != page))
                         continue;
                     Fill(item, variables, name);
                 }

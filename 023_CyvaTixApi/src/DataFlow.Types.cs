@@ -14,8 +14,11 @@ namespace CyvaTixApi
         /// <summary>The project whose page, document and batch types the flow gives what it captures (none: no types).</summary>
         public Project Project { get; set; }
 
-        /// <summary>The page type each step of a page type's operations belongs to (the run runs it on that type's pages only).</summary>
-        public Dictionary<IPSxCore.Settings, PageDefinition> PageTypes { get; } = new Dictionary<IPSxCore.Settings, PageDefinition>();
+        /// <summary>
+        /// The page, document or batch type each step of a type's operations belongs to (the run runs it on that type's
+        /// pages, and on the pages of that type's documents and batches).
+        /// </summary>
+        public Dictionary<IPSxCore.Settings, IndexingDefinition> Definitions { get; } = new Dictionary<IPSxCore.Settings, IndexingDefinition>();
 
         /// <summary>
         /// Publishes where the page handed on stands: Page.Index and Page.Count among the pages of its document (of its
@@ -39,32 +42,49 @@ namespace CyvaTixApi
 
         /// <summary>
         /// The types on the image handed on. On its page's first image, the page takes the first page type whose
-        /// condition holds (Page.Type); that type's operations run on each image of its pages. On the page's last image
-        /// (a duplex page's rear, as Delete takes a page), the first document type whose condition holds starts a
-        /// document of that type at the page (the first document is of the default type when none holds), then the
-        /// first batch type whose condition holds a batch of that type (the batch itself takes the type when it holds no
-        /// other page). Each is counted, then named by its type's naming rule, a document's formula fields are filled, and
-        /// the page is taken out when the type deletes its first page.
+        /// condition holds (Page.Type). On the page's last image (a duplex page's rear, as Delete takes a page), the
+        /// first document type whose condition holds starts a document of that type at the page (the first document is
+        /// of the default type when none holds), then the first batch type whose condition holds a batch of that type
+        /// (the batch itself takes the type when it holds no other page; the run's first batch is of the default type
+        /// when none holds); the page then takes its type again in its new place. The batch, then the document, is
+        /// counted, its formula fields are filled, and it is named by its type's naming rule. The operations of the
+        /// page's type, and of its document's and batch's, run on each image of the page; then the page is taken out
+        /// when a type deletes its first page. A document or batch whose page the types took out keeps the reading of
+        /// the page that started it.
         /// </summary>
         private void ApplyTypes()
         {
-            var variables = GlobalContext.Variables;
             var page = GlobalContext.Page;
             if (page == null)
                 return;
             if (Context.Node != typedPage)
             {
                 typedPage = Context.Node;
-                var pageType = Project.Pages.FirstOrDefault(p => DraneTia.SetCounter.Holds(p.Condition, variables, false));
-                if (pageType != null)
-                    page.SetKind(pageType.IndexingType);
-                variables["Page.Type"] = pageType?.DisplayName;
+                TypePage();
             }
-            foreach (var step in typed.Where(s => PageTypes[s.Value.Settings].IndexingType == page.IndexingType))
+            bool delete = !(GlobalContext.Duplex && !GlobalContext.Rear) && Separate();
+            var parents = new[] { Context.Node.RealParent, Context.Node.GetParent(ItemType.Batch) };
+            var types = parents.Select(p => (p?.Item as Folder)?.IndexingType).Concat(new[] { page.IndexingType }).ToList();
+            foreach (var step in typed.Where(s => types.Contains(Definitions[s.Value.Settings].IndexingType)))
                 step.Key.Run(step.Value);
-            if (GlobalContext.Duplex && !GlobalContext.Rear)
-                return;
-            bool delete = false;
+            if (delete)
+                Context.Node.Delete(true);
+            if (Context.Node.RealParent == null)
+                GlobalContext.Separated.UnionWith(parents);
+        }
+
+        /// <summary>The page takes the first page type whose condition holds where it stands (Page.Type).</summary>
+        private void TypePage()
+        {
+            var pageType = Project.Pages.FirstOrDefault(p => DraneTia.SetCounter.Holds(p.Condition, GlobalContext.Variables, false));
+            GlobalContext.Page.SetKind(pageType?.IndexingType);
+            GlobalContext.Variables["Page.Type"] = pageType?.DisplayName;
+        }
+
+        /// <summary>The documents and batches the types start at the page (see ApplyTypes): whether a type deletes the page.</summary>
+        private bool Separate()
+        {
+            var variables = GlobalContext.Variables;
             var separated = Project.Documents.Where(d => !string.IsNullOrWhiteSpace(d.Condition?.Expression)).ToList();
             var documentType = separated.FirstOrDefault(d => DraneTia.SetCounter.Holds(d.Condition, variables, false));
             if (documentType == null && separated.Count > 0 && GlobalContext.Document == null)
@@ -73,28 +93,37 @@ namespace CyvaTixApi
             {
                 if (GlobalContext.Document?.Node.Children.All(c => c == Context.Node) != true)
                     Context.NewDocument(documentType.DisplayName);
-                var document = GlobalContext.Document;
-                document.SetKind(documentType.IndexingType);
+                GlobalContext.Document.SetKind(documentType.IndexingType);
                 PublishPlace();
-                Count(ItemType.Document, documentType.DisplayName);
-                Context.DocumentPath = Project.GetName(ItemType.Document, variables, documentType.DisplayName) ?? Context.DocumentPath;
-                DraneTia.ExtractData.Fill(document, variables);
-                delete = documentType.DeleteFirstPage;
             }
             var batchType = Project.Batches.FirstOrDefault(b => DraneTia.SetCounter.Holds(b.Condition, variables, false));
             var batch = Context.Node.GetParent(ItemType.Batch);
+            bool alone = batch?.Pages.All(p => p == Context.Node) == true;
+            if (batchType == null && alone && GlobalContext.PageIndex == 1 && Project.Batches.Any(b => !string.IsNullOrWhiteSpace(b.Condition?.Expression)))
+                batchType = Project.Batches.FirstOrDefault(b => b.IndexingType == TypesContext.DefaultBatchType);
             if (batchType != null && batch != null)
             {
-                if (batch.Pages.Any(p => p != Context.Node))
+                if (!alone)
                     batch = Context.NewBatch();
                 ((Folder)batch.Item).SetKind(batchType.IndexingType);
                 PublishPlace();
                 Count(ItemType.Batch, batchType.DisplayName);
+                DraneTia.ExtractData.Fill((Folder)batch.Item, variables);
                 batch.Name = Project.GetName(ItemType.Batch, variables, batchType.DisplayName) ?? batch.Name;
-                delete |= batchType.DeleteFirstPage;
             }
-            if (delete)
-                Context.Node.Delete(true);
+            if (documentType != null)
+            {
+                var document = GlobalContext.Document;
+                Count(ItemType.Document, documentType.DisplayName);
+                DraneTia.ExtractData.Fill(document, variables);
+                // The naming reads the document's fields, as its formulas do.
+                var values = new VariableCollection(variables);
+                values.Add(document.GetVariables());
+                Context.DocumentPath = Project.GetName(ItemType.Document, values, documentType.DisplayName) ?? Context.DocumentPath;
+            }
+            if (documentType != null || batchType != null)
+                TypePage();
+            return documentType?.DeleteFirstPage == true || batchType?.DeleteFirstPage == true;
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ namespace CyvaTixApi
                 if (context == null)
                     return false;
                 context.Stream = Context;
-                (PageTypes.ContainsKey(settings) ? typed : running).Add(new KeyValuePair<Plugin, IPluginContext>(plugin, context));
+                (Definitions.ContainsKey(settings) ? typed : running).Add(new KeyValuePair<Plugin, IPluginContext>(plugin, context));
             }
             return running.Count > 0;
         }

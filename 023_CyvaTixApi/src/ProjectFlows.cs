@@ -30,7 +30,7 @@ namespace CyvaTixApi
 
         /// <summary>
         /// The scanning flow: the input of the project's input type (taking the files given, when
-        /// given), then the project's operations and its page types' operations, the flow giving
+        /// given), then the project's operations and its types' operations, the flow giving
         /// the project's types to what it captures; and the post-scanning flow: the scanned images
         /// in order (InputScanned). A multi-threaded scan runs the operations (and the types) in
         /// the post-scanning flow instead. False when something is missing or invalid (Errors).
@@ -52,14 +52,15 @@ namespace CyvaTixApi
             var postScanning = new DataFlow(new InputScannedFactory().CreateSettings());
             var operated = SystemVariables.IsMultiThreadFlow ? postScanning : flow;
             AddSteps(operated, Operations);
-            // The project's types go with its operations; each page type's operations are steps marked as its own.
+            // The project's types go with its operations; each page, document and batch type's operations are steps
+            // marked as its own.
             operated.Project = this;
-            foreach (PageDefinition page in Pages)
+            foreach (var type in Pages.Concat<IndexingDefinition>(Documents).Concat(Batches))
             {
                 int first = operated.Steps.Count;
-                AddSteps(operated, page.Operations);
+                AddSteps(operated, type.Operations);
                 foreach (var step in operated.Steps.Skip(first))
-                    operated.PageTypes[step] = page;
+                    operated.Definitions[step] = type;
             }
             Scanning.Add(flow);
             PostScanning.Add(postScanning);

@@ -602,40 +602,45 @@ static class BehindTheGates
     /// <summary>The project's input takes the files of its folder as pages of its batch, without documents of its own.</summary>
     private static void NotHierarchical() => Project.Current.InputType.Settings.SetOption("hierarchical", "False");
 
-    // A document type whose condition holds on each file's first page (the wizard's "every file"), over two files of two
-    // pages: a document of the type for each file, named by the designer's default rule (its type and the project's
-    // document counter, counted on from its stored value and kept), its formula field filled on that page, without the
-    // page when the type deletes it.
+    // A document type at a page type of each file's first page (the page-type separation wizard's condition), over two
+    // files of two pages: a document of the type for each file, named by the designer's default rule (its type and the
+    // project's document counter, counted on from its stored value and kept), its formula field filled on that page,
+    // without the page when the type deletes it (DeleteFirstPage, or the wizard's Delete among the type's operations).
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void CaptureStartsADocumentOfTheTypeWhoseConditionHolds(bool deleteFirstPage)
+    [InlineData(0)]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void CaptureStartsADocumentOfTheTypeWhoseConditionHolds(int deletion)
     {
         foreach (string file in new[] { "a", "b" })
             File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
-        string project = _repository.Register("Separated" + deleteFirstPage, Path.Combine(_dir, "in"), null, new ActivityStatus[0],
-            "<DocumentDefinitions><DocumentDefinition name=\"Invoice\" default=\"true\"" + (deleteFirstPage ? " deleteFirstPage=\"true\"" : "") + ">\n" +
-            "<Condition>Input.PageIndex == 1</Condition>\n<Naming>Document.Type + \" \" + Document.Counter</Naming>\n" +
-            "<Fields><Field name=\"File\" type=\"WideString\"><Formula>Input.FileName</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>", design: NotHierarchical)[0];
+        string project = _repository.Register("Separated" + deletion, Path.Combine(_dir, "in"), null, new ActivityStatus[0],
+            "<PageDefinitions><PageDefinition name=\"First\"><Condition>Input.PageIndex == 1</Condition></PageDefinition></PageDefinitions>" +
+            "<DocumentDefinitions><DocumentDefinition name=\"Invoice\" default=\"true\"" + (deletion == 1 ? " deleteFirstPage=\"true\"" : "") + ">\n" +
+            "<Condition>Page.Type == \"First\"</Condition>\n<Naming>Document.Type + \" \" + Document.Counter</Naming>\n" +
+            "<Fields><Field name=\"File\" type=\"WideString\"><Formula>Input.FileName</Formula></Field></Fields>\n" +
+            (deletion == 2 ? "<Operations><Plugin factory=\"Delete\" page=\"True\" expression=\"Page.Type == &quot;First&quot;\" /></Operations>" : "") + "</DocumentDefinition></DocumentDefinitions>", design: NotHierarchical)[0];
         string counters = Path.Combine(Data, "LocalProjects", "Projects", project);
         Project.WriteCounter(counters, "document.counter", 5);
 
         var documents = Content(project, CaptureSession(project).Single()).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").ToList();
         Assert.Equal(new[] { "Invoice 6", "Invoice 7" }, documents.Select(d => (string)d.Attribute("name")));
         Assert.All(documents, d => Assert.Equal("Invoice", (string)d.Attribute("kind")));
-        Assert.All(documents, d => Assert.Equal(deleteFirstPage ? 1 : 2, d.Elements("Node").Count()));
+        Assert.All(documents, d => Assert.Equal(deletion > 0 ? 1 : 2, d.Elements("Node").Count()));
         Assert.Equal(new[] { "a", "b" }, documents.Select(d => (string)d.Elements("Field").Single().Attribute("value")));
         Assert.Equal(7, Project.ReadCounter(counters, "document"));
     }
 
-    // A page type of each file's first page, whose operations are the Bates counter and stack: only those pages are stamped.
+    // A page type of each document's first page (AddPageTypeControl's Page.Index), whose operations are the Bates counter
+    // and stack, with a document at each file's first page: only those pages are stamped.
     [Fact]
     public void CaptureRunsAPageTypesOperationsOnItsPagesOnly()
     {
         foreach (string file in new[] { "a", "b" })
             File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
         string project = _repository.Register("PageTyped", Path.Combine(_dir, "in"), null, new ActivityStatus[0],
-            "<PageDefinitions><PageDefinition name=\"First\">\n<Condition>Input.PageIndex == 1</Condition>\n" + Bates(0).operations + "\n</PageDefinition></PageDefinitions>")[0];
+            "<PageDefinitions><PageDefinition name=\"First\">\n<Condition>Page.Index == 1</Condition>\n" + Bates(0).operations + "\n</PageDefinition></PageDefinitions>" +
+            "<DocumentDefinitions><DocumentDefinition name=\"Sheets\" default=\"true\"><Condition>Input.PageIndex == 1</Condition></DocumentDefinition></DocumentDefinitions>", design: NotHierarchical)[0];
 
         string batch = CaptureSession(project).Single();
         var images = Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").OrderBy(n => (string)n.Attribute("name"));
@@ -643,19 +648,20 @@ static class BehindTheGates
         Assert.Equal(new[] { true, false, true, false }, images.Select(i => DraneTiaBatesTests.Changes(page, Path.Combine(Repository, project, batch, (string)i.Attribute("path"))).bottom > 0));
     }
 
-    // The wizard's barcode separation: ExtractData reads a barcode zone anywhere on the page, a document of the type
-    // starts at each page carrying a code, and the type's field of formula Image.<zone> takes that page's code.
+    // The wizard's barcode separation, deleting the separator: ExtractData reads a barcode zone anywhere on the page (a
+    // QR code, a Code 39 at the top of the page), a document of the type starts at each page carrying a code, without
+    // that page, and the type's field of formula Image.<zone> keeps that page's code, which the naming reads.
     [Fact]
     public void CaptureStartsADocumentAtEachPageCarryingACode()
     {
         Assert.True(PluginManager.Load(Path.Combine(Bin, "DraneTia.Operation.dll")));
         var stack = (DraneTia.OperationStackSettings)new SettingsCollection("Operations", null).AddPlugin("ImageProcessing", Guid.NewGuid());
         var barcode = DraneTiaOperationTests.BehindTheBarcodeLicence((DraneTia.StampBarcodeSettings)stack.Stack.Add("StampBarcode").Settings);
-        barcode.Type = IPSxCore.Barcodes.Symbology.QR;
-        foreach (string file in new[] { "A1", "A2", "B1", "B2", "B3" })
+        foreach (string file in new[] { "A1", "A2", "A3", "B1", "B2" })
         {
             var stream = new StreamContext(new GlobalContext());
-            stream.Global.Image = new IPSxCore.Image(Picture(Path.Combine(_dir, "in", file + ".tif"), 200));
+            stream.Global.Image = new IPSxCore.Image(Picture(Path.Combine(_dir, "in", file + ".tif"), 1000));
+            barcode.Type = file[0] == 'A' ? IPSxCore.Barcodes.Symbology.QR : IPSxCore.Barcodes.Symbology.Code39;
             barcode.Value.Expression = "\"" + file[0] + "\"";
             var plugin = PluginManager.GetPlugin(stack.Factory);
             var context = plugin.Begin(stack);
@@ -670,32 +676,41 @@ static class BehindTheGates
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
         string project = _repository.Register("Coded", Path.Combine(_dir, "in"), null, new ActivityStatus[0], text +
-            "<DocumentDefinitions><DocumentDefinition name=\"Coded\" default=\"true\">\n<Condition>!IsNullOrEmpty(Image.Code)</Condition>\n" +
-            "<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>", " sorting=\"SortedByName\"", design: NotHierarchical)[0];
+            "<DocumentDefinitions><DocumentDefinition name=\"Coded\" default=\"true\" deleteFirstPage=\"true\">\n<Condition>!IsNullOrEmpty(Image.Code)</Condition>\n" +
+            "<Naming>\"Doc \" + Document.Code</Naming>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>",
+            " sorting=\"SortedByName\"", design: NotHierarchical)[0];
 
         var documents = Content(project, CaptureSession(project).Single()).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").ToList();
-        Assert.Equal(new[] { "A 2", "B 3" }, documents.Select(d => (string)d.Elements("Field").Single().Attribute("value") + " " + d.Elements("Node").Count()));
+        Assert.Equal(new[] { "Doc A: A 2", "Doc B: B 1" }, documents.Select(d => (string)d.Attribute("name") + ": " + (string)d.Elements("Field").Single().Attribute("value") + " " + d.Elements("Node").Count()));
     }
 
-    /// <summary>The document type of InvoiceType, and a batch type of at most one document (the wizard's counter on the batch).</summary>
+    /// <summary>
+    /// The document type of InvoiceType at each file's first page, numbered by the project's counter, and a batch type of
+    /// at most two documents (the wizard's counter on the batch), numbered by its own.
+    /// </summary>
     private static void InvoicesBatchByBatch()
     {
         InvoiceType();
-        Project.Current.Batches.Single().Condition = new IPSxCore.Expression.BooleanExpression("Document.Count > 1");
+        Project.Current.Documents.Single().Condition = new IPSxCore.Expression.BooleanExpression("Input.PageIndex == 1");
+        Project.Current.Documents.Single().Naming = new IPSxCore.Expression.StringExpression("\"INV \" + Document.Counter");
+        Project.Current.Batches.Single().Condition = new IPSxCore.Expression.BooleanExpression("Document.Count > 2");
+        Project.Current.Batches.Single().Naming = new IPSxCore.Expression.StringExpression("\"Lot \" + Batch.Counter");
     }
 
-    // The batch type's condition holds on the second file's document: it starts a batch of its own, and each batch is
-    // completed with its document, of the default document type. Validation checks the document's required field.
+    // The batch type's condition holds on the third file's document: it starts a batch of its own, and each batch, the
+    // first too, is named by its type's rule and completed with its documents, of the document type, numbered from 1 in
+    // each batch. Validation checks the document's required field.
     [Fact]
     public void CaptureStartsABatchWhereTheBatchTypesConditionHolds()
     {
-        foreach (string file in new[] { "a", "b" })
+        foreach (string file in new[] { "a", "b", "c", "d" })
             File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
         string project = _repository.Register("Parted", Path.Combine(_dir, "in"), null, new ActivityStatus[0], design: InvoicesBatchByBatch)[0];
 
         var batches = CaptureSession(project);
-        Assert.Equal(new[] { "a", "b" }, batches.Select(b => (string)Content(project, b).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("name")));
-        Assert.All(batches, b => Assert.Equal("Document", (string)Content(project, b).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("kind")));
+        var roots = batches.Select(b => Content(project, b).Element("Node")).ToList();
+        Assert.Equal(new[] { "Lot 1: INV 1 INV 2", "Lot 2: INV 1 INV 2" }, roots.Select(r => (string)r.Attribute("name") + ": " + string.Join(" ", r.Elements("Node").Select(d => (string)d.Attribute("name")))));
+        Assert.All(roots.SelectMany(r => r.Elements("Node")), d => Assert.Equal("Document", (string)d.Attribute("kind")));
 
         _repository.Advance(project, batches[0], ActivityStatus.Ready);
         Run(true, "-validate", "Capture", Data, project, batches[0]);
