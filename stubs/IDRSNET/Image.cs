@@ -134,7 +134,8 @@ namespace IDRSNET
 
         internal CImage Copy()
         {
-            var bitmap = m_bitmap.Clone(new Rectangle(0, 0, m_bitmap.Width, m_bitmap.Height), m_bitmap.PixelFormat);
+            // The whole bitmap: libgdiplus's copy of an area leaves out the last part-byte of each 1-bit row.
+            var bitmap = (Bitmap)m_bitmap.Clone();
             SetResolution(bitmap, m_bitmap.HorizontalResolution, m_bitmap.VerticalResolution);
             return new CImage(bitmap);
         }
