@@ -7,7 +7,8 @@ namespace DraneTia.ImageProcessing
 {
     /// <summary>
     /// The plug-in of the image-processing stack ("ImageProcessing"): each enabled step runs in turn on the stream's
-    /// image. The image and barcode stamps are drawn at their X, Y (in pixels); any other step runs its own plug-in
+    /// image. The image and barcode stamps are drawn at their X, Y (in pixels), the text stamp with the flow's variables;
+    /// any other step runs its own plug-in
     /// on the image as Settings.Apply does. With StoreImage the page's image itself is changed (in an export, a copy of
     /// it handed on in its place: DrawContext); without (a preview)
     /// the steps run on a copy of it, or of the preview's engine image (StreamContext.IdrsImage) when there is one.
@@ -44,7 +45,9 @@ namespace DraneTia.ImageProcessing
             {
                 foreach (var element in stack.Stack.Elements.Where(e => !e.Settings.IsDisabled))
                 {
-                    if (element.Settings is StampImageSettings stamp)
+                    if (element.Settings is StampSettings text)
+                        image.Draw(graphics => text.Draw(graphics, stream.Global.Variables));
+                    else if (element.Settings is StampImageSettings stamp)
                     {
                         if (stamp is StampBarcodeSettings barcode)
                             barcode.Context = stream.Global;

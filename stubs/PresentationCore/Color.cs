@@ -1,5 +1,5 @@
 // Stand-in for the WPF graphics library (PresentationCore), which Mono does not have: the colour kept in
-// user and project settings, as its four channels.
+// user and project settings, as its four channels; the stamp's default colour (Colors.Black).
 namespace System.Windows.Media
 {
   public struct Color
@@ -13,5 +13,10 @@ namespace System.Windows.Media
 
     /// <summary>"#AARRGGBB", as WPF writes a colour.</summary>
     public override string ToString() => "#" + A.ToString("X2") + R.ToString("X2") + G.ToString("X2") + B.ToString("X2");
+  }
+
+  public static class Colors
+  {
+    public static Color Black => Color.FromRgb(0, 0, 0);
   }
 }

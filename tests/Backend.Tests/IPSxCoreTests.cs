@@ -3,78 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Windows.Controls;
 using System.Xml;
+using DraneTia;
 using IPSxCore;
 using IPSxCore.Extensions;
 using Xunit;
 
 public class IPSxCoreTests
 {
-    /// <summary>
-    /// A plug-in settings in the manner of the DraneTia ones (no plug-in part builds yet): its
-    /// options are attributes handled by SetOption, the rest is the base's.
-    /// </summary>
-    internal class StampSettings : Settings
-    {
-        private int x = 10;
-
-        public StampSettings(PluginFactory factory = null) : base(factory) { }
-
-        public int X
-        {
-            get => x;
-            set { x = value; OnPropertyChanged("X"); }
-        }
-
-        public string Image { get; set; }
-
-        public override void Write(XmlWriter xml)
-        {
-            xml.WriteAttributeString("x", X.ToString());
-            if (!string.IsNullOrEmpty(Image))
-                xml.WriteAttributeString("image", Image);
-        }
-
-        public override bool SetOption(string name, string value)
-        {
-            switch (name.ToLower())
-            {
-                case "x":
-                    if (!int.TryParse(value, out var v)) return false;
-                    X = v;
-                    return true;
-                case "image":
-                    Image = value;
-                    return true;
-            }
-            // As the DraneTia settings: other names are not passed to the base.
-            return false;
-        }
-
-        public override void Copy(Settings other)
-        {
-            base.Copy(other);
-            X = ((StampSettings)other).X;
-            Image = ((StampSettings)other).Image;
-        }
-    }
-
-    /// <summary>A factory of this (test) assembly, found by PluginManager like a DraneTia one.</summary>
-    internal class TestStampFactory : PluginFactory
-    {
-        public TestStampFactory()
-        {
-            Description = new PluginDescription("ImageProcessing", "TestStamp", "Test stamp", "", 1, 0);
-        }
-
-        public override Plugin CreateInstance(IService service) => null;
-
-        public override Settings CreateSettings() => new StampSettings(this);
-
-        public override Control CreateUserInterface(Settings settings, object parameter = null) => null;
-    }
-
     private static string WriteSettings(params Settings[] all)
     {
         var text = new StringBuilder();
@@ -91,7 +27,7 @@ public class IPSxCoreTests
     [Fact]
     public void SettingsXmlIsWrittenAndReadBack()
     {
-        var first = new StampSettings { X = 42, Image = "a.png", DisplayName = "Logo", IsDisabled = true };
+        var first = new StampSettings { X = 42, Expression = new IPSxCore.Expression.StringExpression("Document.Name"), DisplayName = "Logo", IsDisabled = true };
         var second = new StampSettings { X = 7 };
         var text = WriteSettings(first, second);
 
@@ -113,13 +49,13 @@ public class IPSxCoreTests
         Assert.Equal(2, read.Count);
         Assert.Equal(first.Guid, read[0].Guid);
         Assert.Equal(42, read[0].X);
-        Assert.Equal("a.png", read[0].Image);
+        Assert.Equal("Document.Name", read[0].Expression.Expression);
         Assert.Equal("Logo", read[0].DisplayName);
         Assert.True(read[0].IsDisabled);
         Assert.False(read[0].IsModified);
         Assert.Equal(second.Guid, read[1].Guid);
         Assert.Equal(7, read[1].X);
-        Assert.Null(read[1].Image);
+        Assert.Empty(read[1].Expression.Expression);
         Assert.Null(read[1].DisplayName);
         Assert.False(read[1].IsDisabled);
         // A wrong value is refused and leaves the option as it was.
@@ -161,15 +97,15 @@ public class IPSxCoreTests
     [Fact]
     public void PluginManagerFindsFactoryByNameAndReadsCollections()
     {
-        Assert.True(PluginManager.Load(typeof(IPSxCoreTests).Assembly.Location));
-        var factory = PluginManager.GetFactory("teststamp");
-        Assert.IsType<TestStampFactory>(factory);
+        Assert.True(PluginManager.Load(typeof(StampFactory).Assembly.Location));
+        var factory = PluginManager.GetFactory("stamp");
+        Assert.IsType<StampFactory>(factory);
         Assert.Equal("ImageProcessing", factory.Category);
         Assert.Null(PluginManager.GetFactory("NoSuchPlugin"));
-        Assert.IsType<StampSettings>(PluginManager.CreateSettings("TestStamp"));
+        Assert.IsType<StampSettings>(PluginManager.CreateSettings("Stamp"));
 
         var operations = new SettingsCollection("Operations", null);
-        var added = (StampSettings)operations.AddPlugin("TestStamp", Guid.NewGuid());
+        var added = (StampSettings)operations.AddPlugin("Stamp", Guid.NewGuid());
         added.X = 12;
         var text = new StringBuilder();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
