@@ -170,6 +170,21 @@ namespace IPSxCore
             IsOriginal = false;
         }
 
+        /// <summary>Redraws the image file through a colour matrix (a negative, a greyscale) and writes it back in its own format.</summary>
+        public void Recolor(ColorMatrix matrix)
+        {
+            Draw(graphics =>
+            {
+                using (var original = new Bitmap(new MemoryStream(File.ReadAllBytes(pathOnDisk))))
+                using (var attributes = new ImageAttributes())
+                {
+                    attributes.SetColorMatrix(matrix);
+                    graphics.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
+                    graphics.DrawImage(original, new Rectangle(0, 0, width, height), 0, 0, width, height, GraphicsUnit.Pixel, attributes);
+                }
+            });
+        }
+
         private static RotateFlipType ToRotateFlip(int quarterTurns)
         {
             switch (quarterTurns & 3)

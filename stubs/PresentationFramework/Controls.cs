@@ -39,6 +39,23 @@ namespace System.Windows.Controls
   {
   }
 
+  /// <summary>The controls the designer's wizard pages hold (fields), so that a page's work runs off Windows.</summary>
+  public class Label : ContentControl
+  {
+  }
+
+  public class RadioButton : ContentControl
+  {
+  }
+
+  public class CheckBox : ContentControl
+  {
+  }
+
+  public class ComboBox : Control
+  {
+  }
+
   public class Panel : FrameworkElement
   {
     public UIElementCollection Children { get; } = new UIElementCollection();

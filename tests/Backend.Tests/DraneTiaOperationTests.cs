@@ -185,28 +185,12 @@ public class DraneTiaOperationTests : IDisposable
     [Fact]
     public void AddLineRemovalTakesTheVerticalFlagFirst()
     {
-        PluginManager.AddFactory(new LineRemovalFactory(), null, true);
         var stack = (OperationStackSettings)PluginManager.CreateSettings("ImageProcessing");
 
         stack.AddLineRemoval(true, false);
 
-        var options = ((OptionsSettings)stack.Stack.Elements.Single().Settings).Options;
-        Assert.Equal(("True", "False"), (options["Vertical"], options["Horizontal"]));
-    }
-
-    private class OptionsSettings : Settings
-    {
-        public OptionsSettings(PluginFactory factory) : base(factory) { }
-        public System.Collections.Generic.Dictionary<string, string> Options { get; } = new System.Collections.Generic.Dictionary<string, string>();
-        public override bool SetOption(string name, string value) { Options[name] = value; return true; }
-    }
-
-    private class LineRemovalFactory : PluginFactory
-    {
-        public LineRemovalFactory() => Description = new PluginDescription("ImageProcessing", "LineRemoval", "", 1);
-        public override Plugin CreateInstance(IService service) => null;
-        public override Settings CreateSettings() => new OptionsSettings(this);
-        public override System.Windows.Controls.Control CreateUserInterface(Settings settings, object parameter = null) => null;
+        var settings = stack.Stack.Elements.Single().Settings;
+        Assert.Equal(("True", "False"), (settings.GetOption("Vertical"), settings.GetOption("Horizontal")));
     }
 
     // Each zone's reading goes into the stream's "Image.<zone>" variables and into the batch's field whose formula

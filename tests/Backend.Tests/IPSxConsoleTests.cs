@@ -114,8 +114,11 @@ static class BehindTheGates
         document.Save(config);
     }
 
-    /// <summary>A file of black-and-white page images of 200 dpi (as a scanner gives them), 200 pixels wide and height high.</summary>
-    internal static string Picture(string path, int height = 100, int pages = 1)
+    /// <summary>
+    /// A file of black-and-white page images of 200 dpi (as a scanner gives them), 200 pixels wide and height high; in
+    /// colour, dark blue on their left half and light yellow on their right.
+    /// </summary>
+    internal static string Picture(string path, int height = 100, int pages = 1, bool colour = false)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (var tiff = Tiff.Open(path, "w"))
@@ -124,14 +127,16 @@ static class BehindTheGates
             {
                 tiff.SetField(TiffTag.IMAGEWIDTH, 200);
                 tiff.SetField(TiffTag.IMAGELENGTH, height);
-                tiff.SetField(TiffTag.BITSPERSAMPLE, 1);
-                tiff.SetField(TiffTag.SAMPLESPERPIXEL, 1);
-                tiff.SetField(TiffTag.PHOTOMETRIC, Photometric.MINISWHITE);
+                tiff.SetField(TiffTag.BITSPERSAMPLE, colour ? 8 : 1);
+                tiff.SetField(TiffTag.SAMPLESPERPIXEL, colour ? 3 : 1);
+                tiff.SetField(TiffTag.PHOTOMETRIC, colour ? Photometric.RGB : Photometric.MINISWHITE);
+                tiff.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
                 tiff.SetField(TiffTag.XRESOLUTION, 200.0);
                 tiff.SetField(TiffTag.YRESOLUTION, 200.0);
                 tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
                 for (int row = 0; row < height; row++)
-                    tiff.WriteScanline(Enumerable.Repeat((byte)(row / 10 % 2 * 0xFF), 25).ToArray(), row);
+                    tiff.WriteScanline(colour ? Enumerable.Range(0, 600).Select(i => (byte)(i < 300 ? (i % 3 == 2 ? 128 : 0) : (i % 3 == 2 ? 200 : 255))).ToArray()
+                        : Enumerable.Repeat((byte)(row / 10 % 2 * 0xFF), 25).ToArray(), row);
                 tiff.WriteDirectory();
             }
         }
@@ -809,6 +814,55 @@ static class BehindTheGates
             Assert.Equal(Color.Red.ToArgb(), stamped.GetPixel(45, 30).ToArgb());
             Assert.Equal(200, stamped.HorizontalResolution);
             Assert.All(Enumerable.Range(0, Math.Min(code.Height, 90)), y => Assert.Equal(code.GetPixel(20, y).ToArgb(), stamped.GetPixel(120, 10 + y).ToArgb()));
+        }
+    }
+
+    // A stack of the steps the designer adds by name (Rotate 90, Negative, Greyscale, Binarize, the engine's Deskew and
+    // a text stamp of the page's number), whole in the project file the console reads, over a file of two colour pages,
+    // dark on their left and light on their right: each page is stored turned, inverted and black and white (the engine's
+    // Deskew leaves it as it was), stamped with its own number.
+    [Fact]
+    public void CaptureRunsTheStacksImageStepsOnThePages()
+    {
+        File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", "colour.tif"), 150, 2, true), DateTime.Now.AddHours(-1));
+        PluginManager.Load(Path.Combine(Bin, "DraneTia.Operation.dll"));
+        var operations = new SettingsCollection("Operations", null);
+        var stack = (DraneTia.OperationStackSettings)operations.AddPlugin("ImageProcessing", Guid.NewGuid());
+        stack.AddRotation(90);
+        foreach (string step in new[] { "Negative", "Greyscale", "Binarize", "Deskew" })
+            stack.Stack.Add(step);
+        var stamp = (DraneTia.StampSettings)stack.Stack.Add("Stamp").Settings;
+        stamp.Expression.Expression = "\"Page \" + Input.PageIndex";
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
+            operations.Write(xml);
+        string project = _repository.Register("Processed", Path.Combine(_dir, "in"), null, new ActivityStatus[0], text.ToString())[0];
+
+        Assert.Equal(new[] { "Rotate", "Negative", "Greyscale", "Binarize", "Deskew", "Stamp" }, XDocument.Load(Path.Combine(Data, "LocalProjects", "Projects", project, "project.ipsx"))
+            .Descendants("Plugin").Where(p => (string)p.Parent.Attribute("factory") == "ImageProcessing").Select(p => (string)p.Attribute("factory")));
+
+        string batch = CaptureSession(project).Single();
+        var pages = Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, batch, (string)n.Attribute("path"))).ToList();
+        Assert.Equal(2, pages.Count);
+        for (int i = 0; i < 2; i++)
+        {
+            // The page turned (its left half on top), light on top once inverted, dark below, and the stamp.
+            string expected = Path.Combine(_dir, i + ".png");
+            using (var stored = new Bitmap(pages[i]))
+            using (var page = new Bitmap(150, 200))
+            {
+                // The stamp is as high as the page's resolution makes its points (the binarized page names none under Mono).
+                if (stored.HorizontalResolution > 0)
+                    page.SetResolution(stored.HorizontalResolution, stored.VerticalResolution);
+                using (var graphics = Graphics.FromImage(page))
+                {
+                    graphics.Clear(Color.White);
+                    graphics.FillRectangle(Brushes.Black, 0, 100, 150, 100);
+                    stamp.Draw(graphics, new VariableCollection { ["Input.PageIndex"] = i + 1 });
+                }
+                page.Save(expected);
+            }
+            Assert.Equal((0, 0), DraneTiaBatesTests.Changes(expected, pages[i]));
         }
     }
 

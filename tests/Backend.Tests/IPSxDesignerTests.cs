@@ -2,6 +2,8 @@ using System;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using CyvaTixApi;
@@ -107,6 +109,32 @@ public class IPSxDesignerTests : IDisposable
             RuntimeHelpers.RunModuleConstructor(typeof(WizardFlows).Module.ModuleHandle);
             WizardControl.Closing(wizard, true);
             Assert.Equal(new[] { existing, made }, project.Batches);
+        }
+        finally
+        {
+            Project.Current = null;
+        }
+    }
+
+    [Fact]
+    public void TheSeparationPagesBarcodeChoiceAddsItsDisabledBinarizeStepItsZoneAndExtractData()
+    {
+        // The new-project wizard's document separation on a barcode, the page's work run without its view: the
+        // project's image-processing stack gets its Binarize step, disabled, and ExtractData its barcode zone.
+        Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
+        var project = Project.Current = new Project();
+        try
+        {
+            new DocumentDefinition { IsDefault = true }.Parent = project.Documents;
+            var wizard = (WizardControl)FormatterServices.GetUninitializedObject(typeof(WizardControl));
+            wizard.Project = project;
+            var page = FormatterServices.GetUninitializedObject(typeof(CreateProjectSeparationControl));
+            typeof(CreateProjectSeparationControl).GetField("_wizard", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, wizard);
+            typeof(CreateProjectSeparationControl).GetMethod("AddSeparationBasedOnZone", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(page, new object[] { "Barcode", null, true });
+
+            var binarize = Assert.Single(Assert.Single(project.Operations.OfType<DraneTia.OperationStackSettings>()).Stack.Elements).Settings;
+            Assert.Equal(("Binarize", true), (binarize.Name, binarize.IsDisabled));
+            Assert.True(Assert.Single(Assert.Single(project.Operations.OfType<DraneTia.ExtractSettings>()).Zones).IsAnywhere);
         }
         finally
         {
