@@ -173,9 +173,10 @@ namespace IPSxCore
         /// <summary>Redraws the image file through a colour matrix (a negative, a greyscale) and writes it back in its own format.</summary>
         public void Recolor(ColorMatrix matrix)
         {
-            Draw(graphics =>
+            Transform(bitmap =>
             {
-                using (var original = new Bitmap(new MemoryStream(File.ReadAllBytes(pathOnDisk))))
+                using (var original = (Bitmap)bitmap.Clone())
+                using (var graphics = Graphics.FromImage(bitmap))
                 using (var attributes = new ImageAttributes())
                 {
                     attributes.SetColorMatrix(matrix);
@@ -183,6 +184,7 @@ namespace IPSxCore
                     graphics.DrawImage(original, new Rectangle(0, 0, width, height), 0, 0, width, height, GraphicsUnit.Pixel, attributes);
                 }
             });
+            IsOriginal = false;
         }
 
         private static RotateFlipType ToRotateFlip(int quarterTurns)
