@@ -214,12 +214,16 @@ namespace IPSxManager
 					return true;
 
 				// automatic login failed, ask for login with name/password; a login the service refuses (wrong
-				// password, unknown or inactive user) shows its message as ServerLogin does and the dialog asks again
+				// password, unknown or inactive user) shows its message as ServerLogin does and the dialog asks again:
+				// the local service refuses by throwing, the remote one by answering null (false, not cancelled)
 				while (true)
 				{
 					try
 					{
-						return ShowDialog(service, UserSettings.Current.AutoLoggedUser);
+						var result = ShowDialog(service, UserSettings.Current.AutoLoggedUser);
+						if (result == false && !_isCancelled)
+							throw new Exception(Engine.Babl.GetString("ErrInvalidCredentials"));
+						return result;
 					}
 					catch (Exception ex)
 					{
