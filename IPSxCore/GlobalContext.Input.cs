@@ -103,7 +103,9 @@ namespace IPSxCore
         /// Hands the image on. A new image goes into the tree: a rear side onto the page given (or
         /// the current one), else on a new page of the current document (of the output when there
         /// is none yet), put before InsertBefore or at the end. The page's flag is published as Page.IsAttached
-        /// (the Bates wizard's "except attached" condition reads it).
+        /// (the Bates wizard's "except attached" condition reads it), its place among the pages of its document (of its
+        /// batch, out of a document) as Page.Index and Page.DIndex of Page.Count and Page.DCount, the image's side as
+        /// Image.Front and Image.Rear (the Bates wizard's page and side options, its "Page 1 / N", an output type's side).
         /// </summary>
         public void SetImage(Image image, bool rear, Node page)
         {
@@ -122,6 +124,11 @@ namespace IPSxCore
             Global.Image = image;
             Global.Page = Node.Item as Page;
             Global.Variables["Page.IsAttached"] = Global.Page?.IsAttached == true;
+            var pages = Node.RealParent.Children.Where(n => n.Type == ItemType.Page && !n.IsDeleted).ToList();
+            Global.Variables["Page.Index"] = Global.Variables["Page.DIndex"] = pages.IndexOf(Node) + 1;
+            Global.Variables["Page.Count"] = Global.Variables["Page.DCount"] = pages.Count;
+            Global.Variables["Image.Rear"] = rear;
+            Global.Variables["Image.Front"] = !rear;
             Global.Rear = rear;
         }
 

@@ -354,7 +354,7 @@ namespace DraneTia
                         // marked front and even positions rear.
                         img.Node.IsFront = (index % 2) > 0;
                     }
-                    Stream.SetImage(img, false, null);
+                    Stream.SetImage(img, !img.Node.IsFront, null);
                     // The output holds only the image handed on in this step.
                     Stream.Global.ClearOutputImages();
                     Stream.Global.AddOutputImage(img);

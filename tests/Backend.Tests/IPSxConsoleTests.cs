@@ -469,11 +469,17 @@ static class BehindTheGates
         Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "Duplex", "Docs"), "*.tif"))));
     }
 
-    /// <summary>The Bates numbering of DraneTiaBatesTests.Bates (its counter reset as given): its stack and the project's Operations element holding it.</summary>
-    private static (DraneTia.BatesStampingStackSettings stack, string operations) Bates(int reset)
+    /// <summary>
+    /// The Bates numbering of DraneTiaBatesTests.Bates (its counter reset as given; its step's condition and text as given):
+    /// its stack and the project's Operations element holding it.
+    /// </summary>
+    private static (DraneTia.BatesStampingStackSettings stack, string operations) Bates(int reset, string condition = "", string text = null)
     {
         Assert.True(PluginManager.Load("DraneTia.Operation.dll"));
         var (counter, stack) = DraneTiaBatesTests.Bates(0, reset);
+        var step = stack.EnabledSteps.Single();
+        step.Condition.Expression = condition;
+        step.Expression.Expression = text ?? step.Expression.Expression;
         var operations = new StringWriter();
         using (var xml = XmlWriter.Create(operations, new XmlWriterSettings { ConformanceLevel = ConformanceLevel.Fragment }))
             new SettingsCollection("Operations", null) { counter, stack }.Write(xml);
@@ -523,6 +529,42 @@ static class BehindTheGates
         Assert.All(pages.Zip(stored, (page, side) => DraneTiaBatesTests.Changes(side, page, 0.5f)), changes => Assert.True(changes.top == 0 && changes.bottom > 0));
         // The program's temporary folder is its root directory.
         Assert.Equal(stored[0], Assert.Single(Directory.GetFiles(Data, names[0], SearchOption.AllDirectories)));
+    }
+
+    /// <summary>An output type writing each image to a file of its own, with the Bates operations given.</summary>
+    private static string StampedType(string name, string operations) =>
+        "<OutputType name=\"" + name + "\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + operations + "</OutputType>";
+
+    /// <summary>The sheets of the batch's document from the fourth on make a second document.</summary>
+    private static void TwoDocuments() => Node.Master.Children[0].Children[0].Children[3].Split();
+
+    // Two documents of three duplex sheets, each output type with a Bates step as the wizard sets it: "only first"
+    // (Page.DIndex == 1) stamps each document's first sheet, "only last" its last, "front only" (Image.Front) the fronts,
+    // and the numbering "Page 1 / N" prints on each sheet its place and its document's count.
+    [Fact]
+    public void ExportStampsThePagesTheBatesStepsPlaceAndSideSay()
+    {
+        string picture = Picture(Path.Combine(_dir, "p.tif"));
+        var number = Bates(0, "", "\"Page \" + Page.DIndex + \" / \" + Page.DCount");
+        var ids = _repository.Register("Places", Path.Combine(_dir, "in"), string.Join("|", Enumerable.Range(0, 12).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif")))),
+            new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready }, outputTypes: StampedType("First", Bates(0, "Page.DIndex == 1").operations) +
+            StampedType("Last", Bates(0, "Page.DIndex == Page.DCount").operations) + StampedType("Front", Bates(0, "Image.Front").operations) + StampedType("Number", number.operations), batchDesign: TwoDocuments);
+        var documents = Content(ids[0], ids[1]).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").Select(n => (string)n.Attribute("id")).ToList();
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        string Written(string type, string document, int side) => Path.Combine(_dir, "home", "Places", type, document + "_" + side + ".tif");
+        bool[] Stamped(string type, string document) => Enumerable.Range(1, 6).Select(side => DraneTiaBatesTests.Changes(picture, Written(type, document, side)) != (0, 0)).ToArray();
+        Assert.Equal(2, documents.Count);
+        foreach (string document in documents)
+        {
+            Assert.Equal(new[] { true, true, false, false, false, false }, Stamped("First", document));
+            Assert.Equal(new[] { false, false, false, false, true, true }, Stamped("Last", document));
+            Assert.Equal(new[] { true, false, true, false, true, false }, Stamped("Front", document));
+            for (int side = 1; side <= 6; side++)
+                Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(number.stack, Path.Combine(_dir, document + side + ".tif"), ("Page.DIndex", (side + 1) / 2), ("Page.DCount", 3)),
+                    Written("Number", document, side)));
+        }
     }
 
     // A destination whose settings have an error (a mail without recipient) stops the export before anything is written.
@@ -773,16 +815,21 @@ static class BehindTheGates
             .SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, b, (string)n.Attribute("path")))).ToList();
         Assert.Equal(4, pages.Count);
         for (int i = 0; i < 4; i++)
-        {
-            var stream = new StreamContext(new GlobalContext());
-            stream.Global.Image = new IPSxCore.Image(Picture(Path.Combine(_dir, i + ".tif")));
-            stream.Global.Variables["BatesCounter"] = numbers[i];
-            var plugin = PluginManager.GetPlugin(stack.Factory);
-            var context = plugin.Begin(stack);
-            context.Stream = stream;
-            plugin.Run(context);
-            Assert.Equal((0, 0), DraneTiaBatesTests.Changes(stream.Global.Image.PathOnDisk, pages[i]));
-        }
+            Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(stack, Path.Combine(_dir, i + ".tif"), ("BatesCounter", numbers[i])), pages[i]));
+    }
+
+    /// <summary>A picture (Picture) at the path, stamped here by the stack with the variables given: its path.</summary>
+    private static string Stamp(DraneTia.BatesStampingStackSettings stack, string path, params (string name, object value)[] variables)
+    {
+        var stream = new StreamContext(new GlobalContext());
+        stream.Global.Image = new IPSxCore.Image(Picture(path));
+        foreach (var (name, value) in variables)
+            stream.Global.Variables[name] = value;
+        var plugin = PluginManager.GetPlugin(stack.Factory);
+        var context = plugin.Begin(stack);
+        context.Stream = stream;
+        plugin.Run(context);
+        return stream.Global.Image.PathOnDisk;
     }
 
     /// <summary>The batch type takes the readings of the barcode zones "Code", "Blank" and "Matrix" in its fields of those names.</summary>
@@ -931,10 +978,11 @@ public sealed class IPSxConsoleRepository : IDisposable
     /// image files), and with a page given, a batch of it checked in and set through the statuses: their ids. Several
     /// pages given (joined by '|') are duplex sheets, front and rear in turn. A design step given is run on the loaded
     /// project (the current one), which is then saved and loaded again; with fields given, the batch's document is of
-    /// the project's default document type, with those values; with emptyDocument, a document without pages follows it.
+    /// the project's default document type, with those values; with emptyDocument, a document without pages follows it. A
+    /// batch design step given is run on the batch (Node.Master's) before it is checked in.
     /// </summary>
     public string[] Register(string name, string input, string page, ActivityStatus[] statuses, string operations = "", string inputOptions = "", string outputTypes = null,
-        CrossAppDomainDelegate design = null, Dictionary<string, object> fields = null, bool emptyDocument = false)
+        CrossAppDomainDelegate design = null, Dictionary<string, object> fields = null, bool emptyDocument = false, CrossAppDomainDelegate batchDesign = null)
     {
         string file = Path.Combine(Data, "Projects", name, "project.ipsx");
         Directory.CreateDirectory(Path.GetDirectoryName(file));
@@ -948,6 +996,7 @@ public sealed class IPSxConsoleRepository : IDisposable
         _domain.SetData("design", design);
         _domain.SetData("fields", fields);
         _domain.SetData("empty", emptyDocument);
+        _domain.SetData("batchDesign", batchDesign);
         _domain.DoCallBack(RegisterInDomain);
         return new[] { (string)_domain.GetData("project"), (string)_domain.GetData("batch") };
     }
@@ -991,6 +1040,7 @@ public sealed class IPSxConsoleRepository : IDisposable
             (i % 2 == 0 ? documentNode.Add(new Node(new Page("P" + (i / 2 + 1)))) : documentNode.Children.Last()).Add(new Node(new IPSxCore.Image(sides[i]))).IsFront = i % 2 == 0;
         if ((bool)domain.GetData("empty"))
             batchNode.Add(new Node(new Document("D2")));
+        (domain.GetData("batchDesign") as CrossAppDomainDelegate)?.Invoke();
         var batch = ManagedProjectServiceFacade.CreateManagedBatchSync(batchNode.Name, batchNode.Id);
         ManagedProjectServiceFacade.LocalService.BatchCheckIn(managed, batchNode).RunSynchronously();
         domain.SetData("batch", batch.Id.ToString());
