@@ -93,6 +93,7 @@ namespace IPSxCore
                 writer.WriteAttributeString("deleted", XmlConvert.ToString(node.IsDeleted));
                 writer.WriteAttributeString("exported", XmlConvert.ToString(node.IsExported));
                 writer.WriteAttributeString("front", XmlConvert.ToString(node.IsFront));
+                writer.WriteAttributeString("attached", XmlConvert.ToString(node.Item?.IsAttached == true));
                 writer.WriteAttributeString("color", node.Color.ToString());
                 writer.WriteAttributeString("counter", XmlConvert.ToString(node.Counter));
             }
@@ -139,6 +140,8 @@ namespace IPSxCore
                 node.IsDeleted = XmlConvert.ToBoolean(element.GetAttribute("deleted"));
                 node.IsExported = XmlConvert.ToBoolean(element.GetAttribute("exported"));
                 node.IsFront = XmlConvert.ToBoolean(element.GetAttribute("front"));
+                if (item != null)
+                    item.IsAttached = element.GetAttribute("attached") == "true";
                 node.Color = (NodeColor)Enum.Parse(typeof(NodeColor), element.GetAttribute("color"));
                 node.Counter = XmlConvert.ToInt32(element.GetAttribute("counter"));
             }

@@ -567,6 +567,31 @@ static class BehindTheGates
         }
     }
 
+    /// <summary>The pages of the batch's document after the first are attached (as an Attach scan adds them).</summary>
+    private static void AttachedAfterTheFirst()
+    {
+        foreach (var page in Node.Master.Children[0].Children[0].Children.Skip(1))
+            page.Item.IsAttached = true;
+    }
+
+    // A stored batch keeps its pages' attached flags: its export with a Bates step "except attached" (!Page.IsAttached)
+    // stamps the first sheet only, and the batch stored again keeps them.
+    [Fact]
+    public void ExportLeavesTheAttachedPagesOfAStoredBatchUnstamped()
+    {
+        string picture = Picture(Path.Combine(_dir, "p.tif"));
+        var ids = _repository.Register("Attached", Path.Combine(_dir, "in"), string.Join("|", Enumerable.Range(0, 4).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif")))),
+            new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready }, outputTypes: StampedType("Stamped", Bates(0, "!Page.IsAttached").operations),
+            batchDesign: AttachedAfterTheFirst);
+        string document = (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal(new[] { true, true, false, false },
+            Enumerable.Range(1, 4).Select(side => DraneTiaBatesTests.Changes(picture, Path.Combine(_dir, "home", "Attached", "Stamped", document + "_" + side + ".tif")) != (0, 0)));
+        Assert.Equal(new[] { "false", "true" }, Content(ids[0], ids[1]).Descendants("Node").Where(n => (string)n.Attribute("type") == "Page").Select(n => (string)n.Attribute("attached")));
+    }
+
     // A destination whose settings have an error (a mail without recipient) stops the export before anything is written.
     [Fact]
     public void ExportStopsAtADestinationWithAnError()
