@@ -76,7 +76,7 @@ namespace IPSxCore
         /// <summary>The document the run is on now (outputs name and count their files by it).</summary>
         public Document Document { get; set; }
 
-        /// <summary>The documents and batches a page was taken out of by their types (ExtractData fills them from none of the pages after it).</summary>
+        /// <summary>The documents and batches a page was taken out of by their types, and a duplex sheet's once its front is read (ExtractData fills them from none of the images after it).</summary>
         public HashSet<Node> Separated { get; } = new HashSet<Node>();
 
         /// <summary>What the run did (files created, destinations left), read after the run.</summary>

@@ -10,6 +10,7 @@ namespace CyvaTixApi
     {
         private readonly List<KeyValuePair<Plugin, IPluginContext>> typed = new List<KeyValuePair<Plugin, IPluginContext>>();
         private Node typedPage;
+        private bool deleting;
 
         /// <summary>The project whose page, document and batch types the flow gives what it captures (none: no types).</summary>
         public Project Project { get; set; }
@@ -41,16 +42,17 @@ namespace CyvaTixApi
         }
 
         /// <summary>
-        /// The types on the image handed on. On its page's first image, the page takes the first page type whose
-        /// condition holds (Page.Type). On the page's last image (a duplex page's rear, as Delete takes a page), the
-        /// first document type whose condition holds starts a document of that type at the page (the first document is
-        /// of the default type when none holds), then the first batch type whose condition holds a batch of that type
-        /// (the batch itself takes the type when it holds no other page; the run's first batch is of the default type
-        /// when none holds); the page then takes its type again in its new place. The batch, then the document, is
-        /// counted, its formula fields are filled, and it is named by its type's naming rule. The operations of the
-        /// page's type, and of its document's and batch's, run on each image of the page; then the page is taken out
-        /// when a type deletes its first page. A document or batch whose page the types took out keeps the reading of
-        /// the page that started it.
+        /// The types on the image handed on. On its page's first image (a duplex sheet's front, whose variables decide),
+        /// the page takes the first page type whose condition holds (Page.Type), then the first document type whose
+        /// condition holds starts a document of that type at the page (the first document is of the default type when
+        /// none holds), then the first batch type whose condition holds a batch of that type (the batch itself takes
+        /// the type when it holds no other page; the run's first batch is of the default type when none holds); the
+        /// page then takes its type again in its new place. The batch, then the document, is counted, its formula
+        /// fields are filled, and it is named by its type's naming rule. The operations of the page's type, and of its
+        /// document's and batch's, run on each image of the page; then, on the page's last image (a duplex page's rear,
+        /// as Delete takes a page), the page is taken out when a type whose condition held at it deletes its first
+        /// page. A document or batch whose page the types took out, or whose first page is a duplex sheet, keeps the
+        /// reading of that page (of the sheet's front).
         /// </summary>
         private void ApplyTypes()
         {
@@ -61,15 +63,16 @@ namespace CyvaTixApi
             {
                 typedPage = Context.Node;
                 TypePage();
+                deleting = Separate();
             }
-            bool delete = !(GlobalContext.Duplex && !GlobalContext.Rear) && Separate();
+            bool delete = deleting && !(GlobalContext.Duplex && !GlobalContext.Rear);
             var parents = new[] { Context.Node.RealParent, Context.Node.GetParent(ItemType.Batch) };
             var types = parents.Select(p => (p?.Item as Folder)?.IndexingType).Concat(new[] { page.IndexingType }).ToList();
             foreach (var step in typed.Where(s => types.Contains(Definitions[s.Value.Settings].IndexingType)))
                 step.Key.Run(step.Value);
             if (delete)
                 Context.Node.Delete(true);
-            if (Context.Node.RealParent == null)
+            if (Context.Node.RealParent == null || GlobalContext.Duplex && !GlobalContext.Rear)
                 GlobalContext.Separated.UnionWith(parents);
         }
 
@@ -81,12 +84,13 @@ namespace CyvaTixApi
             GlobalContext.Variables["Page.Type"] = pageType?.DisplayName;
         }
 
-        /// <summary>The documents and batches the types start at the page (see ApplyTypes): whether a type deletes the page.</summary>
+        /// <summary>The documents and batches the types start at the page (see ApplyTypes): whether a type whose condition held deletes the page.</summary>
         private bool Separate()
         {
             var variables = GlobalContext.Variables;
             var separated = Project.Documents.Where(d => !string.IsNullOrWhiteSpace(d.Condition?.Expression)).ToList();
             var documentType = separated.FirstOrDefault(d => DraneTia.SetCounter.Holds(d.Condition, variables, false));
+            bool delete = documentType?.DeleteFirstPage == true;
             if (documentType == null && separated.Count > 0 && GlobalContext.Document == null)
                 documentType = Project.Documents.FirstOrDefault(d => d.IndexingType == TypesContext.DefaultDocumentType);
             if (documentType != null)
@@ -97,6 +101,7 @@ namespace CyvaTixApi
                 PublishPlace();
             }
             var batchType = Project.Batches.FirstOrDefault(b => DraneTia.SetCounter.Holds(b.Condition, variables, false));
+            delete |= batchType?.DeleteFirstPage == true;
             var batch = Context.Node.GetParent(ItemType.Batch);
             bool alone = batch?.Pages.All(p => p == Context.Node) == true;
             if (batchType == null && alone && GlobalContext.PageIndex == 1 && Project.Batches.Any(b => !string.IsNullOrWhiteSpace(b.Condition?.Expression)))
@@ -123,7 +128,7 @@ namespace CyvaTixApi
             }
             if (documentType != null || batchType != null)
                 TypePage();
-            return documentType?.DeleteFirstPage == true || batchType?.DeleteFirstPage == true;
+            return delete;
         }
 
         /// <summary>

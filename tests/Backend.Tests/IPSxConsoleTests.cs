@@ -626,24 +626,37 @@ static class BehindTheGates
     /// <summary>The project's input takes the files of its folder as pages of its batch, without documents of its own.</summary>
     private static void NotHierarchical() => Project.Current.InputType.Settings.SetOption("hierarchical", "False");
 
+    /// <summary>NotHierarchical, and the wizard's barcode separation on the batch type, deleting the separator (zone "Code").</summary>
+    private static void CodedBatches()
+    {
+        NotHierarchical();
+        var batch = Project.Current.Batches.Single();
+        batch.Condition = new IPSxCore.Expression.BooleanExpression("!IsNullOrEmpty(Image.Code)");
+        batch.DeleteFirstPage = true;
+        batch.Fields.Add(new FieldDescriptor("Code") { Formula = new IPSxCore.Expression.StringExpression("Image.Code") });
+    }
+
     // A document type at a page type of each file's first page (the page-type separation wizard's condition), over two
     // files of two pages: a document of the type for each file, named by the designer's default rule (its type and the
     // project's document counter, counted on from its stored value and kept), its formula field filled on that page,
-    // without the page when the type deletes it (DeleteFirstPage, or the wizard's Delete among the type's operations).
+    // without the page when the type deletes it (DeleteFirstPage, or the wizard's Delete among the type's operations); in
+    // duplex (two sheets a file), the sheet is typed on its front and taken out whole.
     [Theory]
-    [InlineData(0)]
-    [InlineData(1)]
-    [InlineData(2)]
-    public void CaptureStartsADocumentOfTheTypeWhoseConditionHolds(int deletion)
+    [InlineData(0, 1)]
+    [InlineData(1, 1)]
+    [InlineData(2, 1)]
+    [InlineData(2, 2)]
+    public void CaptureStartsADocumentOfTheTypeWhoseConditionHolds(int deletion, int sides)
     {
         foreach (string file in new[] { "a", "b" })
-            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
-        string project = _repository.Register("Separated" + deletion, Path.Combine(_dir, "in"), null, new ActivityStatus[0],
+            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2 * sides), DateTime.Now.AddHours(-1));
+        string project = _repository.Register("Separated" + deletion + sides, Path.Combine(_dir, "in"), null, new ActivityStatus[0],
             "<PageDefinitions><PageDefinition name=\"First\"><Condition>Input.PageIndex == 1</Condition></PageDefinition></PageDefinitions>" +
             "<DocumentDefinitions><DocumentDefinition name=\"Invoice\" default=\"true\"" + (deletion == 1 ? " deleteFirstPage=\"true\"" : "") + ">\n" +
             "<Condition>Page.Type == \"First\"</Condition>\n<Naming>Document.Type + \" \" + Document.Counter</Naming>\n" +
             "<Fields><Field name=\"File\" type=\"WideString\"><Formula>Input.FileName</Formula></Field></Fields>\n" +
-            (deletion == 2 ? "<Operations><Plugin factory=\"Delete\" page=\"True\" expression=\"Page.Type == &quot;First&quot;\" /></Operations>" : "") + "</DocumentDefinition></DocumentDefinitions>", design: NotHierarchical)[0];
+            (deletion == 2 ? "<Operations><Plugin factory=\"Delete\" page=\"True\" expression=\"Page.Type == &quot;First&quot;\" /></Operations>" : "") + "</DocumentDefinition></DocumentDefinitions>",
+            sides == 2 ? " duplex=\"True\"" : "", design: NotHierarchical)[0];
         string counters = Path.Combine(Data, "LocalProjects", "Projects", project);
         Project.WriteCounter(counters, "document.counter", 5);
 
@@ -656,32 +669,41 @@ static class BehindTheGates
     }
 
     // A page type of each document's first page (AddPageTypeControl's Page.Index), whose operations are the Bates counter
-    // and stack, with a document at each file's first page: only those pages are stamped.
-    [Fact]
-    public void CaptureRunsAPageTypesOperationsOnItsPagesOnly()
+    // and stack, with a document at each file's first page (the wizard's "every file"): only those pages are stamped, a
+    // duplex sheet on both its sides.
+    [Theory]
+    [InlineData(1)]
+    [InlineData(2)]
+    public void CaptureRunsAPageTypesOperationsOnItsPagesOnly(int sides)
     {
-        foreach (string file in new[] { "a", "b" })
-            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2), DateTime.Now.AddHours(-1));
-        string project = _repository.Register("PageTyped", Path.Combine(_dir, "in"), null, new ActivityStatus[0],
+        foreach (string file in new[] { "a", "b", "c" })
+            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", file + ".tif"), pages: 2 * sides), DateTime.Now.AddHours(-1));
+        string project = _repository.Register("PageTyped" + sides, Path.Combine(_dir, "in"), null, new ActivityStatus[0],
             "<PageDefinitions><PageDefinition name=\"First\">\n<Condition>Page.Index == 1</Condition>\n" + Bates(0).operations + "\n</PageDefinition></PageDefinitions>" +
-            "<DocumentDefinitions><DocumentDefinition name=\"Sheets\" default=\"true\"><Condition>Input.PageIndex == 1</Condition></DocumentDefinition></DocumentDefinitions>", design: NotHierarchical)[0];
+            "<DocumentDefinitions><DocumentDefinition name=\"Sheets\" default=\"true\"><Condition>Input.PageIndex == 1</Condition></DocumentDefinition></DocumentDefinitions>",
+            sides == 2 ? " duplex=\"True\"" : "", design: NotHierarchical)[0];
 
         string batch = CaptureSession(project).Single();
         var images = Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").OrderBy(n => (string)n.Attribute("name"));
         string page = Picture(Path.Combine(_dir, "page.tif"));
-        Assert.Equal(new[] { true, false, true, false }, images.Select(i => DraneTiaBatesTests.Changes(page, Path.Combine(Repository, project, batch, (string)i.Attribute("path"))).bottom > 0));
+        Assert.Equal(Enumerable.Range(0, 6 * sides).Select(i => i % (2 * sides) < sides), images.Select(i => DraneTiaBatesTests.Changes(page, Path.Combine(Repository, project, batch, (string)i.Attribute("path"))).bottom > 0));
     }
 
-    // The wizard's barcode separation, deleting the separator: ExtractData reads a barcode zone anywhere on the page (a
-    // QR code, a Code 39 at the top of the page), a document of the type starts at each page carrying a code, without
-    // that page, and the type's field of formula Image.<zone> keeps that page's code, which the naming reads.
-    [Fact]
-    public void CaptureStartsADocumentAtEachPageCarryingACode()
+    // The wizard's barcode separation, deleting the separator, on documents or on batches: ExtractData reads a barcode
+    // zone anywhere on the page (a QR code, a Code 39 at the top of the page), a document (batch) of the type starts at
+    // each page carrying a code (a duplex sheet carrying it on its front), without that page, and the type's field of
+    // formula Image.<zone> keeps that page's code, which the document's naming reads. The first, of the default type,
+    // keeps its page that carries none.
+    [Theory]
+    [InlineData(false, 1, new[] { "Doc :  1", "Doc A: A 2", "Doc B: B 1" })]
+    [InlineData(true, 1, new[] { "Batch 1:  1", "Batch 2: A 2", "Batch 3: B 1" })]
+    [InlineData(false, 2, new[] { "Doc :  1", "Doc A: A 2", "Doc B: B 1" })]
+    public void CaptureStartsADocumentAtEachPageCarryingACode(bool onBatch, int sides, string[] expected)
     {
         Assert.True(PluginManager.Load(Path.Combine(Bin, "DraneTia.Operation.dll")));
         var stack = (DraneTia.OperationStackSettings)new SettingsCollection("Operations", null).AddPlugin("ImageProcessing", Guid.NewGuid());
         var barcode = DraneTiaOperationTests.BehindTheBarcodeLicence((DraneTia.StampBarcodeSettings)stack.Stack.Add("StampBarcode").Settings);
-        foreach (string file in new[] { "A1", "A2", "A3", "B1", "B2" })
+        foreach (string file in new[] { "0", "A1", "A2", "A3", "B1", "B2" }.SelectMany(f => new[] { f, f + "r" }.Take(sides)))
         {
             var stream = new StreamContext(new GlobalContext());
             stream.Global.Image = new IPSxCore.Image(Picture(Path.Combine(_dir, "in", file + ".tif"), 1000));
@@ -699,13 +721,13 @@ static class BehindTheGates
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
-        string project = _repository.Register("Coded", Path.Combine(_dir, "in"), null, new ActivityStatus[0], text +
+        string project = _repository.Register("Coded" + onBatch + sides, Path.Combine(_dir, "in"), null, new ActivityStatus[0], text + (onBatch ? "" :
             "<DocumentDefinitions><DocumentDefinition name=\"Coded\" default=\"true\" deleteFirstPage=\"true\">\n<Condition>!IsNullOrEmpty(Image.Code)</Condition>\n" +
-            "<Naming>\"Doc \" + Document.Code</Naming>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>",
-            " sorting=\"SortedByName\"", design: NotHierarchical)[0];
+            "<Naming>\"Doc \" + Document.Code</Naming>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>"),
+            " sorting=\"SortedByName\"" + (sides == 2 ? " duplex=\"True\"" : ""), design: onBatch ? CodedBatches : NotHierarchical)[0];
 
-        var documents = Content(project, CaptureSession(project).Single()).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").ToList();
-        Assert.Equal(new[] { "Doc A: A 2", "Doc B: B 1" }, documents.Select(d => (string)d.Attribute("name") + ": " + (string)d.Elements("Field").Single().Attribute("value") + " " + d.Elements("Node").Count()));
+        var documents = CaptureSession(project).SelectMany(b => Content(project, b).DescendantsAndSelf("Node")).Where(n => n.Elements("Field").Any()).ToList();
+        Assert.Equal(expected, documents.Select(d => (string)d.Attribute("name") + ": " + (string)d.Elements("Field").Single().Attribute("value") + " " + d.Elements("Node").Count()));
     }
 
     /// <summary>
