@@ -22,9 +22,9 @@ namespace CyvaTixApi
         public Dictionary<IPSxCore.Settings, IndexingDefinition> Definitions { get; } = new Dictionary<IPSxCore.Settings, IndexingDefinition>();
 
         /// <summary>
-        /// Publishes where the page handed on stands: Page.Index and Page.Count among the pages of its document (of its
-        /// batch, out of a document), Document.Index and Document.Count among the documents of its batch, and the types
-        /// of its document and batch.
+        /// Publishes where the page handed on stands: Page.Index and Page.DIndex of Page.Count and Page.DCount among the
+        /// pages of its document (of its batch, out of a document), Document.Index and Document.Count among the documents
+        /// of its batch, and the types of its document and batch.
         /// </summary>
         private void PublishPlace()
         {
@@ -33,8 +33,8 @@ namespace CyvaTixApi
             var pages = node.RealParent.Children.Where(n => n.Type == ItemType.Page && !n.IsDeleted).ToList();
             var documents = batch?.Children.Where(n => n.Type == ItemType.Document && !n.IsDeleted).ToList() ?? new List<Node>();
             var variables = GlobalContext.Variables;
-            variables["Page.Index"] = pages.IndexOf(node) + 1;
-            variables["Page.Count"] = pages.Count;
+            variables["Page.Index"] = variables["Page.DIndex"] = pages.IndexOf(node) + 1;
+            variables["Page.Count"] = variables["Page.DCount"] = pages.Count;
             variables["Document.Index"] = documents.IndexOf(node.RealParent) + 1;
             variables["Document.Count"] = documents.Count;
             variables["Document.Type"] = (node.RealParent.Item as Document)?.Kind;
