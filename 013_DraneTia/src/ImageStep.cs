@@ -46,15 +46,28 @@ namespace DraneTia
             Save(page, image);
         }
 
-        /// <summary>Writes the engine's image over the image's file, in the file's format (a JPEG, a bitmap, else a TIFF), and lets it go.</summary>
+        /// <summary>
+        /// Writes the engine's image over the image's file as deep as it is, in the file's own format and at the file's
+        /// resolution (the bitmap file it comes through holds none under Mono), and lets it go.
+        /// </summary>
         protected static void Save(CImage page, IPSxCore.Image image)
         {
-            using (page)
+            string file = System.IO.Path.GetTempFileName();
+            try
             {
-                var extension = image.Extension.ToLowerInvariant();
-                new CImageIO(Idrs.Instance).SaveImage(page, image.PathOnDisk, extension == ".jpg" || extension == ".jpeg" ? IDRSNET.ImageFormat.Jpeg : extension == ".bmp" ? IDRSNET.ImageFormat.Bmp : IDRSNET.ImageFormat.Tiff);
+                using (page)
+                    new CImageIO(Idrs.Instance).SaveImage(page, file, IDRSNET.ImageFormat.Bmp);
+                using (var bitmap = new System.Drawing.Bitmap(file))
+                {
+                    if (image.Resolution > 0)
+                        bitmap.SetResolution(image.Resolution, image.Resolution);
+                    image.Write(bitmap, System.Drawing.Image.GetPixelFormatSize(bitmap.PixelFormat));
+                }
             }
-            image.Update();
+            finally
+            {
+                FileIO.TryDelete(file);
+            }
         }
     }
 
@@ -134,7 +147,7 @@ namespace DraneTia
     public class GreyscaleFactory : ImageStepFactory
     {
         public GreyscaleFactory() : base("Greyscale", (step, image) => image.Recolor(new ColorMatrix(new[]
-            { new[] { .299f, .299f, .299f, 0, 0 }, new[] { .587f, .587f, .587f, 0, 0 }, new[] { .114f, .114f, .114f, 0, 0 }, new float[] { 0, 0, 0, 1, 0 }, new float[] { 0, 0, 0, 0, 1 } })))
+            { new[] { .299f, .299f, .299f, 0, 0 }, new[] { .587f, .587f, .587f, 0, 0 }, new[] { .114f, .114f, .114f, 0, 0 }, new float[] { 0, 0, 0, 1, 0 }, new float[] { 0, 0, 0, 0, 1 } }), 8))
         {
         }
     }

@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Runtime.InteropServices;
 using System.Linq;
+using BitMiracle.LibTiff.Classic;
 using DrawingImage = System.Drawing.Image;
 
 namespace IPSxCore
@@ -32,6 +33,7 @@ namespace IPSxCore
         private int height;
         private float resolution;
         private int bitsPerPixel;
+        private ImageFormat format;
 
         public Image() : base(ItemType.Image, null)
         {
@@ -52,6 +54,7 @@ namespace IPSxCore
             height = other.height;
             resolution = other.resolution;
             bitsPerPixel = other.bitsPerPixel;
+            format = other.format;
             Orientation = other.Orientation;
         }
 
@@ -124,7 +127,8 @@ namespace IPSxCore
             IsOriginal = false;
         }
 
-        public static void SetDefaultJpegQuality(int quality) => jpegQuality = Math.Max(1, Math.Min(100, quality));
+        /// <summary>The quality (1..100) of the JPEG pages the program redraws; a project without one (-1) keeps 80.</summary>
+        public static void SetDefaultJpegQuality(int quality) => jpegQuality = quality > 0 ? Math.Min(100, quality) : 80;
 
         private void ReadInfo()
         {
@@ -138,6 +142,7 @@ namespace IPSxCore
                 height = image.Height;
                 resolution = image.HorizontalResolution;
                 bitsPerPixel = DrawingImage.GetPixelFormatSize(image.PixelFormat);
+                format = image.RawFormat;
                 if (!image.RawFormat.Equals(ImageFormat.Tiff))
                     return;
             }
@@ -170,8 +175,8 @@ namespace IPSxCore
             IsOriginal = false;
         }
 
-        /// <summary>Redraws the image file through a colour matrix (a negative, a greyscale) and writes it back in its own format.</summary>
-        public void Recolor(ColorMatrix matrix)
+        /// <summary>Redraws the image file through a colour matrix (a negative, a greyscale) and writes it back in its own format, bits deep (8 for a greyscale; else as deep as it was).</summary>
+        public void Recolor(ColorMatrix matrix, int bits = 0)
         {
             Transform(bitmap =>
             {
@@ -183,7 +188,7 @@ namespace IPSxCore
                     graphics.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
                     graphics.DrawImage(original, new Rectangle(0, 0, width, height), 0, 0, width, height, GraphicsUnit.Pixel, attributes);
                 }
-            });
+            }, bits);
             IsOriginal = false;
         }
 
@@ -198,23 +203,33 @@ namespace IPSxCore
             }
         }
 
-        /// <summary>Loads the file, applies change and writes it back in its own format.</summary>
-        private void Transform(Action<Bitmap> change)
+        /// <summary>Loads the file, applies change and writes it back in its own format, bits deep (as deep as it was when 0).</summary>
+        private void Transform(Action<Bitmap> change, int bits = 0)
         {
-            Bitmap bitmap;
             using (var stream = new MemoryStream(File.ReadAllBytes(pathOnDisk)))
             using (var original = DrawingImage.FromStream(stream))
+            using (var bitmap = new Bitmap(original))
             {
-                bitmap = new Bitmap(original);
                 if (original.HorizontalResolution > 0 && original.VerticalResolution > 0)
                     bitmap.SetResolution(original.HorizontalResolution, original.VerticalResolution);
-                var format = original.RawFormat;
-                using (bitmap)
-                {
-                    change(bitmap);
-                    Save(bitmap, pathOnDisk, format);
-                }
+                change(bitmap);
+                Write(bitmap, bits > 0 ? bits : bitsPerPixel);
             }
+        }
+
+        /// <summary>
+        /// Writes bitmap over the file in the file's own format and reads it again: a JPEG at the project's quality; a TIFF
+        /// bits deep (1 black and white, 8 grey, 32 colour with alpha, else colour), in the file's compression (CCITT G4 for a
+        /// page it makes black and white, LZW for one it makes grey or colour), at the bitmap's resolution.
+        /// </summary>
+        public void Write(Bitmap bitmap, int bits)
+        {
+            if (format.Guid == ImageFormat.Jpeg.Guid)
+                Encode(bitmap, pathOnDisk, ImageFormat.Jpeg, new EncoderParameter(Encoder.Quality, jpegQuality));
+            else if (format.Guid != ImageFormat.Tiff.Guid)
+                bitmap.Save(pathOnDisk, format.Guid == ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : format);
+            else
+                WriteTiff(bitmap, bits);
             // Some writers (libgdiplus's JPEG and PNG) do not store the resolution: the image keeps the one it had.
             var before = resolution;
             ReadInfo();
@@ -222,24 +237,52 @@ namespace IPSxCore
             OnPropertyChanged("PixelSize");
         }
 
-        private static void Save(Bitmap bitmap, string path, ImageFormat format)
+        /// <summary>Writes bitmap over the TIFF file through LibTiff (libgdiplus writes every TIFF as 32-bit colour, without its resolution).</summary>
+        private void WriteTiff(Bitmap bitmap, int bits)
         {
-            if (format.Guid == ImageFormat.Jpeg.Guid)
+            Compression compression;
+            using (var tiff = Tiff.Open(pathOnDisk, "r"))
+                compression = (bits == 1) == (bitsPerPixel == 1) ? (Compression)tiff.GetFieldDefaulted(TiffTag.COMPRESSION)[0].ToInt() : bits == 1 ? Compression.CCITTFAX4 : Compression.LZW;
+            int samples = bits == 1 || bits == 8 ? 1 : bits == 32 ? 4 : 3;
+            using (var tiff = Tiff.Open(pathOnDisk, "w"))
             {
-                Encode(bitmap, path, ImageFormat.Jpeg, new EncoderParameter(Encoder.Quality, jpegQuality));
-            }
-            else
-            {
-                bitmap.Save(path, format.Guid == ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : format);
-                // libgdiplus writes a TIFF without its resolution: the bitmap's is set in the file.
-                if (format.Guid == ImageFormat.Tiff.Guid && bitmap.HorizontalResolution > 0 && bitmap.VerticalResolution > 0)
-                    using (var tiff = BitMiracle.LibTiff.Classic.Tiff.Open(path, "r+"))
+                tiff.SetField(TiffTag.IMAGEWIDTH, bitmap.Width);
+                tiff.SetField(TiffTag.IMAGELENGTH, bitmap.Height);
+                tiff.SetField(TiffTag.BITSPERSAMPLE, bits == 1 ? 1 : 8);
+                tiff.SetField(TiffTag.SAMPLESPERPIXEL, samples);
+                tiff.SetField(TiffTag.PHOTOMETRIC, samples > 1 ? Photometric.RGB : bits == 1 ? Photometric.MINISWHITE : Photometric.MINISBLACK);
+                if (samples == 4)
+                    tiff.SetField(TiffTag.EXTRASAMPLES, 1, new[] { (short)ExtraSample.UNASSALPHA });
+                tiff.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
+                tiff.SetField(TiffTag.COMPRESSION, compression);
+                if (bitmap.HorizontalResolution > 0 && bitmap.VerticalResolution > 0)
+                {
+                    tiff.SetField(TiffTag.XRESOLUTION, bitmap.HorizontalResolution);
+                    tiff.SetField(TiffTag.YRESOLUTION, bitmap.VerticalResolution);
+                    tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
+                }
+                var data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+                var pixels = new int[bitmap.Width];
+                var row = new byte[tiff.ScanlineSize()];
+                for (int y = 0; y < bitmap.Height; y++)
+                {
+                    Marshal.Copy(data.Scan0 + y * data.Stride, pixels, 0, pixels.Length);
+                    Array.Clear(row, 0, row.Length);
+                    for (int x = 0; x < pixels.Length; x++)
                     {
-                        tiff.SetField(BitMiracle.LibTiff.Classic.TiffTag.XRESOLUTION, bitmap.HorizontalResolution);
-                        tiff.SetField(BitMiracle.LibTiff.Classic.TiffTag.YRESOLUTION, bitmap.VerticalResolution);
-                        tiff.SetField(BitMiracle.LibTiff.Classic.TiffTag.RESOLUTIONUNIT, BitMiracle.LibTiff.Classic.ResUnit.INCH);
-                        tiff.RewriteDirectory();
+                        var colour = Color.FromArgb(pixels[x]);
+                        int grey = (colour.R * 299 + colour.G * 587 + colour.B * 114) / 1000;
+                        if (bits == 1)
+                            row[x >> 3] |= (byte)(grey < 128 ? 0x80 >> (x & 7) : 0);
+                        else if (samples == 1)
+                            row[x] = (byte)grey;
+                        else
+                            for (int sample = 0; sample < samples; sample++)
+                                row[x * samples + sample] = (byte)(pixels[x] >> (sample == 3 ? 24 : 16 - 8 * sample));
                     }
+                    tiff.WriteScanline(row, y);
+                }
+                bitmap.UnlockBits(data);
             }
         }
 
@@ -275,11 +318,8 @@ namespace IPSxCore
                 if (original.HorizontalResolution > 0 && original.VerticalResolution > 0)
                     cropped.SetResolution(original.HorizontalResolution, original.VerticalResolution);
                 using (cropped)
-                    Save(cropped, pathOnDisk, original.RawFormat);
+                    Write(cropped, bitsPerPixel);
             }
-            var before = resolution;
-            ReadInfo();
-            if (before > 0) resolution = before;
         }
 
         /// <summary>The kind of image a file holds: Unreadable when it is not an image.</summary>

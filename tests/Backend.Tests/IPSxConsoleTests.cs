@@ -116,9 +116,9 @@ static class BehindTheGates
 
     /// <summary>
     /// A file of black-and-white page images of 200 dpi (as a scanner gives them), 200 pixels wide and height high; in
-    /// colour, dark blue on their left half and light yellow on their right.
+    /// colour, dark blue on their left half and light yellow on their right; uncompressed unless a compression is given.
     /// </summary>
-    internal static string Picture(string path, int height = 100, int pages = 1, bool colour = false)
+    internal static string Picture(string path, int height = 100, int pages = 1, bool colour = false, Compression compression = Compression.NONE)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (var tiff = Tiff.Open(path, "w"))
@@ -134,6 +134,7 @@ static class BehindTheGates
                 tiff.SetField(TiffTag.XRESOLUTION, 200.0);
                 tiff.SetField(TiffTag.YRESOLUTION, 200.0);
                 tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
+                tiff.SetField(TiffTag.COMPRESSION, compression);
                 for (int row = 0; row < height; row++)
                     tiff.WriteScanline(colour ? Enumerable.Range(0, 600).Select(i => (byte)(i < 300 ? (i % 3 == 2 ? 128 : 0) : (i % 3 == 2 ? 200 : 255))).ToArray()
                         : Enumerable.Repeat((byte)(row / 10 % 2 * 0xFF), 25).ToArray(), row);
@@ -482,15 +483,15 @@ static class BehindTheGates
 
     // A Bates stack as an output type's operation stamps the pages of a duplex sheet that type's output writes, its
     // IRISXtract hot folder (035, which needs no licence) takes as front and rear and its copy of the images (image mode)
-    // holds; the stored pages, and another output type's, stay as they were. A document without pages writes nothing.
-    // The copies the operation drew on are gone after the export.
+    // holds, black-and-white G4 pages as the stored ones are; the stored pages, and another output type's, stay as they
+    // were. A document without pages writes nothing. The copies the operation drew on are gone after the export.
     [Fact]
     public void ExportStampsTheOutputsPagesNotTheStoredOnes()
     {
         string operations = Bates(0).operations, hot = Directory.CreateDirectory(Path.Combine(_dir, "hot")).FullName, config = Path.Combine(_dir, "xtract.xml"), copies = Path.Combine(_dir, "copies");
         File.WriteAllText(config, "<config target='DrareNo.IRISXtract.dll'><connection name='(Default)' server='" + hot + "'><ruleset name='(Default)'><rule/></ruleset></connection></config>");
         string Copy(string type) => "<OutputDestination id=\"ConnectorCopyFile\"><Plugin factory=\"ConnectorCopyFile\" imageMode=\"True\"><Filepath>\"" + Path.Combine(copies, type) + "\"</Filepath></Plugin></OutputDestination>";
-        string sides = Picture(Path.Combine(_dir, "p1.tif")) + "|" + Picture(Path.Combine(_dir, "p2.tif"), 101);
+        string sides = Picture(Path.Combine(_dir, "p1.tif"), compression: Compression.CCITTFAX4) + "|" + Picture(Path.Combine(_dir, "p2.tif"), 101, compression: Compression.CCITTFAX4);
         var ids = _repository.Register("BatesExport", Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
             outputTypes: "<OutputType name=\"Plain\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + Copy("Plain") + "</OutputType>" +
             "<OutputType name=\"Export\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + operations +
@@ -514,12 +515,13 @@ static class BehindTheGates
         {
             Assert.True(DraneTiaBatesTests.Changes(stored[i], Path.Combine(_dir, "home", "BatesExport", "Export", written[i])).bottom > 0);
             Assert.True(DraneTiaBatesTests.Changes(stored[i], Path.Combine(copies, "Export", names[i])).bottom > 0);
+            Assert.Equal("tif 1 CCITT_T6 200", Kind(Path.Combine(copies, "Export", names[i])));
             // Another output type, without the operation, writes the page as stored.
             Assert.Equal((0, 0), DraneTiaBatesTests.Changes(stored[i], Path.Combine(_dir, "home", "BatesExport", "Plain", written[i])));
             Assert.Equal(before[i], File.ReadAllBytes(Path.Combine(copies, "Plain", names[i])));
         }
         var pages = Directory.GetFiles(Path.Combine(hot, "data"), "P*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal).ToArray();
-        Assert.Equal(new[] { "P00000001FC.jpg", "P00000001RC.jpg" }, pages.Select(Path.GetFileName));
+        Assert.Equal(new[] { "P00000001FX.tif", "P00000001RX.tif" }, pages.Select(Path.GetFileName));
         Assert.All(pages.Zip(stored, (page, side) => DraneTiaBatesTests.Changes(side, page, 0.5f)), changes => Assert.True(changes.top == 0 && changes.bottom > 0));
         // The program's temporary folder is its root directory.
         Assert.Equal(stored[0], Assert.Single(Directory.GetFiles(Data, names[0], SearchOption.AllDirectories)));
@@ -793,9 +795,10 @@ static class BehindTheGates
     }
 
     // A project whose operations are the image-processing stack (an image stamp and a barcode stamp), the blank
-    // flags and the zones' reading: the capture completes, its page stored with both stamps drawn where set; the
-    // barcode zone over the stamp reads its code into the batch's field, the one over blank paper reads nothing, and
-    // so does the wizard's zone found anywhere with its type (Data Matrix) kept with the project.
+    // flags and the zones' reading: the capture completes, its page stored black and white as it was, with both stamps
+    // drawn where set (the red logo in black); the barcode zone over the stamp reads its code into the batch's field, the
+    // one over blank paper reads nothing, and so does the wizard's zone found anywhere with its type (Data Matrix) kept
+    // with the project.
     [Fact]
     public void CaptureDrawsTheStacksStampsOnThePages()
     {
@@ -847,47 +850,80 @@ static class BehindTheGates
         using (var code = (Bitmap)barcode.Bitmap.Clone())
         using (var stamped = new Bitmap(Path.Combine(Repository, project, batch, page)))
         {
-            Assert.Equal(Color.Red.ToArgb(), stamped.GetPixel(45, 30).ToArgb());
+            Assert.Equal(Color.Black.ToArgb(), stamped.GetPixel(45, 30).ToArgb());
             Assert.Equal(200, stamped.HorizontalResolution);
             Assert.All(Enumerable.Range(0, Math.Min(code.Height, 90)), y => Assert.Equal(code.GetPixel(20, y).ToArgb(), stamped.GetPixel(120, 10 + y).ToArgb()));
         }
     }
 
-    // A stack of the steps the designer adds by name (Rotate 90, Negative, Greyscale, Binarize, the engine's Deskew and
-    // a text stamp of the page's number), whole in the project file the console reads, over a file of two colour pages,
-    // dark on their left and light on their right: each page is stored turned, inverted and black and white (the engine's
-    // Deskew leaves it as it was), stamped with its own number.
-    [Fact]
-    public void CaptureRunsTheStacksImageStepsOnThePages()
+    /// <summary>
+    /// Captures the file, made an hour ago, through a stack of the steps the designer adds by name ("Rotate" turns by 90,
+    /// "Stamp" stamps the page's number), whole in the project file the console reads: the stack's stamp and the stored pages.
+    /// </summary>
+    private (DraneTia.StampSettings stamp, List<string> pages) CaptureThroughTheStack(string file, params string[] steps)
     {
-        File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", "colour.tif"), 150, 2, true), DateTime.Now.AddHours(-1));
+        File.SetLastWriteTime(file, DateTime.Now.AddHours(-1));
         PluginManager.Load(Path.Combine(Bin, "DraneTia.Operation.dll"));
         var operations = new SettingsCollection("Operations", null);
         var stack = (DraneTia.OperationStackSettings)operations.AddPlugin("ImageProcessing", Guid.NewGuid());
-        stack.AddRotation(90);
-        foreach (string step in new[] { "Negative", "Greyscale", "Binarize", "Deskew" })
-            stack.Stack.Add(step);
-        var stamp = (DraneTia.StampSettings)stack.Stack.Add("Stamp").Settings;
-        stamp.Expression.Expression = "\"Page \" + Input.PageIndex";
+        DraneTia.StampSettings stamp = null;
+        foreach (string step in steps)
+            if (step == "Rotate")
+                stack.AddRotation(90);
+            else if (step == "Stamp")
+                (stamp = (DraneTia.StampSettings)stack.Stack.Add("Stamp").Settings).Expression.Expression = "\"Page \" + Input.PageIndex";
+            else
+                stack.Stack.Add(step);
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
-        string project = _repository.Register("Processed", Path.Combine(_dir, "in"), null, new ActivityStatus[0], text.ToString())[0];
+        string project = _repository.Register(string.Concat(steps), Path.GetDirectoryName(file), null, new ActivityStatus[0], text.ToString(), " filelist=\"*.*\"")[0];
 
-        Assert.Equal(new[] { "Rotate", "Negative", "Greyscale", "Binarize", "Deskew", "Stamp" }, XDocument.Load(Path.Combine(Data, "LocalProjects", "Projects", project, "project.ipsx"))
+        Assert.Equal(steps, XDocument.Load(Path.Combine(Data, "LocalProjects", "Projects", project, "project.ipsx"))
             .Descendants("Plugin").Where(p => (string)p.Parent.Attribute("factory") == "ImageProcessing").Select(p => (string)p.Attribute("factory")));
 
         string batch = CaptureSession(project).Single();
-        var pages = Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, batch, (string)n.Attribute("path"))).ToList();
+        return (stamp, Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, batch, (string)n.Attribute("path"))).ToList());
+    }
+
+    /// <summary>
+    /// What a stored page file is: a TIFF's depth, compression and resolution ("tif 1 CCITT_T6 200": black and white, G4,
+    /// 200 dpi), "png", or a JPEG's first quantization step ("jpg 6" at quality 80, 800 at quality 1).
+    /// </summary>
+    private static string Kind(string path)
+    {
+        byte[] bytes = File.ReadAllBytes(path);
+        if (bytes[0] == 0xFF)
+        {
+            // The table's precision (8 or 16 bits) and its first step.
+            int table = Enumerable.Range(0, bytes.Length - 1).First(i => bytes[i] == 0xFF && bytes[i + 1] == 0xDB) + 4;
+            return "jpg " + (bytes[table] >> 4 == 0 ? bytes[table + 1] : bytes[table + 1] << 8 | bytes[table + 2]);
+        }
+        if (bytes[0] == 0x89)
+            return "png";
+        using (var tiff = Tiff.Open(path, "r"))
+            return "tif " + tiff.GetField(TiffTag.BITSPERSAMPLE)[0].ToInt() * tiff.GetFieldDefaulted(TiffTag.SAMPLESPERPIXEL)[0].ToInt() + " " +
+                (Compression)tiff.GetField(TiffTag.COMPRESSION)[0].ToInt() + " " + tiff.GetField(TiffTag.XRESOLUTION)?[0].ToFloat();
+    }
+
+    // A stack of the steps the designer adds by name (Rotate 90, Negative, Greyscale, Binarize, the engine's Deskew and
+    // a text stamp of the page's number) over a file of two colour pages of 200 dpi, dark on their left and light on their
+    // right: each page is stored turned, inverted and black and white (a G4 page of 200 dpi; the engine's Deskew leaves it
+    // as it was), stamped with its own number.
+    [Fact]
+    public void CaptureRunsTheStacksImageStepsOnThePages()
+    {
+        var (stamp, pages) = CaptureThroughTheStack(Picture(Path.Combine(_dir, "in", "colour.tif"), 150, 2, true), "Rotate", "Negative", "Greyscale", "Binarize", "Deskew", "Stamp");
         Assert.Equal(2, pages.Count);
         for (int i = 0; i < 2; i++)
         {
-            // The page turned (its left half on top), light on top once inverted, dark below, and the stamp.
+            Assert.Equal("tif 1 CCITT_T6 200", Kind(pages[i]));
+            // The page turned (its left half on top), light on top once inverted, dark below, and the stamp (in black and white).
             string expected = Path.Combine(_dir, i + ".png");
             using (var stored = new Bitmap(pages[i]))
             using (var page = new Bitmap(150, 200))
             {
-                // The stamp is as high as the page's resolution makes its points (the binarized page names none under Mono).
+                // The stamp is as high as the page's resolution makes its points.
                 if (stored.HorizontalResolution > 0)
                     page.SetResolution(stored.HorizontalResolution, stored.VerticalResolution);
                 using (var graphics = Graphics.FromImage(page))
@@ -898,8 +934,28 @@ static class BehindTheGates
                 }
                 page.Save(expected);
             }
-            Assert.Equal((0, 0), DraneTiaBatesTests.Changes(expected, pages[i]));
+            Assert.Equal((0, 0), DraneTiaBatesTests.Changes(expected, pages[i], 0.5f));
         }
+    }
+
+    // Each page a step redraws is written back as it was: a black-and-white G4 page turned and stamped stays one of its
+    // resolution, a colour page in greyscale is an 8-bit grey one, a PNG page the engine deskews stays a PNG, and a JPEG
+    // page inverted and deskewed in a project without JpegQuality is written at the default quality (80).
+    [Theory]
+    [InlineData(".tif", false, "Rotate Stamp", "tif 1 CCITT_T6 200")]
+    [InlineData(".tif", true, "Greyscale", "tif 8 NONE 200")]
+    [InlineData(".png", true, "Deskew", "png")]
+    [InlineData(".jpg", true, "Negative Deskew", "jpg 6")]
+    public void CaptureWritesEachPageBackAsItWas(string extension, bool colour, string steps, string stored)
+    {
+        string file = Picture(Path.Combine(_dir, "in", "page.tif"), 150, 1, colour, colour ? Compression.NONE : Compression.CCITTFAX4);
+        if (extension != ".tif")
+        {
+            using (var bitmap = new Bitmap(file))
+                bitmap.Save(Path.ChangeExtension(file, extension), extension == ".png" ? System.Drawing.Imaging.ImageFormat.Png : System.Drawing.Imaging.ImageFormat.Jpeg);
+            File.Delete(file);
+        }
+        Assert.Equal(stored, Kind(CaptureThroughTheStack(Path.ChangeExtension(file, extension), steps.Split(' ')).pages.Single()));
     }
 
 }
