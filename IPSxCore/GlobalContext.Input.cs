@@ -124,12 +124,18 @@ namespace IPSxCore
             Global.Image = image;
             Global.Page = Node.Item as Page;
             Global.Variables["Page.IsAttached"] = Global.Page?.IsAttached == true;
-            var pages = Node.RealParent.Children.Where(n => n.Type == ItemType.Page && !n.IsDeleted).ToList();
-            Global.Variables["Page.Index"] = Global.Variables["Page.DIndex"] = pages.IndexOf(Node) + 1;
-            Global.Variables["Page.Count"] = Global.Variables["Page.DCount"] = pages.Count;
+            PublishPlace();
             Global.Variables["Image.Rear"] = rear;
             Global.Variables["Image.Front"] = !rear;
             Global.Rear = rear;
+        }
+
+        /// <summary>Publishes the page's place among the pages of its document (of its batch, out of a document): Page.Index and Page.DIndex of Page.Count and Page.DCount.</summary>
+        public void PublishPlace()
+        {
+            var pages = Node.RealParent.Children.Where(n => n.Type == ItemType.Page && !n.IsDeleted).ToList();
+            Global.Variables["Page.Index"] = Global.Variables["Page.DIndex"] = pages.IndexOf(Node) + 1;
+            Global.Variables["Page.Count"] = Global.Variables["Page.DCount"] = pages.Count;
         }
 
         public void StopReadingStorage() => Global.IsReadingStorage = false;

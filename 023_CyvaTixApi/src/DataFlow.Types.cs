@@ -30,11 +30,9 @@ namespace CyvaTixApi
         {
             var node = Context.Node;
             var batch = node.GetParent(ItemType.Batch);
-            var pages = node.RealParent.Children.Where(n => n.Type == ItemType.Page && !n.IsDeleted).ToList();
             var documents = batch?.Children.Where(n => n.Type == ItemType.Document && !n.IsDeleted).ToList() ?? new List<Node>();
             var variables = GlobalContext.Variables;
-            variables["Page.Index"] = variables["Page.DIndex"] = pages.IndexOf(node) + 1;
-            variables["Page.Count"] = variables["Page.DCount"] = pages.Count;
+            Context.PublishPlace();
             variables["Document.Index"] = documents.IndexOf(node.RealParent) + 1;
             variables["Document.Count"] = documents.Count;
             variables["Document.Type"] = (node.RealParent.Item as Document)?.Kind;
