@@ -7,7 +7,8 @@ namespace DraneTia
     /// The plug-in of "ExtractData": each zone of its settings is read on the stream's image, as the core's
     /// PageReader reads a zone (text through the OCR engine, barcodes through ZXing.Net), into the zone's
     /// variables ("Image.&lt;zone&gt;" and its ".LastValue"); the fields of the page whose formula names the zone
-    /// take the reading, and those of its document and its batch when it is their first page.
+    /// take the reading (a duplex page's on its front), and those of its document and its batch when it is their
+    /// first page.
     /// </summary>
     public class ExtractData : PageOperation
     {
@@ -34,9 +35,10 @@ namespace DraneTia
                 {
                     if (!(node.Item is ItemWithFields item) || item.Fields == null)
                         continue;
-                    // A document or batch takes the reading of the page that starts it (a separator sheet is read
-                    // while it still stands in the document before it), and keeps it when the page is taken out.
-                    if ((node.Type == ItemType.Document || node.Type == ItemType.Batch) && page != null && (stream.Global.Separated.Contains(node) || node.EnumerateChildren.FirstOrDefault(n => n.Type == ItemType.Page && !n.IsDeleted) != page))
+                    // A page takes the reading of its front (a duplex sheet's rear fills none of its fields), a
+                    // document or batch the reading of the page that starts it (a separator sheet is read while it
+                    // still stands in the document before it), and keeps it when the page is taken out.
+                    if (node.Type == ItemType.Page && stream.Global.Rear || (node.Type == ItemType.Document || node.Type == ItemType.Batch) && page != null && (stream.Global.Separated.Contains(node) || node.EnumerateChildren.FirstOrDefault(n => n.Type == ItemType.Page && !n.IsDeleted) != page))
                         continue;
                     Fill(item, variables, name);
                 }

@@ -50,7 +50,7 @@ namespace CyvaTixApi
         /// document's and batch's, run on each image of the page; then, on the page's last image (a duplex page's rear,
         /// as Delete takes a page), the page is taken out when a type whose condition held at it deletes its first
         /// page. A document or batch whose page the types took out, or whose first page is a duplex sheet, keeps the
-        /// reading of that page (of the sheet's front).
+        /// reading of that page (of the sheet's front). The page's formula fields are filled when it takes its type.
         /// </summary>
         private void ApplyTypes()
         {
@@ -74,12 +74,13 @@ namespace CyvaTixApi
                 GlobalContext.Separated.UnionWith(parents);
         }
 
-        /// <summary>The page takes the first page type whose condition holds where it stands (Page.Type).</summary>
+        /// <summary>The page takes the first page type whose condition holds where it stands (Page.Type), and its formula fields.</summary>
         private void TypePage()
         {
             var pageType = Project.Pages.FirstOrDefault(p => DraneTia.SetCounter.Holds(p.Condition, GlobalContext.Variables, false));
             GlobalContext.Page.SetKind(pageType?.IndexingType);
             GlobalContext.Variables["Page.Type"] = pageType?.DisplayName;
+            DraneTia.ExtractData.Fill(GlobalContext.Page, GlobalContext.Variables);
         }
 
         /// <summary>The documents and batches the types start at the page (see ApplyTypes): whether a type whose condition held deletes the page.</summary>

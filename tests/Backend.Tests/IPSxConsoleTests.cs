@@ -762,12 +762,15 @@ static class BehindTheGates
     // zone anywhere on the page (a QR code, a Code 39 at the top of the page), a document (batch) of the type starts at
     // each page carrying a code (a duplex sheet carrying it on its front), without that page, and the type's field of
     // formula Image.<zone> keeps that page's code, which the document's naming reads. The first, of the default type,
-    // keeps its page that carries none.
+    // keeps its page that carries none. Each page, of a page type with that field, holds its own code (a sheet its
+    // front's), the separators too when they are kept.
     [Theory]
-    [InlineData(false, 1, new[] { "Doc :  1", "Doc A: A 2", "Doc B: B 1" })]
-    [InlineData(true, 1, new[] { "Batch 1:  1", "Batch 2: A 2", "Batch 3: B 1" })]
-    [InlineData(false, 2, new[] { "Doc :  1", "Doc A: A 2", "Doc B: B 1" })]
-    public void CaptureStartsADocumentAtEachPageCarryingACode(bool onBatch, int sides, string[] expected)
+    [InlineData(false, 1, new[] { "Doc :  1", "0:  1", "Doc A: A 2", "A2:  1", "A3:  1", "Doc B: B 1", "B2:  1" })]
+    [InlineData(true, 1, new[] { "Batch 1:  1", "0:  1", "Batch 2: A 2", "A2:  1", "A3:  1", "Batch 3: B 1", "B2:  1" })]
+    [InlineData(false, 2, new[] { "Doc :  1", "0:  2", "Doc A: A 2", "A2:  2", "A3:  2", "Doc B: B 1", "B2:  2" })]
+    [InlineData(false, 1, new[] { "Doc :  1", "0:  1", "Doc A: A 3", "A1: A 1", "A2:  1", "A3:  1", "Doc B: B 2", "B1: B 1", "B2:  1" }, false)]
+    [InlineData(false, 2, new[] { "Doc :  1", "0:  2", "Doc A: A 3", "A1: A 2", "A2:  2", "A3:  2", "Doc B: B 2", "B1: B 2", "B2:  2" }, false)]
+    public void CaptureStartsADocumentAtEachPageCarryingACode(bool onBatch, int sides, string[] expected, bool delete = true)
     {
         Assert.True(PluginManager.Load(Path.Combine(Bin, "DraneTia.Operation.dll")));
         var stack = (DraneTia.OperationStackSettings)new SettingsCollection("Operations", null).AddPlugin("ImageProcessing", Guid.NewGuid());
@@ -790,8 +793,9 @@ static class BehindTheGates
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
-        string project = _repository.Register("Coded" + onBatch + sides, Path.Combine(_dir, "in"), null, new ActivityStatus[0], text + (onBatch ? "" :
-            "<DocumentDefinitions><DocumentDefinition name=\"Coded\" default=\"true\" deleteFirstPage=\"true\">\n<Condition>!IsNullOrEmpty(Image.Code)</Condition>\n" +
+        string project = _repository.Register("Coded" + onBatch + sides + delete, Path.Combine(_dir, "in"), null, new ActivityStatus[0], text +
+            "<PageDefinitions><PageDefinition name=\"Any\"><Condition>Page.Index &gt; 0</Condition>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</PageDefinition></PageDefinitions>" + (onBatch ? "" :
+            "<DocumentDefinitions><DocumentDefinition name=\"Coded\" default=\"true\"" + (delete ? " deleteFirstPage=\"true\"" : "") + ">\n<Condition>!IsNullOrEmpty(Image.Code)</Condition>\n" +
             "<Naming>\"Doc \" + Document.Code</Naming>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>"),
             " sorting=\"SortedByName\"" + (sides == 2 ? " duplex=\"True\"" : ""), design: onBatch ? CodedBatches : NotHierarchical)[0];
 
