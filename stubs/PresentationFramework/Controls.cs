@@ -28,6 +28,7 @@ namespace System.Windows.Controls
 
   public class TextBox : Control
   {
+    public string Text { get; set; }
   }
 
   /// <summary>The base of the kit's editable controls and the login dialog's password box, so the start's login loads.</summary>
@@ -48,11 +49,11 @@ namespace System.Windows.Controls
   {
   }
 
-  public class CheckBox : ContentControl
+  public class CheckBox : Primitives.ToggleButton
   {
   }
 
-  public class ComboBox : Control
+  public class ComboBox : Primitives.Selector
   {
   }
 
@@ -78,6 +79,20 @@ namespace System.Windows.Controls
 
   public class Canvas : Panel
   {
+  }
+}
+
+namespace System.Windows.Controls.Primitives
+{
+  /// <summary>What the Bates wizard's numbering page reads of its boxes, so that its work runs off Windows.</summary>
+  public class ToggleButton : ContentControl
+  {
+    public bool? IsChecked { get; set; }
+  }
+
+  public class Selector : Control
+  {
+    public object SelectedItem { get; set; }
   }
 }
 

@@ -6,11 +6,14 @@ using System.Drawing;
 using System.IO.Compression;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Xml;
 using System.Xml.Linq;
 using BitMiracle.LibTiff.Classic;
 using CyvaTixApi;
 using IPSxCore;
+using IPSxDesigner.GenericWizard;
 using Xunit;
 
 // 007 (IPSxConsole.exe) started as its own process on what is made here. The jobs past the licence
@@ -540,17 +543,38 @@ static class BehindTheGates
     /// <summary>The sheets of the batch's document from the fourth on make a second document.</summary>
     private static void TwoDocuments() => Node.Master.Children[0].Children[0].Children[3].Split();
 
+    /// <summary>The Bates text the wizard's numbering page makes of its choice and start, its work run without its view (WPF does not run here).</summary>
+    private static string WizardText(string pages, string start)
+    {
+        var wizard = (IPSxDesigner.WizardControl)FormatterServices.GetUninitializedObject(typeof(IPSxDesigner.WizardControl));
+        wizard.ExpressionBase = new IPSxCore.Expression.StringExpression();
+        var page = (AddBatesStampingExpressionControl)FormatterServices.GetUninitializedObject(typeof(AddBatesStampingExpressionControl));
+        void Set(string name, object value) => typeof(AddBatesStampingExpressionControl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, value);
+        Set("_wizardControl", wizard);
+        Set("cmbPages", new System.Windows.Controls.ComboBox { SelectedItem = pages });
+        Set("txtPagesStartAt", new System.Windows.Controls.TextBox { Text = start });
+        foreach (string box in new[] { "cbxDate", "cbxTime", "cbxUser" })
+            Set(box, new System.Windows.Controls.CheckBox());
+        Project.Current = new Project();
+        page.Validate();
+        Project.Current = null;
+        return wizard.ExpressionBase.Expression;
+    }
+
     // Two documents of three duplex sheets, each output type with a Bates step as the wizard sets it: "only first"
     // (Page.DIndex == 1) stamps each document's first sheet, "only last" its last, "front only" (Image.Front) the fronts,
-    // and the numbering "Page 1 / N" prints on each sheet its place and its document's count.
+    // and the numbering "Page 1 / N" prints on each sheet its place and its document's count, from 5 with the wizard's
+    // "start at" 5 (Page 5 / 3).
     [Fact]
     public void ExportStampsThePagesTheBatesStepsPlaceAndSideSay()
     {
         string picture = Picture(Path.Combine(_dir, "p.tif"));
         var number = Bates(0, "", "\"Page \" + Page.DIndex + \" / \" + Page.DCount");
+        string start = Bates(0, "", WizardText("Page 1 / N", "5")).operations;
         var ids = _repository.Register("Places", Path.Combine(_dir, "in"), string.Join("|", Enumerable.Range(0, 12).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif")))),
             new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready }, outputTypes: StampedType("First", Bates(0, "Page.DIndex == 1").operations) +
-            StampedType("Last", Bates(0, "Page.DIndex == Page.DCount").operations) + StampedType("Front", Bates(0, "Image.Front").operations) + StampedType("Number", number.operations), batchDesign: TwoDocuments);
+            StampedType("Last", Bates(0, "Page.DIndex == Page.DCount").operations) + StampedType("Front", Bates(0, "Image.Front").operations) + StampedType("Number", number.operations) + StampedType("Start", start),
+            batchDesign: TwoDocuments);
         var documents = Content(ids[0], ids[1]).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").Select(n => (string)n.Attribute("id")).ToList();
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
@@ -564,8 +588,12 @@ static class BehindTheGates
             Assert.Equal(new[] { false, false, false, false, true, true }, Stamped("Last", document));
             Assert.Equal(new[] { true, false, true, false, true, false }, Stamped("Front", document));
             for (int side = 1; side <= 6; side++)
+            {
                 Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(number.stack, Path.Combine(_dir, document + side + ".tif"), ("Page.DIndex", (side + 1) / 2), ("Page.DCount", 3)),
                     Written("Number", document, side)));
+                Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(Bates(0, "", "\"Page " + ((side + 1) / 2 + 4) + " / 3\"").stack, Path.Combine(_dir, document + "s" + side + ".tif")),
+                    Written("Start", document, side)));
+            }
         }
     }
 

@@ -47,17 +47,18 @@ namespace IPSxDesigner.GenericWizard
                 int index = expression.IndexOf("1", StringComparison.InvariantCulture);
                 string extraNumber = "Page.DIndex";
                 if (txtPagesStartAt.Text.Length > 0 && int.TryParse(txtPagesStartAt.Text, out int startAt))
-                    extraNumber += $" + {startAt - 1}";
+                    extraNumber = $"(Page.DIndex + {startAt - 1})";
                 if (index >= 0)
                 {
                     // The literal "1" becomes Page.DIndex, shifted so numbering starts at the
-                    // typed value: start 5 gives "Page.DIndex + 4". If text comes before the "1",
-                    // that text is closed as a quoted literal and joined with "+".
+                    // typed value: start 5 gives "(Page.DIndex + 4)", one term, so that after text
+                    // the 4 is added to the number, not appended as text. If text comes before the
+                    // "1", that text is closed as a quoted literal and joined with "+".
                     expression = expression.Remove(index, 1);
                     expression = expression.Insert(index, index > 0 ? "\" +" + extraNumber : extraNumber ?? "");
                     if (index > 0) expression = "\"" + expression;
                 }
-                index = expression.IndexOf("Page.DIndex", StringComparison.InvariantCulture);
+                index = expression.IndexOf(extraNumber, StringComparison.InvariantCulture);
                 // Only the first "N" is replaced, by Page.DCount. With "1 / N", the "N" is last,
                 // so no trailing quote is added, and the literal " / " is opened right after the
                 // page number.
