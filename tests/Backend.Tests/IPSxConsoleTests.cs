@@ -6,11 +6,14 @@ using System.Drawing;
 using System.IO.Compression;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
 using System.Xml;
 using System.Xml.Linq;
 using BitMiracle.LibTiff.Classic;
 using CyvaTixApi;
 using IPSxCore;
+using IPSxDesigner.GenericWizard;
 using Xunit;
 
 // 007 (IPSxConsole.exe) started as its own process on what is made here. The jobs past the licence
@@ -540,17 +543,38 @@ static class BehindTheGates
     /// <summary>The sheets of the batch's document from the fourth on make a second document.</summary>
     private static void TwoDocuments() => Node.Master.Children[0].Children[0].Children[3].Split();
 
+    /// <summary>The Bates text the wizard's numbering page makes of its choice and start, its work run without its view (WPF does not run here).</summary>
+    private static string WizardText(string pages, string start)
+    {
+        var wizard = (IPSxDesigner.WizardControl)FormatterServices.GetUninitializedObject(typeof(IPSxDesigner.WizardControl));
+        wizard.ExpressionBase = new IPSxCore.Expression.StringExpression();
+        var page = (AddBatesStampingExpressionControl)FormatterServices.GetUninitializedObject(typeof(AddBatesStampingExpressionControl));
+        void Set(string name, object value) => typeof(AddBatesStampingExpressionControl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, value);
+        Set("_wizardControl", wizard);
+        Set("cmbPages", new System.Windows.Controls.ComboBox { SelectedItem = pages });
+        Set("txtPagesStartAt", new System.Windows.Controls.TextBox { Text = start });
+        foreach (string box in new[] { "cbxDate", "cbxTime", "cbxUser" })
+            Set(box, new System.Windows.Controls.CheckBox());
+        Project.Current = new Project();
+        page.Validate();
+        Project.Current = null;
+        return wizard.ExpressionBase.Expression;
+    }
+
     // Two documents of three duplex sheets, each output type with a Bates step as the wizard sets it: "only first"
     // (Page.DIndex == 1) stamps each document's first sheet, "only last" its last, "front only" (Image.Front) the fronts,
-    // and the numbering "Page 1 / N" prints on each sheet its place and its document's count.
+    // and the numbering "Page 1 / N" prints on each sheet its place and its document's count, from 5 with the wizard's
+    // "start at" 5 (Page 5 / 3).
     [Fact]
     public void ExportStampsThePagesTheBatesStepsPlaceAndSideSay()
     {
         string picture = Picture(Path.Combine(_dir, "p.tif"));
         var number = Bates(0, "", "\"Page \" + Page.DIndex + \" / \" + Page.DCount");
+        string start = Bates(0, "", WizardText("Page 1 / N", "5")).operations;
         var ids = _repository.Register("Places", Path.Combine(_dir, "in"), string.Join("|", Enumerable.Range(0, 12).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif")))),
             new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready }, outputTypes: StampedType("First", Bates(0, "Page.DIndex == 1").operations) +
-            StampedType("Last", Bates(0, "Page.DIndex == Page.DCount").operations) + StampedType("Front", Bates(0, "Image.Front").operations) + StampedType("Number", number.operations), batchDesign: TwoDocuments);
+            StampedType("Last", Bates(0, "Page.DIndex == Page.DCount").operations) + StampedType("Front", Bates(0, "Image.Front").operations) + StampedType("Number", number.operations) + StampedType("Start", start),
+            batchDesign: TwoDocuments);
         var documents = Content(ids[0], ids[1]).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").Select(n => (string)n.Attribute("id")).ToList();
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
@@ -564,8 +588,12 @@ static class BehindTheGates
             Assert.Equal(new[] { false, false, false, false, true, true }, Stamped("Last", document));
             Assert.Equal(new[] { true, false, true, false, true, false }, Stamped("Front", document));
             for (int side = 1; side <= 6; side++)
+            {
                 Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(number.stack, Path.Combine(_dir, document + side + ".tif"), ("Page.DIndex", (side + 1) / 2), ("Page.DCount", 3)),
                     Written("Number", document, side)));
+                Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(Bates(0, "", "\"Page " + ((side + 1) / 2 + 4) + " / 3\"").stack, Path.Combine(_dir, document + "s" + side + ".tif")),
+                    Written("Start", document, side)));
+            }
         }
     }
 
@@ -762,12 +790,15 @@ static class BehindTheGates
     // zone anywhere on the page (a QR code, a Code 39 at the top of the page), a document (batch) of the type starts at
     // each page carrying a code (a duplex sheet carrying it on its front), without that page, and the type's field of
     // formula Image.<zone> keeps that page's code, which the document's naming reads. The first, of the default type,
-    // keeps its page that carries none.
+    // keeps its page that carries none. Each page, of a page type with that field, holds its own code (a sheet its
+    // front's), the separators too when they are kept.
     [Theory]
-    [InlineData(false, 1, new[] { "Doc :  1", "Doc A: A 2", "Doc B: B 1" })]
-    [InlineData(true, 1, new[] { "Batch 1:  1", "Batch 2: A 2", "Batch 3: B 1" })]
-    [InlineData(false, 2, new[] { "Doc :  1", "Doc A: A 2", "Doc B: B 1" })]
-    public void CaptureStartsADocumentAtEachPageCarryingACode(bool onBatch, int sides, string[] expected)
+    [InlineData(false, 1, new[] { "Doc :  1", "0:  1", "Doc A: A 2", "A2:  1", "A3:  1", "Doc B: B 1", "B2:  1" })]
+    [InlineData(true, 1, new[] { "Batch 1:  1", "0:  1", "Batch 2: A 2", "A2:  1", "A3:  1", "Batch 3: B 1", "B2:  1" })]
+    [InlineData(false, 2, new[] { "Doc :  1", "0:  2", "Doc A: A 2", "A2:  2", "A3:  2", "Doc B: B 1", "B2:  2" })]
+    [InlineData(false, 1, new[] { "Doc :  1", "0:  1", "Doc A: A 3", "A1: A 1", "A2:  1", "A3:  1", "Doc B: B 2", "B1: B 1", "B2:  1" }, false)]
+    [InlineData(false, 2, new[] { "Doc :  1", "0:  2", "Doc A: A 3", "A1: A 2", "A2:  2", "A3:  2", "Doc B: B 2", "B1: B 2", "B2:  2" }, false)]
+    public void CaptureStartsADocumentAtEachPageCarryingACode(bool onBatch, int sides, string[] expected, bool delete = true)
     {
         Assert.True(PluginManager.Load(Path.Combine(Bin, "DraneTia.Operation.dll")));
         var stack = (DraneTia.OperationStackSettings)new SettingsCollection("Operations", null).AddPlugin("ImageProcessing", Guid.NewGuid());
@@ -790,8 +821,9 @@ static class BehindTheGates
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
-        string project = _repository.Register("Coded" + onBatch + sides, Path.Combine(_dir, "in"), null, new ActivityStatus[0], text + (onBatch ? "" :
-            "<DocumentDefinitions><DocumentDefinition name=\"Coded\" default=\"true\" deleteFirstPage=\"true\">\n<Condition>!IsNullOrEmpty(Image.Code)</Condition>\n" +
+        string project = _repository.Register("Coded" + onBatch + sides + delete, Path.Combine(_dir, "in"), null, new ActivityStatus[0], text +
+            "<PageDefinitions><PageDefinition name=\"Any\"><Condition>Page.Index &gt; 0</Condition>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</PageDefinition></PageDefinitions>" + (onBatch ? "" :
+            "<DocumentDefinitions><DocumentDefinition name=\"Coded\" default=\"true\"" + (delete ? " deleteFirstPage=\"true\"" : "") + ">\n<Condition>!IsNullOrEmpty(Image.Code)</Condition>\n" +
             "<Naming>\"Doc \" + Document.Code</Naming>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>"),
             " sorting=\"SortedByName\"" + (sides == 2 ? " duplex=\"True\"" : ""), design: onBatch ? CodedBatches : NotHierarchical)[0];
 
