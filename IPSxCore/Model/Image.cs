@@ -146,9 +146,10 @@ namespace IPSxCore
                 if (!image.RawFormat.Equals(ImageFormat.Tiff))
                     return;
             }
-            // A TIFF's depth is its own (Mono's System.Drawing reads every TIFF as colour).
+            // A TIFF's depth is its own (Mono's System.Drawing reads every TIFF as colour); a palette page is a colour one.
             using (var tiff = BitMiracle.LibTiff.Classic.Tiff.Open(pathOnDisk, "r"))
-                bitsPerPixel = tiff.GetFieldDefaulted(BitMiracle.LibTiff.Classic.TiffTag.BITSPERSAMPLE)[0].ToInt() * tiff.GetFieldDefaulted(BitMiracle.LibTiff.Classic.TiffTag.SAMPLESPERPIXEL)[0].ToInt();
+                bitsPerPixel = tiff.GetField(TiffTag.PHOTOMETRIC)?[0].ToInt() == (int)Photometric.PALETTE ? 24
+                    : tiff.GetFieldDefaulted(BitMiracle.LibTiff.Classic.TiffTag.BITSPERSAMPLE)[0].ToInt() * tiff.GetFieldDefaulted(BitMiracle.LibTiff.Classic.TiffTag.SAMPLESPERPIXEL)[0].ToInt();
         }
 
         /// <summary>Sets the resolution (dpi) the image is written with, keeping the pixels.</summary>
@@ -217,34 +218,60 @@ namespace IPSxCore
             }
         }
 
-        /// <summary>
-        /// Writes bitmap over the file in the file's own format and reads it again: a JPEG at the project's quality; a TIFF
-        /// bits deep (1 black and white, 8 grey, 32 colour with alpha, else colour), in the file's compression (CCITT G4 for a
-        /// page it makes black and white, LZW for one it makes grey or colour), at the bitmap's resolution.
-        /// </summary>
+        /// <summary>Writes bitmap over the file in the file's own format (see Save), a JPEG at the project's quality, and reads it again.</summary>
         public void Write(Bitmap bitmap, int bits)
         {
-            if (format.Guid == ImageFormat.Jpeg.Guid)
-                Encode(bitmap, pathOnDisk, ImageFormat.Jpeg, new EncoderParameter(Encoder.Quality, jpegQuality));
-            else if (format.Guid != ImageFormat.Tiff.Guid)
-                bitmap.Save(pathOnDisk, format.Guid == ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : format);
-            else
-                WriteTiff(bitmap, bits);
-            // Some writers (libgdiplus's JPEG and PNG) do not store the resolution: the image keeps the one it had.
+            Save(bitmap, pathOnDisk, format.Guid == ImageFormat.MemoryBmp.Guid ? ImageFormat.Png : format, bits, CompressionFor(pathOnDisk, bits), jpegQuality);
+            // Some writers (libgdiplus's BMP and GIF) do not store the resolution: the image keeps the one it had.
             var before = resolution;
             ReadInfo();
             if (before > 0) resolution = before;
             OnPropertyChanged("PixelSize");
         }
 
-        /// <summary>Writes bitmap over the TIFF file through LibTiff (libgdiplus writes every TIFF as 32-bit colour, without its resolution).</summary>
-        private void WriteTiff(Bitmap bitmap, int bits)
+        /// <summary>
+        /// The compression of the TIFF file's page written bits deep: its own, unless it becomes (or stops being) black and
+        /// white or is no TIFF: then CCITT G4 for black and white, LZW for grey or colour.
+        /// </summary>
+        private Compression CompressionFor(string file, int bits)
         {
-            Compression compression;
-            using (var tiff = Tiff.Open(pathOnDisk, "r"))
-                compression = (bits == 1) == (bitsPerPixel == 1) ? (Compression)tiff.GetFieldDefaulted(TiffTag.COMPRESSION)[0].ToInt() : bits == 1 ? Compression.CCITTFAX4 : Compression.LZW;
+            if ((bits == 1) != (bitsPerPixel == 1) || format.Guid != ImageFormat.Tiff.Guid)
+                return bits == 1 ? Compression.CCITTFAX4 : Compression.LZW;
+            using (var tiff = Tiff.Open(file, "r"))
+                return (Compression)tiff.GetFieldDefaulted(TiffTag.COMPRESSION)[0].ToInt();
+        }
+
+        /// <summary>
+        /// Writes bitmap to path as imageFormat at the bitmap's resolution, the one writer of pages: a JPEG at quality, with the
+        /// resolution in its JFIF header, and a PNG, with it in a pHYs chunk (libgdiplus writes neither); a TIFF through LibTiff
+        /// bits deep (1 black and white, 8 grey, 32 colour with alpha, else colour) in compression, or in LZW where LibTiff
+        /// writes no such page (an old-style JPEG, a CCITT colour page). The file is written once whole, so a failed write
+        /// leaves the one there.
+        /// </summary>
+        private static void Save(Bitmap bitmap, string path, ImageFormat imageFormat, int bits, Compression compression, long quality)
+        {
+            if (imageFormat.Guid == ImageFormat.Tiff.Guid)
+            {
+                File.WriteAllBytes(path, TiffFile(bitmap, bits, compression) ?? TiffFile(bitmap, bits, Compression.LZW));
+                return;
+            }
+            using (var stream = new MemoryStream())
+            {
+                if (imageFormat.Guid == ImageFormat.Jpeg.Guid)
+                    Encode(bitmap, stream, ImageFormat.Jpeg, new EncoderParameter(Encoder.Quality, quality));
+                else
+                    bitmap.Save(stream, imageFormat);
+                File.WriteAllBytes(path, WithResolution(stream.ToArray(), bitmap));
+            }
+        }
+
+        /// <summary>The bitmap as a TIFF file bits deep in compression; null when LibTiff cannot write it so.</summary>
+        private static byte[] TiffFile(Bitmap bitmap, int bits, Compression compression)
+        {
             int samples = bits == 1 || bits == 8 ? 1 : bits == 32 ? 4 : 3;
-            using (var tiff = Tiff.Open(pathOnDisk, "w"))
+            var file = new MemoryStream();
+            bool written = true;
+            using (var tiff = Tiff.ClientOpen("page", "w", file, new TiffStream()))
             {
                 tiff.SetField(TiffTag.IMAGEWIDTH, bitmap.Width);
                 tiff.SetField(TiffTag.IMAGELENGTH, bitmap.Height);
@@ -255,6 +282,8 @@ namespace IPSxCore
                     tiff.SetField(TiffTag.EXTRASAMPLES, 1, new[] { (short)ExtraSample.UNASSALPHA });
                 tiff.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
                 tiff.SetField(TiffTag.COMPRESSION, compression);
+                // Strips of the rows the compression takes (JPEG: a multiple of 16).
+                tiff.SetField(TiffTag.ROWSPERSTRIP, tiff.DefaultStripSize(0));
                 if (bitmap.HorizontalResolution > 0 && bitmap.VerticalResolution > 0)
                 {
                     tiff.SetField(TiffTag.XRESOLUTION, bitmap.HorizontalResolution);
@@ -264,7 +293,7 @@ namespace IPSxCore
                 var data = bitmap.LockBits(new Rectangle(0, 0, bitmap.Width, bitmap.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
                 var pixels = new int[bitmap.Width];
                 var row = new byte[tiff.ScanlineSize()];
-                for (int y = 0; y < bitmap.Height; y++)
+                for (int y = 0; y < bitmap.Height && written; y++)
                 {
                     Marshal.Copy(data.Scan0 + y * data.Stride, pixels, 0, pixels.Length);
                     Array.Clear(row, 0, row.Length);
@@ -280,11 +309,41 @@ namespace IPSxCore
                             for (int sample = 0; sample < samples; sample++)
                                 row[x * samples + sample] = (byte)(pixels[x] >> (sample == 3 ? 24 : 16 - 8 * sample));
                     }
-                    tiff.WriteScanline(row, y);
+                    written = tiff.WriteScanline(row, y);
                 }
                 bitmap.UnlockBits(data);
             }
+            return written ? file.ToArray() : null;
         }
+
+        /// <summary>
+        /// The JPEG or PNG file with the bitmap's resolution: in the JFIF header of a JPEG (in dots per inch), in a pHYs chunk
+        /// after the header of a PNG (in dots per metre); other files as they are.
+        /// </summary>
+        private static byte[] WithResolution(byte[] file, Bitmap bitmap)
+        {
+            int x = (int)Math.Round(bitmap.HorizontalResolution), y = (int)Math.Round(bitmap.VerticalResolution);
+            if (x <= 0 || y <= 0)
+                return file;
+            // A JPEG's APP0 "JFIF\0": the unit (1: inch) and the densities follow its version.
+            if (file[0] == 0xFF && file.Length > 18 && System.Text.Encoding.ASCII.GetString(file, 6, 5) == "JFIF\0")
+                new[] { (byte)1, (byte)(x >> 8), (byte)x, (byte)(y >> 8), (byte)y }.CopyTo(file, 13);
+            if (file[0] != 0x89)
+                return file;
+            var chunk = System.Text.Encoding.ASCII.GetBytes("pHYs").Concat(BigEndian((uint)Math.Round(bitmap.HorizontalResolution / 0.0254)))
+                .Concat(BigEndian((uint)Math.Round(bitmap.VerticalResolution / 0.0254))).Concat(new byte[] { 1 }).ToArray();
+            uint crc = uint.MaxValue;
+            foreach (byte b in chunk)
+            {
+                crc ^= b;
+                for (int bit = 0; bit < 8; bit++)
+                    crc = (crc >> 1) ^ (crc & 1) * 0xEDB88320;
+            }
+            // The signature (8 bytes) and the IHDR chunk (25) come first.
+            return file.Take(33).Concat(BigEndian(9)).Concat(chunk).Concat(BigEndian(~crc)).Concat(file.Skip(33)).ToArray();
+        }
+
+        private static byte[] BigEndian(uint value) => new[] { (byte)(value >> 24), (byte)(value >> 16), (byte)(value >> 8), (byte)value };
 
         /// <summary>
         /// Copies file into directory, turned by quarterTurns (clockwise) and with overcrop pixels
@@ -374,9 +433,9 @@ namespace IPSxCore
         }
 
         /// <summary>
-        /// Writes the image to path in the format of its extension (.jpg with quality, .tif with
-        /// compression: 0 none, 1 LZW, 2 CCITT3, 3 CCITT4, .png, .bmp) at dpiX x dpiY (the image's
-        /// resolution when not positive); false when it can't be written.
+        /// Writes the image to path through Save, at its depth, in the format of its extension (.jpg with quality, .tif with
+        /// compression: a TIFF tag code, the page's own when 0, .png, .bmp) at dpiX x dpiY (the image's resolution when not
+        /// positive); false when it can't be written.
         /// </summary>
         public bool SaveExternalCopy(string path, int page, uint compression, long quality, float dpiX, float dpiY)
         {
@@ -390,23 +449,11 @@ namespace IPSxCore
                     var y = dpiY > 0 ? dpiY : resolution;
                     if (x > 0 && y > 0) bitmap.SetResolution(x, y);
                     Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
-                    switch (Path.GetExtension(path).ToLowerInvariant())
-                    {
-                        case ".jpg":
-                        case ".jpeg":
-                            Encode(bitmap, path, ImageFormat.Jpeg, new EncoderParameter(Encoder.Quality, quality > 0 ? quality : jpegQuality));
-                            break;
-                        case ".tif":
-                        case ".tiff":
-                            Encode(bitmap, path, ImageFormat.Tiff, new EncoderParameter(Encoder.Compression, (long)ToTiffCompression(compression)));
-                            break;
-                        case ".png":
-                            bitmap.Save(path, ImageFormat.Png);
-                            break;
-                        default:
-                            bitmap.Save(path, ImageFormat.Bmp);
-                            break;
-                    }
+                    var extension = Path.GetExtension(path).ToLowerInvariant();
+                    var imageFormat = extension == ".jpg" || extension == ".jpeg" ? ImageFormat.Jpeg : extension == ".tif" || extension == ".tiff" ? ImageFormat.Tiff
+                        : extension == ".png" ? ImageFormat.Png : ImageFormat.Bmp;
+                    Save(bitmap, path, imageFormat, bitsPerPixel, compression > 0 ? (Compression)compression : CompressionFor(source ?? pathOnDisk, bitsPerPixel),
+                        quality > 0 ? quality : jpegQuality);
                 }
                 return true;
             }
@@ -417,24 +464,13 @@ namespace IPSxCore
             }
         }
 
-        private static EncoderValue ToTiffCompression(uint compression)
-        {
-            switch (compression)
-            {
-                case 1: return EncoderValue.CompressionLZW;
-                case 2: return EncoderValue.CompressionCCITT3;
-                case 3: return EncoderValue.CompressionCCITT4;
-                default: return EncoderValue.CompressionNone;
-            }
-        }
-
-        private static void Encode(Bitmap bitmap, string path, ImageFormat format, EncoderParameter parameter)
+        private static void Encode(Bitmap bitmap, Stream stream, ImageFormat format, EncoderParameter parameter)
         {
             var codec = ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == format.Guid);
             using (var parameters = new EncoderParameters(1))
             {
                 parameters.Param[0] = parameter;
-                bitmap.Save(path, codec, parameters);
+                bitmap.Save(stream, codec, parameters);
             }
         }
 

@@ -365,7 +365,7 @@ namespace IDRSNET
             }
         }
 
-        /// <summary>An image-only PDF: the pages are taken in order as they are set, until the collection closes.</summary>
+        /// <summary>An image-only PDF with the document's title: the pages are taken in order as they are set, until the collection closes.</summary>
         private void Write(Stream stream, CDocument document)
         {
             var parameters = OutputParams as CPdfOutputParams;
@@ -401,7 +401,10 @@ namespace IDRSNET
                     + imageId + " 0 R >> >> /Contents " + contentId + " 0 R >>", null));
                 OutputProgressCallback?.UpdateCounter((int)index + 1);
             }
-            pdf.Close(string.Join(" ", kids.ConvertAll(id => id + " 0 R")), kids.Count);
+            // The document's title in its information dictionary.
+            string title = document.Metadata?.MetadataInfo.Title;
+            int info = title == null ? 0 : pdf.Add("<< /Title (" + title.Replace("\\", "\\\\").Replace("(", "\\(").Replace(")", "\\)") + ") >>", null);
+            pdf.Close(string.Join(" ", kids.ConvertAll(id => id + " 0 R")), kids.Count, info);
         }
 
         /// <summary>Objects 1 (catalog) and 2 (page tree) are written last, when the pages are known.</summary>
@@ -426,7 +429,7 @@ namespace IDRSNET
                 return id;
             }
 
-            public void Close(string kids, int count)
+            public void Close(string kids, int count, int info)
             {
                 Put(1, "<< /Type /Catalog /Pages 2 0 R >>", null);
                 Put(2, "<< /Type /Pages /Kids [" + kids + "] /Count " + count + " >>", null);
@@ -434,7 +437,7 @@ namespace IDRSNET
                 var table = new StringBuilder("xref\n0 " + m_next + "\n0000000000 65535 f \n");
                 for (int id = 1; id < m_next; id++)
                     table.Append(m_offsets[id].ToString("D10")).Append(" 00000 n \n");
-                table.Append("trailer\n<< /Size " + m_next + " /Root 1 0 R >>\nstartxref\n" + xref + "\n%%EOF\n");
+                table.Append("trailer\n<< /Size " + m_next + " /Root 1 0 R" + (info > 0 ? " /Info " + info + " 0 R" : "") + " >>\nstartxref\n" + xref + "\n%%EOF\n");
                 Write(table.ToString());
             }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -239,10 +238,7 @@ public class DraneTiaOutputTests : IDisposable
     [Fact]
     public void PdfOutputWritesOnePdfPerDocument()
     {
-        string bin = Path.Combine(_dir, "bin");
-        Process.Start("cp", "-rs \"" + AppDomain.CurrentDomain.BaseDirectory + "\" \"" + bin + "\"").WaitForExit();
-        File.Delete(Path.Combine(bin, "IPSxConsole.exe"));
-        File.Copy(IPSxConsoleTests.Host.Value, Path.Combine(bin, "IPSxConsole.exe"));
+        string bin = IPSxConsoleTests.LinksBehindTheGates(Path.Combine(_dir, "bin"));
         Environment.SetEnvironmentVariable("IPSXCONSOLE", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "IPSxConsole.exe"));
         var domain = AppDomain.CreateDomain("export", null, new AppDomainSetup { ApplicationBase = bin });
         try

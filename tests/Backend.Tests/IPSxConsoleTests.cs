@@ -76,10 +76,25 @@ static class BehindTheGates
         return exe;
     });
 
+    /// <summary>
+    /// A folder of links to the program's files whose IPSxConsole.exe is the gates host, which runs the program IPSXCONSOLE
+    /// names: the console a program there starts (-exec) starts behind the gates too.
+    /// </summary>
+    internal static string LinksBehindTheGates(string folder)
+    {
+        Process.Start("cp", "-rs \"" + Bin + "\" \"" + folder + "\"").WaitForExit();
+        File.Delete(Path.Combine(folder, "IPSxConsole.exe"));
+        File.Copy(Host.Value, Path.Combine(folder, "IPSxConsole.exe"));
+        return folder;
+    }
+
+    /// <summary>The gates host the test runs, when not the one beside the program (one in LinksBehindTheGates).</summary>
+    private string _host;
+
     /// <summary>Starts the program (behind the gates when asked) with HOME in the test's folder.</summary>
     private Process Start(bool behindTheGates, params string[] args)
     {
-        string exe = behindTheGates ? Host.Value : Path.Combine(Bin, "IPSxConsole.exe");
+        string exe = behindTheGates ? _host ?? Host.Value : Path.Combine(Bin, "IPSxConsole.exe");
         var start = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
         {
             UseShellExecute = false,
@@ -90,6 +105,7 @@ static class BehindTheGates
         start.EnvironmentVariables["XDG_CONFIG_HOME"] = Path.Combine(_dir, "home", ".config");
         // The expression files are written in French culture, as the harness reads them.
         start.EnvironmentVariables["LANG"] = "fr_FR.UTF-8";
+        start.EnvironmentVariables["IPSXCONSOLE"] = Path.Combine(Bin, "IPSxConsole.exe");
         return Process.Start(start);
     }
 
@@ -115,10 +131,11 @@ static class BehindTheGates
     }
 
     /// <summary>
-    /// A file of black-and-white page images of 200 dpi (as a scanner gives them), 200 pixels wide and height high; in
-    /// colour, dark blue on their left half and light yellow on their right; uncompressed unless a compression is given.
+    /// A file of black-and-white page images of 200 dpi (as a scanner gives them; else dpi), 200 pixels wide and height high;
+    /// in colour, dark blue on their left half and light yellow on their right (with a palette, dark blue all over);
+    /// uncompressed unless a compression is given.
     /// </summary>
-    internal static string Picture(string path, int height = 100, int pages = 1, bool colour = false, Compression compression = Compression.NONE)
+    internal static string Picture(string path, int height = 100, int pages = 1, bool colour = false, Compression compression = Compression.NONE, bool palette = false, double dpi = 200)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (var tiff = Tiff.Open(path, "w"))
@@ -128,15 +145,19 @@ static class BehindTheGates
                 tiff.SetField(TiffTag.IMAGEWIDTH, 200);
                 tiff.SetField(TiffTag.IMAGELENGTH, height);
                 tiff.SetField(TiffTag.BITSPERSAMPLE, colour ? 8 : 1);
-                tiff.SetField(TiffTag.SAMPLESPERPIXEL, colour ? 3 : 1);
-                tiff.SetField(TiffTag.PHOTOMETRIC, colour ? Photometric.RGB : Photometric.MINISWHITE);
+                tiff.SetField(TiffTag.SAMPLESPERPIXEL, colour && !palette ? 3 : 1);
+                tiff.SetField(TiffTag.PHOTOMETRIC, palette ? Photometric.PALETTE : colour ? Photometric.RGB : Photometric.MINISWHITE);
+                if (palette)
+                    tiff.SetField(TiffTag.COLORMAP, new short[256], new short[256], Enumerable.Repeat((short)-32768, 256).ToArray());
                 tiff.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
-                tiff.SetField(TiffTag.XRESOLUTION, 200.0);
-                tiff.SetField(TiffTag.YRESOLUTION, 200.0);
+                tiff.SetField(TiffTag.XRESOLUTION, dpi);
+                tiff.SetField(TiffTag.YRESOLUTION, dpi);
                 tiff.SetField(TiffTag.RESOLUTIONUNIT, ResUnit.INCH);
                 tiff.SetField(TiffTag.COMPRESSION, compression);
+                if (compression == Compression.JPEG)
+                    tiff.SetField(TiffTag.ROWSPERSTRIP, 16);
                 for (int row = 0; row < height; row++)
-                    tiff.WriteScanline(colour ? Enumerable.Range(0, 600).Select(i => (byte)(i < 300 ? (i % 3 == 2 ? 128 : 0) : (i % 3 == 2 ? 200 : 255))).ToArray()
+                    tiff.WriteScanline(palette ? new byte[200] : colour ? Enumerable.Range(0, 600).Select(i => (byte)(i < 300 ? (i % 3 == 2 ? 128 : 0) : (i % 3 == 2 ? 200 : 255))).ToArray()
                         : Enumerable.Repeat((byte)(row / 10 % 2 * 0xFF), 25).ToArray(), row);
                 tiff.WriteDirectory();
             }
@@ -340,6 +361,45 @@ static class BehindTheGates
         Assert.Equal("Exportation.Completed", State(ids[0], ids[1]));
         Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "Uncopied", "Export")));
         Assert.True(File.Exists(Path.Combine(Data, "Projects", "Uncopied", "project.ipsx")));
+    }
+
+    // The image-file output writes each page at its depth, in the compression its type asks for its kind (G4 for black and
+    // white, LZW or none for colour), at its resolution or at the project's OutputImageResolution; the multipage output too.
+    [Theory]
+    [InlineData("OutputImageFile", "Lzw", 0, "tif 24 LZW 300|tif 1 CCITT_T6 200")]
+    [InlineData("OutputImageFile", "Lzw", 150, "tif 24 LZW 150|tif 1 CCITT_T6 150")]
+    [InlineData("AdvancedOutputImageFile", "None", 0, "tif 24 NONE 300")]
+    [InlineData("AdvancedOutputImageFile", "None", 150, "tif 24 NONE 150")]
+    public void ExportWritesEachPageAsItsOutputAsks(string format, string colour, int resolution, string files)
+    {
+        string name = format + colour + resolution;
+        var ids = _repository.Register(name, Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "c.tif"), colour: true, dpi: 300) + "|" + Picture(Path.Combine(_dir, "b.tif"), compression: Compression.CCITTFAX4),
+            new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready }, "<Parameters><Parameter name=\"OutputImageResolution\" value=\"" + resolution + "\" /></Parameters>",
+            outputTypes: "<OutputType name=\"Export\"><OutputFormat id=\"" + format + "\"><Plugin factory=\"" + format + "\" format=\"tif\" tiffColorCompression=\"" + colour + "\" tiffBlackAndWhiteCompression=\"CcittG4\" /></OutputFormat></OutputType>");
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal(files, string.Join("|", Directory.GetFiles(Path.Combine(_dir, "home", name, "Export")).OrderBy(f => f).Select(Kind)));
+    }
+
+    // A PDF output's JPEG quality factor (20: the engine's lowest JPEG quality, whose first step is 73) and title, read from
+    // the indented project file and from the config.xml of the console's -exec, are the PDF's. That console starts behind
+    // the gates: the export runs from a folder of links whose IPSxConsole.exe is the gates host.
+    [Fact]
+    public void ExportWritesThePdfAtItsOutputsQualityFactorAndTitle()
+    {
+        var ids = _repository.Register("Titled", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            outputTypes: "<OutputType name=\"Export\"><OutputFormat id=\"OutputPdf\"><Plugin factory=\"OutputPdf\">\n  <OutputImageSettings />\n  <OutputCommonSettings jpeg=\"20\" />\n  <OutputMetaDatasSettings title=\"&quot;T-&quot; + Document.Name\" />\n</Plugin></OutputFormat></OutputType>");
+        _host = Path.Combine(LinksBehindTheGates(Path.Combine(_dir, "bin")), "IPSxConsole.exe");
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        string pdf = Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "Titled", "Export"), "*.pdf"));
+        using (var document = PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+            Assert.Equal("T-D1", document.Info.Title);
+        byte[] bytes = File.ReadAllBytes(pdf);
+        File.WriteAllBytes(pdf + ".jpg", bytes.Skip(Enumerable.Range(0, bytes.Length - 1).First(i => bytes[i] == 0xFF && bytes[i + 1] == 0xD8)).ToArray());
+        Assert.Equal("jpg 73 200", Kind(pdf + ".jpg"));
     }
 
     /// <summary>The number of pages of a TIFF file.</summary>
@@ -952,7 +1012,8 @@ static class BehindTheGates
 
     /// <summary>
     /// Captures the file, made an hour ago, through a stack of the steps the designer adds by name ("Rotate" turns by 90,
-    /// "Stamp" stamps the page's number), whole in the project file the console reads: the stack's stamp and the stored pages.
+    /// "Stamp" stamps the page's number), whole in the project file the console reads (a project named by the steps and the
+    /// file): the stack's stamp and the stored pages.
     /// </summary>
     private (DraneTia.StampSettings stamp, List<string> pages) CaptureThroughTheStack(string file, params string[] steps)
     {
@@ -971,7 +1032,7 @@ static class BehindTheGates
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
-        string project = _repository.Register(string.Concat(steps), Path.GetDirectoryName(file), null, new ActivityStatus[0], text.ToString(), " filelist=\"*.*\"")[0];
+        string project = _repository.Register(string.Concat(steps) + Path.GetFileNameWithoutExtension(file), Path.GetDirectoryName(file), null, new ActivityStatus[0], text.ToString(), " filelist=\"*.*\"")[0];
 
         Assert.Equal(steps, XDocument.Load(Path.Combine(Data, "LocalProjects", "Projects", project, "project.ipsx"))
             .Descendants("Plugin").Where(p => (string)p.Parent.Attribute("factory") == "ImageProcessing").Select(p => (string)p.Attribute("factory")));
@@ -982,7 +1043,8 @@ static class BehindTheGates
 
     /// <summary>
     /// What a stored page file is: a TIFF's depth, compression and resolution ("tif 1 CCITT_T6 200": black and white, G4,
-    /// 200 dpi), "png", or a JPEG's first quantization step ("jpg 6" at quality 80, 800 at quality 1).
+    /// 200 dpi), a PNG's resolution ("png 200"), or a JPEG's first quantization step and JFIF resolution ("jpg 6 200" at
+    /// quality 80, 800 at quality 1; 0 without one).
     /// </summary>
     private static string Kind(string path)
     {
@@ -991,10 +1053,11 @@ static class BehindTheGates
         {
             // The table's precision (8 or 16 bits) and its first step.
             int table = Enumerable.Range(0, bytes.Length - 1).First(i => bytes[i] == 0xFF && bytes[i + 1] == 0xDB) + 4;
-            return "jpg " + (bytes[table] >> 4 == 0 ? bytes[table + 1] : bytes[table + 1] << 8 | bytes[table + 2]);
+            return "jpg " + (bytes[table] >> 4 == 0 ? bytes[table + 1] : bytes[table + 1] << 8 | bytes[table + 2]) + " " + (bytes[13] == 1 ? bytes[14] << 8 | bytes[15] : 0);
         }
         if (bytes[0] == 0x89)
-            return "png";
+            using (var png = new Bitmap(path))
+                return "png " + Math.Round(png.HorizontalResolution);
         using (var tiff = Tiff.Open(path, "r"))
             return "tif " + tiff.GetField(TiffTag.BITSPERSAMPLE)[0].ToInt() * tiff.GetFieldDefaulted(TiffTag.SAMPLESPERPIXEL)[0].ToInt() + " " +
                 (Compression)tiff.GetField(TiffTag.COMPRESSION)[0].ToInt() + " " + tiff.GetField(TiffTag.XRESOLUTION)?[0].ToFloat();
@@ -1032,24 +1095,30 @@ static class BehindTheGates
         }
     }
 
-    // Each page a step redraws is written back as it was: a black-and-white G4 page turned and stamped stays one of its
-    // resolution, a colour page in greyscale is an 8-bit grey one, a PNG page the engine deskews stays a PNG, and a JPEG
-    // page inverted and deskewed in a project without JpegQuality is written at the default quality (80).
+    // Each page a step redraws is written back as it was, its resolution in its file and batch: a black-and-white G4 page
+    // turned and stamped stays one of its resolution, a colour page in greyscale is an 8-bit grey one, a JPEG-compressed
+    // colour page turned stays one, a palette page turned keeps its colours (24-bit), a PNG page the engine deskews stays a
+    // PNG, and a JPEG page inverted and deskewed in a project without JpegQuality is written at the default quality (80).
     [Theory]
-    [InlineData(".tif", false, "Rotate Stamp", "tif 1 CCITT_T6 200")]
-    [InlineData(".tif", true, "Greyscale", "tif 8 NONE 200")]
-    [InlineData(".png", true, "Deskew", "png")]
-    [InlineData(".jpg", true, "Negative Deskew", "jpg 6")]
-    public void CaptureWritesEachPageBackAsItWas(string extension, bool colour, string steps, string stored)
+    [InlineData("G4", "Rotate Stamp", "tif 1 CCITT_T6 200")]
+    [InlineData("RGB", "Greyscale", "tif 8 NONE 200")]
+    [InlineData("JPEG", "Rotate", "tif 24 JPEG 200")]
+    [InlineData("PALETTE", "Rotate", "tif 24 LZW 200")]
+    [InlineData("png", "Deskew", "png 200")]
+    [InlineData("jpg", "Negative Deskew", "jpg 6 200")]
+    public void CaptureWritesEachPageBackAsItWas(string input, string steps, string stored)
     {
-        string file = Picture(Path.Combine(_dir, "in", "page.tif"), 150, 1, colour, colour ? Compression.NONE : Compression.CCITTFAX4);
-        if (extension != ".tif")
+        string file = Picture(Path.Combine(_dir, "in", input + ".tif"), 150, 1, input != "G4", input == "G4" ? Compression.CCITTFAX4 : input == "JPEG" ? Compression.JPEG
+            : input == "PALETTE" ? Compression.LZW : Compression.NONE, input == "PALETTE");
+        if (input.ToLowerInvariant() == input)
         {
-            using (var bitmap = new Bitmap(file))
-                bitmap.Save(Path.ChangeExtension(file, extension), extension == ".png" ? System.Drawing.Imaging.ImageFormat.Png : System.Drawing.Imaging.ImageFormat.Jpeg);
-            File.Delete(file);
+            // A 200-dpi PNG or JPEG (quality 80) of the page, written as the image-file output writes one.
+            Assert.True(new IPSxCore.Image(file).SaveExternalCopy(file = Path.ChangeExtension(file, input), -1, 0, 80, 0, 0));
+            File.Delete(Path.ChangeExtension(file, "tif"));
         }
-        Assert.Equal(stored, Kind(CaptureThroughTheStack(Path.ChangeExtension(file, extension), steps.Split(' ')).pages.Single()));
+        string page = CaptureThroughTheStack(file, steps.Split(' ')).pages.Single();
+        Assert.Equal(stored, Kind(page));
+        Assert.Equal(200, Math.Round((double?)XDocument.Load(Path.Combine(Path.GetDirectoryName(page), "Batch.xml")).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("dpi") ?? 0));
     }
 
 }

@@ -74,7 +74,6 @@ namespace DraneTia
             {
                 if (image == null)
                     return false;
-                var idrsImage = image.IdrsImage;
                 AdvancedOutputImageFileSettings settings = (AdvancedOutputImageFileSettings)Settings;
 
                 try
@@ -108,10 +107,7 @@ namespace DraneTia
                             tiffCompression = 1;
                             break;
                     }
-                    if (SystemVariables.OutputImageResolution > 0)
-                        IdrsExtensions.Extensions.UpdateResolution(ref idrsImage, SystemVariables.OutputImageResolution);
-                    
-                    idrsImage.Save(_outputPath, 0, tiffCompression, settings.JpegQuality);
+                    image.Save(_outputPath, tiffCompression, settings.JpegQuality, SystemVariables.OutputImageResolution);
                     // Incremented only after a successful save, so OutImageIndex counts the pages
                     // actually written.
                     Stream.Global.Variables["OutImageIndex"] = ++_imageCount;

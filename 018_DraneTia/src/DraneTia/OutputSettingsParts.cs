@@ -31,10 +31,12 @@ namespace DraneTia
 
         /// <summary>
         /// Reads attributes of the element named Name, matched case-insensitively, into
-        /// SetAttribute. Stops at end of input or once depth falls back to that element's.
+        /// SetAttribute. Stops at end of input or once depth falls back to that element's; the
+        /// whitespace before it (an indented file) is passed.
         /// </summary>
         public void Read(XmlReader xml)
         {
+            xml.MoveToContent();
             int prevDepth = xml.Depth;
             do
             {

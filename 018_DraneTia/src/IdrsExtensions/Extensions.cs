@@ -1,8 +1,5 @@
-using System.Drawing;
-using System.IO;
 using System.Windows.Media;
 using IDRSNET;
-using IPSxCore;
 
 namespace IdrsExtensions
 {
@@ -25,28 +22,6 @@ namespace IdrsExtensions
         public static void ResetOCRParameters(this CTextRecognition reader)
         {
             reader.OcrParams = null;
-        }
-
-        /// <summary>Gives the image the resolution dpi (in both directions), keeping its pixels.</summary>
-        public static void UpdateResolution(ref CImage image, uint dpi)
-        {
-            var io = new CImageIO(Idrs.Instance);
-            string path = Path.GetTempFileName();
-            try
-            {
-                io.SaveImage(image, path, IDRSNET.ImageFormat.Bmp);
-                using (var bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(path))))
-                {
-                    bitmap.SetResolution(dpi, dpi);
-                    bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
-                }
-                image.Dispose();
-                image = io.LoadImage(path);
-            }
-            finally
-            {
-                FileIO.TryDelete(path);
-            }
         }
     }
 }

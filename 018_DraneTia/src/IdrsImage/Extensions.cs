@@ -1,53 +1,27 @@
-using System.Drawing;
 using System.IO;
 using BitMiracle.LibTiff.Classic;
-using IDRSNET;
 using IPSxCore;
 
 namespace IdrsImage
 {
-    /// <summary>Saving the OCR engine's images as image files.</summary>
+    /// <summary>Saving the pages as image files.</summary>
     public static class Extensions
     {
         /// <summary>
-        /// Saves the image by the file's extension (tif, jpg, png, bmp); a TIFF that exists gets the
-        /// image as a new page. compression is the TIFF compression code (4: CCITT G4, others LZW),
-        /// quality the JPEG quality 0..100.
+        /// Saves the page by the file's extension (tif, jpg, png, bmp) through the page writer (Image.SaveExternalCopy) at its
+        /// depth, at dpi (its own when 0); a TIFF that exists gets the page as a new page. compression is the TIFF compression
+        /// code, quality the JPEG quality 0..100.
         /// </summary>
-        public static void Save(this CImage image, string path, int page, uint compression, uint quality)
+        public static void Save(this IPSxCore.Image image, string path, uint compression, uint quality, uint dpi)
         {
-            var io = new CImageIO(Idrs.Instance);
-            switch (Path.GetExtension(path).ToLowerInvariant())
-            {
-                case ".jpg":
-                case ".jpeg":
-                    io.JpegSaveOptions.CompressionQuality = (CompressionQuality)(1 + quality * 8 / 100);
-                    io.SaveImage(image, path, IDRSNET.ImageFormat.Jpeg);
-                    break;
-                case ".bmp":
-                    io.SaveImage(image, path, IDRSNET.ImageFormat.Bmp);
-                    break;
-                case ".png":
-                    string bmp = Path.GetTempFileName();
-                    io.SaveImage(image, bmp, IDRSNET.ImageFormat.Bmp);
-                    using (var bitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(bmp))))
-                        bitmap.Save(path, System.Drawing.Imaging.ImageFormat.Png);
-                    FileIO.TryDelete(bmp);
-                    break;
-                default:
-                    var tiffCompression = compression == (uint)TiffCompression.G4 ? IDRSNET.TiffCompression.CcittG4 : IDRSNET.TiffCompression.Lzw;
-                    io.TiffSaveOptions = new CImageSaveOptionsTiff { ColorCompression = tiffCompression, BitonalCompression = tiffCompression };
-                    if (!File.Exists(path))
-                    {
-                        io.SaveImage(image, path, IDRSNET.ImageFormat.Tiff);
-                        break;
-                    }
-                    string single = Path.GetTempFileName();
-                    io.SaveImage(image, single, IDRSNET.ImageFormat.Tiff);
-                    AppendPage(single, path);
-                    FileIO.TryDelete(single);
-                    break;
-            }
+            bool append = File.Exists(path) && Path.GetExtension(path).ToLowerInvariant().StartsWith(".tif");
+            string single = append ? Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".tif") : path;
+            if (!image.SaveExternalCopy(single, -1, compression, quality, dpi, dpi))
+                throw new IOException("Cannot write " + path);
+            if (!append)
+                return;
+            AppendPage(single, path);
+            FileIO.TryDelete(single);
         }
 
         /// <summary>Adds the first page of the TIFF source at the end of the TIFF target.</summary>
