@@ -6,6 +6,7 @@ namespace CyvaTixApi
     using System.Linq;
     using System.Xml;
     using IPSxCore;
+    using IPSxCore.Expression;
 
     /// <summary>
     /// A file format an output can produce, or a destination it can send to: an output plug-in
@@ -17,7 +18,7 @@ namespace CyvaTixApi
         {
         }
 
-        /// <summary>Reads the entry's element: its names and the settings of its plug-in (its Plugin element).</summary>
+        /// <summary>Reads the entry's element: its names and the settings of its plug-in (its Plugin element; the plug-in is the entry's Name).</summary>
         protected OutputPluginEntry(XmlReader xml)
         {
             Id = xml.GetAttribute("id");
@@ -30,7 +31,7 @@ namespace CyvaTixApi
             {
                 if (xml.NodeType == XmlNodeType.Element && xml.Name == IPSxCore.Settings.ElementName)
                 {
-                    Settings = PluginManager.CreateSettings(Id);
+                    Settings = PluginManager.CreateSettings(Name);
                     Settings?.Read(xml);
                 }
             }
@@ -40,7 +41,14 @@ namespace CyvaTixApi
 
         public string Name { get; set; }
 
-        public IPSxCore.Settings Settings { get; set; }
+        private IPSxCore.Settings settings;
+
+        /// <summary>The settings of its plug-in (the entry's Name), made by the plug-in's factory when first asked for.</summary>
+        public IPSxCore.Settings Settings
+        {
+            get => settings ??= PluginManager.CreateSettings(Name);
+            set => settings = value;
+        }
 
         protected abstract string ElementName { get; }
 
@@ -49,7 +57,7 @@ namespace CyvaTixApi
         {
             Name = other.Name;
             DisplayName = other.DisplayName;
-            if (Settings == null)
+            if (settings == null)
                 Settings = other.Settings;
         }
 
@@ -59,13 +67,44 @@ namespace CyvaTixApi
             xml.WriteAttributeString("id", Id ?? string.Empty);
             xml.WriteAttributeString("name", Name ?? string.Empty);
             xml.WriteAttributeString("displayName", DisplayName ?? string.Empty);
-            Settings?.WriteSettings(xml);
+            // Settings never asked for are written as none: they are read back as the plug-in's new settings.
+            settings?.WriteSettings(xml);
             xml.WriteEndElement();
         }
 
         /// <summary>The loaded output plug-ins of one category.</summary>
         protected static IEnumerable<PluginFactory> Factories(string category) =>
             PluginManager.AllFactories.Where(f => string.Equals(f.Category, category, StringComparison.InvariantCultureIgnoreCase));
+
+        /// <summary>
+        /// The entries offered under the ids the program compares: each id's plug-in, the "format" option its settings
+        /// take, the editor its factory makes for it (CreateUserInterface's parameter) and its name. A plug-in not
+        /// listed is offered under its own name.
+        /// </summary>
+        private static readonly (string Id, string Plugin, string Format, string UserInterface, string DisplayName)[] Catalogue =
+        {
+            ("tif", "OutputImageFile", "tif", "OutputImageTifControl", "TIFF"),
+            ("jpg", "OutputImageFile", "jpg", "OutputImageJpgControl", "JPEG"),
+            ("png", "OutputImageFile", "png", "OutputImagePngControl", "PNG"),
+            ("bmp", "OutputImageFile", "bmp", null, "BMP"),
+            ("tif-multipage", "AdvancedOutputImageFile", "tif", null, "Multipage TIFF"),
+            ("pdf", "OutputPdf", null, null, "PDF"),
+            ("folder", "ConnectorCopyFile", null, null, null),
+            ("BOF", "ConnectorBOF", null, null, null),
+        };
+
+        /// <summary>The editor the factory makes for the entry of that id (null: its default one).</summary>
+        protected static string UserInterfaceOf(string id) => Catalogue.FirstOrDefault(c => c.Id == id).UserInterface;
+
+        /// <summary>The entries of the loaded plug-ins of one category ("Output", "Connector").</summary>
+        protected static IEnumerable<T> Entries<T>(string category) where T : OutputPluginEntry, new() =>
+            Factories(category).SelectMany(f => Catalogue.Where(c => c.Plugin == f.Name).DefaultIfEmpty((f.Name, f.Name, null, null, null)).Select(c =>
+            {
+                var entry = new T { Id = c.Id, Name = f.Name, DisplayName = c.DisplayName ?? f.DisplayName };
+                if (c.Format != null)
+                    entry.Settings.SetOption("format", c.Format);
+                return entry;
+            }));
     }
 
     public partial class OutputFormat : OutputPluginEntry
@@ -76,13 +115,14 @@ namespace CyvaTixApi
 
         public OutputFormat(XmlReader xml) : base(xml)
         {
+            UserInterface = UserInterfaceOf(Id);
         }
 
         protected override string ElementName => "OutputFormat";
 
-        /// <summary>The formats of the loaded output plug-ins.</summary>
+        /// <summary>The formats of the loaded output plug-ins, with their editors.</summary>
         public static IEnumerable<OutputFormat> AllFormats =>
-            Factories("OutputFormat").Select(f => new OutputFormat { Id = f.Name, Name = f.Name, DisplayName = f.DisplayName });
+            Entries<OutputFormat>("Output").Select(f => { f.UserInterface = UserInterfaceOf(f.Id); return f; });
     }
 
     public partial class OutputDestination : OutputPluginEntry
@@ -105,7 +145,7 @@ namespace CyvaTixApi
 
         /// <summary>The destinations of the loaded output plug-ins.</summary>
         public static ObservableCollection<OutputDestination> AllDestinations =>
-            new ObservableCollection<OutputDestination>(Factories("OutputDestination").Select(f => new OutputDestination { Id = f.Name, Name = f.Name, DisplayName = f.DisplayName }));
+            new ObservableCollection<OutputDestination>(Entries<OutputDestination>("Connector"));
     }
 
     /// <summary>
@@ -119,10 +159,14 @@ namespace CyvaTixApi
             Operations = new SettingsCollection("Operations", this);
         }
 
+        /// <summary>The output type of the element; without one, a fresh output type offering every format.</summary>
         public OutputType(XmlReader xml) : this()
         {
             if (xml != null)
                 Read(xml);
+            else
+                foreach (var format in OutputFormat.AllFormats)
+                    Formats.Add(format);
         }
 
         public OutputFormat Format { get; set; }
@@ -144,6 +188,12 @@ namespace CyvaTixApi
         {
             DisplayName = xml.GetAttribute("name");
             string format = xml.GetAttribute("format");
+            string condition = xml.GetAttribute("condition"), filename = xml.GetAttribute("filename");
+            bool Flag(string name) => XmlConvert.ToBoolean(xml.GetAttribute(name) ?? "false");
+            if (condition != null)
+                Condition = new BooleanExpression(condition);
+            if (filename != null)
+                Filename = new StringExpression(filename);
             if (xml.IsEmptyElement)
                 return;
             int depth = xml.Depth;
@@ -157,6 +207,19 @@ namespace CyvaTixApi
                     Destinations.Add(new OutputDestination(xml));
                 else if (xml.Name == "Operations")
                     Operations.Read(xml);
+                else if (xml.Name == "Archive")
+                {
+                    Archive.ArchiveFormat = new OutputArchiveFormat((eArchiveType)Enum.Parse(typeof(eArchiveType), xml.GetAttribute("format")));
+                    Archive.PerBatch = Flag("perBatch");
+                    Archive.Encrypted = Flag("encrypted");
+                    Archive.Password = xml.GetAttribute("password");
+                    Archive.ArchiveIndexes = Flag("indexes");
+                }
+                else if (xml.Name == "Checksum")
+                {
+                    Checksum.HashAlgorithm = new OutputHashAlgorithm((eHashAlgorithmType)Enum.Parse(typeof(eHashAlgorithmType), xml.GetAttribute("algorithm")));
+                    Checksum.PerBatch = Flag("perBatch");
+                }
             }
             Format = Formats.FirstOrDefault(f => f.Id == format) ?? Formats.FirstOrDefault();
         }
@@ -167,10 +230,33 @@ namespace CyvaTixApi
             xml.WriteAttributeString("name", DisplayName ?? string.Empty);
             if (Format != null)
                 xml.WriteAttributeString("format", Format.Id);
-            foreach (var format in Formats)
+            if (!string.IsNullOrEmpty(Condition?.Expression))
+                xml.WriteAttributeString("condition", Condition.Expression);
+            if (!string.IsNullOrEmpty(Filename?.Expression))
+                xml.WriteAttributeString("filename", Filename.Expression);
+            // The format chosen is written with the others (the designer takes it from the project's list).
+            foreach (var format in Format == null || Formats.Contains(Format) ? Formats : Formats.Append(Format))
                 format.Write(xml);
             foreach (var destination in Destinations)
                 destination.Write(xml);
+            if (Archive.ArchiveFormat.Format != eArchiveType.None)
+            {
+                xml.WriteStartElement("Archive");
+                xml.WriteAttributeString("format", Archive.ArchiveFormat.Format.ToString());
+                xml.WriteAttributeString("perBatch", XmlConvert.ToString(Archive.PerBatch));
+                xml.WriteAttributeString("encrypted", XmlConvert.ToString(Archive.Encrypted));
+                if (!string.IsNullOrEmpty(Archive.Password))
+                    xml.WriteAttributeString("password", Archive.Password);
+                xml.WriteAttributeString("indexes", XmlConvert.ToString(Archive.ArchiveIndexes));
+                xml.WriteEndElement();
+            }
+            if (Checksum.HashAlgorithm.HashAlgorithmType != eHashAlgorithmType.None)
+            {
+                xml.WriteStartElement("Checksum");
+                xml.WriteAttributeString("algorithm", Checksum.HashAlgorithm.HashAlgorithmType.ToString());
+                xml.WriteAttributeString("perBatch", XmlConvert.ToString(Checksum.PerBatch));
+                xml.WriteEndElement();
+            }
             Operations.Write(xml);
             xml.WriteEndElement();
         }
