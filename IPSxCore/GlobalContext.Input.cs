@@ -105,7 +105,9 @@ namespace IPSxCore
         /// is none yet), put before InsertBefore or at the end. The page's flag is published as Page.IsAttached
         /// (the Bates wizard's "except attached" condition reads it), its place among the pages of its document (of its
         /// batch, out of a document) as Page.Index and Page.DIndex of Page.Count and Page.DCount, the image's side as
-        /// Image.Front and Image.Rear (the Bates wizard's page and side options, its "Page 1 / N", an output type's side).
+        /// Image.Front and Image.Rear (the Bates wizard's page and side options, its "Page 1 / N", an output type's side), its
+        /// kind as Image.IsColor, Image.IsGrayscale and Image.IsBitonal and whether it is its page's best (Image.IsBest) (an
+        /// output type's condition).
         /// </summary>
         public void SetImage(Image image, bool rear, Node page)
         {
@@ -127,6 +129,10 @@ namespace IPSxCore
             PublishPlace();
             Global.Variables["Image.Rear"] = rear;
             Global.Variables["Image.Front"] = !rear;
+            Global.Variables["Image.IsBest"] = Node.GetBestImage() == image;
+            Global.Variables["Image.IsColor"] = image.ImageType == ImageType.Color;
+            Global.Variables["Image.IsGrayscale"] = image.ImageType == ImageType.Grayscale;
+            Global.Variables["Image.IsBitonal"] = image.ImageType == ImageType.Bitonal;
             Global.Rear = rear;
         }
 

@@ -220,7 +220,7 @@ namespace IPSxCore
         /// <summary>The index of the stream's image; at or below GlobalContext.FirstIndex a new document starts.</summary>
         public int ImageIndex { get; set; }
 
-        /// <summary>Set when an earlier step of the flow skipped the stream's page.</summary>
+        /// <summary>Set while the flow runs the steps of an output type whose condition does not hold at the stream's image.</summary>
         public bool Skipped { get; set; }
 
         public bool IsSkipped() => Skipped;

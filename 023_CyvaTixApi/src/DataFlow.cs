@@ -173,13 +173,22 @@ namespace CyvaTixApi
             for (int i = 1; i < running.Count; i++)
             {
                 var outputType = OutputTypeOf(running[i].Value);
-                // Each output type's steps start from the image handed on (another type's operations drew on a copy of it).
+                // Each output type's steps start from the image handed on (another type's operations drew on a copy of it),
+                // and take it only where the output type's condition holds (always when it has none).
                 if (outputType != GlobalContext.OutputType)
+                {
                     GlobalContext.Image = image;
+                    Context.Skipped = !DraneTia.SetCounter.Holds((outputType as OutputType)?.Condition, GlobalContext.Variables, true);
+                }
                 GlobalContext.OutputType = outputType;
+                // Its steps see no other image; at a document's last image its format and destinations still end the
+                // document (the image skipped).
+                if (Context.Skipped && !(Context.LastImage && running[i].Value.Settings.Factory?.Category is "Output" or "Connector"))
+                    continue;
                 running[i].Key.Run(running[i].Value);
             }
             GlobalContext.OutputType = null;
+            Context.Skipped = false;
             if (Project != null)
                 ApplyTypes();
             // The stream's image is again the one handed on: where the input hands on none (a document without images),

@@ -116,9 +116,10 @@ static class BehindTheGates
 
     /// <summary>
     /// A file of black-and-white page images of 200 dpi (as a scanner gives them), 200 pixels wide and height high; in
-    /// colour, dark blue on their left half and light yellow on their right; uncompressed unless a compression is given.
+    /// colour, dark blue on their left half and light yellow on their right; in grey, rows of growing grey; uncompressed
+    /// unless a compression is given.
     /// </summary>
-    internal static string Picture(string path, int height = 100, int pages = 1, bool colour = false, Compression compression = Compression.NONE)
+    internal static string Picture(string path, int height = 100, int pages = 1, bool colour = false, Compression compression = Compression.NONE, bool grey = false)
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path));
         using (var tiff = Tiff.Open(path, "w"))
@@ -127,9 +128,9 @@ static class BehindTheGates
             {
                 tiff.SetField(TiffTag.IMAGEWIDTH, 200);
                 tiff.SetField(TiffTag.IMAGELENGTH, height);
-                tiff.SetField(TiffTag.BITSPERSAMPLE, colour ? 8 : 1);
+                tiff.SetField(TiffTag.BITSPERSAMPLE, colour || grey ? 8 : 1);
                 tiff.SetField(TiffTag.SAMPLESPERPIXEL, colour ? 3 : 1);
-                tiff.SetField(TiffTag.PHOTOMETRIC, colour ? Photometric.RGB : Photometric.MINISWHITE);
+                tiff.SetField(TiffTag.PHOTOMETRIC, colour ? Photometric.RGB : grey ? Photometric.MINISBLACK : Photometric.MINISWHITE);
                 tiff.SetField(TiffTag.PLANARCONFIG, PlanarConfig.CONTIG);
                 tiff.SetField(TiffTag.XRESOLUTION, 200.0);
                 tiff.SetField(TiffTag.YRESOLUTION, 200.0);
@@ -137,7 +138,7 @@ static class BehindTheGates
                 tiff.SetField(TiffTag.COMPRESSION, compression);
                 for (int row = 0; row < height; row++)
                     tiff.WriteScanline(colour ? Enumerable.Range(0, 600).Select(i => (byte)(i < 300 ? (i % 3 == 2 ? 128 : 0) : (i % 3 == 2 ? 200 : 255))).ToArray()
-                        : Enumerable.Repeat((byte)(row / 10 % 2 * 0xFF), 25).ToArray(), row);
+                        : Enumerable.Repeat((byte)(grey ? row * 2 : row / 10 % 2 * 0xFF), grey ? 200 : 25).ToArray(), row);
                 tiff.WriteDirectory();
             }
         }
@@ -453,21 +454,62 @@ static class BehindTheGates
             return Enumerable.Range(0, tiff.NumberOfDirectories()).Select(i => tiff.SetDirectory((short)i) ? tiff.GetField(TiffTag.IMAGELENGTH)[0].ToInt() : 0).ToArray();
     }
 
-    // A duplex batch of two sheets (its sides told apart by their heights): each side is written once, to a file of its own
-    // and into the document's file, in order.
+    // A duplex batch of two sheets (its sides told apart by their heights: black-and-white and grey, then colour on both):
+    // each side is written once, to a file of its own and into the document's file, in order. The output types the
+    // designer adds (DesignedOutputTypes), saved with the project, come back with it and take only the sides at which
+    // their condition holds: the colour ones, each to a file of its own, and the fronts, into the document's file and
+    // its copy.
     [Fact]
     public void ExportWritesEachSideOfADuplexBatchOnce()
     {
-        string sides = string.Join("|", Enumerable.Range(0, 4).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i)));
+        string sides = string.Join("|", Enumerable.Range(0, 4).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i, colour: i > 1, grey: i == 1)));
         var ids = _repository.Register("Duplex", Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
             outputTypes: "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
-            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>");
+            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>",
+            design: DesignedOutputTypes, batchDesign: DesignedOutputTypesCameBack);
         string document = (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
 
-        Assert.Equal(new[] { 100, 101, 102, 103 }, Enumerable.Range(1, 4).Select(i => Heights(Path.Combine(_dir, "home", "Duplex", "Pages", document + "_" + i + ".tif")).Single()));
-        Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "Duplex", "Docs"), "*.tif"))));
+        string home = Path.Combine(_dir, "home", "Duplex");
+        Assert.Equal(new[] { 100, 101, 102, 103 }, Enumerable.Range(1, 4).Select(i => Heights(Path.Combine(home, "Pages", document + "_" + i + ".tif")).Single()));
+        Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Docs"), "*.tif"))));
+        Assert.Equal(new[] { 102, 103 }, Directory.GetFiles(Path.Combine(home, "Colour")).OrderBy(f => f).Select(f => Heights(f).Single()));
+        Assert.Equal(new[] { 100, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Fronts"), "*.tif"))));
+        Assert.Equal(new[] { 100, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(Data, "Projects", "Duplex", "copies")))));
+    }
+
+    private const string Naming = "Document.Name + \" \" + Image.Index";
+
+    /// <summary>
+    /// Two output types as the designer makes them, of the formats and destinations the plug-ins offer: "Colour" (tif) of
+    /// the colour sides, "Fronts" (tif-multipage, copied into the project's folder, copies) of the fronts; each named, in a
+    /// zip archive and with an MD5 checksum.
+    /// </summary>
+    private static void DesignedOutputTypes()
+    {
+        var project = Project.Current;
+        foreach (var (name, format, condition) in new[] { ("Colour", "tif", "Image.IsColor"), ("Fronts", "tif-multipage", "Image.Front") })
+        {
+            var type = new OutputType(project.OutputTypes) { DisplayName = name, Format = project.OutputFormats.Single(f => f.Id == format), Condition = new IPSxCore.Expression.BooleanExpression(condition),
+                Filename = new IPSxCore.Expression.StringExpression(Naming) };
+            type.Archive.ArchiveFormat = new OutputArchiveFormat(eArchiveType.Zip);
+            type.Archive.Encrypted = true;
+            type.Archive.Password = "pw";
+            type.Checksum.HashAlgorithm = new OutputHashAlgorithm(eHashAlgorithmType.Md5);
+        }
+        var copy = OutputDestination.AllDestinations.Single(d => d.Id == "folder");
+        ((DraneTia.ConnectorCopyFileSettings)copy.Settings).Filepath = new IPSxCore.Expression.StringExpression("\"" + Path.Combine(Path.GetDirectoryName(project.FilePath), "copies") + "\"");
+        project.OutputTypes.Last().Destinations.Add(copy);
+    }
+
+    /// <summary>Fails the registration (an exception the domains pass on) unless the output types DesignedOutputTypes made come back.</summary>
+    private static void DesignedOutputTypesCameBack()
+    {
+        string cameBack = string.Join("; ", Project.Current.OutputTypes.Skip(2).Select(t => string.Join(" ", t.Format?.Id, t.Condition?.Expression, t.Filename?.Expression,
+            t.Archive.ArchiveFormat.Format, t.Archive.PerBatch, t.Archive.Encrypted, t.Archive.Password, t.Checksum.HashAlgorithm.HashAlgorithmType)));
+        if (cameBack != "tif Image.IsColor " + Naming + " Zip False True pw Md5; tif-multipage Image.Front " + Naming + " Zip False True pw Md5")
+            throw new InvalidOperationException(cameBack);
     }
 
     /// <summary>
