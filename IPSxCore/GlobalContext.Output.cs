@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using IPSxCore.Expression;
 
 namespace IPSxCore
@@ -49,6 +50,12 @@ namespace IPSxCore
 
         /// <summary>Whether the file is for the output type whose steps run now: it wrote the file, or no output type did and its operations did not copy it.</summary>
         public bool IsForOutputType(string path) => path == null || (writers.TryGetValue(path, out var writer) ? writer == OutputType : !copied.Contains((path, OutputType)));
+
+        /// <summary>
+        /// The files of this step a destination of the output type whose steps run now takes: the
+        /// images its format wrote, or in image mode the page's image it hands on (as its operations drew it).
+        /// </summary>
+        public IEnumerable<string> StepFiles(bool imageMode) => imageMode ? new[] { Image?.PathOnDisk } : OutputImages.Where(i => IsForOutputType(i) && i != Image?.PathOnDisk);
 
         /// <summary>Forgets the files written, for a new export.</summary>
         public void ResetExport()

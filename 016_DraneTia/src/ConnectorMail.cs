@@ -61,20 +61,22 @@ namespace DraneTia
             get { return (ConnectorMailSettings)base.Settings; }
         }
 
-        /// <summary>Keeps the images handed on in this step for its output type (an input may hand on only the current one).</summary>
-        public void Gather() => images.AddRange(Stream.Global.OutputImages.Where(i => Stream.Global.IsForOutputType(i) && !mailed.Contains(i) && !images.Contains(i)).ToList());
+        /// <summary>
+        /// Keeps the images of this step for its output type (an input may hand on only the current
+        /// one): those its format wrote, in image mode the page's image instead.
+        /// </summary>
+        public void Gather() => images.AddRange(Stream.Global.StepFiles(Settings.ImageMode).Where(i => i != null && !mailed.Contains(i) && !images.Contains(i)).ToList());
 
         /// <summary>
-        /// Mails the documents its output type wrote since the last mail (and their images in image
-        /// mode). A file that would take the attachments past SizeLimit (KB) starts another mail.
+        /// Mails the files its output type's format wrote since the last mail (in image mode the
+        /// pages' images instead). A file that would take the attachments past SizeLimit (KB)
+        /// starts another mail.
         /// </summary>
         public void Send()
         {
             var variables = Stream.Global.Variables;
-            Gather();
-            var files = Stream.Global.OutputDocuments.Skip(documents).Where(Stream.Global.IsForOutputType).ToList();
-            if (Settings.ImageMode)
-                files.AddRange(images);
+            var files = Settings.ImageMode ? new List<string>() : Stream.Global.OutputDocuments.Skip(documents).Where(Stream.Global.IsForOutputType).ToList();
+            files.AddRange(images);
             documents = Stream.Global.OutputDocuments.Count;
             mailed.UnionWith(images);
             images.Clear();
@@ -152,8 +154,7 @@ namespace DraneTia
                 EmailServiceProvider provider = Settings.EmailServiceProvider;
                 if (!string.IsNullOrEmpty(provider.Username))
                     message.From = new MailAddress(provider.Username);
-                using (var client = provider.Client)
-                    client.Send(message);
+                provider.Send(message);
             }
         }
     }

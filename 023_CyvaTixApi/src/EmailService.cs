@@ -190,7 +190,7 @@ namespace CyvaTixApi
                 {
                     message.From = new MailAddress(SmtpClient.Username);
                 }
-                SmtpClient.Client.Send(message);
+                SmtpClient.Send(message);
             }
             catch (Exception ex)
             {

@@ -85,6 +85,14 @@ namespace CyvaTixApi
                 output.Format?.Settings?.SetOption("output", System.IO.Path.Combine(SystemVariables.UserDocuments, DisplayName, output.DisplayName));
                 AddSteps(flow, new[] { output.Format?.Settings });
                 AddSteps(flow, output.Destinations.Select(d => d.Settings));
+                // Its copy-files destinations take its format, naming, archive and checksum (as its pane hands them the format and archive).
+                foreach (var copy in output.Destinations.Select(d => d.Settings).OfType<DraneTia.ConnectorCopyFileSettings>())
+                {
+                    foreach (var option in new Dictionary<string, string> { ["formatId"] = output.Format?.Id, ["filename"] = output.Filename?.Expression, ["archive"] = (output.Archive.ArchiveFormat.Format != eArchiveType.None).ToString(),
+                        ["archivePerBatch"] = output.Archive.PerBatch.ToString(), ["protectArchive"] = output.Archive.Encrypted.ToString(), ["archivePassword"] = output.Archive.Password,
+                        ["checksumPerBatch"] = output.Checksum.PerBatch.ToString(), ["hashAlgorithm"] = output.Checksum.HashAlgorithm.Name })
+                        copy.SetOption(option.Key, option.Value);
+                }
                 // Its steps are marked as its own: its destinations then take only the files its format wrote.
                 foreach (var step in flow.Steps.Skip(first))
                     flow.OutputTypes[step] = output;

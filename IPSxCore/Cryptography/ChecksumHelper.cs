@@ -9,9 +9,10 @@ namespace IPSxCore.Cryptography
     {
         /// <summary>
         /// Writes &lt;file&gt;.md5 / .sha1 / .sha256 / .sha384 / .sha512 holding the hexadecimal
-        /// hash of the file and its name; nothing for None. Returns the checksum file, or null.
+        /// hash of the file and its name; nothing for None. With a list given, the line is added to
+        /// the list's file instead (&lt;list&gt;.md5, ...). Returns the checksum file, or null.
         /// </summary>
-        public static string WriteChecksum(HashAlgorithmType algorithm, string file)
+        public static string WriteChecksum(HashAlgorithmType algorithm, string file, string list = null)
         {
             string extension;
             HashAlgorithm hash;
@@ -45,8 +46,12 @@ namespace IPSxCore.Cryptography
                 byte[] value;
                 using (var stream = File.OpenRead(file))
                     value = hash.ComputeHash(stream);
-                var checksumFile = file + extension;
-                File.WriteAllText(checksumFile, Crypto.ToHex(value) + " *" + Path.GetFileName(file) + "\n");
+                var checksumFile = (list ?? file) + extension;
+                string line = Crypto.ToHex(value) + " *" + Path.GetFileName(file) + "\n";
+                if (list == null)
+                    File.WriteAllText(checksumFile, line);
+                else
+                    File.AppendAllText(checksumFile, line);
                 return checksumFile;
             }
         }

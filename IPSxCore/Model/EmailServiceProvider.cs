@@ -27,6 +27,7 @@ namespace IPSxCore
         private string password;
         private bool useSsl;
         private bool isDefault;
+        private int timeout = 100000;
 
         public event PropertyChangedEventHandler PropertyChanged;
 
@@ -45,6 +46,7 @@ namespace IPSxCore
             password = xml.GetAttribute("password");
             useSsl = xml.GetAttribute("ssl") == "true";
             isDefault = xml.GetAttribute("default") == "true";
+            if (int.TryParse(xml.GetAttribute("timeout"), out var t)) timeout = t;
         }
 
         public Guid Id { get; private set; } = Guid.NewGuid();
@@ -63,6 +65,9 @@ namespace IPSxCore
 
         public bool IsDefault { get => isDefault; set => Set(ref isDefault, value, "IsDefault"); }
 
+        /// <summary>How long a send may take, in milliseconds (SmtpClient's default: 100 s).</summary>
+        public int Timeout { get => timeout; set => Set(ref timeout, value, "Timeout"); }
+
         /// <summary>Set by every change, cleared once the providers are written.</summary>
         public bool HasChanges { get; set; }
 
@@ -71,10 +76,28 @@ namespace IPSxCore
         {
             get
             {
-                var client = new SmtpClient(host, port) { EnableSsl = useSsl };
+                var client = new SmtpClient(host, port) { EnableSsl = useSsl, Timeout = timeout };
                 if (!string.IsNullOrEmpty(username))
                     client.Credentials = new NetworkCredential(username, password);
                 return client;
+            }
+        }
+
+        /// <summary>
+        /// Sends the mail through this server, failing when it takes longer than Timeout (Mono's
+        /// SmtpClient.Send waits for a server that does not answer without end).
+        /// </summary>
+        public void Send(MailMessage message)
+        {
+            using (var client = Client)
+            {
+                var sending = client.SendMailAsync(message);
+                if (System.Threading.Tasks.Task.WaitAny(new[] { sending }, timeout) < 0)
+                {
+                    client.SendAsyncCancel();
+                    throw new SmtpException(SmtpStatusCode.GeneralFailure, "The server did not answer within " + timeout + " ms");
+                }
+                sending.GetAwaiter().GetResult();
             }
         }
 
@@ -98,6 +121,7 @@ namespace IPSxCore
             Password = other.password;
             UseSsl = other.useSsl;
             IsDefault = other.isDefault;
+            Timeout = other.timeout;
         }
 
         public void Write(XmlWriter xml)
@@ -111,6 +135,7 @@ namespace IPSxCore
             xml.WriteAttributeString("password", password ?? string.Empty);
             xml.WriteAttributeString("ssl", useSsl ? "true" : "false");
             xml.WriteAttributeString("default", isDefault ? "true" : "false");
+            xml.WriteAttributeString("timeout", timeout.ToString());
             xml.WriteEndElement();
         }
 

@@ -52,8 +52,8 @@ public class DraneTiaMailTests : IDisposable
         return server;
     }
 
-    // Two documents, each with the file an output wrote at its last image and (image mode) the page images the input
-    // handed on one per step, as a stored batch's input does, go out as two mails through the SMTP stand-in on 127.0.0.1.
+    // Two documents, each with the file an output wrote at its last image and the page images an output wrote one per
+    // step, go out as two mails through the SMTP stand-in on 127.0.0.1.
     [Fact]
     public void EachDocumentIsMailedWithItsFiles()
     {
@@ -61,7 +61,7 @@ public class DraneTiaMailTests : IDisposable
         var server = StartSmtpServer(mails, out int port);
         try
         {
-            var settings = Settings("<Plugin protocol='smtp' priority='High' imageMode='True'>\n" +
+            var settings = Settings("<Plugin protocol='smtp' priority='High' imageMode='False'>\n" +
                 " <EmailServiceProvider name='SMTP' host='127.0.0.1' port='" + port + "' username='scan@example.com' password='secret' />\n" +
                 " <To>\"ann@example.com;bob@example.com\"</To>\n <Cc>Document.Name + \"@example.com\"</Cc>\n</Plugin>");
             Assert.False(settings.HasError);

@@ -318,7 +318,6 @@ public class DraneTiaOperationTests : IDisposable
             format.SetOption("output", Path.Combine(dir, "out"));
             format.SetOption("format", "tif");
             var copy = (ConnectorCopyFileSettings)PluginManager.CreateSettings("ConnectorCopyFile");
-            copy.SetOption("imageMode", "True");
             copy.Filepath = new IPSxCore.Expression.StringExpression("\"" + dir + "/\" + Client");
             var flow = new CyvaTixApi.DataFlow(PluginManager.CreateSettings("InputStorage")) { IsExportation = true };
             foreach (var step in new[] { setVariable, format, copy })

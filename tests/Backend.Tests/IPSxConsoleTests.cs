@@ -350,8 +350,8 @@ static class BehindTheGates
     }
 
     // Each output type writes into its own folder; the document's file is made anew, ended at the document's last
-    // image and handed to the destination (a copy of the documents). The other output type's copy of its documents
-    // (it writes none) takes none.
+    // image and handed to the destination (a copy of the documents). The other output type's copy takes the files
+    // its format wrote, one a page.
     [Fact]
     public void ExportWritesEachOutputTypesFilesApartAndHandsOnTheDocumentsFile()
     {
@@ -370,11 +370,75 @@ static class BehindTheGates
         Assert.Equal(1, Pages(Path.Combine(_dir, "home", "TwoOutputs", "Pages", file)));
         Assert.Equal(1, Pages(Path.Combine(docs, file)));
         Assert.Equal(new[] { file }, Directory.GetFiles(copies).Select(Path.GetFileName));
-        Assert.False(Directory.Exists(copies + "Pages"));
+        Assert.Equal(new[] { file }, Directory.GetFiles(copies + "Pages").Select(Path.GetFileName));
     }
 
-    // Two output types, each writing the document's file and mailing it per document with the page (image mode), in one
-    // export: each mail carries only its own output type's files, the first's the page its Bates operation stamped, the
+    /// <summary>The sheets of the batch's document from the third on make a second document, D2.</summary>
+    private static void TwoDocumentsOfTwoSheets() => Node.Master.Children[0].Children[0].Children[2].Split().Name = "D2";
+
+    // A per-page format's files go to its copy-files destination and its mail (in image mode the pages' images instead),
+    // no stored page beside them: each copy into the folder its own document gives, named by its output type's naming.
+    // The output type's zip archive per document holds them under its password; its checksum lies beside each file.
+    [Theory]
+    [InlineData(false, "")]
+    [InlineData(true, "")]
+    [InlineData(false, "<Archive format=\"Zip\" perBatch=\"false\" encrypted=\"true\" password=\"pw\" indexes=\"false\" />")]
+    [InlineData(false, "<Checksum algorithm=\"Md5\" perBatch=\"false\" />")]
+    public void ExportCopiesAndMailsEachPagesFileIntoItsDocumentsFolder(bool imageMode, string members)
+    {
+        string mails = Path.Combine(_dir, "mails"), copies = Path.Combine(_dir, "copies");
+        var server = DraneTiaMailTests.StartSmtpServer(mails, out int port);
+        string[] ids;
+        try
+        {
+            ids = _repository.Register("PageFiles", Path.Combine(_dir, "in"), string.Join("|", Enumerable.Range(0, 8).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i))),
+                new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready }, batchDesign: TwoDocumentsOfTwoSheets,
+                outputTypes: "<OutputType name=\"T\" format=\"tif\" filename=\"Document.Name + &quot; &quot; + Image.Index\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" +
+                "<OutputDestination id=\"ConnectorCopyFile\"><Plugin factory=\"ConnectorCopyFile\" imageMode=\"" + imageMode + "\"><Filepath>\"" + copies + "/\" + Batch.Name + \"/\" + Document.Name</Filepath></Plugin></OutputDestination>" +
+                Mail("t", port, imageMode) + members + "</OutputType>");
+
+            Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+        }
+        finally
+        {
+            server.Kill();
+        }
+
+        var content = Content(ids[0], ids[1]);
+        string folder = Path.Combine(copies, (string)content.Element("Node").Attribute("name"));
+        // Each page's file: its document's folder and the name the naming gives it, and the file it is a copy of.
+        var files = content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").SelectMany((document, d) => document.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image")
+            .Select((image, i) => (name: "D" + (d + 1) + "/D" + (d + 1) + " " + (i + 1) + ".tif", source: imageMode ? Path.Combine(Repository, ids[0], ids[1], (string)image.Attribute("path"))
+                : Path.Combine(_dir, "home", "PageFiles", "T", (string)document.Attribute("id") + "_" + (i + 1) + ".tif")))).ToList();
+        Assert.Equal(8, files.Count);
+        var sent = Directory.GetFiles(mails, "*.eml").SelectMany(m => Attachments(File.ReadAllText(m))).ToDictionary(a => a.Key, a => a.Value);
+        Assert.Equal(files.Select(f => Path.GetFileName(f.source)).OrderBy(f => f), sent.Keys.OrderBy(f => f));
+        Assert.All(files, f => Assert.Equal(File.ReadAllBytes(f.source), sent[Path.GetFileName(f.source)]));
+        var made = Directory.GetFiles(folder, "*", SearchOption.AllDirectories).Select(f => f.Substring(folder.Length + 1)).OrderBy(f => f, StringComparer.Ordinal);
+        if (members.Contains("Archive"))
+        {
+            Assert.Equal(new[] { "D1/D1.zip", "D2/D2.zip" }, made);
+            foreach (var document in files.GroupBy(f => Path.GetDirectoryName(f.name)))
+            {
+                using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(Path.Combine(folder, document.Key, document.Key + ".zip")) { Password = "pw" })
+                {
+                    Assert.Equal(document.Select(f => Path.GetFileName(f.name)), zip.Cast<ICSharpCode.SharpZipLib.Zip.ZipEntry>().Select(e => e.Name));
+                    Assert.All(document, f => Assert.True(zip.GetEntry(Path.GetFileName(f.name)).IsCrypted));
+                    Assert.All(document, f => Assert.Equal(File.ReadAllBytes(f.source), new BinaryReader(zip.GetInputStream(zip.GetEntry(Path.GetFileName(f.name)))).ReadBytes(1 << 20)));
+                }
+            }
+            return;
+        }
+        bool md5 = members.Contains("Md5");
+        Assert.Equal(files.SelectMany(f => md5 ? new[] { f.name, f.name + ".md5" } : new[] { f.name }).OrderBy(f => f, StringComparer.Ordinal), made);
+        Assert.All(files, f => Assert.Equal(File.ReadAllBytes(f.source), File.ReadAllBytes(Path.Combine(folder, f.name))));
+        if (md5)
+            Assert.All(files, f => Assert.Equal(string.Concat(System.Security.Cryptography.MD5.Create().ComputeHash(File.ReadAllBytes(f.source)).Select(b => b.ToString("x2"))) + " *" + Path.GetFileName(f.name) + "\n",
+                File.ReadAllText(Path.Combine(folder, f.name + ".md5"))));
+    }
+
+    // Two output types, each writing the document's file and mailing the page (image mode, not the document's file), in
+    // one export: each mail carries only its own output type's page, the first's the page its Bates operation stamped, the
     // second's the page as stored. The second's IRISXtract hot folder (035 takes the first file of a document of a type
     // named as a side) gets its own document's file.
     [Fact]
@@ -401,11 +465,7 @@ static class BehindTheGates
         Assert.Equal(new[] { "first@example.com", "second@example.com" }, sent.Keys.OrderBy(t => t));
         string stored = Path.Combine(Repository, ids[0], ids[1], (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path"));
         foreach (string type in new[] { "first", "second" })
-        {
-            string document = Assert.Single(Directory.GetFiles(Path.Combine(_dir, "home", "TwoMails", type)));
-            Assert.Equal(new[] { Path.GetFileName(document), Path.GetFileName(stored) }.OrderBy(f => f), sent[type + "@example.com"].Keys.OrderBy(f => f));
-            Assert.Equal(File.ReadAllBytes(document), sent[type + "@example.com"][Path.GetFileName(document)]);
-        }
+            Assert.Equal(new[] { Path.GetFileName(stored) }, sent[type + "@example.com"].Keys);
         Assert.Equal(File.ReadAllBytes(Directory.GetFiles(Path.Combine(_dir, "home", "TwoMails", "second"))[0]),
             File.ReadAllBytes(Assert.Single(Directory.GetFiles(Path.Combine(hot, "data"), "*.tif", SearchOption.AllDirectories))));
         File.WriteAllBytes(Path.Combine(_dir, "stamped.tif"), sent["first@example.com"][Path.GetFileName(stored)]);
@@ -413,24 +473,30 @@ static class BehindTheGates
         Assert.Equal(File.ReadAllBytes(stored), sent["second@example.com"][Path.GetFileName(stored)]);
     }
 
-    /// <summary>An output type writing the document's file and mailing it with the pages (image mode) to name@example.com through the SMTP server on the port; then the steps.</summary>
+    /// <summary>An output type writing the document's file and mailing the pages (image mode) to name@example.com through the SMTP server on the port; then the steps.</summary>
     private static string MailType(string name, int port, string steps) => "<OutputType name=\"" + name + "\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat>" +
-        "<OutputDestination id=\"ConnectorMail\"><Plugin factory=\"ConnectorMail\" protocol=\"smtp\" imageMode=\"True\"><EmailServiceProvider name=\"SMTP\" host=\"127.0.0.1\" port=\"" + port +
-        "\" username=\"scan@example.com\" password=\"secret\" /><To>\"" + name + "@example.com\"</To>\n</Plugin></OutputDestination>" + steps + "</OutputType>";
+        Mail(name, port, true) + steps + "</OutputType>";
 
-    // An export whose mail server is down (nothing listens on its port) fails; the copy its Bates operation drew on is deleted all the same.
+    /// <summary>A mail destination to name@example.com through the SMTP server on the port, whose send times out after 10 s.</summary>
+    private static string Mail(string name, int port, bool imageMode) => "<OutputDestination id=\"ConnectorMail\"><Plugin factory=\"ConnectorMail\" protocol=\"smtp\" imageMode=\"" + imageMode +
+        "\"><EmailServiceProvider name=\"SMTP\" host=\"127.0.0.1\" port=\"" + port + "\" username=\"scan@example.com\" password=\"secret\" timeout=\"10000\" /><To>\"" + name + "@example.com\"</To>\n</Plugin></OutputDestination>";
+
+    // An export whose mail server is down (it takes the connection and never answers) fails once its provider's timeout
+    // (10 s, stored with the project) has passed, not SmtpClient's 100 s; the copy its Bates operation drew on is deleted all the same.
     [Fact]
     public void AnExportWhoseMailServerIsDownLeavesNoCopy()
     {
-        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        var silent = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        silent.Start();
+        int port = ((System.Net.IPEndPoint)silent.LocalEndpoint).Port;
         var ids = _repository.Register("MailDown", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
             outputTypes: MailType("down", port, Bates(0).operations));
         string stored = Path.Combine(Repository, ids[0], ids[1], (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path"));
 
+        var watch = Stopwatch.StartNew();
         Assert.Equal(1, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+        Assert.True(watch.Elapsed.TotalSeconds < 60, watch.Elapsed.ToString());
+        silent.Stop();
 
         Assert.Equal(stored, Assert.Single(Directory.GetFiles(Data, Path.GetFileName(stored), SearchOption.AllDirectories)));
     }
@@ -488,8 +554,8 @@ static class BehindTheGates
     }
 
     // A Bates stack as an output type's operation stamps the pages of a duplex sheet that type's output writes, its
-    // IRISXtract hot folder (035, which needs no licence) takes as front and rear and its copy of the images (image mode)
-    // holds, black-and-white G4 pages as the stored ones are; the stored pages, and another output type's, stay as they
+    // IRISXtract hot folder (035, which needs no licence) takes as front and rear and its copy of the images (image mode: only
+    // them) holds, black-and-white G4 pages as the stored ones are; the stored pages, and another output type's, stay as they
     // were. A document without pages writes nothing. The copies the operation drew on are gone after the export.
     [Fact]
     public void ExportStampsTheOutputsPagesNotTheStoredOnes()
@@ -515,7 +581,7 @@ static class BehindTheGates
         foreach (string type in new[] { "Plain", "Export" })
         {
             Assert.Equal(written, Directory.GetFiles(Path.Combine(_dir, "home", "BatesExport", type)).Select(Path.GetFileName).OrderBy(f => f));
-            Assert.Equal(written.Concat(names).OrderBy(f => f), Directory.GetFiles(Path.Combine(copies, type)).Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Equal(names.OrderBy(f => f), Directory.GetFiles(Path.Combine(copies, type)).Select(Path.GetFileName).OrderBy(f => f));
         }
         for (int i = 0; i < 2; i++)
         {

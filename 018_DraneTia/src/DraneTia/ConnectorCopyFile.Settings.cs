@@ -1,4 +1,5 @@
 using System;
+using System.Security.Authentication;
 using System.Xml;
 
 using IPSxCore;
@@ -129,6 +130,8 @@ namespace DraneTia
     public int ArchiveSplitSize { get; private set; }
     public bool ArchiveIndexes { get; private set; }
     public string IndexFormat { get; private set; }
+    /// <summary>The checksum written beside each file copied, or into the batch's list (ChecksumPerBatch); its output type's, handed at export.</summary>
+    public HashAlgorithmType HashAlgorithm { get; private set; }
 
     public override bool Validate(bool interactive, out string message)
     {
@@ -430,6 +433,11 @@ namespace DraneTia
         case "archiveindexes":
           bool archiveIndexes;
           if (bool.TryParse(value, out archiveIndexes)) ArchiveIndexes = archiveIndexes;
+          result = true;
+          break;
+        case "hashalgorithm":
+          HashAlgorithmType hashAlgorithm;
+          if (Enum.TryParse(value, true, out hashAlgorithm)) HashAlgorithm = hashAlgorithm;
           result = true;
           break;
         case "indexformat":

@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using ICSharpCode.SharpZipLib.Zip;
 using IPSxCore;
+using IPSxCore.Cryptography;
 using IPSxCore.Exceptions;
 using RenvaVel;
 using WPFLocalizeExtension.Engine;
@@ -12,9 +14,12 @@ using WPFLocalizeExtension.Engine;
 namespace DraneTia
 {
     /// <summary>
-    /// Copies the files its output type wrote in this export into the folder of Filepath (an
-    /// expression), at the end of the run, then writes the signal file when one is set. The
-    /// files are gathered at each step, as the input hands on only the current image's.
+    /// Copies the files its output type's format wrote in this export (in image mode the pages'
+    /// images instead) into the folder of Filepath (an expression), each named by its output type's
+    /// naming (Filename) with its extension, both taken with that file's document and image; at the
+    /// end of the run, into one zip per document or per batch when its output type archives, with
+    /// its checksum beside each file or in one list per batch; then writes the signal file when one
+    /// is set. The files are gathered at each step, as the input hands on only the current image's.
     /// </summary>
     public class ConnectorCopyFile : Plugin
     {
@@ -30,12 +35,12 @@ namespace DraneTia
 
         public override void Run(IPluginContext context)
         {
-            ((Context)context).Gather();
+            ((Context)context).Gather(true);
         }
 
         public override void End(IPluginContext context)
         {
-            ((Context)context).Gather();
+            ((Context)context).Gather(false);
             ((Context)context).End();
         }
 
@@ -51,14 +56,26 @@ namespace DraneTia
 
             public List<string> Copied { get; } = new List<string>();
 
-            private readonly List<string> documents = new List<string>();
-            private readonly List<string> images = new List<string>();
+            // Each file gathered, with the path its document and image give it and the zip of its document (none: no archive).
+            private readonly List<(string file, string target, string archive)> files = new List<(string, string, string)>();
 
-            /// <summary>Keeps the files of its output type written since the last step.</summary>
-            public void Gather()
+            /// <summary>
+            /// Keeps the files of its output type written since the last step (at a step, the images
+            /// too: at the end the stream's image is no longer that type's).
+            /// </summary>
+            public void Gather(bool images)
             {
-                documents.AddRange(Stream.Global.OutputDocuments.Except(documents).Where(Stream.Global.IsForOutputType).ToList());
-                images.AddRange(Stream.Global.OutputImages.Except(images).Where(Stream.Global.IsForOutputType).ToList());
+                var settings = (ConnectorCopyFileSettings)Settings;
+                var variables = Stream.Global.Variables;
+                var written = settings.ImageMode ? Enumerable.Empty<string>() : Stream.Global.OutputDocuments.Where(Stream.Global.IsForOutputType);
+                if (images)
+                    written = written.Concat(Stream.Global.StepFiles(settings.ImageMode || settings.ArchiveImages));
+                foreach (var file in written.Where(f => f != null && !files.Any(g => g.file == f)).ToList())
+                {
+                    string folder = Convert.ToString(settings.Filepath.Evaluate(variables, true));
+                    string name = string.IsNullOrEmpty(settings.Filename?.Expression) ? Path.GetFileName(file) : Convert.ToString(settings.Filename.Evaluate(variables, true)) + Path.GetExtension(file);
+                    files.Add((file, Path.Combine(folder, name), settings.Archive && !settings.ArchivePerBatch ? Path.Combine(folder, Stream.Global.Document?.Name + ".zip") : null));
+                }
             }
 
             public void End()
@@ -66,14 +83,15 @@ namespace DraneTia
                 var settings = (ConnectorCopyFileSettings)Settings;
                 var variables = Stream.Global.Variables;
                 string folder = Convert.ToString(settings.Filepath.Evaluate(variables, true));
-                IEnumerable<string> files = documents;
-                if (settings.ImageMode || settings.ArchiveImages)
-                    files = files.Concat(images);
-                foreach (var file in files.ToList())
+                string batch = Path.Combine(folder, Convert.ToString(variables.TryGetValue("Batch.Name", out var name) ? name : null));
+                foreach (var archive in files.GroupBy(f => settings.Archive && settings.ArchivePerBatch ? batch + ".zip" : f.archive))
                 {
-                    string target = Copy(settings, file, Path.Combine(folder, Path.GetFileName(file)));
-                    if (target != null)
+                    var made = archive.Key != null ? new[] { Zip(settings, archive.Key, archive.Select(f => (f.file, Path.GetFileName(f.target)))) } : archive.Select(f => Copy(settings, f.file, f.target));
+                    foreach (var target in made.Where(t => t != null).ToList())
+                    {
                         Copied.Add(target);
+                        ChecksumHelper.WriteChecksum(settings.HashAlgorithm, target, settings.ChecksumPerBatch ? batch : null);
+                    }
                 }
 
                 if (!string.IsNullOrEmpty(settings.Signal.Expression))
@@ -81,6 +99,32 @@ namespace DraneTia
                     string signal = Convert.ToString(settings.Signal.Evaluate(variables, true));
                     FileIO.PrepareWrite(signal, CopyFlags.CreateDirectory);
                     File.WriteAllText(signal, string.Empty);
+                }
+            }
+
+            /// <summary>
+            /// Writes the files under their names into a zip (with the archive's password when
+            /// protected), copied to the path as a file is: the path it was copied to, null when skipped.
+            /// </summary>
+            private string Zip(ConnectorCopyFileSettings settings, string path, IEnumerable<(string file, string name)> entries)
+            {
+                string zip = Path.GetTempFileName();
+                try
+                {
+                    using (var stream = new ZipOutputStream(File.Create(zip)) { Password = settings.ProtectArchive ? settings.ArchivePassword : null })
+                    {
+                        foreach (var entry in entries)
+                        {
+                            stream.PutNextEntry(new ZipEntry(entry.name) { DateTime = File.GetLastWriteTime(entry.file) });
+                            using (var file = File.OpenRead(entry.file))
+                                file.CopyTo(stream);
+                        }
+                    }
+                    return Copy(settings, zip, path);
+                }
+                finally
+                {
+                    File.Delete(zip);
                 }
             }
 
