@@ -51,12 +51,6 @@ namespace IPSxCore
         /// <summary>Whether the file is for the output type whose steps run now: it wrote the file, or no output type did and its operations did not copy it.</summary>
         public bool IsForOutputType(string path) => path == null || (writers.TryGetValue(path, out var writer) ? writer == OutputType : !copied.Contains((path, OutputType)));
 
-        /// <summary>
-        /// The files of this step a destination of the output type whose steps run now takes: the
-        /// images its format wrote, or in image mode the page's image it hands on (as its operations drew it).
-        /// </summary>
-        public IEnumerable<string> StepFiles(bool imageMode) => imageMode ? new[] { Image?.PathOnDisk } : OutputImages.Where(i => IsForOutputType(i) && i != Image?.PathOnDisk);
-
         /// <summary>Forgets the files written, for a new export.</summary>
         public void ResetExport()
         {
@@ -76,6 +70,14 @@ namespace IPSxCore
         public bool IsNewDocument() => Node != null && Node.Index == 0 && Node.RealParent?.Type == ItemType.Document && ImageIndex <= GlobalContext.FirstIndex;
 
         public bool IsLastImage() => LastImage;
+
+        /// <summary>
+        /// The files of this step a destination of the output type whose steps run now takes: the
+        /// images its format wrote, or in image mode the page's image it hands on (as its operations drew it),
+        /// none where the output type's condition skips it.
+        /// </summary>
+        public IEnumerable<string> StepFiles(bool imageMode) => !imageMode ? Global.OutputImages.Where(i => Global.IsForOutputType(i) && i != Global.Image?.PathOnDisk)
+            : Skipped ? Enumerable.Empty<string>() : new[] { Global.Image?.PathOnDisk };
 
         /// <summary>
         /// Hands the stream's images to the output when the condition (a boolean expression on the

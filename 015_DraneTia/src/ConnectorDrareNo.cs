@@ -88,7 +88,7 @@ namespace DraneTia
         if (_state == 1 || document != _document)
           StartDocument(document);
 
-        if (Connector.ImageMode && Stream.Global.Image?.PathOnDisk != null)
+        if (Connector.ImageMode && !Stream.IsSkipped() && Stream.Global.Image?.PathOnDisk != null)
         {
           if (Connector.Target.Is(Targets.BrarozoXtract))
             AddPage(page);

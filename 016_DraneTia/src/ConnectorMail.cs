@@ -65,7 +65,7 @@ namespace DraneTia
         /// Keeps the images of this step for its output type (an input may hand on only the current
         /// one): those its format wrote, in image mode the page's image instead.
         /// </summary>
-        public void Gather() => images.AddRange(Stream.Global.StepFiles(Settings.ImageMode).Where(i => i != null && !mailed.Contains(i) && !images.Contains(i)).ToList());
+        public void Gather() => images.AddRange(Stream.StepFiles(Settings.ImageMode).Where(i => i != null && !mailed.Contains(i) && !images.Contains(i)).ToList());
 
         /// <summary>
         /// Mails the files its output type's format wrote since the last mail (in image mode the

@@ -604,14 +604,21 @@ static class BehindTheGates
         Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Docs"), "*.tif"))));
         Assert.Equal(new[] { 102, 103 }, Directory.GetFiles(Path.Combine(home, "Colour")).OrderBy(f => f).Select(f => Heights(f).Single()));
         Assert.Equal(new[] { 100, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Fronts"), "*.tif"))));
-        Assert.Equal(new[] { 100, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(Data, "Projects", "Duplex", "copies")))));
+        // Its copy in image mode: the document's zip (the output type's archive) holding the fronts' images, not the rear last.
+        using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(Assert.Single(Directory.GetFiles(Path.Combine(Data, "Projects", "Duplex", "copies"), "*.zip"))) { Password = "pw" })
+            Assert.Equal(new[] { 100, 102 }, zip.Cast<ICSharpCode.SharpZipLib.Zip.ZipEntry>().Select(entry =>
+            {
+                using (var file = File.Create(Path.Combine(_dir, entry.Name)))
+                    zip.GetInputStream(entry).CopyTo(file);
+                return Heights(Path.Combine(_dir, entry.Name)).Single();
+            }));
     }
 
     private const string Naming = "Document.Name + \" \" + Image.Index";
 
     /// <summary>
     /// Two output types as the designer makes them, of the formats and destinations the plug-ins offer: "Colour" (tif) of
-    /// the colour sides, "Fronts" (tif-multipage, copied into the project's folder, copies) of the fronts; each named, in a
+    /// the colour sides, "Fronts" (tif-multipage, its images copied into the project's folder, copies) of the fronts; each named, in a
     /// zip archive and with an MD5 checksum.
     /// </summary>
     private static void DesignedOutputTypes()
@@ -628,6 +635,7 @@ static class BehindTheGates
         }
         var copy = OutputDestination.AllDestinations.Single(d => d.Id == "folder");
         ((DraneTia.ConnectorCopyFileSettings)copy.Settings).Filepath = new IPSxCore.Expression.StringExpression("\"" + Path.Combine(Path.GetDirectoryName(project.FilePath), "copies") + "\"");
+        ((DraneTia.ConnectorCopyFileSettings)copy.Settings).ImageMode = true;
         project.OutputTypes.Last().Destinations.Add(copy);
     }
 

@@ -69,7 +69,7 @@ namespace DraneTia
                 var variables = Stream.Global.Variables;
                 var written = settings.ImageMode ? Enumerable.Empty<string>() : Stream.Global.OutputDocuments.Where(Stream.Global.IsForOutputType);
                 if (images)
-                    written = written.Concat(Stream.Global.StepFiles(settings.ImageMode || settings.ArchiveImages));
+                    written = written.Concat(Stream.StepFiles(settings.ImageMode || settings.ArchiveImages));
                 foreach (var file in written.Where(f => f != null && !files.Any(g => g.file == f)).ToList())
                 {
                     string folder = Convert.ToString(settings.Filepath.Evaluate(variables, true));
