@@ -115,14 +115,12 @@ namespace CyvaTixApi
 
         public OutputFormat(XmlReader xml) : base(xml)
         {
-            UserInterface = UserInterfaceOf(Id);
         }
 
         protected override string ElementName => "OutputFormat";
 
         /// <summary>The formats of the loaded output plug-ins, with their editors.</summary>
-        public static IEnumerable<OutputFormat> AllFormats =>
-            Entries<OutputFormat>("Output").Select(f => { f.UserInterface = UserInterfaceOf(f.Id); return f; });
+        public static IEnumerable<OutputFormat> AllFormats => Entries<OutputFormat>("Output");
     }
 
     public partial class OutputDestination : OutputPluginEntry

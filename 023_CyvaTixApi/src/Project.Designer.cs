@@ -119,8 +119,8 @@ namespace CyvaTixApi
 
     public partial class OutputFormat
     {
-        /// <summary>The name of the format's settings page (CreateUserInterface's parameter); null for the default one.</summary>
-        public string UserInterface { get; set; }
+        /// <summary>The name of the format's settings page (CreateUserInterface's parameter) for its id; null for the default one.</summary>
+        public string UserInterface => UserInterfaceOf(Id);
     }
 
     public partial class OutputType
