@@ -80,12 +80,12 @@ static class BehindTheGates
     });
 
     /// <summary>
-    /// A folder of links to the program's files whose IPSxConsole.exe is the gates host, which runs the program IPSXCONSOLE
-    /// names: the console a program there starts (-exec) starts behind the gates too.
+    /// A folder of links to the program's files (the tests' folder's, else those of the folder given) whose IPSxConsole.exe is
+    /// the gates host, which runs the program IPSXCONSOLE names: the console a program there starts (-exec) starts behind the gates too.
     /// </summary>
-    internal static string LinksBehindTheGates(string folder)
+    internal static string LinksBehindTheGates(string folder, string program = null)
     {
-        Process.Start("cp", "-rs \"" + Bin + "\" \"" + folder + "\"").WaitForExit();
+        Process.Start("cp", "-rs \"" + (program ?? Bin) + "\" \"" + folder + "\"").WaitForExit();
         File.Delete(Path.Combine(folder, "IPSxConsole.exe"));
         File.Copy(Host.Value, Path.Combine(folder, "IPSxConsole.exe"));
         return folder;
@@ -337,11 +337,13 @@ static class BehindTheGates
         Assert.Equal("12.5", (string)document.Elements("Field").Single(f => (string)f.Attribute("name") == "Total").Attribute("value"));
     }
 
+    // It runs from the build's own folder of the program (007's), with what its plug-ins need beside it.
     [Fact]
     public void ExportWritesTheImagesAndFlagsTheBatchExported()
     {
         var ids = Register("Exported", Picture(Path.Combine(_dir, "p1.tif")), ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready);
         Assert.Equal("Exportation.Ready", State(ids[0], ids[1]));
+        _host = Path.Combine(LinksBehindTheGates(Path.Combine(_dir, "bin"), Path.GetFullPath(Path.Combine(Bin, "../../../../007_IPSxConsole/bin/Debug"))), "IPSxConsole.exe");
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
 
