@@ -227,11 +227,11 @@ namespace IPSxCore
 
         /// <summary>
         /// Hands the stream's image (a page's side; without one, each image of the stream's node) to add, stopping at
-        /// the first it refuses; true when all were taken.
+        /// the first it refuses; true when all were taken. None while the output type's condition skips it (ExportAll too).
         /// </summary>
         public bool AddImage(Func<Image, bool> add)
         {
-            if (Node == null)
+            if (Node == null || Skipped)
                 return false;
             var images = Global.Image != null ? new[] { Global.Image } : Node.Item is Image image ? new[] { image } : Node.Children.Select(c => c.Item).OfType<Image>().ToArray();
             return images.All(add);

@@ -582,16 +582,20 @@ static class BehindTheGates
             return Enumerable.Range(0, tiff.NumberOfDirectories()).Select(i => tiff.SetDirectory((short)i) ? tiff.GetField(TiffTag.IMAGELENGTH)[0].ToInt() : 0).ToArray();
     }
 
-    // A duplex batch of two sheets (its sides told apart by their heights: black-and-white and grey, then colour on both):
+    // A duplex batch of two sheets (its sides told apart by their heights: black-and-white and colour, then colour and grey):
     // each side is written once, to a file of its own and into the document's file, in order. The output types the
     // designer adds (DesignedOutputTypes), saved with the project, come back with it and take only the sides at which
-    // their condition holds: the colour ones, each to a file of its own, and the fronts, into the document's file and
-    // its copy.
-    [Fact]
-    public void ExportWritesEachSideOfADuplexBatchOnce()
+    // their condition holds, also with the project's ExportAll: the colour ones, each to a file of its own, and the
+    // fronts, into the document's file and its copy.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void ExportWritesEachSideOfADuplexBatchOnce(bool exportAll)
     {
-        string sides = string.Join("|", Enumerable.Range(0, 4).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i, colour: i > 1, grey: i == 1)));
-        var ids = _repository.Register("Duplex", Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+        string name = exportAll ? "DuplexAll" : "Duplex";
+        string sides = string.Join("|", Enumerable.Range(0, 4).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i, colour: i == 1 || i == 2, grey: i == 3)));
+        var ids = _repository.Register(name, Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            "<Parameters><Parameter name=\"ExportAll\" value=\"" + (exportAll ? "Yes" : "No") + "\" /></Parameters>",
             outputTypes: "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
             "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>",
             design: DesignedOutputTypes, batchDesign: DesignedOutputTypesCameBack);
@@ -599,13 +603,13 @@ static class BehindTheGates
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
 
-        string home = Path.Combine(_dir, "home", "Duplex");
+        string home = Path.Combine(_dir, "home", name);
         Assert.Equal(new[] { 100, 101, 102, 103 }, Enumerable.Range(1, 4).Select(i => Heights(Path.Combine(home, "Pages", document + "_" + i + ".tif")).Single()));
         Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Docs"), "*.tif"))));
-        Assert.Equal(new[] { 102, 103 }, Directory.GetFiles(Path.Combine(home, "Colour")).OrderBy(f => f).Select(f => Heights(f).Single()));
+        Assert.Equal(new[] { 101, 102 }, Directory.GetFiles(Path.Combine(home, "Colour")).OrderBy(f => f).Select(f => Heights(f).Single()));
         Assert.Equal(new[] { 100, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Fronts"), "*.tif"))));
         // Its copy in image mode: the document's zip (the output type's archive) holding the fronts' images, not the rear last.
-        using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(Assert.Single(Directory.GetFiles(Path.Combine(Data, "Projects", "Duplex", "copies"), "*.zip"))) { Password = "pw" })
+        using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(Assert.Single(Directory.GetFiles(Path.Combine(Data, "Projects", name, "copies"), "*.zip"))) { Password = "pw" })
             Assert.Equal(new[] { 100, 102 }, zip.Cast<ICSharpCode.SharpZipLib.Zip.ZipEntry>().Select(entry =>
             {
                 using (var file = File.Create(Path.Combine(_dir, entry.Name)))
