@@ -210,7 +210,7 @@ namespace CyvaTixApi
                     Archive.ArchiveFormat = new OutputArchiveFormat((eArchiveType)Enum.Parse(typeof(eArchiveType), xml.GetAttribute("format")));
                     Archive.PerBatch = Flag("perBatch");
                     Archive.Encrypted = Flag("encrypted");
-                    Archive.Password = xml.GetAttribute("password");
+                    Archive.Password = Crypto.Decrypt(xml.GetAttribute("password"));
                     Archive.ArchiveIndexes = Flag("indexes");
                 }
                 else if (xml.Name == "Checksum")
@@ -244,7 +244,7 @@ namespace CyvaTixApi
                 xml.WriteAttributeString("perBatch", XmlConvert.ToString(Archive.PerBatch));
                 xml.WriteAttributeString("encrypted", XmlConvert.ToString(Archive.Encrypted));
                 if (!string.IsNullOrEmpty(Archive.Password))
-                    xml.WriteAttributeString("password", Archive.Password);
+                    xml.WriteAttributeString("password", Crypto.Encrypt(Archive.Password));
                 xml.WriteAttributeString("indexes", XmlConvert.ToString(Archive.ArchiveIndexes));
                 xml.WriteEndElement();
             }

@@ -89,7 +89,7 @@ namespace CyvaTixApi
                 foreach (var copy in output.Destinations.Select(d => d.Settings).OfType<DraneTia.ConnectorCopyFileSettings>())
                 {
                     foreach (var option in new Dictionary<string, string> { ["formatId"] = output.Format?.Id, ["filename"] = output.Filename?.Expression, ["archive"] = (output.Archive.ArchiveFormat.Format != eArchiveType.None).ToString(),
-                        ["archivePerBatch"] = output.Archive.PerBatch.ToString(), ["protectArchive"] = output.Archive.Encrypted.ToString(), ["archivePassword"] = output.Archive.Password,
+                        ["archivePerBatch"] = output.Archive.PerBatch.ToString(), ["protectArchive"] = output.Archive.Encrypted.ToString(), ["archivePassword"] = Crypto.Encrypt(output.Archive.Password),
                         ["checksumPerBatch"] = output.Checksum.PerBatch.ToString(), ["hashAlgorithm"] = output.Checksum.HashAlgorithm.Name })
                         copy.SetOption(option.Key, option.Value);
                 }
