@@ -181,9 +181,9 @@ namespace CyvaTixApi
                     Context.Skipped = !DraneTia.SetCounter.Holds((outputType as OutputType)?.Condition, GlobalContext.Variables, true);
                 }
                 GlobalContext.OutputType = outputType;
-                // Its steps see no other image; at a document's last image its format and destinations still end the
-                // document (the image skipped).
-                if (Context.Skipped && !(Context.LastImage && running[i].Value.Settings.Factory?.Category is "Output" or "Connector"))
+                // Its steps see no other image; at a document's last image, where an image before it began the document,
+                // its format and destinations still end the document (the image skipped).
+                if (Context.Skipped && !(Context.LastImage && Context.ImageIndex > GlobalContext.FirstIndex && running[i].Value.Settings.Factory?.Category is "Output" or "Connector"))
                     continue;
                 running[i].Key.Run(running[i].Value);
             }
