@@ -95,9 +95,17 @@ namespace IPSxDesigner
             AddPluginPages(Settings, ConnectorPages(inputType.DisplayName, true));
         }
 
-        /// <summary>The destination's plug-in pages, after the page shown (next: from a page's Next).</summary>
+        /// <summary>
+        /// The destination's plug-in pages, after the page shown (next: from a page's Next, where it is the output type's
+        /// in place of the one chosen before, unless the page has added it).
+        /// </summary>
         public void AddOutputTypeDestination(OutputDestination destination, bool create, bool next)
         {
+            if (next && OutputType != null && !OutputType.Destinations.Contains(destination))
+            {
+                OutputType.Destinations.Remove(OutputDestination);
+                OutputType.AddDestination(destination);
+            }
             OutputDestination = destination;
             if (create || destination.Settings == null)
                 destination.Settings = PluginManager.CreateSettings(destination.Name);

@@ -129,7 +129,7 @@ namespace IPSxDesigner
         public override bool Validate()
         {
             if (Project.Current == null) return true;
-            if (_wizard.OutputType == null) return true;
+            if (_wizard.ExpressionBase == null) return true;
 
             // Counts the colour modes joined into the clause, so that selecting all three drops it
             // below.
@@ -188,7 +188,7 @@ namespace IPSxDesigner
             }
 
             // The expression is an empty string when neither colour nor side filters anything.
-            _wizard.OutputType.Condition = new BooleanExpression(bpp);
+            _wizard.ExpressionBase.Expression = bpp;
 
             return true;
         }

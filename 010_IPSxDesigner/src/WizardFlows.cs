@@ -26,12 +26,13 @@ namespace IPSxDesigner
             WizardControl.Closing = OnClosing;
         }
 
-        /// <summary>Puts the pages after the one shown (those there are dropped).</summary>
+        /// <summary>Puts the pages after the one shown (those there are dropped; the output type's destination page follows them).</summary>
         static void AddNext(WizardControl wizard, params WizardPage[] pages)
         {
+            var destination = wizard.Pages.Skip(wizard.Step + 1).Where(page => page.Control is AddOutputTypeDestinationControl).ToList();
             while (wizard.Pages.Count > wizard.Step + 1)
                 wizard.Pages.RemoveAt(wizard.Pages.Count - 1);
-            foreach (var page in pages)
+            foreach (var page in pages.Concat(destination))
                 wizard.Pages.Add(page);
         }
 
@@ -58,7 +59,7 @@ namespace IPSxDesigner
                     wizard.ExpressionBase = wizard.PageDefinition.Condition ??= new BooleanExpression();
                     wizard.DocumentDefinition = new DocumentDefinition(null, null);
                     wizard.BatchDefinition = new BatchDefinition(null, null);
-                    wizard.OutputType = new OutputType();
+                    wizard.OutputType = new OutputType((System.Xml.XmlReader)null);
                     wizard.DataSourceType = new DataSourceType(null);
                     var choice = new ChoiceControl(wizard);
                     foreach (var name in File.Exists(wizard.PathOnDisk) ? Choices.Append("addImage") : Choices)
@@ -219,8 +220,12 @@ namespace IPSxDesigner
         public static void SelectDocumentType(this WizardControl wizard) =>
             AddNext(wizard, new WizardPage(new SelectDocumentControl(wizard), "WizardSelectDocumentType"));
 
-        public static void AddOutputTypeCondition(this WizardControl wizard) =>
+        /// <summary>The output type's condition page: what it and its scope pages write is the output type's condition.</summary>
+        public static void AddOutputTypeCondition(this WizardControl wizard)
+        {
+            wizard.ExpressionBase = wizard.OutputType.Condition ??= new BooleanExpression();
             AddNext(wizard, new WizardPage(new AddOutputTypeConditionControl(wizard), "WizardAddOutputTypeCondition"));
+        }
 
         public static void AddOperationTarget(this WizardControl wizard) =>
             AddNext(wizard, new WizardPage(new AddOperationTargetPageControl(wizard), "WizardAddOperationTarget"));

@@ -7,6 +7,12 @@ namespace System.Windows
     public void UpdateLayout()
     {
     }
+
+    public event RoutedEventHandler LostFocus { add { } remove { } }
+
+    public Visibility Visibility { get; set; }
+
+    public bool IsEnabled { get; set; } = true;
   }
 }
 
@@ -15,5 +21,15 @@ namespace System.Windows.Documents
   public abstract class DocumentPaginator
   {
     public abstract Size PageSize { get; set; }
+  }
+}
+
+namespace System.Windows
+{
+  /// <summary>The event the designer's name box writes its name on, so that the wizard's pages are made off Windows (nothing raises it here).</summary>
+  public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
+
+  public class RoutedEventArgs : EventArgs
+  {
   }
 }

@@ -8,6 +8,7 @@ namespace System.Windows.Controls
 
   public class ContentControl : Control
   {
+    public object Content { get; set; }
   }
 
   public class Border : FrameworkElement
@@ -26,7 +27,7 @@ namespace System.Windows.Controls
   {
   }
 
-  public class TextBox : Control
+  public class TextBox : Primitives.TextBoxBase
   {
     public string Text { get; set; }
   }
@@ -45,7 +46,7 @@ namespace System.Windows.Controls
   {
   }
 
-  public class RadioButton : ContentControl
+  public class RadioButton : Primitives.ToggleButton
   {
   }
 
@@ -75,6 +76,12 @@ namespace System.Windows.Controls
       get => elements[index];
       set => elements[index] = value;
     }
+
+    public virtual int Add(UIElement element)
+    {
+      elements.Add(element);
+      return elements.Count - 1;
+    }
   }
 
   public class Canvas : Panel
@@ -84,15 +91,24 @@ namespace System.Windows.Controls
 
 namespace System.Windows.Controls.Primitives
 {
+  using System.Linq;
+
   /// <summary>What the Bates wizard's numbering page reads of its boxes, so that its work runs off Windows.</summary>
   public class ToggleButton : ContentControl
   {
     public bool? IsChecked { get; set; }
   }
 
-  public class Selector : Control
+  public class Selector : ItemsControl
   {
     public object SelectedItem { get; set; }
+
+    /// <summary>The place of the selected item among the items (-1: none).</summary>
+    public int SelectedIndex
+    {
+      get => ItemsSource?.Cast<object>().ToList().IndexOf(SelectedItem) ?? -1;
+      set => SelectedItem = ItemsSource?.Cast<object>().ElementAtOrDefault(value);
+    }
   }
 }
 
@@ -133,5 +149,52 @@ namespace System.Windows.Documents
   public class FixedPage : FrameworkElement
   {
     public Controls.UIElementCollection Children { get; } = new Controls.UIElementCollection();
+  }
+}
+
+namespace System.Windows.Controls
+{
+  /// <summary>
+  /// What the pages of the output-type wizard hold, their name box and the copy-files destination's page make, so
+  /// that the wizard's pages are made and run off Windows.
+  /// </summary>
+  public class ItemsControl : Control
+  {
+    public Collections.IEnumerable ItemsSource { get; set; }
+  }
+
+  public class ListBox : Primitives.Selector
+  {
+  }
+
+  public class ListView : ListBox
+  {
+  }
+
+  public class StackPanel : Panel
+  {
+  }
+
+  public delegate void TextChangedEventHandler(object sender, TextChangedEventArgs e);
+
+  public class TextChangedEventArgs : RoutedEventArgs
+  {
+  }
+}
+
+namespace System.Windows.Controls.Primitives
+{
+  public class TextBoxBase : Control
+  {
+    public event TextChangedEventHandler TextChanged { add { } remove { } }
+  }
+}
+
+namespace System.Windows.Markup
+{
+  /// <summary>What the views whose lists set their items' events implement.</summary>
+  public interface IStyleConnector
+  {
+    void Connect(int connectionId, object target);
   }
 }

@@ -7,6 +7,17 @@ namespace System.Windows
     public double Width { get; set; }
 
     public double Height { get; set; }
+
+    public object DataContext { get; set; }
+
+    public Thickness Margin { get; set; }
+  }
+
+  public struct Thickness
+  {
+    public Thickness(double uniformLength)
+    {
+    }
   }
 
   public class Window : Controls.ContentControl
@@ -24,5 +35,13 @@ namespace System.Windows
     public static Application Current => null;
 
     public Window MainWindow { get; set; }
+
+    /// <summary>Makes the view's named elements (the fields the XAML compiler gave it), plain: their properties are not read from the view.</summary>
+    public static void LoadComponent(object component, Uri resourceLocator)
+    {
+      foreach (var field in component.GetType().GetFields(Reflection.BindingFlags.Instance | Reflection.BindingFlags.NonPublic | Reflection.BindingFlags.DeclaredOnly))
+        if (typeof(UIElement).IsAssignableFrom(field.FieldType) && field.GetValue(component) == null)
+          field.SetValue(component, Activator.CreateInstance(field.FieldType));
+    }
   }
 }

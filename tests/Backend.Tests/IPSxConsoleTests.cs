@@ -7,6 +7,7 @@ using System.IO.Compression;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Xml;
 using System.Xml.Linq;
@@ -734,6 +735,72 @@ static class BehindTheGates
         page.Validate();
         Project.Current = null;
         return wizard.ExpressionBase.Expression;
+    }
+
+    // The output-type wizard (F12, then an output type) as the window runs it, its pages made by its flow and run without their
+    // view: the format tif, "front only" for the document type Invoice, the folder destination. Finished, saved with the
+    // project and read back, the type copies into the folder the fronts of the Invoice document only.
+    [Fact]
+    public void TheOutputTypeWizardsTypeCopiesTheFrontsOfItsDocumentType()
+    {
+        string sides = string.Join("|", Enumerable.Range(0, 8).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i)));
+        var ids = _repository.Register("OutputWizard", Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            outputTypes: "", design: OutputTypeWizard, batchDesign: LetterThenInvoice);
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        Assert.Equal(new[] { 104, 106 }, Directory.GetFiles(Path.Combine(Data, "Projects", "OutputWizard", "copies")).OrderBy(f => f).Select(f => Heights(f).Single()));
+    }
+
+    /// <summary>The document types Letter and Invoice, then the output-type wizard's pages left forward as the wizard leaves them (Validate, Next, Save), then finished.</summary>
+    private static void OutputTypeWizard()
+    {
+        var project = Project.Current;
+        foreach (string type in new[] { "Letter", "Invoice" })
+            new DocumentDefinition { DisplayName = type }.Parent = project.Documents;
+        var wizard = (IPSxDesigner.WizardControl)FormatterServices.GetUninitializedObject(typeof(IPSxDesigner.WizardControl));
+        typeof(IPSxDesigner.WizardControl).GetField("<Pages>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, new System.Collections.ObjectModel.ObservableCollection<IPSxDesigner.WizardPage>());
+        wizard.Project = project;
+        IPSxDesigner.WizardFlows.Initialize(wizard, IPSxDesigner.WizardFlow.choice, null);
+        void Leave(string list, Func<object, object> item, params string[] ticked)
+        {
+            var page = wizard.Pages[wizard.Step].Control;
+            object Field(string name) => page.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(page);
+            if (list != null)
+                ((System.Windows.Controls.Primitives.Selector)Field(list)).SelectedItem = item(page);
+            foreach (string box in ticked)
+                ((System.Windows.Controls.Primitives.ToggleButton)Field(box)).IsChecked = true;
+            page.Validate();
+            page.Next();
+            page.Save(null, out _);
+            typeof(IPSxDesigner.WizardControl).GetField("_step", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, wizard.Step + 1);
+        }
+        Leave("lstChoices", page => ((IPSxDesigner.ChoiceControl)page).Choices.Single(c => c.Name == "addOutputType"));
+        // The format list's binding (the type's Format).
+        wizard.OutputType.Format = wizard.OutputType.Formats.Single(f => f.Id == "tif");
+        Leave(null, null);
+        Leave(null, null, "Color", "Grayscale", "BlackAndWhite", "Front", "DocumentType");
+        Leave("lstDocuments", page => project.Documents.Single(d => d.DisplayName == "Invoice"));
+        Leave("lstDestinations", page => ((IPSxDesigner.AddOutputTypeDestinationControl)page).Destinations.Single(d => d.Id == "folder"));
+        RuntimeHelpers.RunModuleConstructor(typeof(IPSxDesigner.WizardFlows).Module.ModuleHandle);
+        IPSxDesigner.WizardControl.Closing(wizard, true);
+        // Its folder, as the destination's editor sets it.
+        ((DraneTia.ConnectorCopyFileSettings)wizard.OutputDestination.Settings).Filepath = new IPSxCore.Expression.StringExpression("\"" + Path.Combine(Path.GetDirectoryName(project.FilePath), "copies") + "\"");
+    }
+
+    /// <summary>
+    /// Fails the registration unless the wizard's output type came back (format, condition, destination); the batch's
+    /// first two sheets are a Letter, the others an Invoice.
+    /// </summary>
+    private static void LetterThenInvoice()
+    {
+        var type = Project.Current.OutputTypes.Single();
+        string cameBack = string.Join(" ", type.Format?.Id, type.Condition?.Expression, string.Join(",", type.Destinations.Select(d => d.Id)));
+        if (cameBack != "tif Image.Front && Document.Type == \"Invoice\" folder")
+            throw new InvalidOperationException(cameBack);
+        TwoDocumentsOfTwoSheets();
+        ((Document)Node.Master.Children[0].Children[0].Item).SetKind("Letter");
+        ((Document)Node.Master.Children[0].Children[1].Item).SetKind("Invoice");
     }
 
     // Two documents of three duplex sheets, each output type with a Bates step as the wizard sets it: "only first"
