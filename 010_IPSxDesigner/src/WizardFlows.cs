@@ -308,6 +308,9 @@ namespace IPSxDesigner
         {
             wizard.Flow = WizardFlow.createProject;
             wizard.Project = project;
+            wizard.OutputType = new OutputType();
+            foreach (var format in project.OutputFormats)
+                wizard.OutputType.Formats.Add(format);
             AddNext(wizard,
                 new WizardPage(new CreateProjectControl(wizard), "WizardCreateProject"),
                 new WizardPage(new CreateProjectSeparationControl(wizard, true), "WizardBatchSeparation"),
