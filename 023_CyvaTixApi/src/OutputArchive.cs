@@ -1,5 +1,7 @@
 namespace CyvaTixApi
 {
+    using System;
+    using System.Linq;
     using DraneTia;
 
     /// <summary>The kinds of archive an output type can pack its files into.</summary>
@@ -33,6 +35,13 @@ namespace CyvaTixApi
         public string Id => ((int)Format).ToString();
 
         public string Name => Format.ToString();
+
+        /// <summary>The formats the output type's pane offers, None first; a format read back is the one of its kind there.</summary>
+        public static OutputArchiveFormat[] All { get; } = ((eArchiveType[])Enum.GetValues(typeof(eArchiveType))).Select(f => new OutputArchiveFormat(f)).ToArray();
+
+        public override bool Equals(object obj) => obj is OutputArchiveFormat other && other.Format == Format;
+
+        public override int GetHashCode() => (int)Format;
     }
 
     /// <summary>A checksum algorithm to choose from (Id "0": none).</summary>
@@ -48,6 +57,13 @@ namespace CyvaTixApi
         public string Id => ((int)HashAlgorithmType).ToString();
 
         public string Name => HashAlgorithmType.ToString();
+
+        /// <summary>The algorithms the output type's pane offers, None first; an algorithm read back is the one of its kind there.</summary>
+        public static OutputHashAlgorithm[] All { get; } = ((eHashAlgorithmType[])Enum.GetValues(typeof(eHashAlgorithmType))).Select(t => new OutputHashAlgorithm(t)).ToArray();
+
+        public override bool Equals(object obj) => obj is OutputHashAlgorithm other && other.HashAlgorithmType == HashAlgorithmType;
+
+        public override int GetHashCode() => (int)HashAlgorithmType;
     }
 
     /// <summary>How an output type packs its files: format, one archive per batch or per document, password, the index file packed with them.</summary>

@@ -188,10 +188,9 @@ namespace CyvaTixApi
             string format = xml.GetAttribute("format");
             string condition = xml.GetAttribute("condition"), filename = xml.GetAttribute("filename");
             bool Flag(string name) => XmlConvert.ToBoolean(xml.GetAttribute(name) ?? "false");
-            if (condition != null)
-                Condition = new BooleanExpression(condition);
-            if (filename != null)
-                Filename = new StringExpression(filename);
+            // Without them, empty ones (none) the designer's boxes write into.
+            Condition = new BooleanExpression(condition);
+            Filename = new StringExpression(filename);
             if (xml.IsEmptyElement)
                 return;
             int depth = xml.Depth;

@@ -125,10 +125,12 @@ namespace CyvaTixApi
 
     public partial class OutputType
     {
-        /// <summary>A new output type in the collection.</summary>
-        public OutputType(OutputTypeCollection parent) : this()
+        /// <summary>A new output type in the collection: of the first of every format, with an empty naming (none) to edit.</summary>
+        public OutputType(OutputTypeCollection parent) : this((XmlReader)null)
         {
             Parent = parent;
+            Format = Formats.FirstOrDefault();
+            Filename = new StringExpression();
         }
 
         /// <summary>Which documents go to this output.</summary>

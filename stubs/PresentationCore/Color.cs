@@ -20,3 +20,21 @@ namespace System.Windows.Media
     public static Color Black => Color.FromRgb(0, 0, 0);
   }
 }
+
+namespace System.Windows.Media
+{
+  /// <summary>The brush the expression box marks an invalid expression with, so that it runs off Windows.</summary>
+  public class Brush
+  {
+  }
+
+  public class SolidColorBrush : Brush
+  {
+    public SolidColorBrush(Color color)
+    {
+      Color = color;
+    }
+
+    public Color Color { get; }
+  }
+}

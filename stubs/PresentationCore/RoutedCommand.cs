@@ -40,3 +40,12 @@ namespace System.Windows.Input
     public string Text { get; }
   }
 }
+
+namespace System.Windows.Input
+{
+  /// <summary>What the designer's output type pane answers of its commands, so that it runs off Windows.</summary>
+  public class CanExecuteRoutedEventArgs : RoutedEventArgs
+  {
+    public bool CanExecute { get; set; }
+  }
+}

@@ -7,6 +7,8 @@ namespace System.Windows
     public void UpdateLayout()
     {
     }
+
+    public Visibility Visibility { get; set; }
   }
 }
 
@@ -15,5 +17,20 @@ namespace System.Windows.Documents
   public abstract class DocumentPaginator
   {
     public abstract Size PageSize { get; set; }
+  }
+}
+
+namespace System.Windows
+{
+  /// <summary>The arguments the designer's output type panes' handlers and tree take, so that they run off Windows.</summary>
+  public class RoutedEventArgs : EventArgs
+  {
+  }
+}
+
+namespace System.Windows.Input
+{
+  public class KeyEventArgs : RoutedEventArgs
+  {
   }
 }

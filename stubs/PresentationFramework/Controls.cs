@@ -4,6 +4,7 @@ namespace System.Windows.Controls
 {
   public class Control : FrameworkElement
   {
+    public Media.Brush Background { get; set; }
   }
 
   public class ContentControl : Control
@@ -90,7 +91,7 @@ namespace System.Windows.Controls.Primitives
     public bool? IsChecked { get; set; }
   }
 
-  public class Selector : Control
+  public class Selector : ItemsControl
   {
     public object SelectedItem { get; set; }
   }
@@ -133,5 +134,74 @@ namespace System.Windows.Documents
   public class FixedPage : FrameworkElement
   {
     public Controls.UIElementCollection Children { get; } = new Controls.UIElementCollection();
+  }
+}
+
+namespace System.Windows.Controls
+{
+  /// <summary>
+  /// What the designer's output types pane (its Add) and output type pane hold and take (fields, their handlers'
+  /// arguments), so that their work runs off Windows; the designer's tree finds no node here (nothing is laid out).
+  /// </summary>
+  public class ItemsControl : Control
+  {
+    public Collections.IEnumerable ItemsSource { get; set; }
+
+    public ItemContainerGenerator ItemContainerGenerator => new ItemContainerGenerator();
+
+    public ItemCollection Items => new ItemCollection();
+  }
+
+  public class ItemContainerGenerator
+  {
+    public DependencyObject ContainerFromItem(object item) => null;
+  }
+
+  public class ItemCollection : Collections.IEnumerable
+  {
+    public Collections.IEnumerator GetEnumerator() => new object[0].GetEnumerator();
+  }
+
+  public class ListView : Primitives.Selector
+  {
+  }
+
+  public class ScrollViewer : ContentControl
+  {
+  }
+
+  public class TreeView : ItemsControl
+  {
+  }
+
+  public class TreeViewItem : ItemsControl
+  {
+    public bool IsExpanded { get; set; }
+  }
+
+  public class SelectionChangedEventArgs : RoutedEventArgs
+  {
+  }
+}
+
+namespace System.Windows.Controls.Primitives
+{
+  public class Popup : FrameworkElement
+  {
+  }
+}
+
+namespace System.Windows
+{
+  public class RoutedPropertyChangedEventArgs<T> : RoutedEventArgs
+  {
+  }
+}
+
+namespace System.Windows.Markup
+{
+  public interface IStyleConnector
+  {
+    void Connect(int connectionId, object target);
   }
 }

@@ -7,6 +7,8 @@ namespace System.Windows
     public double Width { get; set; }
 
     public double Height { get; set; }
+
+    public object ToolTip { get; set; }
   }
 
   public class Window : Controls.ContentControl

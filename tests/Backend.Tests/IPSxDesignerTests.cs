@@ -179,4 +179,69 @@ public class IPSxDesignerTests : IDisposable
         PageReader.Instance.DeleteCheckMarkSample(zone);
         Assert.Null(zone.CheckMarkSample);
     }
+
+    [Fact]
+    public void AnOutputTypeAddedInThePaneShowsAFormatAndKeepsWhatItsListsAndNamingTake()
+    {
+        // The output types pane's Add and the type's pane, run without their view (WPF does not run here): the new type
+        // has the first of the formats (the pane's handlers read it); its lists' choices (as their bindings set them) and
+        // the naming typed into its box are saved and come back, the checksum and archive as items of their lists; the
+        // condition box of a type read back without a condition writes into it.
+        Assert.True(PluginManager.Load("DraneTia.Output.dll") && PluginManager.Load("DraneTia.Operation.dll"));
+        ProjectManager.CurrentUser = User.AutomaticUser;
+        string file = Path.Combine(dir, "project.ipsx");
+        File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>Outputs</Name><InputType name=\"Folders\" plugin=\"InputFile\" /><BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions></Project>");
+        var project = Project.Current = new Project((ProjectCollection)null, true) { FilePath = file };
+        try
+        {
+            project.Load(true);
+            DesignerHelper.ProjectTree = (TreeDocumentViewControl)FormatterServices.GetUninitializedObject(typeof(TreeDocumentViewControl));
+            DesignerHelper.ProjectTree.Tree = (RenvaVel.MultipleSelectionTreeView)FormatterServices.GetUninitializedObject(typeof(RenvaVel.MultipleSelectionTreeView));
+            Run(FormatterServices.GetUninitializedObject(typeof(OutputTypesControl)), "Add_Click", null, null);
+            var type = project.OutputTypes.Single();
+            Assert.Same(type.Formats.First(), type.Format);
+            var pane = FormatterServices.GetUninitializedObject(typeof(OutputTypeProperties));
+            typeof(OutputTypeProperties).GetField("_outputType", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pane, type);
+            typeof(OutputTypeProperties).GetField("ListDestinations", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pane, new System.Windows.Controls.ListView { ItemsSource = type.Destinations });
+            var canEdit = FormatterServices.GetUninitializedObject(typeof(OutputTypeProperties).GetMethod("CanEditFormat", BindingFlags.NonPublic | BindingFlags.Instance).GetParameters()[1].ParameterType);
+            Run(pane, "CanEditFormat", null, canEdit);
+            type.Format = type.Formats.Single(f => f.Id == "jpg");
+            Run(pane, "ListOutputs_SelectionChanged", null, null);
+            type.Checksum.HashAlgorithm = OutputHashAlgorithm.All[1];
+            Run(pane, "ListChecksum_SelectionChanged", null, null);
+            type.Archive.ArchiveFormat = OutputArchiveFormat.All[1];
+            Run(pane, "ListArchiveFormats_SelectionChanged", null, null);
+            Run(Box(type.Filename), "updateExpression", "Document.Name");
+            project.Save(null, null, true);
+
+            var loaded = new Project((ProjectCollection)null, true) { FilePath = file };
+            loaded.Load(true);
+            var back = loaded.OutputTypes.Single();
+            Assert.Equal(("jpg", 1, 1, "Document.Name"), (back.Format.Id, Array.IndexOf(OutputHashAlgorithm.All, back.Checksum.HashAlgorithm),
+                Array.IndexOf(OutputArchiveFormat.All, back.Archive.ArchiveFormat), back.Filename?.Expression));
+            Run(Box(back.Condition), "updateExpression", "Image.IsColor");
+            Assert.Equal("Image.IsColor", back.Condition?.Expression);
+        }
+        finally
+        {
+            Project.Current = null;
+            DesignerHelper.ProjectTree = null;
+        }
+    }
+
+    private static object Run(object target, string name, params object[] args) =>
+        target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+
+    /// <summary>An expression box holding the expression, without its view: its property store and stand-in controls in its fields.</summary>
+    private static RenvaVel.ExpressionControl Box(ExpressionBase expression)
+    {
+        var box = (RenvaVel.ExpressionControl)FormatterServices.GetUninitializedObject(typeof(RenvaVel.ExpressionControl));
+        typeof(System.Windows.DependencyObject).GetConstructor(Type.EmptyTypes).Invoke(box, null);
+        box.SetValue(RenvaVel.ExpressionControl.BrowseProperty, false);   // Mono's store has no default for it
+        foreach (var field in new[] { "btnBrowse", "btnWizard", "imgExpressionInvalid", "cbxExpression", "txtExpression" }.Select(f => typeof(RenvaVel.ExpressionControl).GetField(f, BindingFlags.NonPublic | BindingFlags.Instance)))
+            field.SetValue(box, Activator.CreateInstance(field.FieldType));
+        if (expression != null)   // Mono's property store refuses null; unset, the box holds none
+            box.Expression = expression;
+        return box;
+    }
 }
