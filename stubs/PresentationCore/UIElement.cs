@@ -29,7 +29,15 @@ namespace System.Windows
   /// <summary>The event the designer's name box writes its name on, so that the wizard's pages are made off Windows (nothing raises it here).</summary>
   public delegate void RoutedEventHandler(object sender, RoutedEventArgs e);
 
+  /// <summary>The arguments the designer's output type panes' handlers and tree take, so that they run off Windows.</summary>
   public class RoutedEventArgs : EventArgs
+  {
+  }
+}
+
+namespace System.Windows.Input
+{
+  public class KeyEventArgs : RoutedEventArgs
   {
   }
 }

@@ -4,6 +4,7 @@ namespace System.Windows.Controls
 {
   public class Control : FrameworkElement
   {
+    public Media.Brush Background { get; set; }
   }
 
   public class ContentControl : Control
@@ -155,12 +156,27 @@ namespace System.Windows.Documents
 namespace System.Windows.Controls
 {
   /// <summary>
-  /// What the pages of the output-type wizard hold, their name box and the copy-files destination's page make, so
-  /// that the wizard's pages are made and run off Windows.
+  /// What the pages of the output-type wizard hold, their name box and the copy-files destination's page make, and
+  /// what the designer's output types pane (its Add) and output type pane hold and take (fields, their handlers'
+  /// arguments), so that their work runs off Windows; the designer's tree finds no node here (nothing is laid out).
   /// </summary>
   public class ItemsControl : Control
   {
     public Collections.IEnumerable ItemsSource { get; set; }
+
+    public ItemContainerGenerator ItemContainerGenerator => new ItemContainerGenerator();
+
+    public ItemCollection Items => new ItemCollection();
+  }
+
+  public class ItemContainerGenerator
+  {
+    public DependencyObject ContainerFromItem(object item) => null;
+  }
+
+  public class ItemCollection : Collections.IEnumerable
+  {
+    public Collections.IEnumerator GetEnumerator() => new object[0].GetEnumerator();
   }
 
   public class ListBox : Primitives.Selector
@@ -172,6 +188,23 @@ namespace System.Windows.Controls
   }
 
   public class StackPanel : Panel
+  {
+  }
+
+  public class ScrollViewer : ContentControl
+  {
+  }
+
+  public class TreeView : ItemsControl
+  {
+  }
+
+  public class TreeViewItem : ItemsControl
+  {
+    public bool IsExpanded { get; set; }
+  }
+
+  public class SelectionChangedEventArgs : RoutedEventArgs
   {
   }
 
@@ -187,6 +220,17 @@ namespace System.Windows.Controls.Primitives
   public class TextBoxBase : Control
   {
     public event TextChangedEventHandler TextChanged { add { } remove { } }
+  }
+
+  public class Popup : FrameworkElement
+  {
+  }
+}
+
+namespace System.Windows
+{
+  public class RoutedPropertyChangedEventArgs<T> : RoutedEventArgs
+  {
   }
 }
 

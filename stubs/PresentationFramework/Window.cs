@@ -11,6 +11,8 @@ namespace System.Windows
     public object DataContext { get; set; }
 
     public Thickness Margin { get; set; }
+
+    public object ToolTip { get; set; }
   }
 
   public struct Thickness
