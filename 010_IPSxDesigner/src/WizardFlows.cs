@@ -164,7 +164,7 @@ namespace IPSxDesigner
         /// <summary>
         /// A finished flow gives its item the condition chosen (a new data source or output type
         /// and a type made outside the project join the project's; an image joins its type's
-        /// samples); a cancelled one takes out the item it made.
+        /// samples); a cancelled one takes out the item it made (a destination: out of its output type).
         /// </summary>
         static void OnClosing(WizardControl wizard, bool finished)
         {
@@ -172,6 +172,8 @@ namespace IPSxDesigner
                 wizard.DataSourceType.Parent = wizard.Project.DataSourceTypes;
             if (finished && wizard.Flow == WizardFlow.addOutputType)
                 wizard.OutputType.Parent ??= wizard.Project.OutputTypes;
+            if (!finished && wizard.Flow == WizardFlow.addOutputTypeDestination)
+                wizard.OutputType?.Destinations.Remove(wizard.OutputDestination);
             if (finished && wizard.Flow is WizardFlow.addImageToPage or WizardFlow.addImageToDocument or WizardFlow.addImageToBatch && wizard.Made() is IndexingDefinition owner)
                 owner.CurrentImages.AddImage(wizard.AddSampleImage(wizard.ImageName ?? Path.GetFileNameWithoutExtension(wizard.PathOnDisk), wizard.PathOnDisk));
             IndexingDefinition definition = wizard.Flow switch

@@ -385,7 +385,7 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
     public void CreateStartsFromTheDefaultTemplateTheInstallShips()
     {
         // Create (no templates list) makes the project from <data>/Templates/Default as OnCreateProjectFrom does, the
-        // window's plug-ins loaded; the create wizard takes its batch and document types.
+        // window's plug-ins loaded; the create wizard takes its batch and document types, and its output page its formats.
         var domain = Start(() =>
         {
             PluginManager.LoadAll();
@@ -393,9 +393,16 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
             template.Load(true);
             var project = new Project((ProjectCollection)null, true);
             project.LoadFrom(template.FilePath);
-            AppDomain.CurrentDomain.SetData("types", project.Batches.Single(b => b.IsDefault).DisplayName + "," + project.Documents.Single(d => d.IsDefault).DisplayName);
+            // Its flow, then its output page: the flow's separation pages can't be made here (their boxes need WPF).
+            var wizard = (IPSxDesigner.WizardControl)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(IPSxDesigner.WizardControl));
+            foreach (var (name, value) in new (string, object)[] { ("Pages", new System.Collections.ObjectModel.ObservableCollection<IPSxDesigner.WizardPage>()), ("Summary", new System.Collections.Generic.List<IPSxDesigner.WizardControlSummaryItem>()) })
+                typeof(IPSxDesigner.WizardControl).GetField("<" + name + ">k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(wizard, value);
+            Assert.Throws<MissingMethodException>(() => IPSxDesigner.WizardFlows.CreateProject(wizard, project, 640, 480, null));
+            var output = new IPSxDesigner.CreateProjectOutputControl(wizard);
+            ((System.Windows.Controls.Primitives.Selector)output.GetType().GetField("cbxFormats", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(output)).SelectedItem = output.Formats.FirstOrDefault();
+            AppDomain.CurrentDomain.SetData("types", project.Batches.Single(b => b.IsDefault).DisplayName + "," + project.Documents.Single(d => d.IsDefault).DisplayName + "," + output.Validate() + "," + output.Next());
         });
-        Assert.Equal("Batch,Document", domain.GetData("types"));
+        Assert.Equal("Batch,Document,True,True", domain.GetData("types"));
     }
 
     [Fact]
