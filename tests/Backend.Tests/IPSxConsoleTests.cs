@@ -725,10 +725,19 @@ static class BehindTheGates
     /// <summary>The sheets of the batch's document from the fourth on make a second document.</summary>
     private static void TwoDocuments() => Node.Master.Children[0].Children[0].Children[3].Split();
 
+    /// <summary>The designer's wizard host without its view (WPF does not run here), with its lists of pages and summary.</summary>
+    internal static IPSxDesigner.WizardControl ViewlessWizard()
+    {
+        var wizard = (IPSxDesigner.WizardControl)FormatterServices.GetUninitializedObject(typeof(IPSxDesigner.WizardControl));
+        typeof(IPSxDesigner.WizardControl).GetField("<Pages>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, new System.Collections.ObjectModel.ObservableCollection<IPSxDesigner.WizardPage>());
+        typeof(IPSxDesigner.WizardControl).GetField("<Summary>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, new List<IPSxDesigner.WizardControlSummaryItem>());
+        return wizard;
+    }
+
     /// <summary>The Bates text the wizard's numbering page makes of its choice and start, its work run without its view (WPF does not run here).</summary>
     private static string WizardText(string pages, string start)
     {
-        var wizard = (IPSxDesigner.WizardControl)FormatterServices.GetUninitializedObject(typeof(IPSxDesigner.WizardControl));
+        var wizard = ViewlessWizard();
         wizard.ExpressionBase = new IPSxCore.Expression.StringExpression();
         var page = (AddBatesStampingExpressionControl)FormatterServices.GetUninitializedObject(typeof(AddBatesStampingExpressionControl));
         void Set(string name, object value) => typeof(AddBatesStampingExpressionControl).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(page, value);
@@ -764,8 +773,7 @@ static class BehindTheGates
         var project = Project.Current;
         foreach (string type in new[] { "Letter", "Invoice" })
             new DocumentDefinition { DisplayName = type }.Parent = project.Documents;
-        var wizard = (IPSxDesigner.WizardControl)FormatterServices.GetUninitializedObject(typeof(IPSxDesigner.WizardControl));
-        typeof(IPSxDesigner.WizardControl).GetField("<Pages>k__BackingField", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, new System.Collections.ObjectModel.ObservableCollection<IPSxDesigner.WizardPage>());
+        var wizard = ViewlessWizard();
         wizard.Project = project;
         IPSxDesigner.WizardFlows.Initialize(wizard, IPSxDesigner.WizardFlow.choice, null);
         void Leave(string list, Func<object, object> item, params string[] ticked)

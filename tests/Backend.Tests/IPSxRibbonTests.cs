@@ -394,9 +394,7 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
             var project = new Project((ProjectCollection)null, true);
             project.LoadFrom(template.FilePath);
             // Its flow, then its output page: the flow's separation pages can't be made here (their boxes need WPF).
-            var wizard = (IPSxDesigner.WizardControl)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(IPSxDesigner.WizardControl));
-            foreach (var (name, value) in new (string, object)[] { ("Pages", new System.Collections.ObjectModel.ObservableCollection<IPSxDesigner.WizardPage>()), ("Summary", new System.Collections.Generic.List<IPSxDesigner.WizardControlSummaryItem>()) })
-                typeof(IPSxDesigner.WizardControl).GetField("<" + name + ">k__BackingField", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(wizard, value);
+            var wizard = IPSxConsoleTests.ViewlessWizard();
             Assert.Throws<MissingMethodException>(() => IPSxDesigner.WizardFlows.CreateProject(wizard, project, 640, 480, null));
             var output = new IPSxDesigner.CreateProjectOutputControl(wizard);
             ((System.Windows.Controls.Primitives.Selector)output.GetType().GetField("cbxFormats", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(output)).SelectedItem = output.Formats.FirstOrDefault();
