@@ -1,5 +1,6 @@
 // Stand-in for the WPF graphics library (PresentationCore), which Mono does not have: the element and paginator
-// types the printer output's preview names, so its settings load off Windows (nothing is laid out here).
+// types the printer output's preview names, so its settings load off Windows (nothing is laid out here), and the
+// routed and key events' arguments the designer's name box, panes and tree take, so they run off Windows.
 namespace System.Windows
 {
   public class UIElement : DependencyObject

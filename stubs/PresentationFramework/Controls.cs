@@ -1,5 +1,7 @@
 // Stand-in for the WPF framework library (PresentationFramework), which Mono does not have: the controls the
-// RenvaVel message box holds, so it loads off Windows.
+// RenvaVel message box, the start's login dialog, the designer's wizard pages and panes (lists, tree, popup) hold, the
+// printer output's print dialog and fixed document, and the events their handlers take, so they load and their work
+// runs off Windows (nothing is laid out or shown).
 namespace System.Windows.Controls
 {
   public class Control : FrameworkElement
