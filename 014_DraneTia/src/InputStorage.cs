@@ -355,6 +355,8 @@ namespace DraneTia
                         img.Node.IsFront = (index % 2) > 0;
                     }
                     Stream.SetImage(img, !img.Node.IsFront, null);
+                    // Its page publishes its stored page type, as the capture types it (Page.Type).
+                    Stream.Global.Variables["Page.Type"] = Stream.Global.Page?.Kind;
                     // The output holds only the image handed on in this step.
                     Stream.Global.ClearOutputImages();
                     Stream.Global.AddOutputImage(img);

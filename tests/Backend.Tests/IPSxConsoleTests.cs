@@ -589,7 +589,7 @@ static class BehindTheGates
     // each side is written once, to a file of its own and into the document's file, in order. The output types the
     // designer adds (DesignedOutputTypes), saved with the project, come back with it and take only the sides at which
     // their condition holds, also with the project's ExportAll: the colour ones, each to a file of its own, and the
-    // fronts, into the document's file and its copy.
+    // fronts, into the document's file and its copy. A type of the page type Annex (Page.Type) takes the sides of the page stored as Annex.
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -600,7 +600,8 @@ static class BehindTheGates
         var ids = _repository.Register(name, Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
             "<Parameters><Parameter name=\"ExportAll\" value=\"" + (exportAll ? "Yes" : "No") + "\" /></Parameters>",
             outputTypes: "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
-            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>",
+            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
+            "<OutputType name=\"Annex\" condition=\"Page.Type == &quot;Annex&quot;\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>",
             design: DesignedOutputTypes, batchDesign: DesignedOutputTypesCameBack);
         string document = (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
 
@@ -610,6 +611,7 @@ static class BehindTheGates
         Assert.Equal(new[] { 100, 101, 102, 103 }, Enumerable.Range(1, 4).Select(i => Heights(Path.Combine(home, "Pages", document + "_" + i + ".tif")).Single()));
         Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Docs"), "*.tif"))));
         Assert.Equal(new[] { 101, 102 }, Directory.GetFiles(Path.Combine(home, "Colour")).OrderBy(f => f).Select(f => Heights(f).Single()));
+        Assert.Equal(new[] { 102, 103 }, Directory.GetFiles(Path.Combine(home, "Annex")).OrderBy(f => f).Select(f => Heights(f).Single()));
         Assert.Equal(new[] { 100, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Fronts"), "*.tif"))));
         // Its copy in image mode: the document's zip (the output type's archive) holding the fronts' images, not the rear last.
         using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(Assert.Single(Directory.GetFiles(Path.Combine(Data, "Projects", name, "copies"), "*.zip"))) { Password = "pw" })
@@ -646,10 +648,11 @@ static class BehindTheGates
         project.OutputTypes.Last().Destinations.Add(copy);
     }
 
-    /// <summary>Fails the registration (an exception the domains pass on) unless the output types DesignedOutputTypes made come back.</summary>
+    /// <summary>Fails the registration (an exception the domains pass on) unless the output types DesignedOutputTypes made come back; the second sheet's page is stored as Annex.</summary>
     private static void DesignedOutputTypesCameBack()
     {
-        string cameBack = string.Join("; ", Project.Current.OutputTypes.Skip(2).Select(t => string.Join(" ", t.Format?.Id, t.Condition?.Expression, t.Filename?.Expression,
+        ((Page)Node.Master.EnumerateChildren.Single(n => n.Name == "P2").Item).SetKind("Annex");
+        string cameBack = string.Join("; ", Project.Current.OutputTypes.Skip(3).Select(t => string.Join(" ", t.Format?.Id, t.Condition?.Expression, t.Filename?.Expression,
             t.Archive.ArchiveFormat.Format, t.Archive.PerBatch, t.Archive.Encrypted, t.Archive.Password, t.Checksum.HashAlgorithm.HashAlgorithmType)));
         if (cameBack != "tif Image.IsColor " + Naming + " Zip False True pw Md5; tif-multipage Image.Front " + Naming + " Zip False True pw Md5")
             throw new InvalidOperationException(cameBack);
