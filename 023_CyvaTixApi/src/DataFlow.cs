@@ -35,6 +35,7 @@ namespace CyvaTixApi
         private Image handed;
         private Node page;
         private Document document;
+        private readonly HashSet<object> passed = new HashSet<object>();
         private ScanOperation operation;
 
         public DataFlow(IPSxCore.Settings input)
@@ -155,6 +156,7 @@ namespace CyvaTixApi
             {
                 document = GlobalContext.Document;
                 GlobalContext.ImageIndex = 0;
+                passed.Clear();
             }
             Context.ImageIndex = ++GlobalContext.ImageIndex;
             // The first image the flow hands on for its page (the Bates counter's condition).
@@ -179,11 +181,13 @@ namespace CyvaTixApi
                 {
                     GlobalContext.Image = image;
                     Context.Skipped = !DraneTia.SetCounter.Holds((outputType as OutputType)?.Condition, GlobalContext.Variables, true);
+                    if (!Context.Skipped)
+                        passed.Add(outputType);
                 }
                 GlobalContext.OutputType = outputType;
-                // Its steps see no other image; at a document's last image, where an image before it began the document,
+                // Its steps see no other image; at a document's last image, where an image of the document met its condition,
                 // its format and destinations still end the document (the image skipped).
-                if (Context.Skipped && !(Context.LastImage && Context.ImageIndex > GlobalContext.FirstIndex && running[i].Value.Settings.Factory?.Category is "Output" or "Connector"))
+                if (Context.Skipped && !(Context.LastImage && passed.Contains(outputType) && running[i].Value.Settings.Factory?.Category is "Output" or "Connector"))
                     continue;
                 running[i].Key.Run(running[i].Value);
             }

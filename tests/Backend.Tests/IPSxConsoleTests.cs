@@ -585,34 +585,45 @@ static class BehindTheGates
             return Enumerable.Range(0, tiff.NumberOfDirectories()).Select(i => tiff.SetDirectory((short)i) ? tiff.GetField(TiffTag.IMAGELENGTH)[0].ToInt() : 0).ToArray();
     }
 
-    // A duplex batch of two sheets (its sides told apart by their heights: black-and-white and colour, then colour and grey):
+    // A duplex document of two sheets (its sides told apart by their heights: black-and-white and colour, then colour and grey):
     // each side is written once, to a file of its own and into the document's file, in order. The output types the
     // designer adds (DesignedOutputTypes), saved with the project, come back with it and take only the sides at which
     // their condition holds, also with the project's ExportAll: the colour ones, each to a file of its own, and the
-    // fronts, into the document's file and its copy.
+    // fronts, into the document's file and its copy. A colour type's mail goes out for that document only, not for a
+    // second one of two black-and-white sheets.
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
     public void ExportWritesEachSideOfADuplexBatchOnce(bool exportAll)
     {
-        string name = exportAll ? "DuplexAll" : "Duplex";
-        string sides = string.Join("|", Enumerable.Range(0, 4).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i, colour: i == 1 || i == 2, grey: i == 3)));
+        string name = exportAll ? "DuplexAll" : "Duplex", mails = Path.Combine(_dir, "mails");
+        var server = DraneTiaMailTests.StartSmtpServer(mails, out int port);
+        string sides = string.Join("|", Enumerable.Range(0, 8).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i, colour: i == 1 || i == 2, grey: i == 3)));
         var ids = _repository.Register(name, Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
             "<Parameters><Parameter name=\"ExportAll\" value=\"" + (exportAll ? "Yes" : "No") + "\" /></Parameters>",
             outputTypes: "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
-            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>",
-            design: DesignedOutputTypes, batchDesign: DesignedOutputTypesCameBack);
-        string document = (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id");
+            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
+            "<OutputType name=\"Mailed\" condition=\"Image.IsColor\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + Mail("colour", port, false) + "</OutputType>",
+            design: DesignedOutputTypes, batchDesign: () => { DesignedOutputTypesCameBack(); TwoDocumentsOfTwoSheets(); });
+        string document = (string)Content(ids[0], ids[1]).Descendants("Node").First(n => (string)n.Attribute("type") == "Document").Attribute("id");
 
-        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+        try
+        {
+            Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+        }
+        finally
+        {
+            server.Kill();
+        }
+        Assert.Equal(new[] { document + "_2.tif", document + "_3.tif" }, Attachments(File.ReadAllText(Assert.Single(Directory.GetFiles(mails, "*.eml")))).Keys.OrderBy(k => k));
 
         string home = Path.Combine(_dir, "home", name);
         Assert.Equal(new[] { 100, 101, 102, 103 }, Enumerable.Range(1, 4).Select(i => Heights(Path.Combine(home, "Pages", document + "_" + i + ".tif")).Single()));
-        Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Docs"), "*.tif"))));
+        Assert.Equal(new[] { 100, 101, 102, 103 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Docs"), document + "*.tif"))));
         Assert.Equal(new[] { 101, 102 }, Directory.GetFiles(Path.Combine(home, "Colour")).OrderBy(f => f).Select(f => Heights(f).Single()));
-        Assert.Equal(new[] { 100, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Fronts"), "*.tif"))));
+        Assert.Equal(new[] { 100, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "Fronts"), document + "*.tif"))));
         // Its copy in image mode: the document's zip (the output type's archive) holding the fronts' images, not the rear last.
-        using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(Assert.Single(Directory.GetFiles(Path.Combine(Data, "Projects", name, "copies"), "*.zip"))) { Password = "pw" })
+        using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(Assert.Single(Directory.GetFiles(Path.Combine(Data, "Projects", name, "copies"), "D1.zip"))) { Password = "pw" })
             Assert.Equal(new[] { 100, 102 }, zip.Cast<ICSharpCode.SharpZipLib.Zip.ZipEntry>().Select(entry =>
             {
                 using (var file = File.Create(Path.Combine(_dir, entry.Name)))
@@ -649,7 +660,7 @@ static class BehindTheGates
     /// <summary>Fails the registration (an exception the domains pass on) unless the output types DesignedOutputTypes made come back.</summary>
     private static void DesignedOutputTypesCameBack()
     {
-        string cameBack = string.Join("; ", Project.Current.OutputTypes.Skip(2).Select(t => string.Join(" ", t.Format?.Id, t.Condition?.Expression, t.Filename?.Expression,
+        string cameBack = string.Join("; ", Project.Current.OutputTypes.Skip(3).Select(t => string.Join(" ", t.Format?.Id, t.Condition?.Expression, t.Filename?.Expression,
             t.Archive.ArchiveFormat.Format, t.Archive.PerBatch, t.Archive.Encrypted, t.Archive.Password, t.Checksum.HashAlgorithm.HashAlgorithmType)));
         if (cameBack != "tif Image.IsColor " + Naming + " Zip False True pw Md5; tif-multipage Image.Front " + Naming + " Zip False True pw Md5")
             throw new InvalidOperationException(cameBack);
