@@ -21,6 +21,7 @@ namespace IPSxCore
         public GlobalContext()
         {
             Initialize();
+            SetSystemVariables();
         }
 
         /// <summary>The context of the current run.</summary>
@@ -113,6 +114,10 @@ namespace IPSxCore
             Variables["System.MyDocuments"] = SystemVariables.UserDocuments;
             Variables["System.Today"] = DateTime.Today;
             Variables["System.Now"] = DateTime.Now;
+            Variables["System.OutputDirectory"] = SystemVariables.UserDocuments;
+            Variables["System.ProjectName"] = SystemVariables.ProjectName;
+            Variables["System.ProjectDirectory"] = SystemVariables.ProjectDirectory;
+            Variables["System.InputDirectory"] = System.IO.Path.Combine(SystemVariables.ProjectDirectory, "Input");
         }
 
         /// <summary>Writes the run's state as an HTML page (the scanning/export report, the error report of the console).</summary>

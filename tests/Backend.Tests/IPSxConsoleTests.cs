@@ -369,6 +369,23 @@ static class BehindTheGates
         Assert.True(File.Exists(Path.Combine(Data, "Projects", "Uncopied", "project.ipsx")));
     }
 
+    // A copy-files destination left at its default path (as the new-project wizard, the output types pane and the F12 wizard
+    // add it) copies into <user documents>\<project>\<batch>; it runs from the build's own folder of the program.
+    [Fact]
+    public void ExportCopiesIntoTheDefaultFolderOfACopyDestination()
+    {
+        var ids = _repository.Register("Defaulted", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
+            outputTypes: "<OutputType name=\"Export\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" +
+            "<OutputDestination id=\"ConnectorCopyFile\"><Plugin factory=\"ConnectorCopyFile\" imageMode=\"False\" /></OutputDestination></OutputType>");
+        _host = Path.Combine(LinksBehindTheGates(Path.Combine(_dir, "bin"), Path.GetFullPath(Path.Combine(Bin, "../../../../007_IPSxConsole/bin/Debug"))), "IPSxConsole.exe");
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+
+        var content = Content(ids[0], ids[1]);
+        string file = (string)content.Descendants("Node").Single(n => (string)n.Attribute("type") == "Document").Attribute("id") + "_1.tif";
+        Assert.Equal(File.ReadAllBytes(Path.Combine(_dir, "home", "Defaulted", "Export", file)), File.ReadAllBytes(Path.Combine(_dir, "home", "Defaulted", (string)content.Element("Node").Attribute("name"), file)));
+    }
+
     // The image-file output writes each page at its depth, in the compression its type asks for its kind (G4 for black and
     // white, LZW or none for colour), at its resolution or at the project's OutputImageResolution; the multipage output too.
     [Theory]
@@ -944,18 +961,22 @@ static class BehindTheGates
         }
     }
 
+    // The input reads the project's Input folder as its pane offers it (System.ProjectDirectory + "\Input").
     [Fact]
     public void CaptureRunsASessionPerStartSignalUntilTheUpSignalGoes()
     {
-        Picture(Path.Combine(_dir, "in", "a1.tif"));
-        Picture(Path.Combine(_dir, "in", "a2.tif"));
-        foreach (string file in Directory.GetFiles(Path.Combine(_dir, "in")))
+        string input = Path.Combine(Data, "Projects", "Captured", "Input");
+        Picture(Path.Combine(input, "a1.tif"));
+        Picture(Path.Combine(input, "a2.tif"));
+        foreach (string file in Directory.GetFiles(input))
             File.SetLastWriteTime(file, DateTime.Now.AddHours(-1));
-        string project = Register("Captured", null)[0];
+        string project = _repository.Register("Captured", Path.Combine(_dir, "in"), null, new ActivityStatus[0], design: ProjectInput)[0];
 
         var content = Content(project, CaptureSession(project).Single());
         Assert.Equal(new[] { "a1", "a2" }, content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
     }
+
+    private static void ProjectInput() => Project.Current.InputType.Settings.SetOption("filepath", @"System.ProjectDirectory + ""\Input""");
 
     // Four duplex sheets; the project's operations mark the third sheet's sides and the fourth's front blank (a SetVariable,
     // where a project has its blank-page detection), delete blank pages (the third sheet: a duplex page is taken on its
