@@ -81,7 +81,8 @@ namespace IPSxDesigner
             DataSourceType = dataSourceType;
         }
 
-        public WizardControlSummaryItem FindSummaryItem(string code) => Summary.FirstOrDefault(item => item.Code == code);
+        /// <summary>The summary's item of that code, in either case (the new-project pages add outputFormat and look up OutputFormat).</summary>
+        public WizardControlSummaryItem FindSummaryItem(string code) => Summary.FirstOrDefault(item => string.Equals(item.Code, code, StringComparison.InvariantCultureIgnoreCase));
 
         public void AddSummaryItem(string code, string value) => FindSummaryItem(code)?.Values.Add(value);
 
@@ -155,24 +156,25 @@ namespace IPSxDesigner
         static string Letters(string name) => new string((name ?? "").Where(char.IsLetterOrDigit).ToArray());
 
         /// <summary>
-        /// Replaces the pages after the one shown by the factory's pages of those names; a name
-        /// it has no wizard page for is left out (a connection page then falls back to the cloud
-        /// sign-in page).
+        /// Puts the factory's pages of those names (named by them) right after the one shown, in place
+        /// of the plug-in pages there; the pages the flow put after it follow them. A name it has
+        /// no wizard page for is left out (a connection page then falls back to the cloud sign-in page).
         /// </summary>
         void AddPluginPages(Settings settings, IEnumerable<string> names)
         {
-            while (Pages.Count > _step + 1)
-                Pages.RemoveAt(Pages.Count - 1);
+            while (Pages.Count > _step + 1 && Pages[_step + 1].Name != null)
+                Pages.RemoveAt(_step + 1);
             var factory = settings?.Factory;
             if (factory == null)
                 return;
+            var at = _step + 1;
             foreach (var name in names)
             {
                 var page = factory.CreateUserInterface(settings, name) as WizardPageControl;
-                if (page == null && name.StartsWith("ConnectTo") && Pages.Count == _step + 1)
+                if (page == null && name.StartsWith("ConnectTo") && at == _step + 1)
                     page = factory.CreateUserInterface(settings, "ConnectToCloud") as WizardPageControl;
                 if (page != null)
-                    Pages.Add(new WizardPage(page, page.GetDescription(), settings.DisplayName));
+                    Pages.Insert(at++, new WizardPage(page, page.GetDescription(), settings.DisplayName) { Name = name });
             }
         }
 
@@ -227,8 +229,11 @@ namespace IPSxDesigner
         }
 
         // The designer's choice page adds the pages of what is chosen when it is left (its Next), so
-        // until then no page follows it. Other wizards leave Flow at choice (its default) too.
-        bool CanNext() => _step >= 0 && (_step + 1 < Pages.Count || FromDesigner && Flow == WizardFlow.choice) && Pages[_step].IsValid() && Pages[_step].CanNext();
+        // until then no page follows it; so does the output type's destination page (the destination's
+        // plug-in pages), in the output type's flows the last page that is not a plug-in's (named).
+        // Other wizards leave Flow at choice (its default) too.
+        bool CanNext() => _step >= 0 && (_step + 1 < Pages.Count || FromDesigner && Flow == WizardFlow.choice
+            || Flow is WizardFlow.addOutputType or WizardFlow.addOutputTypeDestination && Pages[_step].Name == null) && Pages[_step].IsValid() && Pages[_step].CanNext();
 
         bool CanFinish() => _step >= 0 && Pages[_step].IsValid() && Pages[_step].CanFinish();
 

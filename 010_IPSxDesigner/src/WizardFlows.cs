@@ -59,7 +59,7 @@ namespace IPSxDesigner
                     wizard.ExpressionBase = wizard.PageDefinition.Condition ??= new BooleanExpression();
                     wizard.DocumentDefinition = new DocumentDefinition(null, null);
                     wizard.BatchDefinition = new BatchDefinition(null, null);
-                    wizard.OutputType = new OutputType((System.Xml.XmlReader)null);
+                    wizard.OutputType = new OutputType((OutputTypeCollection)null);
                     wizard.DataSourceType = new DataSourceType(null);
                     var choice = new ChoiceControl(wizard);
                     foreach (var name in File.Exists(wizard.PathOnDisk) ? Choices.Append("addImage") : Choices)

@@ -753,8 +753,10 @@ static class BehindTheGates
     }
 
     // The output-type wizard (F12, then an output type) as the window runs it, its pages made by its flow and run without their
-    // view: the format tif, "front only" for the document type Invoice, the folder destination. Finished, saved with the
-    // project and read back, the type copies into the folder the fronts of the Invoice document only.
+    // view: the format list untouched (the first format, multipage TIFF), "front only" for the document type Invoice, on the
+    // destination page Next enabled with the mail chosen, then the folder destination; finished, the type shown in its pane
+    // and a naming typed there. Saved with the project and read back, the type copies into the folder the fronts of the
+    // Invoice document only, into one file of that name.
     [Fact]
     public void TheOutputTypeWizardsTypeCopiesTheFrontsOfItsDocumentType()
     {
@@ -764,7 +766,9 @@ static class BehindTheGates
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
 
-        Assert.Equal(new[] { 104, 106 }, Directory.GetFiles(Path.Combine(Data, "Projects", "OutputWizard", "copies")).OrderBy(f => f).Select(f => Heights(f).Single()));
+        string copy = Assert.Single(Directory.GetFiles(Path.Combine(Data, "Projects", "OutputWizard", "copies")));
+        Assert.Equal("Fronts D2.tif", Path.GetFileName(copy));
+        Assert.Equal(new[] { 104, 106 }, Heights(copy));
     }
 
     /// <summary>The document types Letter and Invoice, then the output-type wizard's pages left forward as the wizard leaves them (Validate, Next, Save), then finished.</summary>
@@ -790,27 +794,33 @@ static class BehindTheGates
             typeof(IPSxDesigner.WizardControl).GetField("_step", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, wizard.Step + 1);
         }
         Leave("lstChoices", page => ((IPSxDesigner.ChoiceControl)page).Choices.Single(c => c.Name == "addOutputType"));
-        // The format list's binding (the type's Format).
-        wizard.OutputType.Format = wizard.OutputType.Formats.Single(f => f.Id == "tif");
         Leave(null, null);
         Leave(null, null, "Color", "Grayscale", "BlackAndWhite", "Front", "DocumentType");
         Leave("lstDocuments", page => project.Documents.Single(d => d.DisplayName == "Invoice"));
+        // The mail chosen, Next (its button) goes on to the mail's pages (they can't be made here: they need WPF).
+        var destination = (IPSxDesigner.AddOutputTypeDestinationControl)wizard.Pages[wizard.Step].Control;
+        ((System.Windows.Controls.Primitives.Selector)typeof(IPSxDesigner.AddOutputTypeDestinationControl).GetField("lstDestinations", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(destination))
+            .SelectedItem = destination.Destinations.Single(d => d.Id == "ConnectorMail");
+        if (!(bool)typeof(IPSxDesigner.WizardControl).GetMethod("CanNext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, null))
+            throw new InvalidOperationException("Next disabled on the destination page");
         Leave("lstDestinations", page => ((IPSxDesigner.AddOutputTypeDestinationControl)page).Destinations.Single(d => d.Id == "folder"));
         RuntimeHelpers.RunModuleConstructor(typeof(IPSxDesigner.WizardFlows).Module.ModuleHandle);
         IPSxDesigner.WizardControl.Closing(wizard, true);
+        IPSxDesignerTests.Pane(wizard.OutputType);
+        IPSxDesignerTests.Run(IPSxDesignerTests.Box(wizard.OutputType.Filename), "updateExpression", "\"Fronts \" + Document.Name");
         // Its folder, as the destination's editor sets it.
         ((DraneTia.ConnectorCopyFileSettings)wizard.OutputDestination.Settings).Filepath = new IPSxCore.Expression.StringExpression("\"" + Path.Combine(Path.GetDirectoryName(project.FilePath), "copies") + "\"");
     }
 
     /// <summary>
-    /// Fails the registration unless the wizard's output type came back (format, condition, destination); the batch's
+    /// Fails the registration unless the wizard's output type came back (format, naming, condition, destination); the batch's
     /// first two sheets are a Letter, the others an Invoice.
     /// </summary>
     private static void LetterThenInvoice()
     {
         var type = Project.Current.OutputTypes.Single();
-        string cameBack = string.Join(" ", type.Format?.Id, type.Condition?.Expression, string.Join(",", type.Destinations.Select(d => d.Id)));
-        if (cameBack != "tif Image.Front && Document.Type == \"Invoice\" folder")
+        string cameBack = string.Join(" ", type.Format?.Id, type.Filename?.Expression, type.Condition?.Expression, string.Join(",", type.Destinations.Select(d => d.Id)));
+        if (cameBack != "tif-multipage \"Fronts \" + Document.Name Image.Front && Document.Type == \"Invoice\" folder")
             throw new InvalidOperationException(cameBack);
         TwoDocumentsOfTwoSheets();
         ((Document)Node.Master.Children[0].Children[0].Item).SetKind("Letter");

@@ -200,11 +200,7 @@ public class IPSxDesignerTests : IDisposable
             Run(FormatterServices.GetUninitializedObject(typeof(OutputTypesControl)), "Add_Click", null, null);
             var type = project.OutputTypes.Single();
             Assert.Same(type.Formats.First(), type.Format);
-            var pane = FormatterServices.GetUninitializedObject(typeof(OutputTypeProperties));
-            typeof(OutputTypeProperties).GetField("_outputType", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pane, type);
-            typeof(OutputTypeProperties).GetField("ListDestinations", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pane, new System.Windows.Controls.ListView { ItemsSource = type.Destinations });
-            var canEdit = FormatterServices.GetUninitializedObject(typeof(OutputTypeProperties).GetMethod("CanEditFormat", BindingFlags.NonPublic | BindingFlags.Instance).GetParameters()[1].ParameterType);
-            Run(pane, "CanEditFormat", null, canEdit);
+            var pane = Pane(type);
             type.Format = type.Formats.Single(f => f.Id == "jpg");
             Run(pane, "ListOutputs_SelectionChanged", null, null);
             type.Checksum.HashAlgorithm = OutputHashAlgorithm.All[1];
@@ -229,11 +225,24 @@ public class IPSxDesignerTests : IDisposable
         }
     }
 
-    private static object Run(object target, string name, params object[] args) =>
+    internal static object Run(object target, string name, params object[] args) =>
         target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
 
+    /// <summary>The output type's pane showing the type, without its view: what showing it runs (its format command's CanExecute, its lists' SelectionChanged).</summary>
+    internal static object Pane(OutputType type)
+    {
+        var pane = FormatterServices.GetUninitializedObject(typeof(OutputTypeProperties));
+        typeof(OutputTypeProperties).GetField("_outputType", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pane, type);
+        typeof(OutputTypeProperties).GetField("ListDestinations", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(pane, new System.Windows.Controls.ListView { ItemsSource = type.Destinations });
+        var canEdit = FormatterServices.GetUninitializedObject(typeof(OutputTypeProperties).GetMethod("CanEditFormat", BindingFlags.NonPublic | BindingFlags.Instance).GetParameters()[1].ParameterType);
+        Run(pane, "CanEditFormat", null, canEdit);
+        foreach (string handler in new[] { "ListOutputs_SelectionChanged", "ListChecksum_SelectionChanged", "ListArchiveFormats_SelectionChanged" })
+            Run(pane, handler, null, null);
+        return pane;
+    }
+
     /// <summary>An expression box holding the expression, without its view: its property store and stand-in controls in its fields.</summary>
-    private static RenvaVel.ExpressionControl Box(ExpressionBase expression)
+    internal static RenvaVel.ExpressionControl Box(ExpressionBase expression)
     {
         var box = (RenvaVel.ExpressionControl)FormatterServices.GetUninitializedObject(typeof(RenvaVel.ExpressionControl));
         typeof(System.Windows.DependencyObject).GetConstructor(Type.EmptyTypes).Invoke(box, null);

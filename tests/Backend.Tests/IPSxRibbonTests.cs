@@ -386,6 +386,8 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
     {
         // Create (no templates list) makes the project from <data>/Templates/Default as OnCreateProjectFrom does, the
         // window's plug-ins loaded; the create wizard takes its batch and document types, and its output page its formats.
+        // Left forward with a format and the folder, the output page goes on to the summary, which holds them; finished,
+        // the project is saved with them.
         var domain = Start(() =>
         {
             PluginManager.LoadAll();
@@ -393,14 +395,29 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
             template.Load(true);
             var project = new Project((ProjectCollection)null, true);
             project.LoadFrom(template.FilePath);
-            // Its flow, then its output page: the flow's separation pages can't be made here (their boxes need WPF).
+            // Its flow sets the wizard up and makes its first page (which adds the summary's items), then stops at its separation
+            // pages, whose boxes need WPF: its pages are laid as it lays them, pages without control standing in for those it
+            // made or can't make here.
             var wizard = IPSxConsoleTests.ViewlessWizard();
-            Assert.Throws<MissingMethodException>(() => IPSxDesigner.WizardFlows.CreateProject(wizard, project, 640, 480, null));
+            Record.Exception(() => IPSxDesigner.WizardFlows.CreateProject(wizard, project, 640, 480, null));
             var output = new IPSxDesigner.CreateProjectOutputControl(wizard);
-            ((System.Windows.Controls.Primitives.Selector)output.GetType().GetField("cbxFormats", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(output)).SelectedItem = output.Formats.FirstOrDefault();
-            AppDomain.CurrentDomain.SetData("types", project.Batches.Single(b => b.IsDefault).DisplayName + "," + project.Documents.Single(d => d.IsDefault).DisplayName + "," + output.Validate() + "," + output.Next());
+            foreach (var control in new[] { null, null, null, output, null })
+                wizard.Pages.Add(new IPSxDesigner.WizardPage(control, ""));
+            var summary = wizard.Pages.Last();
+            typeof(IPSxDesigner.WizardControl).GetField("_step", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(wizard, 3);
+            object Field(string name) => output.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(output);
+            ((System.Windows.Controls.Primitives.Selector)Field("cbxFormats")).SelectedItem = output.Formats.Single(f => f.Id == "pdf");
+            ((System.Windows.Controls.Primitives.Selector)Field("lstDestinations")).SelectedItem = output.Destinations.Single(d => d.Id == "folder");
+            bool left = output.Validate() && output.Next() && output.Save(null, out _);
+            project.FilePath = Path.Combine(SystemVariables.GetProjectDir(), "Created", "project.ipsx");
+            project.Save(null, null, false, false);
+            var saved = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+            saved.Load(true);
+            var type = saved.OutputTypes.Single();
+            AppDomain.CurrentDomain.SetData("types", string.Join(",", project.Batches.Single(b => b.IsDefault).DisplayName, project.Documents.Single(d => d.IsDefault).DisplayName, left, wizard.Pages.IndexOf(summary) - wizard.Step,
+                string.Join("/", wizard.FindSummaryItem("outputFormat").Values), string.Join("/", wizard.FindSummaryItem("outputDestination").Values), type.Format.Id, type.Destinations.Single().Id));
         });
-        Assert.Equal("Batch,Document,True,True", domain.GetData("types"));
+        Assert.Equal("Batch,Document,True,1,PDF,Copy file,pdf,folder", domain.GetData("types"));
     }
 
     [Fact]
