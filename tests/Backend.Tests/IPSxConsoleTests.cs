@@ -95,6 +95,10 @@ static class BehindTheGates
     /// <summary>The gates host the test runs, when not the one beside the program (one in LinksBehindTheGates).</summary>
     private string _host;
 
+    /// <summary>The test runs the gates host in links to the build's own folder of the program (007's), with what its plug-ins need beside it.</summary>
+    private void RunFromTheProgramsFolder() =>
+        _host = Path.Combine(LinksBehindTheGates(Path.Combine(_dir, "bin"), Path.GetFullPath(Path.Combine(Bin, "../../../../007_IPSxConsole/bin/Debug"))), "IPSxConsole.exe");
+
     /// <summary>Starts the program (behind the gates when asked) with HOME in the test's folder.</summary>
     private Process Start(bool behindTheGates, params string[] args)
     {
@@ -344,7 +348,7 @@ static class BehindTheGates
     {
         var ids = Register("Exported", Picture(Path.Combine(_dir, "p1.tif")), ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready);
         Assert.Equal("Exportation.Ready", State(ids[0], ids[1]));
-        _host = Path.Combine(LinksBehindTheGates(Path.Combine(_dir, "bin"), Path.GetFullPath(Path.Combine(Bin, "../../../../007_IPSxConsole/bin/Debug"))), "IPSxConsole.exe");
+        RunFromTheProgramsFolder();
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
 
@@ -377,7 +381,7 @@ static class BehindTheGates
         var ids = _repository.Register("Defaulted", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "p1.tif")), new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
             outputTypes: "<OutputType name=\"Export\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" +
             "<OutputDestination id=\"ConnectorCopyFile\"><Plugin factory=\"ConnectorCopyFile\" imageMode=\"False\" /></OutputDestination></OutputType>");
-        _host = Path.Combine(LinksBehindTheGates(Path.Combine(_dir, "bin"), Path.GetFullPath(Path.Combine(Bin, "../../../../007_IPSxConsole/bin/Debug"))), "IPSxConsole.exe");
+        RunFromTheProgramsFolder();
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
 
