@@ -69,8 +69,8 @@ namespace DraneTia
 
         /// <summary>
         /// Mails the files its output type's format wrote since the last mail (in image mode the
-        /// pages' images instead). A file that would take the attachments past SizeLimit (KB)
-        /// starts another mail.
+        /// pages' images instead); without any, no mail. A file that would take the attachments
+        /// past SizeLimit (KB) starts another mail.
         /// </summary>
         public void Send()
         {
@@ -80,6 +80,8 @@ namespace DraneTia
             documents = Stream.Global.OutputDocuments.Count;
             mailed.UnionWith(images);
             images.Clear();
+            if (files.Count == 0)
+                return;
 
             MailMessage message = NewMessage(variables);
             long size = 0;

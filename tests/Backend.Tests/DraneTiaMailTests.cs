@@ -108,8 +108,8 @@ public class DraneTiaMailTests : IDisposable
         }
     }
 
-    // Without a recipient the settings are in error; with MAPI the helper programs are not here, so the send stops
-    // with the settings' own message.
+    // Without a recipient the settings are in error; with MAPI the helper programs are not here, so the send (of a
+    // file) stops with the settings' own message.
     [Fact]
     public void EmptyRecipientIsRefusedAndMapiFailsCleanly()
     {
@@ -121,6 +121,7 @@ public class DraneTiaMailTests : IDisposable
         var plugin = PluginManager.GetPlugin(PluginManager.GetFactory("ConnectorMail"));
         var context = plugin.Begin(settings);
         context.Stream = new StreamContext(new GlobalContext());
+        context.Stream.Global.AddOutputDocument(typeof(DraneTiaMailTests).Assembly.Location);
         Assert.Equal("InvalidMapi", Assert.Throws<Exception>(() => plugin.End(context)).Message);
     }
 

@@ -611,7 +611,8 @@ static class BehindTheGates
     // designer adds (DesignedOutputTypes), saved with the project, come back with it and take only the sides at which
     // their condition holds, also with the project's ExportAll: the colour ones, each to a file of its own, and the
     // fronts, into the document's file and its copy. A colour type's mail goes out for that document only, not for a
-    // second one of two black-and-white sheets. A type of the page type Annex (Page.Type) takes the sides of the page stored as Annex.
+    // second one of two black-and-white sheets; its mail per batch once with both colour sides, none for a batch without
+    // one. A type of the page type Annex (Page.Type) takes the sides of the page stored as Annex.
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -620,24 +621,29 @@ static class BehindTheGates
         string name = exportAll ? "DuplexAll" : "Duplex", mails = Path.Combine(_dir, "mails");
         var server = DraneTiaMailTests.StartSmtpServer(mails, out int port);
         string sides = string.Join("|", Enumerable.Range(0, 8).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif"), 100 + i, colour: i == 1 || i == 2, grey: i == 3)));
-        var ids = _repository.Register(name, Path.Combine(_dir, "in"), sides, new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready },
-            "<Parameters><Parameter name=\"ExportAll\" value=\"" + (exportAll ? "Yes" : "No") + "\" /></Parameters>",
-            outputTypes: "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
-            "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
-            "<OutputType name=\"Annex\" condition=\"Page.Type == &quot;Annex&quot;\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
-            "<OutputType name=\"Mailed\" condition=\"Image.IsColor\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + Mail("colour", port, false) + "</OutputType>",
-            design: DesignedOutputTypes, batchDesign: () => { DesignedOutputTypesCameBack(); TwoDocumentsOfTwoSheets(); });
-        string document = (string)Content(ids[0], ids[1]).Descendants("Node").First(n => (string)n.Attribute("type") == "Document").Attribute("id");
-
+        var statuses = new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready };
+        string[] ids;
         try
         {
+            string mailed = "<OutputType name=\"Mailed\" condition=\"Image.IsColor\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" +
+                Mail("colour", port, false) + Mail("batch", port, false).Replace(" imageMode", " split=\"False\" imageMode") + "</OutputType>";
+            ids = _repository.Register(name, Path.Combine(_dir, "in"), sides, statuses, "<Parameters><Parameter name=\"ExportAll\" value=\"" + (exportAll ? "Yes" : "No") + "\" /></Parameters>",
+                outputTypes: "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
+                "<OutputType name=\"Docs\"><OutputFormat id=\"AdvancedOutputImageFile\"><Plugin factory=\"AdvancedOutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" +
+                "<OutputType name=\"Annex\" condition=\"Page.Type == &quot;Annex&quot;\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>" + mailed,
+                design: DesignedOutputTypes, batchDesign: () => { DesignedOutputTypesCameBack(); TwoDocumentsOfTwoSheets(); });
             Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
+            var bitonal = _repository.Register(name + "Bitonal", Path.Combine(_dir, "in"), Picture(Path.Combine(_dir, "b.tif")), statuses, outputTypes: mailed);
+            Assert.Equal(0, Run(true, "-export", "Capture", Data, bitonal[0], bitonal[1]).code);
         }
         finally
         {
             server.Kill();
         }
-        Assert.Equal(new[] { document + "_2.tif", document + "_3.tif" }, Attachments(File.ReadAllText(Assert.Single(Directory.GetFiles(mails, "*.eml")))).Keys.OrderBy(k => k));
+        string document = (string)Content(ids[0], ids[1]).Descendants("Node").First(n => (string)n.Attribute("type") == "Document").Attribute("id");
+        string colour = document + "_2.tif " + document + "_3.tif";
+        Assert.Equal(new[] { "batch@example.com: " + colour, "colour@example.com: " + colour },
+            Directory.GetFiles(mails, "*.eml").Select(File.ReadAllText).Select(m => m.Split('\n').First(l => l.StartsWith("To: ")).Trim().Substring(4) + ": " + string.Join(" ", Attachments(m).Keys.OrderBy(k => k))).OrderBy(m => m));
 
         string home = Path.Combine(_dir, "home", name);
         Assert.Equal(new[] { 100, 101, 102, 103 }, Enumerable.Range(1, 4).Select(i => Heights(Path.Combine(home, "Pages", document + "_" + i + ".tif")).Single()));
