@@ -135,7 +135,7 @@ namespace DraneTia
             var variables = context.Stream.Global.Variables;
             if (Holds(counter.Condition, variables, true))
             {
-                if (IsReset(counter, context.Stream))
+                if (IsReset(counter, context.Stream, (Context)context))
                     counter.Value = counter.ResetValue;
                 counter.Value++;
             }
@@ -148,10 +148,10 @@ namespace DraneTia
 
         /// <summary>
         /// Whether the counter starts again on the stream's page: never (0), on a new day (1) or year
-        /// (3) since the date in Stamp (which then takes today), on the first page of a batch (2) or
-        /// of a document (5), when its Expression holds (4).
+        /// (3) since the date in Stamp (which then takes today), on the first page of a batch (2), at the
+        /// first image of a document it counts on (5), when its Expression holds (4).
         /// </summary>
-        private static bool IsReset(SetCounterSettings counter, StreamContext stream)
+        private static bool IsReset(SetCounterSettings counter, StreamContext stream, Context run)
         {
             var page = stream.Node;
             switch (counter.Reset)
@@ -167,7 +167,10 @@ namespace DraneTia
                 case 4:
                     return Holds(counter.Expression, stream.Global.Variables, false);
                 case 5:
-                    return stream.IsNewDocument();
+                    if (page?.RealParent?.Type != ItemType.Document || page.RealParent == run.Document)
+                        return false;
+                    run.Document = page.RealParent;
+                    return true;
             }
             return false;
         }
@@ -177,6 +180,9 @@ namespace DraneTia
             public Context(Settings settings) : base(settings)
             {
             }
+
+            /// <summary>The document the counter last counted in (Reset 5).</summary>
+            public Node Document { get; set; }
         }
     }
 }

@@ -753,12 +753,12 @@ static class BehindTheGates
         Assert.Equal(stored[0], Assert.Single(Directory.GetFiles(Data, names[0], SearchOption.AllDirectories)));
     }
 
-    /// <summary>An output type writing each image to a file of its own, with the Bates operations given.</summary>
-    private static string StampedType(string name, string operations) =>
-        "<OutputType name=\"" + name + "\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + operations + "</OutputType>";
+    /// <summary>An output type writing each image to a file of its own, with the Bates operations given (where the condition given holds).</summary>
+    private static string StampedType(string name, string operations, string condition = "") =>
+        "<OutputType name=\"" + name + "\" condition=\"" + condition + "\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" + operations + "</OutputType>";
 
-    /// <summary>The sheets of the batch's document from the fourth on make a second document.</summary>
-    private static void TwoDocuments() => Node.Master.Children[0].Children[0].Children[3].Split();
+    /// <summary>The sheets of the batch's document from the fourth on make a second document, D2.</summary>
+    private static void TwoDocuments() => Node.Master.Children[0].Children[0].Children[3].Split().Name = "D2";
 
     /// <summary>The designer's wizard host without its view (WPF does not run here), with its lists of pages and summary.</summary>
     internal static IPSxDesigner.WizardControl ViewlessWizard()
@@ -865,16 +865,19 @@ static class BehindTheGates
     // Two documents of three duplex sheets, each output type with a Bates step as the wizard sets it: "only first"
     // (Page.DIndex == 1) stamps each document's first sheet, "only last" its last, "front only" (Image.Front) the fronts,
     // and the numbering "Page 1 / N" prints on each sheet its place and its document's count, from 5 with the wizard's
-    // "start at" 5 (Page 5 / 3).
+    // "start at" 5 (Page 5 / 3). A numbering that starts again with each document (reset 5), in an output type that skips
+    // D2's first sheet, starts again at D2's second.
     [Fact]
     public void ExportStampsThePagesTheBatesStepsPlaceAndSideSay()
     {
         string picture = Picture(Path.Combine(_dir, "p.tif"));
         var number = Bates(0, "", "\"Page \" + Page.DIndex + \" / \" + Page.DCount");
         string start = Bates(0, "", WizardText("Page 1 / N", "5")).operations;
+        var perDocument = Bates(5);
         var ids = _repository.Register("Places", Path.Combine(_dir, "in"), string.Join("|", Enumerable.Range(0, 12).Select(i => Picture(Path.Combine(_dir, "s" + i + ".tif")))),
             new[] { ActivityStatus.Completed, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready }, outputTypes: StampedType("First", Bates(0, "Page.DIndex == 1").operations) +
-            StampedType("Last", Bates(0, "Page.DIndex == Page.DCount").operations) + StampedType("Front", Bates(0, "Image.Front").operations) + StampedType("Number", number.operations) + StampedType("Start", start),
+            StampedType("Last", Bates(0, "Page.DIndex == Page.DCount").operations) + StampedType("Front", Bates(0, "Image.Front").operations) + StampedType("Number", number.operations) + StampedType("Start", start) +
+            StampedType("Doc", perDocument.operations, "Document.Name != &quot;D2&quot; || Page.DIndex > 1"),
             batchDesign: TwoDocuments);
         var documents = Content(ids[0], ids[1]).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").Select(n => (string)n.Attribute("id")).ToList();
 
@@ -894,6 +897,10 @@ static class BehindTheGates
                     Written("Number", document, side)));
                 Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(Bates(0, "", "\"Page " + ((side + 1) / 2 + 4) + " / 3\"").stack, Path.Combine(_dir, document + "s" + side + ".tif")),
                     Written("Start", document, side)));
+                int skipped = documents.IndexOf(document);
+                if (side > 2 * skipped)
+                    Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(perDocument.stack, Path.Combine(_dir, document + "d" + side + ".tif"), ("BatesCounter", (side + 1) / 2 - skipped)),
+                        Written("Doc", document, side)));
             }
         }
     }
