@@ -40,10 +40,10 @@ namespace IPSxCore
         /// <summary>Recomputes the formula fields of the current document.</summary>
         public void EvaluateFields(bool all) => Document?.UpdateValues();
 
-        /// <summary>Sets the run on a stored document (or separator): the current document and its index (from 1).</summary>
+        /// <summary>Sets the run on a stored document (or separator, or folder read as a document): the current document and its index (from 1).</summary>
         public void ReadStorageAt(Node node)
         {
-            Document = node.Item as Document;
+            Document = node.Item as Folder;
             DocumentIndex = node.Index + 1;
         }
 

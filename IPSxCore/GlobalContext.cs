@@ -74,8 +74,8 @@ namespace IPSxCore
         public string ImprinterStartIndex { get; set; }
         public string Caption { get; set; }
 
-        /// <summary>The document the run is on now (outputs name and count their files by it).</summary>
-        public Document Document { get; set; }
+        /// <summary>The document the run is on now, or the stored separator or folder read as one (outputs name and count their files by it).</summary>
+        public Folder Document { get; set; }
 
         /// <summary>The documents and batches a page was taken out of by their types, and a duplex sheet's once its front is read (ExtractData fills them from none of the images after it).</summary>
         public HashSet<Node> Separated { get; } = new HashSet<Node>();

@@ -1,3 +1,4 @@
+using System.Linq;
 using IPSxCore;
 
 namespace DraneTia
@@ -15,11 +16,12 @@ namespace DraneTia
         {
             /// <summary>
             /// Lists the documents (and separators) of the stored folder in their order, going down
-            /// into its folders; a document given itself is the one document.
+            /// into its folders; a document given itself is the one document, and so is a folder
+            /// holding pages only (a batch captured without documents), read by its own images.
             /// </summary>
             private void AddDocuments(Folder folder)
             {
-                if (folder.Type == ItemType.Document)
+                if (folder.Type == ItemType.Document || folder.Node.HasChildren() && folder.Node.Children.All(c => c.Type == ItemType.Page))
                 {
                     documents.Add(folder);
                     return;

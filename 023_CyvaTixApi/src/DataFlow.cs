@@ -34,7 +34,7 @@ namespace CyvaTixApi
         private Node input;
         private Image handed;
         private Node page;
-        private Document document;
+        private Folder document;
         private readonly HashSet<object> passed = new HashSet<object>();
         private ScanOperation operation;
 

@@ -655,6 +655,32 @@ static class BehindTheGates
             }));
     }
 
+    // A batch captured without documents (its input not hierarchical, no document type) holds its three pages straight
+    // under it; its export, from the build's own folder of the program, writes them in order through a multipage type (whose
+    // mail carries the three pages) and a per-page type.
+    [Fact]
+    public void ExportWritesTheBatchOfPagesWithoutDocuments()
+    {
+        string mails = Path.Combine(_dir, "mails");
+        var server = DraneTiaMailTests.StartSmtpServer(mails, out int port);
+        foreach (int height in new[] { 100, 101, 102 })
+            File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", height + ".tif"), height), DateTime.Now.AddHours(-1));
+        string project = _repository.Register("Flat", Path.Combine(_dir, "in"), null, new ActivityStatus[0], inputOptions: " sorting=\"SortedByName\"", outputTypes: MailType("flat", port, "") +
+            "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>", design: NotHierarchical)[0];
+        string batch = CaptureSession(project).Single();
+        Assert.Equal(new[] { "Page", "Page", "Page" }, Content(project, batch).Element("Node").Elements("Node").Select(n => (string)n.Attribute("type")));
+        _repository.Advance(project, batch, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready);
+        RunFromTheProgramsFolder();
+
+        Assert.Equal(0, Run(true, "-export", "Capture", Data, project, batch).code);
+        server.Kill();
+
+        string home = Path.Combine(_dir, "home", "Flat");
+        Assert.Equal(new[] { 100, 101, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "flat")))));
+        Assert.Equal(new[] { 100, 101, 102 }, Directory.GetFiles(Path.Combine(home, "Pages")).OrderBy(f => f).Select(f => Heights(f).Single()));
+        Assert.Equal(3, Attachments(File.ReadAllText(Assert.Single(Directory.GetFiles(mails, "*.eml")))).Count);
+    }
+
     private const string Naming = "Document.Name + \" \" + Image.Index";
 
     /// <summary>
