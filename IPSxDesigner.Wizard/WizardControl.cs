@@ -158,7 +158,9 @@ namespace IPSxDesigner
         /// <summary>
         /// Puts the factory's pages of those names (named by them) right after the one shown, in place
         /// of the plug-in pages there; the pages the flow put after it follow them. A name it has
-        /// no wizard page for is left out (a connection page then falls back to the cloud sign-in page).
+        /// no wizard page for is left out (a connection page then falls back to the cloud sign-in page),
+        /// and so is one it answers with a page of a type already put (a factory with one page for all
+        /// names gives it once).
         /// </summary>
         void AddPluginPages(Settings settings, IEnumerable<string> names)
         {
@@ -168,12 +170,13 @@ namespace IPSxDesigner
             if (factory == null)
                 return;
             var at = _step + 1;
+            var types = new HashSet<Type>();
             foreach (var name in names)
             {
                 var page = factory.CreateUserInterface(settings, name) as WizardPageControl;
                 if (page == null && name.StartsWith("ConnectTo") && at == _step + 1)
                     page = factory.CreateUserInterface(settings, "ConnectToCloud") as WizardPageControl;
-                if (page != null)
+                if (page != null && types.Add(page.GetType()))
                     Pages.Insert(at++, new WizardPage(page, page.GetDescription(), settings.DisplayName) { Name = name });
             }
         }

@@ -789,7 +789,7 @@ static class BehindTheGates
 
     // The output-type wizard (F12, then an output type) as the window runs it, its pages made by its flow and run without their
     // view: the format list untouched (the first format, multipage TIFF), "front only" for the document type Invoice, on the
-    // destination page Next enabled with the mail chosen, then the folder destination; finished, the type shown in its pane
+    // destination page Next enabled with the mail chosen (its page comes once), then the folder destination; finished, the type shown in its pane
     // and a naming typed there. Saved with the project and read back, the type copies into the folder the fronts of the
     // Invoice document only, into one file of that name.
     [Fact]
@@ -832,12 +832,19 @@ static class BehindTheGates
         Leave(null, null);
         Leave(null, null, "Color", "Grayscale", "BlackAndWhite", "Front", "DocumentType");
         Leave("lstDocuments", page => project.Documents.Single(d => d.DisplayName == "Invoice"));
-        // The mail chosen, Next (its button) goes on to the mail's pages (they can't be made here: they need WPF).
+        // The mail chosen, Next (its button) goes on to the mail's page, which its factory gives for every page name: it comes once
+        // (here made without its view, which needs WPF).
         var destination = (IPSxDesigner.AddOutputTypeDestinationControl)wizard.Pages[wizard.Step].Control;
+        var mail = destination.Destinations.Single(d => d.Id == "ConnectorMail");
+        mail.Settings = new Settings(new MailPageFactory());
         ((System.Windows.Controls.Primitives.Selector)typeof(IPSxDesigner.AddOutputTypeDestinationControl).GetField("lstDestinations", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(destination))
-            .SelectedItem = destination.Destinations.Single(d => d.Id == "ConnectorMail");
+            .SelectedItem = mail;
         if (!(bool)typeof(IPSxDesigner.WizardControl).GetMethod("CanNext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(wizard, null))
             throw new InvalidOperationException("Next disabled on the destination page");
+        destination.Next();
+        string mailPages = string.Join(",", wizard.Pages.Skip(wizard.Step + 1).Select(page => page.Name));
+        if (mailPages != "ConnectToMailservices")
+            throw new InvalidOperationException("The pages after the destination page: " + mailPages);
         Leave("lstDestinations", page => ((IPSxDesigner.AddOutputTypeDestinationControl)page).Destinations.Single(d => d.Id == "folder"));
         RuntimeHelpers.RunModuleConstructor(typeof(IPSxDesigner.WizardFlows).Module.ModuleHandle);
         IPSxDesigner.WizardControl.Closing(wizard, true);
@@ -845,6 +852,15 @@ static class BehindTheGates
         IPSxDesignerTests.Run(IPSxDesignerTests.Box(wizard.OutputType.Filename), "updateExpression", "\"Fronts \" + Document.Name");
         // Its folder, as the destination's editor sets it.
         ((DraneTia.ConnectorCopyFileSettings)wizard.OutputDestination.Settings).Filepath = new IPSxCore.Expression.StringExpression("\"" + Path.Combine(Path.GetDirectoryName(project.FilePath), "copies") + "\"");
+    }
+
+    /// <summary>The mail's factory as the wizard asks it: its page, made without its view, for every name.</summary>
+    private class MailPageFactory : PluginFactory
+    {
+        public override Plugin CreateInstance(IService service) => null;
+        public override Settings CreateSettings() => new Settings(this);
+        public override System.Windows.Controls.Control CreateUserInterface(Settings settings, object parameter = null) =>
+            (System.Windows.Controls.Control)FormatterServices.GetUninitializedObject(typeof(DraneTia.EmailOutputControl));
     }
 
     /// <summary>
