@@ -8,7 +8,7 @@ namespace IPSxRibbon
     /// <summary>
     /// The program's start: the theme, the icons and the main window's own resources, the login (the user settings'
     /// automatic logon, else the login dialog; no login, no window) with the files the install ships for the repository
-    /// and the data folder, the splash screen (the window closes it when loaded), then the main window, which reads the
+    /// and the data folders, the splash screen (the window closes it when loaded), then the main window, which reads the
     /// command line itself (-scan or -s, -nb, -nd, -project&lt;Name&gt;, -open or -o, /folder=&lt;dir&gt;, -sortbyname),
     /// and its background refresh, stopped at exit. Errors left unhandled on the dispatcher go to the window's error box
     /// (IException).
@@ -43,7 +43,7 @@ namespace IPSxRibbon
         /// <summary>
         /// Logs in as the start does: automatically as the user settings' user unless a change of user asked for the
         /// dialog at this start (LoginAsked), else through the login dialog. True once someone is logged in. The install's
-        /// repository files come first, its data folder files after the login.
+        /// repository files come first, its data folders' files after the login.
         /// </summary>
         public static bool Login()
         {
@@ -55,8 +55,10 @@ namespace IPSxRibbon
             if (IPSxManager.LoginDialog.Login() != true)
                 return false;
             // Once logged in, the data folder takes the files the install ships that it lacks
-            // (DataMain.zip: the Default template a new project starts from).
+            // (DataMain.zip: the Default template a new project starts from), and so does the machine-wide one, as the
+            // service's start does (its Settings/sources.xml: the inputs a project is offered, InputType.AllInputTypes).
             Manager.CopyFiles("DataMain.zip", SystemVariables.UserDataDir, false);
+            Manager.CopyFiles("DataMain.zip", System.IO.Path.GetDirectoryName(SystemVariables.CommonSettingsDir), false);
             return true;
         }
     }

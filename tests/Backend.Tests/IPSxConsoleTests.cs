@@ -96,7 +96,7 @@ static class BehindTheGates
     private string _host;
 
     /// <summary>The test runs the gates host in links to the build's own folder of the program (007's), with what its plug-ins need beside it.</summary>
-    private void RunFromTheProgramsFolder() =>
+    internal void RunFromTheProgramsFolder() =>
         _host = Path.Combine(LinksBehindTheGates(Path.Combine(_dir, "bin"), Path.GetFullPath(Path.Combine(Bin, "../../../../007_IPSxConsole/bin/Debug"))), "IPSxConsole.exe");
 
     /// <summary>Starts the program (behind the gates when asked) with HOME in the test's folder.</summary>
@@ -1007,14 +1007,15 @@ static class BehindTheGates
 
     // The input reads the project's Input folder as its pane offers it (System.ProjectDirectory + "\Input").
     [Fact]
-    public void CaptureRunsASessionPerStartSignalUntilTheUpSignalGoes()
+    public void CaptureRunsASessionPerStartSignalUntilTheUpSignalGoes() =>
+        CapturesTheFilesOfItsInputFolder("Captured", _repository.Register("Captured", Path.Combine(_dir, "in"), null, new ActivityStatus[0], design: ProjectInput)[0]);
+
+    /// <summary>A capture session of the registered project takes the two files put in its Input folder.</summary>
+    internal void CapturesTheFilesOfItsInputFolder(string name, string project)
     {
-        string input = Path.Combine(Data, "Projects", "Captured", "Input");
-        Picture(Path.Combine(input, "a1.tif"));
-        Picture(Path.Combine(input, "a2.tif"));
-        foreach (string file in Directory.GetFiles(input))
-            File.SetLastWriteTime(file, DateTime.Now.AddHours(-1));
-        string project = _repository.Register("Captured", Path.Combine(_dir, "in"), null, new ActivityStatus[0], design: ProjectInput)[0];
+        string input = Path.Combine(Data, "Projects", name, "Input");
+        foreach (string file in new[] { "a1", "a2" })
+            File.SetLastWriteTime(Picture(Path.Combine(input, file + ".tif")), DateTime.Now.AddHours(-1));
 
         var content = Content(project, CaptureSession(project).Single());
         Assert.Equal(new[] { "a1", "a2" }, content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => (string)n.Attribute("name")).OrderBy(n => n));
@@ -1433,6 +1434,9 @@ public sealed class IPSxConsoleRepository : IDisposable
         _domain = AppDomain.CreateDomain("repository", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory });
         _domain.SetData("data", Data);
     }
+
+    /// <summary>The repository of a data folder made elsewhere (047's start), for the console's runs only.</summary>
+    internal IPSxConsoleRepository(string data) => Data = data;
 
     public string Data { get; } = Path.Combine(Path.GetTempPath(), "ipsxconsole-data-" + Guid.NewGuid().ToString("N"));
 

@@ -375,6 +375,8 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
         domain.DoCallBack(() =>
         {
             SystemVariables.SetDataDir((string)AppDomain.CurrentDomain.GetData("data"));
+            // The program's folder in the machine-wide data folder is one of the test's (an absolute root names it).
+            SystemVariables.AppRootDir = AppDomain.CurrentDomain.GetData("data") + "-shared";
             Assert.True(IPSxRibbon.App.Login());
         });
         domain.DoCallBack(check);
@@ -384,40 +386,83 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
     [Fact]
     public void CreateStartsFromTheDefaultTemplateTheInstallShips()
     {
-        // Create (no templates list) makes the project from <data>/Templates/Default as OnCreateProjectFrom does, the
-        // window's plug-ins loaded; the create wizard takes its batch and document types, and its output page its formats.
-        // Left forward with a format and the folder, the output page goes on to the summary, which holds them; finished,
-        // the project is saved with them.
+        // Create (no templates list) makes the project from <data>/Templates/Default as OnCreateProjectFrom does, the window's
+        // plug-ins loaded (and the scanner on the bridge library beside it, as the window adds it). The create wizard's first
+        // page offers the inputs of the sources file the start put into the machine-wide data folder; named, Folders chosen
+        // and left forward, the folder input's page follows it once, then the separation pages, the output page and the
+        // summary. Left forward with a format and the folder, the output page goes on to the summary, which holds them;
+        // finished, the project is saved with them and the folder input at System.InputDirectory, and handed to the repository
+        // as the window saves it; 007 captures the files put in its Input folder. The add-input page offers the same inputs,
+        // Folders one page.
         var domain = Start(() =>
         {
             PluginManager.LoadAll();
+            string scanner = Path.Combine(SystemVariables.GetApplicationDir(), "DraneTia.Input.Scan.dll");
+            PluginManager.AddFactory(new InputScanFactory(scanner), scanner, true);
+            PluginManager.AddFactory(new FolderPageFactory(), null, true);
             var template = new Project((ProjectCollection)null, true) { FilePath = Path.Combine(SystemVariables.UserDataDir, "Templates", "Default", "project.ipsx") };
             template.Load(true);
             var project = new Project((ProjectCollection)null, true);
             project.LoadFrom(template.FilePath);
             // Its flow sets the wizard up and makes its first page (which adds the summary's items), then stops at its separation
-            // pages, whose boxes need WPF: its pages are laid as it lays them, pages without control standing in for those it
-            // made or can't make here.
+            // pages, whose boxes need WPF: its pages are laid as it lays them (the first made again: the one it made is in no
+            // list), pages without control standing in for those it can't make here.
             var wizard = IPSxConsoleTests.ViewlessWizard();
             Record.Exception(() => IPSxDesigner.WizardFlows.CreateProject(wizard, project, 640, 480, null));
+            var first = new IPSxDesigner.CreateProjectControl(wizard);
             var output = new IPSxDesigner.CreateProjectOutputControl(wizard);
-            foreach (var control in new[] { null, null, null, output, null })
+            foreach (var control in new WizardPageControl[] { first, null, null, output, null })
                 wizard.Pages.Add(new IPSxDesigner.WizardPage(control, ""));
             var summary = wizard.Pages.Last();
-            typeof(IPSxDesigner.WizardControl).GetField("_step", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(wizard, 3);
-            object Field(string name) => output.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(output);
-            ((System.Windows.Controls.Primitives.Selector)Field("cbxFormats")).SelectedItem = output.Formats.Single(f => f.Id == "pdf");
-            ((System.Windows.Controls.Primitives.Selector)Field("lstDestinations")).SelectedItem = output.Destinations.Single(d => d.Id == "folder");
-            bool left = output.Validate() && output.Next() && output.Save(null, out _);
-            project.FilePath = Path.Combine(SystemVariables.GetProjectDir(), "Created", "project.ipsx");
+            void Show(WizardPageControl page) => typeof(IPSxDesigner.WizardControl).GetField("_step", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(wizard, wizard.Pages.IndexOf(wizard.Pages.Single(p => p.Control == page)));
+            System.Windows.Controls.Primitives.Selector List(object page, string name) =>
+                (System.Windows.Controls.Primitives.Selector)page.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(page);
+            // The name typed; the input list filled by its binding, Folders chosen, which its binding makes the project's input.
+            Show(first);
+            first.DisplayName = "Created";
+            List(first, "cbxInputs").ItemsSource = first.InputTypes;
+            project.InputType = first.InputTypes.Single(i => i.Name == "Folders");
+            List(first, "cbxInputs").SelectedItem = project.InputType;
+            bool left = first.Validate() && first.Next() && first.Save(null, out _);
+            // The folder page's Folders box unticked: the input reads its folder.
+            ((InputFileSettings)wizard.Settings).IsInteractive = false;
+            string pages = string.Join(",", wizard.Pages.Select(p => p.Name ?? (p.Control == output ? "output" : "")));
+            Show(output);
+            List(output, "cbxFormats").SelectedItem = output.Formats.Single(f => f.Id == "pdf");
+            List(output, "lstDestinations").SelectedItem = output.Destinations.Single(d => d.Id == "folder");
+            left &= output.Validate() && output.Next() && output.Save(null, out _);
+            project.FilePath = Path.Combine(SystemVariables.GetProjectDir(), project.DisplayName, "project.ipsx");
             project.Save(null, null, false, false);
+            AppDomain.CurrentDomain.SetData("project", ManagedProjectServiceFacade.ExportToService(project, null).Id.ToString());
             var saved = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
             saved.Load(true);
             var type = saved.OutputTypes.Single();
-            AppDomain.CurrentDomain.SetData("types", string.Join(",", project.Batches.Single(b => b.IsDefault).DisplayName, project.Documents.Single(d => d.IsDefault).DisplayName, left, wizard.Pages.IndexOf(summary) - wizard.Step,
-                string.Join("/", wizard.FindSummaryItem("outputFormat").Values), string.Join("/", wizard.FindSummaryItem("outputDestination").Values), type.Format.Id, type.Destinations.Single().Id));
+            // The designer's add-input wizard, as its flow makes it, Folders chosen and left forward.
+            var adding = IPSxConsoleTests.ViewlessWizard();
+            Record.Exception(() => IPSxDesigner.WizardFlows.AddInputType(adding, 640, 480));
+            var add = (IPSxDesigner.AddInputTypeControl)adding.Pages.Single().Control;
+            List(add, "lstInputTypes").SelectedItem = add.InputTypes.Single(i => i.Name == "Folders");
+            left &= add.Validate() && add.Next();
+            AppDomain.CurrentDomain.SetData("types", string.Join(",", project.Batches.Single(b => b.IsDefault).DisplayName, project.Documents.Single(d => d.IsDefault).DisplayName, left,
+                string.Join("/", first.InputTypes.Select(i => i.Name)), pages, wizard.Pages.IndexOf(summary) - wizard.Step,
+                string.Join("/", wizard.FindSummaryItem("outputFormat").Values), string.Join("/", wizard.FindSummaryItem("outputDestination").Values), type.Format.Id, type.Destinations.Single().Id,
+                saved.InputTypes.Single().Plugin, ((InputFileSettings)saved.InputType.Settings).Filepath.Expression,
+                string.Join("/", add.InputTypes.Select(i => i.Name)), adding.Pages.Count(p => p.Name != null)));
         });
-        Assert.Equal("Batch,Document,True,1,PDF,Copy file,pdf,folder", domain.GetData("types"));
+        Assert.Equal("Batch,Document,True,Folders/Scanner,,ConnectToFolders,,,output,,1,PDF,Copy file,pdf,folder,InputFile,System.InputDirectory,Folders/Scanner,1", domain.GetData("types"));
+        using (var console = new IPSxConsoleTests(new IPSxConsoleRepository((string)domain.GetData("data"))))
+        {
+            console.RunFromTheProgramsFolder();
+            console.CapturesTheFilesOfItsInputFolder("Created", (string)domain.GetData("project"));
+        }
+    }
+
+    /// <summary>The folder input's factory as the wizard asks it: its page, made without its view (which needs WPF), for every name.</summary>
+    class FolderPageFactory : InputFileFactory
+    {
+        public override System.Windows.Controls.Control CreateUserInterface(Settings settings, object parameter) =>
+            (System.Windows.Controls.Control)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(InputFileControl));
     }
 
     [Fact]
