@@ -25,6 +25,7 @@ namespace CyvaTixApi
     public partial class TaskManager
     {
         private readonly List<ProjectTask> tasks = new List<ProjectTask>();
+        private readonly HashSet<Guid> upSeen = new HashSet<Guid>();
         private ProcessPriorityClass priority = ProcessPriorityClass.Normal;
 
         /// <summary>The worker program (default: IPSxConsole.exe beside the service).</summary>
@@ -45,11 +46,21 @@ namespace CyvaTixApi
 
         private ProjectTask FindCapture(Guid projectId) => Running.FirstOrDefault(t => t.projectId == projectId && t.activity == 0);
 
-        /// <summary>A capture can start when the project has no capture worker yet, or its worker is up and idle.</summary>
+        /// <summary>
+        /// A capture can start when the project has no capture worker yet, or its worker is up and idle: its up signal
+        /// seen on an earlier pass (the worker watches for the start signal only once it has touched it) and no start signal.
+        /// </summary>
         public bool CanCapture(Guid projectId)
         {
             lock (tasks)
-                return FindCapture(projectId) == null || (File.Exists(GetUpSignal(projectId, 0)) && !File.Exists(GetStartSignal(projectId, 0)));
+            {
+                bool idle = FindCapture(projectId) == null;
+                if (idle || !File.Exists(GetUpSignal(projectId, 0)))
+                    upSeen.Remove(projectId);
+                else if (!upSeen.Add(projectId))
+                    idle = !File.Exists(GetStartSignal(projectId, 0));
+                return idle;
+            }
         }
 
         /// <summary>Starts the project's capture worker, or a capture session of the one that is up.</summary>

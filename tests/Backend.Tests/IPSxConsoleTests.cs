@@ -123,9 +123,13 @@ static class BehindTheGates
         using (var process = Start(behindTheGates, args))
         {
             var error = process.StandardError.ReadToEndAsync();
-            string output = process.StandardOutput.ReadToEnd();
-            Assert.True(process.WaitForExit(120000), "IPSxConsole did not end");
-            return (process.ExitCode, output, error.Result);
+            var output = process.StandardOutput.ReadToEndAsync();
+            if (!process.WaitForExit(120000))
+            {
+                process.Kill();
+                Assert.Fail("IPSxConsole did not end");
+            }
+            return (process.ExitCode, output.Result, error.Result);
         }
     }
 
@@ -671,15 +675,21 @@ static class BehindTheGates
         var server = DraneTiaMailTests.StartSmtpServer(mails, out int port);
         foreach (int height in new[] { 100, 101, 102 })
             File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", height + ".tif"), height), DateTime.Now.AddHours(-1));
-        string project = _repository.Register("Flat", Path.Combine(_dir, "in"), null, new ActivityStatus[0], inputOptions: " sorting=\"SortedByName\"", outputTypes: MailType("flat", port, "") +
-            "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>", design: NotHierarchical)[0];
-        string batch = CaptureSession(project).Single();
-        Assert.Equal(new[] { "Page", "Page", "Page" }, Content(project, batch).Element("Node").Elements("Node").Select(n => (string)n.Attribute("type")));
-        _repository.Advance(project, batch, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready);
-        RunFromTheProgramsFolder();
+        try
+        {
+            string project = _repository.Register("Flat", Path.Combine(_dir, "in"), null, new ActivityStatus[0], inputOptions: " sorting=\"SortedByName\"", outputTypes: MailType("flat", port, "") +
+                "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>", design: NotHierarchical)[0];
+            string batch = CaptureSession(project).Single();
+            Assert.Equal(new[] { "Page", "Page", "Page" }, Content(project, batch).Element("Node").Elements("Node").Select(n => (string)n.Attribute("type")));
+            _repository.Advance(project, batch, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready);
+            RunFromTheProgramsFolder();
 
-        Assert.Equal(0, Run(true, "-export", "Capture", Data, project, batch).code);
-        server.Kill();
+            Assert.Equal(0, Run(true, "-export", "Capture", Data, project, batch).code);
+        }
+        finally
+        {
+            server.Kill();
+        }
 
         string home = Path.Combine(_dir, "home", "Flat");
         Assert.Equal(new[] { 100, 101, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "flat")))));
