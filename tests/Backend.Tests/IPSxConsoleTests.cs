@@ -552,7 +552,7 @@ static class BehindTheGates
             server.Kill();
         }
 
-        var sent = Directory.GetFiles(mails, "*.eml").Select(File.ReadAllText).ToDictionary(m => m.Split('\n').First(l => l.StartsWith("To: ")).Trim().Substring(4), Attachments);
+        var sent = Sent(mails);
         Assert.Equal(new[] { "first@example.com", "second@example.com" }, sent.Keys.OrderBy(t => t));
         string stored = Path.Combine(Repository, ids[0], ids[1], (string)Content(ids[0], ids[1]).Descendants("Node").Single(n => (string)n.Attribute("type") == "Image").Attribute("path"));
         foreach (string type in new[] { "first", "second" })
@@ -594,6 +594,10 @@ static class BehindTheGates
 
     /// <summary>The default document type, named as IRISXtract names a front bitonal page.</summary>
     private static void FrontBitonalType() => new DocumentDefinition { IsDefault = true, DisplayName = "FrontBitonal" }.Parent = Project.Current.Documents;
+
+    /// <summary>The mails the server stored, by recipient (one mail each): their attachments.</summary>
+    private static Dictionary<string, Dictionary<string, byte[]>> Sent(string mails) =>
+        Directory.GetFiles(mails, "*.eml").Select(File.ReadAllText).ToDictionary(m => m.Split('\n').First(l => l.StartsWith("To: ")).Trim().Substring(4), Attachments);
 
     /// <summary>The attachments of a mail as the SMTP stand-in keeps it: each file's name and content.</summary>
     private static Dictionary<string, byte[]> Attachments(string mail)
@@ -645,9 +649,9 @@ static class BehindTheGates
             server.Kill();
         }
         string document = (string)Content(ids[0], ids[1]).Descendants("Node").First(n => (string)n.Attribute("type") == "Document").Attribute("id");
-        string colour = document + "_2.tif " + document + "_3.tif";
-        Assert.Equal(new[] { "batch@example.com: " + colour, "colour@example.com: " + colour },
-            Directory.GetFiles(mails, "*.eml").Select(File.ReadAllText).Select(m => m.Split('\n').First(l => l.StartsWith("To: ")).Trim().Substring(4) + ": " + string.Join(" ", Attachments(m).Keys.OrderBy(k => k))).OrderBy(m => m));
+        var sent = Sent(mails);
+        Assert.Equal(new[] { "batch@example.com", "colour@example.com" }, sent.Keys.OrderBy(t => t));
+        Assert.All(sent.Values, attachments => Assert.Equal(new[] { document + "_2.tif", document + "_3.tif" }, attachments.Keys.OrderBy(k => k)));
 
         string home = Path.Combine(_dir, "home", name);
         Assert.Equal(new[] { 100, 101, 102, 103 }, Enumerable.Range(1, 4).Select(i => Heights(Path.Combine(home, "Pages", document + "_" + i + ".tif")).Single()));
