@@ -44,6 +44,9 @@ namespace ContentServer
             while (true)
             {
                 var context = listener.GetContext();
+                // Each answer closes its connection: Mono's client, sending on a kept-alive connection to this listener
+                // again a moment later, can wait for an answer that never comes.
+                context.Response.KeepAlive = false;
                 try { Handle(context); }
                 catch (Exception e) { Reply(context.Response, 500, new XElement(Soap + "Fault", new XElement("faultcode", "s:Server"), new XElement("faultstring", e.Message)), null); }
                 context.Response.Close();

@@ -40,6 +40,9 @@ namespace ScanProcessService
             while (true)
             {
                 var context = listener.GetContext();
+                // Each answer closes its connection: Mono's client, sending on a kept-alive connection to this listener
+                // again a moment later, can wait for an answer that never comes.
+                context.Response.KeepAlive = false;
                 XElement answer;
                 try
                 {
