@@ -391,8 +391,9 @@ namespace IDRSNET
                     File.Delete(temp);
                 }
                 var bitmap = image.m_bitmap;
-                string width = (bitmap.Width * 72.0 / bitmap.HorizontalResolution).ToString("0.##", CultureInfo.InvariantCulture);
-                string height = (bitmap.Height * 72.0 / bitmap.VerticalResolution).ToString("0.##", CultureInfo.InvariantCulture);
+                // The page at the image's resolution; an image without one (a JPEG without density) one point a pixel.
+                string width = (bitmap.Width * 72.0 / (bitmap.HorizontalResolution > 0 ? bitmap.HorizontalResolution : 72)).ToString("0.##", CultureInfo.InvariantCulture);
+                string height = (bitmap.Height * 72.0 / (bitmap.VerticalResolution > 0 ? bitmap.VerticalResolution : 72)).ToString("0.##", CultureInfo.InvariantCulture);
                 int imageId = pdf.Add("<< /Type /XObject /Subtype /Image /Width " + bitmap.Width + " /Height " + bitmap.Height
                     + " /ColorSpace /DeviceRGB /BitsPerComponent 8 /Filter /DCTDecode /Length " + jpeg.Length + " >>", jpeg);
                 byte[] content = Encoding.ASCII.GetBytes("q " + width + " 0 0 " + height + " 0 0 cm /Im0 Do Q");
