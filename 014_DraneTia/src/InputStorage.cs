@@ -203,7 +203,8 @@ namespace DraneTia
                         }
                     }
                 }
-                var batchNode = documentNode.GetAncestor(ItemType.Chapter);
+                // A batch read as one document (captured without documents) is its own batch.
+                var batchNode = documentNode.GetParent(ItemType.Chapter);
                 if (batchNode != null)
                 {
                     Stream.Global.Variables["Batch.Name"] = batchNode.Name;

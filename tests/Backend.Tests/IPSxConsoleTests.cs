@@ -671,7 +671,8 @@ static class BehindTheGates
 
     // A batch captured without documents (its input not hierarchical, no document type) holds its three pages straight
     // under it; its export, from the build's own folder of the program, writes them in order through a multipage type (whose
-    // mail carries the three pages) and a per-page type.
+    // mail carries the three pages) and a per-page type; the batch being the document's, that type's copies, named by the
+    // batch's name (Batch.Name), go with the batch's checksum list into its folder in the copy destination's default folder.
     [Fact]
     public void ExportWritesTheBatchOfPagesWithoutDocuments()
     {
@@ -682,7 +683,8 @@ static class BehindTheGates
         try
         {
             string project = _repository.Register("Flat", Path.Combine(_dir, "in"), null, new ActivityStatus[0], inputOptions: " sorting=\"SortedByName\"", outputTypes: MailType("flat", port, "") +
-                "<OutputType name=\"Pages\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat></OutputType>", design: NotHierarchical)[0];
+                "<OutputType name=\"Pages\" filename=\"Batch.Name + &quot; &quot; + Image.Index\"><OutputFormat id=\"OutputImageFile\"><Plugin factory=\"OutputImageFile\" format=\"tif\" /></OutputFormat>" +
+                "<Checksum algorithm=\"Md5\" perBatch=\"true\" /><OutputDestination id=\"ConnectorCopyFile\"><Plugin factory=\"ConnectorCopyFile\" imageMode=\"False\" /></OutputDestination></OutputType>", design: NotHierarchical)[0];
             string batch = CaptureSession(project).Single();
             Assert.Equal(new[] { "Page", "Page", "Page" }, Content(project, batch).Element("Node").Elements("Node").Select(n => (string)n.Attribute("type")));
             _repository.Advance(project, batch, ActivityStatus.Ready, ActivityStatus.Completed, ActivityStatus.Ready);
@@ -699,6 +701,10 @@ static class BehindTheGates
         Assert.Equal(new[] { 100, 101, 102 }, Heights(Assert.Single(Directory.GetFiles(Path.Combine(home, "flat")))));
         Assert.Equal(new[] { 100, 101, 102 }, Directory.GetFiles(Path.Combine(home, "Pages")).OrderBy(f => f).Select(f => Heights(f).Single()));
         Assert.Equal(3, Attachments(File.ReadAllText(Assert.Single(Directory.GetFiles(mails, "*.eml")))).Count);
+        string copies = Path.Combine(home, "Batch 1");
+        Assert.Equal(new[] { "Batch 1 1.tif", "Batch 1 2.tif", "Batch 1 3.tif", "Batch 1.md5" }, Directory.GetFiles(copies).Select(Path.GetFileName).OrderBy(f => f, StringComparer.Ordinal));
+        Assert.Equal(new[] { 100, 101, 102 }, Enumerable.Range(1, 3).Select(i => Heights(Path.Combine(copies, "Batch 1 " + i + ".tif")).Single()));
+        Assert.Equal(Enumerable.Range(1, 3).Select(i => " *Batch 1 " + i + ".tif"), File.ReadAllLines(Path.Combine(copies, "Batch 1.md5")).Select(l => l.Substring(32)));
     }
 
     private const string Naming = "Document.Name + \" \" + Image.Index";
