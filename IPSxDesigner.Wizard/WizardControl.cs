@@ -232,11 +232,11 @@ namespace IPSxDesigner
         }
 
         // The designer's choice page adds the pages of what is chosen when it is left (its Next), so
-        // until then no page follows it; so does the output type's destination page (the destination's
-        // plug-in pages), in the output type's flows the last page that is not a plug-in's (named).
-        // Other wizards leave Flow at choice (its default) too.
+        // until then no page follows it; so do the output type's destination page (the destination's
+        // plug-in pages), in the output type's flows the last page that is not a plug-in's (named), and
+        // the add-input page (the input's plug-in pages). Other wizards leave Flow at choice (its default) too.
         bool CanNext() => _step >= 0 && (_step + 1 < Pages.Count || FromDesigner && Flow == WizardFlow.choice
-            || Flow is WizardFlow.addOutputType or WizardFlow.addOutputTypeDestination && Pages[_step].Name == null) && Pages[_step].IsValid() && Pages[_step].CanNext();
+            || Flow is WizardFlow.addOutputType or WizardFlow.addOutputTypeDestination or WizardFlow.addInputType && Pages[_step].Name == null) && Pages[_step].IsValid() && Pages[_step].CanNext();
 
         bool CanFinish() => _step >= 0 && Pages[_step].IsValid() && Pages[_step].CanFinish();
 

@@ -393,7 +393,8 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
         // summary. Left forward with a format and the folder, the output page goes on to the summary, which holds them;
         // finished, the project is saved with them and the folder input at System.InputDirectory, and handed to the repository
         // as the window saves it; 007 captures the files put in its Input folder. The add-input page offers the same inputs,
-        // Folders one page.
+        // Next off until one is chosen; Folders chosen, its Next (again after Back) puts the folder input's page after it once,
+        // and Finish there returns the input with what that page set.
         var domain = Start(() =>
         {
             PluginManager.LoadAll();
@@ -438,19 +439,28 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
             var saved = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
             saved.Load(true);
             var type = saved.OutputTypes.Single();
-            // The designer's add-input wizard, as its flow makes it, Folders chosen and left forward.
+            // The designer's add-input wizard, as its flow makes it: Next asked before and after Folders is chosen, then left
+            // forward twice (Back between). On the folder page its Files box unticked, Finish leaves it and closes.
             var adding = IPSxConsoleTests.ViewlessWizard();
             Record.Exception(() => IPSxDesigner.WizardFlows.AddInputType(adding, 640, 480));
             var add = (IPSxDesigner.AddInputTypeControl)adding.Pages.Single().Control;
+            bool CanNext() => (bool)typeof(IPSxDesigner.WizardControl).GetMethod("CanNext", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(adding, null);
+            string next = CanNext() + "/";
             List(add, "lstInputTypes").SelectedItem = add.InputTypes.Single(i => i.Name == "Folders");
-            left &= add.Validate() && add.Next();
+            next += CanNext();
+            left &= add.Validate() && add.Next() && add.Validate() && add.Next();
+            typeof(IPSxDesigner.WizardControl).GetField("_step", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(adding, 1);
+            ((InputFileSettings)adding.Settings).IsInteractive = false;
+            adding.Pages[1].Validate();
+            left &= adding.Pages[1].Next() && adding.Pages[1].Save(null, out _);
+            IPSxDesigner.WizardControl.Closing(adding, true);
             AppDomain.CurrentDomain.SetData("types", string.Join(",", project.Batches.Single(b => b.IsDefault).DisplayName, project.Documents.Single(d => d.IsDefault).DisplayName, left,
                 string.Join("/", first.InputTypes.Select(i => i.Name)), pages, wizard.Pages.IndexOf(summary) - wizard.Step,
                 string.Join("/", wizard.FindSummaryItem("outputFormat").Values), string.Join("/", wizard.FindSummaryItem("outputDestination").Values), type.Format.Id, type.Destinations.Single().Id,
                 saved.InputTypes.Single().Plugin, ((InputFileSettings)saved.InputType.Settings).Filepath.Expression,
-                string.Join("/", add.InputTypes.Select(i => i.Name)), adding.Pages.Count(p => p.Name != null)));
+                string.Join("/", add.InputTypes.Select(i => i.Name)), next, adding.Pages.Count(p => p.Name != null), ((InputFileSettings)adding.InputType.Settings).IsInteractive));
         });
-        Assert.Equal("Batch,Document,True,Folders/Scanner,,ConnectToFolders,,,output,,1,PDF,Copy file,pdf,folder,InputFile,System.InputDirectory,Folders/Scanner,1", domain.GetData("types"));
+        Assert.Equal("Batch,Document,True,Folders/Scanner,,ConnectToFolders,,,output,,1,PDF,Copy file,pdf,folder,InputFile,System.InputDirectory,Folders/Scanner,False/True,1,False", domain.GetData("types"));
         using (var console = new IPSxConsoleTests(new IPSxConsoleRepository((string)domain.GetData("data"))))
         {
             console.RunFromTheProgramsFolder();
