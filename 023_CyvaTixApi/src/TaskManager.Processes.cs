@@ -47,8 +47,9 @@ namespace CyvaTixApi
         private ProjectTask FindCapture(Guid projectId) => Running.FirstOrDefault(t => t.projectId == projectId && t.activity == 0);
 
         /// <summary>
-        /// A capture can start when the project has no capture worker yet, or its worker is up and idle: its up signal
-        /// seen on an earlier pass (the worker watches for the start signal only once it has touched it) and no start signal.
+        /// A capture can start when the project has no capture worker yet, or its worker is up and idle: its own up signal
+        /// (Capture deletes a dead worker's before starting a new one) seen on an earlier pass (the worker watches for the
+        /// start signal only once it has touched it) and no start signal.
         /// </summary>
         public bool CanCapture(Guid projectId)
         {
@@ -63,13 +64,19 @@ namespace CyvaTixApi
             }
         }
 
-        /// <summary>Starts the project's capture worker, or a capture session of the one that is up.</summary>
+        /// <summary>
+        /// Starts the project's capture worker from no signals (a worker killed hard leaves its own), or a capture session
+        /// of the one that is up.
+        /// </summary>
         public bool Capture(Guid projectId)
         {
             lock (tasks)
             {
                 if (FindCapture(projectId) == null)
+                {
+                    ResetTask(projectId, 0);
                     return Start("-capture", projectId, Guid.Empty, 0);
+                }
                 File.WriteAllText(GetStartSignal(projectId, 0), string.Empty);
                 return true;
             }

@@ -346,4 +346,39 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         Assert.True(restarted.TryUnlockAllManagedProjects(token, true));
         Assert.True(restarted.TryLockManagedProject(token, managed, true));
     }
+
+    // 022's capture pass (TaskManager): a new capture worker starts from no signals, so the up signal a worker killed hard
+    // left does not count for it; a worker that is up gets its start signal a pass after the one that first saw its up
+    // signal (it watches for the start signal only once it has touched it), and no more while the start signal is there.
+    [Fact]
+    public void ACaptureWorkerIsSignalledAPassAfterItsOwnUpSignal()
+    {
+        var project = Guid.NewGuid();
+        string up = TaskManager.GetUpSignal(project, 0), worker = Path.Combine(fixture.Dir, "worker.sh");
+        // A worker that runs until the service ends it (killed 3 s after its signals went); here the test touches its signals.
+        File.WriteAllText(worker, "#!/bin/sh\nexec sleep 60\n");
+        Process.Start(new ProcessStartInfo("chmod", "+x \"" + worker + "\"") { UseShellExecute = false }).WaitForExit();
+        TaskManager.ConsolePath = worker;
+        var tasks = new TaskManager();
+        // The up signal a worker killed hard left.
+        Directory.CreateDirectory(TaskManager.GetSignalDir(project));
+        File.WriteAllText(up, string.Empty);
+        try
+        {
+            Assert.True(tasks.CanCapture(project) && tasks.Capture(project));
+            // Gone when the new worker started: no start signal, on any pass, before the worker's own up signal.
+            Assert.False(tasks.CanCapture(project) || tasks.CanCapture(project));
+            // The new worker is up: its start signal on the next pass.
+            File.WriteAllText(up, string.Empty);
+            Assert.False(tasks.CanCapture(project));
+            Assert.True(tasks.CanCapture(project) && tasks.Capture(project));
+            Assert.True(File.Exists(TaskManager.GetStartSignal(project, 0)));
+            Assert.False(tasks.CanCapture(project));
+        }
+        finally
+        {
+            tasks.KillAll();
+            TaskManager.ConsolePath = null;
+        }
+    }
 }
