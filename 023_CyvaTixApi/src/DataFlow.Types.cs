@@ -5,7 +5,7 @@ namespace CyvaTixApi
     using IPSxCore;
 
     // What a capture flow does with its project's page, document and batch types, on each image after the project's
-    // operations ran on it.
+    // operations ran on it (its counters and Bates stamps run once the types placed the page).
     public partial class DataFlow
     {
         private readonly List<KeyValuePair<Plugin, IPluginContext>> typed = new List<KeyValuePair<Plugin, IPluginContext>>();
@@ -46,8 +46,9 @@ namespace CyvaTixApi
         /// none holds), then the first batch type whose condition holds a batch of that type (the batch itself takes
         /// the type when it holds no other page; the run's first batch is of the default type when none holds); the
         /// page then takes its type again in its new place. The batch, then the document, is counted, its formula
-        /// fields are filled, and it is named by its type's naming rule. The operations of the page's type, and of its
-        /// document's and batch's, run on each image of the page; then, on the page's last image (a duplex page's rear,
+        /// fields are filled, and it is named by its type's naming rule. The project's counters and Bates stamps (on a
+        /// page the types take out, none), then the operations of the page's type, and of its document's and batch's,
+        /// run on each image of the page; then, on the page's last image (a duplex page's rear,
         /// as Delete takes a page), the page is taken out when a type whose condition held at it deletes its first
         /// page. A document or batch whose page the types took out, or whose first page is a duplex sheet, keeps the
         /// reading of that page (of the sheet's front). The page's formula fields are filled when it takes its type.
@@ -66,13 +67,16 @@ namespace CyvaTixApi
             bool delete = deleting && !(GlobalContext.Duplex && !GlobalContext.Rear);
             var parents = new[] { Context.Node.RealParent, Context.Node.GetParent(ItemType.Batch) };
             var types = parents.Select(p => (p?.Item as Folder)?.IndexingType).Concat(new[] { page.IndexingType }).ToList();
-            foreach (var step in typed.Where(s => types.Contains(Definitions[s.Value.Settings].IndexingType)))
+            foreach (var step in running.Where(s => !deleting && Numbers(s.Value)).Concat(typed.Where(s => types.Contains(Definitions[s.Value.Settings].IndexingType))))
                 step.Key.Run(step.Value);
             if (delete)
                 Context.Node.Delete(true);
             if (Context.Node.RealParent == null || GlobalContext.Duplex && !GlobalContext.Rear)
                 GlobalContext.Separated.UnionWith(parents);
         }
+
+        /// <summary>Whether the step is a counter or a Bates stack (SetCounter, HeaderAndFooters), which reads the page's place.</summary>
+        private static bool Numbers(IPluginContext step) => step.Settings.Name is "SetCounter" or "HeaderAndFooters";
 
         /// <summary>The page takes the first page type whose condition holds where it stands (Page.Type), and its formula fields.</summary>
         private void TypePage()

@@ -1166,7 +1166,9 @@ static class BehindTheGates
     // each page carrying a code (a duplex sheet carrying it on its front), without that page, and the type's field of
     // formula Image.<zone> keeps that page's code, which the document's naming reads. The first, of the default type,
     // keeps its page that carries none. Each page, of a page type with that field, holds its own code (a sheet its
-    // front's), the separators too when they are kept.
+    // front's), the separators too when they are kept. The project's Bates counter, starting again with each document
+    // (batch), numbers each page, a sheet's sides alike, by its place in it: a step stamping where the number is the
+    // page's place stamps every page.
     [Theory]
     [InlineData(false, 1, new[] { "Doc :  1", "0:  1", "Doc A: A 2", "A2:  1", "A3:  1", "Doc B: B 1", "B2:  1" })]
     [InlineData(true, 1, new[] { "Batch 1:  1", "0:  1", "Batch 2: A 2", "A2:  1", "A3:  1", "Batch 3: B 1", "B2:  1" })]
@@ -1193,6 +1195,10 @@ static class BehindTheGates
         }
         var operations = new SettingsCollection("Operations", null);
         operations.AddPlugin("ExtractData", Guid.NewGuid()).Zones.Add(new Zone("Code", ZoneTypes.Barcode, new IpsRect(0, 0, 10, 10)) { IsAnywhere = true });
+        var (counter, bates) = DraneTiaBatesTests.Bates(0, onBatch ? 2 : 5);
+        bates.EnabledSteps.Single().Condition.Expression = "BatesCounter == Page.DIndex";
+        operations.Add(counter);
+        operations.Add(bates);
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
@@ -1202,8 +1208,12 @@ static class BehindTheGates
             "<Naming>\"Doc \" + Document.Code</Naming>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>"),
             " sorting=\"SortedByName\"" + (sides == 2 ? " duplex=\"True\"" : ""), design: onBatch ? CodedBatches : NotHierarchical)[0];
 
-        var documents = CaptureSession(project).SelectMany(b => Content(project, b).DescendantsAndSelf("Node")).Where(n => n.Elements("Field").Any()).ToList();
+        var batches = CaptureSession(project);
+        var documents = batches.SelectMany(b => Content(project, b).DescendantsAndSelf("Node")).Where(n => n.Elements("Field").Any()).ToList();
         Assert.Equal(expected, documents.Select(d => (string)d.Attribute("name") + ": " + (string)d.Elements("Field").Single().Attribute("value") + " " + d.Elements("Node").Count()));
+        string plain = Picture(Path.Combine(_dir, "plain.tif"), 1000);
+        Assert.All(batches.SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, b, (string)n.Attribute("path")))),
+            image => Assert.True(DraneTiaBatesTests.Changes(plain, image).bottom > 0, image));
     }
 
     /// <summary>
@@ -1241,14 +1251,17 @@ static class BehindTheGates
 
     // The Bates numbering as the wizard sets it up (a counter kept by the project, a stack stamping a prefix and the
     // counter padded to 5 in the footer): two capture sessions of two pages number them 1 to 4, or 1, 2 and again 1, 2
-    // when the counter starts again with each batch.
+    // when the counter starts again with each batch; of two files of two pages, with a document at each file's first
+    // page (the wizard's "every file"), 1, 2 in each document when it starts again with each document.
     [Theory]
     [InlineData(0, new[] { 1, 2, 3, 4 })]
     [InlineData(2, new[] { 1, 2, 1, 2 })]
+    [InlineData(5, new[] { 1, 2, 1, 2, 1, 2, 1, 2 })]
     public void CaptureStampsTheBatesNumbersBatchAfterBatch(int reset, int[] numbers)
     {
         var (stack, operations) = Bates(reset);
-        string project = _repository.Register("Bates" + reset, Path.Combine(_dir, "in"), null, new ActivityStatus[0], operations)[0];
+        string project = _repository.Register("Bates" + reset, Path.Combine(_dir, "in"), null, new ActivityStatus[0], operations + (reset == 5 ?
+            "<DocumentDefinitions><DocumentDefinition name=\"Sheets\" default=\"true\"><Condition>Input.PageIndex == 1</Condition></DocumentDefinition></DocumentDefinitions>" : ""), design: reset == 5 ? NotHierarchical : null)[0];
         string signals = Path.Combine(Data, "Signals", project);
 
         using (var console = Start(true, "-capture", "Capture", Data, project))
@@ -1259,7 +1272,7 @@ static class BehindTheGates
                 foreach (string file in Directory.GetFiles(Directory.CreateDirectory(Path.Combine(_dir, "in")).FullName))
                     File.Delete(file);
                 foreach (string page in new[] { batch + "1", batch + "2" })
-                    File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", page + ".tif")), DateTime.Now.AddHours(-1));
+                    File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", page + ".tif"), pages: numbers.Length / 4), DateTime.Now.AddHours(-1));
                 StartSignal(signals);
             }
             File.Delete(Path.Combine(signals, "0.up"));
@@ -1269,8 +1282,8 @@ static class BehindTheGates
         // Each page, batch after batch in the order captured, is the page stamped here with its number.
         var pages = Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Select(Path.GetFileNameWithoutExtension).OrderBy(b => (string)Content(project, b).Element("Node").Attribute("name"))
             .SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, b, (string)n.Attribute("path")))).ToList();
-        Assert.Equal(4, pages.Count);
-        for (int i = 0; i < 4; i++)
+        Assert.Equal(numbers.Length, pages.Count);
+        for (int i = 0; i < numbers.Length; i++)
             Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(stack, Path.Combine(_dir, i + ".tif"), ("BatesCounter", numbers[i])), pages[i]));
     }
 
