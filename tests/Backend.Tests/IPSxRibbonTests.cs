@@ -453,6 +453,8 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
             ((InputFileSettings)adding.Settings).IsInteractive = false;
             adding.Pages[1].Validate();
             left &= adding.Pages[1].Next() && adding.Pages[1].Save(null, out _);
+            // Its flows' closing handler, which Mono does not always set before the flows are first used (a module initializer).
+            System.Runtime.CompilerServices.RuntimeHelpers.RunModuleConstructor(typeof(IPSxDesigner.WizardFlows).Module.ModuleHandle);
             IPSxDesigner.WizardControl.Closing(adding, true);
             AppDomain.CurrentDomain.SetData("types", string.Join(",", project.Batches.Single(b => b.IsDefault).DisplayName, project.Documents.Single(d => d.IsDefault).DisplayName, left,
                 string.Join("/", first.InputTypes.Select(i => i.Name)), pages, wizard.Pages.IndexOf(summary) - wizard.Step,
