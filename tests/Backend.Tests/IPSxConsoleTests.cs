@@ -309,6 +309,10 @@ static class BehindTheGates
     /// <summary>The stored tree of the batch (its Batch.xml).</summary>
     private XElement Content(string project, string batch) => XDocument.Load(Path.Combine(Repository, project, batch, "Batch.xml")).Root;
 
+    /// <summary>The files of the batch's stored images, in the tree's order.</summary>
+    private IEnumerable<string> Images(string project, string batch) =>
+        Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, batch, (string)n.Attribute("path")));
+
     // The service hands a batch on in Ready (022); the console takes it (007 checks Pending: the same state).
     [Fact]
     public void ValidateTakesAReadyBatchAndCompletesIt()
@@ -777,7 +781,7 @@ static class BehindTheGates
             Copy("Export") + "</OutputType>", emptyDocument: true);
         var content = Content(ids[0], ids[1]);
         string document = (string)content.Descendants("Node").First(n => (string)n.Attribute("type") == "Document").Attribute("id");
-        string[] stored = content.Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, ids[0], ids[1], (string)n.Attribute("path"))).ToArray();
+        string[] stored = Images(ids[0], ids[1]).ToArray();
         var before = stored.Select(File.ReadAllBytes).ToList();
 
         Assert.Equal(0, Run(true, "-export", "Capture", Data, ids[0], ids[1]).code);
@@ -1218,8 +1222,7 @@ static class BehindTheGates
         var documents = batches.SelectMany(b => Content(project, b).DescendantsAndSelf("Node")).Where(n => n.Elements("Field").Any()).ToList();
         Assert.Equal(expected, documents.Select(d => (string)d.Attribute("name") + ": " + (string)d.Elements("Field").Single().Attribute("value") + " " + d.Elements("Node").Count()));
         string plain = Picture(Path.Combine(_dir, "plain.tif"), 1000);
-        Assert.All(batches.SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, b, (string)n.Attribute("path")))),
-            image => Assert.True(DraneTiaBatesTests.Changes(plain, image).bottom > 0, image));
+        Assert.All(batches.SelectMany(b => Images(project, b)), image => Assert.True(DraneTiaBatesTests.Changes(plain, image).bottom > 0, image));
     }
 
     /// <summary>
@@ -1287,7 +1290,7 @@ static class BehindTheGates
 
         // Each page, batch after batch in the order captured, is the page stamped here with its number.
         var pages = Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Select(Path.GetFileNameWithoutExtension).OrderBy(b => (string)Content(project, b).Element("Node").Attribute("name"))
-            .SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, b, (string)n.Attribute("path")))).ToList();
+            .SelectMany(b => Images(project, b)).ToList();
         Assert.Equal(numbers.Length, pages.Count);
         for (int i = 0; i < numbers.Length; i++)
             Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(stack, Path.Combine(_dir, i + ".tif"), ("BatesCounter", numbers[i])), pages[i]));
@@ -1404,7 +1407,7 @@ static class BehindTheGates
             .Descendants("Plugin").Where(p => (string)p.Parent.Attribute("factory") == "ImageProcessing").Select(p => (string)p.Attribute("factory")));
 
         string batch = CaptureSession(project).Single();
-        return (stamp, Content(project, batch).Descendants("Node").Where(n => (string)n.Attribute("type") == "Image").Select(n => Path.Combine(Repository, project, batch, (string)n.Attribute("path"))).ToList());
+        return (stamp, Images(project, batch).ToList());
     }
 
     /// <summary>
