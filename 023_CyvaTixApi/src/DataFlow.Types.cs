@@ -4,13 +4,16 @@ namespace CyvaTixApi
     using System.Linq;
     using IPSxCore;
 
-    // What a capture flow does with its project's page, document and batch types, on each image after the project's
-    // operations ran on it (its counters and Bates stamps run once the types placed the page).
+    // What a capture flow does with its project's page, document and batch types, on each image: the types place the
+    // page at the project's first counter or Bates stamp (after its operations when it has none), and name the batch
+    // and the document after the project's operations ran on it.
     public partial class DataFlow
     {
         private readonly List<KeyValuePair<Plugin, IPluginContext>> typed = new List<KeyValuePair<Plugin, IPluginContext>>();
         private Node typedPage;
-        private bool deleting;
+        private bool deleting, takenOut;
+        // The document and batch types the types started at the page, until they are named (Name).
+        private NamedDefinition documentType, batchType;
 
         /// <summary>The project whose page, document and batch types the flow gives what it captures (none: no types).</summary>
         public Project Project { get; set; }
@@ -40,34 +43,27 @@ namespace CyvaTixApi
         }
 
         /// <summary>
-        /// The types on the image handed on. On its page's first image (a duplex sheet's front, whose variables decide),
-        /// the page takes the first page type whose condition holds (Page.Type), then the first document type whose
-        /// condition holds starts a document of that type at the page (the first document is of the default type when
-        /// none holds), then the first batch type whose condition holds a batch of that type (the batch itself takes
-        /// the type when it holds no other page; the run's first batch is of the default type when none holds); the
-        /// page then takes its type again in its new place. The batch, then the document, is counted, its formula
-        /// fields are filled, and it is named by its type's naming rule. The project's counters and Bates stamps (on a
-        /// page the types take out, none), then the operations of the page's type, and of its document's and batch's,
-        /// run on each image of the page; then, on the page's last image (a duplex page's rear,
-        /// as Delete takes a page), the page is taken out when a type whose condition held at it deletes its first
-        /// page. A document or batch whose page the types took out, or whose first page is a duplex sheet, keeps the
-        /// reading of that page (of the sheet's front). The page's formula fields are filled when it takes its type.
+        /// The types on the image handed on, after the project's operations ran on it. On its page's first image (a
+        /// duplex sheet's front, whose variables decide), the types place the page (Place) when they did not at the
+        /// project's first counter or Bates stamp; the batch, then the document, they started at it is counted, its
+        /// formula fields are filled, and it is named by its type's naming rule, and the page takes its type again in
+        /// its new place (Name). The operations of the page's type, and of its document's and batch's, run on each
+        /// image of the page; then, on the page's last image (a duplex page's rear, as Delete takes a page), the page is
+        /// taken out when a type whose condition held at it deletes its first page. A document or batch whose page the
+        /// types took out, or whose first page is a duplex sheet, keeps the reading of that page (of the sheet's front).
+        /// The page's formula fields are filled when it takes its type.
         /// </summary>
         private void ApplyTypes()
         {
             var page = GlobalContext.Page;
             if (page == null)
                 return;
-            if (Context.Node != typedPage)
-            {
-                typedPage = Context.Node;
-                TypePage();
-                deleting = Separate();
-            }
+            Place();
+            Name();
             bool delete = deleting && !(GlobalContext.Duplex && !GlobalContext.Rear);
             var parents = new[] { Context.Node.RealParent, Context.Node.GetParent(ItemType.Batch) };
-            var types = parents.Select(p => (p?.Item as Folder)?.IndexingType).Concat(new[] { page.IndexingType }).ToList();
-            foreach (var step in running.Where(s => !deleting && Numbers(s.Value)).Concat(typed.Where(s => types.Contains(Definitions[s.Value.Settings].IndexingType))))
+            var types = Types();
+            foreach (var step in typed.Where(s => types.Contains(Definitions[s.Value.Settings].IndexingType)))
                 step.Key.Run(step.Value);
             if (delete)
                 Context.Node.Delete(true);
@@ -75,8 +71,37 @@ namespace CyvaTixApi
                 GlobalContext.Separated.UnionWith(parents);
         }
 
+        /// <summary>
+        /// On the page's first image, the page takes the first page type whose condition holds (Page.Type), then the
+        /// first document type whose condition holds starts a document of that type at the page (the first document is
+        /// of the default type when none holds), then the first batch type whose condition holds a batch of that type
+        /// (the batch itself takes the type when it holds no other page; the run's first batch is of the default type
+        /// when none holds), and the page's place in them is published. Whether the types take the page out: a type
+        /// whose condition held at it deletes its first page, or a page Delete among the operations of the page's
+        /// types (the page-type separation wizard's) holds at it; the project's counters and Bates stamps pass over it.
+        /// </summary>
+        private bool Place()
+        {
+            if (GlobalContext.Page == null)
+                return false;
+            if (Context.Node != typedPage)
+            {
+                typedPage = Context.Node;
+                TypePage();
+                deleting = Separate();
+                var types = Types();
+                takenOut = deleting || typed.Any(s => types.Contains(Definitions[s.Value.Settings].IndexingType) &&
+                    s.Value.Settings is DraneTia.DeleteSettings { Page: true } delete && DraneTia.SetCounter.Holds(delete.Expression, GlobalContext.Variables, true));
+            }
+            return takenOut;
+        }
+
         /// <summary>Whether the step is a counter or a Bates stack (SetCounter, HeaderAndFooters), which reads the page's place.</summary>
         private static bool Numbers(IPluginContext step) => step.Settings.Name is "SetCounter" or "HeaderAndFooters";
+
+        /// <summary>The types of the page handed on, of its document and of its batch.</summary>
+        private List<IndexingType> Types() => new[] { Context.Node.RealParent, Context.Node.GetParent(ItemType.Batch) }
+            .Select(p => (p?.Item as Folder)?.IndexingType).Concat(new[] { GlobalContext.Page.IndexingType }).ToList();
 
         /// <summary>The page takes the first page type whose condition holds where it stands (Page.Type), and its formula fields.</summary>
         private void TypePage()
@@ -87,12 +112,12 @@ namespace CyvaTixApi
             DraneTia.ExtractData.Fill(GlobalContext.Page, GlobalContext.Variables);
         }
 
-        /// <summary>The documents and batches the types start at the page (see ApplyTypes): whether a type whose condition held deletes the page.</summary>
+        /// <summary>The documents and batches the types start at the page (see Place), their types kept for Name: whether a type whose condition held deletes the page.</summary>
         private bool Separate()
         {
             var variables = GlobalContext.Variables;
             var separated = Project.Documents.Where(d => !string.IsNullOrWhiteSpace(d.Condition?.Expression)).ToList();
-            var documentType = separated.FirstOrDefault(d => DraneTia.SetCounter.Holds(d.Condition, variables, false));
+            documentType = separated.FirstOrDefault(d => DraneTia.SetCounter.Holds(d.Condition, variables, false));
             bool delete = documentType?.DeleteFirstPage == true;
             if (documentType == null && separated.Count > 0 && GlobalContext.Document == null)
                 documentType = Project.Documents.FirstOrDefault(d => d.IndexingType == TypesContext.DefaultDocumentType);
@@ -103,7 +128,7 @@ namespace CyvaTixApi
                 GlobalContext.Document.SetKind(documentType.IndexingType);
                 PublishPlace();
             }
-            var batchType = Project.Batches.FirstOrDefault(b => DraneTia.SetCounter.Holds(b.Condition, variables, false));
+            batchType = Project.Batches.FirstOrDefault(b => DraneTia.SetCounter.Holds(b.Condition, variables, false));
             delete |= batchType?.DeleteFirstPage == true;
             var batch = Context.Node.GetParent(ItemType.Batch);
             bool alone = batch?.Pages.All(p => p == Context.Node) == true;
@@ -115,6 +140,21 @@ namespace CyvaTixApi
                     batch = Context.NewBatch();
                 ((Folder)batch.Item).SetKind(batchType.IndexingType);
                 PublishPlace();
+            }
+            return delete;
+        }
+
+        /// <summary>
+        /// The batch, then the document, the types started at the page (Separate) is counted, its formula fields are
+        /// filled, and it is named by its type's naming rule; the page then takes its type again. Once a page: the types
+        /// are then let go.
+        /// </summary>
+        private void Name()
+        {
+            var variables = GlobalContext.Variables;
+            var batch = Context.Node.GetParent(ItemType.Batch);
+            if (batchType != null && batch != null)
+            {
                 Count(ItemType.Batch, batchType.DisplayName);
                 DraneTia.ExtractData.Fill((Folder)batch.Item, variables);
                 batch.Name = Project.GetName(ItemType.Batch, variables, batchType.DisplayName) ?? batch.Name;
@@ -131,7 +171,7 @@ namespace CyvaTixApi
             }
             if (documentType != null || batchType != null)
                 TypePage();
-            return delete;
+            documentType = batchType = null;
         }
 
         /// <summary>

@@ -124,8 +124,8 @@ namespace CyvaTixApi
         }
 
         /// <summary>
-        /// The input hands on its next image and each other step takes it (with the project's types, its counters
-        /// and Bates stamps once the types placed the page: ApplyTypes). A scanned image is kept
+        /// The input hands on its next image and each other step takes it, then the project's types (ApplyTypes), which
+        /// place the page at the project's first counter or Bates stamp (Place). A scanned image is kept
         /// in the capture session's folder (Node.CurrentScanningContext), as is its batch; a
         /// multi-threaded scan then hands it to the post-scanning flow (OrderedScanTasks).
         /// </summary>
@@ -175,8 +175,8 @@ namespace CyvaTixApi
             Context.LastImage = !GlobalContext.IsScanning && image == document?.Node?.EnumerateChildren.LastOrDefault(n => n.Item is Image && !n.IsDeleted && !(n.GetParent(ItemType.Page)?.IsDeleted ?? false))?.Item;
             for (int i = 1; i < running.Count; i++)
             {
-                // The project's counters and Bates stamps wait for the types to place the page (ApplyTypes).
-                if (Project != null && Numbers(running[i].Value))
+                // The types place the page at the project's first counter or Bates stamp, which pass over a page they take out (Place).
+                if (Project != null && Numbers(running[i].Value) && Place())
                     continue;
                 var outputType = OutputTypeOf(running[i].Value);
                 // Each output type's steps start from the image handed on (another type's operations drew on a copy of it),

@@ -1260,17 +1260,26 @@ static class BehindTheGates
 
     // The Bates numbering as the wizard sets it up (a counter kept by the project, a stack stamping a prefix and the
     // counter padded to 5 in the footer): two capture sessions of two pages number them 1 to 4, or 1, 2 and again 1, 2
-    // when the counter starts again with each batch; of two files of two pages, with a document at each file's first
-    // page (the wizard's "every file"), 1, 2 in each document when it starts again with each document.
+    // when the counter starts again with each batch. Of two files of two pages, with a document at each file's first
+    // page (the wizard's "every file") named by what a step after the stack read of the counter, 1 to 8 (Doc 1, Doc 3...),
+    // or 1, 2 in each document when it starts again with each document. Of two files of three pages, whose first the
+    // page-type separation wizard takes out (a page type at it, a document of a type there deleting that page), 1, 2 in
+    // each document: the counter passes over the page taken out.
     [Theory]
-    [InlineData(0, new[] { 1, 2, 3, 4 })]
-    [InlineData(2, new[] { 1, 2, 1, 2 })]
-    [InlineData(5, new[] { 1, 2, 1, 2, 1, 2, 1, 2 })]
-    public void CaptureStampsTheBatesNumbersBatchAfterBatch(int reset, int[] numbers)
+    [InlineData(0, new[] { 1, 2, 3, 4 }, 0)]
+    [InlineData(2, new[] { 1, 2, 1, 2 }, 0)]
+    [InlineData(0, new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, 1)]
+    [InlineData(5, new[] { 1, 2, 1, 2, 1, 2, 1, 2 }, 1)]
+    [InlineData(5, new[] { 1, 2, 1, 2, 1, 2, 1, 2 }, 2)]
+    public void CaptureStampsTheBatesNumbersBatchAfterBatch(int reset, int[] numbers, int documents)
     {
         var (stack, operations) = Bates(reset);
-        string project = _repository.Register("Bates" + reset, Path.Combine(_dir, "in"), null, new ActivityStatus[0], operations + (reset == 5 ?
-            "<DocumentDefinitions><DocumentDefinition name=\"Sheets\" default=\"true\"><Condition>Input.PageIndex == 1</Condition></DocumentDefinition></DocumentDefinitions>" : ""), design: reset == 5 ? NotHierarchical : null)[0];
+        string project = _repository.Register("Bates" + reset + documents, Path.Combine(_dir, "in"), null, new ActivityStatus[0], documents == 0 ? operations : documents == 1 ?
+            operations.Replace("</Operations>", "<Plugin factory=\"SetVariable\" variable=\"Seen\" expression=\"&quot;&quot; + BatesCounter\" /></Operations>") +
+            "<DocumentDefinitions><DocumentDefinition name=\"Sheets\" default=\"true\"><Condition>Input.PageIndex == 1</Condition><Naming>\"Doc \" + Seen</Naming></DocumentDefinition></DocumentDefinitions>" :
+            operations + "<PageDefinitions><PageDefinition name=\"First\"><Condition>Input.PageIndex == 1</Condition></PageDefinition></PageDefinitions><DocumentDefinitions><DocumentDefinition name=\"Sheets\" default=\"true\">" +
+            "<Condition>Page.Type == \"First\"</Condition><Operations><Plugin factory=\"Delete\" page=\"True\" expression=\"Page.Type == &quot;First&quot;\" /></Operations></DocumentDefinition></DocumentDefinitions>",
+            design: documents > 0 ? NotHierarchical : null)[0];
         string signals = Path.Combine(Data, "Signals", project);
 
         using (var console = Start(true, "-capture", "Capture", Data, project))
@@ -1281,7 +1290,7 @@ static class BehindTheGates
                 foreach (string file in Directory.GetFiles(Directory.CreateDirectory(Path.Combine(_dir, "in")).FullName))
                     File.Delete(file);
                 foreach (string page in new[] { batch + "1", batch + "2" })
-                    File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", page + ".tif"), pages: numbers.Length / 4), DateTime.Now.AddHours(-1));
+                    File.SetLastWriteTime(Picture(Path.Combine(_dir, "in", page + ".tif"), pages: numbers.Length / 4 + documents / 2), DateTime.Now.AddHours(-1));
                 StartSignal(signals);
             }
             File.Delete(Path.Combine(signals, "0.up"));
@@ -1289,8 +1298,10 @@ static class BehindTheGates
         }
 
         // Each page, batch after batch in the order captured, is the page stamped here with its number.
-        var pages = Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Select(Path.GetFileNameWithoutExtension).OrderBy(b => (string)Content(project, b).Element("Node").Attribute("name"))
-            .SelectMany(b => Images(project, b)).ToList();
+        var batches = Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Select(Path.GetFileNameWithoutExtension).OrderBy(b => (string)Content(project, b).Element("Node").Attribute("name")).ToList();
+        var pages = batches.SelectMany(b => Images(project, b)).ToList();
+        if (documents == 1)
+            Assert.Equal(numbers.Where((n, i) => i % 2 == 0).Select(n => "Doc " + n), batches.SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").Select(d => (string)d.Attribute("name"))));
         Assert.Equal(numbers.Length, pages.Count);
         for (int i = 0; i < numbers.Length; i++)
             Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(stack, Path.Combine(_dir, i + ".tif"), ("BatesCounter", numbers[i])), pages[i]));
