@@ -51,7 +51,7 @@ namespace CyvaTixApi
         /// image of the page; then, on the page's last image (a duplex page's rear, as Delete takes a page), the page is
         /// taken out when a type whose condition held at it deletes its first page. A document or batch whose page the
         /// types took out, or whose first page is a duplex sheet, keeps the reading of that page (of the sheet's front).
-        /// The page's formula fields are filled when it takes its type.
+        /// The page's formula fields are filled when it takes its type, and again after the project's operations (Name).
         /// </summary>
         private void ApplyTypes()
         {
@@ -78,7 +78,8 @@ namespace CyvaTixApi
         /// (the batch itself takes the type when it holds no other page; the run's first batch is of the default type
         /// when none holds), and the page's place in them is published. Whether the types take the page out: a type
         /// whose condition held at it deletes its first page, or a page Delete among the operations of the page's
-        /// types (the page-type separation wizard's) holds at it; the project's counters and Bates stamps pass over it.
+        /// types (the page-type separation wizard's) whose expression holds here, when the page is placed; the project's
+        /// counters and Bates stamps pass over it, a counter giving it the number of the next page it counts.
         /// </summary>
         private bool Place()
         {
@@ -146,8 +147,8 @@ namespace CyvaTixApi
 
         /// <summary>
         /// The batch, then the document, the types started at the page (Separate) is counted, its formula fields are
-        /// filled, and it is named by its type's naming rule; the page then takes its type again. Once a page: the types
-        /// are then let go.
+        /// filled, and it is named by its type's naming rule; the page then takes its type again (elsewhere, on its first
+        /// image, its formula fields are filled again, after the project's operations). Once a page: the types are then let go.
         /// </summary>
         private void Name()
         {
@@ -171,6 +172,8 @@ namespace CyvaTixApi
             }
             if (documentType != null || batchType != null)
                 TypePage();
+            else if (GlobalContext.Variables["Image.IsFirstStream"] is true)
+                DraneTia.ExtractData.Fill(GlobalContext.Page, variables);
             documentType = batchType = null;
         }
 

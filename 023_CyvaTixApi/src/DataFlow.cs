@@ -90,7 +90,15 @@ namespace CyvaTixApi
                 if (context == null)
                     return false;
                 context.Stream = Context;
-                (Definitions.ContainsKey(settings) ? typed : running).Add(new KeyValuePair<Plugin, IPluginContext>(plugin, context));
+                var step = new KeyValuePair<Plugin, IPluginContext>(plugin, context);
+                // At capture the project's reading steps listed after its first counter or Bates stamp run before it, where the types place the page.
+                int first = Project == null ? -1 : running.FindIndex(s => Numbers(s.Value));
+                if (Definitions.ContainsKey(settings))
+                    typed.Add(step);
+                else if (first > 0 && settings.Name.StartsWith("Extract", StringComparison.Ordinal))
+                    running.Insert(first, step);
+                else
+                    running.Add(step);
             }
             return running.Count > 0;
         }
@@ -175,9 +183,17 @@ namespace CyvaTixApi
             Context.LastImage = !GlobalContext.IsScanning && image == document?.Node?.EnumerateChildren.LastOrDefault(n => n.Item is Image && !n.IsDeleted && !(n.GetParent(ItemType.Page)?.IsDeleted ?? false))?.Item;
             for (int i = 1; i < running.Count; i++)
             {
-                // The types place the page at the project's first counter or Bates stamp, which pass over a page they take out (Place).
+                // The types place the page at the project's first counter or Bates stamp, which pass over a page they take out (Place):
+                // a counter gives it the number of the next page it counts, without counting it.
                 if (Project != null && Numbers(running[i].Value) && Place())
+                {
+                    if (running[i].Value.Settings is DraneTia.SetCounterSettings counter && DraneTia.SetCounter.Holds(counter.Condition, GlobalContext.Variables, true))
+                    {
+                        running[i].Key.Run(running[i].Value);
+                        counter.Value--;
+                    }
                     continue;
+                }
                 var outputType = OutputTypeOf(running[i].Value);
                 // Each output type's steps start from the image handed on (another type's operations drew on a copy of it),
                 // and take it only where the output type's condition holds (always when it has none).

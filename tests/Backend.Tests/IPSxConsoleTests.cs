@@ -1178,14 +1178,16 @@ static class BehindTheGates
     // keeps its page that carries none. Each page, of a page type with that field, holds its own code (a sheet its
     // front's), the separators too when they are kept. The project's Bates counter, starting again with each document
     // (batch), numbers each page, a sheet's sides alike, by its place in it: a step stamping where the number is the
-    // page's place stamps every page.
+    // page's place stamps every page. ExtractData listed after the counter and stack (the designer appends it there)
+    // still reads the page before the types place it.
     [Theory]
     [InlineData(false, 1, new[] { "Doc :  1", "0:  1", "Doc A: A 2", "A2:  1", "A3:  1", "Doc B: B 1", "B2:  1" })]
+    [InlineData(false, 1, new[] { "Doc :  1", "0:  1", "Doc A: A 2", "A2:  1", "A3:  1", "Doc B: B 1", "B2:  1" }, true, true)]
     [InlineData(true, 1, new[] { "Batch 1:  1", "0:  1", "Batch 2: A 2", "A2:  1", "A3:  1", "Batch 3: B 1", "B2:  1" })]
     [InlineData(false, 2, new[] { "Doc :  1", "0:  2", "Doc A: A 2", "A2:  2", "A3:  2", "Doc B: B 1", "B2:  2" })]
     [InlineData(false, 1, new[] { "Doc :  1", "0:  1", "Doc A: A 3", "A1: A 1", "A2:  1", "A3:  1", "Doc B: B 2", "B1: B 1", "B2:  1" }, false)]
     [InlineData(false, 2, new[] { "Doc :  1", "0:  2", "Doc A: A 3", "A1: A 2", "A2:  2", "A3:  2", "Doc B: B 2", "B1: B 2", "B2:  2" }, false)]
-    public void CaptureStartsADocumentAtEachPageCarryingACode(bool onBatch, int sides, string[] expected, bool delete = true)
+    public void CaptureStartsADocumentAtEachPageCarryingACode(bool onBatch, int sides, string[] expected, bool delete = true, bool readLast = false)
     {
         Assert.True(PluginManager.Load(Path.Combine(Bin, "DraneTia.Operation.dll")));
         var stack = (DraneTia.OperationStackSettings)new SettingsCollection("Operations", null).AddPlugin("ImageProcessing", Guid.NewGuid());
@@ -1209,10 +1211,12 @@ static class BehindTheGates
         bates.EnabledSteps.Single().Condition.Expression = "BatesCounter == Page.DIndex";
         operations.Add(counter);
         operations.Add(bates);
+        if (readLast)
+            operations.Move(0, 2);
         var text = new StringWriter();
         using (var xml = XmlWriter.Create(text, new XmlWriterSettings { OmitXmlDeclaration = true }))
             operations.Write(xml);
-        string project = _repository.Register("Coded" + onBatch + sides + delete, Path.Combine(_dir, "in"), null, new ActivityStatus[0], text +
+        string project = _repository.Register("Coded" + onBatch + sides + delete + readLast, Path.Combine(_dir, "in"), null, new ActivityStatus[0], text +
             "<PageDefinitions><PageDefinition name=\"Any\"><Condition>Page.Index &gt; 0</Condition>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</PageDefinition></PageDefinitions>" + (onBatch ? "" :
             "<DocumentDefinitions><DocumentDefinition name=\"Coded\" default=\"true\"" + (delete ? " deleteFirstPage=\"true\"" : "") + ">\n<Condition>!IsNullOrEmpty(Image.Code)</Condition>\n" +
             "<Naming>\"Doc \" + Document.Code</Naming>\n<Fields><Field name=\"Code\" type=\"WideString\"><Formula>Image.Code</Formula></Field></Fields>\n</DocumentDefinition></DocumentDefinitions>"),
@@ -1262,9 +1266,10 @@ static class BehindTheGates
     // counter padded to 5 in the footer): two capture sessions of two pages number them 1 to 4, or 1, 2 and again 1, 2
     // when the counter starts again with each batch. Of two files of two pages, with a document at each file's first
     // page (the wizard's "every file") named by what a step after the stack read of the counter, 1 to 8 (Doc 1, Doc 3...),
-    // or 1, 2 in each document when it starts again with each document. Of two files of three pages, whose first the
-    // page-type separation wizard takes out (a page type at it, a document of a type there deleting that page), 1, 2 in
-    // each document: the counter passes over the page taken out.
+    // or 1, 2 in each document when it starts again with each document, a page field reading the counter holding the
+    // page's number. Of two files of three pages, whose first the page-type separation wizard takes out (a page type at
+    // it, a document of a type there deleting that page), 1, 2 in each document named by the counter: the counter passes
+    // over the page taken out, giving it the number of the next page.
     [Theory]
     [InlineData(0, new[] { 1, 2, 3, 4 }, 0)]
     [InlineData(2, new[] { 1, 2, 1, 2 }, 0)]
@@ -1276,9 +1281,10 @@ static class BehindTheGates
         var (stack, operations) = Bates(reset);
         string project = _repository.Register("Bates" + reset + documents, Path.Combine(_dir, "in"), null, new ActivityStatus[0], documents == 0 ? operations : documents == 1 ?
             operations.Replace("</Operations>", "<Plugin factory=\"SetVariable\" variable=\"Seen\" expression=\"&quot;&quot; + BatesCounter\" /></Operations>") +
+            "<PageDefinitions><PageDefinition name=\"Any\"><Condition>Page.Index &gt; 0</Condition><Fields><Field name=\"N\" type=\"WideString\"><Formula>\"\" + BatesCounter</Formula></Field></Fields></PageDefinition></PageDefinitions>" +
             "<DocumentDefinitions><DocumentDefinition name=\"Sheets\" default=\"true\"><Condition>Input.PageIndex == 1</Condition><Naming>\"Doc \" + Seen</Naming></DocumentDefinition></DocumentDefinitions>" :
             operations + "<PageDefinitions><PageDefinition name=\"First\"><Condition>Input.PageIndex == 1</Condition></PageDefinition></PageDefinitions><DocumentDefinitions><DocumentDefinition name=\"Sheets\" default=\"true\">" +
-            "<Condition>Page.Type == \"First\"</Condition><Operations><Plugin factory=\"Delete\" page=\"True\" expression=\"Page.Type == &quot;First&quot;\" /></Operations></DocumentDefinition></DocumentDefinitions>",
+            "<Condition>Page.Type == \"First\"</Condition><Naming>\"Doc \" + BatesCounter</Naming><Operations><Plugin factory=\"Delete\" page=\"True\" expression=\"Page.Type == &quot;First&quot;\" /></Operations></DocumentDefinition></DocumentDefinitions>",
             design: documents > 0 ? NotHierarchical : null)[0];
         string signals = Path.Combine(Data, "Signals", project);
 
@@ -1300,8 +1306,10 @@ static class BehindTheGates
         // Each page, batch after batch in the order captured, is the page stamped here with its number.
         var batches = Directory.GetFiles(Path.Combine(Repository, project), "*.ipmx").Select(Path.GetFileNameWithoutExtension).OrderBy(b => (string)Content(project, b).Element("Node").Attribute("name")).ToList();
         var pages = batches.SelectMany(b => Images(project, b)).ToList();
-        if (documents == 1)
+        if (documents > 0)
             Assert.Equal(numbers.Where((n, i) => i % 2 == 0).Select(n => "Doc " + n), batches.SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Document").Select(d => (string)d.Attribute("name"))));
+        if (documents == 1)
+            Assert.Equal(numbers.Select(n => n.ToString()), batches.SelectMany(b => Content(project, b).Descendants("Node").Where(n => (string)n.Attribute("type") == "Page").Select(p => (string)p.Elements("Field").Single().Attribute("value"))));
         Assert.Equal(numbers.Length, pages.Count);
         for (int i = 0; i < numbers.Length; i++)
             Assert.Equal((0, 0), DraneTiaBatesTests.Changes(Stamp(stack, Path.Combine(_dir, i + ".tif"), ("BatesCounter", numbers[i])), pages[i]));
