@@ -55,15 +55,13 @@ namespace CyvaTixApi
         /// </summary>
         private void ApplyTypes()
         {
-            var page = GlobalContext.Page;
-            if (page == null)
+            if (GlobalContext.Page == null)
                 return;
             Place();
             Name();
             bool delete = deleting && !(GlobalContext.Duplex && !GlobalContext.Rear);
             var parents = new[] { Context.Node.RealParent, Context.Node.GetParent(ItemType.Batch) };
-            var types = Types();
-            foreach (var step in typed.Where(s => types.Contains(Definitions[s.Value.Settings].IndexingType)))
+            foreach (var step in TypedSteps())
                 step.Key.Run(step.Value);
             if (delete)
                 Context.Node.Delete(true);
@@ -90,8 +88,7 @@ namespace CyvaTixApi
                 typedPage = Context.Node;
                 TypePage();
                 deleting = Separate();
-                var types = Types();
-                takenOut = deleting || typed.Any(s => types.Contains(Definitions[s.Value.Settings].IndexingType) &&
+                takenOut = deleting || TypedSteps().Any(s =>
                     s.Value.Settings is DraneTia.DeleteSettings { Page: true } delete && DraneTia.SetCounter.Holds(delete.Expression, GlobalContext.Variables, true));
             }
             return takenOut;
@@ -100,9 +97,13 @@ namespace CyvaTixApi
         /// <summary>Whether the step is a counter or a Bates stack (SetCounter, HeaderAndFooters), which reads the page's place.</summary>
         private static bool Numbers(IPluginContext step) => step.Settings.Name is "SetCounter" or "HeaderAndFooters";
 
-        /// <summary>The types of the page handed on, of its document and of its batch.</summary>
-        private List<IndexingType> Types() => new[] { Context.Node.RealParent, Context.Node.GetParent(ItemType.Batch) }
-            .Select(p => (p?.Item as Folder)?.IndexingType).Concat(new[] { GlobalContext.Page.IndexingType }).ToList();
+        /// <summary>The steps of the operations of the page handed on's type, and of its document's and its batch's.</summary>
+        private List<KeyValuePair<Plugin, IPluginContext>> TypedSteps()
+        {
+            var types = new[] { Context.Node.RealParent, Context.Node.GetParent(ItemType.Batch) }
+                .Select(p => (p?.Item as Folder)?.IndexingType).Concat(new[] { GlobalContext.Page.IndexingType }).ToList();
+            return typed.Where(s => types.Contains(Definitions[s.Value.Settings].IndexingType)).ToList();
+        }
 
         /// <summary>The page takes the first page type whose condition holds where it stands (Page.Type), and its formula fields.</summary>
         private void TypePage()
