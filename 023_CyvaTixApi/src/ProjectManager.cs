@@ -309,14 +309,24 @@ namespace CyvaTixApi
             string file = Path.Combine(BatchFolder(projectId), batchId + ".ipmx");
             if (project == null || !File.Exists(file))
                 return null;
-            using (var xml = XmlReader.Create(file))
-            {
-                xml.MoveToContent();
-                var batch = new ManagedBatch(xml, project);
-                batch.SetProjectRef(project);
-                project.Batches.AddBatch(batch);
-                return batch;
-            }
+            // A worker may be writing the file (under Mono the writer's named mutex does not reach other processes): as the
+            // writer does, it is tried again, up to 10 times with a 50 ms pause.
+            for (int i = 0; ; i++)
+                try
+                {
+                    using (var xml = XmlReader.Create(file))
+                    {
+                        xml.MoveToContent();
+                        var batch = new ManagedBatch(xml, project);
+                        batch.SetProjectRef(project);
+                        project.Batches.AddBatch(batch);
+                        return batch;
+                    }
+                }
+                catch (XmlException) when (i < 9)
+                {
+                    Thread.Sleep(50);
+                }
         }
 
         public BatchCollection LoadBatches(Guid projectId)

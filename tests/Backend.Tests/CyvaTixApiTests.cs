@@ -154,6 +154,13 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
             stored.HistoryLog.Select(h => h.ActivityName + " " + h.Status));
         Assert.Equal(ActivityStatus.Ready, service.GetBatchSnapshots(managed.Id).Single().Status);
         Assert.False(service.GetBatchSnapshots(managed.Id).Single().Locked);
+        // The service reads the batch while a worker writes it (the file still empty): it is read once written.
+        string file = Path.Combine(ProjectManager.LocalRepositoryPath, "Batches", managed.Id.ToString(), batch.Id + ".ipmx");
+        byte[] written = File.ReadAllBytes(file);
+        File.WriteAllBytes(file, new byte[0]);
+        var writing = System.Threading.Tasks.Task.Delay(200).ContinueWith(_ => File.WriteAllBytes(file, written));
+        Assert.Equal(ActivityStatus.Ready, service.GetBatchSnapshots(managed.Id).Single().Status);
+        writing.Wait();
 
         ManagedProjectServiceFacade.BatchDeleteSync(batch.Id);
         Assert.Null(service.GetManagedBatch(managed.Id, batch.Id));
