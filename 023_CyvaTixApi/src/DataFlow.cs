@@ -184,12 +184,16 @@ namespace CyvaTixApi
             for (int i = 1; i < running.Count; i++)
             {
                 // The types place the page at the project's first counter or Bates stamp, which pass over a page they take out (Place):
-                // a counter gives it the number of the next page it counts, without counting it.
+                // a counter gives it the number of the next page it counts, whether or not its condition holds there, without counting it
+                // (run there as if it had no condition, its count then taken back).
                 if (Project != null && Numbers(running[i].Value) && Place())
                 {
-                    if (running[i].Value.Settings is DraneTia.SetCounterSettings counter && DraneTia.SetCounter.Holds(counter.Condition, GlobalContext.Variables, true))
+                    if (running[i].Value.Settings is DraneTia.SetCounterSettings counter)
                     {
+                        var condition = counter.Condition;
+                        counter.Condition = null;
                         running[i].Key.Run(running[i].Value);
+                        counter.Condition = condition;
                         counter.Value--;
                     }
                     continue;

@@ -309,8 +309,8 @@ namespace CyvaTixApi
             string file = Path.Combine(BatchFolder(projectId), batchId + ".ipmx");
             if (project == null || !File.Exists(file))
                 return null;
-            // A worker may be writing the file (under Mono the writer's named mutex does not reach other processes): as the
-            // writer does, it is tried again, up to 10 times with a 50 ms pause.
+            // This reader takes no lock (only ManagedBatch's writer takes the batch's mutex), so a worker may be rewriting the file:
+            // as the writer does, it is tried again, up to 10 times with a 50 ms pause.
             for (int i = 0; ; i++)
                 try
                 {

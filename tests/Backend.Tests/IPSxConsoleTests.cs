@@ -1268,17 +1268,19 @@ static class BehindTheGates
     // page (the wizard's "every file") named by what a step after the stack read of the counter, 1 to 8 (Doc 1, Doc 3...),
     // or 1, 2 in each document when it starts again with each document, a page field reading the counter holding the
     // page's number. Of two files of three pages, whose first the page-type separation wizard takes out (a page type at
-    // it, a document of a type there deleting that page), 1, 2 in each document named by the counter: the counter passes
-    // over the page taken out, giving it the number of the next page.
+    // it, a document of a type there deleting that page), 1, 2 in each document named by the counter, or 1 to 8 with a counter
+    // whose condition leaves that page out: the counter passes over the page taken out, giving it the number of the next page.
     [Theory]
     [InlineData(0, new[] { 1, 2, 3, 4 }, 0)]
     [InlineData(2, new[] { 1, 2, 1, 2 }, 0)]
     [InlineData(0, new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, 1)]
     [InlineData(5, new[] { 1, 2, 1, 2, 1, 2, 1, 2 }, 1)]
     [InlineData(5, new[] { 1, 2, 1, 2, 1, 2, 1, 2 }, 2)]
-    public void CaptureStampsTheBatesNumbersBatchAfterBatch(int reset, int[] numbers, int documents)
+    [InlineData(0, new[] { 1, 2, 3, 4, 5, 6, 7, 8 }, 2, "Image.IsFirstStream && Page.Type != \"First\"")]
+    public void CaptureStampsTheBatesNumbersBatchAfterBatch(int reset, int[] numbers, int documents, string counterCondition = "Image.IsFirstStream")
     {
         var (stack, operations) = Bates(reset);
+        operations = operations.Replace("condition=\"Image.IsFirstStream\"", "condition=\"" + System.Security.SecurityElement.Escape(counterCondition) + "\"");
         string project = _repository.Register("Bates" + reset + documents, Path.Combine(_dir, "in"), null, new ActivityStatus[0], documents == 0 ? operations : documents == 1 ?
             operations.Replace("</Operations>", "<Plugin factory=\"SetVariable\" variable=\"Seen\" expression=\"&quot;&quot; + BatesCounter\" /></Operations>") +
             "<PageDefinitions><PageDefinition name=\"Any\"><Condition>Page.Index &gt; 0</Condition><Fields><Field name=\"N\" type=\"WideString\"><Formula>\"\" + BatesCounter</Formula></Field></Fields></PageDefinition></PageDefinitions>" +
