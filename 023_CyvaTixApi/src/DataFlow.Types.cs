@@ -173,7 +173,7 @@ namespace CyvaTixApi
             }
             if (documentType != null || batchType != null)
                 TypePage();
-            else if (GlobalContext.Variables["Image.IsFirstStream"] is true)
+            else if (variables["Image.IsFirstStream"] is true)
                 DraneTia.ExtractData.Fill(GlobalContext.Page, variables);
             documentType = batchType = null;
         }
