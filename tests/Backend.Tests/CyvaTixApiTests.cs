@@ -154,13 +154,15 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
             stored.HistoryLog.Select(h => h.ActivityName + " " + h.Status));
         Assert.Equal(ActivityStatus.Ready, service.GetBatchSnapshots(managed.Id).Single().Status);
         Assert.False(service.GetBatchSnapshots(managed.Id).Single().Locked);
-        // The service reads the batch while a worker writes it (the file still empty): it is read once written.
+        // The service reads the batch while a worker writes it (the file still empty): it is read once written. The worker
+        // is a thread of its own, as a busy thread pool could start it after the reader's last try.
         string file = Path.Combine(ProjectManager.LocalRepositoryPath, "Batches", managed.Id.ToString(), batch.Id + ".ipmx");
         byte[] written = File.ReadAllBytes(file);
         File.WriteAllBytes(file, new byte[0]);
-        var writing = System.Threading.Tasks.Task.Delay(200).ContinueWith(_ => File.WriteAllBytes(file, written));
+        var writing = new System.Threading.Thread(() => { System.Threading.Thread.Sleep(200); File.WriteAllBytes(file, written); });
+        writing.Start();
         Assert.Equal(ActivityStatus.Ready, service.GetBatchSnapshots(managed.Id).Single().Status);
-        writing.Wait();
+        writing.Join();
 
         ManagedProjectServiceFacade.BatchDeleteSync(batch.Id);
         Assert.Null(service.GetManagedBatch(managed.Id, batch.Id));
