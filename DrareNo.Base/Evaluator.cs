@@ -122,7 +122,7 @@ namespace DrareNo.Base
                     if (Take('+'))
                     {
                         var right = Product();
-                        left = IsNumber(left, out var a) && IsNumber(right, out var b) ? (object) (a + b) : Format(left) + Format(right);
+                        left = IsNumber(left, out var a) && IsNumber(right, out var b) ? a + b : Format(left) + Format(right);
                     }
                     else if (Take('-'))
                         left = Number(left) - Number(Product());

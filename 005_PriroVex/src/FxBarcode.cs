@@ -41,7 +41,7 @@ namespace PriroVex
         {
             get { return Type.TypeName; }
             // If no type name matches, Type becomes null.
-            set { Type = EncodeTypes.AllEncodeTypes.FirstOrDefault(e => e.TypeName.Equals(value)) as SymbologyEncodeType; OnPropertyChanged("TypeAsString"); }
+            set { Type = EncodeTypes.AllEncodeTypes.FirstOrDefault(e => e.TypeName.Equals(value)); OnPropertyChanged("TypeAsString"); }
         }
         public static SymbologyEnumerable Samples
         {
@@ -127,7 +127,7 @@ namespace PriroVex
             // A missing or non-numeric attribute leaves typeIndex at 0, so the type with index 0
             // is chosen.
             int.TryParse(xml.GetAttribute("type"), out typeIndex);
-            Type = EncodeTypes.AllEncodeTypes.FirstOrDefault(et => et.TypeIndex == typeIndex) as SymbologyEncodeType;
+            Type = EncodeTypes.AllEncodeTypes.FirstOrDefault(et => et.TypeIndex == typeIndex);
             Foreground = xml.GetAttribute("foreground");
             Background = xml.GetAttribute("background");
             // Reads the enum name that Write stores with ToString, so the two round-trip.

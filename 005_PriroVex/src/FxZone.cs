@@ -181,7 +181,7 @@ namespace PriroVex
             // example, first Right = 100, last Left = 400 and two inner zones 50 wide give (300 -
             // 100) / 3 = 66.67. The gap goes negative when the inner zones do not fit between the
             // anchors.
-            double gap = ((zones[num - 1].Left - zones[0].Right) - widthTotal) / (double)(num - 1);
+            double gap = ((zones[num - 1].Left - zones[0].Right) - widthTotal) / (num - 1);
             for (int index = 1; index <= num - 2; index++)
             {
                 // Each zone is placed after the one before it has already been moved, so this loop
@@ -209,7 +209,7 @@ namespace PriroVex
             // This is the free vertical space between the anchors, divided into num - 1 equal
             // gaps. For example, first Bottom = 50, last Top = 350 and one inner zone 60 high give
             // (300 - 60) / 2 = 120.
-            double gap = ((zones[num - 1].Top - zones[0].Bottom) - heightTotal) / (double)(num - 1);
+            double gap = ((zones[num - 1].Top - zones[0].Bottom) - heightTotal) / (num - 1);
             for (int index = 1; index <= num - 2; index++)
             {
                 // This depends on the previous zone's Bottom already being updated, so the order

@@ -311,18 +311,18 @@ namespace RenvaVel
         /// </summary>
         private void UpdateValues()
         {
-            FreeCacheSizeGiB = " " + ((float)FreeCacheSize / (1024f * 1024f * 1024f)).ToString("N2") + " GiB";
-            FreeCacheSizeGB = " " + ((float)FreeCacheSize / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
+            FreeCacheSizeGiB = " " + (FreeCacheSize / (1024f * 1024f * 1024f)).ToString("N2") + " GiB";
+            FreeCacheSizeGB = " " + (FreeCacheSize / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
             
-            TotalCacheSizeGiB = " " + ((float)TotalCacheSize / (1024f * 1024f * 1024f)).ToString("N2") + " GiB";
-            TotalCacheSizeGB = " " + ((float)TotalCacheSize / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
+            TotalCacheSizeGiB = " " + (TotalCacheSize / (1024f * 1024f * 1024f)).ToString("N2") + " GiB";
+            TotalCacheSizeGB = " " + (TotalCacheSize / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
 
-            UsedCacheSizeGiB = " " + ((float)UsedCacheSize / (1024f * 1024f * 1024f)).ToString("N2") + " GiB";
-            UsedCacheSizeGB = " " + ((float)UsedCacheSize / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
+            UsedCacheSizeGiB = " " + (UsedCacheSize / (1024f * 1024f * 1024f)).ToString("N2") + " GiB";
+            UsedCacheSizeGB = " " + (UsedCacheSize / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
 
             // Disk figures are given only in decimal GB.
-            TotalDiskSpaceGB = " " + ((float)TotalDiskSpace / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
-            FreeDiskSpaceGB = " " + ((float)FreeDiskSpace / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
+            TotalDiskSpaceGB = " " + (TotalDiskSpace / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
+            FreeDiskSpaceGB = " " + (FreeDiskSpace / (1000f * 1000f * 1000f)).ToString("N2") + " GB";
 
 
             // ratio of cache reserve to used.

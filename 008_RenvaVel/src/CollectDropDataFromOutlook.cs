@@ -309,7 +309,7 @@ namespace RenvaVel
                 case TYMED.TYMED_HGLOBAL:
                     // HGLOBAL data is handed to the framework's own private converter; a result
                     // that is not a MemoryStream makes the cast throw.
-                    return (MemoryStream)this.getDataFromHGLOBALMethod.Invoke(this.oleUnderlyingDataObject, new object[] { DataFormats.GetDataFormat((int)formatetc.cfFormat).Name, medium.unionmember });
+                    return (MemoryStream)this.getDataFromHGLOBALMethod.Invoke(this.oleUnderlyingDataObject, new object[] { DataFormats.GetDataFormat(formatetc.cfFormat).Name, medium.unionmember });
                 case TYMED.TYMED_ISTORAGE:
                     {
                         NativeMethods.IStorage iStorageSource = null, iStorageDest = null;

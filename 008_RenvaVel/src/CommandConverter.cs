@@ -12,11 +12,11 @@ namespace RenvaVel
     [MarkupExtensionReturnType(typeof(IValueConverter))]
     public class CommandConverter : MarkupExtension, IValueConverter
     {
-        private static IValueConverter _converter = (IValueConverter)null;
+        private static IValueConverter _converter = null;
 
         public override object ProvideValue(IServiceProvider serviceProvider)
         {
-            return _converter ?? (_converter = (IValueConverter)new CommandConverter());
+            return _converter ?? (_converter = new CommandConverter());
         }
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)

@@ -11,17 +11,17 @@ namespace RenvaVel
   [MarkupExtensionReturnType(typeof (IValueConverter))]
   public class CommandParameterConverter : MarkupExtension, IValueConverter
   {
-    private static IValueConverter _converter = (IValueConverter) null;
+    private static IValueConverter _converter = null;
 
-    public override object ProvideValue(IServiceProvider serviceProvider) => (object) CommandParameterConverter._converter ?? (object) (CommandParameterConverter._converter = (IValueConverter) new CommandParameterConverter());
+    public override object ProvideValue(IServiceProvider serviceProvider) => (object) CommandParameterConverter._converter ?? (CommandParameterConverter._converter = new CommandParameterConverter());
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
       ControlData c = value as ControlData;
       // A non-ControlData value gives null, so the command then runs with a null parameter.
-      return c == null ? (object) null : (object) c.CommandParameter;
+      return c == null ? null : c.CommandParameter;
     }
 
-    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => (object) null;
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => null;
   }
 }

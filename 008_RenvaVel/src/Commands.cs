@@ -387,7 +387,7 @@ namespace RenvaVel
         {
             // The cast picks the ICommand overload below. Without it, the call would resolve back
             // to this string overload.
-            return CreateControlData((ICommand) new RoutedCommand(command, typeof(Commands)), babel, image, keyTip);
+            return CreateControlData(new RoutedCommand(command, typeof(Commands)), babel, image, keyTip);
         }
 
         /// <summary>

@@ -257,7 +257,7 @@ namespace RenvaVel
 			{
 				// A rooted path is passed on only if the file exists, so a missing file gives null
 				// instead of a broken image.
-				return !File.Exists(path) ? (object)null : value;
+				return !File.Exists(path) ? null : value;
 			}
 		}
 

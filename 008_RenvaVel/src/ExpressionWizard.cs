@@ -13,7 +13,7 @@ namespace RenvaVel
 
         public ExpressionWizard(bool isString)
         {
-            Expression = isString ? (ExpressionBase)new StringExpression() : new BooleanExpression();
+            Expression = isString ? new StringExpression() : new BooleanExpression();
             _editor.Initialize(Expression);
             Content = _editor;
         }

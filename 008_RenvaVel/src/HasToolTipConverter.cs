@@ -11,9 +11,9 @@ namespace RenvaVel
   [MarkupExtensionReturnType(typeof (IValueConverter))]
   public class HasToolTipConverter : MarkupExtension, IValueConverter
   {
-    private static IValueConverter _converter = (IValueConverter) null;
+    private static IValueConverter _converter = null;
 
-    public override object ProvideValue(IServiceProvider serviceProvider) => (object) HasToolTipConverter._converter ?? (object) (HasToolTipConverter._converter = (IValueConverter) new HasToolTipConverter());
+    public override object ProvideValue(IServiceProvider serviceProvider) => (object) HasToolTipConverter._converter ?? (HasToolTipConverter._converter = new HasToolTipConverter());
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
@@ -26,6 +26,6 @@ namespace RenvaVel
     /// <summary>
     /// One-way only; ConvertBack returns null instead of throwing.
     /// </summary>
-    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => (object) null;
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => null;
   }
 }

@@ -11,17 +11,17 @@ namespace RenvaVel
   [MarkupExtensionReturnType(typeof (IValueConverter))]
   public class KeyTipConverter : MarkupExtension, IValueConverter
   {
-    private static IValueConverter _converter = (IValueConverter) null;
+    private static IValueConverter _converter = null;
 
-    public override object ProvideValue(IServiceProvider serviceProvider) => (object) KeyTipConverter._converter ?? (object) (KeyTipConverter._converter = (IValueConverter) new KeyTipConverter());
+    public override object ProvideValue(IServiceProvider serviceProvider) => (object) KeyTipConverter._converter ?? (KeyTipConverter._converter = new KeyTipConverter());
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
       ControlData c = value as ControlData;
       // Any value that is not ControlData gives null, so no key tip is shown.
-      return c == null ? (object) null : (object) c.KeyTip;
+      return c == null ? null : (object) c.KeyTip;
     }
 
-    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => (object) null;
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => null;
   }
 }

@@ -11,17 +11,17 @@ namespace RenvaVel
   [MarkupExtensionReturnType(typeof (IValueConverter))]
   public class LabelConverter : MarkupExtension, IValueConverter
   {
-    private static IValueConverter _converter = (IValueConverter) null;
+    private static IValueConverter _converter = null;
 
-    public override object ProvideValue(IServiceProvider serviceProvider) => (object) LabelConverter._converter ?? (object) (LabelConverter._converter = (IValueConverter) new LabelConverter());
+    public override object ProvideValue(IServiceProvider serviceProvider) => (object) LabelConverter._converter ?? (LabelConverter._converter = new LabelConverter());
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
       ControlData c = value as ControlData;
       // Any value that is not ControlData gives null, so the label stays empty.
-      return c == null ? (object) null : (object) c.Label;
+      return c == null ? null : (object) c.Label;
     }
 
-    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => (object) null;
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => null;
   }
 }

@@ -49,11 +49,11 @@ namespace RenvaVel
         /// <summary>RemoveItem on the tree's thread (for callers on other threads).</summary>
         public void InvokedRemoveItem(IHierarchicalData item)
         {
-            Dispatcher.Invoke((Action)(() =>
+            Dispatcher.Invoke(() =>
             {
                 RemoveItem(item);
                 SelectedItems.Remove(item);
-            }));
+            });
         }
 
         protected override DependencyObject GetContainerForItemOverride() => new MultipleSelectionTreeViewItem();

@@ -7,15 +7,15 @@ namespace RenvaVel
   /// </summary>
   public static class NavigationCommands
   {
-    private static readonly ICommand searchText = (ICommand) new RoutedCommand("SearchText", typeof (NavigationCommands));
+    private static readonly ICommand searchText = new RoutedCommand("SearchText", typeof(NavigationCommands));
     private static readonly RoutedCommand searchPreviousText = new RoutedCommand("SearchPreviousText", typeof (NavigationCommands));
     private static readonly RoutedCommand searchNextText = new RoutedCommand("SearchNextText", typeof (NavigationCommands));
     /// <summary>
     /// These two commands are registered with ViewerCommands as the owner type, not
     /// NavigationCommands.
     /// </summary>
-    private static readonly ICommand highlightField = (ICommand) new RoutedCommand("HighlightField", typeof (ViewerCommands));
-    private static readonly ICommand zoomField = (ICommand) new RoutedCommand("ZoomField", typeof (ViewerCommands));
+    private static readonly ICommand highlightField = new RoutedCommand("HighlightField", typeof(ViewerCommands));
+    private static readonly ICommand zoomField = new RoutedCommand("ZoomField", typeof(ViewerCommands));
     private static readonly RoutedCommand up = new RoutedCommand("Up", typeof (NavigationCommands));
     private static readonly RoutedCommand firstImage = new RoutedCommand("FirstImage", typeof (NavigationCommands));
     private static readonly RoutedCommand lastImage = new RoutedCommand("LastImage", typeof (NavigationCommands));
@@ -38,15 +38,15 @@ namespace RenvaVel
 
     public static ICommand SearchText => NavigationCommands.searchText;
 
-    public static ICommand SearchPreviousText => (ICommand) NavigationCommands.searchPreviousText;
+    public static ICommand SearchPreviousText => searchPreviousText;
 
-    public static ICommand SearchNextText => (ICommand) NavigationCommands.searchNextText;
+    public static ICommand SearchNextText => searchNextText;
 
     public static ICommand BrowseBack => System.Windows.Input.NavigationCommands.BrowseBack;
 
     public static ICommand BrowseForward => System.Windows.Input.NavigationCommands.BrowseForward;
 
-    public static ICommand Up => (ICommand) NavigationCommands.up;
+    public static ICommand Up => up;
 
     public static ICommand FirstPage => System.Windows.Input.NavigationCommands.FirstPage;
 
@@ -56,21 +56,21 @@ namespace RenvaVel
 
     public static ICommand PrevPage => System.Windows.Input.NavigationCommands.PreviousPage;
 
-    public static ICommand FirstImage => (ICommand) NavigationCommands.firstImage;
+    public static ICommand FirstImage => firstImage;
 
-    public static ICommand LastImage => (ICommand) NavigationCommands.lastImage;
+    public static ICommand LastImage => lastImage;
 
-    public static ICommand PrevImage => (ICommand) NavigationCommands.prevImage;
+    public static ICommand PrevImage => prevImage;
 
-    public static ICommand NextImage => (ICommand) NavigationCommands.nextImage;
+    public static ICommand NextImage => nextImage;
 
-    public static ICommand PrevField => (ICommand) NavigationCommands.prevField;
+    public static ICommand PrevField => prevField;
 
-    public static ICommand NextField => (ICommand) NavigationCommands.nextField;
+    public static ICommand NextField => nextField;
 
-    public static ICommand PrevInvalidField => (ICommand) NavigationCommands.prevInvalidField;
+    public static ICommand PrevInvalidField => prevInvalidField;
 
-    public static ICommand NextInvalidField => (ICommand) NavigationCommands.nextInvalidField;
+    public static ICommand NextInvalidField => nextInvalidField;
 
     public static ICommand ShortcutFields => NavigationCommands.shortcutFields;
 
@@ -82,29 +82,29 @@ namespace RenvaVel
       // keys are freed for other handlers.
       System.Windows.Input.NavigationCommands.Search.InputGestures.Clear();
       // F3 and Shift+F3 step through text search results forward and backward.
-      NavigationCommands.searchPreviousText.InputGestures.Add((InputGesture) new KeyGesture(Key.F3, ModifierKeys.Shift, "Shift+F3"));
-      NavigationCommands.searchNextText.InputGestures.Add((InputGesture) new KeyGesture(Key.F3, ModifierKeys.None, "F3"));
-      System.Windows.Input.NavigationCommands.GoToPage.InputGestures.Add((InputGesture) new KeyGesture(Key.G, ModifierKeys.Control, "Ctrl+G"));
+      NavigationCommands.searchPreviousText.InputGestures.Add(new KeyGesture(Key.F3, ModifierKeys.Shift, "Shift+F3"));
+      NavigationCommands.searchNextText.InputGestures.Add(new KeyGesture(Key.F3, ModifierKeys.None, "F3"));
+      System.Windows.Input.NavigationCommands.GoToPage.InputGestures.Add(new KeyGesture(Key.G, ModifierKeys.Control, "Ctrl+G"));
       // Backspace, with no modifier, goes up a level; a focused text box that takes Backspace
       // first keeps this from firing while typing.
-      NavigationCommands.up.InputGestures.Add((InputGesture) new KeyGesture(Key.Back, ModifierKeys.None, "Backspace"));
+      NavigationCommands.up.InputGestures.Add(new KeyGesture(Key.Back, ModifierKeys.None, "Backspace"));
       // The built-in default gestures are cleared first so Browse Back and Browse Forward answer
       // only to Alt+Left and Alt+Right.
       System.Windows.Input.NavigationCommands.BrowseBack.InputGestures.Clear();
-      System.Windows.Input.NavigationCommands.BrowseBack.InputGestures.Add((InputGesture) new KeyGesture(Key.Left, ModifierKeys.Alt, "Alt+Left"));
+      System.Windows.Input.NavigationCommands.BrowseBack.InputGestures.Add(new KeyGesture(Key.Left, ModifierKeys.Alt, "Alt+Left"));
       System.Windows.Input.NavigationCommands.BrowseForward.InputGestures.Clear();
-      System.Windows.Input.NavigationCommands.BrowseForward.InputGestures.Add((InputGesture) new KeyGesture(Key.Right, ModifierKeys.Alt, "Alt+Right"));
-      NavigationCommands.firstImage.InputGestures.Add((InputGesture) new KeyGesture(Key.Home, ModifierKeys.Alt, "Alt+Home"));
-      NavigationCommands.lastImage.InputGestures.Add((InputGesture) new KeyGesture(Key.End, ModifierKeys.Alt, "Alt+End"));
-      NavigationCommands.prevImage.InputGestures.Add((InputGesture) new KeyGesture(Key.Up, ModifierKeys.Alt, "Alt+Up"));
-      NavigationCommands.nextImage.InputGestures.Add((InputGesture) new KeyGesture(Key.Down, ModifierKeys.Alt, "Alt+Down"));
+      System.Windows.Input.NavigationCommands.BrowseForward.InputGestures.Add(new KeyGesture(Key.Right, ModifierKeys.Alt, "Alt+Right"));
+      NavigationCommands.firstImage.InputGestures.Add(new KeyGesture(Key.Home, ModifierKeys.Alt, "Alt+Home"));
+      NavigationCommands.lastImage.InputGestures.Add(new KeyGesture(Key.End, ModifierKeys.Alt, "Alt+End"));
+      NavigationCommands.prevImage.InputGestures.Add(new KeyGesture(Key.Up, ModifierKeys.Alt, "Alt+Up"));
+      NavigationCommands.nextImage.InputGestures.Add(new KeyGesture(Key.Down, ModifierKeys.Alt, "Alt+Down"));
       // Ctrl+Tab and Ctrl+Shift+Tab are taken for invalid-field navigation and are no longer free
       // for other Tab handling in the same scope.
-      NavigationCommands.prevInvalidField.InputGestures.Add((InputGesture) new KeyGesture(Key.Tab, ModifierKeys.Control | ModifierKeys.Shift, "Ctrl+Shift+Tab"));
-      NavigationCommands.nextInvalidField.InputGestures.Add((InputGesture) new KeyGesture(Key.Tab, ModifierKeys.Control, "Ctrl+Tab"));
+      NavigationCommands.prevInvalidField.InputGestures.Add(new KeyGesture(Key.Tab, ModifierKeys.Control | ModifierKeys.Shift, "Ctrl+Shift+Tab"));
+      NavigationCommands.nextInvalidField.InputGestures.Add(new KeyGesture(Key.Tab, ModifierKeys.Control, "Ctrl+Tab"));
       // D1 and D2 are the digit keys on the main row, not the keypad.
-      NavigationCommands.shortcutFields.InputGestures.Add((InputGesture) new KeyGesture(Key.D1, ModifierKeys.Alt, "Alt+1"));
-      NavigationCommands.shortcutOperations.InputGestures.Add((InputGesture) new KeyGesture(Key.D2, ModifierKeys.Alt, "Alt+2"));
+      NavigationCommands.shortcutFields.InputGestures.Add(new KeyGesture(Key.D1, ModifierKeys.Alt, "Alt+1"));
+      NavigationCommands.shortcutOperations.InputGestures.Add(new KeyGesture(Key.D2, ModifierKeys.Alt, "Alt+2"));
     }
   }
 }

@@ -11,17 +11,17 @@ namespace RenvaVel
   [MarkupExtensionReturnType(typeof (IValueConverter))]
   public class ToolTipDescriptionConverter : MarkupExtension, IValueConverter
   {
-    private static IValueConverter _converter = (IValueConverter) null;
+    private static IValueConverter _converter = null;
 
-    public override object ProvideValue(IServiceProvider serviceProvider) => (object) ToolTipDescriptionConverter._converter ?? (object) (ToolTipDescriptionConverter._converter = (IValueConverter) new ToolTipDescriptionConverter());
+    public override object ProvideValue(IServiceProvider serviceProvider) => (object) ToolTipDescriptionConverter._converter ?? (ToolTipDescriptionConverter._converter = new ToolTipDescriptionConverter());
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
       ControlData c = value as ControlData;
       // Anything other than ControlData gives null, so no description text is shown.
-      return c == null ? (object) null : (object) c.ToolTipDescription;
+      return c == null ? null : (object) c.ToolTipDescription;
     }
 
-    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => (object) null;
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => null;
   }
 }

@@ -13,16 +13,16 @@ namespace RenvaVel
   /// </summary>
   public class ToolTipRegexValidationConverter : MarkupExtension, IMultiValueConverter
   {
-    private static ToolTipRegexValidationConverter _converter = (ToolTipRegexValidationConverter) null;
+    private static ToolTipRegexValidationConverter _converter = null;
 
-    public override object ProvideValue(IServiceProvider serviceProvider) => (object) ToolTipRegexValidationConverter._converter ?? (object) (ToolTipRegexValidationConverter._converter = new ToolTipRegexValidationConverter());
+    public override object ProvideValue(IServiceProvider serviceProvider) => (object) ToolTipRegexValidationConverter._converter ?? (ToolTipRegexValidationConverter._converter = new ToolTipRegexValidationConverter());
 
     public object Convert(object[] value, Type targetType, object parameter, CultureInfo culture)
     {
       // If either binding source is null, an empty string comes back and no localized message is
       // shown.
       if (value[0] == null || value[1] == null)
-        return (object) "";
+        return "";
       string obj;
       // The "no match" text is loaded first so that a failed match, and an exception caught below,
       // both fall through to it.
@@ -34,7 +34,7 @@ namespace RenvaVel
           // A pattern that is an empty string, or that is not a string at all, gives the "NoValue"
           // text.
           Babl.TryGetString("NoValue", out obj);
-          return (object) obj;
+          return obj;
         }
         // A pattern that does not parse, or a non-string value[1] that passes null to Match,
         // throws; the catch swallows that and returns the "no match" text.
@@ -46,13 +46,13 @@ namespace RenvaVel
           Babl.TryGetString("MatchFound", out obj);
           // Example: pattern "\d+" against "ab12" gives the localized match text, then " : 12".
           // Only the first match is shown.
-          return (object) string.Format("{0} : {1}", (object) obj, (object) match);
+          return string.Format("{0} : {1}", obj, match);
         }
       }
       catch
       {
       }
-      return (object) obj;
+      return obj;
     }
 
     public object[] ConvertBack(

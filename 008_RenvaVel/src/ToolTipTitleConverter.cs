@@ -11,17 +11,17 @@ namespace RenvaVel
   [MarkupExtensionReturnType(typeof (IValueConverter))]
   public class ToolTipTitleConverter : MarkupExtension, IValueConverter
   {
-    private static IValueConverter _converter = (IValueConverter) null;
+    private static IValueConverter _converter = null;
 
-    public override object ProvideValue(IServiceProvider serviceProvider) => (object) ToolTipTitleConverter._converter ?? (object) (ToolTipTitleConverter._converter = (IValueConverter) new ToolTipTitleConverter());
+    public override object ProvideValue(IServiceProvider serviceProvider) => (object) ToolTipTitleConverter._converter ?? (ToolTipTitleConverter._converter = new ToolTipTitleConverter());
 
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
     {
       ControlData c = value as ControlData;
       // Anything other than ControlData gives null, which leaves the tooltip title empty.
-      return c == null ? (object) null : (object) c.ToolTipTitle;
+      return c == null ? null : (object) c.ToolTipTitle;
     }
 
-    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => (object) null;
+    public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => null;
   }
 }

@@ -119,6 +119,6 @@ namespace RenvaVel
         /// 
         /// </summary>
         public static readonly DependencyProperty HasProperties =
-            DependencyProperty.RegisterAttached("HasProperties", typeof(bool), typeof(FrameworkElement), new FrameworkPropertyMetadata((PropertyChangedCallback)null));
+            DependencyProperty.RegisterAttached("HasProperties", typeof(bool), typeof(FrameworkElement), new FrameworkPropertyMetadata(null));
     }
 }

@@ -12,9 +12,9 @@ namespace RenvaVel
     /// match on the instance, so every binding has to use the shared property, not a new command.
     /// </summary>
     private static readonly RoutedCommand pan = new RoutedCommand("Pan", typeof(ViewerCommands));
-    private static readonly ICommand zoomArea = (ICommand) new RoutedCommand("ZoomArea", typeof (ViewerCommands));
-    private static readonly ICommand highlightText = (ICommand) new RoutedCommand("HighlightText", typeof (ViewerCommands));
-    private static readonly ICommand selectText = (ICommand) new RoutedCommand("SelectText", typeof (ViewerCommands));
+    private static readonly ICommand zoomArea = new RoutedCommand("ZoomArea", typeof(ViewerCommands));
+    private static readonly ICommand highlightText = new RoutedCommand("HighlightText", typeof(ViewerCommands));
+    private static readonly ICommand selectText = new RoutedCommand("SelectText", typeof(ViewerCommands));
     /// <summary>
     /// RoutedUICommand adds a display text ("Actual size") that menu items and buttons can show,
     /// unlike the plain RoutedCommand fields.
@@ -23,10 +23,10 @@ namespace RenvaVel
     private static readonly RoutedCommand moveLeft = new RoutedCommand("MoveLeft", typeof(ViewerCommands));
     private static readonly RoutedCommand moveRight = new RoutedCommand("MoveRight", typeof(ViewerCommands));
     private static readonly RoutedUICommand zoomFitPage = new RoutedUICommand("Fit page", "ZoomFitPage", typeof (ViewerCommands));
-    private static readonly ICommand zoomFitWidth = (ICommand) new RoutedUICommand("Fit width", "ZoomFitWidth", typeof (ViewerCommands));
-    private static readonly ICommand zoomFitHeight = (ICommand) new RoutedUICommand("Fit height", "ZoomFitHeight", typeof (ViewerCommands));
-    private static readonly ICommand showScrollBar = (ICommand) new RoutedCommand("ShowScrollBar", typeof (ViewerCommands));
-    private static readonly ICommand showNavigator = (ICommand) new RoutedCommand("ShowNavigator", typeof (ViewerCommands));
+    private static readonly ICommand zoomFitWidth = new RoutedUICommand("Fit width", "ZoomFitWidth", typeof(ViewerCommands));
+    private static readonly ICommand zoomFitHeight = new RoutedUICommand("Fit height", "ZoomFitHeight", typeof(ViewerCommands));
+    private static readonly ICommand showScrollBar = new RoutedCommand("ShowScrollBar", typeof(ViewerCommands));
+    private static readonly ICommand showNavigator = new RoutedCommand("ShowNavigator", typeof(ViewerCommands));
     private static readonly RoutedUICommand showColor = new RoutedUICommand("Show Color", "ShowColor", typeof (ViewerCommands));
     private static readonly RoutedUICommand showGrayscale = new RoutedUICommand("Show Grayscale", "ShowGrayscale", typeof (ViewerCommands));
     private static readonly RoutedUICommand showBlackAndWhite = new RoutedUICommand("Show Black and white", "ShowBlackAndWhite", typeof (ViewerCommands));
@@ -70,8 +70,8 @@ namespace RenvaVel
     /// These two have no name or owner type, so they can be told apart only by instance, and
     /// RegisterShortcuts gives them no keys.
     /// </summary>
-    public static readonly ICommand HomeCommand = (ICommand) new RoutedCommand();
-    public static readonly ICommand EndCommand = (ICommand) new RoutedCommand();
+    public static readonly ICommand HomeCommand = new RoutedCommand();
+    public static readonly ICommand EndCommand = new RoutedCommand();
 
    /// <summary>
    /// The key gestures are attached on first use of this class. Gestures added to the shared
@@ -79,7 +79,7 @@ namespace RenvaVel
    /// </summary>
    static ViewerCommands() => RegisterShortcuts();
 
-    public static ICommand Pan => (ICommand) ViewerCommands.pan;
+    public static ICommand Pan => pan;
 
     public static ICommand ZoomArea => ViewerCommands.zoomArea;
 
@@ -97,13 +97,13 @@ namespace RenvaVel
 
     public static ICommand ZoomIncrease => System.Windows.Input.NavigationCommands.IncreaseZoom;
 
-    public static ICommand MoveLeft => (ICommand) ViewerCommands.moveLeft;
+    public static ICommand MoveLeft => moveLeft;
 
-    public static ICommand MoveRight => (ICommand) ViewerCommands.moveRight;
+    public static ICommand MoveRight => moveRight;
 
-    public static ICommand ZoomActualSize => (ICommand) ViewerCommands.zoomActualSize;
+    public static ICommand ZoomActualSize => zoomActualSize;
 
-    public static ICommand ZoomFitPage => (ICommand) ViewerCommands.zoomFitPage;
+    public static ICommand ZoomFitPage => zoomFitPage;
 
     public static ICommand ZoomFitWidth => ViewerCommands.zoomFitWidth;
 
@@ -162,12 +162,12 @@ namespace RenvaVel
     {
       // Key.Subtract and Key.Add are the numeric keypad minus and plus; the text argument is only
       // the display string shown next to the command.
-      System.Windows.Input.NavigationCommands.DecreaseZoom.InputGestures.Add((InputGesture) new KeyGesture(Key.Subtract, ModifierKeys.Control, "Ctrl+Num-"));
-      System.Windows.Input.NavigationCommands.IncreaseZoom.InputGestures.Add((InputGesture) new KeyGesture(Key.Add, ModifierKeys.Control, "Ctrl+Num+"));
-      ViewerCommands.zoomFitPage.InputGestures.Add((InputGesture) new KeyGesture(Key.Decimal, ModifierKeys.Control, "Ctrl+."));
+      System.Windows.Input.NavigationCommands.DecreaseZoom.InputGestures.Add(new KeyGesture(Key.Subtract, ModifierKeys.Control, "Ctrl+Num-"));
+      System.Windows.Input.NavigationCommands.IncreaseZoom.InputGestures.Add(new KeyGesture(Key.Add, ModifierKeys.Control, "Ctrl+Num+"));
+      ViewerCommands.zoomFitPage.InputGestures.Add(new KeyGesture(Key.Decimal, ModifierKeys.Control, "Ctrl+."));
       // Key.NumPad0 is the keypad zero, even though the display string says only "Ctrl+0"; the
       // zero on the main row does not fire this command.
-      ViewerCommands.zoomActualSize.InputGestures.Add((InputGesture) new KeyGesture(Key.NumPad0, ModifierKeys.Control, "Ctrl+0"));
+      ViewerCommands.zoomActualSize.InputGestures.Add(new KeyGesture(Key.NumPad0, ModifierKeys.Control, "Ctrl+0"));
     }
   }
 }

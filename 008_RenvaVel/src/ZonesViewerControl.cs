@@ -341,47 +341,47 @@ namespace RenvaVel
 			CreateProperty(Prop.AnchorShape, 7);
 			CreateProperty(Prop.AnchorText, 10);
 
-			this.shapeProperties[(int)Prop.Detect] = new ShapeProperties
+			this.shapeProperties[Prop.Detect] = new ShapeProperties
 			{
 				OutlineColor = System.Windows.Media.Color.FromArgb(160, 0, 151, 166),
 				BorderThickness = 2
 			};
 
-			this.shapeProperties[(int)Prop.Detect] /* == (int)Prop.Analyzing*/ = this.shapeProperties[(int)Prop.Text];
+			this.shapeProperties[Prop.Detect] /* == (int)Prop.Analyzing*/ = this.shapeProperties[Prop.Text];
 
-			this.shapeProperties[(int)Prop.HighlightText] = new ShapeProperties()
+			this.shapeProperties[Prop.HighlightText] = new ShapeProperties()
 			{
 				FillColor = System.Windows.Media.Color.FromArgb(128, 255, 255, 0),
 				BorderThickness = 0
 			};
-			this.shapeProperties[(int)Prop.SearchText] = new ShapeProperties
+			this.shapeProperties[Prop.SearchText] = new ShapeProperties
 			{
 				FillColor = System.Windows.Media.Color.FromArgb(160, 100, 100, 100),
 				BorderThickness = 0
 			};
-			this.shapeProperties[(int)Prop.SelectArea] = new ShapeProperties
+			this.shapeProperties[Prop.SelectArea] = new ShapeProperties
 			{
 				OutlineColor = System.Windows.Media.Color.FromRgb(184, 197, 211),
 				BorderThickness = 2
 			};
 
-			this.shapeProperties[(int)Prop.Rotated] = new ShapeProperties
+			this.shapeProperties[Prop.Rotated] = new ShapeProperties
 			{
 				FillColor = Color.FromArgb(80, 185, 221, 107),
 				OutlineColor = Color.FromArgb(160, 72, 200, 87),
 			};
 
-			shapeProperties[(int)Prop.Actual] = new ShapeProperties
+			shapeProperties[Prop.Actual] = new ShapeProperties
 			{
 				FillColor = Color.FromArgb(128, 255, 255, 0),
 				OutlineColor = Color.FromArgb(160, 255, 255, 0),
 				BorderThickness = 1
 			};
 
-			this.shapeProperties[(int)Prop.Temporary] = new ShapeProperties
+			this.shapeProperties[Prop.Temporary] = new ShapeProperties
 			{
 				FillColor = Colors.Transparent,
-				OutlineColor = ZoneColorConverterExtension.GetColor((int)Prop.Text, RenvaVel.ColorModifier.Opaque),
+				OutlineColor = ZoneColorConverterExtension.GetColor(Prop.Text, RenvaVel.ColorModifier.Opaque),
 				BorderThickness = 4
 			};
 

@@ -21,7 +21,7 @@ namespace IPSxDesigner
         }
 
         /// <summary>The batch type (addBatchType) or document type the name is for.</summary>
-        private IndexingDefinition Definition => flow == WizardFlow.addBatchType ? (IndexingDefinition)wizard.BatchDefinition : wizard.DocumentDefinition;
+        private IndexingDefinition Definition => flow == WizardFlow.addBatchType ? wizard.BatchDefinition : wizard.DocumentDefinition;
 
         public override bool CanFinish() => true;
 

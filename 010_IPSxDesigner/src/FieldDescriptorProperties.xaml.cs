@@ -45,7 +45,7 @@ namespace IPSxDesigner
                 if (obj is FieldDescriptor)
                 {
                     FieldDescriptor fd = (FieldDescriptor)obj;
-                    folder = fd.Parent as FieldDescriptorCollection;
+                    folder = fd.Parent;
                     // The parent is taken to be a FieldDescriptorCollection; any other parent
                     // makes folder null and the next line throws.
                     oldIndex = folder.IndexOf(fd);

@@ -79,7 +79,7 @@ namespace IPSxDesigner
         /// </summary>
         public static readonly DependencyProperty IsSubChildProperty =
             DependencyProperty.Register("IsSubChild", typeof(bool), typeof(FieldsetUI),
-                new FrameworkPropertyMetadata((bool) false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+                new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         /// <summary>
         /// Gets or sets whether the fields must be arranged over two colums.
         /// </summary>
@@ -93,7 +93,7 @@ namespace IPSxDesigner
         /// </summary>
         public static readonly DependencyProperty IsTwoColumnsProperty =
             DependencyProperty.Register("IsTwoColumns", typeof(bool), typeof(FieldsetUI),
-                new FrameworkPropertyMetadata((bool) false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
+                new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault,
                     (o, e) => (o as FieldsetUI).OnTwoColumnChanged((bool) e.NewValue)));
 
         private int _rowCount;
@@ -118,7 +118,7 @@ namespace IPSxDesigner
         /// </summary>
         public static readonly DependencyProperty HasActionsPopupProperty =
             DependencyProperty.Register("HasActionsPopup", typeof(bool), typeof(FieldsetUI),
-                new FrameworkPropertyMetadata((bool) false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+                new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         /// <summary>
         /// Gets or sets whether the text selects on focus.
         /// </summary>
@@ -133,7 +133,7 @@ namespace IPSxDesigner
         /// </summary>
         public static readonly DependencyProperty AutoSelectProperty =
             DependencyProperty.Register("IsSelectingText", typeof(bool), typeof(FieldsetUI),
-                new FrameworkPropertyMetadata((bool) false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+                new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         /// <summary>
         /// Gets or sets whether the field focus must advance on text change.
         /// </summary>
@@ -148,7 +148,7 @@ namespace IPSxDesigner
         /// </summary>
         public static readonly DependencyProperty AutoNextFieldProperty =
             DependencyProperty.Register("AutoNextField", typeof(bool), typeof(FieldsetUI),
-                new FrameworkPropertyMetadata((bool) false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+                new FrameworkPropertyMetadata(false, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
         /// <summary>
         /// Gets or sets the size of the status icons.
         /// </summary>
@@ -163,7 +163,7 @@ namespace IPSxDesigner
         /// </summary>
         public static readonly DependencyProperty IconSizeProperty =
             DependencyProperty.Register("IconSize", typeof(double), typeof(FieldsetUI),
-                new FrameworkPropertyMetadata((double) 16.0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+                new FrameworkPropertyMetadata(16.0, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
 
         private FieldCollection _fields;
         private FieldDescriptorCollection _descriptors;
@@ -799,18 +799,18 @@ namespace IPSxDesigner
                     {
                         // Validation and the control refresh are queued so they run after the
                         // current change notification completes.
-                        Dispatcher.BeginInvoke((Action) (() =>
+                        Dispatcher.BeginInvoke(() =>
                         {
                             node.Validate(false);
                             Update(f, false);
-                        }));
+                        });
                     }
                 }
                 else
                 {
                     // A row-index change rebuilds the table after the current notification
                     // returns.
-                    Dispatcher.BeginInvoke((Action) UpdateTable);
+                    Dispatcher.BeginInvoke(UpdateTable);
                 }
             }
             finally
@@ -835,7 +835,7 @@ namespace IPSxDesigner
             // So we need to do things that are normally done when this property is changed so it can be re-applied because it will be cleared for it's new value
             if (!CheckAccess())
             {
-                Dispatcher.BeginInvoke((Action) ReadAndRefresh);
+                Dispatcher.BeginInvoke(ReadAndRefresh);
                 return;
             }
             ReadAndRefresh();
@@ -1096,10 +1096,10 @@ namespace IPSxDesigner
         {
             if (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift))
             {
-                NavigationCommands.PrevField.Execute((object) null);
+                NavigationCommands.PrevField.Execute(null);
                 return;
             }
-            NavigationCommands.NextField.Execute((object) null);
+            NavigationCommands.NextField.Execute(null);
         }
 
         #region Grid create methods
@@ -1119,7 +1119,7 @@ namespace IPSxDesigner
         {
             if (!CheckAccess())
             {
-                Dispatcher.BeginInvoke((Action) Clear);
+                Dispatcher.BeginInvoke(Clear);
                 return;
             }
             _lastField = null;
@@ -1345,7 +1345,7 @@ namespace IPSxDesigner
                                 // get a text box; the others get an editable combo.
                                 content = (descriptor.IsReadOnly || (!descriptor.HasHistory && !descriptor.HasDataSource))
                                           ? CreateTextBox(field)
-                                          : (Control) CreateValuesCombo(field);
+                                          : CreateValuesCombo(field);
                             }
                             break;
                     }

@@ -196,7 +196,7 @@ public partial class OperationsTreeControl : UserControl
 
             if (this.lastSelectedItem is IHierarchicalData)
             {
-                currentSettings = ((IHierarchicalData)this.lastSelectedItem).FindAncestorOfType<Settings>();
+                currentSettings = lastSelectedItem.FindAncestorOfType<Settings>();
             }
             else
             {

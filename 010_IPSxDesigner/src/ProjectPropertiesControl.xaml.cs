@@ -237,7 +237,7 @@ namespace IPSxDesigner
                 var plugin = PluginManager.GetFactory("ConnectorDrareNo");
                 if (plugin != null)
                 {
-                    xtract = (Control)plugin.CreateUserInterface(settings, "BrowseControl");
+                    xtract = plugin.CreateUserInterface(settings, "BrowseControl");
                 }
                 if (xtract != null)
                     ctlXTract.Children.Add(xtract);

@@ -24,7 +24,7 @@ namespace IPSxDesigner
         {
             // A placeholder script type with no parent gives the bindings a source before
             // Initialize provides the real one.
-            DataContext = new ScriptType((ScriptTypeCollection)null);
+            DataContext = new ScriptType(null);
             InitializeComponent();
             SetCommandBindings();
         }

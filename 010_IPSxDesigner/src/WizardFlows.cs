@@ -191,7 +191,7 @@ namespace IPSxDesigner
                 return;
             }
             definition.Parent ??= wizard.Flow == WizardFlow.addPageType ? wizard.Project.Pages
-                : wizard.Flow == WizardFlow.addDocumentType ? wizard.Project.Documents : (IHierarchicalData)wizard.Project.Batches;
+                : wizard.Flow == WizardFlow.addDocumentType ? wizard.Project.Documents : wizard.Project.Batches;
             if (wizard.Condition != null)
                 definition.Condition = wizard.Condition;
         }

@@ -133,7 +133,7 @@ namespace IPSxManager
             value is ExecutionMode executionMode && executionMode.Equals(ExecutionMode.Simulation);
 
         public object? ConvertBack(object? value, Type? targetType, object? parameter, System.Globalization.CultureInfo? culture) => 
-            value is bool boolValue ? boolValue ? ExecutionMode.Simulation : ExecutionMode.Effective : (object?)null;
+            value is bool boolValue ? boolValue ? ExecutionMode.Simulation : ExecutionMode.Effective : null;
         
         #endregion
     }

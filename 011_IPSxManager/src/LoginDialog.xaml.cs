@@ -168,7 +168,7 @@ namespace IPSxManager
 			{
 				// Obtain service to manage
 				var service = !ManagedProjectServiceSettings.Settings.UseRemoteServer
-								? ManagedProjectServiceFacade.LocalService as IManagedProjectService
+								? ManagedProjectServiceFacade.LocalService
 								: ManagedProjectServiceFacade.RemoteService as IManagedProjectService;
 
 				if (service == null)

@@ -15,11 +15,11 @@ namespace IPSxManager
 
         public void SetManagedProjectErrorDispatcher(IManagedProjectErrorDispatcher dispatcher)
         {
-            dispatcher.ManageProjectErrorChanged += (s, e) => Dispatcher.BeginInvoke((Action)(() =>
+            dispatcher.ManageProjectErrorChanged += (s, e) => Dispatcher.BeginInvoke(() =>
             {
                 Text = e.Message;
                 Visibility = string.IsNullOrEmpty(e.Message) ? Visibility.Collapsed : Visibility.Visible;
-            }));
+            });
         }
     }
 }

@@ -1492,7 +1492,7 @@ namespace IPSxManager
 
         public static bool? ChangeSecret(Recipient recipient)
         {
-            return recipient != null ? ChangeSecretDialog.ShowDialog(recipient, Application.Current.MainWindow) : (bool?)false;
+            return recipient != null ? ChangeSecretDialog.ShowDialog(recipient, Application.Current.MainWindow) : false;
         }
 
 

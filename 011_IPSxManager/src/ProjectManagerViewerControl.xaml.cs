@@ -56,7 +56,7 @@ namespace IPSxManager
 
         public static readonly DependencyProperty SelectedDataProperty =
             DependencyProperty.Register("SelectedData", typeof(IHierarchicalData), typeof(ProjectManagerViewerControl),
-                new FrameworkPropertyMetadata((IHierarchicalData)null, OnSelectionChanged));
+                new FrameworkPropertyMetadata(null, OnSelectionChanged));
         #endregion
 
         #region Constructors
@@ -156,7 +156,7 @@ namespace IPSxManager
             // and returns at once, so the work finishes later.
             if(!Dispatcher.CheckAccess())
             {
-                Dispatcher.BeginInvoke((Action) (() => Refresh(serviceStatusControl, updateCounters)));
+                Dispatcher.BeginInvoke(() => Refresh(serviceStatusControl, updateCounters));
                 return;
             }
 

@@ -151,11 +151,11 @@ namespace IPSxManager
                         OnStopDataUpdate(true);
                         string[] projectNames = ImportProjects(sourcePath, projects, allInputTypes, token);
                         Dispatcher.Invoke(
-                            (Action)
-                                (() =>
+
+                                () =>
                                     {
                                         EndImportProjects(projectNames);
-                                    }));
+                                    });
                     }
                     finally
                     {
@@ -182,7 +182,7 @@ namespace IPSxManager
                         }
                     }
 
-                    Dispatcher.Invoke((Action)(() => { throw t.Exception; }));
+                    Dispatcher.Invoke(() => { throw t.Exception; });
                 }, TaskContinuationOptions.AttachedToParent | TaskContinuationOptions.NotOnRanToCompletion | 
                    TaskContinuationOptions.NotOnCanceled
             );
@@ -246,7 +246,7 @@ namespace IPSxManager
                                     if (result == eMessageBoxResult.Yes)
                                     {
                                         //***Remove old project batches before deleting it
-                                        Dispatcher.Invoke((Action) (() =>
+                                        Dispatcher.Invoke(() =>
                                         {
                                             foreach (ManagedBatch batch in
                                                 ManagedProjectServiceFacade.ProjectManagerService.CurrentConfiguration.ProjectBatches.
@@ -261,7 +261,7 @@ namespace IPSxManager
                                             configuration.ManagedProjects.Update();
                                             configuration.SharedProjects.Update();
                                             configuration.SyncAll(configuration.ManagedProjects, configuration.SharedProjects);
-                                        }));
+                                        });
 
                                         targetName = sourceName;
                                     }

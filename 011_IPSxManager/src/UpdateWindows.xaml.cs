@@ -173,7 +173,7 @@ namespace IPSxManager
         {
             Uri fileToDownload = new Uri(UpdateManager.ProductURL + UpdateManager.AskedVersion + ".zip");
             _request = new MyWebClient();
-            _request.Proxy = UpdateManager.GetProxy() as IWebProxy;
+            _request.Proxy = UpdateManager.GetProxy();
             _request.DownloadProgressChanged += UpdateProgress;
             _request.DownloadFileCompleted += DownloadCompleted;
             _request.DownloadFileAsync(fileToDownload, Path.GetTempPath() + "\\file.zip");
@@ -310,7 +310,7 @@ namespace IPSxManager
             if ((DateTime.Now - settings.LastUpdate).TotalDays >= settings.UpdateInterval && UpdateManager.NbrTimeOut < 3)
             {
                 Application app = Application.Current;
-                app?.Dispatcher.BeginInvoke((Action) (() =>
+                app?.Dispatcher.BeginInvoke(() =>
                 {
                     if (UpdateManager.IsUpdateAvailable())
                     {
@@ -320,7 +320,7 @@ namespace IPSxManager
                     Update settings2 = UpdateManager.GetUpdateInformations();
                     settings2.LastUpdate = DateTime.Now;
                     UpdateManager.SaveUpdateInformation(settings2);
-                }));
+                });
             }
         }
 

@@ -483,7 +483,7 @@ namespace DraneTia
 
         public string GetProviderName()
         {
-            return (this as HierarchicalData).DisplayName;
+            return this.DisplayName;
         }
 
         /// <summary>

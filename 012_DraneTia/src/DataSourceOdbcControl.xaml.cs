@@ -42,7 +42,7 @@ namespace DraneTia
 
             if (settings != null)
             {
-                Sql.Expression = settings.Sql as ExpressionBase;
+                Sql.Expression = settings.Sql;
             }
 
             if (_expressionChanged == null)

@@ -1057,7 +1057,7 @@ namespace DraneTia
 			{
 				// Evaluation falls back to an empty variable collection when there is no global
 				// context.
-				variables = IPSxCore.GlobalContext.Instance.Variables as IPSxCore.VariableCollection;
+				variables = IPSxCore.GlobalContext.Instance.Variables;
 			}
 
 			string folderList = this.Filepath.Evaluate(variables, false) as string;

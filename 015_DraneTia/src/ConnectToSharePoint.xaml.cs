@@ -62,7 +62,7 @@ namespace DraneTia
 			const int keyCode = 0x14;
 			// The low bit of the returned state is the toggle state, so any nonzero low word
 			// counts as Caps Lock on.
-			var result = GetKeyState((int)keyCode)&0xffff;
+			var result = GetKeyState(keyCode) &0xffff;
 			CapsLock.Visibility = result != 0 ? Visibility.Visible : Visibility.Collapsed;
 		}
 

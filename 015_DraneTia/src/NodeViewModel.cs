@@ -27,7 +27,7 @@ namespace DraneTia
         public NodeViewModel(Node node, ConnectorDrareNoSettings settings)
         {
             _node = node;
-            this.Name = ((ModelObject)node).Name;
+            this.Name = node.Name;
 
             if (node.IsRoot)
             {
@@ -48,7 +48,7 @@ namespace DraneTia
                     case "drareno.googledocs.dll":
                         // A root with a non-empty Id keeps its own Name; without an Id it is
                         // labelled Drive.
-                        DisplayName = (!string.IsNullOrEmpty(((ModelObject)node).Id)) ? ((ModelObject)node).Name : "Drive";
+                        DisplayName = (!string.IsNullOrEmpty(node.Id)) ? node.Name : "Drive";
                         break;
 
                     case "drareno.sharepoint365.dll":
@@ -79,7 +79,7 @@ namespace DraneTia
 
         public string Id
         {
-            get { return ((ModelObject)_node).Id; }
+            get { return _node.Id; }
         }
 
         public string Path
@@ -112,7 +112,7 @@ namespace DraneTia
                 var name = "Closed";
                 // Nodes flagged as root, or whose Id is "root" or "sroot", get the Root icon;
                 // every other folder uses Closed.
-                if (this.Node.IsRoot || ((ModelObject)this.Node).Id == "root" || ((ModelObject)this.Node).Id == "sroot") name = "Root";
+                if (this.Node.IsRoot || Node.Id == "root" || Node.Id == "sroot") name = "Root";
                 // An icon that was never registered yields null instead of a lookup exception.
                 if (!NodeViewModel.Icons.ContainsKey(name)) return null;
                 return Icons[name];

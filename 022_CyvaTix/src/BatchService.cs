@@ -288,7 +288,7 @@ namespace CyvaTix
                     {
                         // Ping after the download confirms the connection is still alive. Any
                         // failure drops to the copy cached in the Server folder.
-                        newAccessControl = AccessControl.Download(remoteService as ProjectManagerRemoteService) as AccessControl;
+                        newAccessControl = AccessControl.Download(remoteService as ProjectManagerRemoteService);
 
                         remoteService.Ping();
                     }
@@ -301,7 +301,7 @@ namespace CyvaTix
 
                 if(!serverConnected)
                 {
-                    newAccessControl = AccessControl.Load(serverFolder, true) as AccessControl;
+                    newAccessControl = AccessControl.Load(serverFolder, true);
                 }
             }
 
@@ -309,7 +309,7 @@ namespace CyvaTix
             // load.
             if(newAccessControl == null)
             {
-                newAccessControl = AccessControl.Load(projectManager.RepositoryPath, useRemote) as AccessControl;
+                newAccessControl = AccessControl.Load(projectManager.RepositoryPath, useRemote);
             }
 
             // Compares against the reference loaded at start. On changes, the reference is pushed
@@ -626,7 +626,7 @@ namespace CyvaTix
             Trace("Got client profile: " + SystemVariables.UserProfile, LogLevel.Debug);
 
             var projectManager = localService.ProjectManagerService.CurrentConfiguration;
-            referenceAccessControl = AccessControl.Load(projectManager.RepositoryPath, false) as AccessControl;
+            referenceAccessControl = AccessControl.Load(projectManager.RepositoryPath, false);
 
             _sync = new SynchronizeToServer();
             _projectTrackers = new Dictionary<Guid, ProjectTracker>();

@@ -181,7 +181,7 @@ namespace CyvaTix
         {
             try
             {
-                var project = new Project((ProjectCollection)null, true) { FilePath = Directory.GetFiles(folder, "*.ipsx").First() };
+                var project = new Project(null, true) { FilePath = Directory.GetFiles(folder, "*.ipsx").First() };
                 project.Load(true);
                 return true;
             }

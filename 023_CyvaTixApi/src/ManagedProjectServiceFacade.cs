@@ -463,7 +463,7 @@ namespace CyvaTixApi
                 ManagedProject.DisplayName, "project.ipsx");
             if (File.Exists(localProjectFilePath))
             {
-                localProject = new Project((ProjectCollection)null, true) { FilePath = localProjectFilePath };
+                localProject = new Project(null, true) { FilePath = localProjectFilePath };
                 var localProjectDateModification = localProject.GetModificationDate();
 
                 // A MinValue date means the local file gave no usable date, so the download stays
@@ -505,7 +505,7 @@ namespace CyvaTixApi
                 ManagedProject.DisplayName, "project.ipsx");
             if (File.Exists(localProjectFilePath))
             {
-                localProject = new Project((ProjectCollection)null, true) { FilePath = localProjectFilePath };
+                localProject = new Project(null, true) { FilePath = localProjectFilePath };
                 var localProjectDateModification = localProject.GetModificationDate();
 
                 // Same freshness rule as LoadManagedProject, applied to the SharedProjects folder.

@@ -377,9 +377,9 @@ namespace CyvaTixApi
                                 Operations.Children.Insert(0, imageProcessing);
                             }
 
-                            (Operations.Children[0] as Settings).IsFrozen = true;
-                            (Operations.Children[0] as Settings).IsDisabled = false;
-                            (Operations.Children[0] as Settings).Condition = new Expression.BooleanExpression();
+                            Operations.Children[0].IsFrozen = true;
+                            Operations.Children[0].IsDisabled = false;
+                            Operations.Children[0].Condition = new Expression.BooleanExpression();
                         }
                         else if (xml.NodeType == XmlNodeType.Element && string.Equals(xml.Name, "Parameters", StringComparison.InvariantCultureIgnoreCase))
                         {

@@ -257,7 +257,7 @@ namespace CyvaTixApi
             string folder = Path.Combine(SystemVariables.GetDataDir(), openedProject.IsShared ? "SharedProjects" : "Projects", openedProject.DisplayName);
             FileIO.CopyFiles(DownloadManagedProjectFiles(openedProject), folder);
             string file = Directory.GetFiles(folder, "*.ipsx").FirstOrDefault();
-            return file == null ? null : new Project((ProjectCollection)null, true) { FilePath = file };
+            return file == null ? null : new Project(null, true) { FilePath = file };
         });
 
         private Project LoadProject(string folder)
@@ -265,7 +265,7 @@ namespace CyvaTixApi
             string file = Directory.GetFiles(folder, "*.ipsx").FirstOrDefault();
             if (file == null)
                 return null;
-            var project = new Project((ProjectCollection)null, false);
+            var project = new Project(null, false);
             project.LoadFrom(file);
             return project;
         }

@@ -159,7 +159,7 @@ namespace CyvaTixApi
 			}
 			_processesPerDay = _queue.Count;
             // Example: rates 30, 40 and 50 give 40; an empty queue gives 0.
-            _avgIpm = _avgIpmQueue.Count > 0 ? (int)Math.Round((double)_avgIpmQueue.Sum()/(double)_avgIpmQueue.Count) : 0;
+            _avgIpm = _avgIpmQueue.Count > 0 ? (int)Math.Round(_avgIpmQueue.Sum() / (double)_avgIpmQueue.Count) : 0;
             _ipd = _queue.Sum(i => i.ImageCount);
 
 			_project.Ipm = _ipm;

@@ -544,7 +544,7 @@ namespace CyvaTixApi
                     return;
                 }
                 // The destination file name is the image's display name.
-                string destFullFileName = Path.Combine(projectPath, (image as HierarchicalData).DisplayName);
+                string destFullFileName = Path.Combine(projectPath, image.DisplayName);
 
                 // An existing file is never overwritten, and PathOnDisk then keeps pointing at the
                 // source.

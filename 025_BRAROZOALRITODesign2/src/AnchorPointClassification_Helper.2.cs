@@ -113,7 +113,7 @@ namespace BRAROZO.ALRITO.Design2
                 // Compares the list sizes after table removal. For example, 40 remaining points on
                 // page 2 against 100 on page 1 gives 40%, and the comparison is skipped if that is
                 // below the threshold.
-                if (((double)anchorPointList2.Count / (double)anchorPointList1.Count * 100) < ThresholdMatchingAnchorsInPercent)
+                if ((anchorPointList2.Count / (double)anchorPointList1.Count * 100) < ThresholdMatchingAnchorsInPercent)
                 {
                     safeTrace("CompareAnchorPoints_v3(PageAnchorPoints, PageAnchorPointsref int, ref int)",
                         Environment.NewLine + "   ---- Skip Anchor matching: Reason: Ratio between Anchor list 1 and 2 is too low");
@@ -166,7 +166,7 @@ namespace BRAROZO.ALRITO.Design2
                         //      B doc with 20 anchor table struktures have only 80 anchors!!!
 
                         // at first we have to limit the anchor list on a similar value --> find most likely anchors:
-                        double statement = ((double)numberOfMatches / (double)numberOfAllAnchorPoints) * 100;
+                        double statement = (numberOfMatches / (double)numberOfAllAnchorPoints) * 100;
                         // At least 3 matches and a share above the threshold are accepted as they
                         // stand, without a rerun.
                         if (numberOfMatches >= 3 && statement > ThresholdMatchingAnchorsInPercent)
@@ -300,7 +300,7 @@ namespace BRAROZO.ALRITO.Design2
                 // statistic test: als z.B. plan generic dokument prüfen (z.B. CAD/GIS-Dokument), bei dem anchorPoints und tables erkannt werden, 
                 // und dann solche Übereinstimmungsbeiwerte liefern, die wegen dem hohen Anteil von Anchorpoints und Tables, die im dritten Dokument zufällig sind,
                 // eine aus statistischer Sicht zu übereinstimmende Struktur suggerieren...
-                if (((double)numberOfMatches / (double)numberOfAllAnchorPoints) * 100 < ThresholdMatchingAnchorsInPercent)
+                if ((numberOfMatches / (double)numberOfAllAnchorPoints) * 100 < ThresholdMatchingAnchorsInPercent)
                 {
                     numberOfMatches = 0;
                 }

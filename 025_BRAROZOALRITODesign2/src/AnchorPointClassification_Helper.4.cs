@@ -429,7 +429,7 @@ namespace BRAROZO.ALRITO.Design2
 
             // find first corresponding anchor points to start
             // from: good estimation or match anchor points!
-            for (int i = 0; i < ((List<AnchorPoint>)anchorPointList1).Count; i++)
+            for (int i = 0; i < anchorPointList1.Count; i++)
             {
                // start outer iteration loop
                start2 = DateTime.Now;
@@ -479,7 +479,7 @@ namespace BRAROZO.ALRITO.Design2
 
                numberOfMatchesForValidAnchorPoint = 0;
                // Each scanned candidate of the same type is tried as the partner of ap1.
-               for ( int k = 0; k < ((List<AnchorPoint>)apl2).Count; k++ )    // check all anchor points of the same type as the nominal anchor point
+               for ( int k = 0; k < apl2.Count; k++ )    // check all anchor points of the same type as the nominal anchor point
                {
                   AnchorPoint apana_target = ((List<AnchorPoint>)apl2)[k];
                   ID = apana_target.ID;
@@ -490,7 +490,7 @@ namespace BRAROZO.ALRITO.Design2
                                                                                     ref apIntSecPoint1_target_y2 );
 
                   maxMatchesForTarget = 0;
-                  for ( int j = 0; j < ((List<AnchorPoint>)anchorPointList1).Count; j++ ) // find second reference point
+                  for ( int j = 0; j < anchorPointList1.Count; j++ ) // find second reference point
                   {
                      // The second nominal point must differ from the first, because the pair
                      // defines the angle and scale.
@@ -550,7 +550,7 @@ namespace BRAROZO.ALRITO.Design2
                      // Candidates for the second point that do not lie in the allowed direction
                      // from the first candidate are removed in place; ind-- compensates for the
                      // shift after RemoveAt.
-                     for ( ind = 0; ind < ((List<AnchorPoint>)apl2_second).Count; ind++ )  // remove points with invalid direction!
+                     for ( ind = 0; ind < apl2_second.Count; ind++ )  // remove points with invalid direction!
                      {
                         AnchorPoint pt1 = ((List<AnchorPoint>)apl2_second)[ ind ];
                         double x1 = -1;
@@ -558,13 +558,13 @@ namespace BRAROZO.ALRITO.Design2
                         Utilities.AnchorPoints.GetAnchorPointLineIntersectionCoordinates( pt1, ref x1, ref y1 );
                         if ( !this.IsAnchorDirectionValid( apIntSecPoint1_target_x2, apIntSecPoint1_target_y2, x1, y1, allowedDirection ) )
                         {
-                           ((List<AnchorPoint>)apl2_second).RemoveAt( ind );
+                                    apl2_second.RemoveAt( ind );
                            ind--;
                         }
                      }
 
                      maxMatchesForSecond = 0;
-                     for ( int m = 0; m < ((List<AnchorPoint>)apl2_second).Count; m++ )
+                     for ( int m = 0; m < apl2_second.Count; m++ )
                      {
                         ap2 = ((List<AnchorPoint>)apl2_second)[m];
                         ref_ID = ap2.ID;
@@ -597,7 +597,7 @@ namespace BRAROZO.ALRITO.Design2
                         // The count starts at 2 because the pair that defined the estimate is
                         // counted as matched.
                         tmp_numberOfMatches = 2;     // both points of the current pair
-                        for ( int n = 0; n < ((List<AnchorPoint>)anchorPointList1).Count; n++ )
+                        for ( int n = 0; n < anchorPointList1.Count; n++ )
                         {
                            // Every other nominal point is projected with the estimate and checked
                            // against scanned points of its type.
@@ -649,7 +649,7 @@ namespace BRAROZO.ALRITO.Design2
 
                            // As above, third candidates outside the allowed direction from the
                            // first scanned point are dropped before the area test.
-                           for ( ind = 0; ind < ((List<AnchorPoint>)apl2_third).Count; ind++ )  // remove points with invalid direction!
+                           for ( ind = 0; ind < apl2_third.Count; ind++ )  // remove points with invalid direction!
                            {
                               ap3 = ((List<AnchorPoint>)apl2_third)[ ind ];
                               apIntSecPoint3_target_x2 = apIntSecPoint3_target_y2 = -1;
@@ -659,7 +659,7 @@ namespace BRAROZO.ALRITO.Design2
                               if ( !this.IsAnchorDirectionValid( apIntSecPoint1_target_x2, apIntSecPoint1_target_y2,
                                                                  apIntSecPoint3_target_x2, apIntSecPoint3_target_y2, allowedDirection3 ) )
                               {
-                                 ((List<AnchorPoint>)apl2_third).RemoveAt( ind );
+                                            apl2_third.RemoveAt( ind );
                                  ind--;
                               }
                            }
@@ -671,7 +671,7 @@ namespace BRAROZO.ALRITO.Design2
                                                            current_angle, scalingFactorX, scalingFactorY,
                                                            offsetX, offsetY, searchAreaSize );
                            found = false;
-                           for ( int q = 0; q < ((List<AnchorPoint>)apl2_third).Count; q++ )
+                           for ( int q = 0; q < apl2_third.Count; q++ )
                            {
                               ap3 = ((List<AnchorPoint>)apl2_third)[ q ];
                               ID3 = ap3.ID;
@@ -735,7 +735,7 @@ namespace BRAROZO.ALRITO.Design2
                         // example, 4 of 5 gives 80, which must exceed
                         // ThresholdMatchingAnchorsInPercent, and at least 3 points are always
                         // required.
-                        ratio = (double)tmp_numberOfMatches / (double)((List<AnchorPoint>)anchorPointList1).Count * 100;
+                        ratio = tmp_numberOfMatches / (double)anchorPointList1.Count * 100;
                         if ( (tmp_numberOfMatches >= 3) && (ratio > ThresholdMatchingAnchorsInPercent) )
                         {
                            // The first estimate that passes is returned at once, and
@@ -770,8 +770,8 @@ namespace BRAROZO.ALRITO.Design2
 
                // The denominator excludes ap1 itself. A list with one point gives a division by
                // zero, yielding Infinity or NaN, but the >= 3 check still rejects it.
-               maxValidNumberOfMatchingAnchorPointsInNominalData = ((List<AnchorPoint>)anchorPointList1).Count - 1;
-               goodMatchFactor = (double)numberOfMatchesForValidAnchorPoint / (double)maxValidNumberOfMatchingAnchorPointsInNominalData * 100;
+               maxValidNumberOfMatchingAnchorPointsInNominalData = anchorPointList1.Count - 1;
+               goodMatchFactor = numberOfMatchesForValidAnchorPoint / (double)maxValidNumberOfMatchingAnchorPointsInNominalData * 100;
                // numberOfMatches counts nominal points whose best candidate reached at least 3
                // matches and more than the threshold percentage.
                if ( (numberOfMatchesForValidAnchorPoint >= 3) && (goodMatchFactor > ThresholdMatchingAnchorsInPercent) )

@@ -393,7 +393,7 @@ namespace BRAROZO.ALRITO.Design2
 
         // The percent here is taken over all scanned points, including the two seeds. For example,
         // 3 of 5 gives 60 percent.
-        Double percent = ((Double)numberOfMatchesOrGoodEstimations / (Double)anchorPointList1.Count) * 100.0;
+        Double percent = (numberOfMatchesOrGoodEstimations / (Double)anchorPointList1.Count) * 100.0;
 
 
         // At least three agreeing points are required, since two are always counted. The first
@@ -427,7 +427,7 @@ namespace BRAROZO.ALRITO.Design2
        Int32 maxMatches = anchorPointList1.Count - 1;  // because we take one point out since it is the reference point
 
 
-       Double percent2 = ((Double)maxNumberOfRefanchorPoints / (Double)maxMatches) * 100.0;
+       Double percent2 = (maxNumberOfRefanchorPoints / (Double)maxMatches) * 100.0;
 
        // Counts this seed as a match when its best second point would have met the limits. In
        // practice this only happens after a pair that failed the first test because of its

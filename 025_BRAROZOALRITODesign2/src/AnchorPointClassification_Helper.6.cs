@@ -179,7 +179,7 @@ namespace BRAROZO.ALRITO.Design2
                         // least likely to be cut off by the edge of a scan.
                         if (AP1.Count > 20)
                         {
-                            Point imageCenter = new Point((double)width1 / 2.0, (double)height1 / 2.0);
+                            Point imageCenter = new Point(width1 / 2.0, height1 / 2.0);
 
                             AnchorPointList AP1Sorted = SortAnchorPointListByDistanceToPoint(AP1, imageCenter);
                             int ap1_ID;
@@ -252,11 +252,11 @@ namespace BRAROZO.ALRITO.Design2
                     // extract and sort matching anchor points of the reference page in clockwise direction
                     Point tl = new Point(0, 0);
                     AnchorPointList ap1_TopLeft = SortAnchorPointListByDistanceToPoint(AP1, tl);
-                    Point tr = new Point((double)width1, 0);
+                    Point tr = new Point(width1, 0);
                     AnchorPointList ap1_TopRight = SortAnchorPointListByDistanceToPoint(AP1, tr);
-                    Point bl = new Point(0, (double)height1);
+                    Point bl = new Point(0, height1);
                     AnchorPointList ap1_BottomLeft = SortAnchorPointListByDistanceToPoint(AP1, bl);
-                    Point br = new Point((double)width1, (double)height1);
+                    Point br = new Point(width1, height1);
                     AnchorPointList ap1_BottomRight = SortAnchorPointListByDistanceToPoint(AP1, br);
 
                     Point topLeft1_Intersection = new Point(-1, -1), topLeft2_Intersection = new Point(-1, -1);
@@ -831,7 +831,7 @@ namespace BRAROZO.ALRITO.Design2
 
                 // Average row height of the reference table; with cols1 = 0, that is a single
                 // horizontal line, this division gives an infinity or NaN instead of an exception.
-                intDiff = (double)rect1.Height / (double)cols1;
+                intDiff = rect1.Height / (double)cols1;
 
                 for (int pages = 0; pages < anchorPointTables2.Count; pages++)
                 {

@@ -277,7 +277,7 @@ namespace BRAROZO.ALRITO.Design2
                 // A fresh serializer is created for each call, so no reader state is shared
                 // between buffers.
                 BRAROZO.ALRITO.Serializer.Serializer serializer = new BRAROZO.ALRITO.Serializer.Serializer();
-                serializer.ReadFromBinaryBuffer((ISerialisable)ret, documentAnchorPointsBuffer);
+                serializer.ReadFromBinaryBuffer(ret, documentAnchorPointsBuffer);
 
                 return ret;
             }
@@ -307,7 +307,7 @@ namespace BRAROZO.ALRITO.Design2
                 ret = new PageAnchorPoints();
 
                 BRAROZO.ALRITO.Serializer.Serializer serializer = new BRAROZO.ALRITO.Serializer.Serializer();
-                serializer.ReadFromBinaryBuffer((ISerialisable)ret, pageAnchorPointsBuffer);
+                serializer.ReadFromBinaryBuffer(ret, pageAnchorPointsBuffer);
 
                 return ret;
             }

@@ -97,7 +97,7 @@ namespace BRAROZO.ALRITO.Design2
                         // If horizontalLineSet is empty, this is 0/0 in double arithmetic, which
                         // is NaN. NaN is never >= 70, so no vertical line is taken for an empty
                         // set.
-                        double equalHorizontalLinesInPercent = (double)equalHorizontalLinesCount / (double)horizontalLineSet.Count * 100;
+                        double equalHorizontalLinesInPercent = equalHorizontalLinesCount / (double)horizontalLineSet.Count * 100;
 
                         if (equalHorizontalLinesInPercent >= 70) //add the vertical line to the list if it is intersecting with 70% of all lines of the current equal distanced lines.
                             filteredVerticalLineList.Add(verticalLine);
@@ -406,7 +406,7 @@ namespace BRAROZO.ALRITO.Design2
                                 }
                             }
 
-                            if (((double)equalHorizontalLinesCount / (double)horizontalLineSet.Count) * 100 > 60)
+                            if ((equalHorizontalLinesCount / (double)horizontalLineSet.Count) * 100 > 60)
                             {
                                 verticalLineSet.Add(verticalLine);
                             }
@@ -732,7 +732,7 @@ namespace BRAROZO.ALRITO.Design2
                 numberOfAllAnchorPoints = anchorPointList1.Count;
 
                 //if the matching points are lower than the thrshold, return 0 matchin points.
-                if ((double)numberOfMatches / (double)numberOfAllAnchorPoints * 100 < ThresholdMatchingAnchorsInPercent)
+                if (numberOfMatches / (double)numberOfAllAnchorPoints * 100 < ThresholdMatchingAnchorsInPercent)
                 {
                     numberOfMatches = 0;
                 }

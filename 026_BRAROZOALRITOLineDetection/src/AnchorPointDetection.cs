@@ -618,10 +618,10 @@ namespace BRAROZO.ALRITO.LineDetection
             try
             {
                 new_anchorPointList = new AnchorPointList();
-                BOUNDARY_OFFSET = (Int32)parameters.MinAnchorDistanceToImageBoundary;
-                LINE_OFFSET = (Int32)parameters.LineOffset;
-                MAX_LINE_THICKNESS = (Int32)parameters.MaxLineThickness;
-                anchorLineLength = (Int32)parameters.AnchorLineLength;
+                BOUNDARY_OFFSET = parameters.MinAnchorDistanceToImageBoundary;
+                LINE_OFFSET = parameters.LineOffset;
+                MAX_LINE_THICKNESS = parameters.MaxLineThickness;
+                anchorLineLength = parameters.AnchorLineLength;
 
                 System.Threading.Tasks.Parallel.ForEach(Enumerable.Range(0, anchorPointList.Count).ToArray(), (Int32 i) =>
                     {
@@ -977,15 +977,15 @@ namespace BRAROZO.ALRITO.LineDetection
                 if (line.Direction == LineDirections.horizontal)
                 {
                     distanceToIp = (Int32)intersectionPoint.X - (Int32)line.StartPoint.X;
-                    Int32 leftZoneMin = -2 * (Int32)lineOffset - maxLineThickness;
+                    Int32 leftZoneMin = -2 * lineOffset - maxLineThickness;
                     // The left zone is bounded by the anchor line length or a third of the line,
                     // whichever is shorter, so on a long line only the part near the start counts
                     // as an end.
-                    leftZoneMax = (Int32)Math.Min(lineLength, 1.0 / 3.0 * (Int32)line.Width);
+                    leftZoneMax = (Int32)Math.Min(lineLength, 1.0 / 3.0 * line.Width);
                     // The middle zone ends at the larger of width - lineLength and two thirds of
                     // the width, which mirrors the left-zone bound from the other end.
-                    middleZoneMax = (Int32)Math.Max((Int32)line.Width - lineLength, 2.0 / 3.0 * (Int32)line.Width);
-                    rightZoneMax = (Int32)line.Width + 2 * (Int32)lineOffset + maxLineThickness;
+                    middleZoneMax = (Int32)Math.Max(line.Width - lineLength, 2.0 / 3.0 * line.Width);
+                    rightZoneMax = line.Width + 2 * lineOffset + maxLineThickness;
 
                     if (leftZoneMin < distanceToIp && distanceToIp < leftZoneMax)
                     {
@@ -1007,10 +1007,10 @@ namespace BRAROZO.ALRITO.LineDetection
                 else if (line.Direction == LineDirections.vertical)
                 {
                     distanceToIp = (Int32)intersectionPoint.Y - (Int32)line.StartPoint.Y;
-                    Int32 leftZoneMin = -2 * (Int32)lineOffset - maxLineThickness;
-                    leftZoneMax = (Int32)Math.Min(lineLength, 1.0 / 3.0 * (Int32)line.Height);
-                    middleZoneMax = (Int32)Math.Max((Int32)line.Height - lineLength, 2.0 / 3.0 * (Int32)line.Height);
-                    rightZoneMax = (Int32)line.Height + 2 * (Int32)lineOffset + maxLineThickness;
+                    Int32 leftZoneMin = -2 * lineOffset - maxLineThickness;
+                    leftZoneMax = (Int32)Math.Min(lineLength, 1.0 / 3.0 * line.Height);
+                    middleZoneMax = (Int32)Math.Max(line.Height - lineLength, 2.0 / 3.0 * line.Height);
+                    rightZoneMax = line.Height + 2 * lineOffset + maxLineThickness;
 
                     if (leftZoneMin < distanceToIp && distanceToIp < leftZoneMax)
                     {
@@ -1096,7 +1096,7 @@ namespace BRAROZO.ALRITO.LineDetection
             {
                 anchorPointList = new AnchorPointList();
 
-                System.Threading.Tasks.Parallel.ForEach(Enumerable.Range(0, (Int32)_AnchorPointList.Count).ToArray(), (Int32 i) =>
+                System.Threading.Tasks.Parallel.ForEach(Enumerable.Range(0, _AnchorPointList.Count).ToArray(), (Int32 i) =>
                     {
                         if ((GetDirection(_AnchorPointList[i].HorizontalLine) == LineDirections.horizontal && GetDirection(_AnchorPointList[i].VerticalLine) == LineDirections.vertical) ||
                         (GetDirection(_AnchorPointList[i].HorizontalLine) == LineDirections.vertical && GetDirection(_AnchorPointList[i].VerticalLine) == LineDirections.horizontal))
@@ -1129,9 +1129,9 @@ namespace BRAROZO.ALRITO.LineDetection
             Int32 lineOffset;
             try
             {
-                lineOffset = (Int32)parameters.LineOffset;
+                lineOffset = parameters.LineOffset;
 
-                System.Threading.Tasks.Parallel.ForEach(Enumerable.Range(0, (Int32)_LineList_horizontal.Count).ToArray(), (Int32 i) =>
+                System.Threading.Tasks.Parallel.ForEach(Enumerable.Range(0, _LineList_horizontal.Count).ToArray(), (Int32 i) =>
                     {
                         Line hor = _LineList_horizontal[i];
 
@@ -1187,7 +1187,7 @@ namespace BRAROZO.ALRITO.LineDetection
             {
                 // The binary copy is disposed in finally, so it is released even when the search
                 // throws.
-                imageBin = (ImageBin)image.CreateImageBinCopy();
+                imageBin = image.CreateImageBinCopy();
                 LineDetection lineDetection = new LineDetection();
 
                 List<LineDetection.Line> lineList_full = lineDetection.LineSearch(imageBin, parameters);
@@ -1307,25 +1307,25 @@ namespace BRAROZO.ALRITO.LineDetection
 
             try
             {
-                Int32 refDpiX = (Int32)parameters.RefHorizontalResolution;
-                Int32 refDpiY = (Int32)parameters.RefVerticalResolution;
-                factorX = (Double)dpiX / (Double)refDpiX;
-                factorY = (Double)dpiY / (Double)refDpiY;
+                Int32 refDpiX = parameters.RefHorizontalResolution;
+                Int32 refDpiY = parameters.RefVerticalResolution;
+                factorX = dpiX / (Double)refDpiX;
+                factorY = dpiY / (Double)refDpiY;
 
-                anchorLineLength = (Int32)parameters.AnchorLineLength;
+                anchorLineLength = parameters.AnchorLineLength;
                 // Math.Round uses banker's rounding, so a scaled value of 2.5 becomes 2, not 3.
                 Int32 anchorLineLength_new = (Int32)Math.Round((anchorLineLength * factorX + anchorLineLength * factorY) / 2.0);
 
-                lineOffset = (Int32)parameters.LineOffset;
+                lineOffset = parameters.LineOffset;
                 Int32 lineOffset_new = (Int32)Math.Round((lineOffset * factorX + lineOffset * factorY) / 2.0);
                 
-                maxLineThickness = (Int32)parameters.MaxLineThickness;
+                maxLineThickness = parameters.MaxLineThickness;
                 Int32 maxLineThickness_new = (Int32)Math.Round((maxLineThickness * factorX + maxLineThickness * factorY) / 2.0);
 
-                minAnchorDistanceToImageBoundary = (Int32)parameters.MinAnchorDistanceToImageBoundary;
+                minAnchorDistanceToImageBoundary = parameters.MinAnchorDistanceToImageBoundary;
                 Int32 minAnchorDistanceToImageBoundary_new = (Int32)Math.Round((minAnchorDistanceToImageBoundary * factorX + minAnchorDistanceToImageBoundary * factorY) / 2.0);
 
-                minLineLength = (Int32)parameters.MinLineLength;
+                minLineLength = parameters.MinLineLength;
                 Int32 minLineLength_new = (Int32)Math.Round((minLineLength * factorX + minLineLength * factorY) / 2.0);
 
                 parameters_new.AnchorLineLength = anchorLineLength_new;

@@ -191,7 +191,7 @@ namespace DrareNo.ActaNova
         {
             // The key is derived only from the hardware key. Any change of hardware makes an
             // existing key invalid.
-            uint UID = (uint)GetHardwareKey();
+            uint UID = GetHardwareKey();
             uint AH = UID + 11 + 69727;
             uint hash, uns;
             hash = (AH % 2 != 0) ? Lrotl(AH + 10, 2) : Lrotl(AH, 2);

@@ -44,7 +44,7 @@ namespace DrareNo.CMIS
         {
             // The expected key is derived from the hardware key with unsigned arithmetic, which
             // wraps on overflow. The parity of tempKey picks the variant for each half.
-            var tempKey = (uint) GetHardwareKey() + 11U + 69704;
+            var tempKey = GetHardwareKey() + 11U + 69704;
             var literal1 = tempKey % 2 != 0 ? Lrotl(tempKey + 10, 2) : Lrotl(tempKey, 2);
             var literal2 = tempKey % 2 != 0 ? ~ Lrotr(tempKey, 4) : ~ Lrotr(tempKey - 5, 4);
             // Each half is formatted as 8 lowercase hex digits, giving a 16-character string. The

@@ -285,7 +285,7 @@ namespace DrareNo.FileNet
 		{
 			// uint arithmetic wraps on overflow, so adding to a large hardware key does not throw.
 			// The parity of this sum chooses which adjustment each half gets.
-			uint hardwareKey = (uint)GetHardwareKey() + 11 + 69698;
+			uint hardwareKey = GetHardwareKey() + 11 + 69698;
 			uint softwareKey1 = ((hardwareKey % 2) != 0) ? Lrotl(hardwareKey + 10, 2) : Lrotl(hardwareKey, 2);
 			uint softwareKey2 = ((hardwareKey % 2) != 0) ? ~Lrotr(hardwareKey, 4) : ~Lrotr(hardwareKey - 5, 4);
 			// Each half is written as 8 zero-padded hex digits, so a valid key is always 16

@@ -556,7 +556,7 @@ namespace DrareNo.FTP
       // 
       // btnCancel
       // 
-      this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+      this.btnCancel.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
       this.btnCancel.AutoSize = true;
       this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
       this.btnCancel.Location = new System.Drawing.Point(390, 471);
@@ -568,7 +568,7 @@ namespace DrareNo.FTP
       // 
       // btnOk
       // 
-      this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+      this.btnOk.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right);
       this.btnOk.AutoSize = true;
       this.btnOk.Location = new System.Drawing.Point(309, 471);
       this.btnOk.Name = "btnOk";
@@ -638,7 +638,7 @@ namespace DrareNo.FTP
       // 
       // btnConnect
       // 
-      this.btnConnect.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
+      this.btnConnect.Anchor = (System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left);
       this.btnConnect.AutoSize = true;
       this.btnConnect.Location = new System.Drawing.Point(12, 471);
       this.btnConnect.Name = "btnConnect";

@@ -369,7 +369,7 @@ namespace DrareNo.IRISXtract
             var hardwareKey = this.GetHardwareKey();
             // Derives the expected key only from the hardware key: add fixed offsets, then build
             // two halves whose adjustment before rotating depends on whether the sum is odd.
-            var tmp = 0x60u + (uint)hardwareKey + 135226u;
+            var tmp = 0x60u + hardwareKey + 135226u;
             var tmp1 = ((tmp % 2) != 0) ? Lrotl(tmp + 5, 4) : Lrotl(tmp, 4);
             var tmp2 = ((tmp % 2) != 0) ? Lrotr(tmp, 2) : Lrotr(tmp - 10, 2);
             // Each half is printed as eight lowercase hex digits, so a matching key is always 16

@@ -372,7 +372,7 @@ namespace DrareNo.Laserfiche
                                     fvs.Add(Convert.ToDouble(val));
                                     break;
                                 case RepositoryAccess.FieldType.AlphaNumeric:
-                                    fvs.Add((string)val);
+                                    fvs.Add(val);
                                     break;
                                 default:
                                     throw new ICException(ErrorCode.OperationNotSupported, "Not supported", $"Field type {field.FieldType} is not supported.");
@@ -418,7 +418,7 @@ namespace DrareNo.Laserfiche
                                 result = Convert.ToDouble(value);
                                 break;
                             case RepositoryAccess.FieldType.AlphaNumeric:
-                                result = (string)value;
+                                result = value;
                                 break;
                             default:
                                 throw new ICException(ErrorCode.OperationNotSupported, "Not supported", $"Field type {field.FieldType} is not supported.");

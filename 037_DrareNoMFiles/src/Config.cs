@@ -43,7 +43,7 @@ namespace DrareNo.MFiles
         {
             // The expected key is derived from the hardware key: offset it, then build two 32-bit
             // halves whose rotations and adjustments depend on whether the sum is odd.
-            uint i = (uint)GetHardwareKey() + 96u + 135235u;
+            uint i = GetHardwareKey() + 96u + 135235u;
             uint i_hi = (i % 2 != 0) ? Lrotl(i + 5, 4) : Lrotl(i, 4);
             uint i_lo = (i % 2 != 0) ? Lrotr(i, 2) : Lrotr(i - 10, 2);
             // Each half prints as exactly eight hex digits, so the expected key is always 16

@@ -526,7 +526,7 @@ namespace DrareNo.MFiles
                 }
 
                 var propertyValue3 = new PropertyValue();
-                propertyValue3.PropertyDef = (int)ownerObjType.OwnerPropertyDef;
+                propertyValue3.PropertyDef = ownerObjType.OwnerPropertyDef;
 
                 propertyValue3.TypedValue.SetValue(MFDataType.MFDatatypeLookup, ToInt(objTypeOwnerId));
                 propertyValues.Add(indexProperty, propertyValue3);

@@ -34,7 +34,7 @@ namespace DrareNo.ODBC
             // Key check: the expected key is two 32-bit words written as 8 lowercase hex digits
             // each (16 characters), compared without regard to case. The unchecked uint sums wrap
             // on overflow and do not throw.
-            uint AddCheck = (uint)GetHardwareKey() + 11;
+            uint AddCheck = GetHardwareKey() + 11;
             uint check = (AddCheck) + 69722;
             // Odd and even check values take different offsets before rotation, so both halves
             // depend on the parity of check.

@@ -119,7 +119,7 @@ namespace DrareNo.ODBC
                 {
                     return;
                 }
-                int Index = (int)ctlIndexFields.SelectedItems[0].Index;
+                int Index = ctlIndexFields.SelectedItems[0].Index;
                 string Value = ctlIndexFields.SelectedItems[0].Name;
                 DlgScripting dlg = new DlgScripting();
                 dlg.Init(_config, Value);
@@ -156,7 +156,7 @@ namespace DrareNo.ODBC
                 {
                     return;
                 }
-                int Index = (int)ctlIndexFields.SelectedItems[0].Index;
+                int Index = ctlIndexFields.SelectedItems[0].Index;
                 MenuItem item = (MenuItem)sender;
                 string Value = item.Text;
                 if (((int)item.Tag) > 0)
@@ -252,10 +252,10 @@ namespace DrareNo.ODBC
             {
                 return;
             }
-            int Index = (int)ctlIndexFields.SelectedItems[0].Index;
+            int Index = ctlIndexFields.SelectedItems[0].Index;
             // Only the first column, the label, can be edited in place, and the edited text
             // becomes the saved field label.
-            ctlIndexFields.Items[(int)Index].BeginEdit();
+            ctlIndexFields.Items[Index].BeginEdit();
         }
 
         /// <summary>

@@ -147,7 +147,7 @@ namespace DrareNo.ODBC
 				contextMenu.MenuItems.Add(item);
 				item.Click += menuItem_Click;
 
-				foreach (var type in ((DrareNo.Base.Config) _config).Types)
+				foreach (var type in _config.Types)
 				{
 					// An empty rule-set type lists the fields of every type; otherwise only the
 					// type whose name matches exactly is offered.

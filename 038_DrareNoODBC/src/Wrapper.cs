@@ -100,7 +100,7 @@ namespace DrareNo.ODBC
 						for (ushort i = 1; i <= count; i++)
 						{
 							check(SQLGetData(stmt, i, SQL_C_CHAR, text, (IntPtr)text.Capacity, out var length), "SQLGetData");
-							row[i - 1] = length.ToInt64() < 0 ? (object)DBNull.Value : text.ToString();
+							row[i - 1] = length.ToInt64() < 0 ? DBNull.Value : text.ToString();
 						}
 						result.Rows.Add(row);
 					}

@@ -29,7 +29,7 @@ namespace DrareNo.SAP
 
             // Arithmetic is on uint and wraps on overflow, so any hardware key maps to a 32-bit
             // value.
-            var w = (uint)hw_key + 96U + 135234U;
+            var w = hw_key + 96U + 135234U;
 
             // Odd and even values are adjusted differently before rotating, so neighbouring
             // hardware keys give unrelated halves.

@@ -68,7 +68,7 @@ namespace DrareNo.SAP
 
                         // The connection is built from the parsed parameters, not from a
                         // destination configured elsewhere.
-                        _rfcDestination = RfcDestinationManager.GetDestination(connectionConfig as RfcConfigParameters);
+                        _rfcDestination = RfcDestinationManager.GetDestination(connectionConfig);
 
                         break;
                     // This type resolves a destination registered under the given name. The URI

@@ -149,7 +149,7 @@ namespace DrareNo.SAP
                         var docType = key.Substring(0, dotIndex);
                         // Keys whose prefix is not a configured document type are dropped
                         // silently.
-                        if (((Base.Config)Config).Types.FirstOrDefault(t => t.Name == docType) != null)
+                        if (Config.Types.FirstOrDefault(t => t.Name == docType) != null)
                         {
                             // We found a valid document type
                             var fieldName = key.Substring(dotIndex + 1);
@@ -179,7 +179,7 @@ namespace DrareNo.SAP
                         if (dotIndex >= 1)
                         {
                             var docType = key.Substring(0, dotIndex);
-                            if (((Base.Config)Config).Types.FirstOrDefault(t => t.Name == docType) != null)
+                            if (Config.Types.FirstOrDefault(t => t.Name == docType) != null)
                             {
                                 // We found a valid document type
                                 var fieldName = key.Substring(dotIndex + 1);

@@ -63,7 +63,7 @@ namespace DrareNo.SharePoint365
     {
       // The expected key is derived from this machine's hardware key, so a key only matches on the
       // machine it was issued for.
-      uint dwTmp = (uint)GetHardwareKey() + 11 + 0x11044;
+      uint dwTmp = GetHardwareKey() + 11 + 0x11044;
       // Whether dwTmp is odd or even decides how each half is derived, so both halves change
       // together.
       uint dwCode = (dwTmp % 2) != 0 ? Lrotl(dwTmp + 10, 2) : Lrotl(dwTmp, 2);

@@ -37,7 +37,7 @@ namespace DrareNo.ToolBox
             // The expected key is derived only from the hardware key, so a key issued for one
             // machine fails on another; the arithmetic is unsigned and wraps on overflow rather
             // than throwing.
-            uint i = (uint) GetHardwareKey() + 11 + 69723;
+            uint i = GetHardwareKey() + 11 + 69723;
 
             // Both halves branch on the parity of the same value, so any change to the offsets
             // here or on the next line changes every issued key.

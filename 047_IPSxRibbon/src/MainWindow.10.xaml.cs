@@ -425,8 +425,8 @@ namespace IPSxRibbon
 		private void UpdateCommands()
 		{
 			Instance.UpdateInputs();
-			UpdateCommands((Tree.ContextMenu as FrameworkElement));
-			UpdateCommands((List.ContextMenu as FrameworkElement));
+			UpdateCommands(Tree.ContextMenu);
+			UpdateCommands(List.ContextMenu);
 
 			MenuItemPrint.Visibility = MenuItemPrintPreview.Visibility = boolToVisibility(SystemVariables.ShowPrint);
 			MenuItemSaveProjectAs.Visibility = boolToVisibility(SystemVariables.ShowSaveAsProject);

@@ -500,7 +500,7 @@ namespace IPSxRibbon
                 {
                     // The expression reads the GlobalContext variables, which were set last for
                     // the final child or for the node itself.
-                    var name = ((ExpressionBase)i.IndexingType.Naming).Evaluate(GlobalContext.Instance.Variables, false) as string;
+                    var name = i.IndexingType.Naming.Evaluate(GlobalContext.Instance.Variables, false) as string;
                     if (!string.IsNullOrEmpty(name))
                     {
                         node.Rename(name);

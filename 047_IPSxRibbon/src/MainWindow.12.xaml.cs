@@ -664,7 +664,7 @@ namespace IPSxRibbon
             // linked to it, so the zone always gets an owner.
             if (imageExtractSettings.Count == 0)
             {
-                var settings = ExtractDataFactory.MyCreateSettings() as ExtractSettings;
+                var settings = ExtractDataFactory.MyCreateSettings();
 
                 settings.Parent = Project.Current.Operations;
                 imageExtractSettings.Add(settings);

@@ -499,7 +499,7 @@ namespace IPSxRibbon
 						{
 							if (parent is FieldDescriptor && fwkDataContext is FieldDescriptorCollection)
 							{
-								parent.Parent = fwkDataContext as IHierarchicalData;
+								parent.Parent = fwkDataContext;
 							}
 							else if (fwkDataContext is FieldDescriptor && parent is Zone)
 							{

@@ -151,7 +151,7 @@ namespace IPSxRibbon
                         if (!UseRemoteServer || connected == status.Connected)
                             return;
                         if (status.Connected)
-                            NetworkStatusControl.ConnectionToolTip = string.Format(Babl.GetString("ConnectedTo"), (object)ManagedProjectServiceSettings.Settings.CurrentServer?.Name);
+                            NetworkStatusControl.ConnectionToolTip = string.Format(Babl.GetString("ConnectedTo"), ManagedProjectServiceSettings.Settings.CurrentServer?.Name);
                         else
                             NetworkStatusControl.ConnectionToolTip = Babl.GetString("Disconnected");
                         connected = status.Connected;
@@ -177,7 +177,7 @@ namespace IPSxRibbon
                     ManagedProject project = managedProject.IsShared ? _updater.LoadSharedProject(managedProject.Id, _updater.SharedProjects) : _updater.LoadManagedProject(managedProject.Id, _updater.ManagedProjects);
                     managedProject.UpdateBatchesFromService();
                     _managedProjectErrorDispatcher.SetMessage(project.ErrorMessage);
-                    manager.SyncManagedBatches(managedProject.Batches, (IList<ManagedBatch>)manager.ProjectBatches, false);
+                    manager.SyncManagedBatches(managedProject.Batches, manager.ProjectBatches, false);
                     if (manager.ProjectBatches != null)
                     {
                         // Counts checked-in batches that are on error, or ready at an activity
@@ -191,7 +191,7 @@ namespace IPSxRibbon
                             _dataUpdate.Reset();
                             Dispatcher.BeginInvoke((Action)delegate
                             {
-                                Show(string.Format(Babl.GetString("MarkedForDeletion0"), (object)deletedBatch.Name), Babl.GetString("Warning"), eMessageBoxButton.OK, eMessageBoxImage.Hand, eMessageBoxResult.OK);
+                                Show(string.Format(Babl.GetString("MarkedForDeletion0"), deletedBatch.Name), Babl.GetString("Warning"), eMessageBoxButton.OK, eMessageBoxImage.Hand, eMessageBoxResult.OK);
                                 Node itemNode = root.Find(deletedBatch.Id, ItemType.Batch);
                                 if (itemNode == null)
                                     return;
@@ -230,20 +230,20 @@ namespace IPSxRibbon
         private static ManagedBatch GetManagedBatch(Node node)
         {
             if (node == null)
-                return (ManagedBatch)null;
+                return null;
 
             ManagedProject project = ManagedProjectServiceFacade.ManagedProject;
             if (project == null)
-                return (ManagedBatch)null;
+                return null;
 
             Batch nodeBatch = node.GetBatch();
             if (nodeBatch == null)
-                return (ManagedBatch)null;
+                return null;
 
             ManagedBatch managedBatch = null;
             try
             {
-                managedBatch = project.Batches.LockedToArray().FirstOrDefault(m => m.Id == ((Item)nodeBatch).Guid);
+                managedBatch = project.Batches.LockedToArray().FirstOrDefault(m => m.Id == nodeBatch.Guid);
             }
             catch (Exception ex1)
             {
@@ -310,7 +310,7 @@ namespace IPSxRibbon
                 {
                     if (ipsxField.Value != null)
                     {
-                        Field field = itemWithFields.Fields.FirstOrDefault((Func<Field, bool>)(f => string.Equals(f.Name, ipsxField.Label, StringComparison.InvariantCultureIgnoreCase)));
+                        Field field = itemWithFields.Fields.FirstOrDefault(f => string.Equals(f.Name, ipsxField.Label, StringComparison.InvariantCultureIgnoreCase));
                         if (field != null)
                         {
                             // Dates and numbers are formatted with the field's culture. For
@@ -355,7 +355,7 @@ namespace IPSxRibbon
             bool checkoutBatch = batch.CheckedIn;
 
             if (checkoutBatch && !localService.TryLockBatch(batch))
-                throw new Exception(string.Format(Babl.GetString("UnableLockBatch"), (object)batch.Name));
+                throw new Exception(string.Format(Babl.GetString("UnableLockBatch"), batch.Name));
 
             // A started validation is archived as cancelled by the user before the batch is taken
             // here. DoCheckOut does the same.
@@ -384,7 +384,7 @@ namespace IPSxRibbon
             // outcome.
             StopDataUpdate();
 
-            Task task = new Task((Action)(() =>
+            Task task = new Task(() =>
             {
                 Node batchNode = null;
                 try
@@ -411,7 +411,7 @@ namespace IPSxRibbon
                         // window.
                         Dispatcher.BeginInvoke((Action)delegate
                         {
-                            IdrsProgressWindow.Show(Babl.GetString("Downloading"), Babl.GetString("Preparing"), ManagedProjectServiceFacade.CancelBatchCheckout, (Window)null, 100, true, false);
+                            IdrsProgressWindow.Show(Babl.GetString("Downloading"), Babl.GetString("Preparing"), ManagedProjectServiceFacade.CancelBatchCheckout, null, 100, true, false);
                         });
                         batchNode = BatchCheckOut(localService, batch);
                         if (batchNode == null)
@@ -442,7 +442,7 @@ namespace IPSxRibbon
                         this.Focus();
                         CommandManager.InvalidateRequerySuggested();
                     });
-            }));
+            });
 
             // EndTask runs only for a faulted task: NotOnRanToCompletion and NotOnCanceled leave
             // only that case.
@@ -469,7 +469,7 @@ namespace IPSxRibbon
             ShowModalProgress();
             StopDataUpdate();
 
-            Task task = new Task((Action)(() =>
+            Task task = new Task(() =>
             {
                 Node batchNode = null;
                 ManagedBatch currentBatch = null;
@@ -489,11 +489,11 @@ namespace IPSxRibbon
                             localService.UpdateManagedBatch(batch, ActivityStatus.Archived, ProjectManager.CurrentUser.Id, Babl.GetString("UserCancelled"), false);
                         // Progress is set before each checkout. For 3 batches it shows 0, 1 and 2,
                         // then 3 after the loop.
-                        IdrsProgressWindow.Instance.Set((double)progress++);
+                        IdrsProgressWindow.Instance.Set(progress++);
                         IdrsProgressWindow.Instance.SetMessage(batch.DisplayName);
                         batchNode = BatchCheckOut(localService, batch);
                     }
-                    IdrsProgressWindow.Instance.Set((double)progress);
+                    IdrsProgressWindow.Instance.Set(progress);
                 }
                 catch (Exception ex)
                 {
@@ -515,7 +515,7 @@ namespace IPSxRibbon
                         this.Focus();
                         CommandManager.InvalidateRequerySuggested();
                     });
-            }));
+            });
 
             task.ContinueWith(EndTask, TaskContinuationOptions.AttachedToParent | TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.NotOnCanceled);
             task.Start();
@@ -532,7 +532,7 @@ namespace IPSxRibbon
             ShowModalProgress();
             StopDataUpdate();
 
-            Task task = new Task((Action)(() =>
+            Task task = new Task(() =>
             {
                 int progress = 0;
                 int count = tupleArray.Length;
@@ -550,7 +550,7 @@ namespace IPSxRibbon
                     bool changed = false;
                     try
                     {
-                        IdrsProgressWindow.Instance.Set((double)progress++);
+                        IdrsProgressWindow.Instance.Set(progress++);
                         IdrsProgressWindow.Instance.SetMessage(tuple.Item1.RealDisplayName);
                         changed = CheckIn(set, tuple.Item1, edited, false, false);
                     }
@@ -559,16 +559,16 @@ namespace IPSxRibbon
                         // Navigation to the neighbour is queued only when CheckIn reports a
                         // change.
                         if (changed)
-                            Dispatcher.BeginInvoke((Action)(() =>
+                            Dispatcher.BeginInvoke(() =>
                             {
                                 Show(edited, false, false, false);
                                 OnPropertyChanged(nameof(Node));
-                            }));
+                            });
                     }
                 }
-                IdrsProgressWindow.Instance.Set((double)progress);
+                IdrsProgressWindow.Instance.Set(progress);
                 localService.InitCancel();
-            }));
+            });
             task.ContinueWith(EndTask, TaskContinuationOptions.AttachedToParent | TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.NotOnCanceled);
             task.Start();
         }
@@ -583,7 +583,7 @@ namespace IPSxRibbon
             ShowModalProgress();
             StopDataUpdate();
 
-            Task task = new Task((Action)(() =>
+            Task task = new Task(() =>
             {
                 Node node = null;
                 int progress = 0;
@@ -599,7 +599,7 @@ namespace IPSxRibbon
                         Node realParent = tuple.Item1.RealParent;
                         node = nextSibling ?? prevSibling ?? realParent;
                     }
-                    IdrsProgressWindow.Instance.Set((double)progress++);
+                    IdrsProgressWindow.Instance.Set(progress++);
                     IdrsProgressWindow.Instance.SetMessage(tuple.Item1.RealDisplayName);
                     ItemWithFields itemWithFields = tuple.Item1.GetItemWithFields();
                     ManagedBatch batch = itemWithFields == null ? null : managedProject.Batches.LockedToArray().FirstOrDefault(b => b.Id == itemWithFields.Id);
@@ -612,11 +612,11 @@ namespace IPSxRibbon
                         localService.DeleteManagedBatch(itemWithFields.Id).RunSynchronously();
                     localService.DeleteUserSetting(itemWithFields.Id).RunSynchronously();
                 }
-                IdrsProgressWindow.Instance.Set((double)progress);
+                IdrsProgressWindow.Instance.Set(progress);
                 if (node != null)
                     Dispatcher.Invoke(() => Goto(node));
                 localService.InitCancel();
-            }));
+            });
             task.ContinueWith(EndTask, TaskContinuationOptions.AttachedToParent | TaskContinuationOptions.NotOnRanToCompletion | TaskContinuationOptions.NotOnCanceled);
             task.Start();
         }
@@ -715,7 +715,7 @@ namespace IPSxRibbon
                     MenuOpenProjects(true);
                     IsLoadingProject = false;
                     HideModalProgress();
-                    Application.Current.Dispatcher.Invoke((Action)(() => throw new Exception(Babl.GetString("LoadingProjectError"))));
+                    Application.Current.Dispatcher.Invoke(() => throw new Exception(Babl.GetString("LoadingProjectError")));
                 }
                 OnFinishLoading(t.Result);
                 IsLoadingProject = false;

@@ -195,7 +195,7 @@ namespace IPSxRibbon {
                     else {
                         ImageViewer.Instance.Visibility = System.Windows.Visibility.Visible;
                     }
-                    properties = settings.GetUserInterface("Direct") as FrameworkElement;
+                    properties = settings.GetUserInterface("Direct");
                     if (properties != null) {
                         ShowProperties(properties);
                         if (properties is OperationStackControl) {
@@ -588,7 +588,7 @@ namespace IPSxRibbon {
                 return;
             }
             //we should not try to store the image (this is the designer...)
-            var input = settings.Factory.CreateInstance((IPSxCore.IService)null);
+            var input = settings.Factory.CreateInstance(null);
 
             OperationStackSettings op = settings as OperationStackSettings;
             bool save = false;

@@ -139,7 +139,7 @@ namespace IPSxRibbon
                 {
                     continue;
                 }
-                var batchNode = ((Item)batch).Node;
+                var batchNode = batch.Node;
 
                 // Batches without pages are only collected here. ShowBatchErrors reports them
                 // after a clean export.
@@ -340,7 +340,7 @@ namespace IPSxRibbon
                     continue;
                 }
 
-                var batchNode = ((Item)batch).Node;
+                var batchNode = batch.Node;
 
                 if (!batchNode.HasPages())
                 {
@@ -617,7 +617,7 @@ namespace IPSxRibbon
             if (isRescanning && flow.FindByCategory("Sorting") != null)
             {
                 var newRootholder = new RootFolder(".", false).Node;
-                newRootholder.Add(new Batch(ancestr.Name, false) as Item)
+                newRootholder.Add(new Batch(ancestr.Name, false))
                     .AdoptChildren(ancestr);
                 actualNode = ancestr;
                 ancestr = newRootholder;
@@ -720,7 +720,7 @@ namespace IPSxRibbon
             }
 
             Analytics.TrackEventNumeric("Output", "Workstation",
-                (double)processingFlow.Summary.ProcessedPages);
+                processingFlow.Summary.ProcessedPages);
 
             Node nodeToSelect = null;
             var project = Project.Current;
@@ -753,7 +753,7 @@ namespace IPSxRibbon
                                 isDeleting = false;
                                 if (ManagedProjectServiceFacade.TryLockBatch(mngBatch))
                                 {
-                                    ManagedProjectServiceFacade.BatchDeleteSync(((HierarchicalData)mngBatch).Id);
+                                    ManagedProjectServiceFacade.BatchDeleteSync(mngBatch.Id);
                                 }
                                 // Selection moves to the next sibling, else the previous sibling,
                                 // else the parent.

@@ -29,7 +29,7 @@ namespace IPSxRibbon
 			{
 				Image = img;
 
-				int middleHeight = (int)((FrameworkElement)Helper.GetOwner(img)).ActualHeight / 2;
+				int middleHeight = (int)Helper.GetOwner(img).ActualHeight / 2;
 				Random random = new Random();
 				// The top is drawn from 0 up to twice middleHeight minus 300, so the image stays
 				// inside its owner. For an owner 800 tall, middleHeight is 400 and the top falls
@@ -97,7 +97,7 @@ namespace IPSxRibbon
 			{
 				Image = img;
 
-				int middleHeight = (int)((FrameworkElement)Helper.GetOwner(img)).ActualHeight / 2;
+				int middleHeight = (int)Helper.GetOwner(img).ActualHeight / 2;
 				Random random = new Random();
 				Canvas.SetTop(img, middleHeight + random.Next(-middleHeight, middleHeight - PumpkinHeight));
 
@@ -151,7 +151,7 @@ namespace IPSxRibbon
 			{
 				Image = img;
 
-				int middleHeight = (int)((FrameworkElement)Helper.GetOwner(img)).ActualHeight / 2;
+				int middleHeight = (int)Helper.GetOwner(img).ActualHeight / 2;
 				Random random = new Random();
 				Canvas.SetTop(img, middleHeight + random.Next(-middleHeight, middleHeight - ZombieHeight));
 

@@ -98,7 +98,7 @@ namespace IPSxRibbon
 
                 btnDesigner.IsChecked = true;
                 btnNavigation.IsChecked = false;
-                Ribbon.SelectedItem = (System.Windows.Controls.Ribbon.RibbonTab)_lastTabInDesignerMode;
+                Ribbon.SelectedItem = _lastTabInDesignerMode;
 
                 ThumbnailZoom.Visibility = Visibility.Collapsed;
                 designTab.Visibility = Visibility.Visible; //this will show the tab and on next update, it will be selected
@@ -182,7 +182,7 @@ namespace IPSxRibbon
                 btnDesigner.IsChecked = false;
                 btnNavigation.IsChecked = true;
                 ImageViewer.Tool = Tool.Pan;
-                Ribbon.SelectedItem = (System.Windows.Controls.Ribbon.RibbonTab)_lastTabInNavigationMode;
+                Ribbon.SelectedItem = _lastTabInNavigationMode;
                 homeTab.Visibility = Visibility.Visible;
                 viewTab.Visibility = Visibility.Visible;
                 IpTab.Visibility = Visibility.Visible;

@@ -165,7 +165,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
                     // Stop is disabled only for scanner codes starting with "Canon" or "InoTec"
                     // (case-insensitive), and only when the settings are named exactly
                     // "InputScan".
-                    DisableStopScan = (inputScanSettings.ScannerCode.StartsWith("Canon", StringComparison.InvariantCultureIgnoreCase) || inputScanSettings.ScannerCode.StartsWith("InoTec", StringComparison.InvariantCultureIgnoreCase)) && ((Settings)inputScanSettings).Name.Equals("InputScan");
+                    DisableStopScan = (inputScanSettings.ScannerCode.StartsWith("Canon", StringComparison.InvariantCultureIgnoreCase) || inputScanSettings.ScannerCode.StartsWith("InoTec", StringComparison.InvariantCultureIgnoreCase)) && inputScanSettings.Name.Equals("InputScan");
 
                     GlobalContext.Instance.SetSystemVariables(inputScanSettings);
                 }
@@ -179,7 +179,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
                     flow.GlobalContext.Sides = (inputScan32Settings.Duplex ? 2 : 1);
                     flow.GlobalContext.Duplex = !inputScan32Settings.ForceSimplex && inputScan32Settings.Duplex;
                     GlobalContext.Instance.Duplex = flow.GlobalContext.Duplex;
-                    DisableStopScan = (inputScan32Settings.ScannerCode.StartsWith("Canon", StringComparison.InvariantCultureIgnoreCase) || inputScan32Settings.ScannerCode.StartsWith("InoTec", StringComparison.InvariantCultureIgnoreCase)) && ((Settings)inputScan32Settings).Name.Equals("InputScan32");
+                    DisableStopScan = (inputScan32Settings.ScannerCode.StartsWith("Canon", StringComparison.InvariantCultureIgnoreCase) || inputScan32Settings.ScannerCode.StartsWith("InoTec", StringComparison.InvariantCultureIgnoreCase)) && inputScan32Settings.Name.Equals("InputScan32");
 
                     GlobalContext.Instance.SetSystemVariables(inputScan32Settings);
                 }

@@ -243,7 +243,7 @@ namespace IPSxRibbon
                         {
                             foreach (var busko in busks)
                             {
-                                var busini = (object)Activator.CreateInstance(busko);
+                                var busini = Activator.CreateInstance(busko);
                                 // Instances are keyed by type full name, and Add throws if two
                                 // plugin types share one.
                                 PluginObjects.Add(busini.GetType().FullName, busini);

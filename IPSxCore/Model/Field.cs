@@ -242,7 +242,7 @@ namespace IPSxCore
 
         /// <summary>The values offered: key and value pairs when they are written "key=value", else the texts.</summary>
         public System.Collections.IList GetValues() => HasKeyValuePairs
-            ? (System.Collections.IList)Values.Select(v => v.Split(new[] { '=' }, 2)).Select(p => new KeyValuePair<string, string>(p[0], p.Length > 1 ? p[1] : p[0])).ToList()
+            ? Values.Select(v => v.Split(new[] { '=' }, 2)).Select(p => new KeyValuePair<string, string>(p[0], p.Length > 1 ? p[1] : p[0])).ToList()
             : Values.ToList();
 
         /// <summary>The variable name of the field in expressions ("Document.Total").</summary>

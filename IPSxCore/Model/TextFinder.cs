@@ -25,8 +25,8 @@ namespace IPSxCore.Zones
     /// <summary>How a zone's text is read: as plain text, or through its text finder.</summary>
     public enum CaptureType : byte
     {
-        Ocr = (byte)IdrsZone.ZoneType.Text,
-        TextFinder = (byte)IdrsZone.ZoneType.TextFinder,
+        Ocr = IdrsZone.ZoneType.Text,
+        TextFinder = IdrsZone.ZoneType.TextFinder,
     }
 
     /// <summary>One pattern of a text finder (a row of its editor).</summary>

@@ -350,10 +350,10 @@ namespace IManage
             switch (Attribute)
             {
                 case imProfileAttributeID.imProfileDatabase: return _database.Name;
-                case imProfileAttributeID.imProfileDocNum: return Number == null ? (object) null : Int32.Parse(Number);
-                case imProfileAttributeID.imProfileVersion: return latest == null ? (object) null : (int) latest.Attribute("number");
-                case imProfileAttributeID.imProfileSize: return latest == null ? (object) null : (long) latest.Attribute("size");
-                case imProfileAttributeID.imProfileEditDate: return latest == null ? (object) null : (DateTime) latest.Attribute("date");
+                case imProfileAttributeID.imProfileDocNum: return Number == null ? null : Int32.Parse(Number);
+                case imProfileAttributeID.imProfileVersion: return latest == null ? null : (int) latest.Attribute("number");
+                case imProfileAttributeID.imProfileSize: return latest == null ? null : (long) latest.Attribute("size");
+                case imProfileAttributeID.imProfileEditDate: return latest == null ? null : (DateTime) latest.Attribute("date");
             }
             return Profile.Get(Element, Attribute);
         }

@@ -130,7 +130,7 @@ namespace ScanProcessService
         }
 
         /// <summary>The element as sent, without the service's namespace.</summary>
-        static XElement Plain(XElement e) => new XElement(e.Name.LocalName, e.HasElements ? (object) e.Elements().Select(Plain) : e.Value);
+        static XElement Plain(XElement e) => new XElement(e.Name.LocalName, e.HasElements ? e.Elements().Select(Plain) : e.Value);
 
         static XElement Response(string operation, object result)
         {

@@ -58,7 +58,7 @@ namespace Therefore.API
                 foreach (var counter in category.Fields.Where(f => f.CounterMode == TheCounterMode.ArchiveCounter && IndexData.GetValueByFieldNo(f.FieldNo) == null))
                 {
                     var next = documents.Select(d => Convert.ToInt32(d.GetValueByFieldNo(counter.FieldNo) ?? 0, CultureInfo.InvariantCulture)).DefaultIfEmpty(0).Max() + 1;
-                    IndexData.Values[counter.FieldNo] = counter.FieldType == TheCategoryFieldType.NumericCounter ? (object)next : next.ToString(CultureInfo.InvariantCulture);
+                    IndexData.Values[counter.FieldNo] = counter.FieldType == TheCategoryFieldType.NumericCounter ? next : next.ToString(CultureInfo.InvariantCulture);
                 }
                 IndexData.CheckMandatory();
                 entry = new XElement("document", new XAttribute("no", TheServer.Next(archive, "nextdocument")), new XAttribute("category", category.CtgryNo));

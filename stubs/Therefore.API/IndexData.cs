@@ -183,7 +183,7 @@ namespace Therefore.API
                 case TheCategoryFieldType.IntField:
                 case TheCategoryFieldType.NumericCounter:
                 case TheCategoryFieldType.LogicalField: return int.Parse(text, CultureInfo.InvariantCulture);
-                default: return field.IsSingleKeyword ? (object)int.Parse(text, CultureInfo.InvariantCulture) : text;
+                default: return field.IsSingleKeyword ? int.Parse(text, CultureInfo.InvariantCulture) : text;
             }
         }
 

@@ -50,7 +50,7 @@ namespace Therefore.API
         public TheQueryResult Execute(TheServer pServer)
         {
             var caseQuery = Mode == TheQueryMode.CaseQuery;
-            TheFieldDefinition definition = caseQuery ? (TheFieldDefinition)CaseDefinition : Category;
+            TheFieldDefinition definition = caseQuery ? CaseDefinition : Category;
             var fields = Conditions.Items.Select(c => definition.GetFieldByFieldNo(c.Key) ?? throw new COMException("No field " + c.Key, TheServer.NotFound)).ToList();
             return new TheQueryResult(pServer.Load().Elements(caseQuery ? "case" : "document")
                 .Where(e => (int)e.Attribute(caseQuery ? "casedefinition" : "category") == definition.No)

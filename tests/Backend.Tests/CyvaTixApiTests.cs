@@ -43,8 +43,8 @@ public sealed class CyvaTixApiFixture : IDisposable
     public Project NewProject(string name)
     {
         ProjectManager.CurrentUser = User.AutomaticUser;
-        new Project((ProjectCollection)null, true) { FilePath = Template }.Load(true);
-        var project = new Project((ProjectCollection)null, true) { CreationUserName = ProjectManager.CurrentUser.DisplayName };
+        new Project(null, true) { FilePath = Template }.Load(true);
+        var project = new Project(null, true) { CreationUserName = ProjectManager.CurrentUser.DisplayName };
         project.LoadFrom(Template);
         project.DisplayName = name;
         project.FilePath = Path.Combine(SystemVariables.GetProjectDir(), name, "project.ipsx");
@@ -89,7 +89,7 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         XDocument.Load(project.FilePath).Save(project.FilePath, SaveOptions.DisableFormatting);
 
         // Every empty collection (images, operations, definitions, scripts) is written as an empty element.
-        var loaded = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+        var loaded = new Project(null, true) { FilePath = project.FilePath };
         loaded.Load(true);
         Assert.Equal("Letters", loaded.DisplayName);
         Assert.Equal("Incoming letters", loaded.Description);
@@ -118,7 +118,7 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         project.Operations.AddPlugin("ExtractData", Guid.NewGuid()).Zones.Add(zone);
         project.Save(null, null, true);
 
-        var loaded = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+        var loaded = new Project(null, true) { FilePath = project.FilePath };
         loaded.Load(true);
         Assert.Equal(IdrsZone.TextTypeEx.OCRB1Numeric, loaded.AllOperations.Single(o => o.Zones != null).Zones.Single().OcrSettings.TextType);
     }

@@ -139,7 +139,7 @@ public class ExpressionTests
     {
         public bool Evaluate(string function, List<object> parameters, out object value)
         {
-            value = function == "Twice" ? (object)((int)parameters[0] * 2) : null;
+            value = function == "Twice" ? (int)parameters[0] * 2 : null;
             return value != null;
         }
     }

@@ -1574,13 +1574,13 @@ public sealed class IPSxConsoleRepository : IDisposable
         SystemVariables.SetDataDir((string)domain.GetData("data"));
         ProjectManager.CurrentUser = User.AutomaticUser;
         PluginManager.LoadAll();
-        var project = new Project((ProjectCollection)null, true) { FilePath = (string)domain.GetData("file") };
+        var project = new Project(null, true) { FilePath = (string)domain.GetData("file") };
         project.Load(true);
         if (domain.GetData("design") is CrossAppDomainDelegate design)
         {
             design();
             project.Save(null, null, true);
-            project = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+            project = new Project(null, true) { FilePath = project.FilePath };
             project.Load(true);
         }
         var managed = ManagedProjectServiceFacade.ExportToService(project, null);

@@ -191,7 +191,7 @@ public class IPSxDesignerTests : IDisposable
         ProjectManager.CurrentUser = User.AutomaticUser;
         string file = Path.Combine(dir, "project.ipsx");
         File.WriteAllText(file, "<Project version=\"8\" input=\"Folders\"><Name>Outputs</Name><InputType name=\"Folders\" plugin=\"InputFile\" /><BatchDefinitions><BatchDefinition name=\"Batch\" /></BatchDefinitions></Project>");
-        var project = Project.Current = new Project((ProjectCollection)null, true) { FilePath = file };
+        var project = Project.Current = new Project(null, true) { FilePath = file };
         try
         {
             project.Load(true);
@@ -210,7 +210,7 @@ public class IPSxDesignerTests : IDisposable
             Run(Box(type.Filename), "updateExpression", "Document.Name");
             project.Save(null, null, true);
 
-            var loaded = new Project((ProjectCollection)null, true) { FilePath = file };
+            var loaded = new Project(null, true) { FilePath = file };
             loaded.Load(true);
             var back = loaded.OutputTypes.Single();
             Assert.Equal(("jpg", 1, 1, "Document.Name"), (back.Format.Id, Array.IndexOf(OutputHashAlgorithm.All, back.Checksum.HashAlgorithm),

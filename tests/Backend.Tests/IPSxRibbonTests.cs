@@ -326,7 +326,7 @@ public class IPSxRibbonBatchTests
         Assert.Same(batch, page.GetBatch());
 
         var root = new RootFolder(".", false).Node;
-        root.Add(new Batch(batch.Name, false) as Item).AdoptChildren(batch.Node);
+        root.Add(new Batch(batch.Name, false)).AdoptChildren(batch.Node);
 
         Assert.Empty(batch.Node.Children);
         Assert.NotSame(batch, page.GetBatch());
@@ -401,9 +401,9 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
             string scanner = Path.Combine(SystemVariables.GetApplicationDir(), "DraneTia.Input.Scan.dll");
             PluginManager.AddFactory(new InputScanFactory(scanner), scanner, true);
             PluginManager.AddFactory(new FolderPageFactory(), null, true);
-            var template = new Project((ProjectCollection)null, true) { FilePath = Path.Combine(SystemVariables.UserDataDir, "Templates", "Default", "project.ipsx") };
+            var template = new Project(null, true) { FilePath = Path.Combine(SystemVariables.UserDataDir, "Templates", "Default", "project.ipsx") };
             template.Load(true);
-            var project = new Project((ProjectCollection)null, true);
+            var project = new Project(null, true);
             project.LoadFrom(template.FilePath);
             // Its flow sets the wizard up and makes its first page (which adds the summary's items), then stops at its separation
             // pages, whose boxes need WPF: its pages are laid as it lays them (the first made again: the one it made is in no
@@ -436,7 +436,7 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
             project.FilePath = Path.Combine(SystemVariables.GetProjectDir(), project.DisplayName, "project.ipsx");
             project.Save(null, null, false, false);
             AppDomain.CurrentDomain.SetData("project", ManagedProjectServiceFacade.ExportToService(project, null).Id.ToString());
-            var saved = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+            var saved = new Project(null, true) { FilePath = project.FilePath };
             saved.Load(true);
             var type = saved.OutputTypes.Single();
             // The designer's add-input wizard, as its flow makes it: Next asked before and after Folders is chosen, then left
@@ -485,7 +485,7 @@ public class IPSxRibbonStartTests : IClassFixture<CyvaTixApiFixture>
         var project = fixture.NewProject("PageTypes");
         new PageDefinition(project.Pages) { DisplayName = "Invoice" };
         project.Save(null, null, true);
-        var loaded = new Project((ProjectCollection)null, true) { FilePath = project.FilePath };
+        var loaded = new Project(null, true) { FilePath = project.FilePath };
         loaded.Load(true);
         Assert.Equal("Invoice", Assert.Single(loaded.Pages).DisplayName);
     }

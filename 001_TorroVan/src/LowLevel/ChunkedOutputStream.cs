@@ -87,7 +87,7 @@ namespace TorroVan.LowLevel
       // possibly empty, and the reader can recognize it as the end.
       if (chunkSize == cur)
       {	// We have a new chunk
-        WriteChunkSize((int)cur);
+        WriteChunkSize(cur);
 
         // Write chunk
         output.Write(buffer, 0, buffer.Length);
@@ -114,7 +114,7 @@ namespace TorroVan.LowLevel
         else
         {	// We have a new chunk
           Array.Copy(buffer, offset, this.buffer, cur, toCopy);
-          WriteChunkSize((int)chunkSize);
+          WriteChunkSize(chunkSize);
 
           // Write chunk
           output.Write(this.buffer, 0, this.buffer.Length);
@@ -133,7 +133,7 @@ namespace TorroVan.LowLevel
     public override void Close()
     {
       // Flush everything at the end of this output stream
-      WriteChunkSize((int)cur);
+      WriteChunkSize(cur);
       output.Write(buffer, 0, cur);
       cur = 0; 
     }

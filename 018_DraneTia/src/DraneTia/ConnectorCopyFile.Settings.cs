@@ -25,7 +25,7 @@ namespace DraneTia
     public bool ImageMode;
 
     internal ConnectorCopyFileSettings()
-      : base(ConnectorCopyFileFactory.Instance, (IHierarchicalData)null)
+      : base(ConnectorCopyFileFactory.Instance, null)
     {
       Delimiter = "_";
       Filename = null;

@@ -653,14 +653,14 @@ namespace DraneTia
 
             _outputTemp = outputTemp;
             Document = new CDocument(Idrs.Instance, true);
-            ((CDefaultPageCollection)Document.Pages).StorageOptions.KeepProcessedPages = false;
+            Document.Pages.StorageOptions.KeepProcessedPages = false;
             if (SystemVariables.OutputDocumentMaximumMemoryConsumption > 0)
             {
-                ((CDefaultPageCollection)Document.Pages).StorageOptions.MemoryThreshold = SystemVariables.OutputDocumentMaximumMemoryConsumption;
+                Document.Pages.StorageOptions.MemoryThreshold = SystemVariables.OutputDocumentMaximumMemoryConsumption;
             }
             else
             {
-                ((CDefaultPageCollection)Document.Pages).StorageOptions.MemoryThreshold = 500000000UL;
+                Document.Pages.StorageOptions.MemoryThreshold = 500000000UL;
             }
 
             CDocumentMetadata metadata = settings.GetDocumentMetadata();
@@ -767,7 +767,7 @@ namespace DraneTia
                             // Each page goes into its own slot by its original index, so the
                             // document keeps capture order even though workers finish pages in any
                             // order.
-                            Document.Pages.SetAt((uint)bqFile.index, (CBasePage)page);
+                            Document.Pages.SetAt((uint)bqFile.index, page);
                             page.Dispose();
                             if (settings.ExportOcr)
                             {
@@ -797,7 +797,7 @@ namespace DraneTia
             }
             for (var i = 0; i < threads; i++)
                 t[i].Join();
-            ((CDefaultPageCollection)Document.Pages).ReadyToClose = true;
+            Document.Pages.ReadyToClose = true;
 
             // _counterIndex only grows once per processed page, so a lower value than the number
             // of pages means some files were never taken from the queue.

@@ -133,9 +133,9 @@ namespace DraneTia
                 var variables = new VariableCollection();
                 // Variables are copied under the dictionary's key collection lock so the
                 // expression is evaluated against a stable snapshot.
-                lock (((Dictionary<string, object>)Stream.Global.Variables).Keys)
+                lock (Stream.Global.Variables.Keys)
                 {
-                    foreach (var key in ((Dictionary<string, object>)Stream.Global.Variables).Keys)
+                    foreach (var key in Stream.Global.Variables.Keys)
                     {
                         if (key != null)
                             variables[key] = Stream.Global.Variables[key];
@@ -618,8 +618,8 @@ namespace DraneTia
 
                 // A page is skipped if any child node is deleted or the SkipPage variable is the
                 // string "True".
-                var skip = ((Item)Stream.Global.Page).Node.Children.Any(node => node.IsDeleted);
-                if(((Dictionary<string, object>)Stream.Global.Variables).ContainsKey("SkipPage"))
+                var skip = Stream.Global.Page.Node.Children.Any(node => node.IsDeleted);
+                if(Stream.Global.Variables.ContainsKey("SkipPage"))
                     skip |= ((string)((Dictionary<string,object>)Stream.Global.Variables)["SkipPage"]).Equals("True");
 
                 if(skip)

@@ -986,7 +986,7 @@ namespace DraneTia
         {
             var settings = (OutputPrinterSettings)other;
 
-            base.Copy(settings as Settings);
+            base.Copy(settings);
 
             PrinterName = settings.PrinterName;
             CopyCount = settings.CopyCount;

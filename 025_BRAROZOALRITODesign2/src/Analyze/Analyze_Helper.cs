@@ -703,7 +703,7 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                 // The direct result is accepted only with at least 3 matches and at least 40
                 // percent of config anchors. For example, 3 of 5 (60 %) passes, while 2 of 5 (40
                 // %) fails on the count.
-                double numberOfMatchesInPercent = (double)numberOfMatches / (double)numberOfAllAnchorPoints * 100;
+                double numberOfMatchesInPercent = numberOfMatches / (double)numberOfAllAnchorPoints * 100;
                 if (numberOfMatches >= 3 &&
                     numberOfMatchesInPercent >= ThresholdMatchingAnchorsInPercent)
                 {
@@ -1653,7 +1653,7 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                                         // Example: 3 explained anchors out of 6 is 50 percent,
                                         // which passes. 2 out of 4 fails because fewer than 3
                                         // anchors are explained.
-                                        numberOfMatchesInPercent = (double)numberOfSubsequentMatches / (double)anchorPointList1.Count * 100;
+                                        numberOfMatchesInPercent = numberOfSubsequentMatches / (double)anchorPointList1.Count * 100;
                                         if (numberOfSubsequentMatches >= 3 &&
                                             numberOfMatchesInPercent > ThresholdMatchingAnchorsInPercent)
                                         {
@@ -1684,7 +1684,7 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                         // anchor the division is by 0, which gives NaN, and NaN fails every
                         // comparison.
                         int count = anchorPointList1.Count - 1;
-                        double numberOfMatchesInPercentForTest = ((double)numberOfMatchesBestUntilNow) / ((double)count) * 100;
+                        double numberOfMatchesInPercentForTest = numberOfMatchesBestUntilNow / ((double)count) * 100;
                         if (numberOfMatchesBestUntilNow >= 3 && numberOfMatchesInPercentForTest > ThresholdMatchingAnchorsInPercent)
                         {
                             // numberOfMatches counts config anchors whose best estimate would have
@@ -2049,7 +2049,7 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                                         {
                                             numberOfMatchesBestUntilNowNext = numberOfSubsequentMatches;
                                         }
-                                        numberOfMatchesInPercent = (double)numberOfSubsequentMatches / (double)anchorPointList1.Count * 100;
+                                        numberOfMatchesInPercent = numberOfSubsequentMatches / (double)anchorPointList1.Count * 100;
                                         if (numberOfSubsequentMatches >= 3 &&
                                             numberOfMatchesInPercent > ThresholdMatchingAnchorsInPercent)
                                         {
@@ -2077,7 +2077,7 @@ namespace BRAROZO.ALRITO.Design2.Analyze
                         }
                     }
                     int count = anchorPointList1.Count - 1;
-                    double numberOfMatchesInPercentForTest = ((double)numberOfMatchesBestUntilNow) / ((double)count) * 100;
+                    double numberOfMatchesInPercentForTest = numberOfMatchesBestUntilNow / ((double)count) * 100;
                     if (numberOfMatchesBestUntilNow >= 3 && numberOfMatchesInPercentForTest > ThresholdMatchingAnchorsInPercent)
                     {
                         numberOfMatches = numberOfMatches + 1;

@@ -67,8 +67,8 @@ namespace BRAROZO.ALRITO.Design2.OMR
                 // which rounds to 22.
                 return new Int32Rect((int)(((double)(x + offset_x)) * scalingFactor_x / dpiFactor_x),
                                      (int)(((double)(y + offset_y)) * scalingFactor_y / dpiFactor_y),
-                                     (int)Math.Round((((double)width) * scalingFactor_x) / dpiFactor_x),
-                                     (int)Math.Round((((double)height) * scalingFactor_y) / dpiFactor_y));
+                                     (int)Math.Round((width * scalingFactor_x) / dpiFactor_x),
+                                     (int)Math.Round((height * scalingFactor_y) / dpiFactor_y));
                 }
             catch (Exception e)
                 {
@@ -108,7 +108,7 @@ namespace BRAROZO.ALRITO.Design2.OMR
                     return singleZone;
                     }
 
-                imageOfSingleZone = (Image)((ImageBase)imageComplete).CopyRect(singleZoneRect);
+                imageOfSingleZone = (Image)imageComplete.CopyRect(singleZoneRect);
                 imageOfSingleZone_Binarized = imageOfSingleZone.CreateSharedImageBin();
 
                 // With FitToBlackPixel the thresholds are derived from the crop shrunk to its
@@ -126,7 +126,7 @@ namespace BRAROZO.ALRITO.Design2.OMR
                         return singleZone;
                         }
 
-                    imageOfSingleZone = (Image)((ImageBase)imageOfSingleZone).CopyRect(singleZoneRect);
+                    imageOfSingleZone = (Image)imageOfSingleZone.CopyRect(singleZoneRect);
                     imageOfSingleZone_Binarized = imageOfSingleZone.CreateSharedImageBin();
                     }
                 else if (singleZone.BoundingBoxBehaviour != SingleZone.BoxBehaviour.OriginalSize)
@@ -353,7 +353,7 @@ namespace BRAROZO.ALRITO.Design2.OMR
                 if (imageComplete == null) { throw new ImageIsNullException(); }
                 #endregion
 
-                imageOfGroupZone = (Image)((ImageBase)imageComplete).CopyRect(rect);
+                imageOfGroupZone = (Image)imageComplete.CopyRect(rect);
 
                 // Noise removal runs before the shrink, so the black pixel boundary is computed on
                 // the cleaned image.

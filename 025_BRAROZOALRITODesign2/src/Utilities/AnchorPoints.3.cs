@@ -1441,15 +1441,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					// passes. Integer values are cast to double before dividing, so the fraction
 					// is not truncated. A zero width gives Infinity or NaN instead of an
 					// exception.
-					double num4 = (double)System.Math.Abs(anchorPoint.SurroundingBBox.X - x) / (double)width * 100.0;
-					if (System.Math.Abs((double)System.Math.Abs(anchorPoint5.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num4) > num3)
+					double num4 = System.Math.Abs(anchorPoint.SurroundingBBox.X - x) / (double)width * 100.0;
+					if (System.Math.Abs(System.Math.Abs(anchorPoint5.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num4) > num3)
 					{
 						bool result = false;
                         return result;
 					}
 					// The same test on the vertical axis uses the rectangle's height.
-					double num5 = (double)System.Math.Abs(anchorPoint.SurroundingBBox.Y - y) / (double)height * 100.0;
-					if (System.Math.Abs((double)System.Math.Abs(anchorPoint5.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num5) > num3)
+					double num5 = System.Math.Abs(anchorPoint.SurroundingBBox.Y - y) / (double)height * 100.0;
+					if (System.Math.Abs(System.Math.Abs(anchorPoint5.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num5) > num3)
 					{
 						bool result = false;
                         return result;
@@ -1457,14 +1457,14 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				}
 				if (anchorPoint2.AnchorPointType != AnchorPointDetection.AnchorPointType.None && anchorPoint6.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
 				{
-					double num6 = (double)System.Math.Abs(anchorPoint2.SurroundingBBox.X - x) / (double)width * 100.0;
-					if (System.Math.Abs((double)System.Math.Abs(anchorPoint6.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num6) > num3)
+					double num6 = System.Math.Abs(anchorPoint2.SurroundingBBox.X - x) / (double)width * 100.0;
+					if (System.Math.Abs(System.Math.Abs(anchorPoint6.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num6) > num3)
 					{
 						bool result = false;
                         return result;
 					}
-					double num7 = (double)System.Math.Abs(anchorPoint2.SurroundingBBox.Y - y) / (double)height * 100.0;
-					if (System.Math.Abs((double)System.Math.Abs(anchorPoint6.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num7) > num3)
+					double num7 = System.Math.Abs(anchorPoint2.SurroundingBBox.Y - y) / (double)height * 100.0;
+					if (System.Math.Abs(System.Math.Abs(anchorPoint6.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num7) > num3)
 					{
 						bool result = false;
                         return result;
@@ -1472,14 +1472,14 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				}
 				if (anchorPoint3.AnchorPointType != AnchorPointDetection.AnchorPointType.None && anchorPoint7.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
 				{
-					double num8 = (double)System.Math.Abs(anchorPoint3.SurroundingBBox.X - x) / (double)width * 100.0;
-					if (System.Math.Abs((double)System.Math.Abs(anchorPoint7.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num8) > num3)
+					double num8 = System.Math.Abs(anchorPoint3.SurroundingBBox.X - x) / (double)width * 100.0;
+					if (System.Math.Abs(System.Math.Abs(anchorPoint7.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num8) > num3)
 					{
 						bool result = false;
                         return result;
 					}
-					double num9 = (double)System.Math.Abs(anchorPoint3.SurroundingBBox.Y - y) / (double)height * 100.0;
-					if (System.Math.Abs((double)System.Math.Abs(anchorPoint7.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num9) > num3)
+					double num9 = System.Math.Abs(anchorPoint3.SurroundingBBox.Y - y) / (double)height * 100.0;
+					if (System.Math.Abs(System.Math.Abs(anchorPoint7.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num9) > num3)
 					{
 						bool result = false;
                         return result;
@@ -1487,14 +1487,14 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				}
 				if (anchorPoint4.AnchorPointType != AnchorPointDetection.AnchorPointType.None && anchorPoint8.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
 				{
-					double num10 = (double)System.Math.Abs(anchorPoint4.SurroundingBBox.X - x) / (double)width * 100.0;
-					if (System.Math.Abs((double)System.Math.Abs(anchorPoint8.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num10) > num3)
+					double num10 = System.Math.Abs(anchorPoint4.SurroundingBBox.X - x) / (double)width * 100.0;
+					if (System.Math.Abs(System.Math.Abs(anchorPoint8.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num10) > num3)
 					{
 						bool result = false;
                         return result;
 					}
-					double num11 = (double)System.Math.Abs(anchorPoint4.SurroundingBBox.Y - y) / (double)height * 100.0;
-					if (System.Math.Abs((double)System.Math.Abs(anchorPoint8.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num11) > num3)
+					double num11 = System.Math.Abs(anchorPoint4.SurroundingBBox.Y - y) / (double)height * 100.0;
+					if (System.Math.Abs(System.Math.Abs(anchorPoint8.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num11) > num3)
 					{
 						bool result = false;
                         return result;

@@ -132,13 +132,13 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 // Each threshold is scaled by the average of the X and Y factors and rounded to a
                 // whole pixel. For example, with factors 2.0 and 1.0, a base threshold of 10
                 // becomes round((20 + 10) / 2) = 15.
-                double thresholdRemoveDoubledAnchorPoints = (int)Math.Round((((double)Parameters.THRESHOLD_OFFSET * factorX) + ((double)Parameters.THRESHOLD_OFFSET * factorY)) / 2.0);
-                double thresholdDistCombination = (int)Math.Round((((double)Parameters.THRESHOLD_DIST_COMBINATION * factorX) + ((double)Parameters.THRESHOLD_DIST_COMBINATION * factorY)) / 2.0);
+                double thresholdRemoveDoubledAnchorPoints = (int)Math.Round(((Parameters.THRESHOLD_OFFSET * factorX) + (Parameters.THRESHOLD_OFFSET * factorY)) / 2.0);
+                double thresholdDistCombination = (int)Math.Round(((Parameters.THRESHOLD_DIST_COMBINATION * factorX) + (Parameters.THRESHOLD_DIST_COMBINATION * factorY)) / 2.0);
 
 
                 // Same averaging as the thresholds, so the expected anchor line length grows with
                 // the scan resolution.
-                int anchorLineLength = (int)Math.Round((((double)anchorPointDetectionParameters.LineDetectionParameters.AnchorLineLength * factorX) + ((double)anchorPointDetectionParameters.LineDetectionParameters.AnchorLineLength * factorY)) / 2.0);
+                int anchorLineLength = (int)Math.Round(((anchorPointDetectionParameters.LineDetectionParameters.AnchorLineLength * factorX) + (anchorPointDetectionParameters.LineDetectionParameters.AnchorLineLength * factorY)) / 2.0);
 
                 //remove the doubled AnchorPoints
                 anchorPointList_Result = anchorPointList.Copy();
@@ -423,8 +423,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 double refResolutionX = 300;
                 double refResolutionY = 300;
 
-                factorX = ((double)dpiX / (double)refResolutionX);
-                factorY = ((double)dpiY / (double)refResolutionY);
+                factorX = (dpiX / (double)refResolutionX);
+                factorY = (dpiY / (double)refResolutionY);
 
 
                 AnchorPoint anchorPoint;
@@ -434,12 +434,12 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 // With a margin of 0.2 on a 2480 pixel wide image, the inner region starts at x =
                 // 496 and is 1488 pixels wide, covering the middle 60 percent.
-                int leftX = (int)Math.Round((double)imageWidth * offsetX);
-                int topY = (int)Math.Round((double)imageHeight * offsetY);
+                int leftX = (int)Math.Round(imageWidth * offsetX);
+                int topY = (int)Math.Round(imageHeight * offsetY);
 
-                int width = (int)Math.Round((double)imageWidth * (1 - (offsetX * 2.0)));
+                int width = (int)Math.Round(imageWidth * (1 - (offsetX * 2.0)));
 
-                int height = (int)Math.Round((double)imageHeight * (1 - (offsetY * 2.0)));
+                int height = (int)Math.Round(imageHeight * (1 - (offsetY * 2.0)));
 
 
                 // define the inner region of the image,
@@ -486,8 +486,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 #region new algorithm
                 // Combinations are built from the edge anchors that have partners, using the
                 // caller's dpi rather than the fixed 300.
-                AnchorPointCombinationList combinationList = CreateCombinationsAnchorPoints(allowedAnchorPointList, (double)dpiX, (double)dpiY);
-                double totalArea = (double)imageWidth * (double)imageHeight;
+                AnchorPointCombinationList combinationList = CreateCombinationsAnchorPoints(allowedAnchorPointList, dpiX, dpiY);
+                double totalArea = imageWidth * (double)imageHeight;
 
                 //when area comparison shows a significant change in size, we weed out smaller combinations
                 for (int i = 0; i < combinationList.Count; i++)
@@ -499,12 +499,12 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     if (i == 0)
                     {
                         var boundary = GeometryAndMath.GetRect(igloo);
-                        totalArea = (double)boundary.Width * (double)boundary.Height;
+                        totalArea = boundary.Width * (double)boundary.Height;
                     }
                     else
                     {
                         var boundary = GeometryAndMath.GetRect(igloo);
-                        double tempArea = (double)(boundary.Width * boundary.Height);
+                        double tempArea = boundary.Width * boundary.Height;
 
                         double areaRatio = tempArea / totalArea;
 
@@ -959,12 +959,12 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         }
 
                         // scale of the compared rectangle relative to the reference rectangle
-                        double scaledWidth = (((double)rect_compare.Width) * scx) / (double)rect_reference.Width;
-                        double scaledHeight = (((double)rect_compare.Height) * scy) / (double)rect_reference.Height;
+                        double scaledWidth = (rect_compare.Width * scx) / rect_reference.Width;
+                        double scaledHeight = (rect_compare.Height * scy) / rect_reference.Height;
 
                         // offset of the compared rectangle to the reference rectangle
-                        offx = (((double)rect_compare.X) * scx) / scaledWidth - rect_reference.X;
-                        offy = (((double)rect_compare.Y) * scy) / scaledHeight - rect_reference.Y;
+                        offx = (rect_compare.X * scx) / scaledWidth - rect_reference.X;
+                        offy = (rect_compare.Y * scy) / scaledHeight - rect_reference.Y;
 
                         soParams = new ScalingOffsetParameters(scx, scy, scaledWidth, scaledHeight, offx, offy);
                     }

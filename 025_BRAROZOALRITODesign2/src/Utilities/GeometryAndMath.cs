@@ -62,18 +62,18 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
                 /// at first ensure that both BOUNDING BOXES are comparable on a general "level"
                 /// Value-Range (1)
-                double differenceWIDTH = (double)Brect1WIDTH / (double)Brect2WIDTH;
+                double differenceWIDTH = Brect1WIDTH / (double)Brect2WIDTH;
                 // The ratios are rect1 over rect2 per axis. For example, 100x50 against 80x40
                 // gives 1.25 for both, which is inside the 0.45 to 2.05 window.
-                double differenceHEIGHT = (double)Brect1HEIGHT / (double)Brect2HEIGHT;
+                double differenceHEIGHT = Brect1HEIGHT / (double)Brect2HEIGHT;
                 if ((0.45 <= differenceWIDTH) && (differenceWIDTH <= 2.05) && (0.45 <= differenceHEIGHT) && (differenceHEIGHT <= 2.05))
                 {
                     sizeOK = true;
                 }
 
                 /// then both BOUNDING BOXES are compared relative to each other
-                double diffParameterWIDTH = (double)Brect1WIDTH / (double)Brect1HEIGHT;
-                double diffParameterHEIGHT = (double)Brect2WIDTH / (double)Brect2HEIGHT;
+                double diffParameterWIDTH = Brect1WIDTH / (double)Brect1HEIGHT;
+                double diffParameterHEIGHT = Brect2WIDTH / (double)Brect2HEIGHT;
                 /// Value-Range (2/3)
 
                 if ((_BOUND_LOWER < (diffParameterWIDTH / diffParameterHEIGHT) && (diffParameterWIDTH / diffParameterHEIGHT) <= _BOUND_MID) || (_BOUND_MID < (diffParameterWIDTH / diffParameterHEIGHT) && (diffParameterWIDTH / diffParameterHEIGHT) <= _BOUND_UPPER))

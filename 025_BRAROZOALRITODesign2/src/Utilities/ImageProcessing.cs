@@ -76,8 +76,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 int imageCompleteResolutionX = (int)imageComplete.XResolution;
                 int imageCompleteResolutionY = (int)imageComplete.YResolution;
 
-                double scaleDpiX = (double)imageCompleteResolutionX / (double)refDPIx;
-                double scaleDpiY = (double)imageCompleteResolutionY / (double)refDPIy;
+                double scaleDpiX = imageCompleteResolutionX / (double)refDPIx;
+                double scaleDpiY = imageCompleteResolutionY / (double)refDPIy;
 
                 // The noise size limit is scaled by the page's area relative to 300 dpi. For
                 // example, 25 pixels at a 600x600 dpi page gives 25*2*2 = 100 pixels.
@@ -499,8 +499,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
             try
             {
                 searchImageBin = singleZoneImage.CreateSharedImageBin();
-                rowsSearchImage = (int)searchImageBin.Height;
-                colsSearchImage = (int)searchImageBin.Width;
+                rowsSearchImage = searchImageBin.Height;
+                colsSearchImage = searchImageBin.Width;
 
                 int maxTotalSameBits = 0;
                 int maxRow = 0;

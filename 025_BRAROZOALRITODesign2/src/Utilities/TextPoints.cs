@@ -170,15 +170,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                     // Scaling is what remains after the resolution change. For
                                     // example, with a reference width of 600, a compared width of
                                     // 300 and a factor of 1.5, the result is 600 / 450 = 1.333.
-                                    scaling_x = rect_reference.Width / ((double)rect_compare.Width * dpi_factor_x);
-                                    scaling_y = rect_reference.Height / ((double)rect_compare.Height * dpi_factor_y);
+                                    scaling_x = rect_reference.Width / (rect_compare.Width * dpi_factor_x);
+                                    scaling_y = rect_reference.Height / (rect_compare.Height * dpi_factor_y);
 
                                     // Offset is the compared corner, mapped into reference pixels,
                                     // minus the reference corner. For example, X 100 * 1.5 * 1.333
                                     // = 200, and 200 - 150 gives 50. The result is rounded to a
                                     // whole pixel.
-                                    offset_x = (int)Math.Round(((double)rect_compare.X * dpi_factor_x * scaling_x) - rect_reference.X);
-                                    offset_y = (int)Math.Round(((double)rect_compare.Y * dpi_factor_y * scaling_y) - rect_reference.Y);
+                                    offset_x = (int)Math.Round((rect_compare.X * dpi_factor_x * scaling_x) - rect_reference.X);
+                                    offset_y = (int)Math.Round((rect_compare.Y * dpi_factor_y * scaling_y) - rect_reference.Y);
 
                                     scalingOffsetParameters = new ScalingOffsetParameters(dpi_factor_x, dpi_factor_y, scaling_x, scaling_y, offset_x, offset_y);
                                     break;
@@ -192,8 +192,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 if (!scalingOffsetParameters.IsSet)
                 {
                     scalingOffsetParameters = new ScalingOffsetParameters();
-                    scalingOffsetParameters.DpiFactor_x = (double)dpiX_reference / (double)dpiX_compare;
-                    scalingOffsetParameters.DpiFactor_y = (double)dpiY_reference / (double)dpiY_compare;
+                    scalingOffsetParameters.DpiFactor_x = dpiX_reference / (double)dpiX_compare;
+                    scalingOffsetParameters.DpiFactor_y = dpiY_reference / (double)dpiY_compare;
                 }
             }
             catch (Exception ex)

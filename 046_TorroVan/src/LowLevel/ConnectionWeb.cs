@@ -286,7 +286,7 @@ namespace TorroVan.LowLevel
                 login.Password = password;
                 this.SendPost<object>("/server/loginasdatabaseadministrator", new string[] { }, new IMessage[] { }, login);
                 SessionTokens tokens = sessionInformation.Tokens;
-                sessionInformation = new SessionInformation(SessionInformation.DBSA_LOGIN, (MDatabaseInfo)null, username, password, (string)null, language);
+                sessionInformation = new SessionInformation(SessionInformation.DBSA_LOGIN, null, username, password, null, language);
                 sessionInformation.Tokens = tokens;
             }
         }
@@ -479,7 +479,7 @@ namespace TorroVan.LowLevel
                     if (!string.IsNullOrEmpty(stringServerSent))
                     {
                         if (IsSuccessStatus(statusCode))
-                            result = (T)messageSerializer.DeserializeObject<T>(stringServerSent);
+                            result = messageSerializer.DeserializeObject<T>(stringServerSent);
                         else
                         {
                             MServerError nextError = null;

@@ -42,11 +42,11 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionLaunchWorkflow(MActionLaunchWorkflow toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             // The runtime type must have a public constructor that accepts this value; otherwise
             // CreateInstance throws MissingMethodException. A null source stays null.
-            Workflow = toCopy.Workflow != null ? (MCode)Activator.CreateInstance(toCopy.Workflow.GetType(), new object[] { (MCode)toCopy.Workflow }) : null;
+            Workflow = toCopy.Workflow != null ? (MCode)Activator.CreateInstance(toCopy.Workflow.GetType(), new object[] { toCopy.Workflow }) : null;
             ObjectExpression = toCopy.ObjectExpression;
             SynchronizeWorkflow = toCopy.SynchronizeWorkflow;
             ResultVariableName = toCopy.ResultVariableName;

@@ -61,7 +61,7 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionResolveBarcode(MActionResolveBarcode toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             UseImageAnalysis = toCopy.UseImageAnalysis;
             BarcodeTextExpression = toCopy.BarcodeTextExpression;
@@ -71,7 +71,7 @@ namespace TorroVan.Messages
             BinaryContentMimeTypeExpression = toCopy.BinaryContentMimeTypeExpression;
             // A null value stays null; otherwise a new instance of the same runtime type is built
             // from the source.
-            BinaryContentRenditionOptions = toCopy.BinaryContentRenditionOptions != null ? (MRenditionOptions)Activator.CreateInstance(toCopy.BinaryContentRenditionOptions.GetType(), new object[] { (MRenditionOptions)toCopy.BinaryContentRenditionOptions }) : null;
+            BinaryContentRenditionOptions = toCopy.BinaryContentRenditionOptions != null ? (MRenditionOptions)Activator.CreateInstance(toCopy.BinaryContentRenditionOptions.GetType(), new object[] { toCopy.BinaryContentRenditionOptions }) : null;
             ResultVariableBarcodeId = toCopy.ResultVariableBarcodeId;
             ResultVariableObjectId = toCopy.ResultVariableObjectId;
             ResultVariableVersionId = toCopy.ResultVariableVersionId;

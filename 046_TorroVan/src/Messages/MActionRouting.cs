@@ -41,14 +41,14 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionRouting(MActionRouting toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             // Builds a separate list, so adding or removing conditions on the copy leaves the
             // source list unchanged.
             Conditions = new List<MActionRoutingCondition>(toCopy.Conditions);
             // Copied by its runtime type; the type must have a constructor that accepts this
             // value.
-            ElseStatement = toCopy.ElseStatement != null ? (MActionRoutingElseCondition)Activator.CreateInstance(toCopy.ElseStatement.GetType(), new object[] { (MActionRoutingElseCondition)toCopy.ElseStatement }) : null;
+            ElseStatement = toCopy.ElseStatement != null ? (MActionRoutingElseCondition)Activator.CreateInstance(toCopy.ElseStatement.GetType(), new object[] { toCopy.ElseStatement }) : null;
         }
 
         /// <summary>

@@ -143,7 +143,7 @@ namespace TorroVan.Messages
             : base()
         {
             // The nested code is copied by its runtime type when it is not null.
-            FieldName = toCopy.FieldName != null ? (MCode)Activator.CreateInstance(toCopy.FieldName.GetType(), new object[] { (MCode)toCopy.FieldName }) : null;
+            FieldName = toCopy.FieldName != null ? (MCode)Activator.CreateInstance(toCopy.FieldName.GetType(), new object[] { toCopy.FieldName }) : null;
             Operand = toCopy.Operand;
             // The strings themselves are immutable, so a new list makes Values independent of the
             // source.

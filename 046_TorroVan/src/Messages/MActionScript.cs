@@ -39,7 +39,7 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionScript(MActionScript toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             // Both fields are strings, so assigning them makes an independent copy.
             ScriptFile = toCopy.ScriptFile;

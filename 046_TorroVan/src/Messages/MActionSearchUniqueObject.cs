@@ -75,13 +75,13 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionSearchUniqueObject(MActionSearchUniqueObject toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             // Three nested codes are each rebuilt from their runtime type when they are not null.
-            ObjectType = toCopy.ObjectType != null ? (MCode)Activator.CreateInstance(toCopy.ObjectType.GetType(), new object[] { (MCode)toCopy.ObjectType }) : null;
+            ObjectType = toCopy.ObjectType != null ? (MCode)Activator.CreateInstance(toCopy.ObjectType.GetType(), new object[] { toCopy.ObjectType }) : null;
             ParentExpression = toCopy.ParentExpression;
-            CreationUser = toCopy.CreationUser != null ? (MCode)Activator.CreateInstance(toCopy.CreationUser.GetType(), new object[] { (MCode)toCopy.CreationUser }) : null;
-            IndexFieldName = toCopy.IndexFieldName != null ? (MCode)Activator.CreateInstance(toCopy.IndexFieldName.GetType(), new object[] { (MCode)toCopy.IndexFieldName }) : null;
+            CreationUser = toCopy.CreationUser != null ? (MCode)Activator.CreateInstance(toCopy.CreationUser.GetType(), new object[] { toCopy.CreationUser }) : null;
+            IndexFieldName = toCopy.IndexFieldName != null ? (MCode)Activator.CreateInstance(toCopy.IndexFieldName.GetType(), new object[] { toCopy.IndexFieldName }) : null;
             IndexFieldValueExpression = toCopy.IndexFieldValueExpression;
             MoreThanOneResultOptions = toCopy.MoreThanOneResultOptions;
             NoResultOptions = toCopy.NoResultOptions;

@@ -55,11 +55,11 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionSecuritySettings(MActionSecuritySettings toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             AclType = toCopy.AclType;
             // A null AclFixed stays null; otherwise it is rebuilt from its runtime type.
-            AclFixed = toCopy.AclFixed != null ? (MCode)Activator.CreateInstance(toCopy.AclFixed.GetType(), new object[] { (MCode)toCopy.AclFixed }) : null;
+            AclFixed = toCopy.AclFixed != null ? (MCode)Activator.CreateInstance(toCopy.AclFixed.GetType(), new object[] { toCopy.AclFixed }) : null;
             // Builds a separate list, so adding or removing roles on the copy leaves the source
             // list unchanged.
             AclRoles = new List<MActionACLRole>(toCopy.AclRoles);

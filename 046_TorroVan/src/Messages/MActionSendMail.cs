@@ -54,7 +54,7 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionSendMail(MActionSendMail toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             From = toCopy.From;
             Address = toCopy.Address;

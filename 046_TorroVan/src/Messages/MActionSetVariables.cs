@@ -36,7 +36,7 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionSetVariables(MActionSetVariables toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             // Builds a separate list, so adding or removing assignments on the copy leaves the
             // source list unchanged.

@@ -39,13 +39,13 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionUpdateCurrentIndexCard(MActionUpdateCurrentIndexCard toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             // The nested type must have a constructor that accepts this value, or CreateInstance
             // throws MissingMethodException.
-            IndexModel = toCopy.IndexModel != null ? (MCode)Activator.CreateInstance(toCopy.IndexModel.GetType(), new object[] { (MCode)toCopy.IndexModel }) : null;
+            IndexModel = toCopy.IndexModel != null ? (MCode)Activator.CreateInstance(toCopy.IndexModel.GetType(), new object[] { toCopy.IndexModel }) : null;
             FailOnIndexModelMismatch = toCopy.FailOnIndexModelMismatch;
-            IndexCardExpression = toCopy.IndexCardExpression != null ? (MIndexCard)Activator.CreateInstance(toCopy.IndexCardExpression.GetType(), new object[] { (MIndexCard)toCopy.IndexCardExpression }) : null;
+            IndexCardExpression = toCopy.IndexCardExpression != null ? (MIndexCard)Activator.CreateInstance(toCopy.IndexCardExpression.GetType(), new object[] { toCopy.IndexCardExpression }) : null;
         }
 
         /// <summary>

@@ -40,14 +40,14 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionUpdateIndexCard(MActionUpdateIndexCard toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             ObjectExpression = toCopy.ObjectExpression;
             // A null value stays null; otherwise a new instance of the same runtime type is built
             // from the source.
-            IndexModel = toCopy.IndexModel != null ? (MCode)Activator.CreateInstance(toCopy.IndexModel.GetType(), new object[] { (MCode)toCopy.IndexModel }) : null;
+            IndexModel = toCopy.IndexModel != null ? (MCode)Activator.CreateInstance(toCopy.IndexModel.GetType(), new object[] { toCopy.IndexModel }) : null;
             FailOnIndexModelMismatch = toCopy.FailOnIndexModelMismatch;
-            IndexCardExpression = toCopy.IndexCardExpression != null ? (MIndexCard)Activator.CreateInstance(toCopy.IndexCardExpression.GetType(), new object[] { (MIndexCard)toCopy.IndexCardExpression }) : null;
+            IndexCardExpression = toCopy.IndexCardExpression != null ? (MIndexCard)Activator.CreateInstance(toCopy.IndexCardExpression.GetType(), new object[] { toCopy.IndexCardExpression }) : null;
         }
 
         /// <summary>

@@ -39,12 +39,12 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionUpdateSecurity(MActionUpdateSecurity toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             ObjectCodeExpression = toCopy.ObjectCodeExpression;
             // Copied through Activator.CreateInstance, so the nested settings and their subclass
             // are rebuilt from the runtime type.
-            SecuritySettings = toCopy.SecuritySettings != null ? (MActionSecuritySettings)Activator.CreateInstance(toCopy.SecuritySettings.GetType(), new object[] { (MActionSecuritySettings)toCopy.SecuritySettings }) : null;
+            SecuritySettings = toCopy.SecuritySettings != null ? (MActionSecuritySettings)Activator.CreateInstance(toCopy.SecuritySettings.GetType(), new object[] { toCopy.SecuritySettings }) : null;
         }
 
         /// <summary>

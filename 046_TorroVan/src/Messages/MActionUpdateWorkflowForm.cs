@@ -34,11 +34,11 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The message to copy</param>
         public MActionUpdateWorkflowForm(MActionUpdateWorkflowForm toCopy)
-            : base((MAction)toCopy)
+            : base(toCopy)
         {
             // The runtime type of the form must have a constructor that accepts this value, or
             // CreateInstance throws MissingMethodException.
-            WorkflowFormExpression = toCopy.WorkflowFormExpression != null ? (MWFForm)Activator.CreateInstance(toCopy.WorkflowFormExpression.GetType(), new object[] { (MWFForm)toCopy.WorkflowFormExpression }) : null;
+            WorkflowFormExpression = toCopy.WorkflowFormExpression != null ? (MWFForm)Activator.CreateInstance(toCopy.WorkflowFormExpression.GetType(), new object[] { toCopy.WorkflowFormExpression }) : null;
         }
 
         /// <summary>

@@ -32,7 +32,7 @@ namespace TorroVan.Messages
         /// The base constructor copies the inherited retention fields first.
         /// </summary>
         public MDCObjectRetentionDataUpdate( MDCObjectRetentionDataUpdate toCopy)
-            : base((MDCObjectRetentionData) toCopy)
+            : base(toCopy)
         {
 					Recursive = toCopy.Recursive;
 	Strict = toCopy.Strict;

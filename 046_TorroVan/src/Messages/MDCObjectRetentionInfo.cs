@@ -44,7 +44,7 @@ namespace TorroVan.Messages
         /// Dates are value types, so plain assignment makes an independent copy.
         /// </summary>
         public MDCObjectRetentionInfo( MDCObjectRetentionInfo toCopy)
-            : base((MDCObjectRetentionData) toCopy)
+            : base(toCopy)
         {
 						RetMinStart = toCopy.RetMinStart;
 	RetMinEnd = toCopy.RetMinEnd;

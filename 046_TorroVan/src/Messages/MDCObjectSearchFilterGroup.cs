@@ -36,7 +36,7 @@ namespace TorroVan.Messages
         }
 
         public MDCObjectSearchFilterGroup( MDCObjectSearchFilterGroup toCopy)
-            : base((MDCObjectSearchFilterBase) toCopy)
+            : base(toCopy)
         {
 					Operator = toCopy.Operator;
 	// Copies the list only; the child filter objects stay shared with the source.

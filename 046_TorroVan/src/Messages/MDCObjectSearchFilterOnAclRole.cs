@@ -37,7 +37,7 @@ namespace TorroVan.Messages
         }
 
         public MDCObjectSearchFilterOnAclRole( MDCObjectSearchFilterOnAclRole toCopy)
-            : base((MDCObjectSearchFilterBase) toCopy)
+            : base(toCopy)
         {
 					Acl = toCopy.Acl != null ? (MCode)Activator.CreateInstance(toCopy.Acl.GetType(), new object[] { toCopy.Acl }) : null;
 					// Shallow list copies; the role filter objects stay shared with the source.

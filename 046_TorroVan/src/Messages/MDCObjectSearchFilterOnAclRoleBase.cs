@@ -33,7 +33,7 @@ namespace TorroVan.Messages
         }
 
         public MDCObjectSearchFilterOnAclRoleBase( MDCObjectSearchFilterOnAclRoleBase toCopy)
-            : base((MDCObjectSearchFilterGroup) toCopy)
+            : base(toCopy)
         {
 					// Only the role is copied here; operator and child filters come from the group
 					// copy constructor.

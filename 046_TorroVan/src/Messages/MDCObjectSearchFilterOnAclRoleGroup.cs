@@ -33,7 +33,7 @@ namespace TorroVan.Messages
         }
 
         public MDCObjectSearchFilterOnAclRoleGroup( MDCObjectSearchFilterOnAclRoleGroup toCopy)
-            : base((MDCObjectSearchFilterOnAclRoleBase) toCopy)
+            : base(toCopy)
         {
 					// Group is duplicated; Role and inherited fields come from base constructors.
 					Group = toCopy.Group != null ? (MCode)Activator.CreateInstance(toCopy.Group.GetType(), new object[] { toCopy.Group }) : null;

@@ -33,7 +33,7 @@ namespace TorroVan.Messages
         }
 
         public MDCObjectSearchFilterOnAclRoleUser( MDCObjectSearchFilterOnAclRoleUser toCopy)
-            : base((MDCObjectSearchFilterOnAclRoleBase) toCopy)
+            : base(toCopy)
         {
 					// User is duplicated; Role and inherited fields come from base constructors.
 					User = toCopy.User != null ? (MCode)Activator.CreateInstance(toCopy.User.GetType(), new object[] { toCopy.User }) : null;

@@ -98,7 +98,7 @@ namespace TorroVan.Messages
         /// States is copied as a new list, but the MState items inside are shared.
         /// </summary>
         public MDCObjectSearchFilterOnActiveTask( MDCObjectSearchFilterOnActiveTask toCopy)
-            : base((MDCObjectSearchFilterBase) toCopy)
+            : base(toCopy)
         {
 					Workflow = toCopy.Workflow != null ? (MCode)Activator.CreateInstance(toCopy.Workflow.GetType(), new object[] { toCopy.Workflow }) : null;
 	ShowWorkflow = toCopy.ShowWorkflow;

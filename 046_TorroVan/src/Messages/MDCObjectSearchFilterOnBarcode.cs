@@ -53,7 +53,7 @@ namespace TorroVan.Messages
         }
 
         public MDCObjectSearchFilterOnBarcode( MDCObjectSearchFilterOnBarcode toCopy)
-            : base((MDCObjectSearchFilterBase) toCopy)
+            : base(toCopy)
         {
 					// New list, but the MState items inside are shared with the source.
 					States = new List<MState>(toCopy.States);

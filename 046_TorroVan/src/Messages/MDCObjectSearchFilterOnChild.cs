@@ -28,7 +28,7 @@ namespace TorroVan.Messages
         }
 
         public MDCObjectSearchFilterOnChild( MDCObjectSearchFilterOnChild toCopy)
-            : base((MDCObjectSearchFilterBase) toCopy)
+            : base(toCopy)
         {
 					// Child is duplicated through its runtime type's copy constructor.
 					Child = toCopy.Child != null ? (MCode)Activator.CreateInstance(toCopy.Child.GetType(), new object[] { toCopy.Child }) : null;

@@ -19,7 +19,7 @@ namespace TorroVan.Messages
       }
 
       public MDCObjectSearchFilterOnField(MDCObjectSearchFilterOnField toCopy)
-        : base((MDCObjectSearchFilterBase)toCopy)
+        : base(toCopy)
       {
          // Copies the code through the constructor of its runtime type that takes one argument, so
          // a subclass of MCode stays that subclass. That type must have such a constructor, or

@@ -20,7 +20,7 @@ namespace TorroVan.Messages
        /// its runtime type's one-argument constructor.
        /// </summary>
        public MDCObjectSearchFilterOnLinkedObject(MDCObjectSearchFilterOnLinkedObject toCopy)
-        : base((MDCObjectSearchFilterGroup)toCopy)
+        : base(toCopy)
       {
          this.LinkCategory = (toCopy.LinkCategory != null ? (MCode)System.Activator.CreateInstance(toCopy.LinkCategory.GetType(), new object[] { toCopy.LinkCategory }) : null);
          this.Direction = toCopy.Direction;

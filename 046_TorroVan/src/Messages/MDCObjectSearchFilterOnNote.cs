@@ -20,7 +20,7 @@ namespace TorroVan.Messages
       /// Holds no fields of its own, so a copy is just the base copy.
       /// </summary>
       public MDCObjectSearchFilterOnNote(MDCObjectSearchFilterOnNote toCopy)
-        : base((MDCObjectSearchFilterBase)toCopy)
+        : base(toCopy)
       {
       }
 

@@ -20,7 +20,7 @@ namespace TorroVan.Messages
       /// Only the group state is copied, because this type adds no fields.
       /// </summary>
       public MDCObjectSearchFilterOnObjectType(MDCObjectSearchFilterOnObjectType toCopy)
-        : base((MDCObjectSearchFilterGroup)toCopy)
+        : base(toCopy)
       {
       }
 

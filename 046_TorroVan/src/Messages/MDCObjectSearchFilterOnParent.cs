@@ -17,7 +17,7 @@ namespace TorroVan.Messages
       }
 
       public MDCObjectSearchFilterOnParent(MDCObjectSearchFilterOnParent toCopy)
-        : base((MDCObjectSearchFilterBase)toCopy)
+        : base(toCopy)
       {
          // Rebuilt through the runtime type's one-argument constructor, which that type must have.
          this.Parent = (toCopy.Parent != null ? (MCode)System.Activator.CreateInstance(toCopy.Parent.GetType(), new object[] { toCopy.Parent }) : null);

@@ -20,7 +20,7 @@ namespace TorroVan.Messages
       /// The expiration dates are nullable value types, so assigning them copies them.
       /// </summary>
       public MDCObjectSearchFilterOnRetention(MDCObjectSearchFilterOnRetention toCopy)
-        : base((MDCObjectSearchFilterBase)toCopy)
+        : base(toCopy)
       {
          this.RetentionDefinition = (toCopy.RetentionDefinition != null ? (MCode)System.Activator.CreateInstance(toCopy.RetentionDefinition.GetType(), new object[] { toCopy.RetentionDefinition }) : null);
          this.MinExpirationDate = toCopy.MinExpirationDate;

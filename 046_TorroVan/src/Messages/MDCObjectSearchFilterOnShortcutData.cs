@@ -17,7 +17,7 @@ namespace TorroVan.Messages
       }
 
       public MDCObjectSearchFilterOnShortcutData(MDCObjectSearchFilterOnShortcutData toCopy)
-        : base((MDCObjectSearchFilterBase)toCopy)
+        : base(toCopy)
       {
          this.ShortcutData = (toCopy.ShortcutData != null ? (MCode)System.Activator.CreateInstance(toCopy.ShortcutData.GetType(), new object[] { toCopy.ShortcutData }) : null);
       }

@@ -17,7 +17,7 @@ namespace TorroVan.Messages
       }
 
       public MDCObjectSearchFilterOnTask(MDCObjectSearchFilterOnTask toCopy)
-        : base((MDCObjectSearchFilterBase)toCopy)
+        : base(toCopy)
       {
          // A new list, but the MState items in it are shared with the source.
          this.States = new System.Collections.Generic.List<MState>(toCopy.States);

@@ -17,7 +17,7 @@ namespace TorroVan.Messages
       }
 
       public MDCObjectSearchFilterOnTextContent(MDCObjectSearchFilterOnTextContent toCopy)
-        : base((MDCObjectSearchFilterBase)toCopy)
+        : base(toCopy)
       {
          // Every member here is a string, a bool or a nullable value, so plain assignment gives an
          // independent copy.

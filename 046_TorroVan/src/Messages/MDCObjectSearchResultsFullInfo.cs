@@ -20,7 +20,7 @@ namespace TorroVan.Messages
       /// A new list, but the result objects in it are shared with the source.
       /// </summary>
       public MDCObjectSearchResultsFullInfo(MDCObjectSearchResultsFullInfo toCopy)
-        : base((MSearchResultsBase)toCopy)
+        : base(toCopy)
       {
          this.Results = new System.Collections.Generic.List<MDCObjectFullInfo>(toCopy.Results);
       }

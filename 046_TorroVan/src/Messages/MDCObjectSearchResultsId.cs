@@ -20,7 +20,7 @@ namespace TorroVan.Messages
       /// A new list, but the MCode items in it are shared with the source.
       /// </summary>
       public MDCObjectSearchResultsId(MDCObjectSearchResultsId toCopy)
-        : base((MSearchResultsBase)toCopy)
+        : base(toCopy)
       {
          this.Results = new System.Collections.Generic.List<MCode>(toCopy.Results);
       }

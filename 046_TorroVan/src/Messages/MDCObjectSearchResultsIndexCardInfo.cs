@@ -20,7 +20,7 @@ namespace TorroVan.Messages
       /// A new list, but the index-card objects in it are shared with the source.
       /// </summary>
       public MDCObjectSearchResultsIndexCardInfo(MDCObjectSearchResultsIndexCardInfo toCopy)
-        : base((MSearchResultsBase)toCopy)
+        : base(toCopy)
       {
          this.Results = new System.Collections.Generic.List<MDCObjectIndexCardInfo>(toCopy.Results);
       }

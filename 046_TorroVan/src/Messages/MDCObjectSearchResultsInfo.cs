@@ -20,7 +20,7 @@ namespace TorroVan.Messages
       /// A new list, but the info objects in it are shared with the source.
       /// </summary>
       public MDCObjectSearchResultsInfo(MDCObjectSearchResultsInfo toCopy)
-        : base((MSearchResultsBase)toCopy)
+        : base(toCopy)
       {
          this.Results = new System.Collections.Generic.List<MDCObjectInfo>(toCopy.Results);
       }

@@ -94,7 +94,7 @@ namespace TorroVan.Messages
 		/// assigned directly; fields holding message objects are copied one level down, and a null
 		/// one stays null.
 		/// </summary>
-		public MDCObjectTypeSearchCriteria(MDCObjectTypeSearchCriteria toCopy) : base((MSearchCriteria)toCopy) 
+		public MDCObjectTypeSearchCriteria(MDCObjectTypeSearchCriteria toCopy) : base(toCopy) 
         {
 			CodeContaining = toCopy.CodeContaining;
 			LabelContaining = toCopy.LabelContaining;
@@ -278,7 +278,7 @@ namespace TorroVan.Messages
 		/// <summary>
 		/// This class adds no fields, so copying the base fields is a full copy.
 		/// </summary>
-		public MDCObjectTypeSigningCertificateBaseInfo(MDCObjectTypeSigningCertificateBaseInfo toCopy) : base((MSigningCertificateBaseInfo)toCopy) 
+		public MDCObjectTypeSigningCertificateBaseInfo(MDCObjectTypeSigningCertificateBaseInfo toCopy) : base(toCopy) 
         {
 		}
 
@@ -310,7 +310,7 @@ namespace TorroVan.Messages
 		/// BinaryData is not copied: the copy keeps the fresh empty BinaryData made by its field
 		/// initializer, and only the base fields come from toCopy.
 		/// </summary>
-		public MDCObjectTypeSigningCertificateCreateData(MDCObjectTypeSigningCertificateCreateData toCopy) : base((MDCObjectTypeSigningCertificateBaseInfo)toCopy) 
+		public MDCObjectTypeSigningCertificateCreateData(MDCObjectTypeSigningCertificateCreateData toCopy) : base(toCopy) 
         {
 		}
 

@@ -111,17 +111,17 @@ namespace TorroVan.Messages
 		/// MImportDBDataSource Copy Constructor, make a copy of another MImportDBDataSource object
 		/// </summary>
 		public MImportDBDataSource(MImportDBDataSource toCopy ):
-				base((MImportDataSource)toCopy )
+				base(toCopy)
 		{
-			Dialect = (string)toCopy.Dialect;
-			Driver = (string)toCopy.Driver;
-			Url = (string)toCopy.Url;
-			User = (string)toCopy.User;
-			Password = (string)toCopy.Password;
-			ReadQuery = (string)toCopy.ReadQuery;
-			UpdateOKQuery = (string)toCopy.UpdateOKQuery;
-			UpdateKOQuery = (string)toCopy.UpdateKOQuery;
-			BatchSize = (int?)toCopy.BatchSize;
+			Dialect = toCopy.Dialect;
+			Driver = toCopy.Driver;
+			Url = toCopy.Url;
+			User = toCopy.User;
+			Password = toCopy.Password;
+			ReadQuery = toCopy.ReadQuery;
+			UpdateOKQuery = toCopy.UpdateOKQuery;
+			UpdateKOQuery = toCopy.UpdateKOQuery;
+			BatchSize = toCopy.BatchSize;
 		}
 
 		/// <summary>

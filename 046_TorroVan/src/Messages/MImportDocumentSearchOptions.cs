@@ -67,13 +67,13 @@ namespace TorroVan.Messages
 		public MImportDocumentSearchOptions(MImportDocumentSearchOptions toCopy ):
 				base()
 		{
-			Mode = (string)toCopy.Mode;
-			DocumentFileNameGlob = (string)toCopy.DocumentFileNameGlob;
+			Mode = toCopy.Mode;
+			DocumentFileNameGlob = toCopy.DocumentFileNameGlob;
 			// Uses the runtime type of the format so a subclass such as MImportXMLFormat is copied
 			// as that subclass; each possible type needs a public constructor taking one argument
 			// of its own type, or the copy throws.
 			DocumentFileFormat = toCopy.DocumentFileFormat ==null ? null : (MImportFormat) Activator.CreateInstance(toCopy.DocumentFileFormat.GetType(), new object[]{toCopy.DocumentFileFormat });
-			DocumentDirectoryBE = (string)toCopy.DocumentDirectoryBE;
+			DocumentDirectoryBE = toCopy.DocumentDirectoryBE;
 		}
 
 		/// <summary>

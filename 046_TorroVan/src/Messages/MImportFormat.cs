@@ -45,7 +45,7 @@ namespace TorroVan.Messages
 		{
 			// Only Type is copied here; subclasses copy their own fields in their own copy
 			// constructors.
-			Type = (string)toCopy.Type;
+			Type = toCopy.Type;
 		}
 
 		public virtual void Initialize() {

@@ -40,10 +40,10 @@ namespace TorroVan.Messages
 		/// MImportIMAP4DataSource Copy Constructor, make a copy of another MImportIMAP4DataSource object
 		/// </summary>
 		public MImportIMAP4DataSource(MImportIMAP4DataSource toCopy ):
-				base((MImportMailPOPImapDataSource)toCopy )
+				base(toCopy)
 		{
-			UseTLS = (bool)toCopy.UseTLS;
-			FolderName = (string)toCopy.FolderName;
+			UseTLS = toCopy.UseTLS;
+			FolderName = toCopy.FolderName;
 		}
 
 		/// <summary>

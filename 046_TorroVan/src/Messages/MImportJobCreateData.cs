@@ -26,7 +26,7 @@ namespace TorroVan.Messages
 		/// MImportJobCreateData Copy Constructor, make a copy of another MImportJobCreateData object
 		/// </summary>
 		public MImportJobCreateData(MImportJobCreateData toCopy ):
-				base((MImportJobUpdateData)toCopy )
+				base(toCopy)
 		{
 		}
 

@@ -101,11 +101,11 @@ namespace TorroVan.Messages
 		/// MImportJobDetails Copy Constructor, make a copy of another MImportJobDetails object
 		/// </summary>
 		public MImportJobDetails(MImportJobDetails toCopy ):
-				base((MJobDetails)toCopy )
+				base(toCopy)
 		{
-			ErrorHandling = (string)toCopy.ErrorHandling;
-			BatchThreads = (int)toCopy.BatchThreads;
-			MaximuProcessedBatches = (int?)toCopy.MaximuProcessedBatches;
+			ErrorHandling = toCopy.ErrorHandling;
+			BatchThreads = toCopy.BatchThreads;
+			MaximuProcessedBatches = toCopy.MaximuProcessedBatches;
 			// Uses the runtime type so a database, mail, folder or other source subclass is copied
 			// as that subclass; each subclass needs a copy constructor or this throws.
 			ImportDataSource = toCopy.ImportDataSource ==null ? null : (MImportDataSource) Activator.CreateInstance(toCopy.ImportDataSource.GetType(), new object[]{toCopy.ImportDataSource });

@@ -33,7 +33,7 @@ namespace TorroVan.Messages
 		/// MImportJobInfo Copy Constructor, make a copy of another MImportJobInfo object
 		/// </summary>
 		public MImportJobInfo(MImportJobInfo toCopy ):
-				base((MJobInfo)toCopy )
+				base(toCopy)
 		{
 			// Copies the details by their runtime type; a null Details stays null.
 			Details = toCopy.Details ==null ? null : (MImportJobDetails) Activator.CreateInstance(toCopy.Details.GetType(), new object[]{toCopy.Details });

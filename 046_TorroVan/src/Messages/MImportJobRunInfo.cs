@@ -26,7 +26,7 @@ namespace TorroVan.Messages
 		/// MImportJobRunInfo Copy Constructor, make a copy of another MImportJobRunInfo object
 		/// </summary>
 		public MImportJobRunInfo(MImportJobRunInfo toCopy ):
-				base((MJobRunInfo)toCopy )
+				base(toCopy)
 		{
 		}
 

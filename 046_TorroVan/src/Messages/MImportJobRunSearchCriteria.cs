@@ -26,7 +26,7 @@ namespace TorroVan.Messages
 		/// MImportJobRunSearchCriteria Copy Constructor, make a copy of another MImportJobRunSearchCriteria object
 		/// </summary>
 		public MImportJobRunSearchCriteria(MImportJobRunSearchCriteria toCopy ):
-				base((MJobRunSearchCriteria)toCopy )
+				base(toCopy)
 		{
 		}
 

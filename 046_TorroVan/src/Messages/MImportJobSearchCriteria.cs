@@ -26,7 +26,7 @@ namespace TorroVan.Messages
 		/// MImportJobSearchCriteria Copy Constructor, make a copy of another MImportJobSearchCriteria object
 		/// </summary>
 		public MImportJobSearchCriteria(MImportJobSearchCriteria toCopy ):
-				base((MJobSearchCriteria)toCopy )
+				base(toCopy)
 		{
 		}
 

@@ -32,7 +32,7 @@ namespace TorroVan.Messages
 		/// MImportJobUpdateData Copy Constructor, make a copy of another MImportJobUpdateData object
 		/// </summary>
 		public MImportJobUpdateData(MImportJobUpdateData toCopy ):
-				base((MJobData)toCopy )
+				base(toCopy)
 		{
 			// Copies the details by their runtime type, so a later change to the copy's details
 			// leaves the original alone; a null Details stays null.

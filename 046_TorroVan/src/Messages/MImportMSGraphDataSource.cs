@@ -54,13 +54,13 @@ namespace TorroVan.Messages
 		/// MImportMSGraphDataSource Copy Constructor, make a copy of another MImportMSGraphDataSource object
 		/// </summary>
 		public MImportMSGraphDataSource(MImportMSGraphDataSource toCopy ):
-				base((MImportMailDataSource)toCopy )
+				base(toCopy)
 		{
 			// The client secret is copied as a plain string along with the other identifiers.
-			ClientId = (string)toCopy.ClientId;
-			ClientSecret = (string)toCopy.ClientSecret;
-			TenantId = (string)toCopy.TenantId;
-			FolderName = (string)toCopy.FolderName;
+			ClientId = toCopy.ClientId;
+			ClientSecret = toCopy.ClientSecret;
+			TenantId = toCopy.TenantId;
+			FolderName = toCopy.FolderName;
 		}
 
 		public override void Initialize() {

@@ -41,11 +41,11 @@ namespace TorroVan.Messages
 		/// MImportMailDataSource Copy Constructor, make a copy of another MImportMailDataSource object
 		/// </summary>
 		public MImportMailDataSource(MImportMailDataSource toCopy ):
-				base((MImportDataSource)toCopy )
+				base(toCopy)
 		{
 			// Port is nullable; a null port is copied as null.
-			Port = (int?)toCopy.Port;
-			User = (string)toCopy.User;
+			Port = toCopy.Port;
+			User = toCopy.User;
 		}
 
 		/// <summary>

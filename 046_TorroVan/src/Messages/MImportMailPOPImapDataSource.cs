@@ -48,12 +48,12 @@ namespace TorroVan.Messages
 		/// MImportMailPOPImapDataSource Copy Constructor, make a copy of another MImportMailPOPImapDataSource object
 		/// </summary>
 		public MImportMailPOPImapDataSource(MImportMailPOPImapDataSource toCopy ):
-				base((MImportMailDataSource)toCopy )
+				base(toCopy)
 		{
-			Connection = (string)toCopy.Connection;
-			Password = (string)toCopy.Password;
+			Connection = toCopy.Connection;
+			Password = toCopy.Password;
 			// The cast from bool is a no-op; the value is copied as it is.
-			UseSSL = (bool)toCopy.UseSSL;
+			UseSSL = toCopy.UseSSL;
 		}
 
 		public override void Initialize() {

@@ -26,7 +26,7 @@ namespace TorroVan.Messages
 		/// MImportPOP3DataSource Copy Constructor, make a copy of another MImportPOP3DataSource object
 		/// </summary>
 		public MImportPOP3DataSource(MImportPOP3DataSource toCopy ):
-				base((MImportMailPOPImapDataSource)toCopy )
+				base(toCopy)
 		{
 		}
 

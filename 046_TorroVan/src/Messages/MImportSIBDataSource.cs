@@ -33,7 +33,7 @@ namespace TorroVan.Messages
 		/// MImportSIBDataSource Copy Constructor, make a copy of another MImportSIBDataSource object
 		/// </summary>
 		public MImportSIBDataSource(MImportSIBDataSource toCopy ):
-				base((MImportDataSource)toCopy )
+				base(toCopy)
 		{
 			// Copies the workflow code by its runtime type; a null workflow stays null.
 			Workflow = toCopy.Workflow ==null ? null : (MCode) Activator.CreateInstance(toCopy.Workflow.GetType(), new object[]{toCopy.Workflow });

@@ -56,14 +56,14 @@ namespace TorroVan.Messages
 		/// MImportSTDDataSource Copy Constructor, make a copy of another MImportSTDDataSource object
 		/// </summary>
 		public MImportSTDDataSource(MImportSTDDataSource toCopy ):
-				base((MImportDataSource)toCopy )
+				base(toCopy)
 		{
-			ReadFromMFP = (bool)toCopy.ReadFromMFP;
-			Directory = (string)toCopy.Directory;
+			ReadFromMFP = toCopy.ReadFromMFP;
+			Directory = toCopy.Directory;
 			// Makes a new list of extensions so changes to the copy leave the original alone; a
 			// null list in the source throws here.
 			Extensions = new List<string>(toCopy.Extensions);
-			QuietPeriod = (int?)toCopy.QuietPeriod;
+			QuietPeriod = toCopy.QuietPeriod;
 		}
 
 		public override void Initialize() {

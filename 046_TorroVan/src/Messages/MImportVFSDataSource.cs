@@ -155,24 +155,24 @@ namespace TorroVan.Messages
 		/// MImportVFSDataSource Copy Constructor, make a copy of another MImportVFSDataSource object
 		/// </summary>
 		public MImportVFSDataSource(MImportVFSDataSource toCopy ):
-				base((MImportDataSource)toCopy )
+				base(toCopy)
 		{
-			RootPath = (string)toCopy.RootPath;
-			IncomingDirectory = (string)toCopy.IncomingDirectory;
-			OutgoingDirectory = (string)toCopy.OutgoingDirectory;
-			ErrorDirectory = (string)toCopy.ErrorDirectory;
-			WorkDirectory = (string)toCopy.WorkDirectory;
-			OnStartBehaviour = (string)toCopy.OnStartBehaviour;
-			OnStartFile = (string)toCopy.OnStartFile;
-			OnSuccessBehaviour = (string)toCopy.OnSuccessBehaviour;
-			OnSuccessFile = (string)toCopy.OnSuccessFile;
-			OnFailureBehaviour = (string)toCopy.OnFailureBehaviour;
-			OnFailureFile = (string)toCopy.OnFailureFile;
+			RootPath = toCopy.RootPath;
+			IncomingDirectory = toCopy.IncomingDirectory;
+			OutgoingDirectory = toCopy.OutgoingDirectory;
+			ErrorDirectory = toCopy.ErrorDirectory;
+			WorkDirectory = toCopy.WorkDirectory;
+			OnStartBehaviour = toCopy.OnStartBehaviour;
+			OnStartFile = toCopy.OnStartFile;
+			OnSuccessBehaviour = toCopy.OnSuccessBehaviour;
+			OnSuccessFile = toCopy.OnSuccessFile;
+			OnFailureBehaviour = toCopy.OnFailureBehaviour;
+			OnFailureFile = toCopy.OnFailureFile;
 			// Both search option objects are copied by runtime type, so a copy can be changed
 			// without touching the original; a null option stays null.
 			BatchSearchOptions = toCopy.BatchSearchOptions ==null ? null : (MImportBatchSearchOptions) Activator.CreateInstance(toCopy.BatchSearchOptions.GetType(), new object[]{toCopy.BatchSearchOptions });
 			DocumentSearchOptions = toCopy.DocumentSearchOptions ==null ? null : (MImportDocumentSearchOptions) Activator.CreateInstance(toCopy.DocumentSearchOptions.GetType(), new object[]{toCopy.DocumentSearchOptions });
-			QuietPeriod = (int?)toCopy.QuietPeriod;
+			QuietPeriod = toCopy.QuietPeriod;
 		}
 
 		public override void Initialize() {

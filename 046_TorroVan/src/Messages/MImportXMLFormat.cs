@@ -45,10 +45,10 @@ namespace TorroVan.Messages
 		/// MImportXMLFormat Copy Constructor, make a copy of another MImportXMLFormat object
 		/// </summary>
 		public MImportXMLFormat(MImportXMLFormat toCopy ):
-				base((MImportFormat)toCopy )
+				base(toCopy)
 		{
-			Xslt = (string)toCopy.Xslt;
-			Xpath = (string)toCopy.Xpath;
+			Xslt = toCopy.Xslt;
+			Xpath = toCopy.Xpath;
 			// Makes a new list, but the variable objects are shared with the original, so editing
 			// a variable on the copy also edits the original.
 			Variables = new List<MImportXMLFormatVariable>(toCopy.Variables);

@@ -55,9 +55,9 @@ namespace TorroVan.Messages
 		public MImportXMLFormatVariable(MImportXMLFormatVariable toCopy ):
 				base()
 		{
-			Name = (string)toCopy.Name;
-			Xpath = (string)toCopy.Xpath;
-			Mode = (string)toCopy.Mode;
+			Name = toCopy.Name;
+			Xpath = toCopy.Xpath;
+			Mode = toCopy.Mode;
 		}
 
 		public virtual void Initialize() {

@@ -34,7 +34,7 @@ namespace TorroVan.Messages
 		/// MIndexCard Copy Constructor, make a copy of another MIndexCard object
 		/// </summary>
 		public MIndexCard(MIndexCard toCopy ):
-				base((MForm)toCopy )
+				base(toCopy)
 		{
 			// Makes a new group list, but the MIndexGroup objects are shared with the original, so
 			// setting a field value on the copy also changes the original.

@@ -36,10 +36,10 @@ namespace TorroVan.Messages
 		{
 			// Activator.CreateInstance needs a public constructor taking the part's own type; a
 			// subclass without one throws MissingMethodException.
-			ConditionSettings = (MRenditionSettingsPdfCondition)((object)((toCopy.ConditionSettings != null) ? Activator.CreateInstance(toCopy.ConditionSettings.GetType(), (object)toCopy.ConditionSettings) : null));
-			PreProcessSettings = (MRenditionSettingsIDRS15PreProcess)((object)((toCopy.PreProcessSettings != null) ? Activator.CreateInstance(toCopy.PreProcessSettings.GetType(), (object)toCopy.PreProcessSettings) : null));
-			OcrSettings = (MRenditionSettingsIDRS15Ocr)((object)((toCopy.OcrSettings != null) ? Activator.CreateInstance(toCopy.OcrSettings.GetType(), (object)toCopy.OcrSettings) : null));
-			OutputSettings = (MRenditionSettingsIDRS15Output)((object)((toCopy.OutputSettings != null) ? Activator.CreateInstance(toCopy.OutputSettings.GetType(), (object)toCopy.OutputSettings) : null));
+			ConditionSettings = (MRenditionSettingsPdfCondition)((toCopy.ConditionSettings != null) ? Activator.CreateInstance(toCopy.ConditionSettings.GetType(), toCopy.ConditionSettings) : null);
+			PreProcessSettings = (MRenditionSettingsIDRS15PreProcess)((toCopy.PreProcessSettings != null) ? Activator.CreateInstance(toCopy.PreProcessSettings.GetType(), toCopy.PreProcessSettings) : null);
+			OcrSettings = (MRenditionSettingsIDRS15Ocr)((toCopy.OcrSettings != null) ? Activator.CreateInstance(toCopy.OcrSettings.GetType(), toCopy.OcrSettings) : null);
+			OutputSettings = (MRenditionSettingsIDRS15Output)((toCopy.OutputSettings != null) ? Activator.CreateInstance(toCopy.OutputSettings.GetType(), toCopy.OutputSettings) : null);
 		}
 
 		public virtual void Initialize()

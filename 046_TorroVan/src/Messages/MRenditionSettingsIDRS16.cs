@@ -34,10 +34,10 @@ namespace TorroVan.Messages
 		/// </summary>
 		public MRenditionSettingsIDRS16(MRenditionSettingsIDRS16 toCopy)
 		{
-			ConditionSettings = (MRenditionSettingsPdfCondition)((object)((toCopy.ConditionSettings != null) ? Activator.CreateInstance(toCopy.ConditionSettings.GetType(), (object)toCopy.ConditionSettings) : null));
-			PreProcessSettings = (MRenditionSettingsIDRS16PreProcess)((object)((toCopy.PreProcessSettings != null) ? Activator.CreateInstance(toCopy.PreProcessSettings.GetType(), (object)toCopy.PreProcessSettings) : null));
-			OcrSettings = (MRenditionSettingsIDRS16Ocr)((object)((toCopy.OcrSettings != null) ? Activator.CreateInstance(toCopy.OcrSettings.GetType(), (object)toCopy.OcrSettings) : null));
-			OutputSettings = (MRenditionSettingsIDRS16Output)((object)((toCopy.OutputSettings != null) ? Activator.CreateInstance(toCopy.OutputSettings.GetType(), (object)toCopy.OutputSettings) : null));
+			ConditionSettings = (MRenditionSettingsPdfCondition)((toCopy.ConditionSettings != null) ? Activator.CreateInstance(toCopy.ConditionSettings.GetType(), toCopy.ConditionSettings) : null);
+			PreProcessSettings = (MRenditionSettingsIDRS16PreProcess)((toCopy.PreProcessSettings != null) ? Activator.CreateInstance(toCopy.PreProcessSettings.GetType(), toCopy.PreProcessSettings) : null);
+			OcrSettings = (MRenditionSettingsIDRS16Ocr)((toCopy.OcrSettings != null) ? Activator.CreateInstance(toCopy.OcrSettings.GetType(), toCopy.OcrSettings) : null);
+			OutputSettings = (MRenditionSettingsIDRS16Output)((toCopy.OutputSettings != null) ? Activator.CreateInstance(toCopy.OutputSettings.GetType(), toCopy.OutputSettings) : null);
 		}
 
 		public virtual void Initialize()

@@ -18,7 +18,7 @@ namespace TorroVan.Messages {
 			this.InitializeSpecificFields();
 		}
 		
-		public MSIBatchCreateData(MSIBatchCreateData toCopy) : base((MSIBatchUpdateData)toCopy) {
+		public MSIBatchCreateData(MSIBatchCreateData toCopy) : base(toCopy) {
 			this.Job = toCopy.Job != null? (MCode)Activator.CreateInstance(toCopy.Job.GetType(), new object[] { toCopy.Job }): null;
 		}
 		

@@ -21,9 +21,9 @@ namespace TorroVan.Messages {
 			this.InitializeSpecificFields();
 		}
 		
-		public MSIBatchInfo(MSIBatchInfo toCopy) : base((MSIBatchShortInfo)toCopy) {
-			this.Units = new List<MSIUnitInfo>((IEnumerable<MSIUnitInfo>)toCopy.Units);
-			this.Logs = new List<string>((IEnumerable<string>)toCopy.Logs);
+		public MSIBatchInfo(MSIBatchInfo toCopy) : base(toCopy) {
+			this.Units = new List<MSIUnitInfo>(toCopy.Units);
+			this.Logs = new List<string>(toCopy.Logs);
 		}
 		
 		public override void Initialize() {

@@ -33,7 +33,7 @@ namespace TorroVan.Messages {
 			this.InitializeSpecificFields();
 		}
 		
-		public MSIBatchSearchCriteria(MSIBatchSearchCriteria toCopy) : base((MSearchCriteria)toCopy) {
+		public MSIBatchSearchCriteria(MSIBatchSearchCriteria toCopy) : base(toCopy) {
 			this.Job = toCopy.Job != null? (MCode)Activator.CreateInstance(toCopy.Job.GetType(), new object[] { toCopy.Job }): null;
 		}
 		

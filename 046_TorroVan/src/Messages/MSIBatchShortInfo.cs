@@ -26,7 +26,7 @@ namespace TorroVan.Messages {
 			this.InitializeSpecificFields();
 		}
 		
-		public MSIBatchShortInfo(MSIBatchShortInfo toCopy) : base((MSIBatchCreateData)toCopy) {
+		public MSIBatchShortInfo(MSIBatchShortInfo toCopy) : base(toCopy) {
 			this.Id = toCopy.Id != null? (MCode)Activator.CreateInstance(toCopy.Id.GetType(), new object[] { toCopy.Id }): null;
 			this.State = toCopy.State != null? (MState)Activator.CreateInstance(toCopy.State.GetType(), new object[] { toCopy.State }): null;
 			this.CreateUser = toCopy.CreateUser != null? (MCode)Activator.CreateInstance(toCopy.CreateUser.GetType(), new object[] { toCopy.CreateUser }): null;

@@ -16,7 +16,7 @@ namespace TorroVan.Messages {
 			this.InitializeSpecificFields();
 		}
 		
-		public MSIBatchUpdateData(MSIBatchUpdateData toCopy) : base((MSIElementData)toCopy) {
+		public MSIBatchUpdateData(MSIBatchUpdateData toCopy) : base(toCopy) {
 		}
 		
 		public override void Initialize() {

@@ -23,7 +23,7 @@ namespace TorroVan.Messages {
 		
 		public MSIContainerInfo(MSIContainerInfo toCopy) {
 			this.Id = toCopy.Id != null? (MCode)Activator.CreateInstance(toCopy.Id.GetType(), new object[] { toCopy.Id }): null;
-			this.Batches = new List<MSIBatchInfo>((IEnumerable<MSIBatchInfo>)toCopy.Batches);
+			this.Batches = new List<MSIBatchInfo>(toCopy.Batches);
 		}
 		
 		public virtual void Initialize() {

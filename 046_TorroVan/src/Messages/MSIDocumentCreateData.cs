@@ -16,7 +16,7 @@ namespace TorroVan.Messages {
 			this.InitializeSpecificFields();
 		}
 		
-		public MSIDocumentCreateData(MSIDocumentCreateData toCopy) : base((MSIDocumentUpdateData)toCopy) {
+		public MSIDocumentCreateData(MSIDocumentCreateData toCopy) : base(toCopy) {
 		}
 		
 		public override void Initialize() {

@@ -19,8 +19,8 @@ namespace TorroVan.Messages {
 			this.InitializeSpecificFields();
 		}
 		
-		public MSIDocumentInfo(MSIDocumentInfo toCopy) : base((MSIDocumentShortInfo)toCopy) {
-			this.Pages = new List<MSIPageInfo>((IEnumerable<MSIPageInfo>)toCopy.Pages);
+		public MSIDocumentInfo(MSIDocumentInfo toCopy) : base(toCopy) {
+			this.Pages = new List<MSIPageInfo>(toCopy.Pages);
 		}
 		
 		public override void Initialize() {

@@ -18,7 +18,7 @@ namespace TorroVan.Messages {
 			this.InitializeSpecificFields();
 		}
 		
-		public MSIDocumentShortInfo(MSIDocumentShortInfo toCopy) : base((MSIDocumentUpdateData)toCopy) {
+		public MSIDocumentShortInfo(MSIDocumentShortInfo toCopy) : base(toCopy) {
 			this.Id = toCopy.Id != null? (MCode)Activator.CreateInstance(toCopy.Id.GetType(), new object[] { toCopy.Id }): null;
 		}
 		

@@ -18,7 +18,7 @@ namespace TorroVan.Messages {
 			this.InitializeSpecificFields();
 		}
 		
-		public MSIDocumentUpdateData(MSIDocumentUpdateData toCopy) : base((MSIElementData)toCopy) {
+		public MSIDocumentUpdateData(MSIDocumentUpdateData toCopy) : base(toCopy) {
 			this.OriginalFilename = toCopy.OriginalFilename;
 		}
 		

@@ -34,7 +34,7 @@ namespace TorroVan.Messages {
 		/// Lets the base class copy its own fields first, then copies the two mail fields. toCopy
 		/// must not be null.
 		/// </summary>
-		public MSendMailLogInfo(MSendMailLogInfo toCopy) : base((MLoggingDetail)toCopy) {
+		public MSendMailLogInfo(MSendMailLogInfo toCopy) : base(toCopy) {
 			this.Email = toCopy.Email != null? (MTextMail)Activator.CreateInstance(toCopy.Email.GetType(), new object[] { toCopy.Email }): null;
 			this.SendMode = toCopy.SendMode;
 		}

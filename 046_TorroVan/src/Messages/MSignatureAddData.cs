@@ -32,7 +32,7 @@ namespace TorroVan.Messages {
 		/// Delegates the whole copy to the base class. Binary is not assigned in this body, so the
 		/// copy keeps the fresh BinaryData from its field initializer.
 		/// </summary>
-		public MSignatureAddData(MSignatureAddData toCopy) : base((MSignatureCreateData)toCopy) {
+		public MSignatureAddData(MSignatureAddData toCopy) : base(toCopy) {
 		}
 		
 		public override void Initialize() {

@@ -108,7 +108,7 @@ namespace TorroVan.Tools
                 settings.Converters = usedConverters;
             }
 
-            return (T)JsonConvert.DeserializeObject<T>(serializedObject, settings);
+            return JsonConvert.DeserializeObject<T>(serializedObject, settings);
         }
 
         /// <summary>

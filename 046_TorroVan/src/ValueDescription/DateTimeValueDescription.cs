@@ -194,12 +194,12 @@ namespace TorroVan.ValueDescription
         {
             // An empty or null string removes the limit. Otherwise the text is normalised to UTC
             // and stored as local time, the same as the XML date reader.
-            MaxAllowedValue = string.IsNullOrEmpty(max) ? (DateTime?)null : DateTime.Parse(max, null, System.Globalization.DateTimeStyles.AdjustToUniversal).UtcToLocal(TimeZoneInfo.Local);
+            MaxAllowedValue = string.IsNullOrEmpty(max) ? null : DateTime.Parse(max, null, System.Globalization.DateTimeStyles.AdjustToUniversal).UtcToLocal(TimeZoneInfo.Local);
         }
 
         public void SetMinValue(string min)
         {
-            MinAllowedValue = string.IsNullOrEmpty(min) ? (DateTime?)null : DateTime.Parse(min, null, System.Globalization.DateTimeStyles.AdjustToUniversal).UtcToLocal(TimeZoneInfo.Local);
+            MinAllowedValue = string.IsNullOrEmpty(min) ? null : DateTime.Parse(min, null, System.Globalization.DateTimeStyles.AdjustToUniversal).UtcToLocal(TimeZoneInfo.Local);
         }
 
 

@@ -79,12 +79,12 @@ namespace TorroVan.ValueDescription
         {
             // Parsed with the invariant culture, so '.' is the separator; an empty or null string
             // means no limit.
-            this.MaxAllowedValue = (string.IsNullOrEmpty(max)) ? (decimal?)null : decimal.Parse(max, NumberFormatInfo.InvariantInfo);
+            this.MaxAllowedValue = (string.IsNullOrEmpty(max)) ? null : decimal.Parse(max, NumberFormatInfo.InvariantInfo);
         }
 
         public void SetMinValue(string min)
         {
-            this.MinAllowedValue = (string.IsNullOrEmpty(min)) ? (decimal?)null : decimal.Parse(min, NumberFormatInfo.InvariantInfo);
+            this.MinAllowedValue = (string.IsNullOrEmpty(min)) ? null : decimal.Parse(min, NumberFormatInfo.InvariantInfo);
         }
 
         #endregion

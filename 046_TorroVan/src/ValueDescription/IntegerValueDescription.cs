@@ -55,12 +55,12 @@ namespace TorroVan.ValueDescription
         {
             // long.Parse uses the current culture and throws on non-numeric or out-of-range text;
             // an empty or null string clears the limit.
-            this.MaxAllowedValue = (string.IsNullOrEmpty(max)) ? (long?)null : long.Parse(max);
+            this.MaxAllowedValue = (string.IsNullOrEmpty(max)) ? null : long.Parse(max);
         }
 
         public void SetMinValue(string min)
         {
-            this.MinAllowedValue = (string.IsNullOrEmpty(min)) ? (long?)null : long.Parse(min);
+            this.MinAllowedValue = (string.IsNullOrEmpty(min)) ? null : long.Parse(min);
         }
 
         /// <summary>

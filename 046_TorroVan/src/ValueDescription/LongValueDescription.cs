@@ -53,12 +53,12 @@ namespace TorroVan.ValueDescription
         {
             // Parsed with the current culture; throws FormatException or OverflowException on bad
             // text, and empty or null text clears the limit.
-            this.MaxAllowedValue = (string.IsNullOrEmpty(max)) ? (long?)null : long.Parse(max);
+            this.MaxAllowedValue = (string.IsNullOrEmpty(max)) ? null : long.Parse(max);
         }
 
         public void SetMinValue(string min)
         {
-            this.MinAllowedValue = (string.IsNullOrEmpty(min)) ? (long?)null : long.Parse(min);
+            this.MinAllowedValue = (string.IsNullOrEmpty(min)) ? null : long.Parse(min);
         }
 
         /// <summary>

@@ -18,7 +18,7 @@ namespace LanvaLio.Messages
         /// The cast picks the base copy constructor. It copies Code, Object, LtaId, Transfer and
         /// Type before the fields below.
         /// </summary>
-        public MLTARequestInfo(MLTARequestInfo toCopy) : base((MLTARequestData)toCopy)
+        public MLTARequestInfo(MLTARequestInfo toCopy) : base(toCopy)
         {
             this.State = toCopy.State != null ? (MState)Activator.CreateInstance(toCopy.State.GetType(), toCopy.State) : null;
             this.CreationDate = toCopy.CreationDate;

@@ -18,7 +18,7 @@ namespace LanvaLio.Messages
         /// The base copy constructor runs first for whatever MSearchCriteria holds. Only the
         /// members declared here are copied below.
         /// </summary>
-        public MLTARequestSearchCriteria(MLTARequestSearchCriteria toCopy) : base((MSearchCriteria)toCopy)
+        public MLTARequestSearchCriteria(MLTARequestSearchCriteria toCopy) : base(toCopy)
         {
             this.Object = toCopy.Object != null ? (MCode)Activator.CreateInstance(toCopy.Object.GetType(), toCopy.Object) : null;
             this.LtaId = toCopy.LtaId != null ? (MLTAID)Activator.CreateInstance(toCopy.LtaId.GetType(), toCopy.LtaId) : null;

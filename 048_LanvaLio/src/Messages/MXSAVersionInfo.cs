@@ -18,11 +18,11 @@ namespace LanvaLio.Messages
         {
             // Copies through Activator.CreateInstance on the runtime type, so a subclass of MCode
             // keeps its type; that type needs a constructor taking its own instance.
-            Code = toCopy.Code == null ? (MCode)null : (MCode)(Activator.CreateInstance(toCopy.Code.GetType(), new object[] { toCopy.Code }));
+            Code = toCopy.Code == null ? null : (MCode)(Activator.CreateInstance(toCopy.Code.GetType(), new object[] { toCopy.Code }));
             Current = toCopy.Current;
             CreationDate = toCopy.CreationDate;
             // Same runtime-type copy as Code; a null BinaryContentInfo stays null.
-            BinaryContentInfo = toCopy.BinaryContentInfo == null ? (MBinaryContentInfo)null : (MBinaryContentInfo)(Activator.CreateInstance(toCopy.BinaryContentInfo.GetType(), new object[] { toCopy.BinaryContentInfo }));
+            BinaryContentInfo = toCopy.BinaryContentInfo == null ? null : (MBinaryContentInfo)(Activator.CreateInstance(toCopy.BinaryContentInfo.GetType(), new object[] { toCopy.BinaryContentInfo }));
             Name = toCopy.Name;
         }
         [JsonProperty(PropertyName = "code")]

@@ -18,7 +18,7 @@ namespace LanvaLio.Messages
         {
             // Runtime-type copy; the MCode subtype must have a constructor taking its own
             // instance.
-            Code = toCopy.Code == null ? (MCode)null : (MCode)(Activator.CreateInstance(toCopy.Code.GetType(), new object[] { toCopy.Code }));
+            Code = toCopy.Code == null ? null : (MCode)(Activator.CreateInstance(toCopy.Code.GetType(), new object[] { toCopy.Code }));
         }
         [JsonProperty(PropertyName = "code")]
         public MCode Code { get; set; }

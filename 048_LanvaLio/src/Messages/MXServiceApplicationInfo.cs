@@ -15,9 +15,9 @@ namespace LanvaLio.Messages
         }
         public MXServiceApplicationInfo(MXServiceApplicationInfo toCopy) : base(toCopy)
         {
-            Code = toCopy.Code == null ? (MCode)null : (MCode)(Activator.CreateInstance(toCopy.Code.GetType(), new object[] { toCopy.Code }));
+            Code = toCopy.Code == null ? null : (MCode)(Activator.CreateInstance(toCopy.Code.GetType(), new object[] { toCopy.Code }));
             // State is copied on its runtime type like Code; null stays null.
-            State = toCopy.State == null ? (MState)null : (MState)(Activator.CreateInstance(toCopy.State.GetType(), new object[] { toCopy.State }));
+            State = toCopy.State == null ? null : (MState)(Activator.CreateInstance(toCopy.State.GetType(), new object[] { toCopy.State }));
             CreationDate = toCopy.CreationDate;
             MasterDataLastUpdateDate = toCopy.MasterDataLastUpdateDate;
             CompiledFileLastUpdateDate = toCopy.CompiledFileLastUpdateDate;

@@ -183,7 +183,7 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectRetentionDataUpdate class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectRetentionDataUpdate class as a copy of a provided one.</param>
-		public MDCObjectRetentionDataUpdate(MDCObjectRetentionDataUpdate toCopy) : base((MDCObjectRetentionData)toCopy)
+		public MDCObjectRetentionDataUpdate(MDCObjectRetentionDataUpdate toCopy) : base(toCopy)
 		{
 			Recursive = toCopy.Recursive;
 			Strict = toCopy.Strict;
@@ -254,7 +254,7 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectRetentionInfo class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectRetentionInfo class as a copy of a provided one.</param>
-		public MDCObjectRetentionInfo(MDCObjectRetentionInfo toCopy) : base((MDCObjectRetentionData)toCopy)
+		public MDCObjectRetentionInfo(MDCObjectRetentionInfo toCopy) : base(toCopy)
 		{
 			RetMinStart = toCopy.RetMinStart;
 			RetMinEnd = toCopy.RetMinEnd;
@@ -439,12 +439,12 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterGroup class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterGroup class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterGroup(MDCObjectSearchFilterGroup toCopy) : base((MDCObjectSearchFilterBase)toCopy)
+		public MDCObjectSearchFilterGroup(MDCObjectSearchFilterGroup toCopy) : base(toCopy)
 		{
 			Operator = toCopy.Operator;
 			// The list is new, but its entries are the same filter objects, so editing a child
 			// filter affects both copies. A null source list throws here.
-			Filters = new System.Collections.Generic.List<MDCObjectSearchFilterBase>((System.Collections.Generic.IEnumerable<MDCObjectSearchFilterBase>)toCopy.Filters);
+			Filters = new System.Collections.Generic.List<MDCObjectSearchFilterBase>(toCopy.Filters);
 		}
 		/// <summary>
 		/// Gets or sets the logical operator associated to this group.
@@ -545,13 +545,13 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnAclRole class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnAclRole class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnAclRole(MDCObjectSearchFilterOnAclRole toCopy) : base((MDCObjectSearchFilterBase)toCopy)
+		public MDCObjectSearchFilterOnAclRole(MDCObjectSearchFilterOnAclRole toCopy) : base(toCopy)
 		{
 			Acl = (toCopy.Acl != null) ? (MCode)System.Activator.CreateInstance(toCopy.Acl.GetType(), new object[] { toCopy.Acl }) : null;
 			// Both role lists become new lists holding the same entry objects, and a null source
 			// list throws.
-			RoleAndUserFilters = new System.Collections.Generic.List<MDCObjectSearchFilterOnAclRoleUser>((System.Collections.Generic.IEnumerable<MDCObjectSearchFilterOnAclRoleUser>)toCopy.RoleAndUserFilters);
-			RoleAndGroupFilters = new System.Collections.Generic.List<MDCObjectSearchFilterOnAclRoleGroup>((System.Collections.Generic.IEnumerable<MDCObjectSearchFilterOnAclRoleGroup>)toCopy.RoleAndGroupFilters);
+			RoleAndUserFilters = new System.Collections.Generic.List<MDCObjectSearchFilterOnAclRoleUser>(toCopy.RoleAndUserFilters);
+			RoleAndGroupFilters = new System.Collections.Generic.List<MDCObjectSearchFilterOnAclRoleGroup>(toCopy.RoleAndGroupFilters);
 		}
 		/// <summary>
 		/// Gets or sets the ACL to use.
@@ -641,7 +641,7 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnAclRoleBase class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnAclRoleBase class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnAclRoleBase(MDCObjectSearchFilterOnAclRoleBase toCopy) : base((MDCObjectSearchFilterGroup)toCopy)
+		public MDCObjectSearchFilterOnAclRoleBase(MDCObjectSearchFilterOnAclRoleBase toCopy) : base(toCopy)
 		{
 			Role = (toCopy.Role != null) ? (MCode)System.Activator.CreateInstance(toCopy.Role.GetType(), new object[] { toCopy.Role }) : null;
 		}
@@ -710,7 +710,7 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnAclRoleGroup class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnAclRoleGroup class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnAclRoleGroup(MDCObjectSearchFilterOnAclRoleGroup toCopy) : base((MDCObjectSearchFilterOnAclRoleBase)toCopy)
+		public MDCObjectSearchFilterOnAclRoleGroup(MDCObjectSearchFilterOnAclRoleGroup toCopy) : base(toCopy)
 		{
 			Group = (toCopy.Group != null) ? (MCode)System.Activator.CreateInstance(toCopy.Group.GetType(), new object[] { toCopy.Group }) : null;
 		}
@@ -780,7 +780,7 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnAclRoleUser class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnAclRoleUser class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnAclRoleUser(MDCObjectSearchFilterOnAclRoleUser toCopy) : base((MDCObjectSearchFilterOnAclRoleBase)toCopy)
+		public MDCObjectSearchFilterOnAclRoleUser(MDCObjectSearchFilterOnAclRoleUser toCopy) : base(toCopy)
 		{
 			User = (toCopy.User != null) ? (MCode)System.Activator.CreateInstance(toCopy.User.GetType(), new object[] { toCopy.User }) : null;
 		}
@@ -849,14 +849,14 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnActiveTask class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnActiveTask class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnActiveTask(MDCObjectSearchFilterOnActiveTask toCopy) : base((MDCObjectSearchFilterBase)toCopy)
+		public MDCObjectSearchFilterOnActiveTask(MDCObjectSearchFilterOnActiveTask toCopy) : base(toCopy)
 		{
 			Workflow = (toCopy.Workflow != null) ? (MCode)System.Activator.CreateInstance(toCopy.Workflow.GetType(), new object[] { toCopy.Workflow }) : null;
 			ShowWorkflow = toCopy.ShowWorkflow;
 			Node = (toCopy.Node != null) ? (MCode)System.Activator.CreateInstance(toCopy.Node.GetType(), new object[] { toCopy.Node }) : null;
 			ShowNode = toCopy.ShowNode;
 			// States gets a new list with shared entries, and a null source list throws.
-			States = new System.Collections.Generic.List<MState>((System.Collections.Generic.IEnumerable<MState>)toCopy.States);
+			States = new System.Collections.Generic.List<MState>(toCopy.States);
 			ShowStates = toCopy.ShowStates;
 			AssignedTo = (toCopy.AssignedTo != null) ? (MCode)System.Activator.CreateInstance(toCopy.AssignedTo.GetType(), new object[] { toCopy.AssignedTo }) : null;
 			ShowAssignedTo = toCopy.ShowAssignedTo;
@@ -1164,10 +1164,10 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnBarcode class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnBarcode class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnBarcode(MDCObjectSearchFilterOnBarcode toCopy) : base((MDCObjectSearchFilterBase)toCopy)
+		public MDCObjectSearchFilterOnBarcode(MDCObjectSearchFilterOnBarcode toCopy) : base(toCopy)
 		{
 			// States gets a new list with shared entries, and a null source list throws.
-			States = new System.Collections.Generic.List<MState>((System.Collections.Generic.IEnumerable<MState>)toCopy.States);
+			States = new System.Collections.Generic.List<MState>(toCopy.States);
 			ShowStates = toCopy.ShowStates;
 			CreateUser = (toCopy.CreateUser != null) ? (MCode)System.Activator.CreateInstance(toCopy.CreateUser.GetType(), new object[] { toCopy.CreateUser }) : null;
 			ShowCreateUser = toCopy.ShowCreateUser;
@@ -1319,7 +1319,7 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnChild class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnChild class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnChild(MDCObjectSearchFilterOnChild toCopy) : base((MDCObjectSearchFilterBase)toCopy)
+		public MDCObjectSearchFilterOnChild(MDCObjectSearchFilterOnChild toCopy) : base(toCopy)
 		{
 			Child = (toCopy.Child != null) ? (MCode)System.Activator.CreateInstance(toCopy.Child.GetType(), new object[] { toCopy.Child }) : null;
 		}
@@ -1373,15 +1373,15 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnField class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnField class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnField(MDCObjectSearchFilterOnField toCopy) : base((MDCObjectSearchFilterBase)toCopy)
+		public MDCObjectSearchFilterOnField(MDCObjectSearchFilterOnField toCopy) : base(toCopy)
 		{
 			Field = (toCopy.Field != null) ? (MCode)System.Activator.CreateInstance(toCopy.Field.GetType(), new object[] { toCopy.Field }) : null;
 			Operator = toCopy.Operator;
 			// Values and DefaultValuesExpressions are copied into new lists of strings. A null
 			// source list throws.
-			Values = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)toCopy.Values);
+			Values = new System.Collections.Generic.List<string>(toCopy.Values);
 			EditMode = toCopy.EditMode;
-			DefaultValuesExpressions = new System.Collections.Generic.List<string>((System.Collections.Generic.IEnumerable<string>)toCopy.DefaultValuesExpressions);
+			DefaultValuesExpressions = new System.Collections.Generic.List<string>(toCopy.DefaultValuesExpressions);
 			DefaultValueMode = toCopy.DefaultValueMode;
 			ShowField = toCopy.ShowField;
 		}
@@ -1580,7 +1580,7 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnLinkedObject class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnLinkedObject class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnLinkedObject(MDCObjectSearchFilterOnLinkedObject toCopy) : base((MDCObjectSearchFilterGroup)toCopy)
+		public MDCObjectSearchFilterOnLinkedObject(MDCObjectSearchFilterOnLinkedObject toCopy) : base(toCopy)
 		{
 			LinkCategory = (toCopy.LinkCategory != null) ? (MCode)System.Activator.CreateInstance(toCopy.LinkCategory.GetType(), new object[] { toCopy.LinkCategory }) : null;
 			Direction = toCopy.Direction;
@@ -1690,7 +1690,7 @@ namespace LanvaLio.Messages
 		/// Initializes a new instance of the MDCObjectSearchFilterOnNote class as a copy of a provided one.
 		/// </summary>
 		/// <param name="toCopy">Initializes a new instance of the MDCObjectSearchFilterOnNote class as a copy of a provided one.</param>
-		public MDCObjectSearchFilterOnNote(MDCObjectSearchFilterOnNote toCopy) : base((MDCObjectSearchFilterBase)toCopy)
+		public MDCObjectSearchFilterOnNote(MDCObjectSearchFilterOnNote toCopy) : base(toCopy)
 		{
 		}
 		/// <summary>

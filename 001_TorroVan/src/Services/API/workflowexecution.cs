@@ -149,7 +149,7 @@ namespace TorroVan.Services.API
 		{
 			// A null IMessage cast is passed so the overload taking a message body is chosen. The
 			// request is sent with no body.
-			connection_.SendPost<System.Object>("/database/code({database})/workflowexecution/code({workflowexecution})/cancel", new string[] {"workflowexecution"}, new TorroVan.LowLevel.IMessage[] {workflowexecution_}, (TorroVan.LowLevel.IMessage)null);
+			connection_.SendPost<System.Object>("/database/code({database})/workflowexecution/code({workflowexecution})/cancel", new string[] {"workflowexecution"}, new TorroVan.LowLevel.IMessage[] {workflowexecution_}, null);
 		}
 
 		///
@@ -159,7 +159,7 @@ namespace TorroVan.Services.API
 		public static void DetachObjectFromExecution( TorroVan.Messages.MCode workflowexecution_, TorroVan.LowLevel.Connection connection_)
 		{
 			// No body is sent; the execution code in the path is the only input.
-			connection_.SendPost<System.Object>("/database/code({database})/workflowexecution/code({workflowexecution})/detachobject", new string[] {"workflowexecution"}, new TorroVan.LowLevel.IMessage[] {workflowexecution_}, (TorroVan.LowLevel.IMessage)null);
+			connection_.SendPost<System.Object>("/database/code({database})/workflowexecution/code({workflowexecution})/detachobject", new string[] {"workflowexecution"}, new TorroVan.LowLevel.IMessage[] {workflowexecution_}, null);
 		}
 
 		///
@@ -170,7 +170,7 @@ namespace TorroVan.Services.API
 		{
 			// Both codes are filled into the path. The names array and the values array must keep
 			// the same order: execution first, then object.
-			connection_.SendPost<System.Object>("/database/code({database})/workflowexecution/code({workflowexecution})/attachobject{objectId}", new string[] {"workflowexecution","objectId"}, new TorroVan.LowLevel.IMessage[] {workflowexecution_,objectId_}, (TorroVan.LowLevel.IMessage)null);
+			connection_.SendPost<System.Object>("/database/code({database})/workflowexecution/code({workflowexecution})/attachobject{objectId}", new string[] {"workflowexecution","objectId"}, new TorroVan.LowLevel.IMessage[] {workflowexecution_,objectId_}, null);
 		}
 
 		///

@@ -78,7 +78,7 @@ namespace TorroVan.Services.API
 		{
 			// Deactivation and reactivation send no body; the path suffix alone selects the
 			// action.
-			connection_.SendPost<System.Object>("/database/code({database})/xserviceapplication/code({xserviceapplication})/desactivate", new string[] {"xserviceapplication"}, new TorroVan.LowLevel.IMessage[] {xserviceapplication_}, (TorroVan.LowLevel.IMessage)null);
+			connection_.SendPost<System.Object>("/database/code({database})/xserviceapplication/code({xserviceapplication})/desactivate", new string[] {"xserviceapplication"}, new TorroVan.LowLevel.IMessage[] {xserviceapplication_}, null);
 		}
 
 		///
@@ -89,7 +89,7 @@ namespace TorroVan.Services.API
 		{
 			// This is the counterpart of Desactivate and takes the same path shape with another
 			// suffix.
-			connection_.SendPost<System.Object>("/database/code({database})/xserviceapplication/code({xserviceapplication})/reactivate", new string[] {"xserviceapplication"}, new TorroVan.LowLevel.IMessage[] {xserviceapplication_}, (TorroVan.LowLevel.IMessage)null);
+			connection_.SendPost<System.Object>("/database/code({database})/xserviceapplication/code({xserviceapplication})/reactivate", new string[] {"xserviceapplication"}, new TorroVan.LowLevel.IMessage[] {xserviceapplication_}, null);
 		}
 
 		///

@@ -24,7 +24,7 @@ namespace DrareNo.Therefore {
 		}
 
 		public override bool CheckSoftwareKey(string key) {
-			var hard = (uint)GetHardwareKey() + 11u + 69688u;
+			var hard = GetHardwareKey() + 11u + 69688u;
 			var upper = hard % 2 != 0 ? Lrotl(hard + 10, 2) : Lrotl(hard, 2);
 			var lower = hard % 2 != 0 ? ~Lrotr(hard, 4) : ~Lrotr(hard - 5, 4);
 			var soft = $"{upper:x8}{lower:x8}";

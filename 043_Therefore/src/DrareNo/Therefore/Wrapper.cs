@@ -2201,7 +2201,7 @@ namespace DrareNo.Therefore
 		private void BackupRegistrySettings()
 		{
 			// The registry is only touched in interactive mode and when a server is configured.
-			if (!_usingRegistry || !((DrareNo.Base.Config)Config).IsInteractive)
+			if (!_usingRegistry || !Config.IsInteractive)
 				return;
 
 			// init
@@ -2266,7 +2266,7 @@ namespace DrareNo.Therefore
 		/// </summary>
 		private void UpdateRegistrySettings()
 		{
-			if (!_usingRegistry || !((DrareNo.Base.Config)Config).IsInteractive)
+			if (!_usingRegistry || !Config.IsInteractive)
 				return;
 
 			try
@@ -2333,7 +2333,7 @@ namespace DrareNo.Therefore
 						user.SetValue("DCOMServer", _dcomServer);
 
 						_xmlEnabled = 0;
-						user.SetValue("XMLEnabled", (object)_xmlEnabled);
+						user.SetValue("XMLEnabled", _xmlEnabled);
 
 						_xmlServer = "";
 						user.SetValue("XMLServer", _xmlServer);
@@ -2361,7 +2361,7 @@ namespace DrareNo.Therefore
 		/// </summary>
 		private void RestoreRegistrySettings()
 		{
-			if (!_usingRegistry || !((DrareNo.Base.Config)Config).IsInteractive)
+			if (!_usingRegistry || !Config.IsInteractive)
 				return;
 
 			var user = Registry.CurrentUser.CreateSubKey("SOFTWARE\\Therefore\\Client");
@@ -2488,7 +2488,7 @@ namespace DrareNo.Therefore
             Logger.TraceVerbose($"Therefore.CreateCategoryIndexCard::category {theCategoryId} loaded");
 
             // Get line items
-            var lineItems = new SortedDictionary<int, Dictionary<string, string>>((IDictionary<int, Dictionary<string, string>>)Base.Parser.GetLineItems(fields)); // NOTE the order of the line item set in the table data
+            var lineItems = new SortedDictionary<int, Dictionary<string, string>>(Base.Parser.GetLineItems(fields)); // NOTE the order of the line item set in the table data
 
 			// Collect index data
 
@@ -2743,7 +2743,7 @@ namespace DrareNo.Therefore
             Logger.TraceVerbose("Therefore.Wrapper.CreateCaseIndexCard::");
 
             // Get line items
-            var lineItems = new SortedDictionary<int, Dictionary<string, string>>((IDictionary<int, Dictionary<string, string>>)Base.Parser.GetLineItems(fields)); // NOTE the order of the line item set in the table data
+            var lineItems = new SortedDictionary<int, Dictionary<string, string>>(Base.Parser.GetLineItems(fields)); // NOTE the order of the line item set in the table data
 
             // Collect index data
 

@@ -154,7 +154,7 @@ public string Value="";
 public Attribute() { } }
 public override bool CheckSoftwareKey(string key) {
 // The expected key is derived only from the hardware key, so a key is valid on one machine only.
-uint value=(uint)GetHardwareKey()+96+0x00021039;
+uint value= GetHardwareKey() + 96+0x00021039;
 uint key1=((value%2)!=0)?Lrotl(value+5,4):Lrotl(value,4);
 uint key2=((value%2)!=0)?Lrotr(value,2):Lrotr(value-10,2);
 // Two zero-padded 8-digit hex words make a 16-character key, for example key1 0x1A gives

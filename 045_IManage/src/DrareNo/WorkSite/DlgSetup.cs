@@ -1221,7 +1221,7 @@ private void EnumFields(Config.RuleSet ruleset, Node node)
                 contextMenu.MenuItems.Add(menuItem);
                 menuItem.Click += menuItem_Click;
 
-                foreach (DrareNo.Base.Type type in ((DrareNo.Base.Config)_config).Types)
+                foreach (DrareNo.Base.Type type in _config.Types)
                 {
                     foreach (Field field in type.Fields)
                     {

@@ -74,13 +74,13 @@ namespace TorroVan.Services.Cache
 		public MDCObjectVersionInfo CreateVersion(MCode tmpthisinstance, MDCObjectVersionCreateData data)
 		{
 			ClearCaches();
-			return this.dcobjectService.CreateVersion((MCode)tmpthisinstance, data);
+			return this.dcobjectService.CreateVersion(tmpthisinstance, data);
 		}
 
 		public MDCObjectNoteInfo CreateNote(MCode tmpthisinstance, MDCObjectNoteCreateData data)
 		{
 			ClearCaches();
-			return this.dcobjectService.CreateNote((MCode)tmpthisinstance, data);
+			return this.dcobjectService.CreateNote(tmpthisinstance, data);
 		}
 
 		public IList<MCode> CreatePath(MDCObjectPathCreateData tmpparampath)
@@ -90,7 +90,7 @@ namespace TorroVan.Services.Cache
 
 		public MCode Copy(MCode tmpthisinstance, TorroVan.Messages.MDCObjectPosition tmpparamposition)
 		{
-			return this.dcobjectService.Copy((MCode)tmpthisinstance, (TorroVan.Messages.MDCObjectPosition)tmpparamposition);
+			return this.dcobjectService.Copy(tmpthisinstance, tmpparamposition);
 		}
 
 		public MCode CreateBasedOnMerge(MDCObjectCreateData definition)
@@ -268,27 +268,27 @@ namespace TorroVan.Services.Cache
 
 		public MDCObjectRenditionInfo LoadRenditionInfo(MCode tmpthisinstance, MCode renditionId)
 		{
-			return this.dcobjectService.LoadRenditionInfo(tmpthisinstance, (MCode)renditionId);
+			return this.dcobjectService.LoadRenditionInfo(tmpthisinstance, renditionId);
 		}
 
 		public MDCObjectVersionInfo SearchVersionInfo(MCode tmpthisinstance)
 		{
-			return this.dcobjectService.SearchVersionInfo((MCode)tmpthisinstance);
+			return this.dcobjectService.SearchVersionInfo(tmpthisinstance);
 		}
 
 		public MDCObjectVersionInfo LoadVersionInfo(MCode tmpthisinstance, MCode versionId)
 		{
-			return this.dcobjectService.LoadVersionInfo(tmpthisinstance, (MCode)versionId);
+			return this.dcobjectService.LoadVersionInfo(tmpthisinstance, versionId);
 		}
 
 		public IList<MDCObjectNoteInfo> SearchNoteInfo(MCode tmpthisinstance)
 		{
-			return this.dcobjectService.SearchNoteInfo((MCode)tmpthisinstance);
+			return this.dcobjectService.SearchNoteInfo(tmpthisinstance);
 		}
 
 		public MDCObjectNoteInfo LoadNoteInfo(MCode tmpthisinstance, MCode noteId)
 		{
-			return this.dcobjectService.LoadNoteInfo(tmpthisinstance, (MCode)noteId);
+			return this.dcobjectService.LoadNoteInfo(tmpthisinstance, noteId);
 		}
 
 		public IList<MGroupTreeNode> SearchGroupTree(MDCObjectGroupTreeValuesSearchCriteria criteria)
@@ -339,13 +339,13 @@ namespace TorroVan.Services.Cache
 		public MDCObjectNoteInfo UpdateNote(MCode tmpthisinstance, MCode noteId, MDCObjectNoteUpdateData data)
 		{
 			ClearCaches();
-			return this.dcobjectService.UpdateNote(tmpthisinstance, (MCode)noteId, data);
+			return this.dcobjectService.UpdateNote(tmpthisinstance, noteId, data);
 		}
 
 		public void Replace(MCode tmpthisinstance, MCode replacement)
 		{
 			ClearCaches();
-			this.dcobjectService.Replace((MCode)tmpthisinstance, (MCode)replacement);
+			this.dcobjectService.Replace(tmpthisinstance, replacement);
 		}
 
 		public IList<MIndexModelInfo> UpdateIndexModelsBasedOnContext(MDCObjectContextUpdateIndexModelData updateData)
@@ -357,43 +357,43 @@ namespace TorroVan.Services.Cache
 		public void Reserve(MCode tmpthisinstance)
 		{
 			ClearCaches();
-			this.dcobjectService.Reserve((MCode)tmpthisinstance);
+			this.dcobjectService.Reserve(tmpthisinstance);
 		}
 
 		public void Unreserve(MCode tmpthisinstance)
 		{
 			ClearCaches();
-			this.dcobjectService.Unreserve((MCode)tmpthisinstance);
+			this.dcobjectService.Unreserve(tmpthisinstance);
 		}
 
 		public void Move(MCode tmpthisinstance, TorroVan.Messages.MDCObjectPosition tmpparamposition)
 		{
 			ClearCaches();
-			this.dcobjectService.Move((MCode)tmpthisinstance, (TorroVan.Messages.MDCObjectPosition)tmpparamposition);
+			this.dcobjectService.Move(tmpthisinstance, tmpparamposition);
 		}
 
 		public void Update(MCode tmpthisinstance, TorroVan.Messages.MDCObjectUpdateData tmpparamdata)
 		{
 			ClearCaches();
-			this.dcobjectService.Update((MCode)tmpthisinstance, (TorroVan.Messages.MDCObjectUpdateData)tmpparamdata);
+			this.dcobjectService.Update(tmpthisinstance, tmpparamdata);
 		}
 
 		public void UpdateBaseProperties(MCode tmpthisinstance, MDCObjectBaseProperties tmpparamprops)
 		{
 			ClearCaches();
-			this.dcobjectService.UpdateBaseProperties((MCode)tmpthisinstance, (MDCObjectBaseProperties)tmpparamprops);
+			this.dcobjectService.UpdateBaseProperties(tmpthisinstance, tmpparamprops);
 		}
 
 		public void UpdateIndexCard(MCode tmpthisinstance, MIndexCard tmpparamcard)
 		{
 			ClearCaches();
-			this.dcobjectService.UpdateIndexCard((MCode)tmpthisinstance, (MIndexCard)tmpparamcard);
+			this.dcobjectService.UpdateIndexCard(tmpthisinstance, tmpparamcard);
 		}
 
 		public void UpdateRetention(MCode tmpthisinstance, TorroVan.Messages.MDCObjectRetentionDataUpdate tmpparamret)
 		{
 			ClearCaches();
-			this.dcobjectService.UpdateRetention((MCode)tmpthisinstance, (TorroVan.Messages.MDCObjectRetentionDataUpdate)tmpparamret);
+			this.dcobjectService.UpdateRetention(tmpthisinstance, tmpparamret);
 		}
 
 		/// <summary>
@@ -402,61 +402,61 @@ namespace TorroVan.Services.Cache
 		/// </summary>
 		public void UpdateIndexCardPart(MCode tmpthisinstance, MIndexCard tmpparamcard)
 		{
-			this.dcobjectService.UpdateIndexCardPart((MCode)tmpthisinstance, (MIndexCard)tmpparamcard);
+			this.dcobjectService.UpdateIndexCardPart(tmpthisinstance, tmpparamcard);
 			ClearCaches();
 		}
 
 		public void UpdateSecurity(MCode tmpthisinstance, TorroVan.Messages.MDCObjectSecurityDataUpdate tmpparamsecurityUpdate)
 		{
-			this.dcobjectService.UpdateSecurity((MCode)tmpthisinstance, (TorroVan.Messages.MDCObjectSecurityDataUpdate)tmpparamsecurityUpdate);
+			this.dcobjectService.UpdateSecurity(tmpthisinstance, tmpparamsecurityUpdate);
 			ClearCaches();
 		}
 
 		public void Transform(MCode tmpthisinstance, MDCObjectTransformationData tmpparamdefinition)
 		{
-			this.dcobjectService.Transform((MCode)tmpthisinstance, (MDCObjectTransformationData)tmpparamdefinition);
+			this.dcobjectService.Transform(tmpthisinstance, tmpparamdefinition);
 			ClearCaches();
 		}
 
 		public void ReorderChildren(MCode tmpthisinstance, MCodeList tmpparamids)
 		{
-			this.dcobjectService.ReorderChildren((MCode)tmpthisinstance, (MCodeList)tmpparamids);
+			this.dcobjectService.ReorderChildren(tmpthisinstance, tmpparamids);
 			ClearCaches();
 		}
 
 		public void MarkAsRead(MCode tmpthisinstance)
 		{
-			this.dcobjectService.MarkAsRead((MCode)tmpthisinstance);
+			this.dcobjectService.MarkAsRead(tmpthisinstance);
 			ClearCaches();
 		}
 
 		public void AddLink(MCode tmpthisinstance, MDCObjectLinkCreateData data)
 		{
-			this.dcobjectService.AddLink((MCode)tmpthisinstance, data);
+			this.dcobjectService.AddLink(tmpthisinstance, data);
 			ClearCaches();
 		}
 
 		public void PrivilegeDelete(MCode tmpthisinstance, MDCObjectPrivilegeDeleteData reason)
 		{
-			this.dcobjectService.PrivilegeDelete((MCode)tmpthisinstance, reason);
+			this.dcobjectService.PrivilegeDelete(tmpthisinstance, reason);
 			ClearCaches();
 		}
 
 		public void DeleteRendition(MCode tmpthisinstance, MCode rendition)
 		{
-			this.dcobjectService.DeleteRendition((MCode)tmpthisinstance, (MCode)rendition);
+			this.dcobjectService.DeleteRendition(tmpthisinstance, rendition);
 			ClearCaches();
 		}
 
 		public void DeleteVersion(MCode tmpthisinstance, MCode tmpparamversion)
 		{
-			this.dcobjectService.DeleteVersion((MCode)tmpthisinstance, (MCode)tmpparamversion);
+			this.dcobjectService.DeleteVersion(tmpthisinstance, tmpparamversion);
 			ClearCaches();
 		}
 
 		public void DeleteLink(MCode tmpthisinstance, MDCObjectLinkCreateData data)
 		{
-			this.dcobjectService.DeleteLink((MCode)tmpthisinstance, data);
+			this.dcobjectService.DeleteLink(tmpthisinstance, data);
 			ClearCaches();
 		}
 
@@ -468,19 +468,19 @@ namespace TorroVan.Services.Cache
 
 		public void LogicalDelete(MCode tmpthisinstance)
 		{
-			this.dcobjectService.LogicalDelete((MCode)tmpthisinstance);
+			this.dcobjectService.LogicalDelete(tmpthisinstance);
 			ClearCaches();
 		}
 
 		public void LogicalUndelete(MCode tmpthisinstance)
 		{
-			this.dcobjectService.LogicalUndelete((MCode)tmpthisinstance);
+			this.dcobjectService.LogicalUndelete(tmpthisinstance);
 			ClearCaches();
 		}
 
 		public void Delete(MCode tmpthisinstance)
 		{
-			this.dcobjectService.Delete((MCode)tmpthisinstance);
+			this.dcobjectService.Delete(tmpthisinstance);
 			ClearCaches();
 		}
 
@@ -526,13 +526,13 @@ namespace TorroVan.Services.Cache
 		/// </summary>
 		public void Subscribe(MCode tmpthisinstance, MCode tmpparamuser)
 		{
-			this.dcobjectService.Subscribe((MCode)tmpthisinstance, tmpparamuser);
+			this.dcobjectService.Subscribe(tmpthisinstance, tmpparamuser);
 			ClearCaches();
 		}
 
 		public void Unsubscribe(MCode tmpthisinstance, MCode tmpparamuser)
 		{
-			this.dcobjectService.Unsubscribe((MCode)tmpthisinstance, tmpparamuser);
+			this.dcobjectService.Unsubscribe(tmpthisinstance, tmpparamuser);
 			ClearCaches();
 		}
 
@@ -541,7 +541,7 @@ namespace TorroVan.Services.Cache
 		/// </summary>
 		public MBool IsSubscriber(MCode tmpthisinstance, MCode tmpparamuser)
 		{
-			return this.dcobjectService.IsSubscriber((MCode)tmpthisinstance, tmpparamuser);
+			return this.dcobjectService.IsSubscriber(tmpthisinstance, tmpparamuser);
 		}
 
 		/// <summary>

@@ -28,7 +28,7 @@ namespace TorroVan.Services.Cache
 
 		public MLong CountEntryUsedInIndexCard(MIndexCardAuthorityListEntrySearchCriteria searchCriteria)
 		{
-			return this.dcObjectToolsService.CountEntryUsedInIndexCard((MIndexCardAuthorityListEntrySearchCriteria)searchCriteria);
+			return this.dcObjectToolsService.CountEntryUsedInIndexCard(searchCriteria);
 		}
 
 		public MLong CountObjectsOfType(MCode tmpparamtypeCode)

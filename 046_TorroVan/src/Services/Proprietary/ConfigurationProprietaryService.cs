@@ -266,7 +266,7 @@ namespace TorroVan.Services.Proprietary
             // The load is called through the interface so that it goes through the same method as
             // outside callers, and the using block disposes of the downloaded data even if the
             // file write fails.
-            using (BinaryData data = ((IConfigurationService)this).LoadRemoteScanAppletConfiguration())
+            using (BinaryData data = this.LoadRemoteScanAppletConfiguration())
             {
                 // GetDirectoryName gives null or empty for a bare file name, and in that case the
                 // file goes to the working directory with no directory created.
@@ -311,7 +311,7 @@ namespace TorroVan.Services.Proprietary
             // of after the upload, and goes through the interface method above.
             using (BinaryData data = new BinaryData(pFileToUpload, false))
             {
-                ((IConfigurationService)this).SaveRemoteScanAppletConfiguration(data);
+                this.SaveRemoteScanAppletConfiguration(data);
             }
         }
 

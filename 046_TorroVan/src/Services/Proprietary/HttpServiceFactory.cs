@@ -183,7 +183,7 @@ namespace TorroVan.Services.Proprietary
 				Type presentationType = GetPresentationImplementationFromInterface(type);
 				// Falls back to the plain implementation when no presentation class exists for
 				// this interface.
-				if (presentationType == (Type)null)
+				if (presentationType == null)
 				{
 					service = Activator.CreateInstance(GetImplementationFromInterface(type), this.connection);
 				}

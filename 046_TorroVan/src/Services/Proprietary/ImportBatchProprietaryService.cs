@@ -131,7 +131,7 @@ namespace TorroVan.Services.Proprietary
                 throw new ArgumentException("Destination file name is null or empty", "pDestinationFile");
 
             // download document
-            using (BinaryData data = ((IImportBatchService)this).DownloadDocument(pImportbatch, pDocument))
+            using (BinaryData data = this.DownloadDocument(pImportbatch, pDocument))
             {
                 // create dir if needed
                 string dir = Path.GetDirectoryName(pDestinationFile);
@@ -198,7 +198,7 @@ namespace TorroVan.Services.Proprietary
                 throw new ArgumentException("Destination file name is null or empty", "pDestinationFile");
 
             // download log
-            using (BinaryData data = ((IImportBatchService)this).DownloadLog(pImportbatch, pLog))
+            using (BinaryData data = this.DownloadLog(pImportbatch, pLog))
             {
                 // create dir if needed
                 string dir = Path.GetDirectoryName(pDestinationFile);

@@ -201,7 +201,7 @@ namespace TorroVan.Services.Proprietary
                 throw new ArgumentException("Destination file name is null or empty", "pDestinationFile");
 
             // download log
-            using (BinaryData data = ((IImportService)this).DownloadRunLog(pImport, pRun))
+            using (BinaryData data = this.DownloadRunLog(pImport, pRun))
             {
                 // create dir if needed
                 string dir = Path.GetDirectoryName(pDestinationFile);

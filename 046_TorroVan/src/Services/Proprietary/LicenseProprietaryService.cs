@@ -65,7 +65,7 @@ namespace TorroVan.Services.Proprietary
 
             // open and upload file
             using (BinaryData content = new BinaryData(pFileToUpload, false))
-                ((ILicenseService)this).ImportLicense(content);
+                this.ImportLicense(content);
         }
 
         /// <summary>
@@ -89,7 +89,7 @@ namespace TorroVan.Services.Proprietary
                 throw new ArgumentException("Destination file name is null or empty", "pDestinationFile");
 
             // download license request
-            using (BinaryData data = ((ILicenseService)this).GetLicenseRequest())
+            using (BinaryData data = this.GetLicenseRequest())
             {
                 // create dir if needed
                 string dir = Path.GetDirectoryName(pDestinationFile);
@@ -125,7 +125,7 @@ namespace TorroVan.Services.Proprietary
                 throw new ArgumentException("Destination file name is null or empty", "pDestinationFile");
 
             // download license
-            using (BinaryData data = ((ILicenseService)this).GetLicense())
+            using (BinaryData data = this.GetLicense())
             {
                 // create dir if needed
                 string dir = Path.GetDirectoryName(pDestinationFile);

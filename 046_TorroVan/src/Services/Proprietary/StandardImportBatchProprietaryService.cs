@@ -86,7 +86,7 @@ namespace TorroVan.Services.Proprietary
 		public void DownloadDocumentDirectlyToFile(MCode pDocument, string pDestinationFile)
 		{
 			if (string.IsNullOrWhiteSpace(pDestinationFile)) throw new ArgumentException("Destination file name is null or empty", nameof(pDestinationFile));
-			using (var xData = ((IStandardImportBatchService)this).DownloadDocumentDirectly(pDocument))
+			using (var xData = this.DownloadDocumentDirectly(pDocument))
 			{
 				// GetDirectoryName gives an empty string for a bare file name. The check then
 				// skips creation and the file lands in the current directory.
@@ -113,7 +113,7 @@ namespace TorroVan.Services.Proprietary
 		public void DownloadPageAsBitonalTiffToFile(MCode pPage, string pDestinationFile)
 		{
 			if (string.IsNullOrWhiteSpace(pDestinationFile)) throw new ArgumentException("Destination file name is null or empty", nameof(pDestinationFile));
-			using (var xData = ((IStandardImportBatchService)this).DownloadPageAsBitonalTiff(pPage))
+			using (var xData = this.DownloadPageAsBitonalTiff(pPage))
 			{
 				string xDirectory = Path.GetDirectoryName(pDestinationFile);
 				if (!string.IsNullOrWhiteSpace(xDirectory) && !Directory.Exists(xDirectory)) Directory.CreateDirectory(xDirectory);
@@ -131,7 +131,7 @@ namespace TorroVan.Services.Proprietary
 		public void DownloadPageAsPdfToFile(MCode pPage, string pDestinationFile)
 		{
 			if (string.IsNullOrWhiteSpace(pDestinationFile)) throw new ArgumentException("Destination file name is null or empty", nameof(pDestinationFile));
-			using (var xData = ((IStandardImportBatchService)this).DownloadPageAsPdf(pPage))
+			using (var xData = this.DownloadPageAsPdf(pPage))
 			{
 				string xDirectory = Path.GetDirectoryName(pDestinationFile);
 				if (!string.IsNullOrWhiteSpace(xDirectory) && !Directory.Exists(xDirectory)) Directory.CreateDirectory(xDirectory);
@@ -149,7 +149,7 @@ namespace TorroVan.Services.Proprietary
 		public void DownloadPageAsJpegToFile(MCode pPage, string pDestinationFile)
 		{
 			if (string.IsNullOrWhiteSpace(pDestinationFile)) throw new ArgumentException("Destination file name is null or empty", nameof(pDestinationFile));
-			using (var xData = ((IStandardImportBatchService)this).DownloadPageAsJpeg(pPage))
+			using (var xData = this.DownloadPageAsJpeg(pPage))
 			{
 				string xDirectory = Path.GetDirectoryName(pDestinationFile);
 				if (!string.IsNullOrWhiteSpace(xDirectory) && !Directory.Exists(xDirectory)) Directory.CreateDirectory(xDirectory);
@@ -296,7 +296,7 @@ namespace TorroVan.Services.Proprietary
 			if (!File.Exists(pFileToUpload)) throw new FileNotFoundException("File to upload not found", pFileToUpload);
 			using (BinaryData xData = new BinaryData(pFileToUpload, false))
 			{
-				((IStandardImportBatchService)this).UploadDocument(pStandardimportbatch, pUnit, pDocument, xData);
+                this.UploadDocument(pStandardimportbatch, pUnit, pDocument, xData);
 			}
 		}
 
@@ -315,7 +315,7 @@ namespace TorroVan.Services.Proprietary
 		public void DownloadDocumentToFile(MCode pStandardimportbatch, MCode pUnit, MCode pDocument, string pDestinationFile)
 		{
 			if (string.IsNullOrWhiteSpace(pDestinationFile)) throw new ArgumentException("Destination file name is null or empty", nameof(pDestinationFile));
-			using (BinaryData xData = ((IStandardImportBatchService)this).DownloadDocument(pStandardimportbatch, pUnit, pDocument))
+			using (BinaryData xData = this.DownloadDocument(pStandardimportbatch, pUnit, pDocument))
 			{
 				string xDirectory = Path.GetDirectoryName(pDestinationFile);
 				if (!string.IsNullOrWhiteSpace(xDirectory) && !Directory.Exists(xDirectory)) Directory.CreateDirectory(xDirectory);
@@ -372,7 +372,7 @@ namespace TorroVan.Services.Proprietary
 			if (!File.Exists(pFileToUpload)) throw new FileNotFoundException("File to upload not found", pFileToUpload);
 			using (BinaryData xData = new BinaryData(pFileToUpload, false))
 			{
-				((IStandardImportBatchService)this).UploadPage(pStandardimportbatch, pUnit, pDocument, pPage, xData);
+                this.UploadPage(pStandardimportbatch, pUnit, pDocument, pPage, xData);
 			}
 		}
 
@@ -389,7 +389,7 @@ namespace TorroVan.Services.Proprietary
 		public void DownloadPageToFile(MCode pStandardimportbatch, MCode pUnit, MCode pDocument, MCode pPage, string pDestinationFile)
 		{
 			if (string.IsNullOrWhiteSpace(pDestinationFile)) throw new ArgumentException("Destination file name is null or empty", nameof(pDestinationFile));
-			using (BinaryData xData = ((IStandardImportBatchService)this).DownloadPage(pStandardimportbatch, pUnit, pDocument, pPage))
+			using (BinaryData xData = this.DownloadPage(pStandardimportbatch, pUnit, pDocument, pPage))
 			{
 				string xDirectory = Path.GetDirectoryName(pDestinationFile);
 				if (!string.IsNullOrWhiteSpace(xDirectory) && !Directory.Exists(xDirectory)) Directory.CreateDirectory(xDirectory);

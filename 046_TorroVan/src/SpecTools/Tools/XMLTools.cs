@@ -272,7 +272,7 @@ namespace SpecTools.Tools
             String d = context.XmlTextReader.ReadString();
             // Format "s" only accepts the sortable pattern yyyy-MM-ddTHH:mm:ss, with no fraction
             // and no offset.
-            return d != null ? (DateTime?) DateTime.ParseExact(d, "s", CultureInfo.InvariantCulture) : null;
+            return d != null ? DateTime.ParseExact(d, "s", CultureInfo.InvariantCulture) : null;
         }
 
         public static DateTime ReadMandatoryDateInElement(DeserializationContext context)
@@ -286,7 +286,7 @@ namespace SpecTools.Tools
             String d = context.XmlTextReader.ReadString();
             // This parses the "s" pattern, so a date-only text like "2020-03-07" throws
             // FormatException.
-            return d != null ? (DateTime?) DateTime.ParseExact(d, "s", CultureInfo.InvariantCulture) : null;
+            return d != null ? DateTime.ParseExact(d, "s", CultureInfo.InvariantCulture) : null;
         }
 
         public static DateTime ReadMandatoryDateTimeInElement(DeserializationContext context)
@@ -302,7 +302,7 @@ namespace SpecTools.Tools
             // WriteMandatoryDateTimeInElement.
             return d != null
                 ? DateTime.Parse(d, null, DateTimeStyles.AdjustToUniversal).UtcToLocal(TimeZoneInfo.Local)
-                : (DateTime?) null;
+                : null;
         }
 
         /// <summary>
