@@ -978,10 +978,10 @@ namespace IPSxRibbon
             Plugin plugin = PluginManager.GetPlugin(settings.Factory);
             if (plugin == null)
                 return false;
-            bool flag = false;
+            bool configured = false;
             try
             {
-                flag = plugin.Configure(this, settings);
+                configured = plugin.Configure(this, settings);
             }
             catch (Exception ex)
             {
@@ -989,7 +989,7 @@ namespace IPSxRibbon
                 MessageBox.Show(string.Format(Babl.GetString("ConfigSettingsError"), settings.Name));
             }
 
-            return flag;
+            return configured;
         }
 
         private void OnScannerSelect(object sender, ExecutedRoutedEventArgs e)

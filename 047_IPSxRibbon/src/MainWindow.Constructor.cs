@@ -475,9 +475,9 @@ namespace IPSxRibbon
 		/// </summary>
 		private bool OnDrop(SimpleDropInfo info)
 		{
-			IHierarchicalData parent = info.CurrentObject as IHierarchicalData;
+			IHierarchicalData dropped = info.CurrentObject as IHierarchicalData;
 
-			if (parent == null)
+			if (dropped == null)
 			{
 				return DropOnFieldSet(info);
 			}
@@ -495,25 +495,25 @@ namespace IPSxRibbon
 						// it, and a zone dropped on a field (or a field on a zone) sets the
 						// field's formula to "Image." plus the zone's display name. A zone named
 						// Total gives "Image.Total". Other pairings change nothing.
-						if (!parent.Parent.Equals(fwkDataContext.Parent))
+						if (!dropped.Parent.Equals(fwkDataContext.Parent))
 						{
-							if (parent is FieldDescriptor && fwkDataContext is FieldDescriptorCollection)
+							if (dropped is FieldDescriptor && fwkDataContext is FieldDescriptorCollection)
 							{
-								parent.Parent = fwkDataContext;
+								dropped.Parent = fwkDataContext;
 							}
-							else if (fwkDataContext is FieldDescriptor && parent is Zone)
+							else if (fwkDataContext is FieldDescriptor && dropped is Zone)
 							{
 								StringExpression locationExpression;
 								FieldDescriptor field = fwkDataContext as FieldDescriptor;
-								Zone zone = parent as Zone;
+								Zone zone = dropped as Zone;
 
 								locationExpression = new StringExpression("Image." + zone.DisplayName);
 								field.Formula = locationExpression;
 							}
-							else if (fwkDataContext is Zone && parent is FieldDescriptor)
+							else if (fwkDataContext is Zone && dropped is FieldDescriptor)
 							{
 								StringExpression locationExpression;
-								FieldDescriptor field = parent as FieldDescriptor;
+								FieldDescriptor field = dropped as FieldDescriptor;
 								Zone zone = fwkDataContext as Zone;
 
 								locationExpression = new StringExpression("Image." + zone.DisplayName);
@@ -530,7 +530,7 @@ namespace IPSxRibbon
 							// parent and are only moved within the target's children.
 							if (info.CurrentObject.GetType().Equals(fwkDataContext.GetType()))
 							{
-								parent.Parent = fwkParent;
+								dropped.Parent = fwkParent;
 							}
 
 							// The index is read before the removal. When the dragged item sat
@@ -543,17 +543,17 @@ namespace IPSxRibbon
 								newParentIndex = 0;
 							}
 
-							fwkParent.Children.Remove(parent);
+							fwkParent.Children.Remove(dropped);
 
-							fwkParent.Children.Insert(newParentIndex, parent);
+							fwkParent.Children.Insert(newParentIndex, dropped);
 
 
 
-							DesignerHelper.SelectItem(parent);
+							DesignerHelper.SelectItem(dropped);
 
-							if (parent is Settings)
+							if (dropped is Settings)
 							{
-								RefreshSettings(parent as Settings, null);
+								RefreshSettings(dropped as Settings, null);
 							}
 						}
 					}
@@ -703,14 +703,14 @@ namespace IPSxRibbon
 		/// </summary>
 		private static MenuItem CreateMenuItem(ControlData controlData, String image)
 		{
-			MenuItem menuItem2 = new MenuItem()
+			MenuItem menuItem = new MenuItem()
 			{
 				DataContext = controlData,
 				Header = controlData.Label,
 				Command = controlData.Command,
 				Icon = new System.Windows.Controls.Image { Source = Application.Current.FindResource(image) as ImageSource, Width = 16, Height = 16 }
 			};
-			return menuItem2;
+			return menuItem;
 		}
 
 		/// <summary>
@@ -722,30 +722,30 @@ namespace IPSxRibbon
 			{
 				return;
 			}
-			ContextMenu _rightClickDesignMenu = new ContextMenu();
+			ContextMenu rightClickDesignMenu = new ContextMenu();
 			addProjectMenuItem = CreateMenuItem(Commands.DesignerAdd, "MetroAddImage");
 			
 			addProjectMenuItem.Command = DesignerCommands.Add;
 			addProjectMenuItem.Header = WPFLocalizeExtension.Engine.Babl.GetString("CreateProject");
-			_rightClickDesignMenu.Items.Add(addProjectMenuItem);
+			rightClickDesignMenu.Items.Add(addProjectMenuItem);
 
 			setAsDefaultSeparator = new Separator();
-			_rightClickDesignMenu.Items.Add(setAsDefaultSeparator);
+			rightClickDesignMenu.Items.Add(setAsDefaultSeparator);
 			setAsDefaultItem = new System.Windows.Controls.MenuItem();
 			setAsDefaultItem.Header = WPFLocalizeExtension.Engine.Babl.GetString("SetAsDefault");
 			setAsDefaultItem.Click += SetAsDefaultItem_Click;
-			_rightClickDesignMenu.Items.Add(setAsDefaultItem);
+			rightClickDesignMenu.Items.Add(setAsDefaultItem);
 
-			_rightClickDesignMenu.Items.Add(new Separator());
+			rightClickDesignMenu.Items.Add(new Separator());
 
-			_rightClickDesignMenu.Items.Add(CreateMenuItem(Commands.Cut, "MetroCutImage"));
-			_rightClickDesignMenu.Items.Add(CreateMenuItem(Commands.Copy, "MetroCopyImage"));
-			_rightClickDesignMenu.Items.Add(CreateMenuItem(Commands.Paste, "MetroPaste2013Image"));
-			_rightClickDesignMenu.Items.Add(new Separator());
-			_rightClickDesignMenu.Items.Add(CreateMenuItem(Commands.Erase, "MetroDeleteImage"));
+			rightClickDesignMenu.Items.Add(CreateMenuItem(Commands.Cut, "MetroCutImage"));
+			rightClickDesignMenu.Items.Add(CreateMenuItem(Commands.Copy, "MetroCopyImage"));
+			rightClickDesignMenu.Items.Add(CreateMenuItem(Commands.Paste, "MetroPaste2013Image"));
+			rightClickDesignMenu.Items.Add(new Separator());
+			rightClickDesignMenu.Items.Add(CreateMenuItem(Commands.Erase, "MetroDeleteImage"));
 
-			DesignerHelper.ProjectTree.Tree.Menu = _rightClickDesignMenu;
-			_rightClickDesignMenu.Opened += rightClickDesignMenu_Opened;
+			DesignerHelper.ProjectTree.Tree.Menu = rightClickDesignMenu;
+			rightClickDesignMenu.Opened += rightClickDesignMenu_Opened;
 		}
 
 		/// <summary>

@@ -408,32 +408,32 @@ namespace IPSxRibbon
                             selectedNode = null;
                         }
                     }
-                    Node[] array;
+                    Node[] nodesToPaste;
                     if (isCopy)
                     {
                         // A copy pastes fresh clones on every paste, so the same clipboard can be
                         // pasted several times. A move pastes the clipboard nodes themselves, and
                         // the clipboard is cleared afterwards.
-                        array = Node.Clone(_clipboard);
-                        clip = array[0];
+                        nodesToPaste = Node.Clone(_clipboard);
+                        clip = nodesToPaste[0];
                     }
                     else
                     {
-                        array = _clipboard;
+                        nodesToPaste = _clipboard;
                     }
                     // The source parent is taken before any node is added, while it still points
                     // at the original location. After a move it is used to re-evaluate the fields
                     // of the container the nodes left.
-                    Node node2 = array.First().RealParent;
+                    Node sourceParent = nodesToPaste.First().RealParent;
                     // The change is registered with the undo manager before any node is added, so
                     // the paste can be undone as one step.
-                    UndoManager.AddChange(array, null);
-                    IdrsProgressWindow.Instance.Start(Babl.GetString("Pasting"), array.Length);
-                    int num = 0;
+                    UndoManager.AddChange(nodesToPaste, null);
+                    IdrsProgressWindow.Instance.Start(Babl.GetString("Pasting"), nodesToPaste.Length);
+                    int pastedCount = 0;
 
-                    foreach (Node node in array)
+                    foreach (Node node in nodesToPaste)
                     {
-                        IdrsProgressWindow.Instance.Set(num++);
+                        IdrsProgressWindow.Instance.Set(pastedCount++);
                         IdrsProgressWindow.Instance.SetMessage(node.Name);
                         var nodeToAdd = node;
                         if (!isCopy)
@@ -491,7 +491,7 @@ namespace IPSxRibbon
                     EvaluateFields(parent);
                     if (!isCopy)
                     {
-                        EvaluateFields(node2);
+                        EvaluateFields(sourceParent);
                     }
                     if (_treeHasFocus)
                     {
@@ -824,11 +824,11 @@ namespace IPSxRibbon
         {
             foreach (var node in NodeSelection.Nodes)
             {
-                foreach (Node node2 in node.Children)
+                foreach (Node child in node.Children)
                 {
                     // Each child is checked only if its type matches the page's default display
                     // type, so every other version is unchecked.
-                    node2.IsChecked = (node2.ImageType == Page.DefaultDisplayImageType);
+                    child.IsChecked = (child.ImageType == Page.DefaultDisplayImageType);
                 }
             }
             NodeSelection.Reload();
@@ -839,10 +839,10 @@ namespace IPSxRibbon
         {
             foreach (var node in NodeSelection.Nodes)
             {
-                foreach (Node node2 in node.Children)
+                foreach (Node child in node.Children)
                 {
                     // Checks the children of the given type and unchecks all others.
-                    node2.IsChecked = (node2.ImageType == type);
+                    child.IsChecked = (child.ImageType == type);
                 }
             }
             NodeSelection.Reload();
@@ -873,9 +873,9 @@ namespace IPSxRibbon
             {
                 foreach (var node in NodeSelection.Nodes)
                 {
-                    foreach (Node node2 in node.Children)
+                    foreach (Node child in node.Children)
                     {
-                        if (node2.IsChecked)
+                        if (child.IsChecked)
                         {
                             e.CanExecute = true;
                             break;
@@ -892,10 +892,10 @@ namespace IPSxRibbon
         {
             foreach (var node in NodeSelection.Nodes)
             {
-                foreach (Node node2 in node.Children)
+                foreach (Node child in node.Children)
                 {
                     // Unchecks every version of each selected page, with no type filter.
-                    node2.IsChecked = false;
+                    child.IsChecked = false;
                 }
             }
             NodeSelection.Reload();

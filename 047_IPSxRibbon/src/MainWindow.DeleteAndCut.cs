@@ -222,37 +222,37 @@ namespace IPSxRibbon
             var toRemoveFromBatch = new List<Node>();
             Node frontImageNode = null;
             Node frontImageBlock = null;
-            var list = toDelete.ToList();
-            foreach (var node in list)
+            var nodes = toDelete.ToList();
+            foreach (var node in nodes)
             {
-                var n = node;
+                var target = node;
                 // While the image view is showing, a selected image stands for its containing
                 // block.
                 if (ImageView.IsVisible && node.Type == ItemType.Image)
                 {
-                    n = node.RealParent;
+                    target = node.RealParent;
                 }
                 var undone = false;
-                if (n.Type == ItemType.Block)
+                if (target.Type == ItemType.Block)
                 {
                     // A block whose pages are all still present has each page logged and queued
                     // for removal from the batch. An image not yet deleted is queued on its own.
                     // Only nodes that are not queued this way go on to the selection list below.
-                    undone = n.Children.All(c => !c.IsDeleted);
+                    undone = target.Children.All(c => !c.IsDeleted);
                     if (undone)
                     {
-                        foreach (var child in n.Children)
+                        foreach (var child in target.Children)
                         {
                             Reporting.LogData(new NodeDeleteData(child));
                         }
-                        toRemoveFromBatch.AddRange(n.Children);
+                        toRemoveFromBatch.AddRange(target.Children);
                     }
                 }
-                else if (n.Type == ItemType.Image && !n.IsDeleted)
+                else if (target.Type == ItemType.Image && !target.IsDeleted)
                 {
                     undone = true;
-                    toRemoveFromBatch.Add(n);
-                    Reporting.LogData(new NodeDeleteData(n));
+                    toRemoveFromBatch.Add(target);
+                    Reporting.LogData(new NodeDeleteData(target));
                 }
                 if (!undone)
                 {
@@ -261,7 +261,7 @@ namespace IPSxRibbon
                     // selection and that next node is not added. For example, a sorted list [front
                     // image F of block B, back image of B] gives a selection of just B. Otherwise
                     // the held front image is added before the current node is handled.
-                    if (frontImageNode != null && n.RealParent == frontImageBlock)
+                    if (frontImageNode != null && target.RealParent == frontImageBlock)
                     {
                         selection.Add(frontImageBlock);
                         frontImageNode = null;
@@ -273,14 +273,14 @@ namespace IPSxRibbon
                             selection.Add(frontImageNode);
                             frontImageNode = null;
                         }
-                        if (n.Type == ItemType.Image && n.IsFront)
+                        if (target.Type == ItemType.Image && target.IsFront)
                         {
-                            frontImageNode = n;
-                            frontImageBlock = n.RealParent;
+                            frontImageNode = target;
+                            frontImageBlock = target.RealParent;
                         }
                         else
                         {
-                            selection.Add(n);
+                            selection.Add(target);
                         }
                     }
                 }
@@ -298,13 +298,13 @@ namespace IPSxRibbon
                 UndoManager.AddDelete(toRemoveFromBatch);
                 // Field evaluation walks up to the project, so it starts here only when the parent
                 // is not the project itself.
-                var realParent = list.First().RealParent;
+                var realParent = nodes.First().RealParent;
                 if (realParent.Type != ItemType.Project)
                 {
                     EvaluateFields(realParent);
                 }
 
-                GlobalContext.SendEvent("selectImage", list.First());
+                GlobalContext.SendEvent("selectImage", nodes.First());
                 return;
             }
             if (!selection.Any())
@@ -399,7 +399,7 @@ namespace IPSxRibbon
                 // Next.ItemHelper stays locked until FinalizeDelete releases it.
                 IdrsProgressWindow.Show(Babl.GetString("DeletingDot"), Babl.GetString("Preparing"), OnCancel, this, 100, true, false);
                 Next.ItemHelper.Locked = true;
-                var t = new Task(
+                var deleteTask = new Task(
                     () => Processing(
                         new ExecutionContext(
                             handleManaged ? ScanOperation.DeleteManaged : ScanOperation.Delete
@@ -411,17 +411,17 @@ namespace IPSxRibbon
                 // After processing, the fields of the first node's parent are re-evaluated, except
                 // at project level. The first selected node is then announced as the image to
                 // select.
-                t.ContinueWith((Task p) =>
+                deleteTask.ContinueWith((Task p) =>
                 {
-                    var realParent = list.First().RealParent;
+                    var realParent = nodes.First().RealParent;
                     if (realParent.Type != ItemType.Project)
                     {
-                        EvaluateFields(list.First().RealParent);
+                        EvaluateFields(nodes.First().RealParent);
                     }
 
                     GlobalContext.SendEvent("selectImage", selection.First());
                 });
-                t.Start();
+                deleteTask.Start();
             }
         }
         /// <summary>

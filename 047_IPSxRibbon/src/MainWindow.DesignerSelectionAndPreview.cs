@@ -201,15 +201,15 @@ namespace IPSxRibbon {
                         if (properties is OperationStackControl) {
                             ((OperationStackControl)properties).Settings = (settings as OperationStackSettings);
                         }
-                        var o = properties as OperationStackControl;
-                        if (o != null) {
+                        var operationStack = properties as OperationStackControl;
+                        if (operationStack != null) {
                             // The handler is created once and kept, so -= then += leaves exactly
                             // one ImageChanged subscription per control.
                             if (imageChanged == null) {
                                 imageChanged = DesignerView_ImageChanged;
                             }
-                            o.ImageChanged -= imageChanged;
-                            o.ImageChanged += imageChanged;
+                            operationStack.ImageChanged -= imageChanged;
+                            operationStack.ImageChanged += imageChanged;
                         }
                     }
                 }
@@ -644,10 +644,10 @@ namespace IPSxRibbon {
                 return element as EditableControl;
             }
             if (element is FrameworkElement) {
-                EditableControl ret = null;
-                foreach(var c in LogicalTreeHelper.GetChildren(element as FrameworkElement)){
-                    if((ret = GetEditableControl(c)) != null){
-                        return ret;
+                EditableControl editableControl = null;
+                foreach(var child in LogicalTreeHelper.GetChildren(element as FrameworkElement)){
+                    if((editableControl = GetEditableControl(child)) != null){
+                        return editableControl;
                     }
                 }
             }

@@ -130,7 +130,7 @@ namespace IPSxRibbon
             // only at that point.
             Next.ItemHelper.Locked = true;
             Node node = nodes.First();
-            Node copy = null;
+            Node originalDocument = null;
             if (node.Type == ItemType.Image)
             {
                 node = node.RealParent;
@@ -139,14 +139,14 @@ namespace IPSxRibbon
             {
                 // Before splitting, the original document is kept so that its fields and counter
                 // can be used after the page moves out.
-                copy = node.RealParent;
+                originalDocument = node.RealParent;
                 UndoManager.Add(new SplitChange(node));
                 // Shown without selecting it in the tree and without adding a history entry.
                 Show(node, false, false, false, true);
             }
             else if (node.Type == ItemType.Document)
             {
-                copy = node;
+                originalDocument = node;
                 // Collection change notifications are delayed while the split and navigation run.
                 // The flag is cleared again after the parent is expanded.
                 ObservableCollectionEx2<Node>.IsDelayed = true;
@@ -157,15 +157,15 @@ namespace IPSxRibbon
             }
             // For a page split, the page's real parent is now the document that holds the
             // split-off pages. For a document split it is the document itself. If that document
-            // has no positive counter, it takes the counter of the original: copy.Counter 7 and
+            // has no positive counter, it takes the counter of the original: originalDocument.Counter 7 and
             // deepest.Counter 0 give 7.
             Node deepest = (node.Type == ItemType.Page) ? node.RealParent : node;
-            if (copy != null && deepest.Counter <= 0)
+            if (originalDocument != null && deepest.Counter <= 0)
             {
-                deepest.Counter = copy.Counter;
+                deepest.Counter = originalDocument.Counter;
             }
             EvaluateFields(deepest);
-            EvaluateFields(copy);
+            EvaluateFields(originalDocument);
             Next.ItemHelper.Locked = false;
             UpdateViews();
         }

@@ -366,7 +366,7 @@ namespace IPSxRibbon
 
             // add files as samples
 
-            var list = lastSelectedItem;
+            var selectedItem = lastSelectedItem;
 
             IndexingDefinition indexingDefinition;
             ImageDefinitionCollection images = null;
@@ -377,10 +377,10 @@ namespace IPSxRibbon
             // definition supplies both images and operations; failing that, an enclosing settings
             // entry supplies its parent collection. Whatever is still missing comes from the
             // project.
-            if (list != null)
+            if (selectedItem != null)
             {
-                settings = list.FindAncestorOfType<Settings>();
-                indexingDefinition = list.FindAncestorOfType<IndexingDefinition>();
+                settings = selectedItem.FindAncestorOfType<Settings>();
+                indexingDefinition = selectedItem.FindAncestorOfType<IndexingDefinition>();
 
                 if (indexingDefinition != null)
                 {

@@ -395,7 +395,7 @@ namespace IPSxRibbon
             ItemHelper.Locked = true;
             // Parents are gathered first, so NodeSelection.Nodes is not added to while it is being
             // enumerated. Nodes without a parent or without a children list are skipped.
-            var listsWhereWillCreateFolder = new List<Node>();
+            var parents = new List<Node>();
 
             foreach (Node node in NodeSelection.Nodes)
             {
@@ -405,13 +405,13 @@ namespace IPSxRibbon
                     continue;
                 }
 
-                if (!listsWhereWillCreateFolder.Contains(parent))
+                if (!parents.Contains(parent))
                 {
-                    listsWhereWillCreateFolder.Add(parent);
+                    parents.Add(parent);
                 }
             }
 
-            foreach (Node node in listsWhereWillCreateFolder)
+            foreach (Node node in parents)
             {
                 foreach (Node child in node.Children)
                 {
@@ -585,13 +585,13 @@ namespace IPSxRibbon
             Folder newFolder = (Folder)Folder.Create(parent, type, false).Item;
 
             Node child = newFolder.Node;
-            bool? modalres = null;
+            bool? dialogResult = null;
             if (!silent)
             {
-                modalres = CreateFolderControl.ShowDialog(newFolder, parent: parent, variables: variables);
+                dialogResult = CreateFolderControl.ShowDialog(newFolder, parent: parent, variables: variables);
             }
 
-            if (silent || modalres==true)
+            if (silent || dialogResult==true)
             {
                 object typeValue;
                 if (variables.TryGetValue("Batch.Type", out typeValue))
@@ -637,22 +637,22 @@ namespace IPSxRibbon
         {
             if (!IsReady()) return;
             Node node = SelectedItem;
-            bool res = false;
+            bool canRename = false;
             if (node != null)
             {
                 switch (node.Type)
                 {
                     case ItemType.FingerprintedDocument:
-                        res = !node.IsCheckedIn;
+                        canRename = !node.IsCheckedIn;
                         break;
                     case ItemType.Batch:
-                        res = true;
+                        canRename = true;
                         break;
                     default:
                         break;
                 }
             }
-            e.CanExecute = res;
+            e.CanExecute = canRename;
         }
 
         void OnRename(object sender, ExecutedRoutedEventArgs e)
@@ -840,9 +840,9 @@ namespace IPSxRibbon
             {
                 bool hasConnectorDrareNo = false;
 
-                var tmp = OutputTypesControl.CurrentListView.SelectedItems.Cast<OutputType>().ToArray();
+                var selectedOutputTypes = OutputTypesControl.CurrentListView.SelectedItems.Cast<OutputType>().ToArray();
 
-                foreach (OutputType outputType in tmp)
+                foreach (OutputType outputType in selectedOutputTypes)
                 {
                     hasConnectorDrareNo =
                         outputType.Destinations.Any(d => d.Name == "ConnectorDrareNo");
@@ -850,12 +850,12 @@ namespace IPSxRibbon
                         break;
                 }
 
-                int count = tmp.Length;
+                int count = selectedOutputTypes.Length;
                 if (count > 1)
                 {
                     if (MessageDelete(count))
                     {
-                        foreach (OutputType outputType in tmp)
+                        foreach (OutputType outputType in selectedOutputTypes)
                         {
                             DesignerDelete(outputType, true);
                         }
@@ -863,7 +863,7 @@ namespace IPSxRibbon
                 }
                 else
                 {
-                    DesignerDelete(tmp[0]);
+                    DesignerDelete(selectedOutputTypes[0]);
                 }
 
                 if (!hasConnectorDrareNo) return;

@@ -56,7 +56,7 @@ namespace IPSxRibbon
             // which the loop catches and confirms by setting _dataUpdateDone.
             _updater?.Cancel();
             if (wait)
-                for (int number = 10, i = 0; i < number; ++i)
+                for (int maxTries = 10, i = 0; i < maxTries; ++i)
                 {
                     await Task.Delay(900);
                     if (_dataUpdateDone.WaitOne(100))
@@ -245,9 +245,9 @@ namespace IPSxRibbon
             {
                 managedBatch = project.Batches.LockedToArray().FirstOrDefault(m => m.Id == nodeBatch.Guid);
             }
-            catch (Exception ex1)
+            catch (Exception ex)
             {
-                Log.TraceException(ex1);
+                Log.TraceException(ex);
             }
             return managedBatch;
         }

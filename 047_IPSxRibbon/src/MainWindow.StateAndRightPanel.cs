@@ -505,11 +505,11 @@ namespace IPSxRibbon
         /// </summary>
         private Zone GetCurrentZone()
         {
-            object o = IsInDesignMode ? lastSelectedItem : operationsTree.Visibility == Visibility.Visible
+            object selected = IsInDesignMode ? lastSelectedItem : operationsTree.Visibility == Visibility.Visible
                 ? operationsTree.SelectedItem : null;
             if (ImageView.IsVisible && ImageView.CurrentZone != null && ImageView.CurrentZone.IsDeleted==false)
-                o = ImageView.CurrentZone;
-            return o as IPSxCore.Zone;
+                selected = ImageView.CurrentZone;
+            return selected as IPSxCore.Zone;
         }
 
         /// <summary>
@@ -518,12 +518,12 @@ namespace IPSxRibbon
         /// </summary>
         private Settings GetCurrentExtractData()
         {
-            object o = IsInDesignMode ? lastSelectedItem : operationsTree.Visibility == Visibility.Visible
+            object selected = IsInDesignMode ? lastSelectedItem : operationsTree.Visibility == Visibility.Visible
                 ? operationsTree.SelectedItem : null;
-            var settings = o as IPSxCore.Settings;
+            var settings = selected as IPSxCore.Settings;
             if (settings == null)
-                if ((o as Zone)?.Parent != null)
-                    settings = (o as Zone).Parent.Parent as IPSxCore.Settings;
+                if ((selected as Zone)?.Parent != null)
+                    settings = (selected as Zone).Parent.Parent as IPSxCore.Settings;
             if(settings != null && settings.Name != "ExtractData")
             {
                 settings = null;

@@ -348,8 +348,8 @@ namespace IPSxRibbon
             {
                 // Removes the root prefix to get a relative entry path, e.g. root C:\Logs and file
                 // C:\Logs\a\b.txt give "a\b.txt", stored as "name\a\b.txt".
-                string temp = file.Replace(radical, string.Empty).TrimStart('\\');
-                string path = Path.Combine(name, temp);
+                string relativePath = file.Replace(radical, string.Empty).TrimStart('\\');
+                string path = Path.Combine(name, relativePath);
                 // Entries are stored without compression.
                 zip.AddFile(ZipStorer.Compression.Store, file, path, string.Empty);
                 token.ThrowIfCancellationRequested();
@@ -392,11 +392,11 @@ namespace IPSxRibbon
             var bloodI = new Image { Source = bloodR };
             MainAdornerLayer.Children.Add(bloodI);
             MainAdornerLayer.Visibility = Visibility.Visible;
-            var b = sender as Button;
-            if (b != null)
+            var button = sender as Button;
+            if (button != null)
             {
-                var leftP = System.Windows.Controls.Canvas.GetLeft(b);
-                var topP = System.Windows.Controls.Canvas.GetTop(b);
+                var leftP = System.Windows.Controls.Canvas.GetLeft(button);
+                var topP = System.Windows.Controls.Canvas.GetTop(button);
                 // Places the image 50 units up and to the left of the button's canvas position.
                 System.Windows.Controls.Canvas.SetLeft(bloodI, leftP - 50);
                 System.Windows.Controls.Canvas.SetTop(bloodI, topP - 50);
@@ -505,11 +505,11 @@ namespace IPSxRibbon
             var bloodI = new Image { Source = bloodR };
             MainAdornerLayer.Children.Add(bloodI);
             MainAdornerLayer.Visibility = Visibility.Visible;
-            var b = sender as Button;
-            if (b != null)
+            var button = sender as Button;
+            if (button != null)
             {
-                var left = System.Windows.Controls.Canvas.GetLeft(b);
-                var top = System.Windows.Controls.Canvas.GetTop(b);
+                var left = System.Windows.Controls.Canvas.GetLeft(button);
+                var top = System.Windows.Controls.Canvas.GetTop(button);
                 // The offset here is 150 units instead of 50.
                 System.Windows.Controls.Canvas.SetLeft(bloodI, left - 150);
                 System.Windows.Controls.Canvas.SetTop(bloodI, top - 150);
