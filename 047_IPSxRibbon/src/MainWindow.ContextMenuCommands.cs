@@ -528,16 +528,16 @@ namespace IPSxRibbon
             {
                 // All rotations go into one change collection, so a single undo reverts every
                 // selected node.
-                var r = new ChangeCollection(ChangePriority.Low);
+                var rotations = new ChangeCollection(ChangePriority.Low);
 
                 foreach (var node in SelectedItems)
                 {
-                    r.Add(new RotateChange(node, angle));
+                    rotations.Add(new RotateChange(node, angle));
                 }
 
                 // This branch returns before InvalidateVisual; only the image-view path and the
                 // no-selection case refresh the visual.
-                UndoManager.Add(r);
+                UndoManager.Add(rotations);
                 return;
             }
             // to refresh the 'can' methods

@@ -213,14 +213,14 @@ namespace IPSxRibbon {
                         }
                     }
                 }
-                var zs = settings.Zones;
-                if (zs == null) {
+                var zones = settings.Zones;
+                if (zones == null) {
                     ImageViewer.Instance.Tool = Tool.None;
                 }
                 else {
                     // The viewer's zones are only reassigned when the collection actually differs.
-                    if (ImageViewer.Instance.Zones != zs) {
-                        ImageViewer.Instance.Zones = zs;
+                    if (ImageViewer.Instance.Zones != zones) {
+                        ImageViewer.Instance.Zones = zones;
                     }
                     ImageViewer.Instance.Tool = Tool.SelectZone | Tool.Edit | Tool.InsertZone;
                 }

@@ -818,14 +818,14 @@ namespace IPSxRibbon
                 return;
             }
 
-            var env = ManagedProjectServiceFacade.LocalService?.GetManagedProject(guid, true);
+            var managedProject = ManagedProjectServiceFacade.LocalService?.GetManagedProject(guid, true);
 
-            if (env == null)
+            if (managedProject == null)
             {
                 return;
             }
 
-            var project = ProjectCollection.Instance.Find(env.Name);
+            var project = ProjectCollection.Instance.Find(managedProject.Name);
 
             if (project == null)
             {
@@ -847,7 +847,7 @@ namespace IPSxRibbon
             project.Rename(name, hasEditedCurrent, null);
             UndoManager.Clear();
             StopDataUpdate(false);
-            ManagedProjectServiceFacade.ExportToService(project, env);
+            ManagedProjectServiceFacade.ExportToService(project, managedProject);
             StartDataUpdate();
             // The new name is stored as the last project, so that it can be reopened under that
             // name.

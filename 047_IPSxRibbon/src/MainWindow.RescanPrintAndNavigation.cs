@@ -191,9 +191,9 @@ namespace IPSxRibbon
                 return;
             }
 
-            string str = Babl.GetString("RescanConfirmationTitle");
+            string caption = Babl.GetString("RescanConfirmationTitle");
             string msg = Babl.GetString("RescanConfirmationMessage");
-            CMessageBox msgBox = new(eMessageBoxButton.YesNo, eMessageBoxImage.Question, msg, str, eMessageBoxResult.Yes, null, null, null, null, null, false);
+            CMessageBox msgBox = new(eMessageBoxButton.YesNo, eMessageBoxImage.Question, msg, caption, eMessageBoxResult.Yes, null, null, null, null, null, false);
 
             // Show message box
             _ = msgBox.ShowDialog();

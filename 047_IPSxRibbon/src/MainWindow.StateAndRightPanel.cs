@@ -159,14 +159,14 @@ namespace IPSxRibbon
 
                 // ToList takes a copy, so removing the nodes does not change the sequence being
                 // enumerated. Only the "Home" node is kept.
-                var l = Node.Pending.Children?.Where(n => !n.Name.Equals("Home"))?.ToList();
-                if (l != null && l.Count > 0)
+                var pendingNodes = Node.Pending.Children?.Where(n => !n.Name.Equals("Home"))?.ToList();
+                if (pendingNodes != null && pendingNodes.Count > 0)
                 {
-                    foreach (var i in l)
+                    foreach (var pendingNode in pendingNodes)
                     {
-                        Node.Pending.Children.Remove(i);
+                        Node.Pending.Children.Remove(pendingNode);
                     }
-                    l.Clear();
+                    pendingNodes.Clear();
                 }
 
                 var ctrl = editableObject as EditableControl;

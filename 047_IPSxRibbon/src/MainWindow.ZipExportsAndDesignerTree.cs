@@ -706,15 +706,15 @@ namespace IPSxRibbon
             if (editableObject == null)
                 return;
 
-            var ecb = editableObject as EditableControl;
+            var editableControl = editableObject as EditableControl;
 
             // Valid editable controls are committed and released.
-            if (ecb != null && ecb.IsValid())
+            if (editableControl != null && editableControl.IsValid())
             {
                 editableObject.EndEdit();
                 editableObject = null;
             }
-            else if (ecb != null)
+            else if (editableControl != null)
             {//the control is editable but not valid ( property values are not valid regarding algos )
                 if (!(editableObject is FieldsetUI)) //this is a bypass because EditableControl are now not Valid, but when I save the not standard key the Rules are false (problem only with Fields)
 
