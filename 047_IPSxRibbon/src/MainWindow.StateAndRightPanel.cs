@@ -159,14 +159,14 @@ namespace IPSxRibbon
 
                 // ToList takes a copy, so removing the nodes does not change the sequence being
                 // enumerated. Only the "Home" node is kept.
-                var l = Node.Pending.Children?.Where(n => !n.Name.Equals("Home"))?.ToList();
-                if (l != null && l.Count > 0)
+                var pendingNodes = Node.Pending.Children?.Where(n => !n.Name.Equals("Home"))?.ToList();
+                if (pendingNodes != null && pendingNodes.Count > 0)
                 {
-                    foreach (var i in l)
+                    foreach (var pendingNode in pendingNodes)
                     {
-                        Node.Pending.Children.Remove(i);
+                        Node.Pending.Children.Remove(pendingNode);
                     }
-                    l.Clear();
+                    pendingNodes.Clear();
                 }
 
                 var ctrl = editableObject as EditableControl;
@@ -505,11 +505,11 @@ namespace IPSxRibbon
         /// </summary>
         private Zone GetCurrentZone()
         {
-            object o = IsInDesignMode ? lastSelectedItem : operationsTree.Visibility == Visibility.Visible
+            object selected = IsInDesignMode ? lastSelectedItem : operationsTree.Visibility == Visibility.Visible
                 ? operationsTree.SelectedItem : null;
             if (ImageView.IsVisible && ImageView.CurrentZone != null && ImageView.CurrentZone.IsDeleted==false)
-                o = ImageView.CurrentZone;
-            return o as IPSxCore.Zone;
+                selected = ImageView.CurrentZone;
+            return selected as IPSxCore.Zone;
         }
 
         /// <summary>
@@ -518,12 +518,12 @@ namespace IPSxRibbon
         /// </summary>
         private Settings GetCurrentExtractData()
         {
-            object o = IsInDesignMode ? lastSelectedItem : operationsTree.Visibility == Visibility.Visible
+            object selected = IsInDesignMode ? lastSelectedItem : operationsTree.Visibility == Visibility.Visible
                 ? operationsTree.SelectedItem : null;
-            var settings = o as IPSxCore.Settings;
+            var settings = selected as IPSxCore.Settings;
             if (settings == null)
-                if ((o as Zone)?.Parent != null)
-                    settings = (o as Zone).Parent.Parent as IPSxCore.Settings;
+                if ((selected as Zone)?.Parent != null)
+                    settings = (selected as Zone).Parent.Parent as IPSxCore.Settings;
             if(settings != null && settings.Name != "ExtractData")
             {
                 settings = null;
