@@ -504,8 +504,8 @@ namespace RenvaVel
 	public class BooleanToBrushConverterExtension : MarkupExtension, IValueConverter
 	{
 		private static IValueConverter _converter;
-		private static Brush brush0;
-		private static Brush brush1;
+		private static Brush parameterBrush;
+		private static Brush transparentBrush;
 
 		public static IValueConverter Instance => _converter ?? (_converter = new BooleanToBrushConverterExtension());
 		
@@ -516,15 +516,15 @@ namespace RenvaVel
 			// The brushes are static and are set from the parameter of the first call only. Later
 			// bindings with a different parameter still get the first brush. A parameter that is
 			// not a Brush makes Clone throw here.
-			if (brush0 == null)
+			if (parameterBrush == null)
 			{
-				brush0 = parameter as Brush;
-				brush1 = brush0.Clone();
-				brush1.Opacity = 0;
+				parameterBrush = parameter as Brush;
+				transparentBrush = parameterBrush.Clone();
+				transparentBrush.Opacity = 0;
 			}
 			// True gives the parameter brush. Anything else gives null, which leaves the target
 			// unpainted.
-			return value is bool && (bool)value ? brush0 : null;
+			return value is bool && (bool)value ? parameterBrush : null;
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => null;

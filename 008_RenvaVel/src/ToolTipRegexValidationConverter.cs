@@ -23,36 +23,36 @@ namespace RenvaVel
       // shown.
       if (value[0] == null || value[1] == null)
         return "";
-      string obj;
+      string message;
       // The "no match" text is loaded first so that a failed match, and an exception caught below,
       // both fall through to it.
-      Babl.TryGetString("NoMatchFound", out obj);
+      Babl.TryGetString("NoMatchFound", out message);
       try
       {
         if (string.IsNullOrEmpty(value[0] as string))
         {
           // A pattern that is an empty string, or that is not a string at all, gives the "NoValue"
           // text.
-          Babl.TryGetString("NoValue", out obj);
-          return obj;
+          Babl.TryGetString("NoValue", out message);
+          return message;
         }
         // A pattern that does not parse, or a non-string value[1] that passes null to Match,
         // throws; the catch swallows that and returns the "no match" text.
         Regex regex = new Regex(value[0] as string);
-        string str = value[1] as string;
-        Match match = regex.Match(str);
+        string input = value[1] as string;
+        Match match = regex.Match(input);
         if (match.Success)
         {
-          Babl.TryGetString("MatchFound", out obj);
+          Babl.TryGetString("MatchFound", out message);
           // Example: pattern "\d+" against "ab12" gives the localized match text, then " : 12".
           // Only the first match is shown.
-          return string.Format("{0} : {1}", obj, match);
+          return string.Format("{0} : {1}", message, match);
         }
       }
       catch
       {
       }
-      return obj;
+      return message;
     }
 
     public object[] ConvertBack(

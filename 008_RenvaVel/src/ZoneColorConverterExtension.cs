@@ -58,9 +58,9 @@ namespace RenvaVel
                 return;
             
             Color color = (Color)Application.Current.TryFindResource("PrimaryColor");
-            Color color2 = (Color)Application.Current.TryFindResource("SecondaryColor");
+            Color secondaryColor = (Color)Application.Current.TryFindResource("SecondaryColor");
 
-            hatch = CreateHatchBrush(color, color2);
+            hatch = CreateHatchBrush(color, secondaryColor);
 
             opaqueColor = color;
             opaqueOutline = new SolidColorBrush(outlineColor);

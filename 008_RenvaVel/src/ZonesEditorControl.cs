@@ -455,7 +455,7 @@ namespace RenvaVel
 					ZoneCreationFlags.OverlayHits | ZoneCreationFlags.UnionIfSameOverlay);
 				// The continuation runs off the UI thread; RemoveAndRead marshals the canvas
 				// removal through the Dispatcher.
-				t.ContinueWith(t2 => { RemoveAndRead(analyzing, t2.Result); });
+				t.ContinueWith(task => { RemoveAndRead(analyzing, task.Result); });
 				return;
 			}			
 			else
@@ -536,7 +536,7 @@ namespace RenvaVel
 						IdrsProgressWindow.Show(300, WPFLocalizeExtension.Engine.Babl.GetString("Reading"), WPFLocalizeExtension.Engine.Babl.GetString("Zone"), null, null, 100, true);
 
 						var t = PageReader.Instance.ReadAsync(zone, this.Dispatcher);
-						t.ContinueWith(t2 => { OnFinishRead(); });
+						t.ContinueWith(task => { OnFinishRead(); });
 					} else {
 						// Without text selection no read is done, but the same completion path
 						// still runs so the zone is added and shown.

@@ -439,15 +439,15 @@ namespace RenvaVel
 					this.zones = settings.Zones;
 				}
 			}
-			Zone zone2 = this.current;
+			Zone previousZone = this.current;
 			// current is assigned before MoveCurrentTo. The CurrentChanged that call raises
 			// re-enters SetCurrent and returns at the first check.
 			this.current = zone;
 			// The old zone is deselected and redrawn before the new one is selected.
-			if (zone2 != null)
+			if (previousZone != null)
 			{
-				zone2.IsSelected = false;
-				Redraw(zone2);
+				previousZone.IsSelected = false;
+				Redraw(previousZone);
 			}
 			if (zone != null)
 			{
