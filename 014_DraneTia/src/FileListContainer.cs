@@ -904,7 +904,7 @@ namespace DraneTia
                         {
                             tmpFiles = WatchedFileList.GetFiles(Directories[directoryIndex].RootPath, directory, pattern, context, settings);
                             // Excluded names are filtered out of wildcard results.
-                            Directories[directoryIndex].Files.AddRange(tmpFiles.Where(f1 => !IsExcluded(f1)));
+                            Directories[directoryIndex].Files.AddRange(tmpFiles.Where(foundFile => !IsExcluded(foundFile)));
                         }
                     }
                     else
@@ -917,7 +917,7 @@ namespace DraneTia
                 else if ((file.Contains('*')) && Directory.Exists(Path.GetDirectoryName(file)))
                 {
                     tmpFiles = WatchedFileList.GetFiles(Directories[directoryIndex].RootPath, Path.GetDirectoryName(file), Path.GetFileName(file), context, settings);
-                    Directories[directoryIndex].Files.AddRange(tmpFiles.Where(f1 => !IsExcluded(f1)));
+                    Directories[directoryIndex].Files.AddRange(tmpFiles.Where(foundFile => !IsExcluded(foundFile)));
                 }
                 else if (!IsExcluded(file) && WatchedFileList.FileIsReady(file, context, settings))
                     Directories[directoryIndex].Files.Add(file);

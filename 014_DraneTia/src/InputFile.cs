@@ -241,13 +241,13 @@ namespace DraneTia
 				return;
 
 			var path = Path.Combine(SystemVariables.CacheRootDirectory, SystemVariables.ProjectName);
-			var root2 = new DirectoryInfo(path);
+			var cacheDirectory = new DirectoryInfo(path);
 
-			if (root2.Exists)
+			if (cacheDirectory.Exists)
 			{
 				// Cache folders starting with "~" from earlier runs of this project are removed
 				// first; a folder that is still locked is logged and left in place.
-				var dirs = root2.EnumerateDirectories("~*", SearchOption.TopDirectoryOnly);
+				var dirs = cacheDirectory.EnumerateDirectories("~*", SearchOption.TopDirectoryOnly);
 
 				foreach (var dir in dirs)
 				{

@@ -131,13 +131,13 @@ namespace DraneTia
                                     {
                                         case ImgTypes.Any:
                                             {
-                                                ImageType type2 = child.ImageType;
+                                                ImageType childImageType = child.ImageType;
                                                 // Any keeps the image whose ImageType compares
                                                 // highest on each side; on a tie the first one seen
                                                 // wins.
-                                                if (type2 > anyImageType)
+                                                if (childImageType > anyImageType)
                                                 {
-                                                    anyImageType = type2;
+                                                    anyImageType = childImageType;
                                                     anyImage = (Image)child.Item;
                                                 }
                                                 break;
@@ -150,19 +150,19 @@ namespace DraneTia
                                             break;
                                         case ImgTypes.Mono:
                                             {
-                                                ImageType type2 = child.ImageType;
+                                                ImageType childImageType = child.ImageType;
                                                 // Mono ignores color images and keeps the highest
                                                 // ImageType of the rest, so grayscale wins over a
                                                 // lower mono type when it ranks higher.
-                                                if (type2 == ImageType.Color || type2 <= anyImageType) continue;
-                                                anyImageType = type2;
+                                                if (childImageType == ImageType.Color || childImageType <= anyImageType) continue;
+                                                anyImageType = childImageType;
                                                 anyImage = (Image)child.Item;
                                                 break;
                                             }
                                         case ImgTypes.GrayScale:
                                             {
-                                                ImageType type2 = child.ImageType;
-                                                if (type2 != ImageType.GrayScale) continue;
+                                                ImageType childImageType = child.ImageType;
+                                                if (childImageType != ImageType.GrayScale) continue;
                                                 anyImage = (Image)child.Item;
                                                 break;
                                             }
@@ -257,12 +257,12 @@ namespace DraneTia
                 else
                 {
                     Stream.Global.ReadStorageAt(documentNode);
-                    int index2 = document.Index + 1;
+                    int documentPosition = document.Index + 1;
                     // A separator at position 0 publishes its index as 2.
-                    if (document.Type == ItemType.Separator && index2 < 2)
+                    if (document.Type == ItemType.Separator && documentPosition < 2)
                     {
-                        index2 = 2;
-                        Stream.Global.Variables["Document.Index"] = index2;
+                        documentPosition = 2;
+                        Stream.Global.Variables["Document.Index"] = documentPosition;
                     }
                     string path = documentNode.Path;
                     Stream.Global.Variables["Document.Path"] = path;
