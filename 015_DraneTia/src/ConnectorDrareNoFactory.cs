@@ -40,118 +40,118 @@ namespace DraneTia
     /// </summary>
     public override System.Windows.Controls.Control CreateUserInterface(Settings settings, object parameter = null)
     {
-      var settings1 = settings as ConnectorDrareNoSettings;
-      string str = (parameter as string) ?? string.Empty;
-      if (string.Equals(str, "BrowseControl", StringComparison.InvariantCultureIgnoreCase))
-        return new BrowseControl(settings1);
+      var connectorSettings = settings as ConnectorDrareNoSettings;
+      string screen = (parameter as string) ?? string.Empty;
+      if (string.Equals(screen, "BrowseControl", StringComparison.InvariantCultureIgnoreCase))
+        return new BrowseControl(connectorSettings);
 
       // An empty or null parameter, and the general screen names, all select the main settings
       // screen; unmatched names fall through to the specific screen checks below and finally to
       // the default control.
-      if (string.IsNullOrEmpty(str) || string.Equals(str, "IPSx", StringComparison.InvariantCultureIgnoreCase) || (string.Equals(str, "IPSxInput", StringComparison.InvariantCultureIgnoreCase) || string.Equals(str, "IPSxOutput", StringComparison.InvariantCultureIgnoreCase)) || (string.Equals(str, "SSEditor", StringComparison.InvariantCultureIgnoreCase) || string.Equals(str, "Settings", StringComparison.InvariantCultureIgnoreCase) || (string.Equals(str, "SSEditorControl", StringComparison.InvariantCultureIgnoreCase) || string.Equals(str, "SettingsControl", StringComparison.InvariantCultureIgnoreCase))))
+      if (string.IsNullOrEmpty(screen) || string.Equals(screen, "IPSx", StringComparison.InvariantCultureIgnoreCase) || (string.Equals(screen, "IPSxInput", StringComparison.InvariantCultureIgnoreCase) || string.Equals(screen, "IPSxOutput", StringComparison.InvariantCultureIgnoreCase)) || (string.Equals(screen, "SSEditor", StringComparison.InvariantCultureIgnoreCase) || string.Equals(screen, "Settings", StringComparison.InvariantCultureIgnoreCase) || (string.Equals(screen, "SSEditorControl", StringComparison.InvariantCultureIgnoreCase) || string.Equals(screen, "SettingsControl", StringComparison.InvariantCultureIgnoreCase))))
       {
         // This reads settings directly, not the cast result, so a null settings object throws here
         // even though the checks below tolerate a failed cast with "?.".
         if (settings.IconString.Equals("Cloud", StringComparison.InvariantCultureIgnoreCase))
-          return new ConnectorDrareNoControl(settings1);
+          return new ConnectorDrareNoControl(connectorSettings);
         // A missing Target, or one not listed below, leaves this block without returning and ends
         // at the default control at the end of the method.
-        if (!string.IsNullOrEmpty(settings1?.Target))
+        if (!string.IsNullOrEmpty(connectorSettings?.Target))
         {
           // Target is matched as a lower-cased file name, so any casing of a listed name selects
           // the same screen. Dropbox, SkyDrive, Google Docs and Box share one cloud screen.
-          switch (settings1.Target.ToLower())
+          switch (connectorSettings.Target.ToLower())
           {
             case "drareno.dropbox.dll":
-              return new SettingsCloud(settings1);
+              return new SettingsCloud(connectorSettings);
             case "drareno.skydrive.dll":
-              return new SettingsCloud(settings1);
+              return new SettingsCloud(connectorSettings);
             case "drareno.therefore.dll":
-              return new SettingsTherefore(settings1);
+              return new SettingsTherefore(connectorSettings);
             case "drareno.googledocs.dll":
-              return new SettingsCloud(settings1);
+              return new SettingsCloud(connectorSettings);
             case "drareno.sharepoint.dll":
-              return new SettingsSharePoint(settings1);
+              return new SettingsSharePoint(connectorSettings);
             case "drareno.sharepoint365.dll":
-              return new SettingsSharePoint365(settings1);
+              return new SettingsSharePoint365(connectorSettings);
             case "drareno.box.dll":
-              return new SettingsCloud(settings1);
+              return new SettingsCloud(connectorSettings);
             case "drareno.cmis.dll":
-              return new SettingsCMIS(settings1);
+              return new SettingsCMIS(connectorSettings);
             case "drareno.evernote.dll":
-              return new SettingsEvernote(settings1);
+              return new SettingsEvernote(connectorSettings);
             case "drareno.filenet.dll":
-              return new SettingsFileNet(settings1);
+              return new SettingsFileNet(connectorSettings);
             case "drareno.torrovan.dll":
-              return new SettingsTorroVan(settings1);
+              return new SettingsTorroVan(connectorSettings);
             case "drareno.torrovan10.dll":
-              return new SettingsTorroVan10(settings1);
+              return new SettingsTorroVan10(connectorSettings);
             case "drareno.lanvalio.dll":
-              return new SettingsLanvaLio(settings1);
+              return new SettingsLanvaLio(connectorSettings);
             case "drareno.irisxtract.dll":
-              return new SettingsIRISxTract(settings1);
+              return new SettingsIRISxTract(connectorSettings);
             case "drareno.irisdocumentserver.dll":
-              return new SettingsIRISDocumentServer(settings1);
+              return new SettingsIRISDocumentServer(connectorSettings);
             case "drareno.mfiles.dll":
-              return new SettingsMFiles(settings1);
+              return new SettingsMFiles(connectorSettings);
             case "drareno.ftp.dll":
-              return new SettingsFTP(settings1);
+              return new SettingsFTP(connectorSettings);
           }
         }
       }
-      if (string.Equals(str, "ConnectToCMIS", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToCMIS(settings1);
-      if (string.Equals(str, "ConnectToFileNet", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToFileNet(settings1);
-      if (string.Equals(str, "ConnectToMFiles", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToMFiles(settings1);
-      if (string.Equals(str, "ConnectToTorroVan", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToTorroVan(settings1);
-      if (string.Equals(str, "ConnectToTorroVan10", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToTorroVan10(settings1);
-      if (string.Equals(str, "ConnectToLanvaLio", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToLanvaLio(settings1);
-      if (string.Equals(str, "ConnectToIRISxTract", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToIRISxTract(settings1);
-      if (string.Equals(str, "ConnectToIRISDocumentServer", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToBRAROZODocumentServer(settings1);
-      if (string.Equals(str, "ConnectToSharePoint", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToSharePoint(settings1);
-      if (string.Equals(str, "ConnectToSharePoint365", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToSharePoint365(settings1);
-      if (string.Equals(str, "ConnectToTherefore", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToTherefore(settings1);
-      if (string.Equals(str, "ConnectToFTP", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToFTP(settings1);
-      if (string.Equals(str, "ConnectToFTPS", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToFTPS(settings1);
-      if (string.Equals(str, "ConnectToSFTP", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToSFTP(settings1);
-      if (string.Equals(str, "SiteSelection", StringComparison.InvariantCultureIgnoreCase))
-        return new SiteSelection(settings1);
-      if (string.Equals(str, "DatabaseSelection", StringComparison.InvariantCultureIgnoreCase))
-        return new DatabaseSelection(settings1);
-      if (string.Equals(str, "FolderSelection", StringComparison.InvariantCultureIgnoreCase))
-        return new FolderSelection(settings1);
-      if (string.Equals(str, "FolderSelection2", StringComparison.InvariantCultureIgnoreCase))
-        return new FolderSelection2(settings1);
+      if (string.Equals(screen, "ConnectToCMIS", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToCMIS(connectorSettings);
+      if (string.Equals(screen, "ConnectToFileNet", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToFileNet(connectorSettings);
+      if (string.Equals(screen, "ConnectToMFiles", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToMFiles(connectorSettings);
+      if (string.Equals(screen, "ConnectToTorroVan", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToTorroVan(connectorSettings);
+      if (string.Equals(screen, "ConnectToTorroVan10", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToTorroVan10(connectorSettings);
+      if (string.Equals(screen, "ConnectToLanvaLio", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToLanvaLio(connectorSettings);
+      if (string.Equals(screen, "ConnectToIRISxTract", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToIRISxTract(connectorSettings);
+      if (string.Equals(screen, "ConnectToIRISDocumentServer", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToBRAROZODocumentServer(connectorSettings);
+      if (string.Equals(screen, "ConnectToSharePoint", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToSharePoint(connectorSettings);
+      if (string.Equals(screen, "ConnectToSharePoint365", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToSharePoint365(connectorSettings);
+      if (string.Equals(screen, "ConnectToTherefore", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToTherefore(connectorSettings);
+      if (string.Equals(screen, "ConnectToFTP", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToFTP(connectorSettings);
+      if (string.Equals(screen, "ConnectToFTPS", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToFTPS(connectorSettings);
+      if (string.Equals(screen, "ConnectToSFTP", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToSFTP(connectorSettings);
+      if (string.Equals(screen, "SiteSelection", StringComparison.InvariantCultureIgnoreCase))
+        return new SiteSelection(connectorSettings);
+      if (string.Equals(screen, "DatabaseSelection", StringComparison.InvariantCultureIgnoreCase))
+        return new DatabaseSelection(connectorSettings);
+      if (string.Equals(screen, "FolderSelection", StringComparison.InvariantCultureIgnoreCase))
+        return new FolderSelection(connectorSettings);
+      if (string.Equals(screen, "FolderSelection2", StringComparison.InvariantCultureIgnoreCase))
+        return new FolderSelection2(connectorSettings);
       // The same control serves the output and input type screens; the second argument separates
       // the two.
-      if (string.Equals(str, "ObjectTypeSelection", StringComparison.InvariantCultureIgnoreCase))
-        return new ObjectTypeSelection(settings1, true);
-      if (string.Equals(str, "ConflictBehavior", StringComparison.InvariantCultureIgnoreCase))
-        return new ConflictBehavior(settings1);
-      if (string.Equals(str, "InputObjectTypeSelection", StringComparison.InvariantCultureIgnoreCase))
-        return new ObjectTypeSelection(settings1, false);
-      if (string.Equals(str, "ObjectClassSelection", StringComparison.InvariantCultureIgnoreCase))
-        return new ObjectClassSelection(settings1);
-      if (string.Equals(str, "FieldsSelection", StringComparison.InvariantCultureIgnoreCase))
-        return new FieldsSelection(settings1);
-      if (string.Equals(str, "ConnectToCloud", StringComparison.InvariantCultureIgnoreCase))
-        return new ConnectToCloud(settings1);
+      if (string.Equals(screen, "ObjectTypeSelection", StringComparison.InvariantCultureIgnoreCase))
+        return new ObjectTypeSelection(connectorSettings, true);
+      if (string.Equals(screen, "ConflictBehavior", StringComparison.InvariantCultureIgnoreCase))
+        return new ConflictBehavior(connectorSettings);
+      if (string.Equals(screen, "InputObjectTypeSelection", StringComparison.InvariantCultureIgnoreCase))
+        return new ObjectTypeSelection(connectorSettings, false);
+      if (string.Equals(screen, "ObjectClassSelection", StringComparison.InvariantCultureIgnoreCase))
+        return new ObjectClassSelection(connectorSettings);
+      if (string.Equals(screen, "FieldsSelection", StringComparison.InvariantCultureIgnoreCase))
+        return new FieldsSelection(connectorSettings);
+      if (string.Equals(screen, "ConnectToCloud", StringComparison.InvariantCultureIgnoreCase))
+        return new ConnectToCloud(connectorSettings);
       // This is the fallback for unknown screen names and for the main screen when no target is
       // set or recognized.
-      return new ConnectorDrareNoControl(settings1);
+      return new ConnectorDrareNoControl(connectorSettings);
     }
   }
 }

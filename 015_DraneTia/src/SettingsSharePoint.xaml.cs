@@ -19,8 +19,8 @@ namespace DraneTia
             var binding = new System.Windows.Input.CommandBinding(Commands.LocationSaveAs.Command, SaveAs_Click);
             CommandBindings.Add(binding);
 
-            var binding2 = new System.Windows.Input.CommandBinding(Commands.LocationSettings.Command, Modify_Click);
-            CommandBindings.Add(binding2);
+            var settingsBinding = new System.Windows.Input.CommandBinding(Commands.LocationSettings.Command, Modify_Click);
+            CommandBindings.Add(settingsBinding);
 
             // Without settings, this page selects no SharePoint library.
             if (Settings != null)
