@@ -217,14 +217,14 @@ namespace CyvaTixApi
         public override void Copy(IndexingDefinition other)
         {
             base.Copy(other);
-            PageDefinition other2 = other as PageDefinition;
-            if (other2 == null || other2.Pages == null)
+            PageDefinition otherPage = other as PageDefinition;
+            if (otherPage == null || otherPage.Pages == null)
             {
                 return;
             }
             // A snapshot, since each Clone briefly attaches its copy to the source collection
             // being iterated.
-            foreach (PageDefinition def in other2.Pages.ToList())
+            foreach (PageDefinition def in otherPage.Pages.ToList())
             {
                 var pg = (PageDefinition)def.Clone();
                 Pages.Add(pg);

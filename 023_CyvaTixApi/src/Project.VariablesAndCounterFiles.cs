@@ -71,9 +71,9 @@ namespace CyvaTixApi
 
         private void WriteSettingsCounters(string path,  SettingsCollection settings)
         {
-            foreach (Settings settings2 in settings)
+            foreach (Settings step in settings)
             {
-                DraneTia.SetCounterSettings counter = settings2 as DraneTia.SetCounterSettings;
+                DraneTia.SetCounterSettings counter = step as DraneTia.SetCounterSettings;
                 if (counter != null)
                 {
                     // The section name "SetCounter.<guid>.counter" must match what
@@ -366,9 +366,9 @@ namespace CyvaTixApi
             variables.Add(new StringVariable("Page.Types[" + pageDefinition.DisplayName + "]", "Types", "Types", true));
             GetVariables(pageDefinition.IndexingType, ref variables, "Page");
             GetVariables(pageDefinition.Operations, ref variables);
-            foreach (PageDefinition pageDefinition2 in pageDefinition.Pages)
+            foreach (PageDefinition subPageDefinition in pageDefinition.Pages)
             {
-                GetVariables(pageDefinition2, ref variables);
+                GetVariables(subPageDefinition, ref variables);
             }
         }
 
@@ -545,9 +545,9 @@ namespace CyvaTixApi
         private void GetVariablesCustom(PageDefinition pageDefinition, ref List<Variable> variables)
         {
             GetVariablesCustom(pageDefinition.Operations, ref variables);
-            foreach (PageDefinition pageDefinition2 in pageDefinition.Pages)
+            foreach (PageDefinition subPageDefinition in pageDefinition.Pages)
             {
-                GetVariablesCustom(pageDefinition2, ref variables);
+                GetVariablesCustom(subPageDefinition, ref variables);
             }
         }
 
@@ -755,13 +755,13 @@ namespace CyvaTixApi
         {
             if (settings == null)
                 return;
-            foreach (Settings settings2 in settings)
+            foreach (Settings step in settings)
             {
-                if (settings2 is DraneTia.SetCounterSettings)
+                if (step is DraneTia.SetCounterSettings)
                 {
                     string dateStamp;
-                    DraneTia.SetCounterSettings setCounterSettings = settings2 as DraneTia.SetCounterSettings;
-                    int value = ReadCounter("SetCounter." + settings2.Guid.ToString(), out dateStamp);
+                    DraneTia.SetCounterSettings setCounterSettings = step as DraneTia.SetCounterSettings;
+                    int value = ReadCounter("SetCounter." + step.Guid.ToString(), out dateStamp);
                     // Only counters with Reset 1 or 3 and a stored date go through the date
                     // comparison; every other counter takes the stored value as is.
                     if (!string.IsNullOrEmpty(dateStamp) && (setCounterSettings.Reset == 1 || setCounterSettings.Reset == 3))

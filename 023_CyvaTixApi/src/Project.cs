@@ -669,17 +669,17 @@ namespace CyvaTixApi
         {
             var result = new StringBuilder();
             var index = 0;
-            int index2;
+            int matchIndex;
             // The loop stops once no further "guid=" is found; whatever text follows the last
             // match is appended after the loop.
-            while (index < source.Length && (index2 = source.IndexOf("guid=", index, StringComparison.InvariantCultureIgnoreCase)) > -1)
+            while (index < source.Length && (matchIndex = source.IndexOf("guid=", index, StringComparison.InvariantCultureIgnoreCase)) > -1)
             {
-                result.Append(source.Substring(index, index2 - index));
+                result.Append(source.Substring(index, matchIndex - index));
                 // Skip the matched "guid=" text plus its quoted value: 5 characters for guid=, 2
                 // quotes and 36 for the hyphenated GUID, 43 in all. Dropping these keeps
                 // regenerated GUIDs from changing the fingerprint, but only attributes written
                 // exactly as guid="..." with a 36-character value are cut cleanly.
-                index = index2 + 43; // guid="xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx"
+                index = matchIndex + 43; // guid="xxxxxxxx-xxxx-xxxx-xxxx-xxxxxxxxxxxx"
             }
             // If the final match sat at the very end of the string, index can land at or past
             // Length, and nothing more is appended.

@@ -531,9 +531,9 @@ namespace CyvaTixApi
             basePath += Path.DirectorySeparatorChar;
 			if (string.IsNullOrEmpty(fullPath))
 				throw new ArgumentNullException("fullPath");
-			var uri1 = new Uri(basePath);
-			var uri2 = new Uri(fullPath);
-			return Uri.UnescapeDataString(uri1.MakeRelativeUri(uri2).ToString()).Replace('/', Path.DirectorySeparatorChar);
+			var baseUri = new Uri(basePath);
+			var fullUri = new Uri(fullPath);
+			return Uri.UnescapeDataString(baseUri.MakeRelativeUri(fullUri).ToString()).Replace('/', Path.DirectorySeparatorChar);
 		}
 
 		public static long GetFileDateTime(string filePath)
@@ -1014,12 +1014,12 @@ namespace CyvaTixApi
 			var currentActivity = managedBatch.CurrentActivity;
 			if (nextActivity)
 			{
-				var nextActivity1 = project.Activities.NextActivity(currentActivity);
+				var followingActivity = project.Activities.NextActivity(currentActivity);
 				if (managedBatch.CurrentActivityStatus == ActivityStatus.Idle)
 					managedBatch.Log(currentActivity, ActivityStatus.Complete, userId, comment);
 				if (status == ActivityStatus.Complete)
-					managedBatch.Log(nextActivity1, ActivityStatus.Idle, userId, comment);
-				managedBatch.Log(nextActivity1, status, userId, comment);
+					managedBatch.Log(followingActivity, ActivityStatus.Idle, userId, comment);
+				managedBatch.Log(followingActivity, status, userId, comment);
 			}
 			else managedBatch.Log(currentActivity, status, userId, comment);
 			managedBatch.Write(CurrentConfiguration);
@@ -1764,11 +1764,11 @@ namespace CyvaTixApi
 			{
 				if (GlobalContext.BackgroundProcessing || string.Equals(name, Environment.UserName, StringComparison.InvariantCultureIgnoreCase))
 				{
-					var domain2 = autoLogged ? user.Domain : domain;
+					var userDomain = autoLogged ? user.Domain : domain;
 					if (string.IsNullOrEmpty(Environment.UserDomainName))
 						throw new Exception(Engine.Babl.GetString("NoDomainError"));
-					if (!string.Equals(domain2, Environment.UserDomainName, StringComparison.InvariantCultureIgnoreCase))
-						throw new Exception(string.Format(Engine.Babl.GetString("WrongDomainError"), domain2,
+					if (!string.Equals(userDomain, Environment.UserDomainName, StringComparison.InvariantCultureIgnoreCase))
+						throw new Exception(string.Format(Engine.Babl.GetString("WrongDomainError"), userDomain,
 							Environment.UserDomainName));
 					pwdMatch = true;
 				}
@@ -1795,15 +1795,15 @@ namespace CyvaTixApi
 			if (!GlobalContext.BackgroundProcessing)
 			{
 				ProjectManager.CurrentUser = user;
-				var username2 = string.Empty;
+				var autoLoggedUser = string.Empty;
 				if (!User.IsAdminUser(user.Id))
 				{
-					username2 = user.Name;
+					autoLoggedUser = user.Name;
 					if (!string.IsNullOrEmpty(user.Domain))
-						username2 = user.Domain + "\\" + username2;
+						autoLoggedUser = user.Domain + "\\" + autoLoggedUser;
 				}
 				if (UserSettings.Current != null)
-					UserSettings.Current.AutoLoggedUser = username2;
+					UserSettings.Current.AutoLoggedUser = autoLoggedUser;
 				SetClientId(user.Id, false);
 			}
 			user.LastUpdated = DateTime.Now;

@@ -318,14 +318,14 @@ namespace CyvaTixApi
                 {
                     if (xml.NodeType != XmlNodeType.Element) { continue; }
                     if (!xml.Name.Equals("Description", StringComparison.InvariantCultureIgnoreCase)) { continue; }
-                    int depth2 = xml.Depth;
+                    int descriptionDepth = xml.Depth;
                     do
                     {
                         if (xml.NodeType != XmlNodeType.CDATA) { continue; }
                         // Set on the field directly, so no Description change notification is
                         // raised.
                         _description = xml.Value;
-                    } while (xml.Read() && (xml.Depth > depth2));
+                    } while (xml.Read() && (xml.Depth > descriptionDepth));
                 } while (xml.Read() && (xml.Depth > depth));
             } while (xml.Read() && (xml.Depth > xmlDepth));
         }

@@ -20,12 +20,12 @@ namespace CyvaTixApi
             };
 
             Application.Current.Resources.MergedDictionaries.Remove(resourceDictionary);
-            ResourceDictionary resourceDictionary2 = new ResourceDictionary
+            ResourceDictionary iconDictionary = new ResourceDictionary
             {
                 Source = new Uri("/IPSxResources;component/Icons/all.xaml", UriKind.RelativeOrAbsolute)
             };
 
-            Application.Current.Resources.MergedDictionaries.Remove(resourceDictionary2);
+            Application.Current.Resources.MergedDictionaries.Remove(iconDictionary);
             // This is the default accent, kept when neither branch below applies, for example when
             // no user is signed in.
             Color color = Color.FromRgb(0, 151, 166);
@@ -55,7 +55,7 @@ namespace CyvaTixApi
             // The styles are added before the icons, so keys defined by the icons take precedence
             // during lookup.
             Application.Current.Resources.MergedDictionaries.Add(resourceDictionary);
-            Application.Current.Resources.MergedDictionaries.Add(resourceDictionary2);
+            Application.Current.Resources.MergedDictionaries.Add(iconDictionary);
         }
     }
 }
