@@ -507,8 +507,8 @@ namespace DrareNo.WorkSite
                 if (ctlTree.SelectedNode != null)
                 {
                     TreeNode treeNode;
-                    DlgRuleSet dlg1;
-                    DlgRule dlg2;
+                    DlgRuleSet ruleSetDialog;
+                    DlgRule ruleDialog;
                     Node node = (Node)ctlTree.SelectedNode.Tag;
 
                     if (ctlTree.ContainsFocus == true)
@@ -533,10 +533,10 @@ namespace DrareNo.WorkSite
 
                         if (node.GetNodeType() == NodeType.RuleSet)
                         {
-                            dlg1 = new DlgRuleSet();
-                            dlg1.Init(_config, (Config.RuleSet)node);
+                            ruleSetDialog = new DlgRuleSet();
+                            ruleSetDialog.Init(_config, (Config.RuleSet)node);
 
-                            if (dlg1.ShowDialog() != DialogResult.OK)
+                            if (ruleSetDialog.ShowDialog() != DialogResult.OK)
                             {
                                 return;
                             }
@@ -556,10 +556,10 @@ namespace DrareNo.WorkSite
                             // along with the rule.
                             Config.RuleSet ruleset = (Config.RuleSet)treeNode.Parent.Tag;
 
-                            dlg2 = new DlgRule();
-                            dlg2.Init(_config, _connection, ruleset, (Config.Rule)node);
+                            ruleDialog = new DlgRule();
+                            ruleDialog.Init(_config, _connection, ruleset, (Config.Rule)node);
 
-                            if (dlg2.ShowDialog() != DialogResult.OK)
+                            if (ruleDialog.ShowDialog() != DialogResult.OK)
                             {
                                 return;
                             }
@@ -584,10 +584,10 @@ namespace DrareNo.WorkSite
                         {
                             Config.RuleSet ruleset = (Config.RuleSet)node;
 
-                            dlg1 = new DlgRuleSet();
-                            dlg1.Init(_config, ruleset);
+                            ruleSetDialog = new DlgRuleSet();
+                            ruleSetDialog.Init(_config, ruleset);
 
-                            if (dlg1.ShowDialog() != DialogResult.OK)
+                            if (ruleSetDialog.ShowDialog() != DialogResult.OK)
                             {
                                 return;
                             }
@@ -608,10 +608,10 @@ namespace DrareNo.WorkSite
                             Config.RuleSet ruleset = (Config.RuleSet)treeNode.Parent.Tag;
                             Config.Rule rule = (Config.Rule)node;
 
-                            dlg2 = new DlgRule();
-                            dlg2.Init(_config, _connection, ruleset, rule);
+                            ruleDialog = new DlgRule();
+                            ruleDialog.Init(_config, _connection, ruleset, rule);
 
-                            if (dlg2.ShowDialog() != DialogResult.OK)
+                            if (ruleDialog.ShowDialog() != DialogResult.OK)
                             {
                                 return;
                             }
