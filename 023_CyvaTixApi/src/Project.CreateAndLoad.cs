@@ -154,7 +154,7 @@ namespace CyvaTixApi
             }
 
             Parent = parent;
-            Version = 8;
+            Version = CurrentVersion;
             Guid = default(Guid);
             CreationDateTime = DateTime.UtcNow;
             ModificationDateTime = DateTime.UtcNow;

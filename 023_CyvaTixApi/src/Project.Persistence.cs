@@ -92,7 +92,7 @@ namespace CyvaTixApi
             // Every save stamps the object's Version with 8, the same value written to the version
             // attribute below. Any value other than 0 lets later writes proceed, because 0 marks a
             // wizard project that is never written.
-            this.Version = 8;   // DO NOT ACCIDENTALLY CHANGE THIS!!!
+            this.Version = CurrentVersion;   // DO NOT ACCIDENTALLY CHANGE THIS!!!
 
             xml.WriteStartElement("Project");
 
@@ -102,7 +102,7 @@ namespace CyvaTixApi
             }
 
             xml.WriteAttributeString("safe", "true");
-            xml.WriteAttributeString("version", 8.ToString());
+            xml.WriteAttributeString("version", CurrentVersion.ToString());
 
             // The build number is left out of the limited form, so HasLimitedChanges ignores a
             // build increment while HasChanges still sees it.

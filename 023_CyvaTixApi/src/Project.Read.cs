@@ -97,7 +97,7 @@ namespace CyvaTixApi
                 if (version == null)
                 {
                     Version = 0;
-                    throw new InvalidProjectVersionException(Babl.GetString("OpenProjectError") + Babl.GetString("ActivityStatusUnSet") + Babl.GetString("OpenProjectExpected") + 8 + ".");
+                    throw new InvalidProjectVersionException(Babl.GetString("OpenProjectError") + Babl.GetString("ActivityStatusUnSet") + Babl.GetString("OpenProjectExpected") + CurrentVersion + ".");
                 }
 
                 // int.Parse throws FormatException on a non-numeric version, which is not caught
@@ -106,10 +106,10 @@ namespace CyvaTixApi
 
                 // Files newer than version 8 cannot be read; older ones are upgraded step by step
                 // further down.
-                if (v > 8)
+                if (v > CurrentVersion)
                 {
                     Version = 0;
-                    throw new InvalidProjectVersionException(Babl.GetString("OpenProjectError") + v + Babl.GetString("OpenProjectExpected") + 8 + ".");
+                    throw new InvalidProjectVersionException(Babl.GetString("OpenProjectError") + v + Babl.GetString("OpenProjectExpected") + CurrentVersion + ".");
                 }
 
                 Version = v;
