@@ -181,7 +181,7 @@ public class DraneTiaOperationTests : IDisposable
             Assert.Equal((Color.Red.ToArgb(), Color.White.ToArgb()), (bitmap.GetPixel(15, 15).ToArgb(), bitmap.GetPixel(25, 25).ToArgb()));
     }
 
-    // The window's line-removal entries: the first flag is vertical, the second horizontal (047 MainWindow.5.cs:89-98).
+    // The window's line-removal entries: the first flag is vertical, the second horizontal (047 MainWindow.ImageOperationsAndItems.cs:89-98).
     [Fact]
     public void AddLineRemovalTakesTheVerticalFlagFirst()
     {
