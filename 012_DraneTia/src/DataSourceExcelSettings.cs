@@ -329,10 +329,10 @@ namespace DraneTia
             bool isValid = false;
             if (!string.IsNullOrEmpty(_file) && !string.IsNullOrEmpty(_sheet) && !string.IsNullOrEmpty(_column1))
             {
-                string text = Criteria?.Evaluate(GlobalContext.Instance.Variables, false) as string;
+                string criteria = Criteria?.Evaluate(GlobalContext.Instance.Variables, false) as string;
                 // This "#P:" layout is matched by prefix in ClearCache. Changing the order of the
                 // parts here requires the same change there.
-                string key = "#P:" + _file + ":" + _sheet + ":" + _delimiter + ":" + _column1 + ":" + _column2 + ":" + text;
+                string key = "#P:" + _file + ":" + _sheet + ":" + _delimiter + ":" + _column1 + ":" + _column2 + ":" + criteria;
                 if (SystemVariables.CacheDataSource && _cache.ContainsKey(key))
                 {
                     valuesProvider = _cache[key] as DataSourceValuesProvider;
@@ -459,17 +459,17 @@ namespace DraneTia
             }
             // The unparsed parameter is kept for the cache key. ClearCache rebuilds this same
             // prefix from the caller's parameter, so the formats must stay in step.
-            string text = parameter;
-            int val = -1;
-            int num;
-            // In this method, num receives the value index and val receives the label index. Index
+            string cacheParameter = parameter;
+            int labelIndex = -1;
+            int valueIndex;
+            // SplitValuesProvider fills valueIndex first and labelIndex second. Index
             // 0 reads Column1 first, and any other index swaps the two columns.
-            SplitValuesProvider(parameter, out num, out val);
-            if (val < 0 && num < 0)
+            SplitValuesProvider(parameter, out valueIndex, out labelIndex);
+            if (labelIndex < 0 && valueIndex < 0)
             {
                 return null;
             }
-            object obj = null;
+            object values = null;
             Workbook workbook = null;
             Worksheet worksheet = null;
             try
@@ -478,7 +478,7 @@ namespace DraneTia
                 string criteria = Criteria?.Evaluate(GlobalContext.Instance.Variables, false) as string;
                 // The key includes the evaluated criteria, so a change in global variables selects
                 // a different entry instead of returning stale filtered rows.
-                string key = "#V:" + text + ":" + _file + ":" + _delimiter + ":" + _firstLineIsHeader.ToString() + ":" + _sheet + ":" + _column1 + ":" + _column2 + ":" + criteria;
+                string key = "#V:" + cacheParameter + ":" + _file + ":" + _delimiter + ":" + _firstLineIsHeader.ToString() + ":" + _sheet + ":" + _column1 + ":" + _column2 + ":" + criteria;
                 if (SystemVariables.CacheDataSource && _cache.ContainsKey(key))
                 {
                     return _cache[key];
@@ -490,13 +490,13 @@ namespace DraneTia
                     worksheet = workbook.Worksheets.Find((Worksheet s) => s.Name.Equals(sheet, StringComparison.InvariantCultureIgnoreCase));
                     if (worksheet != null)
                     {
-                        if (val > -1 && num > -1)
+                        if (labelIndex > -1 && valueIndex > -1)
                         {
                             List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
                             // A value index of 0 makes Column1 the key and Column2 the label. Any
                             // other index reverses them, so the label column becomes the key.
-                            Range columnRange = GetColumnRange(worksheet, (num == 0) ? _column1 : _column2);
-                            Range columnRange2 = GetColumnRange(worksheet, (num == 0) ? _column2 : _column1);
+                            Range columnRange = GetColumnRange(worksheet, (valueIndex == 0) ? _column1 : _column2);
+                            Range columnRange2 = GetColumnRange(worksheet, (valueIndex == 0) ? _column2 : _column1);
                             Range columnRange3 = GetColumnRange(worksheet, _columnSelection);
                             if (columnRange != null && columnRange2 != null)
                             {
@@ -522,12 +522,12 @@ namespace DraneTia
                                     }
                                 }
                             }
-                            obj = list;
+                            values = list;
                         }
                         else
                         {
-                            List<string> list2 = new List<string>();
-                            Range columnRange4 = GetColumnRange(worksheet, (num == 0) ? _column1 : _column2);
+                            List<string> keys = new List<string>();
+                            Range columnRange4 = GetColumnRange(worksheet, (valueIndex == 0) ? _column1 : _column2);
                             Range columnRange5 = GetColumnRange(worksheet, _columnSelection);
                             if (columnRange4 != null)
                             {
@@ -537,14 +537,14 @@ namespace DraneTia
                                     {
                                         if (!string.IsNullOrEmpty(columnRange4[j, 0].StringValue) && (columnRange5 == null || columnRange5[j, 0].StringValue.Equals(criteria)))
                                         {
-                                            list2.Add(columnRange4[j, 0].StringValue);
+                                            keys.Add(columnRange4[j, 0].StringValue);
                                         }
                                     }
                                 }
                             }
-                            obj = list2;
+                            values = keys;
                         }
-                        _cache[key] = obj;
+                        _cache[key] = values;
                     }
                 }
             }
@@ -557,7 +557,7 @@ namespace DraneTia
                 workbook = null;
                 worksheet = null;
             }
-            return obj;
+            return values;
         }
 
         public List<Variable> GetVariables()
@@ -583,12 +583,12 @@ namespace DraneTia
             string param = parameter;
             // Takes the value index from "name:index[:label]". "p:1:0" gives "1", and no colon
             // gives "0". Only "0" selects Column1 as the key column.
-            int num = parameter.IndexOf(":", StringComparison.InvariantCultureIgnoreCase);
-            parameter = ((num > 0) ? parameter.Substring(num + 1) : "0");
-            num = parameter.IndexOf(":", StringComparison.InvariantCultureIgnoreCase);
-            if (num > 0)
+            int colon = parameter.IndexOf(":", StringComparison.InvariantCultureIgnoreCase);
+            parameter = ((colon > 0) ? parameter.Substring(colon + 1) : "0");
+            colon = parameter.IndexOf(":", StringComparison.InvariantCultureIgnoreCase);
+            if (colon > 0)
             {
-                parameter = parameter.Substring(0, num);
+                parameter = parameter.Substring(0, colon);
             }
             Dictionary<string, object> dictionary = new Dictionary<string, object>();
             Timer timer = Log.Start("Odbc.GetDependencies");
@@ -664,8 +664,8 @@ namespace DraneTia
                 return false;
             }
             SplitValuesProvider(parameter, out int _, out int label);
-            int num = FindRow(parameter, oldKey);
-            if (num >= 0)
+            int row = FindRow(parameter, oldKey);
+            if (row >= 0)
             {
                 Workbook workbook = null;
                 Worksheet worksheet = null;
@@ -681,14 +681,14 @@ namespace DraneTia
                         {
                             // The FindRow index is usable here because the column range starts at
                             // sheet row 0.
-                            Cell cell = GetColumnRange(worksheet, _column1)[num, 0];
+                            Cell cell = GetColumnRange(worksheet, _column1)[row, 0];
                             if (cell != null)
                             {
                                 cell.Value = key;
                             }
                             if (!string.IsNullOrEmpty(_column2) && label >= 0)
                             {
-                                cell = GetColumnRange(worksheet, _column2)[num, 0];
+                                cell = GetColumnRange(worksheet, _column2)[row, 0];
                                 if (cell != null)
                                 {
                                     cell.Value = value;
@@ -723,8 +723,8 @@ namespace DraneTia
             {
                 return false;
             }
-            int num = FindRow(parameter, id);
-            if (num >= 0)
+            int row = FindRow(parameter, id);
+            if (row >= 0)
             {
                 Workbook workbook = null;
                 Worksheet worksheet = null;
@@ -738,7 +738,7 @@ namespace DraneTia
                         worksheet = workbook.Worksheets.Find((Worksheet s) => s.Name.Equals(sheet, StringComparison.InvariantCultureIgnoreCase));
                         if (worksheet != null)
                         {
-                            worksheet.Cells.DeleteRow(num);
+                            worksheet.Cells.DeleteRow(row);
                             SaveWorkbook(workbook, sourcefile);
                             ClearCache(parameter);
                             return true;
@@ -768,7 +768,7 @@ namespace DraneTia
             {
                 return null;
             }
-            int num = FindRow(parameter, id);
+            int row = FindRow(parameter, id);
             Workbook workbook = null;
             Worksheet worksheet = null;
             try
@@ -791,9 +791,9 @@ namespace DraneTia
                                 list.Add(text);
                             }
                             // When id is not found, only row 0 is returned.
-                            if (num >= 0)
+                            if (row >= 0)
                             {
-                                rowRange = GetRowRange(worksheet, num);
+                                rowRange = GetRowRange(worksheet, row);
                                 text = ConcatenateRange(rowRange);
                                 if (!string.IsNullOrEmpty(text))
                                 {
@@ -829,8 +829,8 @@ namespace DraneTia
                 return -1;
             }
             // With a unique column the id is ignored, and this call always appends.
-            int num = (uniqueColumnIndex >= 0) ? (-1) : FindRow(parameter, id);
-            if (num >= 0 || uniqueColumnIndex >= 0)
+            int row = (uniqueColumnIndex >= 0) ? (-1) : FindRow(parameter, id);
+            if (row >= 0 || uniqueColumnIndex >= 0)
             {
                 Workbook workbook = null;
                 Worksheet worksheet = null;
@@ -844,8 +844,8 @@ namespace DraneTia
                         worksheet = workbook.Worksheets.Find((Worksheet s) => s.Name.Equals(sheet, StringComparison.InvariantCultureIgnoreCase));
                         if (worksheet != null)
                         {
-                            int num2 = 0;
-                            int num3 = 0;
+                            int cellIndex = 0;
+                            int nextId = 0;
                             if (uniqueColumnIndex >= 0 && uniqueColumnIndex < content.Length)
                             {
                                 // This overload builds a vertical range starting at row index
@@ -854,48 +854,48 @@ namespace DraneTia
                                 Range range = worksheet.Cells.CreateRange(uniqueColumnIndex, worksheet.Cells.MaxDisplayRange.RowCount, isVertical: true);
                                 if (range != null)
                                 {
-                                    num2 = 0;
-                                    while (num2 < worksheet.Cells.MaxDisplayRange.RowCount)
+                                    cellIndex = 0;
+                                    while (cellIndex < worksheet.Cells.MaxDisplayRange.RowCount)
                                     {
                                         int result = 0;
-                                        if (int.TryParse(range[num2, 0].StringValue, out result))
+                                        if (int.TryParse(range[cellIndex, 0].StringValue, out result))
                                         {
                                             // Next id = largest integer found + 1. With cells "3",
-                                            // "x" and "7", num3 becomes 8. Non-numeric cells are
+                                            // "x" and "7", nextId becomes 8. Non-numeric cells are
                                             // ignored.
-                                            num3 = Math.Max(num3, result + 1);
+                                            nextId = Math.Max(nextId, result + 1);
                                         }
-                                        num2++;
+                                        cellIndex++;
                                     }
                                     // The generated id is written into the caller's array, so the
                                     // caller sees it after the call.
-                                    content[uniqueColumnIndex] = num3.ToString();
+                                    content[uniqueColumnIndex] = nextId.ToString();
                                 }
                             }
-                            // If no numeric id exists, num3 stays 0 and the new row is not
+                            // If no numeric id exists, nextId stays 0 and the new row is not
                             // written.
-                            if (num >= 0 || (num3 > 0 && uniqueColumnIndex >= 0))
+                            if (row >= 0 || (nextId > 0 && uniqueColumnIndex >= 0))
                             {
-                                if (num < 0)
+                                if (row < 0)
                                 {
                                     // Appends after the last displayed row, which keeps existing
                                     // row indexes unchanged.
-                                    num = worksheet.Cells.MaxDisplayRange.RowCount;
-                                    worksheet.Cells.InsertRow(num);
+                                    row = worksheet.Cells.MaxDisplayRange.RowCount;
+                                    worksheet.Cells.InsertRow(row);
                                 }
-                                Range rowRange = GetRowRange(worksheet, num);
-                                num2 = 0;
+                                Range rowRange = GetRowRange(worksheet, row);
+                                cellIndex = 0;
                                 string[] array = content;
                                 // content is written left to right from column A, whatever Column1
                                 // and Column2 are set to.
                                 foreach (string value in array)
                                 {
-                                    rowRange[0, num2].Value = value;
-                                    num2++;
+                                    rowRange[0, cellIndex].Value = value;
+                                    cellIndex++;
                                 }
                                 SaveWorkbook(workbook, sourcefile);
                                 ClearCache(parameter);
-                                return num3;
+                                return nextId;
                             }
                         }
                     }
@@ -923,17 +923,17 @@ namespace DraneTia
                 return false;
             }
             SplitValuesProvider(parameter, out int _, out int label);
-            // When afterKey is not found, FindRow returns -1 and num becomes 0, so the row is
+            // When afterKey is not found, FindRow returns -1 and row becomes 0, so the row is
             // inserted at the top.
-            int num = FindRow(parameter, afterKey) + 1;
-            if (num >= 0)
+            int row = FindRow(parameter, afterKey) + 1;
+            if (row >= 0)
             {
                 Workbook workbook = null;
                 Worksheet worksheet = null;
                 // Keeps a top insertion below the header line.
-                if (num == 0 && FirstLineIsHeader)
+                if (row == 0 && FirstLineIsHeader)
                 {
-                    num++;
+                    row++;
                 }
                 try
                 {
@@ -947,8 +947,8 @@ namespace DraneTia
                         {
                             // InsertRow shifts the rows below down, so row indexes found earlier
                             // for later rows become one larger.
-                            worksheet.Cells.InsertRow(num);
-                            Cell cell = GetColumnRange(worksheet, _column1)[num, 0];
+                            worksheet.Cells.InsertRow(row);
+                            Cell cell = GetColumnRange(worksheet, _column1)[row, 0];
                             if (cell != null)
                             {
                                 cell.Value = key;
@@ -957,7 +957,7 @@ namespace DraneTia
                             // names a label index, as in "x:0:1".
                             if (!string.IsNullOrEmpty(_column2) && label >= 0)
                             {
-                                cell = GetColumnRange(worksheet, _column2)[num, 0];
+                                cell = GetColumnRange(worksheet, _column2)[row, 0];
                                 if (cell != null)
                                 {
                                     cell.Value = value;
@@ -994,16 +994,16 @@ namespace DraneTia
             value = -1;
             if (!string.IsNullOrEmpty(parameter))
             {
-                int num = parameter.IndexOf(":", StringComparison.InvariantCultureIgnoreCase);
-                parameter = ((num > 0) ? parameter.Substring(num + 1) : "0");
+                int colon = parameter.IndexOf(":", StringComparison.InvariantCultureIgnoreCase);
+                parameter = ((colon > 0) ? parameter.Substring(colon + 1) : "0");
                 // The first parse covers the "x:1" form. If a second colon follows, this parse
                 // fails, and the two parses below overwrite value.
                 int.TryParse(parameter, out value);
-                num = parameter.IndexOf(":", StringComparison.InvariantCultureIgnoreCase);
-                if (num > 0)
+                colon = parameter.IndexOf(":", StringComparison.InvariantCultureIgnoreCase);
+                if (colon > 0)
                 {
-                    int.TryParse(parameter.Substring(0, num), out value);
-                    int.TryParse(parameter.Substring(num + 1), out label);
+                    int.TryParse(parameter.Substring(0, colon), out value);
+                    int.TryParse(parameter.Substring(colon + 1), out label);
                 }
             }
         }
@@ -1163,12 +1163,12 @@ namespace DraneTia
             {
                 return null;
             }
-            int num = CellsHelper.ColumnNameToIndex(column1);
-            if (num < 0)
+            int columnIndex = CellsHelper.ColumnNameToIndex(column1);
+            if (columnIndex < 0)
             {
                 return null;
             }
-            return worksheet.Cells.CreateRange(0, num, worksheet.Cells.MaxDisplayRange.RowCount, 1);
+            return worksheet.Cells.CreateRange(0, columnIndex, worksheet.Cells.MaxDisplayRange.RowCount, 1);
         }
 
         /// <summary>
