@@ -123,10 +123,10 @@ internal class DlgConnection : Form
         {
             foreach (Database database in connection.GetDatabases())
             {
-                int num = ctlDatabase.Items.Add(database.Name);
+                int index = ctlDatabase.Items.Add(database.Name);
                 if (string.Equals(database.Id, connection.Database, StringComparison.CurrentCultureIgnoreCase))
                 {
-                    ctlDatabase.SelectedIndex = num;
+                    ctlDatabase.SelectedIndex = index;
                 }
             }
         }
@@ -142,11 +142,11 @@ internal class DlgConnection : Form
     /// </summary>
     public void UpdateControls()
     {
-        bool flag = _connection.IsInitialized();
-        bool flag2 = _connection.IsConnected();
+        bool isInitialized = _connection.IsInitialized();
+        bool isConnected = _connection.IsConnected();
         // Connect is enabled only when a server is named and something changed or there is no
         // connection yet.
-        btnConnect.Enabled = ctlServer.Text.Length > 0 && (_modifiedServer || _modified || !flag2);
+        btnConnect.Enabled = ctlServer.Text.Length > 0 && (_modifiedServer || _modified || !isConnected);
         // A default is filled in only when the port is empty. For example, HTTPS gives 4466, and
         // both gRPC entries give 7766.
         if (string.IsNullOrEmpty(ctlPort.Text))
@@ -183,20 +183,20 @@ internal class DlgConnection : Form
         // the last non-empty value.
         ctlUsername.Text = "0".Equals((ctlMFilesUser.Checked ? "2" : ctlUseCurrent.Checked ? "0" : "1")) || ctlUsername.Tag == null ? "" : ctlUsername.Tag.ToString();
         ctlPassword.Text = "0".Equals((ctlMFilesUser.Checked ? "2" : ctlUseCurrent.Checked ? "0" : "1")) || ctlPassword.Tag == null ? "" : ctlPassword.Tag.ToString();
-        ctlDatabase.Enabled = flag;
-        lblText.Text = flag ? DrareNo.Base.GlobalResources.PleaseSelectDatabase : DrareNo.Base.GlobalResources.NotConnected;
-        lblText.Visible = !flag2;
-        lblIcon.Visible = !flag2;
+        ctlDatabase.Enabled = isInitialized;
+        lblText.Text = isInitialized ? DrareNo.Base.GlobalResources.PleaseSelectDatabase : DrareNo.Base.GlobalResources.NotConnected;
+        lblText.Visible = !isConnected;
+        lblIcon.Visible = !isConnected;
         // OK needs a name, no pending edits and a live connection, so every edit requires a new
         // Connect first.
-        btnOk.Enabled = ctlName.Text.Length > 0 && !_modifiedServer && !_modified && flag2;
+        btnOk.Enabled = ctlName.Text.Length > 0 && !_modifiedServer && !_modified && isConnected;
     }
 
     private void btnConnect_Click(object sender, EventArgs e)
     {
         // The chosen database is captured before reconnecting, because the list is cleared and
         // rebuilt below. It is an Id when the list is known, otherwise the combo text.
-        string value = ctlDatabase.Text ?? "";
+        string database = ctlDatabase.Text ?? "";
         if (_connection.IsInitialized())
         {
             int selectedIndex = ctlDatabase.SelectedIndex;
@@ -204,7 +204,7 @@ internal class DlgConnection : Form
             // that list.
             if (selectedIndex > -1 && selectedIndex < _connection.GetDatabases().Count)
             {
-                value = _connection.GetDatabases()[selectedIndex].Id;
+                database = _connection.GetDatabases()[selectedIndex].Id;
             }
         }
         try
@@ -238,25 +238,25 @@ internal class DlgConnection : Form
             _connection.SetParameter("authmode", ctlMFilesUser.Checked ? "2" : ctlUseCurrent.Checked ? "0" : "1");
             _connection.SetParameter("username", ctlUseCurrent.Checked ? "" : ctlUsername.Text);
             _connection.SetParameter("password", ctlUseCurrent.Checked ? "" : ctlPassword.Text);
-            _connection.SetParameter("database", value);
+            _connection.SetParameter("database", database);
             // Connect failures are only logged. The state afterwards is read back through
             // IsInitialized and IsConnected.
             _connection.Connect();
         }
-        catch (Exception value2)
+        catch (Exception ex)
         {
-            Logger.TraceException(value2);
+            Logger.TraceException(ex);
         }
         ctlDatabase.Items.Clear();
         if (_connection.IsInitialized())
         {
             foreach (Database item in _connection.GetDatabases())
             {
-                int num = ctlDatabase.Items.Add(item.Name);
+                int index = ctlDatabase.Items.Add(item.Name);
                 // Unlike Init, this match on Id is case-sensitive.
-                if (string.Equals(item.Id, value))
+                if (string.Equals(item.Id, database))
                 {
-                    ctlDatabase.SelectedIndex = num;
+                    ctlDatabase.SelectedIndex = index;
                 }
             }
         }
