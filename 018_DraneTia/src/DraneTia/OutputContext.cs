@@ -543,7 +543,7 @@ namespace DraneTia
         public bool Execute(string path)
         {
             this._files.Clear();
-            int num = -1;
+            int threads = -1;
             XmlReader xmlReader = null;
             try
             {
@@ -558,24 +558,24 @@ namespace DraneTia
                             string attribute = xmlReader.GetAttribute("threads");
                             if (attribute != null)
                             {
-                                // If the attribute is missing or invalid, num stays -1 and is
+                                // If the attribute is missing or invalid, threads stays -1 and is
                                 // passed on as the thread option.
-                                int.TryParse(attribute, out num);
+                                int.TryParse(attribute, out threads);
                             }
                             attribute = xmlReader.GetAttribute("smoothing");
-                            if (attribute != null && bool.TryParse(attribute, out bool value))
+                            if (attribute != null && bool.TryParse(attribute, out bool smoothing))
                             {
-                                SystemVariables.BinarizationSmoothing = value;
+                                SystemVariables.BinarizationSmoothing = smoothing;
                             }
                             attribute = xmlReader.GetAttribute("threshold");
-                            if (attribute != null && int.TryParse(attribute, out int value2))
+                            if (attribute != null && int.TryParse(attribute, out int threshold))
                             {
-                                SystemVariables.BinarizationThreshold = value2;
+                                SystemVariables.BinarizationThreshold = threshold;
                             }
                             attribute = xmlReader.GetAttribute("DocumentMaxMemory");
-                            if (attribute != null && ulong.TryParse(attribute, out ulong value3))
+                            if (attribute != null && ulong.TryParse(attribute, out ulong maxMemory))
                             {
-                                SystemVariables.OutputDocumentMaximumMemoryConsumption = value3;
+                                SystemVariables.OutputDocumentMaximumMemoryConsumption = maxMemory;
                             }
                             attribute = xmlReader.GetAttribute("MaxDocumentSize");
                             if (attribute != null && int.TryParse(attribute, out int maxDocumentSize))
@@ -612,7 +612,7 @@ namespace DraneTia
             {
                 xmlReader.Dispose();
             }
-            this.settings.SetOption("Threads", num.ToString());
+            this.settings.SetOption("Threads", threads.ToString());
             // The document is built under a temp name and moved to the output path only after
             // saving finishes.
             string outputTemp = Path.Combine(SystemVariables.TempDir, Guid.NewGuid().ToString());
@@ -875,7 +875,7 @@ namespace DraneTia
         {
             // The output is deleted only when ending the document threw, so a failed run leaves no
             // partial file.
-            bool flag = false;
+            bool ended = false;
             try
             {
                 // A negative total count means the number of images was unknown, so the document
@@ -884,17 +884,17 @@ namespace DraneTia
                 {
                     this.EndDocument();
                 }
-                flag = true;
+                ended = true;
             }
             catch (Exception ex)
             {
                 Log.TraceException(ex);
             }
-            string text = this.outputPath;
+            string path = this.outputPath;
             this.Free();
-            if (!flag && File.Exists(text))
+            if (!ended && File.Exists(path))
             {
-                File.Delete(text);
+                File.Delete(path);
             }
         }
 

@@ -700,25 +700,25 @@ namespace DraneTia
             var output = new byte[input.Length / 2];
             for (int i = 0; i < input.Length; i++)
             {
-                int num;
+                int digit;
                 if (input[i] == 'a' || input[i] == 'A')
-                    num = 10;
+                    digit = 10;
                 else if (input[i] == 'b' || input[i] == 'B')
-                    num = 11;
+                    digit = 11;
                 else if (input[i] == 'c' || input[i] == 'C')
-                    num = 12;
+                    digit = 12;
                 else if (input[i] == 'd' || input[i] == 'D')
-                    num = 13;
+                    digit = 13;
                 else if (input[i] == 'e' || input[i] == 'E')
-                    num = 14;
+                    digit = 14;
                 else if (input[i] == 'f' || input[i] == 'F')
-                    num = 15;
+                    digit = 15;
                 else
-                    int.TryParse(input.Substring(i, 1), out num);
+                    int.TryParse(input.Substring(i, 1), out digit);
 
                 if (i % 2 == 0)
-                    num *= 16;
-                output[i / 2] += (byte) num;
+                    digit *= 16;
+                output[i / 2] += (byte) digit;
             }
 
             return output;

@@ -185,10 +185,10 @@ namespace DraneTia
 
                 // Dates use colons as separators, for example "2020:01:31", with times as
                 // "HH:mm:ss".
-                var created1 = batch.Creation.ToString("yyyy:MM:dd");
-                var created2 = batch.Creation.ToString("HH:mm:ss");
-                var current1 = DateTime.Now.ToString("yyyy:MM:dd");
-                var current2 = DateTime.Now.ToString("HH:mm:ss");
+                var createdDate = batch.Creation.ToString("yyyy:MM:dd");
+                var createdTime = batch.Creation.ToString("HH:mm:ss");
+                var startDate = DateTime.Now.ToString("yyyy:MM:dd");
+                var startTime = DateTime.Now.ToString("HH:mm:ss");
 
                 var message = new OMSTARTBTC()
                 {
@@ -204,10 +204,10 @@ namespace DraneTia
                     AppName = settings.GetBytes(SystemVariables.ProjectName),
                     AppCache = settings.GetBytes(settings.Path),
                     BtcShort = settings.GetBytes(batch.Name),
-                    CreationDate = settings.GetBytes(created1),
-                    CreationTime = settings.GetBytes(created2),
-                    ProcessStartDate = settings.GetBytes(current1),
-                    ProcessStartTime = settings.GetBytes(current2),
+                    CreationDate = settings.GetBytes(createdDate),
+                    CreationTime = settings.GetBytes(createdTime),
+                    ProcessStartDate = settings.GetBytes(startDate),
+                    ProcessStartTime = settings.GetBytes(startTime),
                     UserName = settings.GetBytes(SystemVariables.UserName),
                     StationName = settings.GetBytes(SystemVariables.StationName),
                     StationID = SystemVariables.StationId,
@@ -489,10 +489,10 @@ namespace DraneTia
                 message.ImgInfo = new IntPtr[2];
                 // The number is formatted with "#" digits followed by F or R. For example, page 3
                 // front gives "3F0000.----!--".
-                string str1 = string.Format("{0:##########}{1}0000.----!--", _pagNumber, field.Node.IsFront ? "F" : "R");
-                string str2 = string.Format("{0:##########}{1}1000.----!--", _pagNumber, field.Node.IsFront ? "F" : "R");
-                message.ImgInfo[0] = settings.GetBytes(string.IsNullOrEmpty(page1) ? "" : str1);
-                message.ImgInfo[1] = settings.GetBytes(string.IsNullOrEmpty(page2) ? "" : str2);
+                string imgInfo1 = string.Format("{0:##########}{1}0000.----!--", _pagNumber, field.Node.IsFront ? "F" : "R");
+                string imgInfo2 = string.Format("{0:##########}{1}1000.----!--", _pagNumber, field.Node.IsFront ? "F" : "R");
+                message.ImgInfo[0] = settings.GetBytes(string.IsNullOrEmpty(page1) ? "" : imgInfo1);
+                message.ImgInfo[1] = settings.GetBytes(string.IsNullOrEmpty(page2) ? "" : imgInfo2);
                 message.ImgName = new IntPtr[2];
                 message.ImgName[0] = settings.GetBytes(string.IsNullOrEmpty(page1) ? "" : page1);
                 message.ImgName[1] = settings.GetBytes(string.IsNullOrEmpty(page2) ? "" : page2);
