@@ -70,16 +70,16 @@ namespace IPSxManager
                 return;
             }
             e.CanExecute = (current != null);
-            bool flag = false;
+            bool hasAuthorizedActivity = false;
             foreach (Activity activity in current.ProjectActivities)
             {
                 if (activity.IsAuthorized)
                 {
-                    flag = true;
+                    hasAuthorizedActivity = true;
                     break;
                 }
             }
-            if (!flag)
+            if (!hasAuthorizedActivity)
             {
                 e.CanExecute = false;
             }

@@ -69,9 +69,9 @@ namespace IPSxManager
 		private void Test(object sender, RoutedEventArgs e)
 		{
 			bool allActive = true;
-			foreach (var item2 in PermissionList.Items)
+			foreach (var permission in PermissionList.Items)
 			{
-				if (((GroupPermission)item2).Active == false)
+				if (((GroupPermission)permission).Active == false)
 				{
 					allActive = false;
 				}
