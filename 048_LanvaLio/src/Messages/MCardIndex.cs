@@ -193,19 +193,19 @@ namespace LanvaLio.Messages
         /// </summary>
         public MIndexField FindField(string fieldName, int fieldNo, bool createIfNotExists)
         {
-            int num = 0;
+            int occurrence = 0;
             foreach (MIndexField mIndexField in Fields)
             {
                 if (fieldName == mIndexField.Code.Code)
                 {
-                    if (num == fieldNo)
+                    if (occurrence == fieldNo)
                     {
                         return mIndexField;
                     }
-                    num++;
+                    occurrence++;
                 }
             }
-            // When nothing is found, num equals the number of existing occurrences, so the loop
+            // When nothing is found, occurrence equals the number of existing occurrences, so the loop
             // below adds exactly the missing ones.
             if (!createIfNotExists)
             {
@@ -213,15 +213,15 @@ namespace LanvaLio.Messages
             }
             // With a negative fieldNo and no match, the loop below never runs, so null is returned
             // even when creation was requested.
-            MIndexField mIndexField2 = null;
-            while (num <= fieldNo)
+            MIndexField addedField = null;
+            while (occurrence <= fieldNo)
             {
-                mIndexField2 = new MIndexField();
-                mIndexField2.Code = new MCode(fieldName);
-                Fields.Add(mIndexField2);
-                num++;
+                addedField = new MIndexField();
+                addedField.Code = new MCode(fieldName);
+                Fields.Add(addedField);
+                occurrence++;
             }
-            return mIndexField2;
+            return addedField;
         }
         /// <summary>
         /// Creates the occurrence, and any missing ones before it, when absent, so the blank fields
@@ -277,13 +277,13 @@ namespace LanvaLio.Messages
         /// </summary>
         public IList<string> GetValuesForField(string fieldName)
         {
-            IList<MIndexField> list = FindFields(new MCode(fieldName));
-            IList<string> list2 = new List<string>(list.Count);
-            for (int i = 0; i < list.Count; i++)
+            IList<MIndexField> fields = FindFields(new MCode(fieldName));
+            IList<string> values = new List<string>(fields.Count);
+            for (int i = 0; i < fields.Count; i++)
             {
-                list2.Add(GetValueForField(fieldName, i));
+                values.Add(GetValueForField(fieldName, i));
             }
-            return list2;
+            return values;
         }
         /// <summary>
         /// Removes every field whose code matches. Fields is replaced with a new list instead of
