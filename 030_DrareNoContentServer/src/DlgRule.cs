@@ -177,14 +177,14 @@ namespace DrareNo.ContentServer
                     _indexFields = _connection.GetIndexFields(path);
                     foreach (var field in _indexFields)
                     {
-                        var tmp = field.Name;
+                        var label = field.Name;
                         // Required fields are marked with a trailing "*" in the label column.
                         if (field.Required)
-                            tmp += "*";
+                            label += "*";
 
                         // Each row keeps the field Id in Tag and the value expression in Name.
                         // btnOK_Click reads only these two, so the Value column is display only.
-                        var li = new ListViewItem(tmp)
+                        var li = new ListViewItem(label)
                         {
                             Tag = field.Id,
                             ImageIndex = GetIcon(field)
@@ -195,15 +195,15 @@ namespace DrareNo.ContentServer
                         // Rule fields are matched to index fields by Id, and the first match wins.
                         // A field with no saved value gets no Value subitem, and its Name stays
                         // empty.
-                        foreach (var field2 in _rule.Fields)
-                            if (field.Id.Equals(field2.Label))
+                        foreach (var ruleField in _rule.Fields)
+                            if (field.Id.Equals(ruleField.Label))
                             {
                                 // When clearing, a matching row still gets an empty Value and
                                 // Name, so btnOK_Click drops it from the rule.
-                                var tmp2 = clear ? "" : field2.Value;
+                                var value = clear ? "" : ruleField.Value;
 
-                                li.SubItems.Add(tmp2);
-                                li.Name = tmp2;
+                                li.SubItems.Add(value);
+                                li.Name = value;
 
                                 break;
                             }

@@ -1034,14 +1034,13 @@ namespace DrareNo.ContentServer
                                                 if (sValue.Values == null)
                                                     sValue.Values = new string[items.Length];
 
-                                                string item1 = item;
                                                 // An empty item between separators is stored as
                                                 // null, so "a;;c" leaves the middle slot unset
                                                 // instead of holding an empty string.
-                                                if (item1.Length == 0)
+                                                if (item.Length == 0)
                                                     sValue.Values[index] = null;
                                                 else
-                                                    sValue.Values[index] = item1;
+                                                    sValue.Values[index] = item;
                                             }
                                             break;
                                         case "booleanvalue":
