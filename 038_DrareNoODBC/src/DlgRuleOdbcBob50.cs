@@ -165,17 +165,17 @@ namespace DrareNo.ODBC
                     // fields["Invoice.Total"].
                     Value = "fields[\"" + item.Text + "\"]";
                 }
-                ListViewItem item2 = new ListViewItem()
+                ListViewItem fieldItem = new ListViewItem()
                 {
                     Tag = ctlIndexFields.SelectedItems[0].Tag,
                     Text = ctlIndexFields.SelectedItems[0].Text,
                     Name = Value,
                     ImageIndex = ctlIndexFields.SelectedItems[0].ImageIndex
                 };
-                item2.SubItems.Add(ctlIndexFields.SelectedItems[0].SubItems[1].Text);
-                item2.SubItems.Add(Value);
+                fieldItem.SubItems.Add(ctlIndexFields.SelectedItems[0].SubItems[1].Text);
+                fieldItem.SubItems.Add(Value);
                 ctlIndexFields.Items.RemoveAt(Index);
-                ctlIndexFields.Items.Insert(Index, item2);
+                ctlIndexFields.Items.Insert(Index, fieldItem);
             }
             catch (Exception exception)
             {
