@@ -162,16 +162,16 @@ namespace TorroVan.Services.Proprietary
 
         private static Type GetImplementationFromInterface(Type iface)
         {
-            var str = iface.Name.Substring(1).Remove(iface.Name.Length - 8);
+            var baseName = iface.Name.Substring(1).Remove(iface.Name.Length - 8);
 
-            return Type.GetType("TorroVan.Services.Proprietary." + str + "ProprietaryService");
+            return Type.GetType("TorroVan.Services.Proprietary." + baseName + "ProprietaryService");
         }
 
         private static Type GetPresentationImplementationFromInterface(Type iface)
         {
-            var str = iface.Name.Substring(1).Remove(iface.Name.Length - 8);
+            var baseName = iface.Name.Substring(1).Remove(iface.Name.Length - 8);
 
-            return Type.GetType("TorroVan.Services.Cache.Presentation" + str + "Service");
+            return Type.GetType("TorroVan.Services.Cache.Presentation" + baseName + "Service");
         }
 
         public S ClearCacheService<S>() where S : IService
