@@ -169,20 +169,20 @@ namespace PriroVex
             // index is the rightmost. The caller's list is reordered in place.
             FxZoneCompararer<FxZone> comparer = new FxZoneCompararer<FxZone>() { CompareAxis = FxZoneCompareAxis.Horizontal };
             zones.Sort(comparer);
-            int num = zones.Count;
+            int count = zones.Count;
             // Only the inner zones count toward the total. The first and last zones act as fixed
             // anchors.
             double widthTotal = 0.0;
-            for (int index = 1; index <= num - 2; index++)
+            for (int index = 1; index <= count - 2; index++)
             {
                 widthTotal += zones[index].Width;
             }
-            // This is the free space between the anchors, split into num - 1 equal gaps. For
+            // This is the free space between the anchors, split into count - 1 equal gaps. For
             // example, first Right = 100, last Left = 400 and two inner zones 50 wide give (300 -
             // 100) / 3 = 66.67. The gap goes negative when the inner zones do not fit between the
             // anchors.
-            double gap = ((zones[num - 1].Left - zones[0].Right) - widthTotal) / (num - 1);
-            for (int index = 1; index <= num - 2; index++)
+            double gap = ((zones[count - 1].Left - zones[0].Right) - widthTotal) / (count - 1);
+            for (int index = 1; index <= count - 2; index++)
             {
                 // Each zone is placed after the one before it has already been moved, so this loop
                 // has to run from left to right.
@@ -200,17 +200,17 @@ namespace PriroVex
             // last index is the bottommost. The list is reordered in place.
             FxZoneCompararer<FxZone> comparer = new FxZoneCompararer<FxZone>() { CompareAxis = FxZoneCompareAxis.Vertical };
             zones.Sort(comparer);
-            int num = zones.Count;
+            int count = zones.Count;
             double heightTotal = 0.0;
-            for (int index = 1; index <= num - 2; index++)
+            for (int index = 1; index <= count - 2; index++)
             {
                 heightTotal += zones[index].Height;
             }
-            // This is the free vertical space between the anchors, divided into num - 1 equal
+            // This is the free vertical space between the anchors, divided into count - 1 equal
             // gaps. For example, first Bottom = 50, last Top = 350 and one inner zone 60 high give
             // (300 - 60) / 2 = 120.
-            double gap = ((zones[num - 1].Top - zones[0].Bottom) - heightTotal) / (num - 1);
-            for (int index = 1; index <= num - 2; index++)
+            double gap = ((zones[count - 1].Top - zones[0].Bottom) - heightTotal) / (count - 1);
+            for (int index = 1; index <= count - 2; index++)
             {
                 // This depends on the previous zone's Bottom already being updated, so the order
                 // must stay top to bottom.
