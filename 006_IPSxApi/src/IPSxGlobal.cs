@@ -197,13 +197,13 @@ namespace IPSx.Api
                         {
                             if (expression[i] == curPost)
                             {
-                                int num;
-                                if (int.TryParse(str, out num))
+                                int count;
+                                if (int.TryParse(str, out count))
                                 {
                                     ret += regexstr;
                                     // Parentheses give an upper bound and brackets an exact count.
-                                    if (curPost == ')') { ret += "{0," + num.ToString() + "}"; }
-                                    else { ret += "{" + num.ToString() + "}"; }
+                                    if (curPost == ')') { ret += "{0," + count.ToString() + "}"; }
+                                    else { ret += "{" + count.ToString() + "}"; }
                                     str = ""; regexstr = "";
                                     state = 0;
                                 }
