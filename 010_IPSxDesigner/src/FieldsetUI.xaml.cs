@@ -1082,8 +1082,8 @@ namespace IPSxDesigner
             // if the value is a key valuepair string and string, then use Key and Value !
             if (value is KeyValuePair<string, string>)
             {
-                var temp = (KeyValuePair<string, string>) value;
-                field?.SetUserValue(Node, temp.Key);
+                var pair = (KeyValuePair<string, string>) value;
+                field?.SetUserValue(Node, pair.Key);
                 item.SelectedItem = value;
             }
             else { field?.SetUserValue(Node, value.ToString()); }
@@ -3026,11 +3026,11 @@ namespace IPSxDesigner
             switch (descriptor.Type.BaseType)
             {
                 case BaseType.Boolean:
-                    var combo1 = item as ComboBox;
-                    var value1 = combo1?.SelectedIndex;
+                    var booleanCombo = item as ComboBox;
+                    var selectedIndex = booleanCombo?.SelectedIndex;
                     // The Boolean combo lists True at index 0 and False at index 1, so index 0
                     // maps to true. With no selection (-1), nothing is written.
-                    if (value1 >= 0) { SetFieldValue(field, value1 == 0); }
+                    if (selectedIndex >= 0) { SetFieldValue(field, selectedIndex == 0); }
                     break;
 
                 case BaseType.DateTime:
@@ -3068,7 +3068,7 @@ namespace IPSxDesigner
 
                 default:
                     var combo = item as ComboBox;
-                    var test = item as TextBox;
+                    var textInput = item as TextBox;
                     // Focus may sit on a part of the combo, so the registered control for the
                     // field is used instead.
                     if (combo == null && controls.ContainsKey(field)) { combo = controls[field] as ComboBox; }
@@ -3087,9 +3087,9 @@ namespace IPSxDesigner
                         if (value is KeyValuePair<string, string>)
                         {
 
-                            var temp = (KeyValuePair<string, string>)value;
-                            value = temp.Key;
-                            assocvalue = temp.Value;
+                            var pair = (KeyValuePair<string, string>)value;
+                            value = pair.Key;
+                            assocvalue = pair.Value;
                         }
                         else if (field.Descriptor?.HasKeyValuePairs == true && value is string)
                         {
@@ -3120,9 +3120,9 @@ namespace IPSxDesigner
                             combo.Text = assocvalue;
                         }
                     }
-                    else if (test != null)
+                    else if (textInput != null)
                     {
-                        string value = test.Text;
+                        string value = textInput.Text;
                         // Line breaks typed in multi-line fields are stored as ';'.
                         if (descriptor.IsMultiLines) { value = value.Replace(Environment.NewLine, ";"); }
                         SetFieldValue(field, value);
@@ -3132,11 +3132,11 @@ namespace IPSxDesigner
                         {
                             value = field.ValueAsString;
                             if (descriptor.IsMultiLines) { value = value.Replace(";", Environment.NewLine);}
-                            test.Text = value;
+                            textInput.Text = value;
 
                             if (IsCaretAtEnd)
                             {
-                                test.CaretIndex = value.Length;
+                                textInput.CaretIndex = value.Length;
                             }
                         }
 
