@@ -351,20 +351,20 @@ namespace DraneTia
                             worksheet = workbook.Worksheets.Find((Worksheet s) => s.Name.Equals(_sheet, StringComparison.InvariantCultureIgnoreCase));
                             if (worksheet != null)
                             {
-                                Range columnRange = GetColumnRange(worksheet, _column1);
-                                Range columnRange2 = GetColumnRange(worksheet, _column2);
-                                if (columnRange != null)
+                                Range keyRange = GetColumnRange(worksheet, _column1);
+                                Range labelRange = GetColumnRange(worksheet, _column2);
+                                if (keyRange != null)
                                 {
                                     // Unlike GetValues, this loop does not skip a header row and
                                     // does not apply the selection column, so a header text
                                     // appears as an entry.
-                                    for (int i = 0; i < columnRange.RowCount; i++)
+                                    for (int i = 0; i < keyRange.RowCount; i++)
                                     {
-                                        if (!string.IsNullOrEmpty(columnRange[i, 0].StringValue))
+                                        if (!string.IsNullOrEmpty(keyRange[i, 0].StringValue))
                                         {
                                             // When Column2 is unset, the null-conditional leaves
                                             // the label empty, giving "key\t".
-                                            valuesProvider.Add(columnRange[i, 0].StringValue + "\t" + columnRange2?[i, 0].StringValue);
+                                            valuesProvider.Add(keyRange[i, 0].StringValue + "\t" + labelRange?[i, 0].StringValue);
                                         }
                                     }
                                 }
@@ -495,12 +495,12 @@ namespace DraneTia
                             List<KeyValuePair<string, string>> list = new List<KeyValuePair<string, string>>();
                             // A value index of 0 makes Column1 the key and Column2 the label. Any
                             // other index reverses them, so the label column becomes the key.
-                            Range columnRange = GetColumnRange(worksheet, (valueIndex == 0) ? _column1 : _column2);
-                            Range columnRange2 = GetColumnRange(worksheet, (valueIndex == 0) ? _column2 : _column1);
-                            Range columnRange3 = GetColumnRange(worksheet, _columnSelection);
-                            if (columnRange != null && columnRange2 != null)
+                            Range keyRange = GetColumnRange(worksheet, (valueIndex == 0) ? _column1 : _column2);
+                            Range labelRange = GetColumnRange(worksheet, (valueIndex == 0) ? _column2 : _column1);
+                            Range selectionRange = GetColumnRange(worksheet, _columnSelection);
+                            if (keyRange != null && labelRange != null)
                             {
-                                for (int i = 0; i < columnRange.RowCount; i++)
+                                for (int i = 0; i < keyRange.RowCount; i++)
                                 {
                                     // Row 0 is skipped only when the first line is a header. Range
                                     // rows line up one-to-one with sheet rows because
@@ -512,12 +512,12 @@ namespace DraneTia
                                         // evaluated criteria exactly (ordinal, case-sensitive). A
                                         // null criteria matches no row when a selection column is
                                         // set.
-                                        if (!string.IsNullOrEmpty(columnRange[i, 0].StringValue) && (columnRange3 == null || columnRange3[i, 0].StringValue.Equals(criteria)))
+                                        if (!string.IsNullOrEmpty(keyRange[i, 0].StringValue) && (selectionRange == null || selectionRange[i, 0].StringValue.Equals(criteria)))
                                         {
                                             // Only the label is trimmed. Keys are returned as
                                             // stored so that FindRow's entire-content match still
                                             // finds them.
-                                            list.Add(new KeyValuePair<string, string>(columnRange[i, 0].StringValue, columnRange2[i, 0].StringValue.Trim()));
+                                            list.Add(new KeyValuePair<string, string>(keyRange[i, 0].StringValue, labelRange[i, 0].StringValue.Trim()));
                                         }
                                     }
                                 }
@@ -527,17 +527,17 @@ namespace DraneTia
                         else
                         {
                             List<string> keys = new List<string>();
-                            Range columnRange4 = GetColumnRange(worksheet, (valueIndex == 0) ? _column1 : _column2);
-                            Range columnRange5 = GetColumnRange(worksheet, _columnSelection);
-                            if (columnRange4 != null)
+                            Range keyRange = GetColumnRange(worksheet, (valueIndex == 0) ? _column1 : _column2);
+                            Range selectionRange = GetColumnRange(worksheet, _columnSelection);
+                            if (keyRange != null)
                             {
-                                for (int j = 0; j < columnRange4.RowCount; j++)
+                                for (int j = 0; j < keyRange.RowCount; j++)
                                 {
                                     if (j != 0 || !FirstLineIsHeader)
                                     {
-                                        if (!string.IsNullOrEmpty(columnRange4[j, 0].StringValue) && (columnRange5 == null || columnRange5[j, 0].StringValue.Equals(criteria)))
+                                        if (!string.IsNullOrEmpty(keyRange[j, 0].StringValue) && (selectionRange == null || selectionRange[j, 0].StringValue.Equals(criteria)))
                                         {
-                                            keys.Add(columnRange4[j, 0].StringValue);
+                                            keys.Add(keyRange[j, 0].StringValue);
                                         }
                                     }
                                 }
@@ -612,23 +612,23 @@ namespace DraneTia
                     worksheet = workbook.Worksheets.Find((Worksheet s) => s.Name.Equals(sheet, StringComparison.InvariantCultureIgnoreCase));
                     if (worksheet != null)
                     {
-                        Range columnRange = GetColumnRange(worksheet, parameter.Equals("0") ? _column1 : _column2);
-                        Range columnRange2 = GetColumnRange(worksheet, parameter.Equals("0") ? _column2 : _column1);
-                        Range columnRange3 = GetColumnRange(worksheet, _columnSelection);
-                        if (columnRange != null)
+                        Range keyRange = GetColumnRange(worksheet, parameter.Equals("0") ? _column1 : _column2);
+                        Range labelRange = GetColumnRange(worksheet, parameter.Equals("0") ? _column2 : _column1);
+                        Range selectionRange = GetColumnRange(worksheet, _columnSelection);
+                        if (keyRange != null)
                         {
-                            for (int i = 0; i < columnRange.RowCount; i++)
+                            for (int i = 0; i < keyRange.RowCount; i++)
                             {
                                 if (i != 0 || !FirstLineIsHeader)
                                 {
-                                    if (!string.IsNullOrEmpty(columnRange[i, 0].StringValue) && columnRange[i, 0].StringValue == value && (columnRange3 == null || columnRange3[i, 0].StringValue.Equals(criteria)))
+                                    if (!string.IsNullOrEmpty(keyRange[i, 0].StringValue) && keyRange[i, 0].StringValue == value && (selectionRange == null || selectionRange[i, 0].StringValue.Equals(criteria)))
                                     {
-                                        dictionary["0"] = columnRange[i, 0].StringValue;
-                                        if (columnRange2 == null)
+                                        dictionary["0"] = keyRange[i, 0].StringValue;
+                                        if (labelRange == null)
                                         {
                                             break;
                                         }
-                                        dictionary["1"] = columnRange2[i, 0].StringValue;
+                                        dictionary["1"] = labelRange[i, 0].StringValue;
                                         break;
                                     }
                                 }
@@ -885,10 +885,9 @@ namespace DraneTia
                                 }
                                 Range rowRange = GetRowRange(worksheet, row);
                                 cellIndex = 0;
-                                string[] array = content;
                                 // content is written left to right from column A, whatever Column1
                                 // and Column2 are set to.
-                                foreach (string value in array)
+                                foreach (string value in content)
                                 {
                                     rowRange[0, cellIndex].Value = value;
                                     cellIndex++;
