@@ -305,17 +305,17 @@ internal class DlgConnection : Form
 
     private void btnOk_Click(object sender, EventArgs e)
     {
-        string value = "";
+        string database = "";
         int selectedIndex = ctlDatabase.SelectedIndex;
         if (selectedIndex > -1 && selectedIndex < _connection.GetDatabases().Count)
         {
-            value = _connection.GetDatabases()[selectedIndex].Id;
+            database = _connection.GetDatabases()[selectedIndex].Id;
         }
         // Reconnects only when there is no connection or a non-server edit is pending.
         if (!_connection.IsConnected() || _modified)
         {
-            int selectedIndex2 = cboProtocol.SelectedIndex;
-            switch (selectedIndex2)
+            int protocolIndex = cboProtocol.SelectedIndex;
+            switch (protocolIndex)
             {
                 case 0:
                     _connection.SetParameter("protocol", "ncacn_ip_tcp");
@@ -344,7 +344,7 @@ internal class DlgConnection : Form
             _connection.SetParameter("authmode", ctlMFilesUser.Checked ? "2" : ctlUseCurrent.Checked ? "0" : "1");
             _connection.SetParameter("username", ctlUseCurrent.Checked ? "" : ctlUsername.Text);
             _connection.SetParameter("password", ctlUseCurrent.Checked ? "" : ctlPassword.Text);
-            _connection.SetParameter("database", value);
+            _connection.SetParameter("database", database);
             _connection.Connect();
         }
         // Settings are written and the dialog closes only when connected. Otherwise the dialog
@@ -352,8 +352,8 @@ internal class DlgConnection : Form
         if (_connection.IsConnected())
         {
             _connection.Name = ctlName.Text;
-            int selectedIndex4 = cboProtocol.SelectedIndex;
-            switch (selectedIndex4)
+            int protocolIndex = cboProtocol.SelectedIndex;
+            switch (protocolIndex)
             {
                 case 0:
                     _connection.Protocol = "ncacn_ip_tcp";
@@ -390,7 +390,7 @@ internal class DlgConnection : Form
                 _connection.Username = ctlUsername.Text;
                 _connection.Password = ctlPassword.Text;
             }
-            _connection.Database = value;
+            _connection.Database = database;
             DialogResult = DialogResult.OK;
             Dispose();
         }
