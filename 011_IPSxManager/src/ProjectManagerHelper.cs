@@ -682,8 +682,8 @@ namespace IPSxManager
                 {
                     try
                     {
-                        ServiceController sc2 = new ServiceController(name);
-                        services.Add(sc2);
+                        ServiceController controller = new ServiceController(name);
+                        services.Add(controller);
                     }
                     catch
                     {

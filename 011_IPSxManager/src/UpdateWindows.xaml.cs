@@ -317,9 +317,9 @@ namespace IPSxManager
                         TrayIconNotification.Send(Babl.GetString("NewVersionAvailable"), NotifyIcon.Information);
                     }
                     //  Save date
-                    Update settings2 = UpdateManager.GetUpdateInformations();
-                    settings2.LastUpdate = DateTime.Now;
-                    UpdateManager.SaveUpdateInformation(settings2);
+                    Update updateInfo = UpdateManager.GetUpdateInformations();
+                    updateInfo.LastUpdate = DateTime.Now;
+                    UpdateManager.SaveUpdateInformation(updateInfo);
                 });
             }
         }
