@@ -2974,22 +2974,22 @@ namespace DrareNo.Therefore
 					}
 					else
 					{
-						object obj = null;
+						object fieldValue = null;
 						switch (theCategoryField.FieldType)
 						{
 							case TheCategoryFieldType.DateField:
-								GetFieldValue(theCategoryField, text, ref obj);
+								GetFieldValue(theCategoryField, text, ref fieldValue);
 								// Dates and money are turned back into current culture text for
 								// the query condition.
-								text = ((DateTime)obj).ToShortDateString();
+								text = ((DateTime)fieldValue).ToShortDateString();
 								break;
 							case TheCategoryFieldType.MoneyField:
-								GetFieldValue(theCategoryField, text, ref obj);
-								text = ((double)obj).ToString(CultureInfo.CurrentCulture);
+								GetFieldValue(theCategoryField, text, ref fieldValue);
+								text = ((double)fieldValue).ToString(CultureInfo.CurrentCulture);
 								break;
 							case TheCategoryFieldType.LogicalField:
-								GetFieldValue(theCategoryField, text, ref obj);
-								text = obj.ToString();
+								GetFieldValue(theCategoryField, text, ref fieldValue);
+								text = fieldValue.ToString();
 								break;
 						}
 					}
