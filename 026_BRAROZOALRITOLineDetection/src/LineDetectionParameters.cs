@@ -109,21 +109,21 @@ namespace BRAROZO.ALRITO.LineDetection
         {
             // Every field is a bool or int, so a field-by-field copy gives a fully independent
             // object; a new field must be added here, in ReadValues and in WriteValues.
-            LineDetectionParameters obj = new LineDetectionParameters();
+            LineDetectionParameters copy = new LineDetectionParameters();
             try
             {
                 if (this == null)
                     return null;
 
-                obj.SearchHorizontalLines = this.SearchHorizontalLines;
-                obj.SearchVerticalLines = this.SearchVerticalLines;
-                obj.AnchorLineLength = this.AnchorLineLength;
-                obj.LineOffset = this.LineOffset;
-                obj.MaxLineThickness = this.MaxLineThickness;
-                obj.MinAnchorDistanceToImageBoundary = this.MinAnchorDistanceToImageBoundary;
-                obj.MinLineLength = this.MinLineLength;
-                obj.RefHorizontalResolution = this.RefHorizontalResolution;
-                obj.RefVerticalResolution = this.RefVerticalResolution;
+                copy.SearchHorizontalLines = this.SearchHorizontalLines;
+                copy.SearchVerticalLines = this.SearchVerticalLines;
+                copy.AnchorLineLength = this.AnchorLineLength;
+                copy.LineOffset = this.LineOffset;
+                copy.MaxLineThickness = this.MaxLineThickness;
+                copy.MinAnchorDistanceToImageBoundary = this.MinAnchorDistanceToImageBoundary;
+                copy.MinLineLength = this.MinLineLength;
+                copy.RefHorizontalResolution = this.RefHorizontalResolution;
+                copy.RefVerticalResolution = this.RefVerticalResolution;
             }
             catch (Exception ex)
             {
@@ -133,7 +133,7 @@ namespace BRAROZO.ALRITO.LineDetection
                 throw;
             }
 
-            return obj;
+            return copy;
         }// Copy
 
         /// <summary>
