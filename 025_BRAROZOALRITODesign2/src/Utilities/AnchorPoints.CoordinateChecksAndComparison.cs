@@ -1327,15 +1327,15 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 						result = true;
 						for (int i = 0; i < combination1.Count; i++)
 						{
-							AnchorPointDetection.AnchorPointType anchorPointType = combination1[i].AnchorPointType;
+							AnchorPointDetection.AnchorPointType type1 = combination1[i].AnchorPointType;
 							// None works as a wildcard on either side. A slot is compared only
 							// when both points have a type.
-							if (anchorPointType != AnchorPointDetection.AnchorPointType.None)
+							if (type1 != AnchorPointDetection.AnchorPointType.None)
 							{
-								AnchorPointDetection.AnchorPointType anchorPointType2 = combination2[i].AnchorPointType;
-								if (anchorPointType2 != AnchorPointDetection.AnchorPointType.None)
+								AnchorPointDetection.AnchorPointType type2 = combination2[i].AnchorPointType;
+								if (type2 != AnchorPointDetection.AnchorPointType.None)
 								{
-									if (anchorPointType != anchorPointType2)
+									if (type1 != type2)
 									{
 										result = false;
 										// The first mismatch decides the result, so the later
@@ -1381,59 +1381,59 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                         return result;
 					}
 				}
-				int num = 0;
+				int typedCount1 = 0;
 				for (int i = 0; i < combination1.Count; i++)
 				{
 					if (combination1[i].AnchorPointType != AnchorPointDetection.AnchorPointType.None)
 					{
-						num++;
+						typedCount1++;
 					}
 				}
 				// With fewer than two typed points, no relative position can be compared, so the
 				// check is refused rather than passed.
-				if (num < 2)
+				if (typedCount1 < 2)
 				{
 					bool result = false;
                     return result;
 				}
-				int num2 = 0;
+				int typedCount2 = 0;
 				for (int j = 0; j < combination2.Count; j++)
 				{
 					if (combination2[j].AnchorPointType != AnchorPointDetection.AnchorPointType.None)
 					{
-						num2++;
+						typedCount2++;
 					}
 				}
-				if (num2 < 2)
+				if (typedCount2 < 2)
 				{
 					bool result = false;
                     return result;
 				}
 				// Allowed difference in percentage points per axis. The comparison is strict, so a
 				// difference of exactly 5.0 still passes.
-				double num3 = 5.0;
-				AnchorPoint anchorPoint = combination1[0];
-				AnchorPoint anchorPoint2 = combination1[1];
-				AnchorPoint anchorPoint3 = combination1[2];
-				AnchorPoint anchorPoint4 = combination1[3];
+				double tolerancePercent = 5.0;
+				AnchorPoint combination1Slot0 = combination1[0];
+				AnchorPoint combination1Slot1 = combination1[1];
+				AnchorPoint combination1Slot2 = combination1[2];
+				AnchorPoint combination1Slot3 = combination1[3];
 				// The rectangle is taken over the whole combination, and all four slot offsets are
 				// measured from its X and Y.
-				Int32Rect rect = GeometryAndMath.GetRect(combination1);
-				int x = rect.X;
-				int y = rect.Y;
-				int width = rect.Width;
-				int height = rect.Height;
-				AnchorPoint anchorPoint5 = combination2[0];
-				AnchorPoint anchorPoint6 = combination2[1];
-				AnchorPoint anchorPoint7 = combination2[2];
-				AnchorPoint anchorPoint8 = combination2[3];
+				Int32Rect rect1 = GeometryAndMath.GetRect(combination1);
+				int x1 = rect1.X;
+				int y1 = rect1.Y;
+				int width1 = rect1.Width;
+				int height1 = rect1.Height;
+				AnchorPoint combination2Slot0 = combination2[0];
+				AnchorPoint combination2Slot1 = combination2[1];
+				AnchorPoint combination2Slot2 = combination2[2];
+				AnchorPoint combination2Slot3 = combination2[3];
 				Int32Rect rect2 = GeometryAndMath.GetRect(combination2);
 				int x2 = rect2.X;
 				int y2 = rect2.Y;
 				int width2 = rect2.Width;
 				int height2 = rect2.Height;
 				// Slots where either side is None are skipped, as in the type comparison.
-				if (anchorPoint.AnchorPointType != AnchorPointDetection.AnchorPointType.None && anchorPoint5.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
+				if (combination1Slot0.AnchorPointType != AnchorPointDetection.AnchorPointType.None && combination2Slot0.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
 				{
 					// Offset from the rectangle's left edge as a percentage of its width. For
 					// example, an offset of 50 in a width of 200 gives 25%. An offset of 110 in a
@@ -1441,60 +1441,60 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					// passes. Integer values are cast to double before dividing, so the fraction
 					// is not truncated. A zero width gives Infinity or NaN instead of an
 					// exception.
-					double num4 = System.Math.Abs(anchorPoint.SurroundingBBox.X - x) / (double)width * 100.0;
-					if (System.Math.Abs(System.Math.Abs(anchorPoint5.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num4) > num3)
+					double slot0OffsetXPercent = System.Math.Abs(combination1Slot0.SurroundingBBox.X - x1) / (double)width1 * 100.0;
+					if (System.Math.Abs(System.Math.Abs(combination2Slot0.SurroundingBBox.X - x2) / (double)width2 * 100.0 - slot0OffsetXPercent) > tolerancePercent)
 					{
 						bool result = false;
                         return result;
 					}
 					// The same test on the vertical axis uses the rectangle's height.
-					double num5 = System.Math.Abs(anchorPoint.SurroundingBBox.Y - y) / (double)height * 100.0;
-					if (System.Math.Abs(System.Math.Abs(anchorPoint5.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num5) > num3)
+					double slot0OffsetYPercent = System.Math.Abs(combination1Slot0.SurroundingBBox.Y - y1) / (double)height1 * 100.0;
+					if (System.Math.Abs(System.Math.Abs(combination2Slot0.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - slot0OffsetYPercent) > tolerancePercent)
 					{
 						bool result = false;
                         return result;
 					}
 				}
-				if (anchorPoint2.AnchorPointType != AnchorPointDetection.AnchorPointType.None && anchorPoint6.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
+				if (combination1Slot1.AnchorPointType != AnchorPointDetection.AnchorPointType.None && combination2Slot1.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
 				{
-					double num6 = System.Math.Abs(anchorPoint2.SurroundingBBox.X - x) / (double)width * 100.0;
-					if (System.Math.Abs(System.Math.Abs(anchorPoint6.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num6) > num3)
+					double slot1OffsetXPercent = System.Math.Abs(combination1Slot1.SurroundingBBox.X - x1) / (double)width1 * 100.0;
+					if (System.Math.Abs(System.Math.Abs(combination2Slot1.SurroundingBBox.X - x2) / (double)width2 * 100.0 - slot1OffsetXPercent) > tolerancePercent)
 					{
 						bool result = false;
                         return result;
 					}
-					double num7 = System.Math.Abs(anchorPoint2.SurroundingBBox.Y - y) / (double)height * 100.0;
-					if (System.Math.Abs(System.Math.Abs(anchorPoint6.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num7) > num3)
+					double slot1OffsetYPercent = System.Math.Abs(combination1Slot1.SurroundingBBox.Y - y1) / (double)height1 * 100.0;
+					if (System.Math.Abs(System.Math.Abs(combination2Slot1.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - slot1OffsetYPercent) > tolerancePercent)
 					{
 						bool result = false;
                         return result;
 					}
 				}
-				if (anchorPoint3.AnchorPointType != AnchorPointDetection.AnchorPointType.None && anchorPoint7.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
+				if (combination1Slot2.AnchorPointType != AnchorPointDetection.AnchorPointType.None && combination2Slot2.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
 				{
-					double num8 = System.Math.Abs(anchorPoint3.SurroundingBBox.X - x) / (double)width * 100.0;
-					if (System.Math.Abs(System.Math.Abs(anchorPoint7.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num8) > num3)
+					double slot2OffsetXPercent = System.Math.Abs(combination1Slot2.SurroundingBBox.X - x1) / (double)width1 * 100.0;
+					if (System.Math.Abs(System.Math.Abs(combination2Slot2.SurroundingBBox.X - x2) / (double)width2 * 100.0 - slot2OffsetXPercent) > tolerancePercent)
 					{
 						bool result = false;
                         return result;
 					}
-					double num9 = System.Math.Abs(anchorPoint3.SurroundingBBox.Y - y) / (double)height * 100.0;
-					if (System.Math.Abs(System.Math.Abs(anchorPoint7.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num9) > num3)
+					double slot2OffsetYPercent = System.Math.Abs(combination1Slot2.SurroundingBBox.Y - y1) / (double)height1 * 100.0;
+					if (System.Math.Abs(System.Math.Abs(combination2Slot2.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - slot2OffsetYPercent) > tolerancePercent)
 					{
 						bool result = false;
                         return result;
 					}
 				}
-				if (anchorPoint4.AnchorPointType != AnchorPointDetection.AnchorPointType.None && anchorPoint8.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
+				if (combination1Slot3.AnchorPointType != AnchorPointDetection.AnchorPointType.None && combination2Slot3.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
 				{
-					double num10 = System.Math.Abs(anchorPoint4.SurroundingBBox.X - x) / (double)width * 100.0;
-					if (System.Math.Abs(System.Math.Abs(anchorPoint8.SurroundingBBox.X - x2) / (double)width2 * 100.0 - num10) > num3)
+					double slot3OffsetXPercent = System.Math.Abs(combination1Slot3.SurroundingBBox.X - x1) / (double)width1 * 100.0;
+					if (System.Math.Abs(System.Math.Abs(combination2Slot3.SurroundingBBox.X - x2) / (double)width2 * 100.0 - slot3OffsetXPercent) > tolerancePercent)
 					{
 						bool result = false;
                         return result;
 					}
-					double num11 = System.Math.Abs(anchorPoint4.SurroundingBBox.Y - y) / (double)height * 100.0;
-					if (System.Math.Abs(System.Math.Abs(anchorPoint8.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - num11) > num3)
+					double slot3OffsetYPercent = System.Math.Abs(combination1Slot3.SurroundingBBox.Y - y1) / (double)height1 * 100.0;
+					if (System.Math.Abs(System.Math.Abs(combination2Slot3.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - slot3OffsetYPercent) > tolerancePercent)
 					{
 						bool result = false;
                         return result;
