@@ -464,12 +464,12 @@ namespace BRAROZO.ALRITO.Design2
       if (size % 2 == 0)
       {
        // if even number //
-       Int32 item1 = list[(size / 2) - 1];
-       Int32 item2 = list[size / 2];
+       Int32 lowerMiddle = list[(size / 2) - 1];
+       Int32 upperMiddle = list[size / 2];
        // With an even count the two middle values are averaged using integer division, which
        // truncates toward zero. For example, 3 and 6 give 4, and -3 and -6 give -4. The sum can
        // overflow for very large values.
-       returnValue = (item1 + item2) / 2;
+       returnValue = (lowerMiddle + upperMiddle) / 2;
       }
       else
       {

@@ -583,10 +583,10 @@ namespace BRAROZO.ALRITO.Design2
                 int deviationLeft, xOffset1, xLeftOffset1, 
                     deviationUp, yOffset1, yUpOffset1; // referencepoint --> anchorpoint
 
-                List<int> list1 = new List<int>();
-                List<int> list2 = new List<int>();
+                List<int> deviationLeftList = new List<int>();
+                List<int> deviationUpList = new List<int>();
 
-                Point referencePoint1, anchorPoint2;
+                Point referencePoint1, referencePoint2;
                 Rectangle rect1;
                 for (int i = 0; i < anchorPointList1.Count; i++)
                 {
@@ -605,27 +605,27 @@ namespace BRAROZO.ALRITO.Design2
                     {
                         AnchorPoint ap2 = anchorPointList2[j];
                         type2 = ap2.AnchorPointType;
-                        anchorPoint2 = ap2.ReferencePoint;
+                        referencePoint2 = ap2.ReferencePoint;
 
-                        if (type1 == type2 && rect1.Contains((int)anchorPoint2.X, (int)anchorPoint2.Y))
+                        if (type1 == type2 && rect1.Contains((int)referencePoint2.X, (int)referencePoint2.Y))
                         {
                             // A shift is recorded for every type-matched pair inside the box, so
                             // one point can add several shifts. Page 2 coordinates are truncated
                             // toward zero, not rounded.
-                            deviationLeft = (int)anchorPoint2.X - (int)(referencePoint1.X * xScale);
-                            deviationUp = (int)anchorPoint2.Y - (int)(referencePoint1.Y * yScale);
+                            deviationLeft = (int)referencePoint2.X - (int)(referencePoint1.X * xScale);
+                            deviationUp = (int)referencePoint2.Y - (int)(referencePoint1.Y * yScale);
 
-                            list1.Add(deviationLeft);
-                            list2.Add(deviationUp);
+                            deviationLeftList.Add(deviationLeft);
+                            deviationUpList.Add(deviationUp);
                         }
                     }
                 }
 
                 //deviation values are distributed. Create groups of deviations.
                 //create a list with amount of found pair of anchors
-                int offset2 = 20;
-                List<int> medianList1 = CreateClusterMedianList(list1, offset2);
-                List<int> medianList2 = CreateClusterMedianList(list2, offset2); 
+                int clusterRange = 20;
+                List<int> medianList1 = CreateClusterMedianList(deviationLeftList, clusterRange);
+                List<int> medianList2 = CreateClusterMedianList(deviationUpList, clusterRange); 
 
                 //get the centered values of the cluster
                 int deviation1;
@@ -672,9 +672,9 @@ namespace BRAROZO.ALRITO.Design2
                             {
                                 AnchorPoint ap2 = anchorPointList2[j];
                                 type2 = ap2.AnchorPointType;
-                                anchorPoint2 = ap2.ReferencePoint;
+                                referencePoint2 = ap2.ReferencePoint;
                                 
-                                if (type1 == type2 && rect1.Contains((int)anchorPoint2.X, (int)anchorPoint2.Y))
+                                if (type1 == type2 && rect1.Contains((int)referencePoint2.X, (int)referencePoint2.Y))
                                 {
                                     matchedIndexList.Add(j);
                                 }
@@ -696,13 +696,13 @@ namespace BRAROZO.ALRITO.Design2
                                 {
                                     idx = matchedIndexList[h];
                                     //find the index of the anchor point in the anchorPointList2, which is the closest to the current anchor point.
-                                    anchorPoint2 = anchorPointList2[idx].ReferencePoint;
+                                    referencePoint2 = anchorPointList2[idx].ReferencePoint;
                                     
                                     // The distance is measured from the unscaled page 1 point, not
                                     // from the scaled and shifted one. With unequal resolutions,
                                     // the nearest candidate is therefore judged in mixed
                                     // coordinates.
-                                    anchorPointDistance = GeometryAndMath.GetDistance(referencePoint1, anchorPoint2);
+                                    anchorPointDistance = GeometryAndMath.GetDistance(referencePoint1, referencePoint2);
                                     if (anchorPointDistance < minDistance)
                                     {
                                         minDistance = anchorPointDistance;

@@ -92,10 +92,10 @@ namespace BRAROZO.ALRITO.Design2.OMR
                 // Add the GroupZone instances to the list
                 //
                 this.Clear();
-                int num = node.GetSubnodeCount("GroupZone");
+                int groupZoneCount = node.GetSubnodeCount("GroupZone");
                 GroupZone newZone;
                 Node tmpNode;
-                for (int i = 0; i < num; i++)
+                for (int i = 0; i < groupZoneCount; i++)
                 {
                     // Subnodes are read by position, so the order written by WriteValues is the
                     // order restored.
