@@ -427,12 +427,12 @@ namespace BRAROZO.ALRITO.Design2
        Int32 maxMatches = anchorPointList1.Count - 1;  // because we take one point out since it is the reference point
 
 
-       Double percent2 = (maxNumberOfRefanchorPoints / (Double)maxMatches) * 100.0;
+       Double fallbackPercent = (maxNumberOfRefanchorPoints / (Double)maxMatches) * 100.0;
 
        // Counts this seed as a match when its best second point would have met the limits. In
        // practice this only happens after a pair that failed the first test because of its
        // different denominator. For example, 3 of 6 is 50 percent, but 3 of 5 is 60 percent.
-       if (maxNumberOfRefanchorPoints >= 3 && percent2 > ThresholdMatchingAnchorsInPercent)
+       if (maxNumberOfRefanchorPoints >= 3 && fallbackPercent > ThresholdMatchingAnchorsInPercent)
        {
         numberOfMatches++;
        }

@@ -628,9 +628,8 @@ namespace BRAROZO.ALRITO.Design2
                 List<int> medianList2 = CreateClusterMedianList(deviationUpList, clusterRange); 
 
                 //get the centered values of the cluster
-                int deviation1;
-                double offset3 = this._OffsetReferencePoint;
-                double offset = Math.Round((offset3 * xScale + offset3 * yScale) / 2);
+                int matchCount;
+                double offset = Math.Round((this._OffsetReferencePoint * xScale + this._OffsetReferencePoint * yScale) / 2);
 
                 int deviationLeftMedian, deviationUpMedian;
                 List<int> matchCountList = new List<int>();
@@ -642,7 +641,7 @@ namespace BRAROZO.ALRITO.Design2
                     {
                         deviationUpMedian = medianList2[k];
 
-                        deviation1 = 0;
+                        matchCount = 0;
 
                         // Page 2's list is copied afresh for each shift pair. Removing matched
                         // points then only affects the current trial, and the original page data
@@ -685,7 +684,7 @@ namespace BRAROZO.ALRITO.Design2
                             // one-to-one.
                             if (matchedIndexList.Count > 0)
                             {
-                                deviation1++;
+                                matchCount++;
 
                                 //Find the anchor point which is closest to the current anchor point. Remove this anchor point from anchorPointList2.
                                 //Each anchor point can only be used once!
@@ -713,7 +712,7 @@ namespace BRAROZO.ALRITO.Design2
                                 anchorPointList2.RemoveAt(matchIndex);
                             }
                         }
-                        matchCountList.Add(deviation1);
+                        matchCountList.Add(matchCount);
                     }
                 }
 
