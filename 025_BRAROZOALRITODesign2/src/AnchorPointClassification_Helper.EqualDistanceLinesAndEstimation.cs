@@ -404,7 +404,7 @@ namespace BRAROZO.ALRITO.Design2
             AnchorPointList apl2, apl2_second, apl2_third;
             bool outer_for_loop, inner_for_loop, found;
             DateTime start = DateTime.Now;
-            DateTime start2, start3;
+            DateTime outerLoopStart, innerLoopStart;
             double apIntSecPoint1_nominal_x1, apIntSecPoint1_nominal_y1;
             double apIntSecPoint1_target_x2, apIntSecPoint1_target_y2;
             double apIntSecPoint2_nominal_x1, apIntSecPoint2_nominal_y1;
@@ -432,7 +432,7 @@ namespace BRAROZO.ALRITO.Design2
             for (int i = 0; i < anchorPointList1.Count; i++)
             {
                // start outer iteration loop
-               start2 = DateTime.Now;
+               outerLoopStart = DateTime.Now;
                outer_for_loop = false;
                ap1 = ((List<AnchorPoint>)anchorPointList1)[i];
                at_1a = ap1.AnchorPointType;
@@ -496,7 +496,7 @@ namespace BRAROZO.ALRITO.Design2
                      // defines the angle and scale.
                      if ( j == i ) continue;
 
-                     start3 = DateTime.Now;
+                     innerLoopStart = DateTime.Now;
                      inner_for_loop = false;
 
                      ap1_tmp = ((List<AnchorPoint>)anchorPointList1)[ j ];
@@ -694,14 +694,14 @@ namespace BRAROZO.ALRITO.Design2
 
                                  // The time limits are checked only after a hit, so a loop that
                                  // finds nothing is not cut short by them.
-                                 innerLoopTime = DateTime.Now - start3;
+                                 innerLoopTime = DateTime.Now - innerLoopStart;
                                  if ( innerLoopTime.TotalMilliseconds > compareAnchorsMaxLoopTimeInMS )
                                  {
                                     inner_for_loop = true;
                                     break;
                                  }
 
-                                 outerLoopTime = DateTime.Now - start2;
+                                 outerLoopTime = DateTime.Now - outerLoopStart;
                                  if ( outerLoopTime.TotalMilliseconds > compareAnchorsMaxLoopTimeInSEC )
                                  {
                                     outer_for_loop = true;
