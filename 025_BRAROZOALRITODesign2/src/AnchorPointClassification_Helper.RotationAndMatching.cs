@@ -808,9 +808,9 @@ namespace BRAROZO.ALRITO.Design2
         {
             try
             {
-                double intDiff;
+                double averageRowHeight;
                 double x11, x12, x13, x14, y11, y12, x21, x22, x23, x24, y21;
-                double yValues1, yValues2, yValues3, yValues4;
+                double y13, y14, expectedY13, expectedY14;
                 double y22, y23, y24;
                 int rows1, cols1, rows2, cols2;
 
@@ -821,21 +821,21 @@ namespace BRAROZO.ALRITO.Design2
                 y12 = anchorPointTable1.Point_TopRight.Y;
 
                 x13 = anchorPointTable1.Point_BottomLeft.X;
-                yValues1 = anchorPointTable1.Point_BottomLeft.Y;
+                y13 = anchorPointTable1.Point_BottomLeft.Y;
 
                 x14 = anchorPointTable1.Point_BottomRight.X;
-                yValues2 = anchorPointTable1.Point_BottomRight.Y;
+                y14 = anchorPointTable1.Point_BottomRight.Y;
 
                 cols1 = anchorPointTable1.HorizontalLineSet.Count - 1;
                 rows1 = anchorPointTable1.VerticalLineSet.Count - 1;
 
                 // Average row height of the reference table; with cols1 = 0, that is a single
                 // horizontal line, this division gives an infinity or NaN instead of an exception.
-                intDiff = rect1.Height / (double)cols1;
+                averageRowHeight = rect1.Height / (double)cols1;
 
-                for (int pages = 0; pages < anchorPointTables2.Count; pages++)
+                for (int tableIndex = 0; tableIndex < anchorPointTables2.Count; tableIndex++)
                 {
-                    AnchorPointTable apt2 = anchorPointTables2[pages];
+                    AnchorPointTable apt2 = anchorPointTables2[tableIndex];
                     x21 = apt2.Point_TopLeft.X;
                     y21 = apt2.Point_TopLeft.Y;
 
@@ -855,16 +855,16 @@ namespace BRAROZO.ALRITO.Design2
                     {
                         if (cols1 == cols2)
                         {
-                            yValues3 = yValues1;
-                            yValues4 = yValues2;
+                            expectedY13 = y13;
+                            expectedY14 = y14;
                         }
                         else
                         {
                             // When the horizontal line counts differ, the bottom corners are
                             // predicted from the top y plus cols2 average rows; for example top y
                             // = 100, row height 20 and cols2 = 3 give 160.
-                            yValues3 = y11 + intDiff * cols2;
-                            yValues4 = y12 + intDiff * cols2;
+                            expectedY13 = y11 + averageRowHeight * cols2;
+                            expectedY14 = y12 + averageRowHeight * cols2;
                         }
 
                         // Each corner area is computed with (0, 0) as the base point, unlike the
@@ -878,11 +878,11 @@ namespace BRAROZO.ALRITO.Design2
                            goodEstimatedScalingFactorX, goodEstimatedScalingFactorY,
                            goodEstimatedOffsetX, goodEstimatedOffsetY, searchAreaSize);
 
-                        Rectangle rect13 = CreateSearchArea(0, 0, x13, yValues3, goodEstimatedRotationAngle,
+                        Rectangle rect13 = CreateSearchArea(0, 0, x13, expectedY13, goodEstimatedRotationAngle,
                            goodEstimatedScalingFactorX, goodEstimatedScalingFactorY,
                            goodEstimatedOffsetX, goodEstimatedOffsetY, searchAreaSize);
 
-                        Rectangle rect14 = CreateSearchArea(0, 0, x14, yValues4, goodEstimatedRotationAngle,
+                        Rectangle rect14 = CreateSearchArea(0, 0, x14, expectedY14, goodEstimatedRotationAngle,
                            goodEstimatedScalingFactorX, goodEstimatedScalingFactorY,
                            goodEstimatedOffsetX, goodEstimatedOffsetY, searchAreaSize);
 
