@@ -398,7 +398,7 @@ namespace BRAROZO.ALRITO.Design2
             goodEstimatedOffsetX = 0;
             goodEstimatedOffsetY = 0;
 
-            AnchorPoint ap1, ap1_tmp, ap1_tmp1;
+            AnchorPoint ap1, ap1_second, ap1_third;
             AnchorPoint ap2, ap3;
             BRAROZO.ALRITO.LineDetection.AnchorPointDetection.AnchorPointType at_1a, at_1b, at_1c;
             AnchorPointList apl2, apl2_second, apl2_third;
@@ -499,11 +499,11 @@ namespace BRAROZO.ALRITO.Design2
                      innerLoopStart = DateTime.Now;
                      inner_for_loop = false;
 
-                     ap1_tmp = ((List<AnchorPoint>)anchorPointList1)[ j ];
-                     at_1b = ap1_tmp.AnchorPointType;
+                     ap1_second = ((List<AnchorPoint>)anchorPointList1)[ j ];
+                     at_1b = ap1_second.AnchorPointType;
 
                      apIntSecPoint2_nominal_x1 = apIntSecPoint2_nominal_y1 = -1;
-                     Utilities.AnchorPoints.GetAnchorPointLineIntersectionCoordinates( ap1_tmp,
+                     Utilities.AnchorPoints.GetAnchorPointLineIntersectionCoordinates( ap1_second,
                                                                                        ref apIntSecPoint2_nominal_x1,
                                                                                        ref apIntSecPoint2_nominal_y1 );
 
@@ -603,11 +603,11 @@ namespace BRAROZO.ALRITO.Design2
                            // against scanned points of its type.
                            if ( n == i || n == j ) continue;
 
-                           ap1_tmp1 = ((List<AnchorPoint>)anchorPointList1)[ n ];
-                           at_1c = ap1_tmp1.AnchorPointType;
+                           ap1_third = ((List<AnchorPoint>)anchorPointList1)[ n ];
+                           at_1c = ap1_third.AnchorPointType;
 
                            apIntSecPoint3_nominal_x1 = apIntSecPoint3_nominal_y1 = -1;
-                           Utilities.AnchorPoints.GetAnchorPointLineIntersectionCoordinates( ap1_tmp1,
+                           Utilities.AnchorPoints.GetAnchorPointLineIntersectionCoordinates( ap1_third,
                                                                                              ref apIntSecPoint3_nominal_x1,
                                                                                              ref apIntSecPoint3_nominal_y1 );
 
