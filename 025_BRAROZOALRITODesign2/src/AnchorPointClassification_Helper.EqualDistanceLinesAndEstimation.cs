@@ -398,13 +398,13 @@ namespace BRAROZO.ALRITO.Design2
             goodEstimatedOffsetX = 0;
             goodEstimatedOffsetY = 0;
 
-            AnchorPoint ap1, ap1_tmp, ap1_tmp1;
+            AnchorPoint ap1, ap1_second, ap1_third;
             AnchorPoint ap2, ap3;
             BRAROZO.ALRITO.LineDetection.AnchorPointDetection.AnchorPointType at_1a, at_1b, at_1c;
             AnchorPointList apl2, apl2_second, apl2_third;
             bool outer_for_loop, inner_for_loop, found;
             DateTime start = DateTime.Now;
-            DateTime start2, start3;
+            DateTime outerLoopStart, innerLoopStart;
             double apIntSecPoint1_nominal_x1, apIntSecPoint1_nominal_y1;
             double apIntSecPoint1_target_x2, apIntSecPoint1_target_y2;
             double apIntSecPoint2_nominal_x1, apIntSecPoint2_nominal_y1;
@@ -432,7 +432,7 @@ namespace BRAROZO.ALRITO.Design2
             for (int i = 0; i < anchorPointList1.Count; i++)
             {
                // start outer iteration loop
-               start2 = DateTime.Now;
+               outerLoopStart = DateTime.Now;
                outer_for_loop = false;
                ap1 = ((List<AnchorPoint>)anchorPointList1)[i];
                at_1a = ap1.AnchorPointType;
@@ -496,14 +496,14 @@ namespace BRAROZO.ALRITO.Design2
                      // defines the angle and scale.
                      if ( j == i ) continue;
 
-                     start3 = DateTime.Now;
+                     innerLoopStart = DateTime.Now;
                      inner_for_loop = false;
 
-                     ap1_tmp = ((List<AnchorPoint>)anchorPointList1)[ j ];
-                     at_1b = ap1_tmp.AnchorPointType;
+                     ap1_second = ((List<AnchorPoint>)anchorPointList1)[ j ];
+                     at_1b = ap1_second.AnchorPointType;
 
                      apIntSecPoint2_nominal_x1 = apIntSecPoint2_nominal_y1 = -1;
-                     Utilities.AnchorPoints.GetAnchorPointLineIntersectionCoordinates( ap1_tmp,
+                     Utilities.AnchorPoints.GetAnchorPointLineIntersectionCoordinates( ap1_second,
                                                                                        ref apIntSecPoint2_nominal_x1,
                                                                                        ref apIntSecPoint2_nominal_y1 );
 
@@ -603,11 +603,11 @@ namespace BRAROZO.ALRITO.Design2
                            // against scanned points of its type.
                            if ( n == i || n == j ) continue;
 
-                           ap1_tmp1 = ((List<AnchorPoint>)anchorPointList1)[ n ];
-                           at_1c = ap1_tmp1.AnchorPointType;
+                           ap1_third = ((List<AnchorPoint>)anchorPointList1)[ n ];
+                           at_1c = ap1_third.AnchorPointType;
 
                            apIntSecPoint3_nominal_x1 = apIntSecPoint3_nominal_y1 = -1;
-                           Utilities.AnchorPoints.GetAnchorPointLineIntersectionCoordinates( ap1_tmp1,
+                           Utilities.AnchorPoints.GetAnchorPointLineIntersectionCoordinates( ap1_third,
                                                                                              ref apIntSecPoint3_nominal_x1,
                                                                                              ref apIntSecPoint3_nominal_y1 );
 
@@ -694,14 +694,14 @@ namespace BRAROZO.ALRITO.Design2
 
                                  // The time limits are checked only after a hit, so a loop that
                                  // finds nothing is not cut short by them.
-                                 innerLoopTime = DateTime.Now - start3;
+                                 innerLoopTime = DateTime.Now - innerLoopStart;
                                  if ( innerLoopTime.TotalMilliseconds > compareAnchorsMaxLoopTimeInMS )
                                  {
                                     inner_for_loop = true;
                                     break;
                                  }
 
-                                 outerLoopTime = DateTime.Now - start2;
+                                 outerLoopTime = DateTime.Now - outerLoopStart;
                                  if ( outerLoopTime.TotalMilliseconds > compareAnchorsMaxLoopTimeInSEC )
                                  {
                                     outer_for_loop = true;

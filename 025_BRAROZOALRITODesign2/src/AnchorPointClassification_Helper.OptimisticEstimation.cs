@@ -427,12 +427,12 @@ namespace BRAROZO.ALRITO.Design2
        Int32 maxMatches = anchorPointList1.Count - 1;  // because we take one point out since it is the reference point
 
 
-       Double percent2 = (maxNumberOfRefanchorPoints / (Double)maxMatches) * 100.0;
+       Double fallbackPercent = (maxNumberOfRefanchorPoints / (Double)maxMatches) * 100.0;
 
        // Counts this seed as a match when its best second point would have met the limits. In
        // practice this only happens after a pair that failed the first test because of its
        // different denominator. For example, 3 of 6 is 50 percent, but 3 of 5 is 60 percent.
-       if (maxNumberOfRefanchorPoints >= 3 && percent2 > ThresholdMatchingAnchorsInPercent)
+       if (maxNumberOfRefanchorPoints >= 3 && fallbackPercent > ThresholdMatchingAnchorsInPercent)
        {
         numberOfMatches++;
        }
@@ -464,12 +464,12 @@ namespace BRAROZO.ALRITO.Design2
       if (size % 2 == 0)
       {
        // if even number //
-       Int32 item1 = list[(size / 2) - 1];
-       Int32 item2 = list[size / 2];
+       Int32 lowerMiddle = list[(size / 2) - 1];
+       Int32 upperMiddle = list[size / 2];
        // With an even count the two middle values are averaged using integer division, which
        // truncates toward zero. For example, 3 and 6 give 4, and -3 and -6 give -4. The sum can
        // overflow for very large values.
-       returnValue = (item1 + item2) / 2;
+       returnValue = (lowerMiddle + upperMiddle) / 2;
       }
       else
       {
