@@ -1370,15 +1370,13 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 			{
 				if (combination1 == null || combination2 == null)
 				{
-					bool result = false;
-                    return result;
+					return false;
 				}
 				else
 				{
 					if (combination1.Count != 4 || combination2.Count != 4)
 					{
-						bool result = false;
-                        return result;
+						return false;
 					}
 				}
 				int typedCount1 = 0;
@@ -1393,8 +1391,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				// check is refused rather than passed.
 				if (typedCount1 < 2)
 				{
-					bool result = false;
-                    return result;
+					return false;
 				}
 				int typedCount2 = 0;
 				for (int j = 0; j < combination2.Count; j++)
@@ -1406,8 +1403,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 				}
 				if (typedCount2 < 2)
 				{
-					bool result = false;
-                    return result;
+					return false;
 				}
 				// Allowed difference in percentage points per axis. The comparison is strict, so a
 				// difference of exactly 5.0 still passes.
@@ -1444,15 +1440,13 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					double slot0OffsetXPercent = System.Math.Abs(combination1Slot0.SurroundingBBox.X - x1) / (double)width1 * 100.0;
 					if (System.Math.Abs(System.Math.Abs(combination2Slot0.SurroundingBBox.X - x2) / (double)width2 * 100.0 - slot0OffsetXPercent) > tolerancePercent)
 					{
-						bool result = false;
-                        return result;
+						return false;
 					}
 					// The same test on the vertical axis uses the rectangle's height.
 					double slot0OffsetYPercent = System.Math.Abs(combination1Slot0.SurroundingBBox.Y - y1) / (double)height1 * 100.0;
 					if (System.Math.Abs(System.Math.Abs(combination2Slot0.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - slot0OffsetYPercent) > tolerancePercent)
 					{
-						bool result = false;
-                        return result;
+						return false;
 					}
 				}
 				if (combination1Slot1.AnchorPointType != AnchorPointDetection.AnchorPointType.None && combination2Slot1.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
@@ -1460,14 +1454,12 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					double slot1OffsetXPercent = System.Math.Abs(combination1Slot1.SurroundingBBox.X - x1) / (double)width1 * 100.0;
 					if (System.Math.Abs(System.Math.Abs(combination2Slot1.SurroundingBBox.X - x2) / (double)width2 * 100.0 - slot1OffsetXPercent) > tolerancePercent)
 					{
-						bool result = false;
-                        return result;
+						return false;
 					}
 					double slot1OffsetYPercent = System.Math.Abs(combination1Slot1.SurroundingBBox.Y - y1) / (double)height1 * 100.0;
 					if (System.Math.Abs(System.Math.Abs(combination2Slot1.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - slot1OffsetYPercent) > tolerancePercent)
 					{
-						bool result = false;
-                        return result;
+						return false;
 					}
 				}
 				if (combination1Slot2.AnchorPointType != AnchorPointDetection.AnchorPointType.None && combination2Slot2.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
@@ -1475,14 +1467,12 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					double slot2OffsetXPercent = System.Math.Abs(combination1Slot2.SurroundingBBox.X - x1) / (double)width1 * 100.0;
 					if (System.Math.Abs(System.Math.Abs(combination2Slot2.SurroundingBBox.X - x2) / (double)width2 * 100.0 - slot2OffsetXPercent) > tolerancePercent)
 					{
-						bool result = false;
-                        return result;
+						return false;
 					}
 					double slot2OffsetYPercent = System.Math.Abs(combination1Slot2.SurroundingBBox.Y - y1) / (double)height1 * 100.0;
 					if (System.Math.Abs(System.Math.Abs(combination2Slot2.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - slot2OffsetYPercent) > tolerancePercent)
 					{
-						bool result = false;
-                        return result;
+						return false;
 					}
 				}
 				if (combination1Slot3.AnchorPointType != AnchorPointDetection.AnchorPointType.None && combination2Slot3.AnchorPointType != AnchorPointDetection.AnchorPointType.None)
@@ -1490,14 +1480,12 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 					double slot3OffsetXPercent = System.Math.Abs(combination1Slot3.SurroundingBBox.X - x1) / (double)width1 * 100.0;
 					if (System.Math.Abs(System.Math.Abs(combination2Slot3.SurroundingBBox.X - x2) / (double)width2 * 100.0 - slot3OffsetXPercent) > tolerancePercent)
 					{
-						bool result = false;
-                        return result;
+						return false;
 					}
 					double slot3OffsetYPercent = System.Math.Abs(combination1Slot3.SurroundingBBox.Y - y1) / (double)height1 * 100.0;
 					if (System.Math.Abs(System.Math.Abs(combination2Slot3.SurroundingBBox.Y - y2) / (double)height2 * 100.0 - slot3OffsetYPercent) > tolerancePercent)
 					{
-						bool result = false;
-                        return result;
+						return false;
 					}
 				}
 			}
