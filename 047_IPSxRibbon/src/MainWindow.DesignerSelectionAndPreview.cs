@@ -213,14 +213,14 @@ namespace IPSxRibbon {
                         }
                     }
                 }
-                var zones = settings.Zones;
-                if (zones == null) {
+                var settingsZones = settings.Zones;
+                if (settingsZones == null) {
                     ImageViewer.Instance.Tool = Tool.None;
                 }
                 else {
                     // The viewer's zones are only reassigned when the collection actually differs.
-                    if (ImageViewer.Instance.Zones != zones) {
-                        ImageViewer.Instance.Zones = zones;
+                    if (ImageViewer.Instance.Zones != settingsZones) {
+                        ImageViewer.Instance.Zones = settingsZones;
                     }
                     ImageViewer.Instance.Tool = Tool.SelectZone | Tool.Edit | Tool.InsertZone;
                 }
