@@ -109,13 +109,13 @@ namespace TorroVan.LowLevel
       }
       if (state == ChunkInfo.AfterLastChunk)
       {
-        // This returns -1 at end, unlike the usual Stream contract of returning 0.
-        return -1;
+        // This returns 0 at end, following the usual Stream contract.
+        return 0;
       }
       // Reads never run past the current chunk, so the next size prefix is never treated as data.
       int readMax = (count < left ? count : left);
       int readed = input.Read(buffer, offset, readMax);
-      if (readed == -1)
+      if (readed <= 0 && readMax > 0)
       {
         throw new IOException("Unexpected end of stream");
       }
