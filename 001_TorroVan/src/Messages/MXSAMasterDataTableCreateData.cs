@@ -10,8 +10,7 @@ namespace TorroVan.Messages
     {
 
         /// <summary>
-        /// Only Code is copied by the copy constructor; the two binaries keep the fresh empty
-        /// instances set by their initializers.
+        /// The copy constructor copies Code and takes over the source's two binaries.
         /// </summary>
         [JsonProperty(PropertyName = "code")]
         public MCode Code;
@@ -39,6 +38,8 @@ namespace TorroVan.Messages
         /// <param name="toCopy">The copied MXSAMasterDataTableCreateData</param>
         public MXSAMasterDataTableCreateData(MXSAMasterDataTableCreateData toCopy) : base(toCopy) {
             Code = toCopy.Code != null ? (MCode)Activator.CreateInstance(toCopy.Code.GetType(), toCopy.Code) : null;
+            OriginalBinary = toCopy.OriginalBinary;
+            CompiledBinary = toCopy.CompiledBinary;
         }
 
         /// <summary>
