@@ -29,6 +29,7 @@ namespace TorroVan.Messages
         /// </summary>
         /// <param name="toCopy">The copied MWFTaskUploadFile</param>
         public MWFTaskUploadFile(MWFTaskUploadFile toCopy) {
+            File = toCopy.File;
         }
 
         /// <summary>

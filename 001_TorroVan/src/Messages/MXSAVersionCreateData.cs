@@ -10,7 +10,7 @@ namespace TorroVan.Messages
     {
 
         /// <summary>
-        /// Name is copied by the copy constructor; Binary is not, so it keeps the fresh empty
+        /// Name and Binary are copied by the copy constructor; otherwise Binary keeps the fresh empty
         /// instance set by its initializer.
         /// </summary>
         [JsonProperty(PropertyName = "name")]
@@ -33,6 +33,7 @@ namespace TorroVan.Messages
         public MXSAVersionCreateData(MXSAVersionCreateData toCopy) : base(toCopy) {
             // Strings are immutable, so copying the reference is enough.
             Name = toCopy.Name;
+            Binary = toCopy.Binary;
         }
 
         /// <summary>
