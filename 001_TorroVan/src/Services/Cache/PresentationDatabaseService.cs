@@ -74,11 +74,12 @@ namespace TorroVan.Services.Cache
 		}
 
 		/// <summary>
-		/// Adding a language leaves the cached database info in place, unlike updating or deleting
-		/// one, so a cached entry can still lack the new language until something else removes it.
+		/// Adding a language removes the cached database info, like updating or deleting one,
+		/// so the next Load fetches the info with the new language.
 		/// </summary>
 		public void AddLanguage(TorroVan.Messages.MCode tmpthisinstance, TorroVan.Messages.MDatabaseLanguageToAdd tmpparamlanguageToAdd)
 		{
+            databaseInfoCache.Remove(tmpthisinstance);
 			databaseService.AddLanguage(tmpthisinstance, tmpparamlanguageToAdd);
 		}
 

@@ -69,11 +69,9 @@ namespace TorroVan.Services.Cache
             return databaseService.Register(tmpparamdata);
         }
 
-        /// <summary>
-        /// Unlike the other language calls, adding a language leaves the cached info in place.
-        /// </summary>
         public void AddLanguage(MCode tmpthisinstance, MDatabaseLanguageToAdd tmpparamlanguageToAdd)
         {
+            databaseInfoCache.Remove(tmpthisinstance);
             databaseService.AddLanguage(tmpthisinstance, tmpparamlanguageToAdd);
         }
 
