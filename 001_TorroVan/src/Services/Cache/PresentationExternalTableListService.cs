@@ -56,13 +56,13 @@ namespace TorroVan.Services.Cache
 		}
 
 		/// <summary>
-		/// Update, Desactivate, Reactivate and Delete leave the cache as is, so Load can keep
-		/// returning the info read before those calls.
+		/// Update clears the cached info for its code. Desactivate, Reactivate and Delete leave
+		/// the cache as is, so Load can keep returning the info read before those calls.
 		/// </summary>
 		public void Update(MCode tmpthisinstance, MExternalTableListData data)
 		{
 			this.externalTableListService.Update(tmpthisinstance, data);
-
+			cache.Put(tmpthisinstance, null);
 		}
 
 		public void Desactivate(MCode tmpthisinstance)

@@ -62,9 +62,10 @@ namespace TorroVan.Services.Cache
 
         public void Update(MCode tmpthisinstance, MExternalTableListData data)
         {
-            // This method and the other state changes below only pass through, so a cached entry
-            // from Load stays as it was before the change.
+            // The cached entry is dropped after the update; the other state changes below only
+            // pass through, so a cached entry from Load stays as it was before them.
             this.externalTableListService.Update(tmpthisinstance, data);
+            this.cache.Remove(tmpthisinstance);
         }
 
         public void Desactivate(MCode tmpthisinstance)
