@@ -51,8 +51,8 @@ namespace TorroVan.Services.Cache
 			{
 				return data;
 			}
-			// The cached full info is returned as is on later calls; UpdateBatch, AddDocument,
-			// DeleteDocument, Retry, Cancel and Delete do not clear it.
+			// The cached full info is returned as is on later calls; UpdateBatch clears it, while
+			// AddDocument, DeleteDocument, Retry, Cancel and Delete do not.
 			data = importBatchService.Load(id);
 			cache.Put(id, data);
 			return data;
@@ -91,6 +91,7 @@ namespace TorroVan.Services.Cache
 		public void UpdateBatch(MCode tmpthisinstance, MImportBatchUpdateData data)
 		{
 			this.importBatchService.UpdateBatch(tmpthisinstance, data);
+			cache.Put(tmpthisinstance, null);
 		}
 
 		public void DeleteDocument(MCode tmpthisinstance, MString document)

@@ -54,8 +54,8 @@ namespace TorroVan.Services.Cache
         /// </summary>
         MImportBatchFullInfo IImportBatchService.Load(MCode id)
         {
-            // A cached batch is returned as first loaded; no method in this class removes entries,
-            // so later commits, updates, retries or deletes are not seen here.
+            // A cached batch is returned as first loaded; only UpdateBatch removes its entry, so
+            // later commits, retries or deletes are not seen here.
             MImportBatchFullInfo info = this.cache.Get(id);
             if (info != null)
             {
@@ -103,6 +103,7 @@ namespace TorroVan.Services.Cache
         public void UpdateBatch(MCode tmpthisinstance, MImportBatchUpdateData data)
         {
             this.importBatchService.UpdateBatch(tmpthisinstance, data);
+            this.cache.Remove(tmpthisinstance);
         }
 
         public void DeleteDocument(MCode tmpthisinstance, MString document)
