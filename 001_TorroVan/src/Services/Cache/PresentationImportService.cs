@@ -79,8 +79,8 @@ namespace TorroVan.Services.Cache
 		}
 
 		/// <summary>
-		/// Run, Desactivate and Reactivate leave the cached job info in place, so Load can return
-		/// state from before those calls.
+		/// Run, Desactivate and Reactivate remove the cached job info, so Load fetches it again
+		/// after those calls.
 		/// </summary>
 		public MImportJobInfo Load(MCode tmpparamid)
 		{
@@ -96,16 +96,19 @@ namespace TorroVan.Services.Cache
 
 		public void Run(MCode tmpthisinstance)
 		{
+			cache.Remove(tmpthisinstance);
 			this.importService.Run(tmpthisinstance);
 		}
 
 		public void Desactivate(MCode tmpthisinstance)
 		{
+			cache.Remove(tmpthisinstance);
 			this.importService.Desactivate(tmpthisinstance);
 		}
 
 		public void Reactivate(MCode tmpthisinstance)
 		{
+			cache.Remove(tmpthisinstance);
 			this.importService.Reactivate(tmpthisinstance);
 		}
 

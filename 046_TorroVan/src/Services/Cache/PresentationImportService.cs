@@ -88,8 +88,8 @@ namespace TorroVan.Services.Cache
 
         public MImportJobInfo Load(MCode tmpparamid)
         {
-            // A cached job is returned without asking the service; Run, Desactivate and Reactivate
-            // do not clear it.
+            // A cached job is returned without asking the service; Update, Delete, Run,
+            // Desactivate and Reactivate clear it.
             MImportJobInfo info = this.cache.Get(tmpparamid);
             if (info != null)
             {
@@ -102,16 +102,19 @@ namespace TorroVan.Services.Cache
 
         public void Run(MCode tmpthisinstance)
         {
+            this.cache.Remove(tmpthisinstance);
             this.importService.Run(tmpthisinstance);
         }
 
         public void Desactivate(MCode tmpthisinstance)
         {
+            this.cache.Remove(tmpthisinstance);
             this.importService.Desactivate(tmpthisinstance);
         }
 
         public void Reactivate(MCode tmpthisinstance)
         {
+            this.cache.Remove(tmpthisinstance);
             this.importService.Reactivate(tmpthisinstance);
         }
 
