@@ -147,9 +147,9 @@ namespace TorroVan.Services.Cache
 		public MXSAMasterDataTableInfo LoadMasterDataTable(MCode tmpthisinstance, MCode xsamasterdatatable_)
 
 		{
-			// The key joins the two codes as plain text. For example, application "AB" with table
-			// "C" and application "A" with table "BC" both give "ABC" and share one entry.
-			var key = new MCode(tmpthisinstance.Code + xsamasterdatatable_.Code);
+			// The key joins the two codes as text, prefixed by the length of the application code,
+			// so application "AB" with table "C" and application "A" with table "BC" stay apart.
+			var key = new MCode(tmpthisinstance.Code.Length + ":" + tmpthisinstance.Code + xsamasterdatatable_.Code);
 			var result = masterDataTableCache.Get(key);
 			if(result != null) { return result; }
 			result = xServiceApplicationService.LoadMasterDataTable(tmpthisinstance, xsamasterdatatable_);
@@ -163,7 +163,7 @@ namespace TorroVan.Services.Cache
 		{
 			// Same concatenated key as for master-data tables, held in a separate cache, so a
 			// version and a table with equal codes never collide.
-			var key = new MCode(tmpthisinstance.Code + xsaversion_.Code);
+			var key = new MCode(tmpthisinstance.Code.Length + ":" + tmpthisinstance.Code + xsaversion_.Code);
 			var result = versionCache.Get(key);
 			if(result != null) { return result; }
 			result = xServiceApplicationService.LoadVersion(tmpthisinstance, xsaversion_);
