@@ -121,9 +121,10 @@ namespace TorroVan.Services.Cache
 
 		public void Update(MCode tmpthisinstance, MAccessControlListData tmpparamdata)
 		{
-			// Each write removes both the item and the full list before calling the backend, so
-			// the next read fetches fresh data.
+			// Each write removes the item, its instance and the full list before calling the
+			// backend, so the next read fetches fresh data.
 			this.cache.Remove(tmpthisinstance);
+			this.cacheInstance.Remove(tmpthisinstance);
 			this.cacheFull.Remove(string.Empty);
 			accessControlListService.Update(tmpthisinstance, tmpparamdata);
 		}
@@ -131,6 +132,7 @@ namespace TorroVan.Services.Cache
 		public void Desactivate(MCode tmpthisinstance)
 		{
 			this.cache.Remove(tmpthisinstance);
+			this.cacheInstance.Remove(tmpthisinstance);
 			this.cacheFull.Remove(string.Empty);
 			accessControlListService.Desactivate(tmpthisinstance);
 		}
@@ -138,6 +140,7 @@ namespace TorroVan.Services.Cache
 		public void Reactivate(MCode tmpthisinstance)
 		{
 			this.cache.Remove(tmpthisinstance);
+			this.cacheInstance.Remove(tmpthisinstance);
 			this.cacheFull.Remove(string.Empty);
 			accessControlListService.Reactivate(tmpthisinstance);
 		}
@@ -145,6 +148,7 @@ namespace TorroVan.Services.Cache
 		public void Delete(MCode tmpthisinstance)
 		{
 			this.cache.Remove(tmpthisinstance);
+			this.cacheInstance.Remove(tmpthisinstance);
 			this.cacheFull.Remove(string.Empty);
 			accessControlListService.Delete(tmpthisinstance);
 		}

@@ -92,6 +92,7 @@ namespace TorroVan.Services.Cache {
         public void Update(MCode tmpthisinstance, MAccessControlListData tmpparamdata)
         {
             cache.Remove(tmpthisinstance);
+            cacheInstance.Remove(tmpthisinstance);
             cacheFull.Remove(string.Empty);
             accessControlListService.Update(tmpthisinstance, tmpparamdata);
         }
@@ -99,6 +100,7 @@ namespace TorroVan.Services.Cache {
         public void Desactivate(MCode tmpthisinstance)
         {
             cache.Remove(tmpthisinstance);
+            cacheInstance.Remove(tmpthisinstance);
             cacheFull.Remove(string.Empty);
             accessControlListService.Desactivate(tmpthisinstance);
         }
@@ -106,6 +108,7 @@ namespace TorroVan.Services.Cache {
         public void Reactivate(MCode tmpthisinstance)
         {
             cache.Remove(tmpthisinstance);
+            cacheInstance.Remove(tmpthisinstance);
             cacheFull.Remove(string.Empty);
             accessControlListService.Reactivate(tmpthisinstance);
         }
@@ -113,6 +116,7 @@ namespace TorroVan.Services.Cache {
         public void Delete(MCode tmpthisinstance)
         {
             cache.Remove(tmpthisinstance);
+            cacheInstance.Remove(tmpthisinstance);
             cacheFull.Remove(string.Empty);
             accessControlListService.Delete(tmpthisinstance);
         }
