@@ -70,31 +70,36 @@ namespace TorroVan.Services.Cache
 		}
 
 		/// <summary>
-		/// Update, PartialUpdate and the entry methods are forwarded without touching the cache, so
-		/// Load can still return the copy held from before the change.
+		/// Update, PartialUpdate and the entry methods remove the cached entry before forwarding, so
+		/// the next Load fetches the changed list from the backend.
 		/// </summary>
 		public void Update(MCode tmpthisinstance, MAuthorityListData data)
 		{
+			this.cache.Remove(tmpthisinstance);
 			authorityListService.Update(tmpthisinstance, data);
 		}
 
 		public void PartialUpdate(MCode tmpthisinstance, MAuthorityListPartialUpdateData partialData)
 		{
+			this.cache.Remove(tmpthisinstance);
 			authorityListService.PartialUpdate(tmpthisinstance, partialData);
 		}
 
 		public MCode AddEntry(MCode tmpthisinstance, MAuthorityListEntryData entry)
 		{
+			this.cache.Remove(tmpthisinstance);
 			return authorityListService.AddEntry(tmpthisinstance, entry);
 		}
 
 		public void UpdateEntry(MCode tmpthisinstance, MCode alentry, MAuthorityListEntryData entry)
 		{
+			this.cache.Remove(tmpthisinstance);
 			authorityListService.UpdateEntry(tmpthisinstance, alentry, entry);
 		}
 
 		public void DeleteEntry(MCode tmpthisinstance, MCode entry)
 		{
+			this.cache.Remove(tmpthisinstance);
 			authorityListService.DeleteEntry(tmpthisinstance, entry);
 		}
 	}

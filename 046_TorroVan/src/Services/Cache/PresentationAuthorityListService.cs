@@ -18,8 +18,8 @@ namespace TorroVan.Services.Cache
         /// </summary>
         private IAuthorityListService authorityListService;
         /// <summary>
-        /// Holds authority lists loaded by code; an entry is dropped on deactivate, reactivate and
-        /// delete before the inner call runs.
+        /// Holds authority lists loaded by code; an entry is dropped on each change of the list or
+        /// its entries before the inner call runs.
         /// </summary>
         private Cache<MCode, MAuthorityListInfo> cache;
         public PresentationAuthorityListService(IAuthorityListService authorityListService)
@@ -77,30 +77,31 @@ namespace TorroVan.Services.Cache
 
         public void Update(MCode tmpthisinstance, MAuthorityListData data)
         {
-            // The cache is left as it is here, so a later Load can still return the entry loaded
-            // before this update.
+            cache.Remove(tmpthisinstance);
             this.authorityListService.Update(tmpthisinstance, data);
         }
 
         public void PartialUpdate(MCode tmpthisinstance, MAuthorityListPartialUpdateData partialData)
         {
+            cache.Remove(tmpthisinstance);
             this.authorityListService.PartialUpdate(tmpthisinstance, partialData);
         }
 
         public MCode AddEntry(MCode tmpthisinstance, MAuthorityListEntryData entry)
         {
-            // Entry changes leave the cached list unchanged, so Load may keep returning it without
-            // the new or changed entries.
+            cache.Remove(tmpthisinstance);
             return this.authorityListService.AddEntry(tmpthisinstance, entry);
         }
 
         public void UpdateEntry(MCode tmpthisinstance, MCode alentry, MAuthorityListEntryData entry)
         {
+            cache.Remove(tmpthisinstance);
             this.authorityListService.UpdateEntry(tmpthisinstance, alentry, entry);
         }
 
         public void DeleteEntry(MCode tmpthisinstance, MCode entry)
         {
+            cache.Remove(tmpthisinstance);
             this.authorityListService.DeleteEntry(tmpthisinstance, entry);
         }
     }
