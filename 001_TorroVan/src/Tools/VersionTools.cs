@@ -292,7 +292,7 @@ public static class VersionTools
       inTranslationBranch = true;
 
     // A parent is added only when no child returned true. Since every non-null child returns true,
-    // only leaf versions end up in the list. The inTranslationBranch flag is set but never read.
+    // only leaf versions end up in the list, and only those inside a translation branch.
     bool add = false;
 
     foreach (MDCObjectVersionInfo child in parent.Versions)
@@ -303,7 +303,7 @@ public static class VersionTools
       }
     }
 
-    if (!add)
+    if (!add && inTranslationBranch)
       versions.Add(parent);
 
     return true;

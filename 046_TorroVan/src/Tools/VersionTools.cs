@@ -276,7 +276,7 @@ namespace TorroVan.Tools
 					has = true;
 				}
 			}
-			if (!has)
+			if (!has && inTranslationBranch)
 			{
 				versions.Add(parent);
 			}
