@@ -186,9 +186,10 @@ namespace Pdf
                     string tempout = output.Replace("%d.jpg", index.ToString() + ".tmp");
                     string pdfout = output.Replace("%d.jpg", index.ToString() + ".jpg");
                     // Rendering goes to a .tmp name first and is moved to the .jpg name only on
-                    // success, so a .jpg never holds a half-written page. File.Move throws if the
-                    // .jpg already exists.
+                    // success, so a .jpg never holds a half-written page. A .jpg already there is
+                    // replaced.
                     if(Process(doc, index, tempout, res, quality)){
+                        File.Delete(pdfout);
                         File.Move(tempout, pdfout);
                     }
                     else
@@ -238,9 +239,8 @@ namespace Pdf
 
         public bool Convert(string arguments)
         {
-            // This check resolves against the current working directory, while the process below
-            // starts from a fixed install path.
-            if (!File.Exists("PDF2BMP.exe")) return false;
+            // This check uses the same fixed install path that the process below starts from.
+            if (!File.Exists("C:\\Program Files (x86)\\IRISPowerscan 10\\PDF2BMP.exe")) return false;
             System.Diagnostics.Process proc1 = new System.Diagnostics.Process();
             proc1.StartInfo.FileName = "C:\\Program Files (x86)\\IRISPowerscan 10\\PDF2BMP.exe";
             proc1.StartInfo.WorkingDirectory = "C:\\Program Files (x86)\\IRISPowerscan 10";
