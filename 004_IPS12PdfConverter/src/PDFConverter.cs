@@ -212,6 +212,7 @@ namespace IPS12PdfConverter
                             string realFile = output.Replace("%d.jpg", i.ToString() + ".jpg");
                             if (Process(doc, i - 1, tempFile, resolution, quality, annotations))
                             {
+                                File.Delete(realFile);
                                 File.Move(tempFile, realFile);
                             }
                             else
@@ -238,9 +239,9 @@ namespace IPS12PdfConverter
 
         public bool Convert(string arguments)
         {
-            // The existence check uses the current directory, while the process is started from a
-            // fixed absolute path.
-            if (!File.Exists("PDF2BMP.exe"))
+            // The existence check uses the same fixed absolute path from which the process is
+            // started.
+            if (!File.Exists(@"C:\Program Files (x86)\IRISPowerscan 10\PDF2BMP.exe"))
                 return false;
             Process p = new Process
             {

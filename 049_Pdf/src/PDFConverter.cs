@@ -175,7 +175,10 @@ namespace Pdf
                     // The one-based page number is converted to the zero-based engine index.
                     var res = Process(input, password, i - 1, tempPath, resolution, quality, annotations);
                     if (res)
+                    {
+                        File.Delete(newPath);
                         File.Move(tempPath, newPath);
+                    }
                     else
                         throw new Exception("Corrupted PDF");
                 }
