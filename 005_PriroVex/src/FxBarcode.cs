@@ -204,8 +204,10 @@ namespace PriroVex
                     img.Save(Path.Combine(FxForm.Current.Temp, Id + ".png"), System.Drawing.Imaging.ImageFormat.Png);
                     // Converts pixels to hundredths of an inch. For example, 600 px at 300 dpi
                     // gives 600*100/300 = 200, which is 2 inches. This is integer division, and a
-                    // Resolution of 0 throws.
-                    var rect = new Rect(0, 0, img.Width * 100 / Resolution, img.Height * 100 / Resolution);
+                    // Resolution of 0 uses the image's own resolution instead.
+                    var rect = Resolution != 0
+                        ? new Rect(0, 0, img.Width * 100 / Resolution, img.Height * 100 / Resolution)
+                        : new Rect(0, 0, img.Width * 100 / img.HorizontalResolution, img.Height * 100 / img.VerticalResolution);
                     MinimumSize = FxZone.Rotate(rect, Angle).Size;
                     // The zone only grows to fit the image and is never shrunk here.
                     if (Height < MinimumSize.Height)
