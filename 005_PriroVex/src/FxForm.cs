@@ -567,6 +567,7 @@ namespace PriroVex
         {
             bool success = false;
             XmlReader xml = null;
+            ZipStorer zip = null;
 
             this.Pages.Clear();
 
@@ -577,7 +578,7 @@ namespace PriroVex
                 FileIO.TryDeleteDirectory(backup, "*.*");
                 Directory.CreateDirectory(backup);
 
-                var zip = ZipStorer.Open(path, FileAccess.Read);
+                zip = ZipStorer.Open(path, FileAccess.Read);
 
                 string tempRoot = Path.GetFullPath(Temp);
                 if (!tempRoot.EndsWith(Path.DirectorySeparatorChar.ToString()))
@@ -621,6 +622,9 @@ namespace PriroVex
             {
                 if (xml != null)
                     xml.Dispose();
+
+                if (zip != null)
+                    zip.Close();
             }
 
             return success;
@@ -642,11 +646,13 @@ namespace PriroVex
 
                 foreach (string directory in Directory.GetDirectories(source))
                 {
-                    Save(zip, Path.Combine(source, Path.GetFileName(directory)), target + "/" + directory);
+                    Save(zip, Path.Combine(source, Path.GetFileName(directory)), target + "/" + Path.GetFileName(directory));
                 }
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Log.TraceException(e);
+                throw;
             }
         }
 
@@ -693,8 +699,14 @@ namespace PriroVex
             FileIO.PrepareWrite(path);
 
             var zip = ZipStorer.Create(path);
-            Save(zip, Temp);
-            zip.Close();
+            try
+            {
+                Save(zip, Temp);
+            }
+            finally
+            {
+                zip.Close();
+            }
 
             ProjectPath = path;
 
