@@ -117,7 +117,7 @@ namespace PriroVex
             FxPage.ParseColor(Color, out foreColor);
             // Treats FontSize as points. FontSizeConverter turns 28pt into about 37.3
             // device-independent units.
-            double size = (double)((new FontSizeConverter()).ConvertFrom(FontSize.ToString(CultureInfo.InvariantCulture) + "pt"));
+            double size = (double)((new FontSizeConverter()).ConvertFrom(null, CultureInfo.InvariantCulture, FontSize.ToString(CultureInfo.InvariantCulture) + "pt"));
 
             string formattedText = Evaluate(Value);
             // When evaluation fails, the raw expression text is shown instead of the result.
