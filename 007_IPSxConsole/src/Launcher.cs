@@ -374,6 +374,8 @@ namespace IPSxConsole
 					_batchComments.Add(Babl.GetString("UnlockBatchError"));
 					UpdateActivity(this._currentManagedBatch, ActivityStatus.Error);
 				}
+
+				this._backgroundActivityCounter.SetOff();
 			}
 		}
 
@@ -857,6 +859,7 @@ namespace IPSxConsole
 					GlobalContext.Instance.SetSystemVariables(null);
 
 					var stop = false;
+					currentProcess.Refresh();
 					var memory2 = currentProcess.PrivateMemorySize64 / (1024 * 1024);
 
 					if (memory2 > 2 * memory)
@@ -1297,6 +1300,7 @@ namespace IPSxConsole
 				var error = string.Format(Babl.GetString("ProjectSettingsError0"), GetCompilationErrors(project));
 				SetProjectError(error);
 				_batchComments.Add(Babl.GetString("ProjectSettingsError"));
+				_backgroundActivityCounter.SetOff();
 				return false;
 			}
 
@@ -1316,6 +1320,7 @@ namespace IPSxConsole
 						_batchComments.Add(Babl.GetString("ProjectSettingsError"));
 
 						SetProjectError(_batchComments.ToString());
+						_backgroundActivityCounter.SetOff();
 						return false;
 					}
 				}
@@ -1331,6 +1336,7 @@ namespace IPSxConsole
 				{
 					_batchComments.Add(Babl.GetString("NoInputError"));
 					SetProjectError(_batchComments.ToString());
+					_backgroundActivityCounter.SetOff();
 					return false;
 				}
 
@@ -1340,6 +1346,7 @@ namespace IPSxConsole
 				{
 					_batchComments.Add(Babl.GetString("NoInputError"));
 					SetProjectError(_batchComments.ToString());
+					_backgroundActivityCounter.SetOff();
 					return false;
 				}
 
@@ -1669,12 +1676,12 @@ namespace IPSxConsole
 				}
 				else
 				{
-					// On a check-in failure the batch is marked Error but not unlocked on this
-					// path.
+					// On a check-in failure the batch is marked Error and unlocked.
 					var checkin = CheckIn(managedBatch);
 					if (!checkin)
 					{
 						UpdateActivity(managedBatch, ActivityStatus.Error);
+						service.TryUnlockBatch(managedBatch);
 						return false;
 					}
 				}
@@ -1807,6 +1814,7 @@ namespace IPSxConsole
 					if (!checkin)
 					{
 						UpdateActivity(managedBatch, ActivityStatus.Error);
+						service.TryUnlockBatch(managedBatch);
 						return false;
 					}
 
