@@ -226,11 +226,11 @@ namespace RenvaVel
 				CommandBindings.Add(new CommandBinding(Commands.Copy.Command, OnCopyToClipboard, CanCopyToClipboard));
 			}
 
-			// All keys except Escape, Return, Tab, left Shift and A–Z are swallowed on key down,
-			// so arrows and digits don't move focus or press buttons. Letters must pass so
-			// OnKeyPressed sees them on key up.
+			// Outside an editable text box, all keys except Escape, Return, Tab, left Shift and A–Z
+			// are swallowed on key down, so arrows and digits don't move focus or press buttons.
+			// Letters must pass so OnKeyPressed sees them on key up.
 			PreviewKeyDown += (sender, e) => {
-				if (e.Key == Key.Escape || e.Key == Key.Return || e.Key == Key.Tab || e.Key == Key.LeftShift || (e.Key >= Key.A && e.Key <= Key.Z))
+				if (e.OriginalSource is TextBox { IsReadOnly: false } || e.Key == Key.Escape || e.Key == Key.Return || e.Key == Key.Tab || e.Key == Key.LeftShift || (e.Key >= Key.A && e.Key <= Key.Z))
 				{
 					return;
 				}
@@ -568,7 +568,7 @@ namespace RenvaVel
 
 		/// <summary>
 		/// OK maps to Cancel here, so pressing Escape or the cancel key on an OK box returns
-		/// Cancel, not OK. Layouts without a cancel path throw.
+		/// Cancel, not OK. Layouts without a cancel path ignore it.
 		/// </summary>
 		private void OnCancel(object sender, ExecutedRoutedEventArgs e)
 		{
@@ -583,6 +583,11 @@ namespace RenvaVel
 				case eMessageBoxButton.YesNo:
 					_result = eMessageBoxResult.No;
 					break;
+				case eMessageBoxButton.Restart:
+				case eMessageBoxButton.OKRestart:
+				case eMessageBoxButton.Exit:
+				case eMessageBoxButton.Offline:
+					return;
 				default:
 					throw new ArgumentOutOfRangeException();
 			}
@@ -599,6 +604,9 @@ namespace RenvaVel
 				OnCancel(sender, null);
 				return;
 			}
+			
+			// Letters typed into an editable text box are text, not button shortcuts.
+			if (e.OriginalSource is TextBox { IsReadOnly: false }) return;
 			
 			// Ctrl is skipped so Ctrl+C, used to copy from the text box, does not match a label
 			// starting with C, such as Cancel.
