@@ -69,7 +69,8 @@ namespace RenvaVel
             var fileContent = this.GetFileContent(index);
             using (var fileStream = new FileStream(destinationPath, FileMode.Create))
             {
-                // CopyTo starts at the cached stream's current position, not at zero.
+                // CopyTo starts at the cached stream's current position, so it is rewound first.
+                fileContent.Position = 0;
                 fileContent.CopyTo(fileStream);
             }
         }
