@@ -1,6 +1,7 @@
 #region
 
 using System;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Input;
 
@@ -78,9 +79,10 @@ namespace RenvaVel
             Undo = CreateMenuItemData(ApplicationCommands.Undo, "Undo", "UndoImage", "U");
             Redo = CreateMenuItemData(ApplicationCommands.Redo, "Redo", "RedoImage");
 
-            // The null-conditional operator guards against InputGestures being null. In that case
-            // only the label forms the title.
-            Redo.ToolTipTitle = Babl.GetString("Redo") + ApplicationCommands.Redo.InputGestures?.ToString();
+            // The first key gesture, if any, is shown after the label. Without one, only the label
+            // forms the title.
+            var redoGesture = ApplicationCommands.Redo.InputGestures.Count > 0 ? ApplicationCommands.Redo.InputGestures[0] as KeyGesture : null;
+            Redo.ToolTipTitle = Babl.GetString("Redo") + (redoGesture != null ? " (" + redoGesture.GetDisplayStringForCulture(CultureInfo.CurrentCulture) + ")" : string.Empty);
 
             Exit = CreateMenuItemData(ApplicationCommands.Close, "Exit");
             Exit.ToolTipDescription = Babl.GetString("ExitTip");
