@@ -149,14 +149,14 @@ namespace RenvaVel
         public static void SetCreateDummyCallback(DependencyObject obj, Func<object> value)
         {
             //set the ref to the function
-            obj.SetValue(CreateDummyCallbackProperty, value);
+            obj.SetValue(CreateDummyCallbackProperty, value == null ? null : new Func<DropInfo, object>(info => value()));
         }
 
         private static void IsCreateDummyCallbackChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
         {
             foreach (var element in GetElements(obj))
             {
-                SetCreateDummyCallback(element, e.NewValue as Func<object>);
+                element.SetValue(CreateDummyCallbackProperty, e.NewValue as Func<DropInfo, object>);
             }
         }
         #endregion
