@@ -507,7 +507,10 @@ namespace RenvaVel
             oldExpression = null;
             // Runs only once focus has left the whole control, after the previous value snapshot
             // is discarded.
-            Core.Context.Refactor();
+            if (Core.Context != null)
+            {
+                Core.Context.Refactor();
+            }
         }
 
         private void txtExpression_PreviewKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
