@@ -139,6 +139,8 @@ namespace RenvaVel
 		public static object FindExactAncestor(object dependencyObject, Type type)
 		{
 			var asVisual = dependencyObject as Visual;
+			if (asVisual == null)
+				return null;
 			do
 			{
 				// Walk up a WPF visual tree. 
@@ -200,7 +202,7 @@ namespace RenvaVel
 				if (parent != null)
 					element = parent;
 				else
-					break;
+					return null;
 			}
 			return element;
 		}
@@ -220,7 +222,7 @@ namespace RenvaVel
 		/// <returns>The parent of the specified type, or null if none was found.</returns>
 		public static T GetParent<T>(object dependencyObject) where T : class
 		{
-			// The cast gives null when the search ends on an element that is not a T.
+			// The search gives null when no element of type T is found.
 			return GetParent(dependencyObject as DependencyObject, typeof(T)) as T;
 		}
 
