@@ -119,6 +119,17 @@ namespace RenvaVel
                     else
                         HideAdorner(source);
                 };
+
+            var comboBox = element as ComboBox;
+            if (comboBox is not null)
+                comboBox.SelectionChanged += (comboBoxSender, args) =>
+                {
+                    var source = (ComboBox)comboBoxSender;
+                    if (source.SelectedIndex < 0)
+                        AddAdorner(source);
+                    else
+                        HideAdorner(source);
+                };
         }
 
         private static void AddAdorner(object element)
