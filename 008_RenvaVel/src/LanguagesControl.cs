@@ -242,7 +242,8 @@ namespace RenvaVel
                     }
             }
 
-            for (var i = currentIndex + 1; i < _languageCount; i++)
+            var firstIndex = selectedLanguage == ProjectLanguage.IdNone ? currentIndex : currentIndex + 1;
+            for (var i = firstIndex; i < _languageCount; i++)
             {
                 var languageCtrl = _languageCtrls[i];
                 var langs = new ObservableCollection<ProjectLanguage>();
