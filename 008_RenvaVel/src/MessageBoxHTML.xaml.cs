@@ -32,6 +32,7 @@ namespace RenvaVel
         /// </summary>
         MessageBoxResult result = MessageBoxResult.OK;
         MessageBoxHTMLButton button;
+        bool initialNavigationStarted;
         public static bool IsPegasusMode { get; set; }
 
         /// <summary>
@@ -72,10 +73,11 @@ namespace RenvaVel
             if (htmlPath != null)
             {
                 this.HTMLBoxDoc.Visibility = Visibility.Visible;
-                // The handler is attached after the first Navigate call. Every navigation after
-                // it, such as a click on a link in the page, is cancelled and handed to the shell.
-                WebBrowserContent.Navigate(htmlPath);
+                // The handler is attached before the first Navigate call and lets that one through.
+                // Every navigation after it, such as a click on a link in the page, is cancelled
+                // and handed to the shell.
                 WebBrowserContent.Navigating += browser_Navigating;
+                WebBrowserContent.Navigate(htmlPath);
                 // NaN lets the height size to its content, so the 300-pixel browser fits below the
                 // header.
                 this.Height = double.NaN;
@@ -326,13 +328,18 @@ namespace RenvaVel
         }
 
         /// <summary>
-        /// Every navigation is cancelled, so the embedded page cannot leave its first document.
+        /// Every navigation after the first is cancelled, so the embedded page cannot leave its first document.
         /// Only absolute http, https and mailto targets are opened externally, and other schemes
         /// are dropped.
         /// </summary>
         private void browser_Navigating(object sender, System.Windows.Navigation.NavigatingCancelEventArgs e)
         {
 #pragma warning disable IPS04
+            if (!initialNavigationStarted)
+            {
+                initialNavigationStarted = true;
+                return;
+            }
             e.Cancel = true;
             Uri target = e.Uri;
             if (target != null && target.IsAbsoluteUri &&
@@ -423,7 +430,8 @@ namespace RenvaVel
             // on the border moves the window.
             MainBorder.MouseDown += delegate
             {
-                DragMove();
+                if (Mouse.LeftButton == MouseButtonState.Pressed)
+                    DragMove();
             };
         }
 
