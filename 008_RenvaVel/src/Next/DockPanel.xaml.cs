@@ -162,13 +162,13 @@ namespace Next
         {
             // A width of 100 or less is not remembered, so restoring never goes below the 100
             // minimum.
-            if (Width > 100) { PreferedWidth = Width; }
+            if (ActualWidth > 100) { PreferedWidth = ActualWidth; }
             Hide();
         }
 
         private void OnDetach(object sender, RoutedEventArgs e)
         {
-            if (Width > 100) { PreferedWidth = Width; }
+            if (ActualWidth > 100) { PreferedWidth = ActualWidth; }
             Detach();
         }
 
