@@ -160,6 +160,13 @@ namespace RenvaVel
             // Flag guards OnTextChanged and Set from reacting to the path change itself.
             isRefreshing = true;
             this._path = path;
+            // The box shows the path only while it is open for editing; under the breadcrumb
+            // buttons it stays empty.
+            if (Buttons.Visibility != Visibility.Visible)
+            {
+                Text.Text = path;
+                Text.CaretIndex = Text.Text.Length;
+            }
             isRefreshing = false;
         }
 
@@ -279,7 +286,7 @@ namespace RenvaVel
             // Entering the box shows the full path with the caret at the end and hides the
             // breadcrumb buttons.
             Text.Text = _path;
-            Text.CaretIndex = _path.Length;
+            Text.CaretIndex = Text.Text.Length;
             Buttons.Visibility = Visibility.Hidden;
 
         }
