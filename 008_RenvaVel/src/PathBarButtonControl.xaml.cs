@@ -176,8 +176,9 @@ namespace RenvaVel
         {
             if (lastButtonPressed != null)
             {
-                lastButtonPressed.ReleaseSecondaryButton();
+                var button = lastButtonPressed;
                 lastButtonPressed = null;
+                button.ReleaseSecondaryButton();
             }
         }
     }
