@@ -40,9 +40,9 @@ namespace RenvaVel
             }
             set
             {
-                // Setting the colour already reported keeps the existing brush instead of creating
-                // a new one.
-                if (value != FillColor)
+                // Setting the colour a solid brush already holds keeps the existing brush instead of
+                // creating a new one.
+                if (!(FillBrush is SolidColorBrush) || value != FillColor)
                 {
                     FillBrush = new SolidColorBrush(value);
                 }
@@ -57,7 +57,7 @@ namespace RenvaVel
             }
             set
             {
-                if (value != OutlineColor)
+                if (!(OutlineBrush is SolidColorBrush) || value != OutlineColor)
                 {
                     OutlineBrush = new SolidColorBrush(value);
                 }
