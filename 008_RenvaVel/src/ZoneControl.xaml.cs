@@ -427,9 +427,11 @@ namespace RenvaVel
             if (Zone == null) return;
             var x = Canvas.GetLeft(this) + dx;
 
-            // Arrow-key moves pass the page-pixel delta to the zone without the 100 DPI ratio that
-            // Move applies.
-            Zone.Translate(dx, 0);
+            // Arrow-key moves pass the page-pixel delta to the zone with the same 100 DPI ratio
+            // that Move applies, taken between the rounded old and new positions so that 1 px
+            // steps are not lost to rounding.
+            var ratio = 100.0 / GetResolution();
+            Zone.Translate(Math.Round(x * ratio) - Math.Round(Canvas.GetLeft(this) * ratio), 0);
             Canvas.SetLeft(this, x);
         }
 
@@ -440,7 +442,8 @@ namespace RenvaVel
 
             var y = Canvas.GetTop(this) + dy;
 
-            Zone.Translate(0, dy);
+            var ratio = 100.0 / GetResolution();
+            Zone.Translate(0, Math.Round(y * ratio) - Math.Round(Canvas.GetTop(this) * ratio));
             Canvas.SetTop(this, y);
         }
 
@@ -606,12 +609,13 @@ namespace RenvaVel
             var ratio = 100.0 / resolution;  // Convert to a resolution of 100 DPI
 
             // A cancelled drag restores the rectangle saved at drag start. That rectangle is
-            // already at 100 DPI and Set writes the zone again from it.
+            // at 100 DPI, so the zone takes it as it is and the frame is placed from the zone.
             if (e.Canceled)
             {
                 // Stays null when the drag started without a zone, so there is nothing to restore.
                 if (backupRect == null) return;
-                Set(backupRect);
+                zone.BoundingRect = backupRect;
+                Set(GetBoundingRect(), false);
                 backupRect = null;
                 return;
             }
