@@ -62,8 +62,11 @@ namespace RenvaVel
             else
             {
                 // The `as` cast gives null for anything that is not a string. If the parse fails,
-                // the result is whatever value TryParse writes to its out parameter.
-                ZoneNames.TryParse(value as string, out convertedValue);
+                // the update is not passed on to the source.
+                if (!ZoneNames.TryParse(value as string, out convertedValue))
+                {
+                    return Binding.DoNothing;
+                }
             }
 
             return convertedValue;
