@@ -65,8 +65,8 @@ namespace RenvaVel
 		}
 
 		/// <summary>
-		/// The slots are filled only in SetDefaultDrawingAttributes, which runs on Loaded. Until
-		/// then every slot is null.
+		/// The slots are filled only in SetDefaultDrawingAttributes, which runs on Loaded or at the
+		/// first drawn rectangle, whichever comes first. Until then every slot is null.
 		/// </summary>
 		internal readonly ShapeProperties[] shapeProperties = new ShapeProperties[Prop.Count];
 		private System.Windows.Media.Color textColor;
@@ -525,7 +525,11 @@ namespace RenvaVel
 			System.Windows.Rect rect = this.GetRectFromIps(bounding);
 
 			ZonesViewerControl.SetLocation(r, rect.Location);
-			// Requires zone.Type to have a filled slot, which holds only after Loaded.
+			// Fills the slots now if Loaded has not yet done so.
+			if (this.shapeProperties[Prop.Text] == null)
+			{
+				this.SetDefaultDrawingAttributes();
+			}
 			ShapeProperties properties = this.shapeProperties[zone.Type];
 			r.Width = rect.Width;
 			r.Height = rect.Height;
