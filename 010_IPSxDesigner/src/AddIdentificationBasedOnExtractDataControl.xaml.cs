@@ -46,7 +46,7 @@ namespace IPSxDesigner
             // StringValue and Substitutions resolve against this page as soon as they are created.
             DataContext = this;
             this.InitializeComponent();
-            if (this.Zones.Count > 0)
+            if (this.Zones != null && this.Zones.Count > 0)
             {
                 this.lstZones.SelectedIndex = 0;
             }
@@ -205,9 +205,9 @@ namespace IPSxDesigner
                         strExpression = "Equals(" + strExpression + ",\"" + this.StringValue + "\", true)";
                     }
 
-                    // "!=" is written as the "==" form with a leading "!", for example !Field ==
-                    // "abc" or !Equals(Field,"abc", true).
-                    if (selectedOperator.Code.Equals("!="))
+                    // With match case off, "!=" is written as the Equals form with a leading "!",
+                    // for example !Equals(Field,"abc", true).
+                    if (selectedOperator.Code.Equals("!=") && this.cbxMatchCase.IsChecked != true)
                     {
                         strExpression = "!" + strExpression;
                     }

@@ -66,7 +66,7 @@ namespace IPSxDesigner
             // validity.
             txtName.NameChangedEvent += NameChanged;
 
-            ExtractData.Visibility = Zones.Count > 0
+            ExtractData.Visibility = Zones != null && Zones.Count > 0
                                      ? Visibility.Visible
                                      : Visibility.Collapsed;
 
