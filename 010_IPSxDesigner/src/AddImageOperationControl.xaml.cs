@@ -376,7 +376,7 @@ namespace IPSxDesigner
             if (_wizard.Settings == null)
             {
                 _wizard.Settings = stack;
-                if (Project.Current.Pages.Count < 2)
+                if (project.Pages.Count < 2)
                 {
                     if (_wizard.Settings.Parent != project.Operations)
                     {
