@@ -65,8 +65,8 @@ namespace IPSxDesigner
 
         private void UpdateControls()
         {
-            // The colour mode boxes are enabled only while Automatic is ticked.
-            var disable = Automatic.IsChecked != true;
+            // The colour mode boxes are enabled only while Automatic is not ticked.
+            var disable = Automatic.IsChecked == true;
 
             Color.IsEnabled = !disable;
             Grayscale.IsEnabled = !disable;
@@ -121,7 +121,8 @@ namespace IPSxDesigner
 
         public override bool IsValid()
         {
-            return (Color.IsChecked == true)
+            return (Automatic.IsChecked == true)
+                || (Color.IsChecked == true)
                 || (Grayscale.IsChecked == true)
                 || (BlackAndWhite.IsChecked == true);
         }
