@@ -172,6 +172,7 @@ namespace IPSxDesigner
 
                 wizard.Condition = new BooleanExpression();
                 wizard.Condition.Expression = "Image.Fingerprint == \"" + PageDefinition.DisplayName + "\"";
+                wizard.ExpressionBase.Expression = wizard.Condition.Expression;
             }
 
             if (PageIndex.IsChecked.Value)
