@@ -53,7 +53,7 @@ namespace IPSxDesigner
 
             // Preselects the first zone so IsValid can pass without a click; an empty list leaves
             // no selection.
-            if (this.Zones.Count > 0)
+            if (this.Zones != null && this.Zones.Count > 0)
                 lstZones.SelectedIndex = 0;
 
             this.Operators.Add(new RenvaVel.ExpressionItem("==", WPFLocalizeExtension.Engine.Babl.GetString("EqualsExpr")));
@@ -178,9 +178,9 @@ namespace IPSxDesigner
                         condition += " " + o.Code + " \"" + StringValue + "\"";
                     else
                         condition = "Equals(" + condition + ",\"" + StringValue + "\", true)";
-                    // For "!=" the whole condition is negated, whichever of the two forms above
-                    // was built.
-                    if (o.Code.Equals("!="))
+                    // For "!=" the Equals form is negated; the inline form already carries the
+                    // operator.
+                    if (o.Code.Equals("!=") && !cbxMatchCase.IsChecked.Value)
                         condition = "!" + condition;
                 }
 
