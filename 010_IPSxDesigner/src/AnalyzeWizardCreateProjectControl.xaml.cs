@@ -415,11 +415,13 @@ namespace IPSxDesigner
                 }
             }
 
+            if (_wizard.BatchDefinition != null)
             foreach (var item in _wizard.BatchDefinition.Fields)
             {
                 item.Culture = new Culture(_wizard.Project.Culture.Code);
             }
             
+            if (_wizard.DocumentDefinition != null)
             foreach (var item in _wizard.DocumentDefinition.Fields)
             {
                 item.Culture = new Culture(_wizard.Project.Culture.Code);
