@@ -76,7 +76,7 @@ namespace IPSxDesigner
                         applyRotationSettings.Parent = Project.Current.Operations;
                     }
 
-                    // Each extract step found before the new pair pushes Analyze and then
+                    // The first extract step found before the new pair pushes Analyze and then
                     // ApplyRotation ahead of it, so the rotation happens before data is extracted.
                     for (var i=0; i<Project.Current.Operations.Count; i++)
                     {
@@ -85,6 +85,7 @@ namespace IPSxDesigner
                             Project.Current.Operations.Move(startIndex, i);
                             startIndex++;
                             Project.Current.Operations.Move(startIndex, i + 1);
+                            break;
                         }
                     }
                 }
