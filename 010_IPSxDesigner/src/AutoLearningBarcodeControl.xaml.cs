@@ -93,6 +93,7 @@ namespace IPSxDesigner
             }
 
             StackElement binarizeElement = null;
+            if (stack != null)
             foreach (var el in stack.Stack.Elements)
             {
                 if (el.Settings.Name == "Binarize")
@@ -102,7 +103,7 @@ namespace IPSxDesigner
                 }
             }
 
-            if (binarizeElement == null)
+            if (stack != null && binarizeElement == null)
             {
                 stack.Stack.Add("Binarize", true);
             }
