@@ -71,6 +71,11 @@ namespace IPSxDesigner
                         }
                     }
 
+                    if (stack == null)
+                    {
+                        return true;
+                    }
+
                     StackElement binarizeElement = null;
                     foreach (var el in stack.Stack.Elements)
                     {
