@@ -14,6 +14,8 @@ namespace IPSxDesigner
 
 		private AutoLearningContext context;
 
+		private Boolean rotationAdded = false;
+
 		#endregion
 
 		#region Constructors
@@ -85,11 +87,11 @@ namespace IPSxDesigner
 						}
 					}
 
-					if (settings != null)
+					if (settings != null && !rotationAdded)
 					{
-						// Adds a new Rotate step on every call without checking for an existing
-						// one.
+						// Adds a Rotate step only once for this wizard page.
 						settings.Stack.Add("Rotate", true).Settings.SetOption("Angle", angle.ToString());
+						rotationAdded = true;
 					}
 				}
 			}
