@@ -312,10 +312,14 @@ namespace IPSxDesigner
                             var multiple = reader.GetAttribute("multiple");
 
                             var depth = reader.Depth;
-                            while (reader.Read() && reader.Depth > depth)
+                            var next = !reader.IsEmptyElement && reader.Read();
+                            while (next && reader.Depth > depth)
                             {
                                 if (reader.NodeType != XmlNodeType.Element)
+                                {
+                                    next = reader.Read();
                                     continue;
+                                }
 
                                 if (reader.Name.Equals("name", StringComparison.InvariantCultureIgnoreCase))
                                     name = reader.ReadElementContentAsString();
@@ -329,6 +333,8 @@ namespace IPSxDesigner
                                     required = reader.ReadElementContentAsString();
                                 else if (reader.Name.Equals("multiple", StringComparison.InvariantCultureIgnoreCase))
                                     multiple = reader.ReadElementContentAsString();
+                                else
+                                    next = reader.Read();
                             }
 
                             string root = null;
