@@ -46,8 +46,7 @@ namespace IPSxDesigner
                     foreach (ExpressionSample sample in samples)
                         Condition.Samples.Insert(0, sample);
 
-                    // Read before the bindings are set; the setter writes the previous value into
-                    // the variable.
+                    // Read before the bindings are set; the setter writes it into the variable.
                     Counter = Project.Current.GetCounter(ItemType.Batch, value.IndexingType.Name);
                 }
 
@@ -79,6 +78,7 @@ namespace IPSxDesigner
             Naming.DefaultValue = "Batch.Type + \" \" + Batch.Counter";
 
             // Sets sample values so the naming expression can be previewed for this type.
+            if (Project.Current == null) return;
             Project.Current.SetVariable("Batch.Type", name);
             Project.Current.SetVariable("Batch.Counter", Project.Current.BatchCounterValue);
             Project.Current.SetVariable("Batch.Counters[" + name + "]", Project.Current.GetCounter(ItemType.Batch, name));
@@ -98,10 +98,10 @@ namespace IPSxDesigner
             }
             set
             {
-                // Stores the old value, before the assignment, under the display name, while
-                // EndEdit saves the counter under the indexing type's name.
-                Project.Current.SetVariable("Batch.Counters[" + BatchDefinition.DisplayName + "]", _counter);
+                // Stores the new value under the display name, while EndEdit saves the counter
+                // under the indexing type's name.
                 _counter = value;
+                Project.Current.SetVariable("Batch.Counters[" + BatchDefinition.DisplayName + "]", _counter);
                 OnPropertyChanged("Counter");
             }
         }

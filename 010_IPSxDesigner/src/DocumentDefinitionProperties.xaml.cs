@@ -70,7 +70,7 @@ namespace IPSxDesigner
 
         /// <summary>
         /// Registers Document.Type, Document.Counter and the per-type counter so the naming samples
-        /// have values to preview. Needs a current project.
+        /// have values to preview; without a current project only the samples are set.
         /// </summary>
         void Initialize(string name)
         {
@@ -88,6 +88,7 @@ namespace IPSxDesigner
             }
 
             Naming.DefaultValue = "Document.Type + \" \" + Document.Counter";
+            if (Project.Current == null) return;
             Project.Current.SetVariable("Document.Type", name);
             Project.Current.SetVariable("Document.Counter", Project.Current.DocumentCounterValue);
             Project.Current.SetVariable("Document.Counters[" + name + "]", Project.Current.GetCounter(ItemType.Document, name));
@@ -107,10 +108,9 @@ namespace IPSxDesigner
             }
             set
             {
-                // Publishes the previous value before storing the new one, so the variable trails
-                // the counter by one assignment.
-                Project.Current.SetVariable("Document.Counters[" + DocumentDefinition.DisplayName + "]", _counter);
+                // Stores the new value before publishing it, so the variable matches the counter.
                 _counter = value;
+                Project.Current.SetVariable("Document.Counters[" + DocumentDefinition.DisplayName + "]", _counter);
                 OnPropertyChanged("Counter");
             }
         }
