@@ -23,8 +23,8 @@ namespace IPSxDesigner
         /// </summary>
         private WizardControl wizard;
         /// <summary>
-        /// Stays null when the wizard has no field descriptor; the culture lookup after
-        /// InitializeComponent and updatePatterns both dereference it.
+        /// Falls back to the global formatting culture when the wizard has no field descriptor;
+        /// the culture lookup after InitializeComponent and updatePatterns both dereference it.
         /// </summary>
         private IPSxCore.Culture culture;
 
@@ -261,6 +261,10 @@ namespace IPSxDesigner
                 currencyNegativePattern = culture.CurrencyNegativePattern;
                 currencyPositivePattern = culture.CurrencyPositivePattern;
 
+            }
+            else
+            {
+                culture = new IPSxCore.Culture(iCulture.Name, iCulture);
             }
             this.wizard = wizard;
             // DataContext is set before InitializeComponent so that the XAML bindings resolve
