@@ -146,7 +146,7 @@ namespace IPSxDesigner
             // so the saved pattern is kept and only the sample is refreshed.
             foreach (var item in Cultures)
             {
-                if(item.Code.Equals(culture.Code))
+                if(culture != null && item.Code.Equals(culture.Code))
                 {
                     cbxCulture.SelectedItem = item;
                     break;
@@ -234,7 +234,7 @@ namespace IPSxDesigner
 
             // Only a real culture change replaces the pattern list and picks its first entry;
             // reselecting the same culture keeps the current pattern.
-            if (!item.Code.Equals(culture.Code, StringComparison.InvariantCultureIgnoreCase))
+            if (culture == null || !item.Code.Equals(culture.Code, StringComparison.InvariantCultureIgnoreCase))
             {
                 updatePatterns(item.Info);
                 if(DateTimePatterns.Count > 0)
