@@ -23,8 +23,8 @@ namespace IPSxDesigner
         /// </summary>
         private WizardControl wizard;
         /// <summary>
-        /// Null when the wizard has no field descriptor, but the constructor's lookup and
-        /// updatePatterns both use it.
+        /// Falls back to the global formatting culture when the wizard has no field descriptor;
+        /// the constructor's lookup and updatePatterns both use it.
         /// </summary>
         private IPSxCore.Culture culture;
 
@@ -174,6 +174,7 @@ namespace IPSxDesigner
             decimalDigits = iCulture.NumberFormat.NumberDecimalDigits;
             decimalSeparator = iCulture.NumberFormat.NumberDecimalSeparator;
             numberNegativePattern = iCulture.NumberFormat.NumberNegativePattern;
+            culture = new IPSxCore.Culture(iCulture.Name, iCulture);
 
             if (wizard.FieldDescriptor != null)
             {
