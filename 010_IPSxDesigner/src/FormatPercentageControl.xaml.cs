@@ -102,6 +102,7 @@ namespace IPSxDesigner
             decimalDigits = cultureInfo.NumberFormat.NumberDecimalDigits;
             decimalSeparator = cultureInfo.NumberFormat.NumberDecimalSeparator;
             numberNegativePattern = cultureInfo.NumberFormat.NumberNegativePattern;
+            culture = new Culture(cultureInfo.Name, cultureInfo);
             if (wizard.FieldDescriptor != null) {
                 // A descriptor without a culture gets one built from the current project's culture
                 // code, so it is written back to the descriptor even if the page is never
