@@ -95,7 +95,7 @@ public partial class AddBatesStampingOptionsControl : WizardPageControl
 
                 // Stored one below the start because the counter is expected to increase before
                 // its first use; start 1 gives 0.
-                counterSettings.Value = Int32.Parse(txtStartAt.Text) - 1;
+                counterSettings.Value = (Int32.TryParse(txtStartAt.Text, out int startAt) ? startAt : Int32.Parse(_startAtDefault)) - 1;
                 counterSettings.ResetValue = counterSettings.Value;
                 // Reset codes: 0 never, 1 day, 3 year, 2 batch, 5 document, 4 expression.
                 if (ctlNever.IsChecked.GetValueOrDefault())
