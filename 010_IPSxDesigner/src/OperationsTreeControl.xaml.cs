@@ -445,12 +445,12 @@ public partial class OperationsTreeControl : UserControl
                 this.zones.ImageInfo = new ImageInfo(image.PixelSize.Width, image.PixelSize.Height, image.BitsPerPixel, image.Resolution);
             }
 
-            if (UserSettings.Current.EnablePreviewInNavigator)
+            if (UserSettings.Current.EnablePreviewInNavigator && stream is not null)
             {
                 this.img = new Image(image.Node.ImageType, image.Node.Side);
 
-                // stream is null when preview is disabled or loading failed, so this block relies
-                // on RefreshProcessing having succeeded.
+                // stream is null when preview is disabled or loading failed, so this block runs
+                // only when RefreshProcessing succeeded.
                 this.img.Adopt(stream.IdrsImage, true);
 
                 foreach (Guid guid in image.Operations)
@@ -500,7 +500,7 @@ public partial class OperationsTreeControl : UserControl
                 this.zones.CollectionChanged += this.zones_CollectionChanged;
             }
 
-            if (UserSettings.Current.EnablePreviewInNavigator)
+            if (UserSettings.Current.EnablePreviewInNavigator && stream is not null)
             {
                 // The backing field is set directly, bypassing SetImage, so showing the preview
                 // does not rebuild the operation list.
