@@ -351,7 +351,7 @@ namespace IPSxDesigner
                 return;
             // A rename is started only when the managed project is the one shown here; otherwise
             // the typed name stays unapplied.
-            if (ManagedProjectServiceFacade.ManagedProject.Name != project.DisplayName)
+            if (ManagedProjectServiceFacade.ManagedProject == null || ManagedProjectServiceFacade.ManagedProject.Name != project.DisplayName)
                 return;
             // Data updates are paused around OnRename and resumed afterwards; all three static
             // callbacks must be assigned before a rename, since they are invoked without null
