@@ -183,7 +183,7 @@ namespace RenvaVel
             if (string.IsNullOrEmpty(description))
                 description = string.Format(Babl.GetString("EnterTypeName"), type);
 
-            CreateFolderControl ctl = new CreateFolderControl(folder, variables);
+            CreateFolderControl ctl = new CreateFolderControl(folder, variables ??= new VariableCollection());
 
             dlg = new ContentDialog(ctl, title, System.Windows.Controls.ScrollBarVisibility.Auto, System.Windows.Controls.ScrollBarVisibility.Auto, closeOnValidate: true, showValidation: true, showCancel: true, icon: false)
             {
