@@ -17,6 +17,8 @@ namespace IPSxDesigner
     public partial class SelectBatchControl : WizardPageControl
     {
         readonly WizardControl _wizard;
+        string _baseExpression;
+        string _appliedExpression;
 
         /// <summary>
         /// Null when no project is open, which leaves the list empty.
@@ -109,12 +111,20 @@ namespace IPSxDesigner
 
             // Joins with " && " only when an earlier term exists, e.g. an empty expression becomes
             // Batch.Type == "Invoices" and a non-empty one gains && Batch.Type == "Invoices".
-            if (!String.IsNullOrEmpty(_wizard.ExpressionBase.Expression))
+            // Going back and Next again replaces the test this page appended last time.
+            string expression = _wizard.ExpressionBase.Expression;
+            if (_appliedExpression != null && expression == _appliedExpression)
             {
-                _wizard.ExpressionBase.Expression += " && ";
+                expression = _baseExpression;
+            }
+            _baseExpression = expression;
+            if (!String.IsNullOrEmpty(expression))
+            {
+                expression += " && ";
             }
 
-            _wizard.ExpressionBase.Expression += "Batch.Type == \"" + _wizard.BatchDefinition.DisplayName + "\"";
+            expression += "Batch.Type == \"" + _wizard.BatchDefinition.DisplayName + "\"";
+            _wizard.ExpressionBase.Expression = _appliedExpression = expression;
             return true;
         }
     }

@@ -17,6 +17,8 @@ namespace IPSxDesigner
     public partial class SelectDocumentControl : WizardPageControl
     {
         readonly WizardControl _wizard;
+        string _baseExpression;
+        string _appliedExpression;
 
         private static DocumentDefinitionCollection Documents {
             get {
@@ -102,12 +104,20 @@ namespace IPSxDesigner
 
             // Joins with " && " only when an earlier term exists, e.g. an empty expression becomes
             // Document.Type == "Letter" and a non-empty one gains && Document.Type == "Letter".
-            if (!String.IsNullOrEmpty(_wizard.ExpressionBase.Expression))
+            // Going back and Next again replaces the test this page appended last time.
+            string expression = _wizard.ExpressionBase.Expression;
+            if (_appliedExpression != null && expression == _appliedExpression)
             {
-                _wizard.ExpressionBase.Expression += " && ";
+                expression = _baseExpression;
+            }
+            _baseExpression = expression;
+            if (!String.IsNullOrEmpty(expression))
+            {
+                expression += " && ";
             }
 
-            _wizard.ExpressionBase.Expression += "Document.Type == \"" + _wizard.DocumentDefinition.DisplayName + "\"";
+            expression += "Document.Type == \"" + _wizard.DocumentDefinition.DisplayName + "\"";
+            _wizard.ExpressionBase.Expression = _appliedExpression = expression;
             return true;
         }
     }

@@ -13,6 +13,8 @@ namespace IPSxDesigner
     {
         WizardControl wizard = null;
         List<PageDefinition> pages = null;
+        string baseExpression = null;
+        string appliedExpression = null;
 
         public List<PageDefinition> Pages
         {
@@ -79,9 +81,16 @@ namespace IPSxDesigner
 
                 // The " && " joiner is added only when there is already an expression, so an empty
                 // one yields just the page-type test.
-                if (!string.IsNullOrEmpty(wizard.ExpressionBase.Expression))
-                    wizard.ExpressionBase.Expression += " && ";
-                wizard.ExpressionBase.Expression += "Page.Type == \"" + wizard.PageDefinition.DisplayName + "\"";
+                string current = wizard.ExpressionBase.Expression;
+                if (appliedExpression != null && current == appliedExpression)
+                    current = baseExpression;
+                baseExpression = current;
+                string result = current;
+                if (!string.IsNullOrEmpty(result))
+                    result += " && ";
+                result += "Page.Type == \"" + wizard.PageDefinition.DisplayName + "\"";
+                wizard.ExpressionBase.Expression = result;
+                appliedExpression = result;
             }
 
             return true;
