@@ -12,8 +12,8 @@ namespace IPSxManager
     public partial class ApplicationInfosControl : UserControl
     {
         /// <summary>
-        /// Only assigned when SystemVariables.VelvaNia() is true; the Updates case writes to it, so
-        /// that pane assumes this branch ran.
+        /// Only assigned when SystemVariables.VelvaNia() is true; the Updates case writes to it only
+        /// when it was assigned.
         /// </summary>
         private readonly Update _update;
         private string _tag;
@@ -153,8 +153,11 @@ namespace IPSxManager
 
                         // Saving the flag keeps the update marker from showing again when this
                         // control is next constructed.
-                        _update.UpdateHasBeenDisplayed = true;
-                        UpdateManager.SaveUpdateInformation(_update);
+                        if (_update != null)
+                        {
+                            _update.UpdateHasBeenDisplayed = true;
+                            UpdateManager.SaveUpdateInformation(_update);
+                        }
 
                         break;
                     case "Licenses":
