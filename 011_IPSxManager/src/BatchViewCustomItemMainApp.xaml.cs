@@ -162,7 +162,6 @@ namespace IPSxManager
                 return;
             }
 
-            this.localService.TryUnlockBatch(SelectedBatch, true);
             // If the call with false fails, the user must confirm before the call with true;
             // answering No leaves the batch as it is.
             if (!this.localService.TryUnlockBatch(SelectedBatch, false))
