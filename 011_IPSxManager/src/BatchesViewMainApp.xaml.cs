@@ -772,11 +772,14 @@ namespace IPSxManager
                 {
                     return;
                 }
-                // Only the first selected batch is checked here, but DeleteBatch acts on the whole
-                // selection.
-                if (ProjectManagerHelper.CanDeleteBatch(BatchList.SelectedItem as ManagedBatch))
+                if (!SecurityManager.HasPermissions("Delete"))
                 {
-                    DeleteBatch();
+                    return;
+                }
+                // Every selected batch is checked here, and OnDelete asks for confirmation first.
+                if (BatchList.SelectedItems.Cast<object>().All(item => ProjectManagerHelper.CanDeleteBatch(item as ManagedBatch)))
+                {
+                    OnDelete(sender, null);
                 }
                 else
                 {
