@@ -170,6 +170,12 @@ namespace IPSxManager
 
         public void OnCollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs args)
         {
+            if (!Dispatcher.CheckAccess())
+            {
+                Dispatcher.Invoke(new Action(() => OnCollectionChanged(sender, args)));
+                return;
+            }
+
             if (args.NewItems != null)
             {
                 foreach (var batch in args.NewItems.Cast<ManagedBatch>())
@@ -639,11 +645,10 @@ namespace IPSxManager
 
             if (_localService == null)
                 return;
-            // The first call with true is made and its result discarded; the call with false that
-            // follows decides whether the warning about another application holding the lock is
-            // shown.
-            _localService.TryUnlockBatch(SelectedBatch, true);
-            if (!_localService.TryUnlockBatch(SelectedBatch, false))
+            // The call with false decides whether the warning about another application holding
+            // the lock is shown.
+            var unlockedWithoutForce = _localService.TryUnlockBatch(SelectedBatch, false);
+            if (!unlockedWithoutForce)
             {
                 if (CMessageBox.Show(Engine.Babl.GetString("BatchLockOtherApp"), Engine.Babl.GetString("UnlockBatch"), eMessageBoxButton.OkCancel, eMessageBoxImage.Warning) == eMessageBoxResult.Cancel)
                     return;
