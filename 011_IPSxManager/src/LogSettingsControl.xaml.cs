@@ -107,7 +107,14 @@ namespace IPSxManager
                     $"{Babl.GetString("NumberOfCreatedDocuments")} : {Project.Current.StatsDocumentsCounter}"
                 });
                 }
-                System.IO.File.WriteAllLines(saveFileDialog.FileName, data);
+                try
+                {
+                    System.IO.File.WriteAllLines(saveFileDialog.FileName, data);
+                }
+                catch (Exception ex) when (ex is System.IO.IOException || ex is UnauthorizedAccessException)
+                {
+                    CMessageBox.Show(ex.Message, Babl.GetString("Warning"), eMessageBoxButton.Ok, eMessageBoxImage.Warning);
+                }
             }
         }
         
