@@ -121,13 +121,23 @@ namespace IPSxManager
             // saved through different calls.
             if (currentProject != null && (toSelectProject == null || currentProject.Id != toSelectProject.Id))
             {
+                bool proceed;
                 if (currentProject.IsShared)
                 {
-                    ProjectManagerHelper.SaveCurrentSharedProject();
+                    proceed = ProjectManagerHelper.SaveCurrentSharedProject();
                 }
                 else
                 {
-                    ProjectManagerHelper.SaveCurrentManagedProject();
+                    proceed = ProjectManagerHelper.SaveCurrentManagedProject();
+                }
+                if (!proceed)
+                {
+                    // Cancel keeps the current project and selection.
+                    if (ProjectManagerHelper.SelectedData != null)
+                    {
+                        ProjectManagerHelper.Tree?.SelectItem(ProjectManagerHelper.SelectedData);
+                    }
+                    return;
                 }
             }
             if (toSelectProject != null)
