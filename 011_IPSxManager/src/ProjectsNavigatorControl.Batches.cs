@@ -177,7 +177,7 @@ namespace IPSxManager
                     {
                         foreach (Exception innerException in t.Exception.InnerExceptions)
                         {
-                            if (innerException is TaskCanceledException)
+                            if (innerException is OperationCanceledException)
                                 return; // Just return, no exception or an exception handler handles the problem
                         }
                     }
@@ -337,7 +337,7 @@ namespace IPSxManager
 
                         if (Directory.Exists(logsPate))
                         {
-                            Directory.Move(logsPate, Path.ChangeExtension(logsPate, backupPostfix));
+                            Directory.Move(logsPate, Path.ChangeExtension(logsPate, backupPostfix + "-" + newName));
                         }
 
                         var logsLocalDataPath = Path.GetDirectoryName(logsPate);
@@ -410,6 +410,7 @@ namespace IPSxManager
                 {
                     if (entry.FilenameInZip.Split('/').Contains("..")) continue;
                     string[] entryPath = entry.FilenameInZip.Split(new[] { '/' }, 2);
+                    if (entryPath.Length < 2 || entryPath[0] != projectName) continue;
                     string projectFolder = Path.Combine(folder, projectName);
                     string destination = Path.Combine(projectFolder, entryPath[1]);
                     if (!IsWithinDirectory(projectFolder, destination)) continue;

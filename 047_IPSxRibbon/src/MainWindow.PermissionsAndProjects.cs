@@ -957,7 +957,7 @@ namespace IPSxRibbon
                 {
                     // A cancelled task is not reported, and a cancellation found in the list stops
                     // the scan of the remaining exceptions.
-                    if (ex is TaskCanceledException)
+                    if (ex is OperationCanceledException)
                     {
                         return;
                     }
