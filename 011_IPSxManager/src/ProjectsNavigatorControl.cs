@@ -124,7 +124,10 @@ namespace IPSxManager
                 return;
             }
 
-            SaveCallback.Invoke();
+            if (!SaveCallback.Invoke())
+            {
+                return;
+            }
             CloseCallback.Invoke();
             LoadingCallback.Invoke(SelectedProject);
         }
