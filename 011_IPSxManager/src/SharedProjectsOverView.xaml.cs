@@ -229,7 +229,7 @@ namespace IPSxManager
 						continue;
 					}
 
-					if ( gridViewColumnHeader.Column.HeaderTemplate.FindName( "FilterButton", presenter ) is Button button )
+					if ( gridViewColumnHeader.Column.HeaderTemplate?.FindName( "FilterButton", presenter ) is Button button )
 					{
 						ContentPresenter? buttonPresenter = Utilities.FindVisualChild<ContentPresenter>( button );
 						if ( buttonPresenter != null )
