@@ -110,7 +110,8 @@ namespace IPSxManager
         {
             DragGrid.MouseDown += (d, m) =>
             {
-                DragMove();
+                if (m.LeftButton == MouseButtonState.Pressed)
+                    DragMove();
             };
         }
 
@@ -149,9 +150,15 @@ namespace IPSxManager
 
         void DownloadCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Cancelled == false)
+            if (e.Cancelled == false && e.Error == null)
             {
                 DownloadCompleted();
+            }
+            else if (e.Cancelled == false)
+            {
+                ProgressBar.Value = 0;
+                Progress.Text = Babl.GetString("DownloadCanceled");
+                CMessageBox.Show(_owner, Babl.GetString("ErrorWhileDownloading"), Babl.GetString("Update"), eMessageBoxButton.Ok, eMessageBoxImage.Error);
             }
         }
 
@@ -303,7 +310,9 @@ namespace IPSxManager
             //  Wait while the update interval has not elapsed since the last update date
             while ((DateTime.Now - settings.LastUpdate).TotalDays < settings.UpdateInterval)
             {
-                Thread.Sleep((int)(settings.LastUpdate + TimeSpan.FromDays(7) - DateTime.Now).TotalMilliseconds);
+                double remaining = (settings.LastUpdate + TimeSpan.FromDays(settings.UpdateInterval) - DateTime.Now).TotalMilliseconds;
+                Thread.Sleep((int)Math.Max(1, Math.Min(int.MaxValue, remaining)));
+                settings = UpdateManager.GetUpdateInformations();
             }
 
             settings = UpdateManager.GetUpdateInformations();
