@@ -286,6 +286,7 @@ namespace IPSxManager
 
         public override void EndEdit()
         {
+            bool changed = (_userEdit.Language != _user.Language) || (_userEdit.ThemeColor != _user.ThemeColor) || (_userEdit.Memberships != _user.Memberships);
             _user.UpdateFrom(_userEdit);
 
             saveConfig();
@@ -297,7 +298,7 @@ namespace IPSxManager
             if (_userEdit.Id != CyvaTixApi.ProjectManager.CurrentUser.Id)
                 return;
 
-            if (!((_userEdit.Language != _user.Language) || (_userEdit.ThemeColor != _user.ThemeColor) || (_userEdit.Memberships != _user.Memberships)))
+            if (!changed)
                 return;
 
             if (CMessageBox.Show(Application.Current.MainWindow,
