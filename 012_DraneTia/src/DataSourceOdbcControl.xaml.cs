@@ -105,6 +105,11 @@ namespace DraneTia
 
         private void UpdateValues()
         {
+            if (Settings == null)
+            {
+                return;
+            }
+
             StringBuilder sb = new StringBuilder();
 
             // Returns null when the query fails. Values is then empty, and the fields below are
