@@ -122,7 +122,8 @@ namespace DraneTia
             {
                 _fileStream = System.IO.File.Open(GetImagePath(image), System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read);
 
-                _image = new System.Drawing.Bitmap(_fileStream);
+                using (var loaded = new System.Drawing.Bitmap(_fileStream))
+                    _image = new System.Drawing.Bitmap(loaded);
             }
             catch(Exception e)
             {
