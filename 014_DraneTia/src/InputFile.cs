@@ -627,13 +627,17 @@ namespace DraneTia
 			{
 				try
 				{
-					// If the backup folder cannot be created, backup is dropped and files are
-					// handled as if no backup was configured.
+					// If the backup folder cannot be created, the error is raised when source
+					// files are to be deleted; otherwise backup is dropped and files are handled
+					// as if no backup was configured.
 					if (!Directory.Exists(backupFolder))
 						Directory.CreateDirectory(backupFolder);
 				}
-				catch
+				catch (Exception ex)
 				{
+					Log.TraceException(ex, Babl.GetString("AccessError") + backupFolder);
+					if (LocalOptions.DeleteAfter)
+						throw;
 					backupFolder = null;
 				}
 			}
