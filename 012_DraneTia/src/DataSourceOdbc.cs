@@ -82,7 +82,8 @@ namespace DraneTia
                 {
                     if (xml.NodeType == XmlNodeType.Element && xml.Name.Equals("Sql", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        Sql = new StringExpression(xml.ReadElementContentAsString());
+                        // ReadString stops on the end tag, so the next Read reaches the node right after it.
+                        Sql = new StringExpression(xml.ReadString());
                     }
                 }
             }

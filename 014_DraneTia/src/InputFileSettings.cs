@@ -486,6 +486,8 @@ namespace DraneTia
 			clone.Password = this.Password;
 			// The backup expression is cloned so the copy does not share it with the original.
 			clone.Backup = this.Backup.Clone() as IPSxCore.Expression.StringExpression;
+			clone.Signal = this.Signal?.Clone() as IPSxCore.Expression.StringExpression;
+			clone.Bitonal = this.Bitonal;
 			clone.Overwrite = this.Overwrite;
 
 			if (_filepath != null)
@@ -559,11 +561,15 @@ namespace DraneTia
 			if (!xml.IsEmptyElement)
 			{
 				var depth = xml.Depth;
+				bool skipRead = false;
 				// Reads only descendants; the loop stops at the element's end tag or end of input.
-				while (xml.Read() && xml.Depth > depth)
+				while ((skipRead || xml.Read()) && xml.Depth > depth)
 				{
+					skipRead = false;
 					if (xml.NodeType == XmlNodeType.Element) // Child-level
 					{
+						// ReadElementContentAsString already moves to the next node.
+						skipRead = true;
 						// Attribute depending on version
 						if (xml.Name.Equals("Filepath", StringComparison.InvariantCultureIgnoreCase))
 							_filepath = new IPSxCore.Expression.StringExpression(xml.ReadElementContentAsString());
@@ -571,6 +577,8 @@ namespace DraneTia
 							_signal = new IPSxCore.Expression.StringExpression(xml.ReadElementContentAsString());
 						else if (xml.Name.Equals("Backup", StringComparison.InvariantCultureIgnoreCase))
 							_backup = new IPSxCore.Expression.StringExpression(xml.ReadElementContentAsString());
+						else
+							skipRead = false;
 					}
 				}
 			}
@@ -1218,7 +1226,7 @@ namespace DraneTia
 					// "*.tif" also returns ".tiff" files; patterns with wildcards in the extension
 					// are taken as they come.
 					string extension = Path.GetExtension(token);
-					if (extension != null && !extension.Contains('*') && !extension.Contains('?'))
+					if (!string.IsNullOrEmpty(extension) && !extension.Contains('*') && !extension.Contains('?'))
 					{
 						multipleNamesArray = files.Where(f => string.Equals(Path.GetExtension(f), extension, StringComparison.InvariantCultureIgnoreCase));
 					}

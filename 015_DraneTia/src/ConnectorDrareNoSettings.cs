@@ -1725,26 +1725,27 @@ namespace DraneTia {
       string name = null, type = null, link = null, provider = null, required = null, multiple = null;
 
       var depth = xml.Depth;
+      // ReadString stops on the end tag, so the next Read reaches an element right after it.
       while (xml.Read() && xml.Depth > depth) {
         if (xml.NodeType == XmlNodeType.Element) {
           if (xml.Name.Equals("Name", StringComparison.InvariantCultureIgnoreCase))
-            name = xml.ReadElementContentAsString();
+            name = xml.ReadString();
           if (xml.Name.Equals("Type", StringComparison.InvariantCultureIgnoreCase))
-            type = xml.ReadElementContentAsString();
+            type = xml.ReadString();
           if (xml.Name.Equals("Link", StringComparison.InvariantCultureIgnoreCase))
-            link = xml.ReadElementContentAsString();
+            link = xml.ReadString();
           if (xml.Name.Equals("Source", StringComparison.InvariantCultureIgnoreCase)) {
-            label = xml.ReadElementContentAsString();
+            label = xml.ReadString();
           }
           if (xml.Name.Equals("Target", StringComparison.InvariantCultureIgnoreCase)) {
-            expr = xml.ReadElementContentAsString();
+            expr = xml.ReadString();
           }
           if (xml.Name.Equals("Provider", StringComparison.InvariantCultureIgnoreCase))
-            provider = xml.ReadElementContentAsString();
+            provider = xml.ReadString();
           if (xml.Name.Equals("Required", StringComparison.InvariantCultureIgnoreCase))
-            required = xml.ReadElementContentAsString();
+            required = xml.ReadString();
           if (xml.Name.Equals("Multiple", StringComparison.InvariantCultureIgnoreCase))
-            multiple = xml.ReadElementContentAsString();
+            multiple = xml.ReadString();
         }
       }
 
@@ -2043,16 +2044,17 @@ namespace DraneTia {
       // advanced past it so the caller continues at the next node.
       FieldsMapping.Clear();
       if (!xml.IsEmptyElement) {
+        // ReadString stops on the end tag, so the next Read reaches an element right after it.
         for (var depth = xml.Depth; xml.Read() && xml.Depth > depth;) {
           if (xml.NodeType == XmlNodeType.Element) {
             if (xml.Name.Equals("ConfigData", StringComparison.InvariantCultureIgnoreCase)) {
-              ConfigData = xml.ReadElementContentAsString();
+              ConfigData = xml.ReadString();
             }
             else if (xml.Name.Equals("ConfigFile", StringComparison.InvariantCultureIgnoreCase)) {
-              ConfigFile = xml.ReadElementContentAsString();
+              ConfigFile = xml.ReadString();
             }
             else if (xml.Name.Equals("Log", StringComparison.InvariantCultureIgnoreCase)) {
-              LogFile = xml.ReadElementContentAsString();
+              LogFile = xml.ReadString();
             }
             else if (xml.Name.Equals("Field", StringComparison.InvariantCultureIgnoreCase)) {
               ReadField(xml);
