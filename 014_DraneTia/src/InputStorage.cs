@@ -111,7 +111,7 @@ namespace DraneTia
                                 // With all image types selected, an image that is not finalized is
                                 // taken only when ExportAll is set or a rescan is running.
                                 if (!isRescaning && !SystemVariables.ExportAll && !child.IsFinalized()) continue;
-                                if (isRescaning && (child.IsDeleted || child.Color == Colors.DeletedColor)) continue;
+                                if (!isRescaning && (child.IsDeleted || child.Color == Colors.DeletedColor)) continue;
                                 images.Add((Image)child.Item);
                             }
                         }
