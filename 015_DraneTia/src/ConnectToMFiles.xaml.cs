@@ -68,7 +68,10 @@ namespace DraneTia
             // Settings.Auth is used as an index into _authentications: 0 is the current Windows
             // user, 1 a specific Windows user and 2 a back-end user. A value outside 0..2 leaves
             // nothing selected.
-            _authentication = settings.Auth;
+            if (Settings != null)
+            {
+                _authentication = Settings.Auth;
+            }
             _authentications.Add(WPFLocalizeExtension.Engine.Babl.GetString("CurrentWindowsUser"));
             _authentications.Add(WPFLocalizeExtension.Engine.Babl.GetString("SpecificWindowsUser"));
             _authentications.Add(WPFLocalizeExtension.Engine.Babl.GetString("MFilesUser"));
