@@ -100,6 +100,7 @@ namespace DraneTia
         /// </summary>
         private void UpdateConfigFiles()
         {
+            var sel = Settings.ConfigFile;
             ConfigFiles.Clear();
             if (Project.Current == null) return;
 
@@ -122,9 +123,13 @@ namespace DraneTia
             // The selection is captured before the items source is replaced and written back as
             // text, so the combo box still shows the configured name even when that file isn't in
             // the list.
-            var sel = Settings.ConfigFile;
             cbxConfigFiles.ItemsSource = ConfigFiles;
             cbxConfigFiles.Text = sel;
+            if (Settings.ConfigFile != sel)
+            {
+                Settings.ConfigFile = sel;
+                Settings.Target = Settings.GetTarget();
+            }
         }
 
         /// <summary>
@@ -342,11 +347,21 @@ namespace DraneTia
             }
 
             // The setting changes only if setup succeeds; tracing is stopped either way.
-            if (Setup( Path.Combine( project.GetProjectPath(), name )))
+            try
             {
-                Settings.ConfigFile = name;
+                if (Setup( Path.Combine( project.GetProjectPath(), name )))
+                {
+                    Settings.ConfigFile = name;
+                }
             }
-            Logger.StopTracing( SystemVariables.ApplicationName );
+            catch (Exception ex)
+            {
+                Console.WriteLine( ex.ToString() );
+            }
+            finally
+            {
+                Logger.StopTracing( SystemVariables.ApplicationName );
+            }
 
             btnSetup.IsEnabled = !string.IsNullOrEmpty( Settings?.ConfigFile ) && !string.IsNullOrEmpty( Settings?.GetTarget() );
             UpdateConfigFiles();
