@@ -31,11 +31,11 @@ namespace DraneTia
             string tenant = "";
             try
             {
-                // CreateSubKey opens the key, or creates it when it is missing. The HKLM fallback
+                // OpenSubKey returns null when the key is missing. The HKLM fallback
                 // below is tried only when the HKCU call returns null.
-                var key = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Therefore\Client");
+                var key = Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Therefore\Client");
                 if (key == null)
-                    key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Therefore\Client");
+                    key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Therefore\Client");
                 if (key != null)
                 {
                     var xmlsetting = key.GetValue("XMLEnabled");
