@@ -39,7 +39,7 @@ namespace DraneTia
 		
 		public void UpdateFrom(EmailAddressBookProviderCollection source)
 		{
-			if (!source.hasChanges)
+			if (!source.HasChanges)
 			{
 				// Nothing changed, so nothing to do!
 				return;
