@@ -109,6 +109,10 @@ namespace DraneTia
 				NewLineOnAttributes = false,
 				OmitXmlDeclaration = true
 			};
+			if (this.EmailAddressBookProviders == null)
+			{
+				return;
+			}
 			using (XmlWriter writer = XmlWriter.Create(xmlEmailAddressBookProviders, writerSettings))
 			{
 				writer.WriteStartElement("EmailAddressBookProviders");
