@@ -128,6 +128,22 @@ namespace DraneTia
                 return;
             }
 
+            // A newer book has been chosen since this load started; its own load shows it.
+            if (selected != current)
+            {
+                return;
+            }
+
+            // The tree selection may have moved while this book was loading; load that book now.
+            var pending = this.EmailBooks.SelectedItem as EmailAddressBook;
+            if (pending != null && pending != current)
+            {
+                ErrorMessage.Text = null;
+                current = pending;
+                Set(this.current);
+                return;
+            }
+
             // Only the first matching message is shown, in this order: provider error, provider
             // root is itself a leaf, selected book is not a leaf, leaf has no contacts. The
             // message was cleared when the selection changed, so contacts appear only if none of
