@@ -85,9 +85,11 @@ namespace DraneTia
             {
                 if (outLine.Data.Contains("("))
                 {
-                    name = outLine.Data.Substring(0, outLine.Data.IndexOf("("));
+                    int open = outLine.Data.IndexOf("(");
+                    int close = outLine.Data.IndexOf(")", open + 1);
+                    name = outLine.Data.Substring(0, open);
                     name = name.Trim(); // remove spaces
-                    address = outLine.Data.Substring(outLine.Data.IndexOf("(") + 1, outLine.Data.IndexOf(")") - outLine.Data.IndexOf("(") - 1);
+                    address = close > open ? outLine.Data.Substring(open + 1, close - open - 1) : null;
                 }
                 else if (outLine.Data.Contains("<"))
                 {
