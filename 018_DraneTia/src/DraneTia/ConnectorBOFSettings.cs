@@ -565,8 +565,16 @@ namespace DraneTia
 			try
 			{
 				var p = Marshal.AllocHGlobal(Marshal.SizeOf(str));
-				Marshal.StructureToPtr(str, p, false);
-				result = _outputFormatProcess(message, p);
+				try
+				{
+					Marshal.StructureToPtr(str, p, false);
+					result = _outputFormatProcess(message, p);
+					Marshal.DestroyStructure(p, str.GetType());
+				}
+				finally
+				{
+					Marshal.FreeHGlobal(p);
+				}
 			}
 			catch (Exception e)
 			{
