@@ -155,7 +155,8 @@ namespace DraneTia
             public void Abort()
             {
                 // Removes the partly written file.
-                FileIO.TryDelete(_outputPath);
+                if (created)
+                    FileIO.TryDelete(_outputPath);
             }
 
         }

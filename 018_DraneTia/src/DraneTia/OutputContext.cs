@@ -867,8 +867,11 @@ namespace DraneTia
             {
                 IPSxCore.Progress.Abort(IPSxCore.ProgressPhase.Ocr);
             }
-            FileIO.TryDelete(this.outputPath);
-            FileIO.TryDeleteDirectory(this.outputPath + ".Images", "*.*");
+            if (!this.Stream.Global.OutputDocuments.Contains(this.outputPath))
+            {
+                FileIO.TryDelete(this.outputPath);
+                FileIO.TryDeleteDirectory(this.outputPath + ".Images", "*.*");
+            }
         }
 
         public void End()
