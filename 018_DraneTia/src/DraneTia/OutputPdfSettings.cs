@@ -206,7 +206,19 @@ namespace DraneTia
                 J2kCompressionValue = J2kCompressionValue,
                 pdfOutputParameters = pdfOutputParameters,
                 PdfTypeEx = PdfTypeEx,
-                HashAlgorithm = HashAlgorithm
+                HashAlgorithm = HashAlgorithm,
+                OpenPassword = OpenPassword,
+                OpenPasswordEnabled = OpenPasswordEnabled,
+                EditPassword = EditPassword,
+                EditPasswordEnabled = EditPasswordEnabled,
+                PrintingAllowed = PrintingAllowed,
+                ChangesAllowed = ChangesAllowed,
+                EnableCopy = EnableCopy,
+                EnableText = EnableText,
+                CertificateIssuer = CertificateIssuer,
+                CertificateSerial = CertificateSerial,
+                BookmarkTitle = BookmarkTitle,
+                OutputMetaDatasSettingsValue = (OutputMetaDatasSettingsValue) OutputMetaDatasSettingsValue.Clone()
             };
             result.CopyBase(this);
 
@@ -256,7 +268,7 @@ namespace DraneTia
                     break;
                 case "type":
                     if (!String.IsNullOrEmpty(value))
-                        PdfTypeEx = PdfTypeEx.All.FirstOrDefault(x => x.Code.Equals(value, StringComparison.InvariantCultureIgnoreCase));
+                        PdfTypeEx = PdfTypeEx.All.FirstOrDefault(x => x.Code.Equals(value, StringComparison.InvariantCultureIgnoreCase)) ?? PdfTypeEx;
                     break;
                 case "version":
                     var version = defaultPdfVersion;
