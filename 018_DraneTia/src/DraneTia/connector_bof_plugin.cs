@@ -265,7 +265,7 @@ namespace DraneTia
                 {
                     StructSignature = 1328558969,
                     StructVersion = 1,
-                    DocNumber = 1,
+                    DocNumber = _docNumber,
                     DocName = settings.GetBytes(docket.Name),
                     Index = settings.GetBytes(mdktdata)
                 };
@@ -352,7 +352,9 @@ namespace DraneTia
                     if (!input.IsTagPresent((TiffTag)TIFFTAG_JBIG_PAGE_HEIGHT))
                     {
                         // Insert page count and height tags
-                        output.SetField(TiffTag.PAGENUMBER, new object[] { input.GetField(TiffTag.PAGENUMBER)[0].ToInt(), input.GetField(TiffTag.PAGENUMBER)[1].ToInt() });
+                        FieldValue[] pageNumber = input.GetField(TiffTag.PAGENUMBER);
+                        if (pageNumber != null)
+                            output.SetField(TiffTag.PAGENUMBER, new object[] { pageNumber[0].ToInt(), pageNumber[1].ToInt() });
                         output.SetField((TiffTag)TIFFTAG_JBIG_PAGE_HEIGHT, new object[] { input.GetField(TiffTag.IMAGELENGTH)[0].ToInt() });
                     }
                 }
@@ -456,6 +458,11 @@ namespace DraneTia
                 }
 
                 _pagCount++;
+
+                if (!string.IsNullOrEmpty(page1))
+                    _imgCount++;
+                if (!string.IsNullOrEmpty(page2))
+                    _imgCount++;
 
                 // Only a front side, or the first page after a skip, starts a new page number, so
                 // a rear shares its front's number.
