@@ -788,6 +788,7 @@ namespace DraneTia
                     pdfOutputParameters.PdfVersion == PdfVersion.PDF_VERSION_1_4_A1a ||
                     pdfOutputParameters.PdfVersion == PdfVersion.PDF_VERSION_1_7_A2a ||
                     pdfOutputParameters.PdfVersion == PdfVersion.PDF_VERSION_1_7_A2b ||
+                    pdfOutputParameters.PdfVersion == PdfVersion.PDF_VERSION_1_7_A2u ||
                     pdfOutputParameters.PdfVersion == PdfVersion.PDF_VERSION_1_7_5_PDFA_2a ||
                     pdfOutputParameters.PdfVersion == PdfVersion.PDF_VERSION_1_7_3_PDFA_2a ||
                     pdfOutputParameters.PdfVersion == PdfVersion.PDF_VERSION_1_7_3_PDFA_2b ||
@@ -1117,6 +1118,7 @@ namespace DraneTia
             {
                 return Version == PdfVersion.PDF_VERSION_1_4_A1b || Version == PdfVersion.PDF_VERSION_1_4_A1a ||
                        Version == PdfVersion.PDF_VERSION_1_7_A2a || Version == PdfVersion.PDF_VERSION_1_7_A2b ||
+                       Version == PdfVersion.PDF_VERSION_1_7_A2u ||
                        Version == PdfVersion.PDF_VERSION_1_7_5_PDFA_2a || Version == PdfVersion.PDF_VERSION_1_7_3_PDFA_2a ||
                        Version == PdfVersion.PDF_VERSION_1_7_3_PDFA_2b ||
                        Version == PdfVersion.PDF_VERSION_1_7_5_A2b;
