@@ -480,7 +480,7 @@ namespace IdrsProcessing
         /// </summary>
         private bool IsPdfa()
         {
-            return Version == "PDF/A" || Version == "1.4.A1a" || Version == "1.4.A1b" || Version == "1.7.A2a" || Version == "1.7.A2b";
+            return Version == "PDF/A" || Version == "1.4.A1a" || Version == "1.4.A1b" || Version == "1.7.A2a" || Version == "1.7.A2b" || Version == "1.7.A2u";
         }
 
         private bool IsPdfa3()
