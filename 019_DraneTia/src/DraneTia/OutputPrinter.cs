@@ -234,7 +234,7 @@ namespace DraneTia
                 Stream.Global.Summary.DestinationsCount--;
                 if (Stream.Global.Summary.DestinationsCount > 0)
                 {
-                    AppEvent appEvent = new AppEvent("showCancel", this);
+                    AppEvent appEvent = new AppEvent("showCancel", plugin);
                     // An IgnoreException is shown to the user as a cancellation message instead of
                     // the raw exception.
                     appEvent.Exception = ex is IgnoreException ? new UserException(Babl.GetString("UserCancelled")) : ex;
