@@ -704,7 +704,8 @@ namespace DraneTia
             LocalPrintServer printServerMT = null;
             bool useUi = ShowPreview && (uiDispatcher != null);
 
-            _tempDir = Path.Combine(SystemVariables.TempDir, DisplayName + "_" + System.Guid.NewGuid().ToString());
+            if (string.IsNullOrEmpty(_tempDir))
+                _tempDir = Path.Combine(SystemVariables.TempDir, DisplayName + "_" + System.Guid.NewGuid().ToString());
             if (!Directory.Exists(_tempDir))
             {
                 Directory.CreateDirectory(_tempDir);
@@ -852,7 +853,7 @@ namespace DraneTia
             }
             catch (Exception)
             {
-                return;
+                throw;
             }
             finally
             {
@@ -914,9 +915,12 @@ namespace DraneTia
 
             if (ShowPrinterInfo && (uiDispatcher != null))
             {
-                // The printer dialog runs on the UI thread with a null parent, so
+                // The printer dialog runs on the thread that owns the pages with a null parent, so
                 // OpenDocumentProperties falls back to appWindowHandle.
-                uiDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action<System.Windows.DependencyObject>(ShowPrinterSettings), null);
+                if (useUi)
+                    uiDispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action<System.Windows.DependencyObject>(ShowPrinterSettings), null);
+                else
+                    ShowPrinterSettings(null);
             }
 
             try
@@ -972,6 +976,8 @@ namespace DraneTia
             // Nodes left from an earlier run are dropped before the new thread starts reading.
             nodeQueue.Clear();
             printException = null;
+            _tempDir = Path.Combine(SystemVariables.TempDir, DisplayName + "_" + System.Guid.NewGuid().ToString());
+            Directory.CreateDirectory(_tempDir);
             printThread = new Thread(() =>
             {
                 ProcessPrinting(out printException);
