@@ -95,22 +95,22 @@ namespace IPSxServer
 
         public BatchCollection GetBatchCollection(Guid token, Guid projectId)
         {
-            return projectManagerService.CurrentConfiguration.LoadBatches(projectId);
+            return projectManagerService.GetBatchCollection(token, projectId);
         }
 
         public Guid[] GetBatchIds(Guid token, Guid projectId)
         {
-            return projectManagerService.CurrentConfiguration.GetBatchIds(projectId);
+            return projectManagerService.GetBatchIds(token, projectId);
         }
 
         public BatchSnapshot[] GetBatchSnapshots(Guid token, Guid projectId)
         {
-            return projectManagerService.CurrentConfiguration.GetBatchSnapshots(projectId);
+            return projectManagerService.GetBatchSnapshots(token, projectId);
         }
 
         public ActivityCollection GetActivityCollection(Guid token, Guid projectId)
         {
-            return projectManagerService.CurrentConfiguration.LoadActivities(projectId);
+            return projectManagerService.GetActivityCollection(token, projectId);
         }
 
         public ManagedProjectCollection GetManagedProjectCollection(Guid token)
