@@ -105,11 +105,16 @@ public class ProjectExporter
         if ( !service.TryLockManagedProject( project, true ) )
           throw new Exception( string.Format( Babl.GetString( "ManagedProjectLockedError" ), project.Name ) );
 
-        var path = Path.Combine( ProjectManager.LocalRepositoryPath, "Projects", project.Id.ToString() );
-        if ( Directory.Exists( path ) )
-          StoreFiles( path, project.Name, zip );
-
-        service.TryUnlockManagedProject( project, false );
+        try
+        {
+          var path = Path.Combine( ProjectManager.LocalRepositoryPath, "Projects", project.Id.ToString() );
+          if ( Directory.Exists( path ) )
+            StoreFiles( path, project.Name, zip );
+        }
+        finally
+        {
+          service.TryUnlockManagedProject( project, false );
+        }
         service.Log( Babl.GetString( "Exported" ), project.Name, null, null, null );
 
         // CANCELLATION IS ONLY CHECKED BETWEEN PROJECTS, SO THE CURRENT PROJECT IS ALWAYS FINISHED
@@ -170,12 +175,12 @@ public class ProjectExporter
       if ( t.Exception?.InnerExceptions != null && t.Exception.InnerExceptions.Count > 0 )
       {
         foreach ( var exceprion in t.Exception.InnerExceptions )
-          if ( exceprion is TaskCanceledException )
+          if ( exceprion is OperationCanceledException )
             return;
       }
 
       if ( t.Exception != null )
-        throw t.Exception;
+        Application.Current.Dispatcher.Invoke( () => CMessageBox.Show( t.Exception.InnerException?.Message ?? t.Exception.Message ) );
     }, TaskContinuationOptions.AttachedToParent | TaskContinuationOptions.NotOnRanToCompletion |
        TaskContinuationOptions.NotOnCanceled );
 
