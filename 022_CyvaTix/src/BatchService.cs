@@ -502,7 +502,10 @@ namespace CyvaTix
             notifyHelper.Notify(BatchService.Name + " " + WPFLocalizeExtension.Engine.Babl.GetString("Stopped"));
             TrayIconNotification.StopNotifications();
 
-            _network.Connected = false;
+            if(_network != null)
+            {
+                _network.Connected = false;
+            }
 
             var thread = new Thread(KillAll) { Name = "KillAll" };
             thread.SetApartmentState(ApartmentState.STA);
@@ -678,7 +681,10 @@ namespace CyvaTix
 
             Manager.Stop();
 
-            taskManager.KillAll();
+            if(taskManager != null)
+            {
+                taskManager.KillAll();
+            }
         }
 
         void StartAutoCheck()
@@ -809,7 +815,14 @@ namespace CyvaTix
                     break;
                 }
 
-                CheckServices();
+                try
+                {
+                    CheckServices();
+                }
+                catch(Exception ex)
+                {
+                    Log("Check services exception", ex.Message);
+                }
             }
 
             if(ManagedProjectServiceFacade.RemoteService != null)
