@@ -19,7 +19,7 @@ namespace CyvaTix
         /// transfer ends.
         /// </summary>
         private readonly InterprocessCounter _backgroundActivityCounter = new InterprocessCounter();
-        private readonly HashSet<Guid> _firstTimeSet;
+        private readonly HashSet<Guid> _firstTimeSet = new HashSet<Guid>();
 
         public SynchronizeToServer(ProjectManagerRemoteService server, ManagedProjectLocalService service)
         {
@@ -762,7 +762,10 @@ namespace CyvaTix
             {
                 Log.TraceInformation(serviceBatch.Name + ": unable to upload batch.");
 
-                Delete(Server, serviceBatch.Id);
+                if (!Delete(Server, serviceBatch.Id))
+                {
+                    Server.TryUnlockBatch(projectId, remoteBatch, true);
+                }
 
                 serviceBatch.ContentState = ContentState.Error;
 
