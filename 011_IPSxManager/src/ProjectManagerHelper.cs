@@ -1358,7 +1358,7 @@ namespace IPSxManager
                 {
                     // Groups that still have members need a second confirmation that shows the
                     // member count.
-                    int membersCount = GroupsOverView.SelectedGroup.Members.Count();
+                    int membersCount = GroupsOverView.SelectedGroup.Members?.Count() ?? 0;
                     if (membersCount == 0)
                     {
                         if (CMessageBox.Show(Babl.GetString("Delete") + " " + GroupsOverView.SelectedGroup.DisplayName + "?",

@@ -227,9 +227,9 @@ namespace CyvaTixApi
     }
 
     /// <summary>
-    /// Members is null when there is no ancestor ProjectManager, and then Count() throws.
+    /// Members is null when there is no ancestor ProjectManager, and then the count is zero.
     /// </summary>
-    public int MembersCount => this.Members.Count();
+    public int MembersCount => this.Members?.Count() ?? 0;
 
     [SuppressMessage("Performance", "CA1822: Mark members as static", Justification = "Events aren't statis.")]
     public void RefreshMembers()
