@@ -14,7 +14,7 @@ namespace CyvaTixApi
 
         public GroupPermission(Group group, Guid permissionId, bool active)
         {
-            // A null group makes the Active assignment in the constructor throw.
+            // A null group leaves the Active flag unsynchronised with any Permissions.
             _group = group;
             PermissionId = permissionId;
             Active = active;
@@ -31,6 +31,11 @@ namespace CyvaTixApi
             set
             {
                 _active = value;
+                if (_group == null)
+                {
+                    return;
+                }
+
                 if (_active)
                 {
                     // Guards against duplicates. Remove is a no-op when the id is absent.
