@@ -112,9 +112,11 @@ namespace CyvaTixApi
     /// </returns>
     public override object Clone()
     {
-      // Throws if Settings is null. The cloned settings are not hooked to
+      // The cloned settings are hooked to
       // Settings_PropertyChanged.
-      var inputType = new InputType(this.Plugin, this.Name, DisplayName) { Settings = (Settings)this.Settings.Clone(), IconName = this.IconName };
+      var inputType = new InputType(this.Plugin, this.Name, DisplayName) { Settings = (Settings)this.Settings?.Clone(), IconName = this.IconName };
+      if (inputType.Settings != null)
+        inputType.Settings.PropertyChanged += inputType.Settings_PropertyChanged;
       return inputType;
     }
 
@@ -448,6 +450,10 @@ namespace CyvaTixApi
                       // file read through the catch.
                       string optionValue = reader.ReadElementContentAsString();
                       options.Add(optionId, optionValue);
+                    }
+                    else
+                    {
+                      reader.Read();
                     }
                   }
                   else if (string.Equals(reader.Name, "Description", StringComparison.InvariantCultureIgnoreCase))
