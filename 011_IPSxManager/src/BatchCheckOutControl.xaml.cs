@@ -268,7 +268,7 @@ namespace IPSxManager
                 {
                     return false;
                 }
-                if (batch.CurrentActivity.IsExportation && batch.CurrentActivityStatus == ActivityStatus.Archived)
+                if (batch.CurrentActivity?.IsExportation == true && batch.CurrentActivityStatus == ActivityStatus.Archived)
                 {
                     return false;
                 }

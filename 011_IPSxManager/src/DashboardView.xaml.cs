@@ -700,7 +700,7 @@ namespace IPSxManager
                 return false;
 
             // Batches still in capture can never be moved, whatever the target activity.
-            if (batch.CurrentActivity.IsCapture)
+            if (batch.CurrentActivity?.IsCapture == true)
                 return false;
 
             // Moving a batch to the activity it is already in is only offered while it is ready
@@ -718,7 +718,7 @@ namespace IPSxManager
             // Export is only offered to batches already in exportation; validation is offered to
             // every batch that passed the checks above.
             if (String.Equals(activity, "exportation", StringComparison.InvariantCultureIgnoreCase))
-                return batch.CurrentActivity.IsExportation;
+                return batch.CurrentActivity?.IsExportation == true;
 
             return false;
         }

@@ -165,8 +165,8 @@ namespace CyvaTixApi
                 // A batch is unavailable while its last step is Started, or while the current
                 // activity is authorized for the service and not in error, regardless of the
                 // owner. CurrentActivity can be null when the log is empty or names an unknown
-                // activity, and then this check throws.
-                if (this.CurrentActivityStatus == ActivityStatus.Started || (this.CurrentActivity.IsServiceAuthorized && !this.IsOnError))
+                // activity, and then it is treated as not authorized for the service.
+                if (this.CurrentActivityStatus == ActivityStatus.Started || (this.CurrentActivity?.IsServiceAuthorized == true && !this.IsOnError))
                 {
                     return false;
                 }
@@ -1004,7 +1004,12 @@ namespace CyvaTixApi
             // When no culture has been set this value is null; WriteAttributeString writes it as
             // an empty attribute, which Read then ignores.
             xml.WriteAttributeString("batchCulture", this._batchCulture);
-            // Description is not written here, although Read accepts a Description element.
+            // Description is written as an element before the history log when it is set.
+            if (this.Description != null)
+            {
+                xml.WriteElementString("Description", this.Description);
+            }
+
             xml.WriteStartElement("HistoryLog");
             foreach (var activityLog in this.HistoryLog)
             {
@@ -1234,14 +1239,14 @@ namespace CyvaTixApi
         {
             get
             {
-                // CurrentActivity is dereferenced without a null check, so with the manual or
-                // authorized filters on, a batch with no resolvable current activity throws here.
-                if (filterManualOnly && this.CurrentActivity.IsAutomatic)
+                // A batch with no resolvable current activity counts as neither automatic nor
+                // authorized for these filters.
+                if (filterManualOnly && this.CurrentActivity?.IsAutomatic == true)
                 {
                     return true;
                 }
 
-                if (filterAuthorizedOnly && !this.CurrentActivity.IsAuthorized)
+                if (filterAuthorizedOnly && this.CurrentActivity?.IsAuthorized != true)
                 {
                     return true;
                 }

@@ -218,7 +218,7 @@ namespace IPSxRibbon
                 if (!SystemVariables.StrictIndexValidation)
                 {
                     if (mngBatch.CurrentActivityStatus == ActivityStatus.Finished ||
-                        mngBatch.CurrentActivity.IsCapture)
+                        mngBatch.CurrentActivity?.IsCapture == true)
                     {
                         currActivity = mngBatch.NextActivity;
                         updateLockTime = !currActivity.IsValidation ||

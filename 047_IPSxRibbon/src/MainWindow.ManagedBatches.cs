@@ -182,7 +182,7 @@ namespace IPSxRibbon
                     {
                         // Counts checked-in batches that are on error, or ready at an activity
                         // that is not service-authorized.
-                        BatchReadyCount = manager.ProjectBatches.Count(t => t.CheckedIn && (t.IsReady && !t.CurrentActivity.IsServiceAuthorized || t.IsOnError));
+                        BatchReadyCount = manager.ProjectBatches.Count(t => t.CheckedIn && (t.IsReady && t.CurrentActivity?.IsServiceAuthorized != true || t.IsOnError));
                         ManagedBatch deletedBatch = manager.ProjectBatches.FirstOrDefault(t => t.CheckedOut && t.ContentState == ContentState.Deleted);
                         if (deletedBatch != null)
                         {
@@ -203,7 +203,7 @@ namespace IPSxRibbon
                     }
                     else
                         BatchReadyCount = 0;
-                    ShowProcessGear = SystemVariables.IRISmart() && manager.ProjectBatches != null && manager.ProjectBatches.Any(p => p.CurrentActivity.IsValidation && p.CurrentActivityStatus == ActivityStatus.Started && !p.IsOnError);
+                    ShowProcessGear = SystemVariables.IRISmart() && manager.ProjectBatches != null && manager.ProjectBatches.Any(p => p.CurrentActivity?.IsValidation == true && p.CurrentActivityStatus == ActivityStatus.Started && !p.IsOnError);
                     CommandManager.InvalidateRequerySuggested();
                 }
                 catch (OperationCanceledException)
@@ -270,11 +270,11 @@ namespace IPSxRibbon
                 return false;
             // In invoice projects, a batch whose automatic, service-authorized validation is
             // already started is left to the service.
-            if (Project.Current != null && Project.Current.Invoice && validation.IsAutomatic && validation.IsServiceAuthorized && batch.CurrentActivity.IsValidation && batch.CurrentActivityStatus == ActivityStatus.Started)
+            if (Project.Current != null && Project.Current.Invoice && validation.IsAutomatic && validation.IsServiceAuthorized && batch.CurrentActivity?.IsValidation == true && batch.CurrentActivityStatus == ActivityStatus.Started)
                 return false;
 
             // Of the exportation states, only Locked blocks opening.
-            return !batch.CurrentActivity.IsExportation || !(batch.CurrentActivityStatus == ActivityStatus.Locked);
+            return batch.CurrentActivity?.IsExportation != true || !(batch.CurrentActivityStatus == ActivityStatus.Locked);
         }
 
         /// <summary>
@@ -359,7 +359,7 @@ namespace IPSxRibbon
 
             // A started validation is archived as cancelled by the user before the batch is taken
             // here. DoCheckOut does the same.
-            if (batch.CurrentActivityStatus == ActivityStatus.Started && batch.CurrentActivity.IsValidation)
+            if (batch.CurrentActivityStatus == ActivityStatus.Started && batch.CurrentActivity?.IsValidation == true)
                 localService.UpdateManagedBatch(batch, ActivityStatus.Archived, ProjectManager.CurrentUser.Id, Babl.GetString("UserCancelled"), false);
 
             if (loadProject)
@@ -485,7 +485,7 @@ namespace IPSxRibbon
                         // out, and only the current one is unlocked in the catch.
                         if (!localService.TryLockBatch(batch))
                             throw new UserException(Babl.GetString("LockBatchError"));
-                        if (batch.CurrentActivityStatus == ActivityStatus.Started && batch.CurrentActivity.IsValidation)
+                        if (batch.CurrentActivityStatus == ActivityStatus.Started && batch.CurrentActivity?.IsValidation == true)
                             localService.UpdateManagedBatch(batch, ActivityStatus.Archived, ProjectManager.CurrentUser.Id, Babl.GetString("UserCancelled"), false);
                         // Progress is set before each checkout. For 3 batches it shows 0, 1 and 2,
                         // then 3 after the loop.
