@@ -251,14 +251,12 @@ namespace CyvaTixApi
                 {
                     _fullCounter[BatchStatus.OnError] = value[BatchStatus.OnError];
                     OnPropertyChanged("BatchOnError");
-                    return;
                 }
 
                 if (_fullCounter[BatchStatus.OnHold] != value[BatchStatus.OnHold])
                 {
                     _fullCounter[BatchStatus.OnHold] = value[BatchStatus.OnHold];
                     OnPropertyChanged("BatchOnHold");
-                    return;
                 }
 
                 if (_fullCounter[BatchStatus.Processed] != value[BatchStatus.Processed])
@@ -951,6 +949,10 @@ namespace CyvaTixApi
                     if (xml.Name.Equals("Description", StringComparison.InvariantCultureIgnoreCase))
                     {
                         Description = xml.ReadElementContentAsString();
+                        if (xml.NodeType == XmlNodeType.Element && xml.Name.Equals("Activities", StringComparison.InvariantCultureIgnoreCase))
+                        {
+                            Activities.Read(xml);
+                        }
                     }
                     else if (xml.Name.Equals("Activities", StringComparison.InvariantCultureIgnoreCase))
                     {
@@ -988,6 +990,7 @@ namespace CyvaTixApi
             xml.WriteAttributeString("name", Name);
             xml.WriteAttributeString("sampleImage", SampleImage);
             xml.WriteAttributeString("invoice", Invoice.ToString());
+            xml.WriteAttributeString("autoCheckout", AutoCheckout.ToString());
             xml.WriteAttributeString("shareProject", ShareProject.ToString());
             xml.WriteAttributeString("shareBatches", ShareBatches.ToString());
             if(!(string.IsNullOrEmpty(IconString)))
