@@ -498,7 +498,7 @@ namespace CyvaTixApi
                 // The caller's password is copied onto the returned user object.
                 u.Password = user.Password;
                 ProjectManagerService = ProjectManagerService ?? new ProjectManagerService(this as ProjectManagerRemoteService);
-                ProjectManagerService.SetClientId(user.Id, false);
+                ProjectManagerService.SetClientId(u.Id, false);
                 Log("Login", null, null, null, null);
             }
             return u;
