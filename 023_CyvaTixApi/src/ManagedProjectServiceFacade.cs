@@ -139,10 +139,15 @@ namespace CyvaTixApi
 
         public static bool OpenSharedProject(Guid projectId, string projectName, bool lockProject = false)
         {
-            // The current project is closed through the shared path regardless of whether it is
-            // managed or shared.
+            // The current project is closed through the path matching whether it is managed or
+            // shared.
             if (ProjectOpen && ManagedProject != null)
-                CloseSharedProject();
+            {
+                if (ManagedProject.IsShared)
+                    CloseSharedProject();
+                else
+                    CloseManagedProject();
+            }
 
             var currentService = FindService(projectName);
             if (currentService == null)
