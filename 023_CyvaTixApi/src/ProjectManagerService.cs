@@ -128,6 +128,7 @@ namespace CyvaTixApi
 		public void ConcatLog(Guid token, string file)
 		{
 			CheckToken(token);
+			if (Path.IsPathRooted(file) || file.Split('\\', '/').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));
 			var remotePath = Path.Combine(LogDir, file);
 			if (!File.Exists(remotePath)) return;
 			var read = FileIO.ReadAllLinesWithRetry(remotePath, out string[] entries, "ConcatLog read " + file);
@@ -371,6 +372,7 @@ namespace CyvaTixApi
 			if (string.IsNullOrEmpty(directoryPath)) throw new FaultException("Error: no directory specified");
 			if (Path.IsPathRooted(directoryPath))
 				throw new FaultException(String.Format(Engine.Babl.GetString("RootedDirectoryError"), directoryPath));
+			if (directoryPath.Split('\\', '/').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));
 			var absolutePath = Path.Combine(CurrentConfiguration.RepositoryPath, directoryPath);
 			return absolutePath.TrimEnd(Path.DirectorySeparatorChar);
 		}
@@ -396,8 +398,9 @@ namespace CyvaTixApi
 		public IAsyncResult BeginDownload(DownloadParameters parameters,
 			AsyncCallback callback, object state)
 		{
-			return Task<DownloadData>.Factory.StartNew(() => Download(parameters))
-				.ContinueWith((Task<DownloadData> t) => callback(t));
+			var task = Task<DownloadData>.Factory.StartNew(_ => Download(parameters), state);
+			if (callback != null) task.ContinueWith((Task<DownloadData> t) => callback(t));
+			return task;
 		}
 
 		public DownloadData Download(DownloadParameters parameters)
@@ -456,8 +459,9 @@ namespace CyvaTixApi
 
 		public IAsyncResult BeginUpload(UploadData data, AsyncCallback callback, object state)
 		{
-			return Task.Factory.StartNew(() => Upload(data))
-				.ContinueWith((Task t) => callback(t));
+			var task = Task.Factory.StartNew(_ => Upload(data), state);
+			if (callback != null) task.ContinueWith((Task t) => callback(t));
+			return task;
 		}
 
 		public void EndUpload(IAsyncResult asyncResult)
@@ -576,12 +580,14 @@ namespace CyvaTixApi
 		public string GetFingerPrint(Guid token, string filePath)
 		{
 			CheckToken(token);
+			if (Path.IsPathRooted(filePath) || filePath.Split('\\', '/').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));
 			return ComputeFingerPrint(Path.Combine(CurrentConfiguration.RepositoryPath, filePath));
 		}
 
 		public long GetFileDateTime(Guid token, string filePath)
 		{
 			CheckToken(token);
+			if (Path.IsPathRooted(filePath) || filePath.Split('\\', '/').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));
 			return GetFileDateTime(Path.Combine(CurrentConfiguration.RepositoryPath, filePath));
 		}
 
