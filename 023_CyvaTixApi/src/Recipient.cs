@@ -327,6 +327,7 @@ namespace CyvaTixApi
                         _description = xml.Value;
                     } while (xml.Read() && (xml.Depth > descriptionDepth));
                 } while (xml.Read() && (xml.Depth > depth));
+                break;
             } while (xml.Read() && (xml.Depth > xmlDepth));
         }
         internal void Write(System.Xml.XmlWriter xml)
