@@ -567,7 +567,7 @@ namespace CyvaTixApi
             {
                 // Requires a non-empty clipped list with a non-null first item and at least one
                 // selected item. Only these first items are compared.
-                if (this.clippedList.Count == 0 || this.clippedList[0] == null || this.Host.ClipboardItems.Count == 0)
+                if (this.clippedList.Count == 0 || this.clippedList[0] == null || this.Host.ClipboardItems == null || this.Host.ClipboardItems.Count == 0)
                 {
                     return false;
                 }
@@ -640,7 +640,7 @@ namespace CyvaTixApi
         {
             get
             {
-                if (this.clippedList.Count == 0 || this.clippedList.First() == null)
+                if (this.clippedList.Count == 0 || this.clippedList.First() == null || this.ClippedItem == null)
                 {
                     return false;
                 }
