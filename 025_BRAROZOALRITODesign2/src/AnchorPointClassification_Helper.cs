@@ -44,9 +44,8 @@ namespace BRAROZO.ALRITO.Design2
                 pRightTop = new Point(-1, -1);
                 pRightBottom = new Point(-1, -1);
 
-                // These bounds and the corner minima are set once, before the loop over line sets,
-                // and are never reset. So a later table's area and corners also take in the
-                // crossing points of every earlier table.
+                // These bounds and the corner minima are set here and set again for each table,
+                // so each table's area and corners come only from its own crossing points.
                 xMinimum = int.MaxValue;
                 yMaximum = int.MinValue;
                 xMaximum = int.MinValue;
@@ -106,6 +105,9 @@ namespace BRAROZO.ALRITO.Design2
                     //check if the number of vertical lines is higher than minNumber. if so, a rectangle can be created
                     if (filteredVerticalLineList.Count >= minNumberEqualLines)
                     {
+                        xMinimum = yMinimum = int.MaxValue; xMaximum = yMaximum = int.MinValue;
+                        dMinLT = dMinLB = dMinRT = dMinRB = double.MaxValue;
+                        pLeftTop = pLeftBottom = pRightTop = pRightBottom = new Point(-1, -1);
                         //get the closest ends of both horizontal and vertical lines
                         for (int j = 0; j < horizontalLineSet.Count; j++)
                         {
@@ -310,8 +312,8 @@ namespace BRAROZO.ALRITO.Design2
                     }
                 }
 
-                // As in the reference version, the bounds and corners are set once for the whole
-                // call and carry over from table to table.
+                // As in the reference version, the bounds and corners are set again for each
+                // table.
                 xMinimum = int.MaxValue;
                 yMaximum = int.MinValue;
                 xMaximum = int.MinValue;
@@ -343,8 +345,8 @@ namespace BRAROZO.ALRITO.Design2
                         //first: mean orientation of HorizontalLineSet
                         double meanOrientationHorLineSet = 0;
                         // Angles above 180 are folded into the negative range, e.g. 359 becomes
-                        // -1. The absolute values are then averaged, so tilts of +1 and -1 both
-                        // count as 1 and do not cancel.
+                        // -1. The signed values are then averaged, so the mean keeps the direction
+                        // of the tilt, like the vertical deviation it is compared with.
                         for (int k = 0; k < horizontalLineSet.Count; k++)
                         {
                             horLineAngle = horizontalLineSet[k].Angle;
@@ -353,7 +355,7 @@ namespace BRAROZO.ALRITO.Design2
                                 horLineAngle = horLineAngle - 360;
                             }
 
-                            meanOrientationHorLineSet = meanOrientationHorLineSet + Math.Abs(horLineAngle);
+                            meanOrientationHorLineSet = meanOrientationHorLineSet + horLineAngle;
                         }
                         // This divides by the set size. An empty set gives NaN, and the tolerance
                         // test below is then true for it, because a NaN comparison is false and
@@ -415,6 +417,9 @@ namespace BRAROZO.ALRITO.Design2
                         //enough equal distanced lines?
                         if (verticalLineSet.Count >= minNumberEqualLines)
                         {
+                            xMinimum = yMinimum = int.MaxValue; xMaximum = yMaximum = int.MinValue;
+                            dMinLT = dMinLB = dMinRT = dMinRB = double.MaxValue;
+                            pLeftTop = pLeftBottom = pRightTop = pRightBottom = new Point(-1, -1);
                             //get the closest end of horizontal and vertical lines
                             for (int j = 0; j < horizontalLineSet.Count; j++)
                             {
