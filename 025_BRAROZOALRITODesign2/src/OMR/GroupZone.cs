@@ -430,11 +430,11 @@ namespace BRAROZO.ALRITO.Design2.OMR
                 //
                 // Save old values
                 //
-                int oldX = _BoundingBox.X;
-                int oldY = _BoundingBox.Y;
+                int oldX = _BoundingBoxInReferenceImage.X;
+                int oldY = _BoundingBoxInReferenceImage.Y;
 
-                int oldWidth = _BoundingBox.Width;
-                int oldHeigth = _BoundingBox.Height;
+                int oldWidth = _BoundingBoxInReferenceImage.Width;
+                int oldHeigth = _BoundingBoxInReferenceImage.Height;
 
                  //
                 // Get new values
