@@ -281,10 +281,10 @@ namespace BRAROZO.ALRITO.Design2.OMR
                     // null. The finally block still disposes the images made so far.
                     if (imageOfSingleZone_originalImageSize == null) { return null; }
 
-                    // This is the page resolution divided by the reference resolution. It is used
+                    // This is the reference resolution divided by the page resolution. It is used
                     // to bring the reference image to the page's size before layering.
-                    dpiFactor_x = imageComplete.XResolution / imageOfSingleZone_referenceImageSize.XResolution;
-                    dpiFactor_y = imageComplete.YResolution / imageOfSingleZone_referenceImageSize.YResolution;
+                    dpiFactor_x = imageOfSingleZone_referenceImageSize.XResolution / imageComplete.XResolution;
+                    dpiFactor_y = imageOfSingleZone_referenceImageSize.YResolution / imageComplete.YResolution;
 
                     imageOfSingleZone_referenceImageSize = ImageProcessing.ResizeReferenceImage(imageOfSingleZone_referenceImageSize,
                                                                                                  dpiFactor_x, dpiFactor_y,
@@ -304,8 +304,8 @@ namespace BRAROZO.ALRITO.Design2.OMR
                     imageOfSingleZone_originalImageSize = GetImageRect(singleZone.BoundingBox, imageComplete, performNoiseRemoval, fitToBlackPixel);
                     if (imageOfSingleZone_originalImageSize == null) { return null; }
 
-                    dpiFactor_x = imageComplete.XResolution / imageOfSingleZone_referenceImageSize.XResolution;
-                    dpiFactor_y = imageComplete.YResolution / imageOfSingleZone_referenceImageSize.YResolution;
+                    dpiFactor_x = imageOfSingleZone_referenceImageSize.XResolution / imageComplete.XResolution;
+                    dpiFactor_y = imageOfSingleZone_referenceImageSize.YResolution / imageComplete.YResolution;
 
                     imageOfSingleZone_referenceImageSize = ImageProcessing.ResizeReferenceImage(imageOfSingleZone_referenceImageSize,
                                                                                                  dpiFactor_x, dpiFactor_y,
