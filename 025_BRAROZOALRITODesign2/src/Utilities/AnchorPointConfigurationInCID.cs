@@ -60,13 +60,13 @@ namespace BRAROZO.ALRITO.Design2.Utilities
             try
             {
                 Node subNode = null;
-                node.TryGetSubnode("AnchorPointDetectionParameters", out subNode);
-                // ReadValues is called on whatever TryGetSubnode leaves in subNode, also when the
-                // subnode is missing; the fields must be non-null, which the constructor ensures
+                // ReadValues is called only when TryGetSubnode finds the subnode; a missing
+                // subnode keeps the current values. The fields must be non-null, which the constructor ensures
                 // unless a property was set to null.
-                _AnchorPointDetectionParameters.ReadValues(subNode);
-                node.TryGetSubnode("AnchorPointList", out subNode);
-                _AnchorPointList.ReadValues(subNode);
+                if (node.TryGetSubnode("AnchorPointDetectionParameters", out subNode))
+                    _AnchorPointDetectionParameters.ReadValues(subNode);
+                if (node.TryGetSubnode("AnchorPointList", out subNode))
+                    _AnchorPointList.ReadValues(subNode);
 
             }
             catch (Exception e)
