@@ -293,16 +293,16 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 }
                 else if (singleZoneImage.Width >= referenceImage.Width && singleZoneImage.Height < referenceImage.Height)
                 {
-                    rectCopy = new Int32Rect(0, -3, referenceImage.Width, singleZoneImage.Height + 5);
+                    rectCopy = new Int32Rect(0, -3, referenceImage.Width, referenceImage.Height + 5);
                     imageCopy = (Image)singleZoneImage.CopyRect(rectCopy);
                     singleImageCopied = LayerImages(referenceImage: referenceImage, singleZoneImage: imageCopy);
                     if (singleImageCopied == null) { return null; }
                 }
                 else
                 {
-                    // In this branch the height comes from the zone's own height plus 5. It is not
-                    // taken from the reference height.
-                    rectCopy = new Int32Rect(x: -3, y: -3, width: referenceImage.Width + 5, height: singleZoneImage.Height + 5);
+                    // In this branch the height comes from the reference height plus 5, like the
+                    // width.
+                    rectCopy = new Int32Rect(x: -3, y: -3, width: referenceImage.Width + 5, height: referenceImage.Height + 5);
                     imageCopy = (Image)singleZoneImage.CopyRect(rectCopy);
                     singleImageCopied = LayerImages(referenceImage: referenceImage, singleZoneImage: imageCopy);
                     if (singleImageCopied == null) { return null; }
