@@ -728,7 +728,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                                                     if (textpointlist_distance > combination_list_distance[n])
                                                     {
                                                         combination_list_distance.Insert(n, textpointlist_distance);
-                                                        combination_list.Add(textpointlist_tmp);
+                                                        combination_list.Insert(n, textpointlist_tmp);
                                                         bAdd = true;
                                                         break;
                                                     }
@@ -809,8 +809,8 @@ namespace BRAROZO.ALRITO.Design2.Utilities
         }
 
         /// <summary>
-        /// Mutates all eight lists. The same window indices, taken from the counts of the first
-        /// list of each pair, are used to read the second list of each pair.
+        /// Mutates all eight lists. Each list of a pair is read at window indices taken from its
+        /// own count.
         /// </summary>
         private static void FilterList(TextPointList sortedList_top, TextPointList sortedList_top_ref, TextPointList sortedList_left, TextPointList sortedList_left_ref,
                         TextPointList sortedList_right, TextPointList sortedList_right_ref, TextPointList sortedList_bottom, TextPointList sortedList_bottom_ref,
@@ -901,9 +901,12 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     // The other side gets its own box and the same half-size limit, so each side
                     // is trimmed relative to its own extent before the texts are compared across
                     // sides.
-                    refRect = new Rectangle(sortedList_left_ref[iMinLeftIndex].BoundingBox.Left, sortedList_top_ref[iMinTopIndex].BoundingBox.Top, 
-                        sortedList_right_ref[iMinRightIndex].BoundingBox.Right - sortedList_left_ref[iMinLeftIndex].BoundingBox.Left, 
-                        sortedList_bottom_ref[iMinBottomIndex].BoundingBox.Bottom - sortedList_top_ref[iMinTopIndex].BoundingBox.Top);
+                    int iRefTop = GetWindowStart(sortedList_top_ref, startIndex, stopIndex), iRefLeft = GetWindowStart(sortedList_left_ref, startIndex, stopIndex);
+                    int iRefRight = GetWindowStart(sortedList_right_ref, startIndex, stopIndex), iRefBottom = GetWindowStart(sortedList_bottom_ref, startIndex, stopIndex);
+                    refRect = (sortedList_top_ref.Count == 0 || sortedList_left_ref.Count == 0 || sortedList_right_ref.Count == 0 || sortedList_bottom_ref.Count == 0) ? Rectangle.Empty :
+                        new Rectangle(sortedList_left_ref[iRefLeft].BoundingBox.Left, sortedList_top_ref[iRefTop].BoundingBox.Top, 
+                        sortedList_right_ref[iRefRight].BoundingBox.Right - sortedList_left_ref[iRefLeft].BoundingBox.Left, 
+                        sortedList_bottom_ref[iRefBottom].BoundingBox.Bottom - sortedList_top_ref[iRefTop].BoundingBox.Top);
                     height_4 = refRect.Height * 0.5;
                     height = refRect.Height * 0.5;
                     width_4 = refRect.Width * 0.5;
@@ -963,6 +966,20 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                     "exception occurs\r\n" + ex.ToString());
                 throw;
             }
+        }
+
+        /// <summary>
+        /// Start of the sorted window for one list, clamped to its own count in the same way as
+        /// the window of the first list of each pair.
+        /// </summary>
+        private static int GetWindowStart(TextPointList list, int startIndex, int stopIndex)
+        {
+            int iMin = Math.Min(startIndex, list.Count);
+            if (Math.Min(stopIndex, list.Count) - iMin < _MAX_ITERATIONS)
+            {
+                iMin = Math.Max(0, list.Count - _MAX_ITERATIONS);
+            }
+            return iMin;
         }
 
         /// <summary>
