@@ -208,9 +208,9 @@ namespace BRAROZO.ALRITO.LineDetection
       AnchorPoint retValue = null;
       try
       {
-        // The constructor subscribes the default lines, but the copied lines replace them by
-        // field, with no handler attached. A later change to a copied line therefore does not
-        // update the copy's box or reference point.
+        // The constructor subscribes the default lines; the copied lines replace them by field
+        // and are subscribed here, so a later change to a copied line updates the copy's box and
+        // reference point.
         retValue = new AnchorPoint();
         retValue._AnchorPointType = _AnchorPointType;
         retValue._IsActive = _IsActive;
@@ -218,7 +218,9 @@ namespace BRAROZO.ALRITO.LineDetection
         retValue._SurroundingBBox = _SurroundingBBox;
         // Lines are copied deeply, unlike the shallow list copies.
         retValue._HorizontalLine = _HorizontalLine.Copy();
+        retValue._HorizontalLine.BoundingBoxChanged += retValue.Handle_BoundingBoxChanged;
         retValue._VerticalLine = _VerticalLine.Copy();
+        retValue._VerticalLine.BoundingBoxChanged += retValue.Handle_BoundingBoxChanged;
         retValue._ReferencePoint = _ReferencePoint;
         retValue._Name = _Name;
       }
