@@ -94,7 +94,7 @@ namespace DrareNo.Console
             // "*.xml". A colon at position 0 is not treated as a separator, and the pattern stays
             // "*".
             var sep = input.LastIndexOf(':');
-            if (sep > 0)
+            if (sep > 0 && !(sep == 1 && input.Length > 2 && (input[2] == '\\' || input[2] == '/')))
             {
                 wild = input.Substring(sep + 1);
                 input = input.Substring(0, sep);
@@ -616,8 +616,9 @@ namespace DrareNo.Console
             }
             catch (Exception exception)
             {
-                // Exceptions here are only traced, and the process still exits with 0.
+                // Exceptions here are traced, and the process exits with the execute error code.
                 DrareNo.Logger.TraceException(exception);
+                return ErrorCode(ERROR_OUTPUT_EXECUTE, errFile, output.GetLastError());
             }
 
             DrareNo.Logger.TraceVerbose("Console.Program.Main:: done");
