@@ -130,8 +130,8 @@ namespace DrareNo.ActaNova
                     throw new ICException(ErrorCode.InvalidParameter, "Invalid parameter", "PrepareBindingForWindowsAuthentication:: Binding is null");
 
                 // TransportCredentialOnly sends Windows credentials over HTTP without requiring
-                // TLS.
-                binding.Security.Mode = BasicHttpSecurityMode.TransportCredentialOnly;
+                // TLS. An https address keeps the Transport mode set by GetBasicHttpBinding.
+                binding.Security.Mode = binding.Security.Mode == BasicHttpSecurityMode.Transport ? BasicHttpSecurityMode.Transport : BasicHttpSecurityMode.TransportCredentialOnly;
                 binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Windows;
                 binding.Security.Transport.ProxyCredentialType = HttpProxyCredentialType.None;
                 binding.Security.Transport.Realm = "";
@@ -623,8 +623,17 @@ namespace DrareNo.ActaNova
             foreach(var rb in ruleSet.Rules)
             {
                 var rule = (Config.Rule)rb;
-                foreach(var file in filePaths)
-                    _stub.AddAttachment(file, Path.GetFileName(file), "", "");
+                try
+                {
+                    foreach(var file in filePaths)
+                        _stub.AddAttachment(file, Path.GetFileName(file), "", "");
+                }
+                catch
+                {
+                    // Dropping the stub discards the attachments already queued for this item.
+                    DoLogout();
+                    throw;
+                }
 
                 _stub.RegisterIncoming(rule, evaluator, fields);
             }
