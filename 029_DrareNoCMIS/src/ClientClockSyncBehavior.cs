@@ -96,10 +96,10 @@ namespace DrareNo.CMIS
                     Wrapper.JetLag == TimeSpan.MinValue
                         ? DateTime.Now
                         : DateTime.Now.Subtract(Wrapper.JetLag);
-                var clientTimestamp = $"{clientDateTime.ToUniversalTime():s}";
+                var clientTimestamp = $"{clientDateTime.ToUniversalTime():s}Z";
                 // Expires is set one day after Created, formatted the same way as a sortable UTC
                 // value.
-                var clientExpires = $"{clientDateTime.AddDays(1).ToUniversalTime():s}";
+                var clientExpires = $"{clientDateTime.AddDays(1).ToUniversalTime():s}Z";
 
                 var createdNode = xml.SelectSingleNode("//*[local-name() = 'Security']/*[local-name() = 'Timestamp']/*[local-name() = 'Created']");
                 if (createdNode != null)
