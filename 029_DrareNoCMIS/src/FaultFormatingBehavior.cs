@@ -45,7 +45,9 @@ namespace DrareNo.CMIS
                 var errorMessage = "";
                 // The body is read forward only. Element names are matched on the local name,
                 // ignoring case and namespace.
-                using (var reader = reply.GetReaderAtBodyContents())
+                var buffer = reply.CreateBufferedCopy(int.MaxValue);
+                reply = buffer.CreateMessage();
+                using (var reader = buffer.CreateMessage().GetReaderAtBodyContents())
                 {
                     while (!reader.EOF)
                     {
