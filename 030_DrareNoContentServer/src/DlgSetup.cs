@@ -333,7 +333,7 @@ namespace DrareNo.ContentServer
 
 		/// <summary>
 		/// Disconnects first so Connect starts fresh with the stored server, username and password.
-		/// Then it refills the selected subtree and the rule set list.
+		/// Then it refills the selected subtree and the list that fits the selected node.
 		/// </summary>
 		private void btnRefresh_Click(object sender, EventArgs e)
 		{
@@ -350,8 +350,7 @@ namespace DrareNo.ContentServer
 				_connection.SetParameter("password", _connection.Password);
 				_connection.Connect();
 				FillTree(ctlTree.SelectedNode);
-				EnumRuleSets();
-				UpdateControls();
+				ctlTree_AfterSelect(ctlTree, new TreeViewEventArgs(ctlTree.SelectedNode));
 
 			}
 			catch (Exception ex)

@@ -791,8 +791,7 @@ namespace DrareNo.Laserfiche
                 _connection.SetParameter("password", _connection.Password);
                 _connection.Connect();
                 FillTree(ctlTree.SelectedNode);
-                EnumRuleSets();
-                UpdateControls();
+                ctlTree_AfterSelect(ctlTree, new TreeViewEventArgs(ctlTree.SelectedNode));
             }
             catch (Exception ex)
             {

@@ -871,8 +871,7 @@ namespace DrareNo.ODBC
             _connection.SetParameter("database", _connection.Database);
             if (!_connection.Connect()) _config.DisplayLog();
             FillTree(ctlTree.SelectedNode);
-            EnumRuleSets();
-            UpdateControls();
+            ctlTree_AfterSelect(ctlTree, new TreeViewEventArgs(ctlTree.SelectedNode));
         }
 
         private void AddConnection()

@@ -376,11 +376,9 @@ namespace DrareNo.WorkSite
                 // connection state again.
                 _connection.Connect();
 
-                // Only the selected branch is rebuilt. The list is reset to the rule sets of
-                // _connection whatever level is selected.
+                // Only the selected branch is rebuilt. The list is refilled for the selected level.
                 FillTree(ctlTree.SelectedNode);
-                EnumRuleSets();
-                UpdateControls();
+                ctlTree_AfterSelect(ctlTree, new TreeViewEventArgs(ctlTree.SelectedNode));
             }
             catch (Exception ex)
             {
