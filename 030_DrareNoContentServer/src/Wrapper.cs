@@ -1031,7 +1031,7 @@ namespace DrareNo.ContentServer
                                         case "stringvalue":
                                             {
                                                 DmRef.StringValue sValue = (DmRef.StringValue)dataValue;
-                                                if (sValue.Values == null)
+                                                if (sValue.Values == null || index == 0)
                                                     sValue.Values = new string[items.Length];
 
                                                 // An empty item between separators is stored as
@@ -1046,7 +1046,7 @@ namespace DrareNo.ContentServer
                                         case "booleanvalue":
                                             {
                                                 DmRef.BooleanValue bValue = (DmRef.BooleanValue)dataValue;
-                                                if (bValue.Values == null)
+                                                if (bValue.Values == null || index == 0)
                                                     bValue.Values = new bool?[items.Length];
 
                                                 bool b;
@@ -1063,7 +1063,7 @@ namespace DrareNo.ContentServer
                                         case "integervalue":
                                             {
                                                 DmRef.IntegerValue bValue = (DmRef.IntegerValue)dataValue;
-                                                if (bValue.Values == null)
+                                                if (bValue.Values == null || index == 0)
                                                     bValue.Values = new int?[items.Length];
 
                                                 int n;
@@ -1080,15 +1080,14 @@ namespace DrareNo.ContentServer
                                         case "realvalue":
                                             {
                                                 DmRef.RealValue rValue = (DmRef.RealValue)dataValue;
-                                                if (rValue.Values == null)
+                                                if (rValue.Values == null || index == 0)
                                                     rValue.Values = new double?[items.Length];
 
-                                                // The text is parsed as a float and then widened to
-                                                // double, so values keep only float precision.
+                                                // The text is parsed as a double.
                                                 // Parsing uses the current culture's decimal
                                                 // separator.
-                                                float r;
-                                                if (float.TryParse(item, out r))
+                                                double r;
+                                                if (double.TryParse(item, out r))
                                                 {
                                                     rValue.Values[index] = r;
                                                 }
@@ -1101,7 +1100,7 @@ namespace DrareNo.ContentServer
                                         case "datevalue":
                                             {
                                                 DmRef.DateValue rValue = (DmRef.DateValue)dataValue;
-                                                if (rValue.Values == null)
+                                                if (rValue.Values == null || index == 0)
                                                     rValue.Values = new DateTime?[items.Length];
 
                                                 rValue.Values[index] = Tools.CreateDateTime(item);
