@@ -242,6 +242,12 @@ namespace DrareNo.FTP
 			UpdateControls();
 		}
 
+		private void ctlPort_TextChanged(object sender, EventArgs e)
+		{
+			_modifiedServer = true;
+			UpdateControls();
+		}
+
 		private void ctlHost_TextChanged(object sender, EventArgs e)
 		{
 			_modifiedServer = true;
@@ -309,7 +315,8 @@ namespace DrareNo.FTP
 				_connection.Protocol = (Protocol)cbxType.SelectedIndex;
 				_connection.Host = ctlHost.Text;
 				// An empty port is saved as 0, which Init shows again as an empty box.
-				_connection.Port = (String.IsNullOrEmpty(ctlPort.Text) ? 0 : Convert.ToInt32(ctlPort.Text));
+				int port;
+				_connection.Port = (int.TryParse(ctlPort.Text, out port) ? port : 0);
 				_connection.HostKeyFingerprint = ctlFingerprint.Text;
 				_connection.Username = ctlUsername.Text;
         if (rbtPassword.Checked)
@@ -363,6 +370,7 @@ namespace DrareNo.FTP
 					ctlPort.Text = 21.ToString();
 					break;
 			}
+			_modifiedServer = true;
 			UpdateControls();
 		}
 
@@ -734,6 +742,7 @@ namespace DrareNo.FTP
       this.ctlPort.Name = "ctlPort";
       this.ctlPort.Size = new System.Drawing.Size(28, 22);
       this.ctlPort.TabIndex = 11;
+      this.ctlPort.TextChanged += new System.EventHandler(this.ctlPort_TextChanged);
       // 
       // lblPort
       // 
