@@ -157,8 +157,9 @@ namespace DrareNo.Laserfiche
                 int sel = ctlObjectClasses.SelectedIndex;
                 if (sel < 0) return;
 
-                // Index fields come from the rule's template id, not from the combo box index. The
-                // check above only makes sure a template is selected.
+                // Index fields come from the template selected in the combo box, whose items were
+                // added in the order of _objectClasses; the rule takes that template.
+                _rule.ObjectClass = _objectClasses[sel].Id;
                 _indexFields = this._connection.GetIndexFields(_rule.ObjectClass);
 
                 foreach (IndexField field in _indexFields)
@@ -482,6 +483,9 @@ namespace DrareNo.Laserfiche
                 // The combo box items were added in the order of _objectTypes, so the selected
                 // index maps straight to that list.
                 _rule.ObjectType = _objectTypes[i].Id;
+                string name = ctlName.Text;
+                UpdateNames();
+                ctlName.Text = name;
             }
             catch (Exception ex)
             {
