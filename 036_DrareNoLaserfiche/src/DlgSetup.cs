@@ -1228,7 +1228,7 @@ namespace DrareNo.Laserfiche
         private void btnCancel_Click(object sender, EventArgs e)
         {
             if(_connection != null && _connection.IsConnected()) _connection.Disconnect();
-            DialogResult = DialogResult.OK;
+            DialogResult = DialogResult.Cancel;
             Dispose();
         }
 
