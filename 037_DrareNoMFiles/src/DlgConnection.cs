@@ -130,9 +130,9 @@ internal class DlgConnection : Form
                 }
             }
         }
-        // Setting the controls above fires their change handlers, which set _modified. It is
-        // cleared here so that loading does not count as an edit.
-        _modified = false;
+        // Setting the controls above fires their change handlers, which set _modified and
+        // _modifiedServer. Both are cleared here so that loading does not count as an edit.
+        _modifiedServer = (_modified = false);
         UpdateControls();
     }
 
@@ -399,7 +399,7 @@ internal class DlgConnection : Form
     private void ctlName_TextChanged(object sender, EventArgs e)
     {
         // Recomputes only the OK state, without a full UpdateControls.
-        btnOk.Enabled = ctlName.Text.Length > 0 && !_modified && _connection.IsConnected();
+        btnOk.Enabled = ctlName.Text.Length > 0 && !_modifiedServer && !_modified && _connection.IsConnected();
     }
 
     private void ctlDatabase_SelectionChangeCommitted(object sender, EventArgs e)
@@ -471,6 +471,7 @@ internal class DlgConnection : Form
     {
         _modified = true;
         // Clearing the port makes UpdateControls fill in the new protocol's default port.
+        ctlServer.Enabled = true;
         ctlPort.Text = string.Empty;
         UpdateControls();
     }
