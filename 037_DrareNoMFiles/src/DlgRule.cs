@@ -105,7 +105,7 @@ namespace DrareNo.MFiles
             {
                 i = ctlObjectClasses.Items.Add(objectClass.Name);
                 // The class is reselected by Id from _rule. After a type change with no matching
-                // class, nothing is selected and ListIndexFields lists no rows.
+                // class, nothing is selected here and the type handler picks the first class.
                 if (objectClass.Id == _rule.ObjectClass)
                 {
                     ctlObjectClasses.SelectedIndex = i;
@@ -412,6 +412,15 @@ namespace DrareNo.MFiles
                 _rule.ObjectType = _objectTypes[i].Id;
 
                 EnumObjectClasses();
+                if (ctlObjectClasses.SelectedIndex < 0 && _objectClasses.Count > 0)
+                {
+                    ctlObjectClasses.SelectedIndex = 0;
+                }
+                if (ctlObjectClasses.SelectedIndex > -1)
+                {
+                    _rule.ObjectClass = _objectClasses[ctlObjectClasses.SelectedIndex].Id;
+                }
+                EnumIndexFields();
             }
             catch (Exception ex)
             {
