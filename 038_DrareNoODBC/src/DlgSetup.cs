@@ -1234,12 +1234,13 @@ namespace DrareNo.ODBC
                         return;
                     }
                     // SwapTreeNode and SwapListItem swap the entry at the given index with the one
-                    // after it, so moving up passes index - 1. The model, the tree and the list
-                    // are each swapped the same way, which keeps all three in the same order.
+                    // after it, so moving up passes index - 1. The model, the tree and, when it
+                    // lists these entries, the list are each swapped the same way, which keeps all
+                    // three in the same order.
                     // Example: selected index 2 reverses model entries 1 and 2, then swaps tree
                     // nodes 1 and 2.
                     SwapTreeNode(parent, index - 1);
-                    if (node.GetNodeType() == NodeType.Connection || node.GetNodeType() == NodeType.RuleSet) SwapListItem(index - 1);
+                    if (!ctlTree.ContainsFocus && (node.GetNodeType() == NodeType.Connection || node.GetNodeType() == NodeType.RuleSet)) SwapListItem(index - 1);
                     if (ctlTree.ContainsFocus)
                     {
                         // Selecting the moved node raises AfterSelect. The lock stops that handler
@@ -1299,7 +1300,7 @@ namespace DrareNo.ODBC
                         return;
                     }
                     SwapTreeNode(parent, index);
-                    if (node.GetNodeType() == NodeType.Connection || node.GetNodeType() == NodeType.RuleSet) SwapListItem(index);
+                    if (!ctlTree.ContainsFocus && (node.GetNodeType() == NodeType.Connection || node.GetNodeType() == NodeType.RuleSet)) SwapListItem(index);
                     if (ctlTree.ContainsFocus)
                     {
                         _lockTree = true;
