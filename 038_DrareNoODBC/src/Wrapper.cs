@@ -996,8 +996,7 @@ namespace DrareNo.ODBC
 		
 		/// <summary>
 		/// Waits up to 10 × 2000 ms for the shared lock file to disappear before taking it. After
-		/// that it falls back to the first free numbered lock file and keeps that path in _lockBob,
-		/// so later locks and unlocks use that path.
+		/// that it fails with a lock error and does not take the lock.
 		/// </summary>
 		private void LockBob50()
 		{
@@ -1019,15 +1018,7 @@ namespace DrareNo.ODBC
 
 			try
 			{
-				var count = 1;
-				do
-				{
-					// count starts at 1, so the first candidate is bob50_1.lck, then bob50_2.lck,
-					// and so on.
-					_lockBob = $@"c:\bob50_{count++}.lck";
-				} while (File.Exists(_lockBob));
-
-				Ini.WriteValue(_lockBob, "DrareNo", "Lock", "1");
+				throw new TimeoutException("Lock file still present: " + _lockBob);
 			}
 			catch (Exception e)
 			{
@@ -1037,8 +1028,7 @@ namespace DrareNo.ODBC
 		}
 		
 		/// <summary>
-		/// Deletes whichever file _lockBob currently names, which may be a numbered fallback lock
-		/// file.
+		/// Deletes the lock file that _lockBob names.
 		/// </summary>
 		private void UnlockBob50()
 		{
