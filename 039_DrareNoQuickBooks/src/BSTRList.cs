@@ -17,12 +17,13 @@ namespace DrareNo.QuickBooks
         public void Add(string addValue)
         {
             _value.Add(addValue);
+            Count = _value.Count;
         }
 
 
         public string GetAt(int index)
         {
-            return null;
+            return _value[index];
         }
 
         /// <summary>
