@@ -267,7 +267,11 @@ namespace DrareNo.QuickBooks
                 // Rebuilds the selected node's subtree because rule sets under a connection are
                 // only listed while it is connected.
                 FillTree(ctlTree.SelectedNode);
-                EnumRuleSets();
+
+                Node node = (Node) ctlTree.SelectedNode.Tag;
+                if (node.GetNodeType() == Base.NodeType.CONNECTION) EnumRuleSets();
+                else if (node.GetNodeType() == Base.NodeType.RULESET) { EnumRules(node); CheckRules(); }
+                else EnumFields(node);
 
                 UpdateControls();
             }
