@@ -12,7 +12,7 @@ namespace DrareNo.QuickBooks
 
         public QBFC16Lib.IExpenseLineAdd GetAt(int index)
         {
-            return null;
+            return this._value[index];
         }
 
         /// <summary>
@@ -23,6 +23,7 @@ namespace DrareNo.QuickBooks
         {
             ExpendLineAdd add = new ExpendLineAdd();
             this._value.Add(add);
+            this.Count = this._value.Count;
 
             return add;
         }
