@@ -28,10 +28,9 @@ namespace DrareNo.QuickBooks
         public QBFC16Lib.IQBBaseRef OverrideItemAccountRef { get; } = new QBBaseRef();
         public QBFC16Lib.ILinkToTxn LinkToTxn { get; } = new LinkToTxn();
         /// <summary>
-        /// This is the only getter here without an initializer, so it stays null for the life of
-        /// the object.
+        /// Created with the line, like the other getter-only parts here.
         /// </summary>
-        public QBFC16Lib.IQBStringType ExpirationDateForSerialLotNumber { get; }
+        public QBFC16Lib.IQBStringType ExpirationDateForSerialLotNumber { get; } = new QBStringType();
         public QBFC16Lib.IQBBaseRef SalesRepRef { get; } = new QBBaseRef();
         /// <summary>
         /// Has a public setter and starts as null.
