@@ -12,7 +12,7 @@ namespace DrareNo.QuickBooks
 
         public QBFC16Lib.IORItemLineAdd GetAt(int index)
         {
-            return null;
+            return _value[index];
         }
 
         /// <summary>
@@ -23,6 +23,7 @@ namespace DrareNo.QuickBooks
         {
             ORItemLineAdd add = new ORItemLineAdd();
             _value.Add(add);
+            Count = _value.Count;
 
             return add;
         }
