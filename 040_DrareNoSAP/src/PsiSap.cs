@@ -170,8 +170,8 @@ namespace DrareNo.SAP
                 throw new ICException(ErrorCode.Internal, "Internal error", "IRfcTable 'IT_FIELDS' is 'null'");
             }
 
-            // When there are no fields, the mandatory document type rows below are skipped as
-            // well, because they live inside the else branch.
+            // The mandatory document type rows below are added whether or not there are
+            // fields.
             if (fields == null || fields.Keys.Count == 0)
             {
                 config.Debug("No fields to copy into IRfcTable", null);
@@ -189,6 +189,7 @@ namespace DrareNo.SAP
 
                     config.Debug("Field '" + key + "' -> '" + fields[key] + "' appended to IRfcTable", null);
                 }
+            }
 
                 // mandatory document type fields depending on the mode
                 if (_mode.ToUpper().Equals("DC"))
@@ -212,7 +213,6 @@ namespace DrareNo.SAP
                     IRfcTable.SetValue("VALUE", _logsysFrom);
                     config.Debug("Mandatory EXTERNALSOURCE: Field 'EXTERNALSOURCE' -> '" + _logsysFrom + "' appended to IRfcTable", null);
                 }
-            }
 
             // The same variable is reused for the file table, so the field table must be
             // completely filled before this point.
@@ -522,7 +522,7 @@ namespace DrareNo.SAP
                         else if (string.Equals(key, "ASSERV", StringComparison.InvariantCultureIgnoreCase) ||
                                  string.Equals(key, "ASSERV", StringComparison.InvariantCultureIgnoreCase))
                         {
-                            connection.Add("ASSERV", value);
+                            connection["ASSERV"] = value;
                         }
                         else if (string.Equals(key, "SAPROUTER", StringComparison.InvariantCultureIgnoreCase) ||
                                  string.Equals(key, "SAPROUTER", StringComparison.InvariantCultureIgnoreCase))
