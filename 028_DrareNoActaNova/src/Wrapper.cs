@@ -399,8 +399,8 @@ namespace DrareNo.ActaNova
 
                 parameter += "<config target=\"DrareNo.Actanova.dll\">";
                 parameter += "<connection name=\"(Default)\"";
-                parameter += " server=\"" + _server + "\"";
-                parameter += " username=\"" + _username + "\"";
+                parameter += " server=\"" + System.Security.SecurityElement.Escape(_server) + "\"";
+                parameter += " username=\"" + System.Security.SecurityElement.Escape(_username) + "\"";
                 parameter += " password=\"" + encryptedPassword + "\"";
                 parameter += " authMode=\"" + _authMode + "\"";
                 parameter += string.Format(" timeout=\"{0}\">", _timeout);
@@ -410,10 +410,10 @@ namespace DrareNo.ActaNova
                 parameter += "<rule";
                 
                 if(string.IsNullOrEmpty(ObjectType) == false)
-                    parameter += " type=\"" + ObjectType + "\"";
+                    parameter += " type=\"" + System.Security.SecurityElement.Escape(ObjectType) + "\"";
 
                 if(string.IsNullOrEmpty(ObjectClass) == false)
-                    parameter += " class=\"" + ObjectClass + "\"";
+                    parameter += " class=\"" + System.Security.SecurityElement.Escape(ObjectClass) + "\"";
 
                 parameter += ">";
 

@@ -179,30 +179,30 @@ namespace DrareNo.CMIS
 						
 			if ("configuration".Equals(label, StringComparison.InvariantCultureIgnoreCase))
 			{
-				// The password is written encrypted; every other value is written as stored.
+				// The password is written encrypted; the other text values are XML-escaped.
 				var pswd = Crypto.Encrypt(_password);
 
 				response += "<config target=\"DrareNo.CMIS.dll\">";
 				response += "<connection name=\"(Default)\"";
 
 				// Proxy
-				if (!string.IsNullOrEmpty(ProxyHost)) response += " proxyHost=\"" + ProxyHost + "\"";
+				if (!string.IsNullOrEmpty(ProxyHost)) response += " proxyHost=\"" + System.Security.SecurityElement.Escape(ProxyHost) + "\"";
 				if (!string.IsNullOrEmpty(ProxyHost)) response += $" proxyPort=\"{ProxyPort}\"";
 				// proxyBypass is only written when it is false.
 				if (!ProxyBypass) response += $" proxyBypass=\"{ProxyBypass}\"";
-				if (!string.IsNullOrEmpty(ProxyBypassList)) response += " proxyBypassList=\"" + ProxyBypassList + "\"";
+				if (!string.IsNullOrEmpty(ProxyBypassList)) response += " proxyBypassList=\"" + System.Security.SecurityElement.Escape(ProxyBypassList) + "\"";
 
-				response += " server=\"" + _server + "\"";
-				response += " username=\"" + _username + "\"";
+				response += " server=\"" + System.Security.SecurityElement.Escape(_server) + "\"";
+				response += " username=\"" + System.Security.SecurityElement.Escape(_username) + "\"";
 				response += " password=\"" + pswd + "\"";
 				response += " encoding=\"" + _encoding + "\"";
 			
-				response += " database=\"" + _database + "\">";
+				response += " database=\"" + System.Security.SecurityElement.Escape(_database) + "\">";
 				response += "<ruleset name=\"(Default)\">";
 				response += "<rule";
-				if (!string.IsNullOrEmpty(Node)) response += " path=\"" + Node + "\"";
-				if (!string.IsNullOrEmpty(ObjectType)) response += " type=\"" + ObjectType + "\"";
-				if (!string.IsNullOrEmpty(ObjectClass)) response += " class=\"" + ObjectClass + "\"";
+				if (!string.IsNullOrEmpty(Node)) response += " path=\"" + System.Security.SecurityElement.Escape(Node) + "\"";
+				if (!string.IsNullOrEmpty(ObjectType)) response += " type=\"" + System.Security.SecurityElement.Escape(ObjectType) + "\"";
+				if (!string.IsNullOrEmpty(ObjectClass)) response += " class=\"" + System.Security.SecurityElement.Escape(ObjectClass) + "\"";
 				if (!string.IsNullOrEmpty(Overwrite)) response += " overwrite=\"" + Overwrite + "\"";
 				response += ">";
 				response += base.WriteFields();

@@ -186,7 +186,7 @@ namespace DrareNo.ContentServer
                 config += "<connection name=\"(Default)\"";
 
                 if (!(string.IsNullOrEmpty(ProxyHost)))
-                    config += " proxyHost=\"" + ProxyHost + "\"";
+                    config += " proxyHost=\"" + System.Security.SecurityElement.Escape(ProxyHost) + "\"";
                 if (!(string.IsNullOrEmpty(ProxyHost)))
                     config += string.Format(" proxyPort=\"{0}\"", ProxyPort);
                 // proxyBypass is written only when it is false, so a missing attribute means
@@ -194,10 +194,10 @@ namespace DrareNo.ContentServer
                 if (!ProxyBypass)
                     config += string.Format(" proxyBypass=\"{0}\"", ProxyBypass);
                 if (!string.IsNullOrEmpty(ProxyBypassList))
-                    config += " proxyBypassList=\"" + ProxyBypassList + "\"";
+                    config += " proxyBypassList=\"" + System.Security.SecurityElement.Escape(ProxyBypassList) + "\"";
 
-                config += " server=\"" + _server + "\"";
-                config += " username=\"" + _username + "\"";
+                config += " server=\"" + System.Security.SecurityElement.Escape(_server) + "\"";
+                config += " username=\"" + System.Security.SecurityElement.Escape(_username) + "\"";
                 config += " password=\"" + password + "\"";
 
                 config += ">";
@@ -205,12 +205,12 @@ namespace DrareNo.ContentServer
                 config += "<rule";
 
                 if (!string.IsNullOrEmpty(Node))
-                    config += " path=\"" + Node + "\"";
+                    config += " path=\"" + System.Security.SecurityElement.Escape(Node) + "\"";
                 // The name attribute is left out when it equals the default "name".
                 if (!ObjectName.Equals("name", StringComparison.InvariantCultureIgnoreCase))
-                    config += " name=\"" + ObjectName + "\"";
+                    config += " name=\"" + System.Security.SecurityElement.Escape(ObjectName) + "\"";
                 if (!string.IsNullOrEmpty(ObjectType))
-                    config += " type=\"" + ObjectType + "\"";
+                    config += " type=\"" + System.Security.SecurityElement.Escape(ObjectType) + "\"";
                 if (!string.IsNullOrEmpty(Overwrite))
                     config += " overwrite=\"" + Overwrite + "\"";
 

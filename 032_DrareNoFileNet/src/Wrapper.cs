@@ -139,24 +139,24 @@ namespace DrareNo.FileNet
             if ("configuration".Equals(label, StringComparison.InvariantCultureIgnoreCase))
             {
                 // The password is written encrypted; the other connection values go into the XML
-                // as they are, without escaping.
+                // escaped.
                 string password = Crypto.Encrypt(_password);
                 result = "<config target=\"DrareNo.FileNet.dll\">";
                 result += "<connection name=\"(Default)\"";
-                result += $" server=\"{_server}\"";
-                result += $" username=\"{_username}\"";
+                result += $" server=\"{System.Security.SecurityElement.Escape(_server)}\"";
+                result += $" username=\"{System.Security.SecurityElement.Escape(_username)}\"";
                 result += $" password=\"{password}\"";
-                result += $" database=\"{_database}\">";
+                result += $" database=\"{System.Security.SecurityElement.Escape(_database)}\">";
                 result += "<ruleset name=\"(Default)\">";
                 result += "<rule ";
 
-                if (!string.IsNullOrEmpty(Node)) result += $" path=\"{Node}\"";
+                if (!string.IsNullOrEmpty(Node)) result += $" path=\"{System.Security.SecurityElement.Escape(Node)}\"";
                 // The name attribute is left out when it is the default "name", the value
                 // CreateFolder and CreateObject fall back to.
                 if (!ObjectName.Equals("name", StringComparison.InvariantCultureIgnoreCase))
-                    result += $" name=\"{ObjectName}\"";
-                if (!string.IsNullOrEmpty(ObjectType)) result += $" type=\"{ObjectType}\"";
-                if (!string.IsNullOrEmpty(ObjectClass)) result += $" class=\"{ObjectClass}\"";
+                    result += $" name=\"{System.Security.SecurityElement.Escape(ObjectName)}\"";
+                if (!string.IsNullOrEmpty(ObjectType)) result += $" type=\"{System.Security.SecurityElement.Escape(ObjectType)}\"";
+                if (!string.IsNullOrEmpty(ObjectClass)) result += $" class=\"{System.Security.SecurityElement.Escape(ObjectClass)}\"";
                 if (!string.IsNullOrEmpty(Overwrite)) result += $" overwrite=\"{Overwrite}\"";
                 result += ">";
 

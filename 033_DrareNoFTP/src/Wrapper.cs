@@ -214,25 +214,25 @@ namespace DrareNo.FTP
             if ("configuration".Equals(label, StringComparison.InvariantCultureIgnoreCase))
             {
                 // The password is written encrypted; the other values are placed in the XML
-                // without escaping.
+                // escaped.
                 string encodedPassword = Crypto.Encrypt(_password);
 
                 parameter += "<config target=\"DrareNo.FTP.dll\">";
                 parameter += "<connection ";
                 parameter += string.Format("protocol=\"{0}\" ", (int)_protocol);
-                parameter += "server=\"" + _host + "\" ";
+                parameter += "server=\"" + System.Security.SecurityElement.Escape(_host) + "\" ";
                 parameter += string.Format("port=\"{0}\" ", _port);
-                parameter += "username=\"" + _username + "\" ";
-                parameter += "hostkeyfingerprint=\"" + _hostKeyFingerprint + "\" ";
+                parameter += "username=\"" + System.Security.SecurityElement.Escape(_username) + "\" ";
+                parameter += "hostkeyfingerprint=\"" + System.Security.SecurityElement.Escape(_hostKeyFingerprint) + "\" ";
                 parameter += string.Format("authmode=\"{0}\" ", (int)_authenticationMode);
-                parameter += "keypath=\"" + _keyPath + "\" ";
-                parameter += "certpath=\"" + _certificatePath + "\" ";
+                parameter += "keypath=\"" + System.Security.SecurityElement.Escape(_keyPath) + "\" ";
+                parameter += "certpath=\"" + System.Security.SecurityElement.Escape(_certificatePath) + "\" ";
                 if (_disableStrictHostKeyVerification)
                     parameter += "disablestricthostkeyverification=\"True\" ";
                 parameter += "password=\"" + encodedPassword + "\">";
                 parameter += "<ruleset>";
                 parameter += "<rule";
-                parameter += " type=\"" + ObjectType + "\"";
+                parameter += " type=\"" + System.Security.SecurityElement.Escape(ObjectType) + "\"";
                 parameter += ">";
                 parameter += WriteFields();
                 parameter += "</rule>";

@@ -63,11 +63,11 @@ namespace DrareNo.IRISXtract
             }
             if ("configuration".Equals(label, StringComparison.InvariantCultureIgnoreCase))
             {
-                // The current server is written into the attribute as it stands, with no escaping.
+                // The current server is written into the attribute XML-escaped.
                 result += "<config target=\"DrareNo.IRISXtract.dll\">";
 
                 result += "<connection name=\"(Default)\"";
-                result += " server=\"" + _server + "\">";
+                result += " server=\"" + System.Security.SecurityElement.Escape(_server) + "\">";
 
                 result += "<ruleset name=\"(Default)\">";
                 result += "<rule/>";

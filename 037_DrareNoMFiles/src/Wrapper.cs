@@ -122,29 +122,29 @@ namespace DrareNo.MFiles
                 var pass = Crypto.Encrypt(_password);
                 result += $"<config target=\"{typeof(Wrapper).Assembly.ManifestModule.Name}\">";
                 result += "<connection ";
-                result += $"server=\"{_server}\" ";
+                result += $"server=\"{System.Security.SecurityElement.Escape(_server)}\" ";
                 result += $"protocol=\"{_protocol}\" ";
                 result += $"port=\"{_port}\" ";
                 result += $"authmode=\"{_authMode}\" ";
-                result += $"username=\"{_username}\" ";
+                result += $"username=\"{System.Security.SecurityElement.Escape(_username)}\" ";
                 result += $"password=\"{pass}\" ";
-                result += $"database=\"{_database}\">";
+                result += $"database=\"{System.Security.SecurityElement.Escape(_database)}\">";
                 result += "<ruleset>";
                 result += "<rule";
                 // Only fill for new instances and otherwise use current object
                 if (!ObjectName.Equals("name", StringComparison.InvariantCultureIgnoreCase))
                 {
-                    result += $" name=\"{ObjectName}\"";
+                    result += $" name=\"{System.Security.SecurityElement.Escape(ObjectName)}\"";
                 }
 
                 if (!string.IsNullOrEmpty(ObjectType))
                 {
-                    result += $" type=\"{ObjectType}\"";
+                    result += $" type=\"{System.Security.SecurityElement.Escape(ObjectType)}\"";
                 }
 
                 if (!string.IsNullOrEmpty(ObjectClass))
                 {
-                    result += $" class=\"{ObjectClass}\"";
+                    result += $" class=\"{System.Security.SecurityElement.Escape(ObjectClass)}\"";
                 }
 
                 if (!string.IsNullOrEmpty(Overwrite))

@@ -59,16 +59,16 @@ namespace DrareNo.SAP
                 var password = Crypto.Encrypt(_password);
                 result += "<config target=\"DrareNo.SAP.dll\">";
                 result += $"<connection name=\"(Default)\"";
-                result += $" server=\"{_server}\"";
-                result += $" username=\"{_username}\"";
+                result += $" server=\"{System.Security.SecurityElement.Escape(_server)}\"";
+                result += $" username=\"{System.Security.SecurityElement.Escape(_username)}\"";
                 result += $" password=\"{password}\">";
                 result += $"<ruleset name=\"(Default)\">";
                 result += $"<rule";
                 // A rule name of "name" is treated as unset and the attribute is left out.
                 if (!ObjectName.Equals("name", StringComparison.InvariantCultureIgnoreCase))
-                    result += $" name=\"{ObjectName}\"";
+                    result += $" name=\"{System.Security.SecurityElement.Escape(ObjectName)}\"";
                 if (!string.IsNullOrEmpty(ObjectType))
-                    result += $" type=\"{ObjectType}\"";
+                    result += $" type=\"{System.Security.SecurityElement.Escape(ObjectType)}\"";
                 result += ">";
                 result += WriteFields();
                 result += "</rule>";

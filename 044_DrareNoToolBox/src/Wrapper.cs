@@ -108,19 +108,19 @@ namespace DrareNo.ToolBox {
                 var password = Crypto.Encrypt(_password);
                 s += "<config target=\"DrareNo.Toolbox.dll\">";
                 s += "<connection name=\"(Default)\"";
-                s += " server=\""+ _server + "\"";
-                s += " username=\"" + _username + "\"";
+                s += " server=\"" + System.Security.SecurityElement.Escape(_server) + "\"";
+                s += " username=\"" + System.Security.SecurityElement.Escape(_username) + "\"";
                 s += " password=\"" + password + "\">";
                 s += "<ruleset name=\"(Default)\">";
                 s += "<rule";
                 if (!string.IsNullOrEmpty(Node)) {
-                    s += " path=\"" + Node + "\"";
+                    s += " path=\"" + System.Security.SecurityElement.Escape(Node) + "\"";
                 }
                 if (!ObjectName.Equals("name", StringComparison.InvariantCultureIgnoreCase)) {
-                    s += " name=\"" + ObjectName + "\"";
+                    s += " name=\"" + System.Security.SecurityElement.Escape(ObjectName) + "\"";
                 }
                 if (!string.IsNullOrEmpty(ObjectType)) {
-                    s += " type=\"" + ObjectType + "\"";
+                    s += " type=\"" + System.Security.SecurityElement.Escape(ObjectType) + "\"";
                 }
                 if (!string.IsNullOrEmpty(Overwrite)) {
                     s += " overwrite=\"" + Overwrite + "\"";

@@ -337,17 +337,17 @@ namespace DrareNo.Therefore
 
 				res += "<config target=\"DrareNo.Therefore.dll\">";
 				res += "<connection name=\"(Default)\"";
-				res += " server=\"" + _server + "\"";
-				res += " username=\"" + _username + "\"";
+				res += " server=\"" + System.Security.SecurityElement.Escape(_server) + "\"";
+				res += " username=\"" + System.Security.SecurityElement.Escape(_username) + "\"";
 				res += " password=\"" + pwd + "\"";
 				res += " tenant=\"" + _tenant + "\">";
 
 				res += "<ruleset name=\"(Default)\">";
 				res += "<rule";
 				if (!string.IsNullOrEmpty(Node))
-					res += " path=\"" + Node + "\"";
+					res += " path=\"" + System.Security.SecurityElement.Escape(Node) + "\"";
 				if (!string.IsNullOrEmpty(ObjectType))
-					res += " type=\"" + ObjectType + "\"";
+					res += " type=\"" + System.Security.SecurityElement.Escape(ObjectType) + "\"";
 				res += ">";
 				res += WriteFields();
 				res += "</rule>";
