@@ -135,9 +135,10 @@ namespace SyncSharePoint
           }
         }
 
-        // Add throws if two terms give the same label path; the catch in GetInstance does not
+        // When two terms give the same label path, the first is kept; the catch in GetInstance does not
         // cover this call. If no Id resolves, the key is the empty string and the value is null.
-        result.Add(fullPath, foundTerm != null ? foundTerm.Id : null);
+        if (!result.ContainsKey(fullPath))
+          result.Add(fullPath, foundTerm != null ? foundTerm.Id : null);
       }
       return result;
     }
