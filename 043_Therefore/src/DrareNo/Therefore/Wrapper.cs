@@ -377,6 +377,7 @@ namespace DrareNo.Therefore
 		{
 			if (!string.IsNullOrEmpty(_server))
 			{
+				_usingRegistry = true;
 				// A server given as an http or https URL goes through the XML channel. Any other
 				// value is taken as a DCOM server name. Only one channel is enabled at a time.
 				if (_server.StartsWith("http://") || _server.StartsWith("https://"))
