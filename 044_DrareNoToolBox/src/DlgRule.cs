@@ -337,6 +337,7 @@ namespace DrareNo.ToolBox {
 				ctlFragments.Text = "";
 				Token tokens = Parser.Parse(text);
 				Colorize(tokens);
+				_oldValue = ctlFragments.Text;
 				_fragment = i;
 				ctlFragments.ReadOnly = i < 0;
 				ctlFragments.BackColor = _color;
@@ -408,6 +409,9 @@ namespace DrareNo.ToolBox {
 					// -- Create a new stream to write to the file
 					FileStream fileStream = new FileStream(fileName, FileMode.Create);
 					StreamWriter sw = new StreamWriter(fileStream);
+					if (_fragment > -1) {
+						_fragments[_fragment] = ctlFragments.Text;
+					}
 					for (int i = 0; i < _config.Fragments.Count; i++) {
 						// Template format: a "[Label]" line, followed by that fragment's text, for
 						// each fragment in config order.
