@@ -278,9 +278,8 @@ namespace DrareNo.ToolBox {
 			FolderBrowserDialog dialog = new FolderBrowserDialog();
 			if (dialog.ShowDialog() == DialogResult.OK) {
 				// The path is stored as a verbatim string literal, so the backslashes in the
-				// folder path are not read as escapes.
-				_rule.Path = "@\"" + dialog.SelectedPath + "\"";
-				ctlFolder.Text = _rule.Path;
+				// folder path are not read as escapes. The rule itself is changed only on OK.
+				ctlFolder.Text = "@\"" + dialog.SelectedPath + "\"";
 			}
 		}
 

@@ -188,9 +188,8 @@ namespace DrareNo.ToolBox
             if (dialog.ShowDialog() == DialogResult.OK)
             {
                 // The path is stored as a verbatim string literal, e.g. C:\Data becomes
-                // @"C:\Data". The rule is changed here at once, before OK.
-                _rule.Path = "@\"" + dialog.SelectedPath + "\"";
-                ctlFolder.Text = _rule.Path;
+                // @"C:\Data". The rule itself is changed only on OK.
+                ctlFolder.Text = "@\"" + dialog.SelectedPath + "\"";
             }
         }
 		#endregion
