@@ -357,7 +357,7 @@ namespace DrareNo.WorkSite
 			//
 			// btnOk
 			//
-			btnOk.DialogResult = DialogResult.OK;
+			btnOk.DialogResult = DialogResult.None;
 			btnOk.Location = new Point(152, 213);
 			btnOk.Name = "btnOk";
 			btnOk.Size = new Size(97, 30);
