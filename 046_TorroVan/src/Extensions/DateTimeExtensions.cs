@@ -11,9 +11,9 @@ namespace TorroVan.Extensions
 
         public static System.DateTime LocalToUtc(this System.DateTime source, System.TimeZoneInfo localTimeZone)
         {
-            // Kind is forced to Local so ConvertTimeToUtc accepts the value with a custom zone; a
+            // Kind is forced to Unspecified so ConvertTimeToUtc accepts the value with a custom zone; a
             // Utc-kind input is reinterpreted as wall-clock time in localTimeZone.
-            return System.TimeZoneInfo.ConvertTimeToUtc(System.DateTime.SpecifyKind(source, System.DateTimeKind.Local), localTimeZone);
+            return System.TimeZoneInfo.ConvertTimeToUtc(System.DateTime.SpecifyKind(source, System.DateTimeKind.Unspecified), localTimeZone);
         }
     }
 }
