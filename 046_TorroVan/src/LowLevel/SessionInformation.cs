@@ -44,7 +44,7 @@ namespace TorroVan.LowLevel
             language = "EN";
             locale = CultureInfo.GetCultureInfo("en-US");
             clientAdress = null;
-            creationTime = DateTime.Now.Millisecond;
+            creationTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             lastRequestTime = creationTime;
             status = STATUS_IDLE;
         }
@@ -56,6 +56,7 @@ namespace TorroVan.LowLevel
             passwordRSA = old.passwordRSA;
             onBehalfOf = old.onBehalfOf;
             language = old.language;
+            dataLanguage = old.dataLanguage;
             locale = old.locale;
             if (old.userInfo != null)
             {
@@ -80,7 +81,7 @@ namespace TorroVan.LowLevel
             this.onBehalfOf = onBehalfOf;
             clientAdress = null;
             setLanguage(language);
-            creationTime = DateTime.Now.Millisecond;
+            creationTime = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             lastRequestTime = creationTime;
             status = STATUS_IDLE;
         }
@@ -114,7 +115,7 @@ namespace TorroVan.LowLevel
                 return false;
             }
             SessionInformation compareInfo = (SessionInformation)o;
-            bool comparedb = false;
+            bool comparedb = true;
             if (databaseInfo == null && compareInfo.databaseInfo != null)
             {
                 return false;
