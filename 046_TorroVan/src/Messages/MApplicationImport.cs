@@ -21,13 +21,13 @@ namespace TorroVan.Messages
 		public MApplicationImport() { InitializeSpecificFields(); }
 
 		/// <summary>
-		/// Application is not copied here; the copy keeps its own new empty BinaryData from the
-		/// field initializer.
+		/// Copies the override flags and the application payload.
 		/// </summary>
 		public MApplicationImport( MApplicationImport toCopy )
 		{
 			OverrideJobs = toCopy.OverrideJobs;
 			OverrideSearches = toCopy.OverrideSearches;
+			Application = toCopy.Application;
 		}
 
 		public virtual void Initialize() { InitializeSpecificFields(); }
