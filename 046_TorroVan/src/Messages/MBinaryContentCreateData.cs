@@ -51,8 +51,8 @@ namespace TorroVan.Messages
 
       /// <summary>
       /// CheckDatas gets a new list that holds the same item objects, so changing an item affects
-      /// both copies. A null source list throws. DataAsRawBinary is not copied, so the new instance
-      /// keeps the empty BinaryData set by its field initializer.
+      /// both copies. A null source list throws. DataAsRawBinary refers to the same BinaryData object
+      /// as the source.
       /// </summary>
       public MBinaryContentCreateData(MBinaryContentCreateData toCopy)
       {
@@ -60,6 +60,7 @@ namespace TorroVan.Messages
              (MBinaryContentBaseInfo)Activator.CreateInstance(toCopy.BaseInfo.GetType(), toCopy.BaseInfo);
          CheckDatas = new List<MBinaryContentCheckData>(toCopy.CheckDatas);
          Storage = toCopy.Storage;
+         DataAsRawBinary = toCopy.DataAsRawBinary;
          Encryption = toCopy.Encryption;
          DataAsPath = toCopy.DataAsPath;
       }
