@@ -30,6 +30,7 @@ namespace TorroVan.Messages {
       SourceObject = toCopy.SourceObject != null ? (MCode)Activator.CreateInstance(toCopy.SourceObject.GetType(), toCopy.SourceObject) : null;
       // New list sharing the source's MCode instances.
       ObjectsToMerge = new List<MCode>(toCopy.ObjectsToMerge);
+      Binary = toCopy.Binary;
     }
 
     /// <summary>
