@@ -47,8 +47,8 @@ namespace TorroVan.Messages
 
 
       /// <summary>
-      /// Always returns a filter, even when every criterion is unset. ShowExpired is not copied, so
-      /// the copy takes the default of false. RetentionDefinition is shared with the source.
+      /// Always returns a filter, even when every criterion is unset. ShowExpired is copied from
+      /// the source. RetentionDefinition is shared with the source.
       /// </summary>
       public override MDCObjectSearchFilterBase computeSimplifiedCopy()
       {
@@ -57,7 +57,8 @@ namespace TorroVan.Messages
             RetentionDefinition = this.RetentionDefinition,
             MinExpirationDate = this.MinExpirationDate,
             MaxExpirationDate = this.MaxExpirationDate,
-            HoldMode = this.HoldMode
+            HoldMode = this.HoldMode,
+            ShowExpired = this.ShowExpired
          };
 
       }
