@@ -37,6 +37,10 @@ namespace TorroVan.Messages
         /// <param name="toCopy">The object to copy</param>
         public MDCObjectTypeBCTemplateCreateData(MDCObjectTypeBCTemplateCreateData toCopy) : base(toCopy)
         {
+            if (toCopy != null)
+            {
+                this.BinaryData = toCopy.BinaryData;
+            }
         }
 
         /// <summary>

@@ -307,11 +307,11 @@ namespace TorroVan.Messages
 		
 
 		/// <summary>
-		/// BinaryData is not copied: the copy keeps the fresh empty BinaryData made by its field
-		/// initializer, and only the base fields come from toCopy.
+		/// BinaryData refers to the same BinaryData object as toCopy's.
 		/// </summary>
 		public MDCObjectTypeSigningCertificateCreateData(MDCObjectTypeSigningCertificateCreateData toCopy) : base(toCopy) 
         {
+			BinaryData = toCopy.BinaryData;
 		}
 
 		public override void Initialize() 

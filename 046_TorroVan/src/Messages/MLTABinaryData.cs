@@ -22,9 +22,8 @@ namespace TorroVan.Messages
 		/// </summary>
 		public MLTABinaryData(MLTABinaryData toCopy)
 		{
-			// Binary is not copied, so the new instance keeps the empty BinaryData from its
-			// initializer.
 			this.Seq = ( toCopy.Seq != null ) ? (MLTASEQ)Activator.CreateInstance(toCopy.Seq.GetType(), toCopy.Seq) : null;
+			this.Binary = toCopy.Binary;
 		}
 
 		public virtual void Initialize()

@@ -29,10 +29,10 @@ namespace TorroVan.Messages {
 		}
 		
 		/// <summary>
-		/// Delegates the whole copy to the base class. Binary is not assigned in this body, so the
-		/// copy keeps the fresh BinaryData from its field initializer.
+		/// Delegates the other fields to the base class; Binary refers to toCopy's BinaryData.
 		/// </summary>
 		public MSignatureAddData(MSignatureAddData toCopy) : base(toCopy) {
+			Binary = toCopy.Binary;
 		}
 		
 		public override void Initialize() {

@@ -32,6 +32,7 @@ namespace TorroVan.Messages
 			// The base constructor runs first and copies the signature and base fields before this
 			// line.
 			CertificatePassword = toCopy.CertificatePassword;
+			Certificate = toCopy.Certificate;
 		}
 
 

@@ -19,6 +19,7 @@ namespace TorroVan.Messages
         public MUserSigningCertificateCreateData (MUserSigningCertificateCreateData toCopy)
             : base(toCopy)
         {
+            BinaryData = toCopy.BinaryData;
         }
 
         /// <summary>

@@ -31,6 +31,7 @@ namespace TorroVan.Messages
     /// </summary>
     public MWFTaskUploadFile(MWFTaskUploadFile toCopy)
     {
+      File = toCopy.File;
     }
 
     /// <summary>
