@@ -24,6 +24,7 @@ namespace TorroVan.Messages
 		public MImportBatchDocumentCreateData(MImportBatchDocumentCreateData toCopy) : base(toCopy)
 		{
 			Filename = toCopy.Filename;
+			Binary = toCopy.Binary;
 		}
 
 		public override void Initialize()
