@@ -200,15 +200,13 @@ namespace TorroVan.Messages
 		/// 	
 		/// </param>
 		public void RemoveAllValuesForField(MCode indexField) {
-			// Removes at most one field with this code from each group; the break is also needed
-			// because removing from the list while looping over it would throw. A group holding
-			// the same field twice keeps the later ones.
+			// Removes every field with this code from each group; it loops over a copy because
+			// removing from the list while looping over it would throw.
 			foreach (MIndexGroup group in this.Groups) {
-				foreach (MIndexField field in group.Fields) {
+				foreach (MIndexField field in group.Fields.ToList()) {
 					// Matches the field code in every group, not only in one group.
 					if (field.Code.Code.Equals(indexField.Code)) {
 						group.Fields.Remove(field);
-						break;
 					}
 				}
 			}
