@@ -142,7 +142,7 @@ namespace RenvaVel
         }
 
         /// <summary>
-        /// Collapsed when the total size reads as zero, which is what a UNC cache directory yields.
+        /// Collapsed when the total size reads as zero, which is what a relative or UNC cache directory yields.
         /// </summary>
         public Visibility DiskStatsVisibility
         {
@@ -244,8 +244,8 @@ namespace RenvaVel
         {
             get
             {
-                // If the cache directory is a UNC path we can't query for the amount of space
-                if (SystemVariables.CacheDirectory[0] == '\\' && SystemVariables.CacheDirectory[1] == '\\')
+                // If the cache directory is a relative or UNC path we can't query for the amount of space
+                if (CacheDriveName == null || (SystemVariables.CacheDirectory[0] == '\\' && SystemVariables.CacheDirectory[1] == '\\'))
                 {
                     return 0;
                 }
@@ -283,8 +283,8 @@ namespace RenvaVel
         {
             get
             {
-                // If the cache directory is a UNC path we can't query for the amount of space
-                if (SystemVariables.CacheDirectory[0] == '\\' && SystemVariables.CacheDirectory[1] == '\\')
+                // If the cache directory is a relative or UNC path we can't query for the amount of space
+                if (CacheDriveName == null || (SystemVariables.CacheDirectory[0] == '\\' && SystemVariables.CacheDirectory[1] == '\\'))
                 {
                     return 0;
                 }
