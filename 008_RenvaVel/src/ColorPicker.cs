@@ -95,14 +95,13 @@ namespace RenvaVel
 
 
         /// <summary>
-        /// Reads data directly, so it depends on RegionColor having been read since the last IsBAW
-        /// change.
+        /// Reads through RegionColor, so the gallery is built first if it does not exist yet.
         /// </summary>
         public static System.Windows.Media.Brush SelectedItem
         {
             get
             {
-                return ColorPicker.data.SelectedItem;
+                return ((GalleryColorData<System.Windows.Media.Brush>)ColorPicker.RegionColor).SelectedItem;
             }
         }
 
