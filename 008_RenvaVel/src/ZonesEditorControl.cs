@@ -277,6 +277,12 @@ namespace RenvaVel
 				
 				if (zone != null)
 				{
+					if (e.ChangedButton == MouseButton.Left && e.ClickCount > 1)
+					{
+						ZoneProperties.Edit(zone, "Edit Zone", Owner);
+						return;
+					}
+
 					// A click on a zone that is already part of a multi-selection only moves the
 					// current zone and keeps the group.
 					if (IsSelecting && selection != null && selection.Contains(zone))
@@ -310,12 +316,9 @@ namespace RenvaVel
 				// start a preview for a "drag-select"
 				start = e.GetPosition(PreviewCanvas);
 
-				// In select mode no rectangle is drawn, so the button-up only releases capture and
-				// returns because preview is null.
-				if (!IsSelecting)
-				{
-					CreatePreview();
-				}
+				// A preview rectangle is drawn in both modes; in select mode its area picks the
+				// zones at button-up.
+				CreatePreview();
 
 				// capture the mouse until button is released
 				// in all cases, mark the event routed since we processed it
@@ -454,8 +457,18 @@ namespace RenvaVel
 				var t = PageReader.Instance.AnalyzeAsync(Zones, detectZone, activerect,
 					ZoneCreationFlags.OverlayHits | ZoneCreationFlags.UnionIfSameOverlay);
 				// The continuation runs off the UI thread; RemoveAndRead marshals the canvas
-				// removal through the Dispatcher.
-				t.ContinueWith(task => { RemoveAndRead(analyzing, task.Result); });
+				// removal and the selection through the Dispatcher.
+				t.ContinueWith(task =>
+				{
+					if (task.IsFaulted || task.IsCanceled)
+					{
+						Remove(analyzing);
+						if (task.Exception != null)
+							Dispatcher.BeginInvoke(new Action(() => { throw task.Exception; }));
+						return;
+					}
+					RemoveAndRead(analyzing, task.Result);
+				});
 				return;
 			}			
 			else
@@ -672,7 +685,7 @@ namespace RenvaVel
 			{
 				zone.IsDefined = true;
 			}
-			SetSelection(zones);
+			Dispatcher.Invoke(new Action(() => SetSelection(zones)));
 			PageReader.Instance.Read(zones);
 		}
 
