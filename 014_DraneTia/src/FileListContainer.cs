@@ -47,14 +47,18 @@ namespace DraneTia
             {
                 if (!File.Exists(file)) return;
                 var f = XmlReader.Create(file);
-                while (f.Read())
+                var consumed = false;
+                Func<string> read = () => { consumed = true; return f.ReadElementContentAsString(); };
+                while (consumed || f.Read())
+                {
+                    consumed = false;
                     if (f.NodeType == XmlNodeType.Element)
                         if (f.Name.Equals("Date", StringComparison.InvariantCultureIgnoreCase))
-                            AddVariable("Mail.Date", f.ReadElementContentAsString());
+                            AddVariable("Mail.Date", read());
                         else if (f.Name.Equals("Subject", StringComparison.InvariantCultureIgnoreCase))
-                            AddVariable("Mail.Subject", f.ReadElementContentAsString());
+                            AddVariable("Mail.Subject", read());
                         else if (f.Name.Equals("Received", StringComparison.InvariantCultureIgnoreCase))
-                            AddVariable("Mail.Received", f.ReadElementContentAsString());
+                            AddVariable("Mail.Received", read());
                         else if (f.Name.Equals("From", StringComparison.InvariantCultureIgnoreCase))
                             addVariables(f, "Mail.From");
                         else if (f.Name.Equals("To", StringComparison.InvariantCultureIgnoreCase))
@@ -63,6 +67,7 @@ namespace DraneTia
                             addVariables(f, "Mail.Cc");
                         else if (f.Name.Equals("Reply-To", StringComparison.InvariantCultureIgnoreCase))
                             addVariables(f, "Mail.ReplyTo");
+                }
                 if (f != null)
                     f.Dispose();
             }
@@ -74,8 +79,10 @@ namespace DraneTia
             private void addVariables(XmlReader xml, string label)
             {
                 var depth = xml.Depth;
+                bool consumed;
                 do
                 {
+                    consumed = false;
                     if (xml.NodeType == XmlNodeType.Element)
                         if (xml.Name.Equals("DisplayName", StringComparison.InvariantCultureIgnoreCase) ||
                             xml.Name.Equals("MailAddress", StringComparison.InvariantCultureIgnoreCase))
@@ -84,12 +91,13 @@ namespace DraneTia
                             if (xml.Name.Equals("DisplayName", StringComparison.InvariantCultureIgnoreCase))
                                 l += ".DisplayNames";
                             var v = xml.ReadElementContentAsString();
+                            consumed = true;
                             if (Variables.ContainsKey(l))
                                 v = Variables[l]?.ToString() + ";" + v;
                             Variables[l] = v;
                         }
                 }
-                while (xml.Read() && xml.Depth > depth);
+                while ((consumed || xml.Read()) && xml.Depth > depth);
             }
         }
         /// <summary>
@@ -732,7 +740,7 @@ namespace DraneTia
         /// </summary>
         void add(string root)
         {
-            var folder = Path.GetDirectoryName(root);
+            var folder = Path.GetFileName(root);
             FLFile original = null;
             var hasColor = false;
             string colorRoot = Path.Combine(root, "color");
@@ -917,9 +925,9 @@ namespace DraneTia
                 else if ((file.Contains('*')) && Directory.Exists(Path.GetDirectoryName(file)))
                 {
                     tmpFiles = WatchedFileList.GetFiles(Directories[directoryIndex].RootPath, Path.GetDirectoryName(file), Path.GetFileName(file), context, settings);
-                    Directories[directoryIndex].Files.AddRange(tmpFiles.Where(foundFile => !IsExcluded(foundFile)));
+                    Directories[directoryIndex].Files.AddRange(tmpFiles.Where(foundFile => !IsExcluded(foundFile) && !isQueuedElsewhere(directoryIndex, foundFile)));
                 }
-                else if (!IsExcluded(file) && WatchedFileList.FileIsReady(file, context, settings))
+                else if (!IsExcluded(file) && !isQueuedElsewhere(directoryIndex, file) && WatchedFileList.FileIsReady(file, context, settings))
                     Directories[directoryIndex].Files.Add(file);
             }
             switch (settings.Sorting)
@@ -936,6 +944,10 @@ namespace DraneTia
                     break;
             }
             fileIndex = -1;
+        }
+        private bool isQueuedElsewhere(int directoryIndex, string file)
+        {
+            return Directories.Where((d, i) => i != directoryIndex && d.Files != null).Any(d => d.Files.Contains(file));
         }
         bool IsDocumentExtension(string ext)
         {
