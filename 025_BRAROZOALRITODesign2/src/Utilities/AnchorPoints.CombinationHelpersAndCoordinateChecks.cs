@@ -123,14 +123,14 @@ namespace BRAROZO.ALRITO.Design2.Utilities
 
 				for (int i = 0; i < resultlist.Count; i++)
 				{
-					// The counter restarts for each combination. It counts the entries of that
-					// combination that match some point of the given list.
+					// The counter restarts for each combination. It counts the points of the
+					// given list that match some entry of that combination.
 					int equalAnchorPoints = 0;
-					for (int j = 0; j < resultlist[i].Count; j++)
+					for (int j = 0; j < anchorpointList.Count; j++)
 					{
-						for (int k = 0; k < anchorpointList.Count; k++)
+						for (int k = 0; k < resultlist[i].Count; k++)
 						{
-							if (IsEqual(resultlist[i][j], anchorpointList[k]))
+							if (IsEqual(resultlist[i][k], anchorpointList[j]))
 							{
 								equalAnchorPoints++;
 								break;
