@@ -344,6 +344,8 @@ namespace CyvaTixApi
                             string key = xml.GetAttribute("key");
                             if (!string.IsNullOrEmpty(key))
                                 Options[key] = xml.ReadElementContentAsString();
+                            else
+                                xml.Skip();
                         }
                         else if (xml.NodeType == XmlNodeType.Element && string.Equals(xml.Name, "Description", StringComparison.InvariantCultureIgnoreCase))
                         {
@@ -371,15 +373,18 @@ namespace CyvaTixApi
                                     imageProcessing.Parent = Operations;
                                     imageProcessing.IsDisabled = false;
                                     imageProcessing.IsFrozen = true;
-                                }
 
-                                Operations.Children.Remove(imageProcessing);
-                                Operations.Children.Insert(0, imageProcessing);
+                                    Operations.Children.Remove(imageProcessing);
+                                    Operations.Children.Insert(0, imageProcessing);
+                                }
                             }
 
-                            Operations.Children[0].IsFrozen = true;
-                            Operations.Children[0].IsDisabled = false;
-                            Operations.Children[0].Condition = new Expression.BooleanExpression();
+                            if (Operations.Children.Count > 0 && Operations.Children[0] is OperationStackSettings)
+                            {
+                                Operations.Children[0].IsFrozen = true;
+                                Operations.Children[0].IsDisabled = false;
+                                Operations.Children[0].Condition = new Expression.BooleanExpression();
+                            }
                         }
                         else if (xml.NodeType == XmlNodeType.Element && string.Equals(xml.Name, "Parameters", StringComparison.InvariantCultureIgnoreCase))
                         {
@@ -837,8 +842,9 @@ namespace CyvaTixApi
                 if (batchDefinition.Images != null)
                     Upgrade |= batchDefinition.Images.Cleanup(sampleFolder);
 
-                // Unlike the guarded Cleanup call above, AddRange throws when Images is null.
-                allImages.AddRange(batchDefinition.Images);
+                // As with the Cleanup call above, a null Images collection is skipped.
+                if (batchDefinition.Images != null)
+                    allImages.AddRange(batchDefinition.Images);
             }
 
             // With batches hidden, the batch collection is detached and replaced in the tree by an
@@ -864,7 +870,8 @@ namespace CyvaTixApi
                 if (documentDefinition.Images != null)
                     Upgrade |= documentDefinition.Images.Cleanup(sampleFolder);
 
-                allImages.AddRange(documentDefinition.Images);
+                if (documentDefinition.Images != null)
+                    allImages.AddRange(documentDefinition.Images);
             }
 
             if (!SystemVariables.ShowDocuments)
