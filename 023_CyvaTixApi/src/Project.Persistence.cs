@@ -257,15 +257,6 @@ namespace CyvaTixApi
             {
                 string hash = Crypto.Hash(this.Write(false));
                 this.hasChanges = !String.Equals(_footprint, hash);
-                // The footprint is replaced before the prompt, so if the user answers No, a later
-                // HasChanges call compares against this unsaved state and reports no change.
-                _footprint = hash;
-            }
-            
-
-            if(_limitedFootprint != null)
-            {
-                _limitedFootprint = Crypto.Hash(this.Write(true));
             }
 
             // The prompt appears only for a project that is not new, with changes, and not saved
