@@ -454,6 +454,8 @@ namespace CyvaTixApi
                 ExtractFingerPrintSettings.SetOption("classify", alternatePath);
             }
 
+            if (!System.IO.File.Exists(alternatePath)) return;
+
             XmlReader reader = null;
             try
             {
