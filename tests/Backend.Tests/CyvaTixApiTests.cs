@@ -277,6 +277,63 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         }
     }
 
+    // An option without a key (a file edited by hand) is passed over, not read again and again.
+    [Fact]
+    public void AProjectOptionWithoutAKeyIsPassedOver()
+    {
+        var project = fixture.NewProject("Options");
+        var file = XDocument.Load(project.FilePath);
+        file.Root.AddFirst(new XElement("Option", "no key"));
+        file.Save(project.FilePath);
+
+        var loaded = new Project(null, true) { FilePath = project.FilePath };
+        Assert.True(System.Threading.Tasks.Task.Run(() => loaded.Load(true)).Wait(TimeSpan.FromSeconds(60)));
+        Assert.Equal("Options", loaded.DisplayName);
+    }
+
+    // A batch's description (the machine that made it) is kept in its batch file.
+    [Fact]
+    public void ABatchKeepsItsDescriptionInTheRepository()
+    {
+        var repository = Path.Combine(fixture.Dir, "Descriptions");
+        Directory.CreateDirectory(repository);
+        var server = new ProjectManagerService(repository);
+        var token = User.AutomaticUserId;
+        var managed = new ManagedProject(fixture.NewProject("Receipts"));
+        server.CreateManagedProject(token, managed);
+        var batch = server.CreateManagedBatch(token, "B1", managed.Id, Guid.NewGuid());
+
+        var stored = new ProjectManagerService(repository).GetManagedBatch(token, managed.Id, batch.Id);
+        Assert.EndsWith(Environment.MachineName, stored.Description);
+    }
+
+    // 020's host downloads through the asynchronous pattern: the result carries the call's state and gives the file.
+    [Fact]
+    public void AFileIsDownloadedThroughTheAsynchronousPattern()
+    {
+        var repository = Path.Combine(fixture.Dir, "Downloads");
+        Directory.CreateDirectory(repository);
+        File.WriteAllText(Path.Combine(repository, "a.txt"), "abc");
+        var server = new ProjectManagerService(repository);
+
+        var result = server.BeginDownload(new DownloadParameters { path = "a.txt" }, r => { }, "call");
+        Assert.Equal("call", result.AsyncState);
+        Assert.Equal(3, server.EndDownload(result).size);
+    }
+
+    // Recipients written on one line (as by hand) are all read.
+    [Fact]
+    public void RecipientsWrittenOnOneLineAreAllRead()
+    {
+        var folder = Path.Combine(fixture.Dir, "Recipients");
+        Directory.CreateDirectory(folder);
+        var names = new[] { "north", "south", "east" };
+        File.WriteAllText(Path.Combine(folder, "recipients.ipmx"), "<Recipients>" + string.Concat(names.Select(name =>
+            $"<Recipient guid=\"{Guid.NewGuid()}\" name=\"{name}\"><Description><![CDATA[{name} office]]></Description></Recipient>")) + "</Recipients>");
+
+        Assert.Equal(names, AccessControl.Load(folder, false).Recipients.Select(r => r.Name));
+    }
+
     const string Dsn = "DSN=DrareNoODBC;Uid=drareno;Pwd=drareno";
 
     /// <summary>A project server's repository (as 020 opens it) keeping its batches in the database, made anew.</summary>

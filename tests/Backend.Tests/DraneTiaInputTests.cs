@@ -136,6 +136,19 @@ public class DraneTiaInputTests : IDisposable
         Assert.Equal(new[] { "-: t", "-: n" }, Run(settings));
     }
 
+    // In sorted mode a file named by its full path is taken once, not once per folder.
+    [Fact]
+    public void ARootedFileIsTakenOnceInSortedFolders()
+    {
+        Picture(Path.Combine(_in, "a", "a1.tif"));
+        Picture(Path.Combine(_in, "c1.tif"));
+        var settings = Settings("*.tif;" + Picture(Path.Combine(_dir, "other", "x.tif")));
+        settings.IsRecursing = true;
+        settings.IsHierarchical = false;
+        settings.Sorting = SortMode.SortedByName;
+        Assert.Equal(new[] { "-: a1", "-: x", "-: c1" }, Run(settings));
+    }
+
     [Fact]
     public void TimeLockStopsAtAFileStillInUse()
     {
@@ -219,6 +232,30 @@ public class DraneTiaInputTests : IDisposable
         Assert.False(File.Exists(Path.Combine(signal, "job2")));
     }
 
+    // A copy of the settings keeps the signal folder and the bitonal flag.
+    [Fact]
+    public void ACopyOfTheSettingsKeepsTheSignalFolder()
+    {
+        var signal = Directory.CreateDirectory(Path.Combine(_dir, "signal")).FullName;
+        Picture(Path.Combine(_in, "job1", "a.tif"));
+        Picture(Path.Combine(_in, "job2", "b.tif"));
+        File.WriteAllText(Path.Combine(signal, "job2"), "");
+        var settings = Settings();
+        settings.Signal.Expression = "\"" + signal + "\"";
+        settings.Bitonal = true;
+        var copy = (InputFileSettings)settings.Clone();
+        Assert.True(copy.Bitonal);
+        Assert.Equal(new[] { "job2: b" }, Run(copy));
+    }
+
+    // A bare star in a hot folder finds files of any extension ready.
+    [Fact]
+    public void ABareStarFindsFilesReady()
+    {
+        Picture(Path.Combine(_in, "a.tif"));
+        Assert.True(Settings("*").HasFilesReady());
+    }
+
     // In a watched folder each file is taken once it is idle; the next runs take only what arrived since.
     [Fact]
     public void WatchedFolderTakesEachFileOnce()
@@ -271,6 +308,25 @@ public class DraneTiaInputTests : IDisposable
         Assert.Empty(Run(settings));
     }
 
+    // A mail index written without whitespace between its elements is read whole; Mail.Name is the mail folder's name.
+    [Fact]
+    public void MailIndexWithoutWhitespaceIsReadWhole()
+    {
+        File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(_in, "signal")).FullName, "M1.converted"), "");
+        var data = Path.Combine(_in, "data", "M1");
+        Picture(Path.Combine(data, "MailBody.tif"));
+        File.WriteAllText(Path.Combine(data, "Mail.ind.xml"), "<Mail><Subject>Invoice 7</Subject><Date>2024-05-02</Date>" +
+            "<To><MailAddress>b@example.com</MailAddress><MailAddress>c@example.com</MailAddress></To></Mail>");
+        var settings = Settings();
+        settings.Mail = true;
+        settings.MailBody = true;
+        var global = new GlobalContext();
+        Run(settings, global);
+        Assert.Equal("2024-05-02", global.Variables["Mail.Date"]);
+        Assert.Equal("b@example.com;c@example.com", global.Variables["Mail.To"]);
+        Assert.Equal("M1", global.Variables["Mail.Name"]);
+    }
+
     [Fact]
     public void ImportedFilesAreBackedUpOrDeletedAfterTheRun()
     {
@@ -290,6 +346,19 @@ public class DraneTiaInputTests : IDisposable
         settings.DeleteAfter = true;
         Run(settings);
         Assert.Empty(Directory.GetFiles(_in, "*", SearchOption.AllDirectories));
+    }
+
+    // A backup folder that can't be made stops the deletion: the files stay where they were.
+    [Fact]
+    public void FilesAreNotDeletedWhenTheBackupFolderCannotBeMade()
+    {
+        Picture(Path.Combine(_in, "a.tif"));
+        File.WriteAllText(Path.Combine(_dir, "file"), "");
+        var settings = Settings();
+        settings.Backup.Expression = "\"" + Path.Combine(_dir, "file", "backup") + "\"";
+        settings.DeleteAfter = true;
+        Assert.ThrowsAny<IOException>(() => Run(settings));
+        Assert.True(File.Exists(Path.Combine(_in, "a.tif")));
     }
 
     // An unreadable file of a mail folder is reported by the service's error mail (023's EmailService, to the SMTP
@@ -375,5 +444,19 @@ public class DraneTiaInputTests : IDisposable
         settings.SetOption("imageType", "All");
         Run(settings, global);
         Assert.Equal(new[] { "D11c", "D11b", "D12c", "D12b", "D22c", "D22b" }, _handed);
+    }
+
+    // With all image types, a normal pass leaves a deleted image out.
+    [Fact]
+    public void ADeletedImageIsNotReplayed()
+    {
+        var batch = new Node(ItemType.Root, "Root").Add(Folder.Create(null, ItemType.Batch, false));
+        var page = batch.Add(Folder.Create(batch, ItemType.Document, true)).Add(new Page("P1"), ItemType.Page, "P1");
+        page.Add(new Node(new IPSxCore.Image { Name = "P1c" }) { ImageType = ImageType.Color });
+        page.Add(new Node(new IPSxCore.Image { Name = "P1b" }) { ImageType = ImageType.Bitonal }).IsDeleted = true;
+        var settings = PluginManager.CreateSettings("InputStorage");
+        Assert.True(settings.SetOption("imageType", "All"));
+        Run(settings, new GlobalContext { Folder = (Folder)batch.Item, IsReadingStorage = true });
+        Assert.Equal(new[] { "P1c" }, _handed);
     }
 }

@@ -157,4 +157,24 @@ public class DraneTiaMailTests : IDisposable
             SystemVariables.SetDataDir(null);
         }
     }
+
+    // A provider edited in the settings' copy, none added or removed, is merged back.
+    [Fact]
+    public void AnEditedProviderIsMergedBackFromTheCopy()
+    {
+        Directory.CreateDirectory(Path.Combine(_dir, "Settings"));
+        SystemVariables.SetDataDir(_dir);
+        try
+        {
+            var providers = new EmailAddressBookProviderCollection { EmailAddressBookProvider.NewInstance(Guid.NewGuid(), "Mapi", "Office") };
+            var copy = providers.Cloned;
+            copy[0].Name = "Edited";
+            providers.UpdateFrom(copy);
+            Assert.Equal("Edited", providers[0].Name);
+        }
+        finally
+        {
+            SystemVariables.SetDataDir(null);
+        }
+    }
 }

@@ -144,6 +144,45 @@ public class DraneTiaOutputTests : IDisposable
         });
     }
 
+    // A run aborted after a document was finished (its file written and recorded) keeps that file.
+    [Fact]
+    public void AbortAfterAFinishedDocumentKeepsItsFile()
+    {
+        var settings = New("AdvancedOutputImageFile", "output", _out, "format", "tif");
+        var plugin = PluginManager.GetPlugin(PluginManager.GetFactory(settings.Name));
+        var context = plugin.Begin(settings);
+        var global = new GlobalContext { ImageTotalCount = 2 };
+        var stream = context.Stream = new StreamContext(global);
+        var document = new Document("D1");
+        var documentNode = new Node(new Folder(ItemType.Batch, "B1")).Add(new Node(document));
+        global.Document = document;
+        for (int p = 1; p <= 2; p++)
+        {
+            var page = new Page("D1p" + p);
+            var pageNode = documentNode.Add(new Node(page));
+            pageNode.Add(new Node(new IPSxCore.Image(Picture(page.Name))));
+            stream.Node = pageNode;
+            stream.ImageIndex = global.ImageIndex = p;
+            stream.LastImage = p == 2;
+            global.Page = page;
+            plugin.Run(context);
+        }
+        plugin.Abort(context);
+        Assert.True(File.Exists(Assert.Single(global.OutputDocuments)));
+    }
+
+    // A copy of PDF settings protects its output as the original does.
+    [Fact]
+    public void PdfSettingsCloneKeepsPasswordsAndPermissions()
+    {
+        var settings = (OutputPdfSettings)New("OutputPdf");
+        settings.OpenPassword = "open";
+        settings.OpenPasswordEnabled = true;
+        settings.PrintingAllowed = 2;
+        var clone = (OutputPdfSettings)settings.Clone();
+        Assert.Equal(("open", true, 2), (clone.OpenPassword, clone.OpenPasswordEnabled, clone.PrintingAllowed));
+    }
+
     // The copy connector copies the documents the output wrote into its folder at the end, then writes the signal;
     // a name already there is renamed, overwritten or stops the copy, as the settings say.
     [Fact]

@@ -225,6 +225,77 @@ public class IPSxDesignerTests : IDisposable
         }
     }
 
+    [Fact]
+    public void TheOutputTypesColourModesStayOpenAndAutomaticAloneIsAChoice()
+    {
+        // The output type's condition page without its view: Automatic alone lets the wizard go on; a colour mode ticked
+        // clears Automatic and leaves the colour modes open.
+        var page = FormatterServices.GetUninitializedObject(typeof(AddOutputTypeConditionControl));
+        var boxes = new[] { "Color", "Grayscale", "BlackAndWhite", "Automatic" }.ToDictionary(name => name, name => new System.Windows.Controls.CheckBox());
+        foreach (var box in boxes)
+            Set(page, box.Key, box.Value);
+        boxes["Automatic"].IsChecked = true;
+        Assert.True(((AddOutputTypeConditionControl)page).IsValid());
+        boxes["Color"].IsChecked = true;
+        Run(page, "UpdateBpp", boxes["Color"], null);
+        Assert.Equal((false, true), (boxes["Automatic"].IsChecked == true, boxes["Color"].IsEnabled));
+    }
+
+    [Fact]
+    public void TheSeparationPagesNotEqualsWithMatchCaseHoldsForAnotherValue()
+    {
+        // The separation page on a zone's value, "!=" with match case, its work run without its view: the condition it
+        // writes holds for a page whose value differs and not for one of that value.
+        Project.Current = new Project();
+        try
+        {
+            var wizard = (WizardControl)FormatterServices.GetUninitializedObject(typeof(WizardControl));
+            wizard.ExpressionBase = new BooleanExpression();
+            var page = (AddSeparationBasedOnExtractDataControl)FormatterServices.GetUninitializedObject(typeof(AddSeparationBasedOnExtractDataControl));
+            Set(page, "wizard", wizard);
+            Set(page, "lstZones", new System.Windows.Controls.ListView { SelectedItem = new RenvaVel.ExpressionItem(new Variable("Image.Total")) });
+            Set(page, "cbxStringOperator", new System.Windows.Controls.ComboBox { SelectedItem = new RenvaVel.ExpressionItem("!=", "") });
+            Set(page, "cbxMatchCase", new System.Windows.Controls.CheckBox { IsChecked = true });
+            page.StringValue = "abc";
+            page.Validate();
+            Assert.Equal(new object[] { true, false }, new[] { "xyz", "abc" }.Select(value => wizard.Condition.Evaluate(new VariableCollection { ["Image.Total"] = value })));
+        }
+        finally
+        {
+            Project.Current = null;
+        }
+    }
+
+    [Fact]
+    public void ThePageTypeChosenAgainReplacesTheOneChosenBefore()
+    {
+        // Back on the page-type page of an output type's condition and Next again with another type: the condition tests
+        // that type only (the page's work run without its view).
+        Project.Current = new Project();
+        try
+        {
+            var wizard = (WizardControl)FormatterServices.GetUninitializedObject(typeof(WizardControl));
+            wizard.ExpressionBase = new BooleanExpression("Image.Front");
+            var page = (SelectPageControl)FormatterServices.GetUninitializedObject(typeof(SelectPageControl));
+            var list = new System.Windows.Controls.ListView();
+            Set(page, "wizard", wizard);
+            Set(page, "lstPages", list);
+            foreach (string type in new[] { "Invoice", "Letter" })
+            {
+                list.SelectedItem = new PageDefinition { DisplayName = type };
+                page.Validate();
+            }
+            Assert.Equal("Image.Front && Page.Type == \"Letter\"", wizard.ExpressionBase.Expression);
+        }
+        finally
+        {
+            Project.Current = null;
+        }
+    }
+
+    internal static void Set(object target, string name, object value) =>
+        target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+
     internal static object Run(object target, string name, params object[] args) =>
         target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
 

@@ -151,6 +151,14 @@ public class IPSxServerTests : IClassFixture<IPSxServerFixture>
         Assert.Equal(page, File.ReadAllBytes(Path.Combine(folder, "page1.tif")));
     }
 
+    // A project's batch listing is refused to a call without a logged-in user's token.
+    [Fact]
+    public void RefusesBatchListingsWithoutAToken()
+    {
+        var project = NewProject(_server.Remote(), "Listings");
+        Assert.ThrowsAny<System.ServiceModel.FaultException>(() => _server.Client().GetBatchIds(project.Id));
+    }
+
     [Fact]
     public void ServesUsersGroupsCountersErrorsAndListings()
     {

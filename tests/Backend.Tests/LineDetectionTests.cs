@@ -99,6 +99,34 @@ namespace Backend.Tests
             Assert.Equal(30 / 1.1, offsetY, 0);
         }
 
+        // A saved configuration without its anchor point list loads with an empty list.
+        [Fact]
+        public void ConfigurationWithoutAnchorPointListLoads()
+        {
+            var saved = new Node();
+            new AnchorPointDetectionParameters().WriteValues(saved.AddSubnode("AnchorPointDetectionParameters"));
+            var config = new AnchorPointConfigurationInCID();
+            config.ReadValues(saved);
+            Assert.Empty(config.AnchorPointList);
+        }
+
+        // A set holding a stored combination's one corner and a further corner is not that combination
+        // (whose other entries are placeholders).
+        [Fact]
+        public void FullerSetIsNotPartOfACombinationWithPlaceholders()
+        {
+            AnchorPoint Corner(int x)
+            {
+                var corner = new AnchorPoint { AnchorPointType = APType.Corner_top_left };
+                corner.HorizontalLine.X = x;
+                return corner;
+            }
+            var stored = new AnchorPointList { Corner(100), new AnchorPoint(), new AnchorPoint(), new AnchorPoint() };
+            var fuller = new AnchorPointList { Corner(100), Corner(900), new AnchorPoint(), new AnchorPoint() };
+            Assert.False(AnchorPoints.IsAnchorPointListPartOfCombination(fuller, new AnchorPointCombinationList { stored }));
+            Assert.True(AnchorPoints.IsAnchorPointListPartOfCombination(stored, new AnchorPointCombinationList { stored }));
+        }
+
         [Fact]
         public void CheckBoxGroupStatesOfMarkedEmptyAndFilledBoxes()
         {

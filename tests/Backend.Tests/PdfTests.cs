@@ -73,6 +73,16 @@ public class PdfTests : IDisposable
     }
 
     [Fact]
+    public void RenderingAgainIntoTheSameFolderReplacesThePages()
+    {
+        string outDir = Path.Combine(_dir, "again");
+        string pattern = Path.Combine(outDir, "page%d.jpg");
+        Assert.Equal(0, Run("/c:print", "/s:" + _plain, "/d:" + pattern, "/rx:72", "/j:80"));
+        Assert.Equal(0, Run("/c:print", "/s:" + _plain, "/d:" + pattern, "/rx:72", "/j:80"));
+        Assert.Equal(new[] { "page1.jpg", "page2.jpg", "page3.jpg" }, Files(outDir));
+    }
+
+    [Fact]
     public void WrongPasswordCountsZeroAndRendersNothing()
     {
         string txt = Path.Combine(_dir, "pages.txt");

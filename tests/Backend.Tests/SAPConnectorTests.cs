@@ -177,4 +177,21 @@ public class SAPConnectorTests : IDisposable
         Assert.Equal(ErrorCode.BadParams, e.Code);
         Assert.Contains(reason, ((ICException) e.InnerException).Detail);
     }
+
+    [Fact]
+    public void ADocumentWithoutFieldsStillSendsTheMandatoryRows()
+    {
+        File.WriteAllText(Path.Combine(_dir, "bare.xml"), "<execute><object type=\"Document\" name=\"D1\"><file>a.tif</file></object></execute>");
+
+        Assert.Equal(0, Console(Config(), "/target:SAP", "/execute:" + Path.Combine(_dir, "bare.xml")));
+
+        Assert.Equal(new[] {"EXTERNALDOCUMENTTYPE=ZINV", "EXTERNALSOURCE=IRISCLNT", "DUMMY=IRISCLNT"},
+            Rows(Call(Path.Combine("PSIDDI", "CONNECT")), "IT_FIELDS"));
+    }
+
+    [Fact]
+    public void TheAsservOptionGivesTheTypeAPort()
+    {
+        Assert.Equal("3377", PsiSap.SapConnectionConfig.ParseAndValidate("sap://CLIENT=1@A/h/00?NAME=N&ASSERV=3377")["ASSERV"]);
+    }
 }

@@ -35,5 +35,16 @@ namespace Backend.Tests
             Assert.Null(TermStore.GetInstance("<TS"));
             Assert.Null(TermStore.GetInstance(""));
         }
+
+        [Fact]
+        public void TermsWithTheSameLabelPathKeepTheFirst()
+        {
+            var xml = Xml.Replace("</Container>",
+                "<T a9=\"d\"><LS><TL a32=\"Europe\"/></LS><TMS><TM a24=\"" + Set + "\" a45=\"d\"/></TMS></T></Container>");
+
+            var all = TermStore.GetInstance(xml).TermSet.GetTerms(System.Guid.Empty.ToString());
+
+            Assert.Equal("a", all["Europe"]);
+        }
     }
 }

@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using TorroVan.Extensions;
 using TorroVan.LowLevel;
 using TorroVan.Messages;
 using TorroVan.Services;
@@ -210,9 +211,96 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
     }
 
     [Fact]
+    public void ChunkedStreamReadsToItsEndAndRefusesACutOne()
+    {
+        byte[] bytes = Encoding.ASCII.GetBytes("chunked payload");
+        var encoded = new MemoryStream();
+        var writer = new ChunkedOutputStream(encoded, 4);
+        writer.Write(bytes, 0, bytes.Length);
+        writer.Close();
+
+        var decoded = new MemoryStream();
+        new ChunkedInputStream(new MemoryStream(encoded.ToArray()), 4).CopyTo(decoded);
+        Assert.Equal(bytes, decoded.ToArray());
+
+        var cut = new MemoryStream(encoded.ToArray(), 0, (int)encoded.Length - 2);
+        Assert.Throws<IOException>(() => new ChunkedInputStream(cut, 4).CopyTo(new MemoryStream()));
+    }
+
+    // The backend answers each table load with a new info.
+    private class XServiceApplicationBackend : System.Runtime.Remoting.Proxies.RealProxy
+    {
+        public XServiceApplicationBackend() : base(typeof(IXServiceApplicationService)) { }
+
+        public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+        {
+            var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+            return new System.Runtime.Remoting.Messaging.ReturnMessage(new MXSAMasterDataTableInfo(), null, 0, call.LogicalCallContext, call);
+        }
+    }
+
+    [Fact]
+    public void CachedTablesOfApplicationsWhoseJoinedCodesMatchStayApart()
+    {
+        var cached = new PresentationXServiceApplicationService((IXServiceApplicationService)new XServiceApplicationBackend().GetTransparentProxy());
+        MXSAMasterDataTableInfo first = cached.LoadMasterDataTable(new MCode("AB"), new MCode("C"));
+        Assert.Same(first, cached.LoadMasterDataTable(new MCode("AB"), new MCode("C")));
+        Assert.NotSame(first, cached.LoadMasterDataTable(new MCode("A"), new MCode("BC")));
+    }
+
+    // The backend counts the instance loads it answers; other calls return nothing.
+    private class AccessControlListBackend : System.Runtime.Remoting.Proxies.RealProxy
+    {
+        public int InstanceLoads;
+
+        public AccessControlListBackend() : base(typeof(IAccessControlListService)) { }
+
+        public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+        {
+            var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+            object result = null;
+            if (call.MethodName == "LoadInstance")
+            {
+                InstanceLoads++;
+                result = new MAccessControlListInstanceInfo();
+            }
+            return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
+        }
+    }
+
+    [Fact]
+    public void AnAccessControlListInstanceIsLoadedAgainAfterItsUpdate()
+    {
+        var backend = new AccessControlListBackend();
+        var cached = new PresentationAccessControlListService((IAccessControlListService)backend.GetTransparentProxy());
+        cached.LoadInstance(new MCode("ACL"));
+        cached.LoadInstance(new MCode("ACL"));
+        Assert.Equal(1, backend.InstanceLoads);
+        cached.Update(new MCode("ACL"), new MAccessControlListData());
+        cached.LoadInstance(new MCode("ACL"));
+        Assert.Equal(2, backend.InstanceLoads);
+    }
+
+    [Fact]
     public void OnlyTheDatabasesAdministratorIsLoggedOnTheAdminDatabase()
     {
         Assert.True(new SessionInformation(SessionInformation.DBSA_LOGIN, null, "dbsa", "pw", null, "EN").isLoggedOnAdminDatabase());
         Assert.False(new SessionInformation(SessionInformation.DBSA_LOGIN, null, "alice", "pw", null, "EN").isLoggedOnAdminDatabase());
+    }
+
+    [Fact]
+    public void LocalToUtcConvertsFromTheGivenZone()
+    {
+        var zone = TimeZoneInfo.CreateCustomTimeZone("Test+3", TimeSpan.FromHours(3), "Test+3", "Test+3");
+
+        Assert.Equal(new DateTime(2024, 5, 1, 9, 0, 0), new DateTime(2024, 5, 1, 12, 0, 0).LocalToUtc(zone));
+    }
+
+    [Fact]
+    public void ASessionWithoutDatabaseEqualsItsCopy()
+    {
+        var session = new SessionInformation(SessionInformation.DBSA_LOGIN, null, "alice", "pw", null, "EN");
+
+        Assert.True(session.Equals(new SessionInformation(session)));
     }
 }
