@@ -128,7 +128,7 @@ namespace CyvaTixApi
 		public void ConcatLog(Guid token, string file)
 		{
 			CheckToken(token);
-			if (Path.IsPathRooted(file) || file.Split('\\', '/').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));
+			CheckRelativePath(file);
 			var remotePath = Path.Combine(LogDir, file);
 			if (!File.Exists(remotePath)) return;
 			var read = FileIO.ReadAllLinesWithRetry(remotePath, out string[] entries, "ConcatLog read " + file);
@@ -367,12 +367,21 @@ namespace CyvaTixApi
 			CurrentConfiguration.CommitProjectStats(projectId);
 		}
 
+		/// <summary>
+		/// Refuses a client's path that is rooted or steps up with "..", so it stays inside the folder it
+		/// is joined to.
+		/// </summary>
+		private static void CheckRelativePath(string path)
+		{
+			if (Path.IsPathRooted(path) || path.Split('\\', '/').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));
+		}
+
 		private string GetAbsolutePath(string directoryPath)
 		{
 			if (string.IsNullOrEmpty(directoryPath)) throw new FaultException("Error: no directory specified");
 			if (Path.IsPathRooted(directoryPath))
 				throw new FaultException(String.Format(Engine.Babl.GetString("RootedDirectoryError"), directoryPath));
-			if (directoryPath.Split('\\', '/').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));
+			CheckRelativePath(directoryPath);
 			var absolutePath = Path.Combine(CurrentConfiguration.RepositoryPath, directoryPath);
 			return absolutePath.TrimEnd(Path.DirectorySeparatorChar);
 		}
@@ -580,14 +589,14 @@ namespace CyvaTixApi
 		public string GetFingerPrint(Guid token, string filePath)
 		{
 			CheckToken(token);
-			if (Path.IsPathRooted(filePath) || filePath.Split('\\', '/').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));
+			CheckRelativePath(filePath);
 			return ComputeFingerPrint(Path.Combine(CurrentConfiguration.RepositoryPath, filePath));
 		}
 
 		public long GetFileDateTime(Guid token, string filePath)
 		{
 			CheckToken(token);
-			if (Path.IsPathRooted(filePath) || filePath.Split('\\', '/').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));
+			CheckRelativePath(filePath);
 			return GetFileDateTime(Path.Combine(CurrentConfiguration.RepositoryPath, filePath));
 		}
 
