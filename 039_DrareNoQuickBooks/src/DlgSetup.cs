@@ -267,13 +267,7 @@ namespace DrareNo.QuickBooks
                 // Rebuilds the selected node's subtree because rule sets under a connection are
                 // only listed while it is connected.
                 FillTree(ctlTree.SelectedNode);
-
-                Node node = (Node) ctlTree.SelectedNode.Tag;
-                if (node.GetNodeType() == Base.NodeType.CONNECTION) EnumRuleSets();
-                else if (node.GetNodeType() == Base.NodeType.RULESET) { EnumRules(node); CheckRules(); }
-                else EnumFields(node);
-
-                UpdateControls();
+                ctlTree_AfterSelect(ctlTree, new TreeViewEventArgs(ctlTree.SelectedNode));
             }
             catch (Exception ex) { Logger.TraceException(ex); }
         }
