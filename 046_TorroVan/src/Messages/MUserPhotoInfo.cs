@@ -24,6 +24,7 @@ namespace TorroVan.Messages
         public MUserPhotoInfo(MUserPhotoInfo toCopy)
             : base(toCopy)
         {
+            Photo = toCopy.Photo;
         }
 
         /// <summary>
@@ -38,8 +39,8 @@ namespace TorroVan.Messages
         }
 
         /// <summary>
-        /// Photo is initialised with its field declaration, but the copy constructor does not copy
-        /// it. A copy gets a new, separate BinaryData instead of the source photo.
+        /// Photo is initialised with its field declaration, and the copy constructor takes it
+        /// from the source object.
         /// </summary>
         private void InitializeSpecificFields()
         {

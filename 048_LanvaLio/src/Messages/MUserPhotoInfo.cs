@@ -34,6 +34,7 @@ namespace LanvaLio.Messages
 
         public MUserPhotoInfo(MUserPhotoInfo toCopy)
         {
+            Photo = toCopy.Photo;
         }
 
         #endregion Constructors
