@@ -160,18 +160,17 @@ namespace TorroVan.Messages
 		}
 		
 		/// <summary>
-		/// Removes at most the first matching field per group; break ends the loop before the
-		/// changed list is enumerated again.
+		/// Removes every matching field in each group; it loops over a copy of the field list, so
+		/// the list is not changed while it is enumerated.
 		/// </summary>
 		public void RemoveAllValuesForField(String fieldName) {
 			// Iterate through the groups
 			foreach (MWFFieldGroup group in Groups) {
 				// Check the fields of the group
-				foreach (MWFField field in group.Fields) {
+				foreach (MWFField field in new List<MWFField>(group.Fields)) {
 					// Remove the field is the field is equal to field to remove 
 					if (field.Code.Code.Equals(fieldName)) {
 						group.Fields.Remove(field);
-						break;
 					}
 				}
 			}
