@@ -297,7 +297,7 @@ namespace TorroVan.Security {
             foreach (MAccessControlListRoleInstance roleRight in aclInstanceInfo.Roles) {
 
                 // SINGLE USER
-                if (roleRight.User != null && roleRight.User.Code.Equals(dcc.GetSessionInformation().getLogin())) {                    
+                if (roleRight.User != null && roleRight.User.Code.Equals(GetUser())) {                    
                     
                     result.Add(roleRight.Role.Code);
                 }
