@@ -64,7 +64,9 @@ namespace TorroVan.Services.Cache
 
         public MCode Create(MDCObjectTypeCreateData tmpparamdata)
         {
-            return this.dcobjectTypeService.Create(tmpparamdata);
+            MCode code = this.dcobjectTypeService.Create(tmpparamdata);
+            this.cacheFull.Remove(string.Empty);
+            return code;
         }
 
         public IList<MCode> SearchCode(MDCObjectTypeSearchCriteria tmpparamcriteria)
