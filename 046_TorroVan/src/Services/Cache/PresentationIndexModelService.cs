@@ -21,7 +21,7 @@ namespace TorroVan.Services.Cache
         private Cache<MCode, MIndexModelInfo> cache;
         /// <summary>
         /// The full list is held under the key string.Empty; Update and the other changes below
-        /// never clear it.
+        /// clear it.
         /// </summary>
         private Cache<string, IList<MIndexModelInfo>> cacheFull;
 
@@ -150,26 +150,30 @@ namespace TorroVan.Services.Cache
         public void Update(MCode tmpthisinstance, MIndexModelData tmpparammodel)
         {
             this.indexModelService.Update(tmpthisinstance, tmpparammodel);
-            // Only the per-code entry is dropped, and only after the service call succeeds.
+            // The per-code entry and the full list are dropped, and only after the service call succeeds.
             this.cache.Remove(tmpthisinstance);
+            this.cacheFull.Remove(string.Empty);
         }
 
         public void Desactivate(MCode tmpthisinstance)
         {
             this.indexModelService.Desactivate(tmpthisinstance);
             this.cache.Remove(tmpthisinstance);
+            this.cacheFull.Remove(string.Empty);
         }
 
         public void Reactivate(MCode tmpthisinstance)
         {
             this.indexModelService.Reactivate(tmpthisinstance);
             this.cache.Remove(tmpthisinstance);
+            this.cacheFull.Remove(string.Empty);
         }
 
         public void Delete(MCode tmpthisinstance)
         {
             this.indexModelService.Delete(tmpthisinstance);
             this.cache.Remove(tmpthisinstance);
+            this.cacheFull.Remove(string.Empty);
         }
     }
 }
