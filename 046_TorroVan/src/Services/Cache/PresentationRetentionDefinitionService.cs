@@ -52,7 +52,9 @@ namespace TorroVan.Services.Cache
 
         public MCode Create(MRetentionDefinitionCreateData tmpparamdefinition)
         {
-            return retentionDefinitionService.Create(tmpparamdefinition);
+            MCode code = retentionDefinitionService.Create(tmpparamdefinition);
+            this.cacheFull.Remove(String.Empty);
+            return code;
         }
 
         /// <summary>
@@ -95,35 +97,38 @@ namespace TorroVan.Services.Cache
         }
 
         /// <summary>
-        /// Only the per-code entry is removed. The cached full list is not cleared here, so Search
-        /// with no filter can still return the definition as it was before.
+        /// The per-code entry is removed and the cached full list is cleared, so Search with no
+        /// filter reloads the definition.
         /// </summary>
         public void Update(MCode tmpthisinstance, MRetentionDefinitionUpdateData tmpparamdefinition)
         {
             retentionDefinitionService.Update(tmpthisinstance, tmpparamdefinition);
             this.cache.Remove(tmpthisinstance);
+            this.cacheFull.Remove(String.Empty);
         }
 
         public void Desactivate(MCode tmpthisinstance)
         {
             retentionDefinitionService.Desactivate(tmpthisinstance);
             this.cache.Remove(tmpthisinstance);
+            this.cacheFull.Remove(String.Empty);
         }
 
         public void Reactivate(MCode tmpthisinstance)
         {
             retentionDefinitionService.Reactivate(tmpthisinstance);
             this.cache.Remove(tmpthisinstance);
+            this.cacheFull.Remove(String.Empty);
         }
 
         /// <summary>
-        /// After delete, the full list cached for unfiltered Search can still contain the deleted
-        /// definition.
+        /// After delete, the full list cached for unfiltered Search is cleared as well.
         /// </summary>
         public void Delete(MCode tmpthisinstance)
         {
             retentionDefinitionService.Delete(tmpthisinstance);
             this.cache.Remove(tmpthisinstance);
+            this.cacheFull.Remove(String.Empty);
         }
     }
 }
