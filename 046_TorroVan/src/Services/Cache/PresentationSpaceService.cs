@@ -10,7 +10,7 @@ using TorroVan.Services;
 namespace TorroVan.Services.Cache
 {
     /// <summary>
-    /// Wraps a space service and caches chunks loaded by code. Update does not drop entries.
+    /// Wraps a space service and caches chunks loaded by code. Update drops the entry it changes.
     /// </summary>
     public class PresentationSpaceService : ISpaceService , IService
     {
@@ -70,12 +70,12 @@ namespace TorroVan.Services.Cache
         }
 
         /// <summary>
-        /// No cache entry is removed here, so Load can keep returning the chunk as it was before
-        /// the update.
+        /// The cache entry is removed after the update, so Load fetches the chunk again.
         /// </summary>
         public void Update(MCode tmpthisinstance, MChunkData chunkData)
         {
             spaceService.Update(tmpthisinstance, chunkData);
+            cache.Remove(tmpthisinstance);
         }
     }
 }
