@@ -58,12 +58,12 @@ namespace TorroVan.Services.Cache
 			this.cache.Remove(paramthisinstance);
 		}
 		/// <summary>
-		/// Leaves the cache untouched, so a later Load may return the engine as it was before this
-		/// call.
+		/// Drops the cached entry after the wrapped call, so a later Load fetches the engine again.
 		/// </summary>
 		public void ActivateReadOnly(MCode paramthisinstance)
 		{
 			this.storageEnginesService.ActivateReadOnly(paramthisinstance);
+			this.cache.Remove(paramthisinstance);
 		}
 
 		public MEngineConfiguration LoadConfiguration(MCode thisinstance)
