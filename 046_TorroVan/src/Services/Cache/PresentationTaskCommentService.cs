@@ -46,16 +46,18 @@ namespace TorroVan.Services.Cache
 			return entry;
 		}
 		/// <summary>
-		/// Only Load reads the cache; Update and Delete pass through and leave any cached entry in
-		/// place.
+		/// Only Load reads the cache; Update and Delete pass through and clear any cached entry for
+		/// that code.
 		/// </summary>
 		void ITaskCommentService.Update(MCode thisinstance, MTaskCommentData data)
 		{
 			this.taskCommentService.Update(thisinstance, data);
+			this.cache.Put(thisinstance, null);
 		}
 		void ITaskCommentService.Delete(MCode thisinstance)
 		{
 			this.taskCommentService.Delete(thisinstance);
+			this.cache.Put(thisinstance, null);
 		}
 	}
 }
