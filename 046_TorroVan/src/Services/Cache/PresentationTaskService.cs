@@ -116,11 +116,12 @@ namespace TorroVan.Services.Cache
 			return this.taskService.CountTasksOfTypeWithOpportunityDate(taskTypeCode);
 		}
 		/// <summary>
-		/// Unassign, Split, Transfer and Diffuse do not drop the cached entry for this task.
+		/// Split and Diffuse do not drop the cached entry for this task.
 		/// </summary>
 		public void Unassign(MCode thisinstance, MTaskData paramdata)
 		{
 			this.taskService.Unassign(thisinstance, paramdata);
+            this.cache.Remove(thisinstance);
 		}
 		public IList<MCode> Split(MCode thisinstance, MTaskSplitData paramsplitData)
 		{
@@ -129,6 +130,7 @@ namespace TorroVan.Services.Cache
 		public void Transfer(MCode thisinstance, MTaskMoveData paramdata)
 		{
 			this.taskService.Transfer(thisinstance, paramdata);
+            this.cache.Remove(thisinstance);
 		}
 		public MCode GetTransferBasketForReject(MCode taskCode)
 		{
