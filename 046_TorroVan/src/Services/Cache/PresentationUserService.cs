@@ -49,7 +49,9 @@ namespace TorroVan.Services.Cache
 		}
 		public MCode Create(MUserCreateData paramuser)
 		{
-			return this.userService.Create(paramuser);
+			MCode created = this.userService.Create(paramuser);
+			this.cacheFull.Remove(string.Empty);
+			return created;
 		}
 		public MInteger Count(MUserSearchCriteria paramcriteria)
 		{
@@ -144,6 +146,7 @@ namespace TorroVan.Services.Cache
 		{
 			this.userService.Delete(thisinstance);
 			this.cache.Remove(thisinstance);
+			this.cacheFull.Remove(string.Empty);
 		}
 		public MUsersConfiguration LoadConfiguration()
 		{
