@@ -76,9 +76,8 @@ namespace TorroVan.Services.Proprietary
         /// <param name="pPluginConfiguration">Plugin configuration</param>
         public void Update(MCode pPlugin, MPluginConfiguration pPluginConfiguration)
         {
-            // Only "plugin" is bound by name here. "{pluginCode}" in the template is not among the
-            // names passed.
-            Connection.SendPost<object>("/database/code({database})/plugin/code({plugin})/code({pluginCode})", new string[1] { "plugin" }, new IMessage[1] { pPlugin }, pPluginConfiguration);
+            // Only "plugin" is bound by name here.
+            Connection.SendPost<object>("/database/code({database})/plugin/code({plugin})", new string[1] { "plugin" }, new IMessage[1] { pPlugin }, pPluginConfiguration);
         }
 
         /// <summary>
@@ -89,7 +88,7 @@ namespace TorroVan.Services.Proprietary
         {
             // This shares the Update template and binding, adding an "/enable" suffix. The body is
             // null.
-            Connection.SendPost<object>("/database/code({database})/plugin/code({plugin})/code({pluginCode})/enable", new string[1] { "plugin" }, new IMessage[1] { pPlugin }, null);
+            Connection.SendPost<object>("/database/code({database})/plugin/code({plugin})/enable", new string[1] { "plugin" }, new IMessage[1] { pPlugin }, null);
         }
 
         /// <summary>
@@ -99,7 +98,7 @@ namespace TorroVan.Services.Proprietary
         public void Disable(MCode pPlugin)
         {
             // This mirrors Enable, with a "/disable" suffix. The body is null.
-            Connection.SendPost<object>("/database/code({database})/plugin/code({plugin})/code({pluginCode})/disable", new string[1] { "plugin" }, new IMessage[1] { pPlugin }, null);
+            Connection.SendPost<object>("/database/code({database})/plugin/code({plugin})/disable", new string[1] { "plugin" }, new IMessage[1] { pPlugin }, null);
         }
     }
 }
