@@ -170,7 +170,7 @@ namespace TorroVan.Services.API
 		{
 			// Both codes are filled into the path. The names array and the values array must keep
 			// the same order: execution first, then object.
-			connection_.SendPost<System.Object>("/database/code({database})/workflowexecution/code({workflowexecution})/attachobject{objectId}", new string[] {"workflowexecution","objectId"}, new TorroVan.LowLevel.IMessage[] {workflowexecution_,objectId_}, null);
+			connection_.SendPost<System.Object>("/database/code({database})/workflowexecution/code({workflowexecution})/attachobject/code({objectId})", new string[] {"workflowexecution","objectId"}, new TorroVan.LowLevel.IMessage[] {workflowexecution_,objectId_}, null);
 		}
 
 		///

@@ -181,7 +181,7 @@ namespace TorroVan.Services.Proprietary
          // Two names pair with two values in order. Swapping either array puts the object code
          // into the execution placeholder.
          this.Connection.SendPost<object>(
-             "/database/code({database})/workflowexecution/code({workflowexecution})/attachobject{objectId}",
+             "/database/code({database})/workflowexecution/code({workflowexecution})/attachobject/code({objectId})",
              new[] { "workflowexecution", "objectId" },
              new IMessage[] { pWorkflowexecution, pObjectId },
              null);
