@@ -239,15 +239,14 @@ namespace TorroVan.Services.API
         }
 
         /// <summary>
-        /// Calls API /database/code({database})/workflow/node/code({node}) (GET).
+        /// Calls API /database/code({database})/workflow/node/id({node}) (GET).
         /// </summary>
         public static MWFNode LoadNodeFromId (
             MCode node_,
             Connection connection_)
         {
-            // Despite the method name, the node value goes into a "code(...)" path segment.
             return connection_.SendGet<MWFNode> (
-                    "/database/code({database})/workflow/node/code({node})",
+                    "/database/code({database})/workflow/node/id({node})",
                     new string[] { "node", },
                     new IMessage[] { node_, },
                     new string[] { },

@@ -180,10 +180,10 @@ namespace TorroVan.Services.Proprietary
       /// <inheritdoc />
       public MWFNode LoadNodeFromId(MCode pNode)
       {
-         // The path uses code({node}) and passes no format, so the reply is read directly as
+         // The path uses id({node}) and passes no format, so the reply is read directly as
          // MWFNode.
          return this.Connection.SendGet<MWFNode>(
-            "/database/code({database})/workflow/node/code({node})",
+            "/database/code({database})/workflow/node/id({node})",
             new string[] { "node" },
             new IMessage[] { pNode }, new string[0], new IMessage[0]);
       }
