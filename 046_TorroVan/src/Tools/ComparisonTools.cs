@@ -129,29 +129,28 @@ namespace TorroVan.Tools
 
         public static MLocalizedValueChangeInfo CompareLocalizedValues(MLocalizedString newValue, MLocalizedString oldValue)
         {
-            // When only one side is null, the next line throws on a null newValue, and a null
-            // oldValue fails at the language check.
+            // When only one side is null, the value is reported as added or removed.
             if (newValue == null && oldValue == null)
             {
                 return null;
             }
 
-            if (newValue.Equals(oldValue))
+            if (newValue != null && newValue.Equals(oldValue))
             {
                 return null;
             }
 
             // Different languages are treated as a caller error, not as a change.
-            if (newValue.Language != oldValue.Language)
+            if (newValue != null && oldValue != null && newValue.Language != oldValue.Language)
             {
                 throw new System.Exception("Trying to compare localized value with different languages!");
             }
 
             MLocalizedValueChangeInfo changeInfo = new MLocalizedValueChangeInfo();
-            changeInfo.Language = newValue.Language;
+            changeInfo.Language = (newValue ?? oldValue).Language;
             MValueChangeInfo v = new MValueChangeInfo();
-            v.NewValue = newValue.Value;
-            v.OldValue = oldValue.Value;
+            v.NewValue = newValue == null ? null : newValue.Value;
+            v.OldValue = oldValue == null ? null : oldValue.Value;
             changeInfo.Data = v;
 
             return changeInfo;
@@ -170,7 +169,7 @@ namespace TorroVan.Tools
             }
             IList<MLocalizedValueChangeInfo> changeInfos = null;
             // With no old list every new entry is an addition. A null newList with a non-null
-            // oldList throws on newList below.
+            // oldList is treated as empty, so every old entry is a deletion.
             if(oldList == null)
             {
                 changeInfos = new List<MLocalizedValueChangeInfo>(newList.Count);
@@ -189,6 +188,10 @@ namespace TorroVan.Tools
             else
             {
                 changeInfos = new List<MLocalizedValueChangeInfo>();
+                if (newList == null)
+                {
+                    newList = new List<O>();
+                }
                 foreach(O val in newList)
                 {
                     MLocalizedString vNewMLocalzedStr = val;
