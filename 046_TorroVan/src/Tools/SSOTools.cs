@@ -62,6 +62,7 @@ namespace TorroVan.Tools
                         xml.Close();
                 }
             }
+            response.Close();
             return result;
 
         }
