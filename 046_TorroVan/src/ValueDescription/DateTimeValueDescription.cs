@@ -46,9 +46,11 @@ namespace TorroVan.ValueDescription
 
         public DateTimeValueDescription(DateTimeValueDescription toCopy) : base()
         {
-            // Only the allowed set is copied. Type and the min and max limits keep their default
-            // values.
+            // The allowed set is cloned. Type and the min and max limits are copied as well.
             AllowedValues = toCopy.AllowedValues == null ? null : (DateTime[])toCopy.AllowedValues.Clone();
+            MinAllowedValue = toCopy.MinAllowedValue;
+            MaxAllowedValue = toCopy.MaxAllowedValue;
+            Type = toCopy.Type;
         }
 
         /// <summary>
