@@ -200,7 +200,7 @@ namespace TorroVan.ValueDescription
 
         /// <summary>
         /// Every check runs and adds its own entry, so one value can report several errors. A null
-        /// value passes the set and ordinal checks but throws on any length check that is set.
+        /// value passes the set and ordinal checks and counts as zero characters in the length checks.
         /// </summary>
         public void ValidateValue(string value, ErrorBag errorBag)
         {
@@ -228,7 +228,7 @@ namespace TorroVan.ValueDescription
             {
                 // A null bound was ruled out above, so this is a plain long comparison of the
                 // character count, not the byte size.
-                if (value.Length < minAllowedLength)
+                if ((value?.Length ?? 0) < minAllowedLength)
                 {
                     errorBag.AddEntry(EntryType.Error, "spectools.tooshort", value, minAllowedLength);
                 }
@@ -236,7 +236,7 @@ namespace TorroVan.ValueDescription
 
             if (maxAllowedLength != null)
             {
-                if (value.Length > maxAllowedLength)
+                if ((value?.Length ?? 0) > maxAllowedLength)
                 {
                     errorBag.AddEntry(EntryType.Error, "spectools.toolong", value, maxAllowedLength);
                 }
@@ -272,7 +272,7 @@ namespace TorroVan.ValueDescription
 
             if (maxSizeInDatabase != null)
             {
-                if (value.Length > maxSizeInDatabase)
+                if ((value?.Length ?? 0) > maxSizeInDatabase)
                 {
                     errorBag.AddEntry(EntryType.Error, "spectools.databasetoolong", value, maxSizeInDatabase);
                 }
