@@ -66,10 +66,12 @@ namespace IPSxRibbon
                 // Skipping web verification also sets ExportXtractErrors to the same Yes/No value.
                 // The flag is mirrored into SystemVariables before the parameters are updated and
                 // listeners notified.
-                skip.Value = value ? "Yes" : "No";
+                if (skip != null)
+                    skip.Value = value ? "Yes" : "No";
 
                 var ee = Project.Current.Parameters.GetParameter("ExportXtractErrors");
-                ee.Value = value ? "Yes" : "No";
+                if (ee != null)
+                    ee.Value = value ? "Yes" : "No";
 
                 SystemVariables.SkipWebVerify = value;
 
