@@ -490,7 +490,7 @@ partial class MainWindow
                 var validation = false;
 
                 // This will be true for managed project, so we will always need and answer
-                if (!Project.Current.ScriptAnswered(currentProject.Id.ToString()))
+                if (currentProject == null || !Project.Current.ScriptAnswered(currentProject.Id.ToString()))
                 {
                     // Save response for managed project
                     if (CMessageBox.Show(this, Babl.GetString("UntrustedScriptQuestion"), Babl.GetString("UntrustedScriptQuestionTitle") + " " + Project.Current.DisplayName, eMessageBoxButton.YesNo, eMessageBoxImage.Question) == eMessageBoxResult.Yes)
@@ -503,7 +503,10 @@ partial class MainWindow
                         validation = false;
                     }
 
-                    Project.Current.ScriptsWriteResponse(currentProject.Id.ToString(), validation);
+                    if (currentProject != null)
+                    {
+                        Project.Current.ScriptsWriteResponse(currentProject.Id.ToString(), validation);
+                    }
                 }
                 else if (Project.Current.ScriptResponse(currentProject.Id.ToString()))
                 {
@@ -571,9 +574,9 @@ partial class MainWindow
         //// Update inputs (this will allow inputs to be updated, when user will select an other project
         Inputs = _scanFlow.EnumerateAllInCategory("Input").ToList();
 
-        // The first entry is an empty container, and the optional menu items are appended after
-        // it.
-        var items = new CompositeCollection(6) { new CollectionContainer() };
+        // The first entry is a container holding the scan modes, and the optional menu items are
+        // appended after it.
+        var items = new CompositeCollection(6) { new CollectionContainer { Collection = ScanMode.All } };
 
         // Add additional RibbonMenuItems to AvailableScanModes
         if (IsBundleVersion)
