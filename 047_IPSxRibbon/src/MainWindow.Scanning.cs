@@ -667,6 +667,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
         settingsFinal.SetOption("duplex", Project.Current.InputType.Settings.GetOption("duplex"));
 
         var fileName = "";
+        doPause = false;
         if (settingsFinal is InputScanSettings)
         {
             scanSettings = settingsFinal as InputScanSettings;
