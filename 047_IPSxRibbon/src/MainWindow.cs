@@ -64,7 +64,7 @@ namespace IPSxRibbon {
                 }
                 try {
                     if (!flow.Prepare(input, context.Output, context.InsertPoint, context.IsRescanning, context.IsAttaching, context.Operation)) {
-                        return;
+                        throw new System.OperationCanceledException();
                     }
                     flow.Context.Global.ResetExportFlag = IPSxCore.GlobalContext.Instance.ResetExportFlag;
                     flow.Context.Global.ResetFeatureUsage();
