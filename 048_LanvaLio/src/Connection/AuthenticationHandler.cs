@@ -353,6 +353,12 @@ namespace LanvaLio.Connection
 			if (connection.Context.ServiceConnection)
 				return;
 
+			if (connection.Context.Tokens == null)
+			{
+				connection.Context.Clear();
+				return;
+			}
+
 			var content = GetSignOutContent(connection.Context.Tokens.RefreshToken, connection.Context.ClientId, connection.Context.ClientSecret);
 
 			try
@@ -632,6 +638,12 @@ namespace LanvaLio.Connection
 			{
 				if (connection.Context.ServiceConnection)
 					return;
+
+				if (connection.Context.Tokens == null)
+				{
+					connection.Context.Clear();
+					return;
+				}
 
 				var content = GetSignOutContent(connection.Context.Tokens.RefreshToken, connection.Context.ClientId, connection.Context.ClientSecret);
 
