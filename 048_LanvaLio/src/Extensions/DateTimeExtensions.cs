@@ -29,9 +29,9 @@ namespace LanvaLio.Extensions
         /// <returns>The UTC datetime.</returns>
         public static DateTime LocalToUtc(this DateTime source, TimeZoneInfo localTimeZone)
         {
-            // Forcing Kind to Local makes ConvertTimeToUtc check the value against the machine's
-            // local zone, so this throws unless localTimeZone is TimeZoneInfo.Local.
-            return TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(source, DateTimeKind.Local), localTimeZone);
+            // Forcing Kind to Unspecified makes ConvertTimeToUtc read the value as a time in
+            // localTimeZone, whichever zone that is.
+            return TimeZoneInfo.ConvertTimeToUtc(DateTime.SpecifyKind(source, DateTimeKind.Unspecified), localTimeZone);
         }
     }
 }
