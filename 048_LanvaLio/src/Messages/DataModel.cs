@@ -272,6 +272,7 @@ namespace LanvaLio.Messages
             Storage = toCopy.Storage;
             Encryption = toCopy.Encryption;
             DataAsPath = toCopy.DataAsPath;
+            DataAsRawBinary = toCopy.DataAsRawBinary;
         }
         
         [JsonProperty(PropertyName = "baseInfo")]
