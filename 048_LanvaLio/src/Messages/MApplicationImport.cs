@@ -27,8 +27,8 @@ namespace LanvaLio.Messages
 		/// <param name="toCopy">Object to copy from.</param>
 		public MApplicationImport(MApplicationImport toCopy)
 		{
-			// Application is not copied, so the copy keeps the fresh empty BinaryData from the
-			// property initializer rather than the source data.
+			// Application is copied by reference from the source data.
+			Application = toCopy.Application;
 			ScheduledJobHandling = toCopy.ScheduledJobHandling;
 			SearchesHandling = toCopy.SearchesHandling;
 		}
