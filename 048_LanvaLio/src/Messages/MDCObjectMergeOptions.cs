@@ -41,8 +41,8 @@ namespace LanvaLio.Messages
         /// <param name="toCopy">Instance to copy initial state of the <see cref="MDCObjectMergeOptions"/>. May not be <c>null</c>.</param>
         public MDCObjectMergeOptions(MDCObjectMergeOptions toCopy)
         {
-            // Binary is not copied; the copy keeps the new BinaryData made by its field
-            // initializer.
+            // Binary refers to the same BinaryData instance as the source.
+            Binary = toCopy.Binary;
             SourceObject = toCopy.SourceObject == null ? null : (MCode)Activator.CreateInstance(toCopy.SourceObject.GetType(), toCopy.SourceObject);
             // A new list holding the same MCode instances as the source.
             ObjectsToMerge = new List<MCode>(toCopy.ObjectsToMerge);
