@@ -89,13 +89,14 @@ namespace LanvaLio.Messages
         public override MDCObjectSearchFilterBase ComputeSimplifiedCopy()
         {
             // This filter is never reduced to null, even when every criterion is unset.
-            // ShowExpired is not carried over, so the copy has the default false.
+            // ShowExpired is carried over along with the other criteria.
             return new MDCObjectSearchFilterOnRetention()
             {
                 RetentionDefinition = RetentionDefinition,
                 MinExpirationDate = MinExpirationDate,
                 MaxExpirationDate = MaxExpirationDate,
-                HoldMode = HoldMode
+                HoldMode = HoldMode,
+                ShowExpired = ShowExpired
             };
         }
 
