@@ -161,8 +161,7 @@ namespace TorroVan.Messages
 					}
 				}
 			}
-	        // Show flags are not copied, so the simplified filter has every one back at true from
-	        // the constructor; States is shared, not copied.
+	        // Show flags are copied; States is shared, not copied.
 	        return new MDCObjectSearchFilterOnActiveTask
 	        {
 	            Workflow = this.Workflow,
@@ -174,7 +173,15 @@ namespace TorroVan.Messages
 	                MaxCreationDate = this.MaxCreationDate,
 	                MinAcceptanceDate = this.MinAcceptanceDate,
 	                MaxAcceptanceDate = this.MaxAcceptanceDate,
-	                InError = this.InError
+	                InError = this.InError,
+	                ShowWorkflow = this.ShowWorkflow,
+	                ShowNode = this.ShowNode,
+	                ShowStates = this.ShowStates,
+	                ShowAssignedTo = this.ShowAssignedTo,
+	                ShowDoneBy = this.ShowDoneBy,
+	                ShowInError = this.ShowInError,
+	                ShowCreationDate = this.ShowCreationDate,
+	                ShowAcceptanceDate = this.ShowAcceptanceDate
 	        };
 		}
 

@@ -86,14 +86,16 @@ namespace TorroVan.Messages
 		    {
 				return null;
 			}
-	        // Show flags are not copied; the new filter has them true again, and shares this
-	        // States list.
+	        // Show flags are copied; the new filter shares this States list.
 	        return new MDCObjectSearchFilterOnBarcode
 	        {
 	            States = this.States,
 	            CreateUser = this.CreateUser,
 	            MinCreationDate = this.MinCreationDate,
-	            MaxCreationDate = this.MaxCreationDate
+	            MaxCreationDate = this.MaxCreationDate,
+	            ShowStates = this.ShowStates,
+	            ShowCreateUser = this.ShowCreateUser,
+	            ShowCreationDate = this.ShowCreationDate
 	        };
 		}
 

@@ -52,8 +52,8 @@ namespace TorroVan.Messages
 
       /// <summary>
       /// Returns null when the filter has no operator or not enough non-blank values, so callers
-      /// can drop it. Field is shared with the source, not copied. Edit mode, default-value
-      /// settings and ShowField are not carried over.
+      /// can drop it. Field is shared with the source, not copied. Edit mode and default-value
+      /// settings are not carried over; ShowField is.
       /// </summary>
       public override MDCObjectSearchFilterBase computeSimplifiedCopy()
       {
@@ -63,6 +63,7 @@ namespace TorroVan.Messages
          MDCObjectSearchFilterOnField result = new MDCObjectSearchFilterOnField();
          result.Field = this.Field;
          result.Operator = this.Operator;
+         result.ShowField = this.ShowField;
 
          // These operators take no operand: presence tests and relative date periods. The copy is
          // returned with an empty value list even if the source held values.

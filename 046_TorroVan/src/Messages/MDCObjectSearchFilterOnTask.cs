@@ -127,7 +127,7 @@ namespace TorroVan.Messages
 
       /// <summary>
       /// Always returns a filter. The States list and the MCode values are shared with the source,
-      /// and the Show flags go back to their defaults of true.
+      /// and the Show flags are copied.
       /// </summary>
       public override MDCObjectSearchFilterBase computeSimplifiedCopy()
       {
@@ -142,6 +142,13 @@ namespace TorroVan.Messages
             MaxCreationDate = this.MaxCreationDate,
             MinEndDate = this.MinEndDate,
             MaxEndDate = this.MaxEndDate,
+            ShowStates = this.ShowStates,
+            ShowBasket = this.ShowBasket,
+            ShowCreateUser = this.ShowCreateUser,
+            ShowOperator = this.ShowOperator,
+            ShowCreationDate = this.ShowCreationDate,
+            ShowEndDate = this.ShowEndDate,
+            ShowPriority = this.ShowPriority,
          };
 
       }

@@ -140,7 +140,7 @@ namespace TorroVan.Messages
              (this.MinCreationDate == null) && (this.MaxCreationDate == null))
             return null;
 
-         // EditMode and the Show flags are not copied, so they go back to their defaults.
+         // EditMode is not copied, so it goes back to its default; the Show flags are copied.
          return new MDCObjectSearchFilterOnTextContent()
          {
             RawQueryString = this.RawQueryString,
@@ -149,7 +149,12 @@ namespace TorroVan.Messages
             MaxCreationDate = this.MaxCreationDate,
             MinimumSize = this.MinimumSize,
             MaximumSize = this.MaximumSize,
-            MimeType = this.MimeType
+            MimeType = this.MimeType,
+            ShowRawQueryString = this.ShowRawQueryString,
+            ShowQueryLanguage = this.ShowQueryLanguage,
+            ShowMimeType = this.ShowMimeType,
+            ShowSize = this.ShowSize,
+            ShowCreationDate = this.ShowCreationDate
          };
 
       }

@@ -1121,9 +1121,8 @@ namespace LanvaLio.Messages
 					}
 				}
 			}
-			// The Show* flags are not copied, so the simplified filter has all of them back at
-			// true from the constructor. States is the same list instance as the source.
-			return new MDCObjectSearchFilterOnActiveTask() { Workflow = this.Workflow, Node = this.Node, States = this.States, AssignedTo = this.AssignedTo, DoneBy = this.DoneBy, MinCreationDate = this.MinCreationDate, MaxCreationDate = this.MaxCreationDate, MinAcceptanceDate = this.MinAcceptanceDate, MaxAcceptanceDate = this.MaxAcceptanceDate, InError = this.InError };
+			// The Show* flags are copied from this filter. States is the same list instance as the source.
+			return new MDCObjectSearchFilterOnActiveTask() { Workflow = this.Workflow, Node = this.Node, States = this.States, AssignedTo = this.AssignedTo, DoneBy = this.DoneBy, MinCreationDate = this.MinCreationDate, MaxCreationDate = this.MaxCreationDate, MinAcceptanceDate = this.MinAcceptanceDate, MaxAcceptanceDate = this.MaxAcceptanceDate, InError = this.InError, ShowWorkflow = this.ShowWorkflow, ShowNode = this.ShowNode, ShowStates = this.ShowStates, ShowAssignedTo = this.ShowAssignedTo, ShowDoneBy = this.ShowDoneBy, ShowInError = this.ShowInError, ShowCreationDate = this.ShowCreationDate, ShowAcceptanceDate = this.ShowAcceptanceDate };
 		}
 		/// <summary>
 		/// Serves as constructor for specific fields and initializes them to default value.
@@ -1283,8 +1282,8 @@ namespace LanvaLio.Messages
 					}
 				}
 			}
-			// The Show* flags revert to true in the copy, and States is shared with the source.
-			return new MDCObjectSearchFilterOnBarcode() { States = this.States, CreateUser = this.CreateUser, MinCreationDate = this.MinCreationDate, MaxCreationDate = this.MaxCreationDate };
+			// The Show* flags are copied, and States is shared with the source.
+			return new MDCObjectSearchFilterOnBarcode() { States = this.States, CreateUser = this.CreateUser, MinCreationDate = this.MinCreationDate, MaxCreationDate = this.MaxCreationDate, ShowStates = this.ShowStates, ShowCreateUser = this.ShowCreateUser, ShowCreationDate = this.ShowCreationDate };
 		}
 		/// <summary>
 		/// Serves as constructor for specific fields and initializes them to default value.
@@ -1493,10 +1492,10 @@ namespace LanvaLio.Messages
 			{
 				return null;
 			}
-			// The simplified copy keeps only Field, Operator and the non-blank values. EditMode,
-			// DefaultValuesExpressions, DefaultValueMode and ShowField revert to the constructor
+			// The simplified copy keeps only Field, Operator, ShowField and the non-blank values.
+			// EditMode, DefaultValuesExpressions and DefaultValueMode revert to the constructor
 			// defaults, and Field is shared, not cloned.
-			MDCObjectSearchFilterOnField newField = new MDCObjectSearchFilterOnField() { Field = this.Field, Operator = this.Operator };
+			MDCObjectSearchFilterOnField newField = new MDCObjectSearchFilterOnField() { Field = this.Field, Operator = this.Operator, ShowField = this.ShowField };
 			// Operators that compare against nothing (blank, current, mine, delegation, work and
 			// their negations) keep no values. The copy is returned here with only Field and
 			// Operator, even when Values is empty.

@@ -184,7 +184,7 @@ namespace LanvaLio.Messages
             }
 
             // States is passed by reference, so the copy and this filter share one list. The Show
-            // flags are not copied and take the default true from the new instance.
+            // flags are copied from this filter.
             return new MDCObjectSearchFilterOnTask() 
             { 
                 States = States,
@@ -195,7 +195,14 @@ namespace LanvaLio.Messages
                 MinCreationDate = MinCreationDate,
                 MaxCreationDate = MaxCreationDate,
                 MinEndDate = MinEndDate,
-                MaxEndDate = MaxEndDate
+                MaxEndDate = MaxEndDate,
+                ShowStates = ShowStates,
+                ShowBasket = ShowBasket,
+                ShowCreateUser = ShowCreateUser,
+                ShowOperator = ShowOperator,
+                ShowCreationDate = ShowCreationDate,
+                ShowEndDate = ShowEndDate,
+                ShowPriority = ShowPriority
             };
         }
 

@@ -158,8 +158,8 @@ namespace LanvaLio.Messages
                 return null;
             }
 
-            // EditMode and the Show flags are not copied, so the copy takes Open and true from the
-            // new instance.
+            // EditMode is not copied, so the copy takes Open from the new instance; the Show flags
+            // are copied from this filter.
             return new MDCObjectSearchFilterOnTextContent()
             {
                 RawQueryString = RawQueryString,
@@ -168,7 +168,12 @@ namespace LanvaLio.Messages
                 MaxCreationDate = MaxCreationDate,
                 MinimumSize = MinimumSize,
                 MaximumSize = MaximumSize,
-                MimeType = MimeType
+                MimeType = MimeType,
+                ShowRawQueryString = ShowRawQueryString,
+                ShowQueryLanguage = ShowQueryLanguage,
+                ShowMimeType = ShowMimeType,
+                ShowSize = ShowSize,
+                ShowCreationDate = ShowCreationDate
             };
         }
 
