@@ -13,11 +13,11 @@ namespace LanvaLio.Messages {
 		}
 
 		/// <summary>
-		/// Only the base fields are copied; BinaryData keeps the fresh instance from its
-		/// initializer and is not taken from toCopy.
+		/// The base fields are copied and BinaryData is taken from toCopy.
 		/// </summary>
 		public MDCObjectTypeBCTemplateCreateData(MDCObjectTypeBCTemplateCreateData toCopy)
 			: base(toCopy) {
+			BinaryData = toCopy.BinaryData;
 		}
 
 
