@@ -29,11 +29,11 @@ namespace LanvaLio.Messages
 		}
 
 		/// <summary>
-		/// BinaryData is neither copied nor initialized here; the copy keeps the new empty instance
-		/// from the initializer instead of the source's data.
+		/// The copy takes the source's BinaryData instance.
 		/// </summary>
 		public MDCObjectTypeSigningCertificateCreateData(MDCObjectTypeSigningCertificateCreateData toCopy) : base(toCopy)
 		{
+			BinaryData = toCopy.BinaryData;
 		}
 
 		#endregion
