@@ -2,6 +2,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using TorroVan.LowLevel;
 // ExcludeFromCodeBuild
  
@@ -59,10 +60,9 @@ namespace TorroVan.Messages
          this.CreationDate = toCopy.CreationDate;
          Creator = toCopy.Creator == null ? null : (MCode) Activator.CreateInstance (toCopy.Creator.GetType (), toCopy.Creator);
          BinaryInfo = toCopy.BinaryInfo == null ? null : (MBinaryContentInfo) Activator.CreateInstance (toCopy.BinaryInfo.GetType (), toCopy.BinaryInfo);
-         // Renditions and child Versions are copied shallowly; the elements stay shared with the
-         // source.
-         Renditions = new List<MDCObjectRenditionInfo> (toCopy.Renditions);
-         Versions = new List<MDCObjectVersionInfo> (toCopy.Versions);
+         // Renditions and child Versions are new lists of copied elements; a null list stays null.
+         Renditions = toCopy.Renditions?.Select (r => (MDCObjectRenditionInfo) Activator.CreateInstance (r.GetType (), r)).ToList ();
+         Versions = toCopy.Versions?.Select (v => (MDCObjectVersionInfo) Activator.CreateInstance (v.GetType (), v)).ToList ();
       }
 
       /* Initialize -------------------------- */

@@ -1,6 +1,7 @@
 using System;
 using Newtonsoft.Json;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace LanvaLio.Messages
 {
@@ -36,11 +37,11 @@ namespace LanvaLio.Messages
                 this.BinaryInfo = (MBinaryContentInfo)Activator.CreateInstance(toCopy.BinaryInfo.GetType(), toCopy.BinaryInfo);
             else
                 this.BinaryInfo = null;
-            // These lists are new, but their elements are shared, so changing a nested version
-            // also changes the source. A null list in the source throws here.
-            this.Renditions = new List<MDCObjectRenditionInfo>(toCopy.Renditions);
-            this.Versions = new List<MDCObjectVersionInfo>(toCopy.Versions);
-            this.Signatures = new List<MSignatureInfo>(toCopy.Signatures);
+            // These lists are new and their elements are cloned through their runtime types.
+            // A null list in the source stays null.
+            this.Renditions = toCopy.Renditions?.Select(r => (MDCObjectRenditionInfo)Activator.CreateInstance(r.GetType(), r)).ToList();
+            this.Versions = toCopy.Versions?.Select(v => (MDCObjectVersionInfo)Activator.CreateInstance(v.GetType(), v)).ToList();
+            this.Signatures = toCopy.Signatures?.Select(s => (MSignatureInfo)Activator.CreateInstance(s.GetType(), s)).ToList();
         }
 
         #region public Renditions {get;set;}
