@@ -18,8 +18,6 @@ namespace LanvaLio.Messages
 		/// </summary>
 		public MAPSuiteInvoiceCreateData()
 		{
-			// The copy constructor copies nothing, so a copy gets a new empty BinaryData rather
-			// than the source's data.
 			InitializeSpecificFields();
 		}
 
@@ -29,6 +27,7 @@ namespace LanvaLio.Messages
 		/// <param name="toCopy">Object to copy from.</param>
 		public MAPSuiteInvoiceCreateData(MAPSuiteInvoiceCreateData toCopy)
 		{
+			Binary = toCopy.Binary;
 		}
 		
         /// <summary>

@@ -34,7 +34,8 @@ public partial class MDocumentProcessingCreateData : IMessage
 		// Strings, and the JRaw values below, are assigned by reference rather than rebuilt, so
 		// both instances share them.
 		CompletionCallback = toCopy.CompletionCallback;
-		// Binary is not copied here and keeps the fresh BinaryData from its initializer.
+		// Binary is assigned by reference as well, so both instances share the same payload.
+		Binary = toCopy.Binary;
 		Variables = toCopy.Variables;
 		BatchVariables = toCopy.BatchVariables;
 	}
