@@ -34,9 +34,9 @@ namespace LanvaLio.Messages
         /// </summary>
         public MImportBatchDocumentCreateData(MImportBatchDocumentCreateData toCopy) : base(toCopy)
         {
-            // Binary is not copied, so the copy keeps the new empty BinaryData from its
-            // initializer rather than the source content.
+            // Binary takes the source content.
             this.Filename = toCopy.Filename;
+            this.Binary = toCopy.Binary;
         }
         #endregion
 
