@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using TorroVan.LowLevel;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
@@ -49,9 +50,8 @@ namespace TorroVan.Messages
 		{
 			Xslt = toCopy.Xslt;
 			Xpath = toCopy.Xpath;
-			// Makes a new list, but the variable objects are shared with the original, so editing
-			// a variable on the copy also edits the original.
-			Variables = new List<MImportXMLFormatVariable>(toCopy.Variables);
+			// This copies the list and each variable object; a null Variables value stays null.
+			Variables = toCopy.Variables?.Select(v => (MImportXMLFormatVariable)Activator.CreateInstance(v.GetType(), v)).ToList();
 		}
 
 		public override void Initialize() {

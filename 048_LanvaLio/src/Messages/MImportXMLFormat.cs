@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Newtonsoft.Json;
 using LanvaLio.Enums;
 
@@ -19,9 +20,8 @@ namespace LanvaLio.Messages
 		{
 			Xslt = toCopy.Xslt;
 			Xpath = toCopy.Xpath;
-			// This copies the list only. The variable objects are shared with the original, and a
-			// null Variables value throws here.
-			Variables = new List<MImportXMLFormatVariable>(toCopy.Variables);
+			// This copies the list and each variable object; a null Variables value stays null.
+			Variables = toCopy.Variables?.Select(v => (MImportXMLFormatVariable)Activator.CreateInstance(v.GetType(), v)).ToList();
 		}
 
 #endregion
