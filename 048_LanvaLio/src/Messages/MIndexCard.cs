@@ -122,14 +122,13 @@ namespace LanvaLio.Messages
 		{
 			foreach (MIndexGroup ig in Groups)
 			{
-				foreach (MIndexField field in ig.Fields)
+				foreach (MIndexField field in new List<MIndexField>(ig.Fields))
 				{
-					// Removes only the first match in each group. The break also stops the
-					// enumeration after Remove, which would otherwise throw.
+					// Removes every match in each group. Enumerating a copy keeps Remove from
+					// changing the collection being enumerated.
 					if (field.Code.Code.Equals(indexField.Code))
 					{
 						ig.Fields.Remove(field);
-						break;
 					}
 				}
 			}
