@@ -28,9 +28,9 @@ namespace LanvaLio.Messages
         /// </param>
         public MLTABinaryData(MLTABinaryData toCopy)
         {
-            // Seq is rebuilt by type and null stays null. Binary keeps the fresh BinaryData from
-            // its initializer, so the source's bytes are not copied.
+            // Seq is rebuilt by type and null stays null; Binary is shared with the source.
             this.Seq = (toCopy.Seq == null ? null : (MLTASEQ)Activator.CreateInstance(toCopy.Seq.GetType(), toCopy.Seq));
+            this.Binary = toCopy.Binary;
         }
 
         /// <summary>
