@@ -31,9 +31,9 @@ namespace TorroVan.Messages
             // Code is a shared immutable string.
             this.Code = toCopy.Code;
             // The new lists share their change entries with the source; a null list in the source
-            // throws.
-            this.Labels = new System.Collections.Generic.List<MLocalizedValueChangeInfo>(toCopy.Labels);
-            this.Descriptions = new System.Collections.Generic.List<MLocalizedValueChangeInfo>(toCopy.Descriptions);
+            // stays null.
+            this.Labels = toCopy.Labels == null ? null : new System.Collections.Generic.List<MLocalizedValueChangeInfo>(toCopy.Labels);
+            this.Descriptions = toCopy.Descriptions == null ? null : new System.Collections.Generic.List<MLocalizedValueChangeInfo>(toCopy.Descriptions);
         }
         [JsonProperty(PropertyName = "code")]
         public string Code;

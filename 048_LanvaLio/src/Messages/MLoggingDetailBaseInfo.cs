@@ -29,10 +29,10 @@ namespace LanvaLio.Messages
                  base(toCopy)
         {
             // The lists are new, but the MLocalizedValueChangeInfo items are shared with the
-            // source. If a source list is null, the List constructor throws ArgumentNullException.
+            // source. If a source list is null, the copy's list is null as well.
             this.Code = toCopy.Code;
-            this.Labels = new List<MLocalizedValueChangeInfo>(toCopy.Labels);
-            this.Descriptions = new List<MLocalizedValueChangeInfo>(toCopy.Descriptions);
+            this.Labels = toCopy.Labels == null ? null : new List<MLocalizedValueChangeInfo>(toCopy.Labels);
+            this.Descriptions = toCopy.Descriptions == null ? null : new List<MLocalizedValueChangeInfo>(toCopy.Descriptions);
         }
 
         /// <summary>
