@@ -189,8 +189,9 @@ namespace TorroVan.Messages
 			BinarizationContrast = 40;
 			BinarizationBrightness = 0;
 			ApplyPerspectiveCorrection = false;
-			// ApplyDeskew gets no default here and stays null, unlike the other switches, which
-			// are set to false.
+			// ApplyDeskew is reset to null (unset), unlike the other switches, which are set to
+			// false.
+			ApplyDeskew = null;
 			ApplyDarkBordersRemoval = false;
 			ApplyDarkBordersCropping = false;
 			DarkBorderPixelColor = 80;

@@ -267,8 +267,9 @@ namespace LanvaLio.Messages
             // leaves brightness unchanged.
             BinarizationContrast = 40;
             BinarizationBrightness = 0;
-            // ApplyDeskew is not reset here and is left unchanged. After Initialize it keeps its
-            // earlier value, and on a new instance it stays null.
+            // ApplyDeskew is reset to null (unset). After Initialize it is null again, and on a
+            // new instance it stays null.
+            ApplyDeskew = null;
             ApplyPerspectiveCorrection = false;
             ApplyDarkBordersRemoval = false;
             ApplyDarkBordersCropping = false;
