@@ -22,6 +22,7 @@ namespace LanvaLio.Messages
         public MSignatureAddData(MSignatureAddData toCopy)
             : base(toCopy)
         {
+            Binary = toCopy.Binary;
         }
 
         #endregion
