@@ -24,6 +24,7 @@ namespace LanvaLio.Messages
         {
             // The password string is copied into the new object, so clear both instances if it
             // must not linger.
+            Certificate = toCopy.Certificate;
             CertificatePassword = toCopy.CertificatePassword;
         }
 
