@@ -24,6 +24,7 @@ namespace LanvaLio.Messages
         {
             // The password string is copied into the new object as well.
             CertificatePassword = toCopy.CertificatePassword;
+            Certificate = toCopy.Certificate;
         }
 
         #endregion
