@@ -17,12 +17,12 @@ namespace LanvaLio.Messages
         }
 
         /// <summary>
-        /// BinaryData is not copied here, so the copy keeps the fresh empty BinaryData from its
-        /// initializer, not the source's data.
+        /// BinaryData is taken from the source, so the copy carries the source's data.
         /// </summary>
         public MUserSigningCertificateCreateData(MUserSigningCertificateCreateData toCopy) :
             base(toCopy)
         {
+            BinaryData = toCopy.BinaryData;
         }
 
         [JsonProperty(PropertyName = "binaryData")]
