@@ -228,12 +228,15 @@ namespace TorroVan.Messages
 		/// fieldName
 		/// </param>
 		/// <param name="values">
-		/// values : if values is null or empty list => remove fieldName from index card
+		/// values : if values is null or empty list => remove fieldName from the group
 		/// 	
 		/// </param>
 		public void SetValuesForField(string groupName, int groupNo, string fieldName, params string[] values) {
-			// reset existing values
-			RemoveAllValuesForField(new MCode(fieldName));
+			// reset existing values of the group
+			MIndexGroup group = FindGroup(groupName, groupNo, false);
+			if (group != null) {
+				group.RemoveFields(fieldName);
+			}
 			// A null array leaves the field removed; an empty array does the same, since the loop
 			// does not run.
 			if (values == null) {

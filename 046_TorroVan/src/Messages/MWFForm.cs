@@ -115,11 +115,14 @@ namespace TorroVan.Messages
         }
 
         /// <summary>
-        /// Field removal runs across all groups, not only the target group, before the values are
-        /// written into groupNo.
+        /// Field removal runs only in the target group, before the values are written into
+        /// groupNo.
         /// </summary>
         public void SetValuesForField(String groupName, int groupNo, String fieldName, params String[] values) {
-            RemoveAllValuesForField(fieldName);
+            MWFFieldGroup group = FindGroup(groupName, groupNo, false);
+            if (group != null) {
+                group.RemoveFields(fieldName);
+            }
             if (values == null) {
                 return;
             }

@@ -136,9 +136,15 @@ namespace LanvaLio.Messages
 
 		public void SetValuesForField(String groupName, int groupNo, String fieldName, params String[] values)
 		{
-			// Clears the field in every group on the card, not only the target group, before
-			// writing the values.
-			RemoveAllValuesForField(new MCode(fieldName));
+			// Clears the field in the target group only, before writing the values.
+			MIndexGroup group = FindGroup(groupName, groupNo, false);
+			if (group != null)
+			{
+				foreach (MIndexField field in group.FindFields(new MCode(fieldName)))
+				{
+					group.Fields.Remove(field);
+				}
+			}
 			if (values == null)
 			{
 				return;

@@ -115,7 +115,9 @@ namespace LanvaLio.Messages
     {
       // Clearing has to come first; otherwise index 0 would reuse an old field and stale values
       // would be left past the new ones.
-      RemoveAllValuesForField(fieldName);
+      MWFFieldGroup group = FindGroup(groupName, groupNo, false);
+      if (group != null)
+        group.RemoveFields(fieldName);
       if (values == null)
         return;
 
