@@ -37,6 +37,7 @@ namespace LanvaLio.Messages
         /// <param name="toCopy"></param>
         public MWFTaskUploadFile(MWFTaskUploadFile toCopy)
         {
+            this.File = toCopy.File;
         }
 
         #endregion
