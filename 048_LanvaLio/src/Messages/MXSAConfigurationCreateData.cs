@@ -43,9 +43,10 @@ namespace LanvaLio.Messages
         /// <param name="toCopy"></param>
         public MXSAConfigurationCreateData(MXSAConfigurationCreateData toCopy) : base(toCopy)
         {
-            // Uses the runtime type so a subclass of MCode keeps its subtype. Binary is not
-            // copied, so the copy keeps its own fresh empty BinaryData.
+            // Uses the runtime type so a subclass of MCode keeps its subtype. Binary is shared
+            // with the source, so the copy carries the same BinaryData.
             this.Code = toCopy.Code != null ? (MCode)Activator.CreateInstance(toCopy.Code.GetType(), toCopy.Code) : null;
+            this.Binary = toCopy.Binary;
         }
 
         #endregion

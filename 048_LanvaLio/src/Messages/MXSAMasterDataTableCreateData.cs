@@ -59,9 +59,10 @@ namespace LanvaLio.Messages
         /// <param name="toCopy"></param>
         public MXSAMasterDataTableCreateData(MXSAMasterDataTableCreateData toCopy) : base(toCopy)
         {
-            // Uses the runtime type so a subclass of MCode keeps its subtype. Binary is not
-            // copied, so the copy keeps its own empty BinaryData.
+            // Uses the runtime type so a subclass of MCode keeps its subtype. Binary is shared
+            // with the source, so the copy carries the same BinaryData.
             this.Code = toCopy.Code != null ? (MCode)Activator.CreateInstance(toCopy.Code.GetType(), toCopy.Code) : null;
+            this.Binary = toCopy.Binary;
             // A nullable enum, so it is copied by value and null is kept as null.
             this.Format = toCopy.Format;
             // A new list holding the same mapping objects, so the mapping entries are shared with
