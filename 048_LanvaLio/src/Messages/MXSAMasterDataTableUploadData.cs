@@ -37,6 +37,7 @@ namespace LanvaLio.Messages
         /// <param name="toCopy"></param>
         public MXSAMasterDataTableUploadData(MXSAMasterDataTableUploadData toCopy) : base(toCopy)
         {
+            this.Binary = toCopy.Binary;
         }
 
         #endregion
