@@ -42,9 +42,9 @@ namespace LanvaLio.Messages
         /// <param name="toCopy"></param>
         public MXSAVersionCreateData(MXSAVersionCreateData toCopy) : base(toCopy)
         {
-            // Binary is not copied, so the copy keeps its own empty BinaryData instead of the
-            // content of the source.
+            // Binary takes the content of the source.
             this.Name = toCopy.Name;
+            this.Binary = toCopy.Binary;
         }
 
         #endregion
