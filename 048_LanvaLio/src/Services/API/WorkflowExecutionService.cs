@@ -343,7 +343,7 @@ namespace LanvaLio.Services.API
         /// <param name="pObjectId">Id of object to be attached.</param>
         public void AttachObjectToExecution(MCode pWorkflowexecution, MCode pObjectId)
         {
-            this.Connection.SendPost<Object>("/database/code({database})/workflowexecution/code({workflowexecution})/attachobject{objectId}", new string[] { "workflowexecution", "objectId" }, new IMessage[] { pWorkflowexecution, pObjectId }, null);
+            this.Connection.SendPost<Object>("/database/code({database})/workflowexecution/code({workflowexecution})/attachobject/code({objectId})", new string[] { "workflowexecution", "objectId" }, new IMessage[] { pWorkflowexecution, pObjectId }, null);
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace LanvaLio.Services.API
         /// <param name="pObjectId">Id of object to be attached.</param>
         public Task AttachObjectToExecutionAsync(MCode pWorkflowexecution, MCode pObjectId)
         {
-            return this.Connection.SendPostAsync<Object>("/database/code({database})/workflowexecution/code({workflowexecution})/attachobject{objectId}", new string[] { "workflowexecution", "objectId" }, new IMessage[] { pWorkflowexecution, pObjectId }, null);
+            return this.Connection.SendPostAsync<Object>("/database/code({database})/workflowexecution/code({workflowexecution})/attachobject/code({objectId})", new string[] { "workflowexecution", "objectId" }, new IMessage[] { pWorkflowexecution, pObjectId }, null);
         }
 
         /// <summary>
