@@ -231,14 +231,14 @@ namespace LanvaLio.Services.API
 
         public MWFNode LoadNodeFromId(MCode pNode)
         {
-            // The node value is placed inside a code(...) segment even though the method name says
+            // The node value is placed inside an id(...) segment, as the method name says
             // FromId. Empty name and value arrays mean no query string is sent.
-            return Connection.SendGet<MWFNode>("/database/code({database})/workflow/node/code({node})", new String[] { "node" }, new IMessage[] { pNode }, new String[0], new IMessage[0]);
+            return Connection.SendGet<MWFNode>("/database/code({database})/workflow/node/id({node})", new String[] { "node" }, new IMessage[] { pNode }, new String[0], new IMessage[0]);
         }
 
         public Task<MWFNode> LoadNodeFromIdAsync(MCode pNode)
         {
-            return Connection.SendGetAsync<MWFNode>("/database/code({database})/workflow/node/code({node})", new String[] { "node" }, new IMessage[] { pNode }, new String[0], new IMessage[0]);
+            return Connection.SendGetAsync<MWFNode>("/database/code({database})/workflow/node/id({node})", new String[] { "node" }, new IMessage[] { pNode }, new String[0], new IMessage[0]);
         }
 
         public void UpdateGraph(MCode pWorkflow, MWFGraphData pData)
