@@ -114,54 +114,62 @@ internal sealed class AccessControlListServiceWithCache : IAccessControlListServ
     {
         accessControlListService.Update(tmpthisinstance, tmpparamdata);
         // The cache entry is removed only after the update succeeds; if the update throws, the old
-        // entry stays. Only the ACL info cache is cleared, not cached instance info.
+        // entry stays. Both the ACL info and the instance info entries are cleared.
         cache.Remove(Connection.CurrentDatabase, tmpthisinstance);
+        cacheInstance.Remove(Connection.CurrentDatabase, tmpthisinstance);
     }
 
     public async Task UpdateAsync(MCode tmpthisinstance,MAccessControlListData tmpparamdata)
     {
         await accessControlListService.UpdateAsync(tmpthisinstance, tmpparamdata);
         cache.Remove(Connection.CurrentDatabase, tmpthisinstance);
+        cacheInstance.Remove(Connection.CurrentDatabase, tmpthisinstance);
     }
 
     /// <summary>
-    /// The same rule applies to deactivate, reactivate and delete: they evict only the ACL info
-    /// entry, and only after the call to the wrapped service returns.
+    /// The same rule applies to deactivate, reactivate and delete: they evict the ACL info and
+    /// instance info entries, and only after the call to the wrapped service returns.
     /// </summary>
     public void Desactivate(MCode tmpthisinstance)
     {
         accessControlListService.Desactivate(tmpthisinstance);
         cache.Remove(Connection.CurrentDatabase, tmpthisinstance);
+        cacheInstance.Remove(Connection.CurrentDatabase, tmpthisinstance);
     }
 
     public async Task DesactivateAsync(MCode tmpthisinstance)
     {
         await accessControlListService.DesactivateAsync(tmpthisinstance);
         cache.Remove(Connection.CurrentDatabase, tmpthisinstance);
+        cacheInstance.Remove(Connection.CurrentDatabase, tmpthisinstance);
     }
 
     public void Reactivate(MCode tmpthisinstance)
     {
         accessControlListService.Reactivate(tmpthisinstance);
         cache.Remove(Connection.CurrentDatabase, tmpthisinstance);
+        cacheInstance.Remove(Connection.CurrentDatabase, tmpthisinstance);
     }
 
     public async Task ReactivateAsync(MCode tmpthisinstance)
     {
         await accessControlListService.ReactivateAsync(tmpthisinstance);
         cache.Remove(Connection.CurrentDatabase, tmpthisinstance);
+        cacheInstance.Remove(Connection.CurrentDatabase, tmpthisinstance);
     }
 
     public void Delete(MCode tmpthisinstance)
     {
         accessControlListService.Delete(tmpthisinstance);
         cache.Remove(Connection.CurrentDatabase, tmpthisinstance);
+        cacheInstance.Remove(Connection.CurrentDatabase, tmpthisinstance);
     }
 
     public async Task DeleteAsync(MCode tmpthisinstance)
     {
         await accessControlListService.DeleteAsync(tmpthisinstance);
         cache.Remove(Connection.CurrentDatabase, tmpthisinstance);
+        cacheInstance.Remove(Connection.CurrentDatabase, tmpthisinstance);
     }
 
 }
