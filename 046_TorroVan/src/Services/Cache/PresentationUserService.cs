@@ -159,6 +159,7 @@ namespace TorroVan.Services.Cache
 		public void Unlock(MCode user)
 		{
 			userService.Unlock(user);
+			this.cache.Remove(user);
 		}
 		public MIndexModelInfo UpdateIndexModelBasedOnContext(MUserContextUpdateIndexModelData data)
 		{

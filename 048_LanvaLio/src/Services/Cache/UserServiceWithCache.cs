@@ -278,16 +278,18 @@ namespace LanvaLio.Services.Cache
 		}
 
 		/// <summary>
-		/// Does not touch the cache, so a cached MUserInfo can still show the pre-unlock state.
+		/// Drops the entry after the unlock so the next load shows the unlocked state.
 		/// </summary>
 		public void Unlock(MCode user)
 		{
 			userService.Unlock(user);
+			cache.Remove(Connection.CurrentDatabase, user);
 		}
 
-		public Task UnlockAsync(MCode user)
+		public async Task UnlockAsync(MCode user)
 		{
-			return userService.UnlockAsync(user);
+			await userService.UnlockAsync(user);
+			cache.Remove(Connection.CurrentDatabase, user);
 		}
 
 		public MIndexModelInfo UpdateIndexModelBasedOnContext(MUserContextUpdateIndexModelData data)
