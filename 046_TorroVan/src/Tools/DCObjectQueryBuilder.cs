@@ -1341,7 +1341,7 @@ namespace TorroVan.Tools
             filter.Operator = oper;
             // HH is the 24-hour clock, so 3 PM is written as 15. DateTimeKind is ignored, and the
             // value is written as given, with no time zone conversion.
-            filter.Values.Add(value.ToString(STANDARD_DATA_TIME_FORMAT));
+            filter.Values.Add(value.ToString(STANDARD_DATA_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture));
             return AddFilter(filter);
         }
 
@@ -1366,7 +1366,7 @@ namespace TorroVan.Tools
             // Order is kept, and a null collection throws in the foreach.
             foreach (DateTime value in values)
             {
-                filter.Values.Add(value.ToString(STANDARD_DATA_TIME_FORMAT));
+                filter.Values.Add(value.ToString(STANDARD_DATA_TIME_FORMAT, System.Globalization.CultureInfo.InvariantCulture));
             }
             return AddFilter(filter);
         }

@@ -3,6 +3,7 @@ using LanvaLio.Enums;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace LanvaLio.Tools
 {
@@ -15,8 +16,8 @@ namespace LanvaLio.Tools
     {
         /// <summary>
         /// Used for every date value. The date is zero-padded in 24-hour form with whole seconds,
-        /// so milliseconds are dropped and DateTime.Kind is not converted. ':' is a custom format
-        /// specifier, so it follows the current culture's time separator.
+        /// so milliseconds are dropped and DateTime.Kind is not converted. It is applied with the
+        /// invariant culture, so ':' is always a colon and the Gregorian calendar is used.
         /// </summary>
         public const string StandardDataTimeFormat = "yyyy-MM-dd HH:mm:ss";
 
@@ -704,7 +705,7 @@ namespace LanvaLio.Tools
             MDCObjectSearchFilterOnField filter = new MDCObjectSearchFilterOnField();
             filter.Field = field;
             filter.Operator = oper;
-            filter.Values.Add(value.ToString(DCObjectQueryBuilder.StandardDataTimeFormat));
+            filter.Values.Add(value.ToString(DCObjectQueryBuilder.StandardDataTimeFormat, CultureInfo.InvariantCulture));
 
             return this.AddFilter(filter);
         }
@@ -717,7 +718,7 @@ namespace LanvaLio.Tools
 
             foreach(DateTime value in values)
             {
-                filter.Values.Add(value.ToString(DCObjectQueryBuilder.StandardDataTimeFormat));
+                filter.Values.Add(value.ToString(DCObjectQueryBuilder.StandardDataTimeFormat, CultureInfo.InvariantCulture));
             }
 
             return this.AddFilter(filter);
