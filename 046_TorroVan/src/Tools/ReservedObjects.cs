@@ -124,7 +124,7 @@ namespace TorroVan.Tools
         public static MCode RESERVED_TASK_FIELD_ID = new MCode("__TF_ID__");
         public static MCode RESERVED_TASK_FIELD_STATE = new MCode("__TF_STATE__");
         public static MCode RESERVED_TASK_FIELD_CREATION_DATE = new MCode("__TF_CREATION_DATE__");
-        public static MCode RESERVED_TASK_FIELD_CREATION_USER = new MCode("___TF_CREATION_USER__");
+        public static MCode RESERVED_TASK_FIELD_CREATION_USER = new MCode("__TF_CREATION_USER__");
         public static MCode RESERVED_TASK_FIELD_OPERATOR = new MCode("__TF_OPERATOR__");
         public static MCode RESERVED_TASK_FIELD_PRIORITY = new MCode("__TF_PRIORITY__");
         public static MCode RESERVED_TASK_FIELD_WORKBASKET = new MCode("__TF_WORKBASKET__");

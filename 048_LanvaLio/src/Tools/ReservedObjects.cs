@@ -260,7 +260,7 @@ namespace LanvaLio.Tools
         /// <summary>
         /// All types
         /// </summary>
-        public static readonly string[] ReservedFieldTypeAllTypes = { ReservedFieldTypeChar, ReservedFieldTypeI18NVarchar, ReservedFieldTypeText, ReservedFieldTypeI18NVarchar,
+        public static readonly string[] ReservedFieldTypeAllTypes = { ReservedFieldTypeChar, ReservedFieldTypeVarchar, ReservedFieldTypeText, ReservedFieldTypeI18NVarchar,
         ReservedFieldTypeSmallInteger, ReservedFieldTypeLargeInteger, ReservedFieldTypeDouble, ReservedFieldTypeBoolean,
         ReservedFieldTypeDatetime, ReservedFieldTypeAuthorityList, ReservedFieldTypeUser,
         ReservedFieldTypeUserGroup, ReservedFieldTypeThesaurus, ReservedFieldTypeHyperlink, ReservedFieldTypeEmail, ReservedFieldTypeObjectType,
@@ -432,7 +432,7 @@ namespace LanvaLio.Tools
         /// <summary>
         /// Task's creation user field
         /// </summary>
-        public static readonly MCode ReservedTaskFieldCreationUser = new MCode("___TF_CREATION_USER__");
+        public static readonly MCode ReservedTaskFieldCreationUser = new MCode("__TF_CREATION_USER__");
 
         /// <summary>
         /// Task's operator field
