@@ -63,6 +63,7 @@ namespace LanvaLio.Tools
                     }
                 }
             }
+            httpResponse.Close();
             return ticket;
         }
     }
