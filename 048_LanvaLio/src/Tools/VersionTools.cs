@@ -323,7 +323,7 @@ namespace LanvaLio.Tools
             }
             // A node is added only when none of its children returned true. Every non-null child
             // returns true, so in practice only nodes without children are added. The
-            // translation-branch flag is passed down but not used in that decision.
+            // translation-branch flag is passed down and a node is added only inside such a branch.
             bool added = false;
             foreach (MDCObjectVersionInfo c in parent.Versions)
             {
@@ -332,7 +332,7 @@ namespace LanvaLio.Tools
                     added = true;
                 }
             }
-            if (added == false)
+            if (added == false && inTranslationBranch)
             {
                 versions.Add(parent);
             }
