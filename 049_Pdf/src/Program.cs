@@ -130,8 +130,12 @@ namespace Pdf
                 {
                     Directory.CreateDirectory(directory);
                 }
-                // The result of Convert is ignored, so a failed conversion still exits with 0.
-                pdfConverter.Convert(source, destination, password, resolution, quality, threadIndex, threadCount, annotations);
+                // A failed conversion exits with a non-zero code.
+                if (!pdfConverter.Convert(source, destination, password, resolution, quality, threadIndex, threadCount, annotations))
+                {
+                    Service.FinalizeIdrs();
+                    return 3;
+                }
             }
             catch (CIDRSException ex)
             {
