@@ -54,9 +54,9 @@ namespace SpecTools.Tools
         public static void WriteMandatoryDecimalInElement(decimal d, SerializationContext context, String tagname)
         {
             context.XmlTextWriter.WriteStartElement(tagname);
-            // Written with the current culture, while ReadOptionalDecimalInElement parses with the
-            // invariant culture, so the round trip depends on the decimal separator being '.'.
-            context.XmlTextWriter.WriteString(d.ToString());
+            // Written with the invariant culture, matching ReadOptionalDecimalInElement, so the
+            // decimal separator is always '.'.
+            context.XmlTextWriter.WriteString(d.ToString(CultureInfo.InvariantCulture));
             context.XmlTextWriter.WriteEndElement();
         }
 
@@ -119,8 +119,8 @@ namespace SpecTools.Tools
         {
             if (d is DateTime)
             {
-                // This writes the full UTC round-trip timestamp, not the date-only form.
-                WriteMandatoryDateTimeInElement((DateTime) d, context, tagname);
+                // This writes the date-only form.
+                WriteMandatoryDateInElement((DateTime) d, context, tagname);
             }
         }
 
@@ -284,9 +284,8 @@ namespace SpecTools.Tools
         public static DateTime? ReadOptionalDateInElement(DeserializationContext context)
         {
             String d = context.XmlTextReader.ReadString();
-            // This parses the "s" pattern, so a date-only text like "2020-03-07" throws
-            // FormatException.
-            return d != null ? DateTime.ParseExact(d, "s", CultureInfo.InvariantCulture) : null;
+            // This parses the date-only form like "2020-03-07", and also the "s" pattern.
+            return d != null ? DateTime.ParseExact(d, new[] { "yyyy-MM-dd", "s" }, CultureInfo.InvariantCulture, DateTimeStyles.None) : null;
         }
 
         public static DateTime ReadMandatoryDateTimeInElement(DeserializationContext context)
