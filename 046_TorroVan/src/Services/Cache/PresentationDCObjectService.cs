@@ -54,6 +54,7 @@ namespace TorroVan.Services.Cache
 
 		public MCode Create(MDCObjectCreateData definition)
 		{
+			ClearCaches();
 			return this.dcobjectService.Create(definition);
 		}
 
@@ -85,11 +86,13 @@ namespace TorroVan.Services.Cache
 
 		public IList<MCode> CreatePath(MDCObjectPathCreateData tmpparampath)
 		{
+			ClearCaches();
 			return this.dcobjectService.CreatePath(tmpparampath);
 		}
 
 		public MCode Copy(MCode tmpthisinstance, TorroVan.Messages.MDCObjectPosition tmpparamposition)
 		{
+			ClearCaches();
 			return this.dcobjectService.Copy(tmpthisinstance, tmpparamposition);
 		}
 
