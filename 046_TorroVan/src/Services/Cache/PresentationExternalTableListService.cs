@@ -62,8 +62,8 @@ namespace TorroVan.Services.Cache
 
         public void Update(MCode tmpthisinstance, MExternalTableListData data)
         {
-            // The cached entry is dropped after the update; the other state changes below only
-            // pass through, so a cached entry from Load stays as it was before them.
+            // The cached entry is dropped after the update and the delete; Desactivate and
+            // Reactivate only pass through, so a cached entry from Load stays as it was before them.
             this.externalTableListService.Update(tmpthisinstance, data);
             this.cache.Remove(tmpthisinstance);
         }
@@ -81,6 +81,7 @@ namespace TorroVan.Services.Cache
         public void Delete(MCode tmpthisinstance)
         {
             this.externalTableListService.Delete(tmpthisinstance);
+            this.cache.Remove(tmpthisinstance);
         }
         
         /// <summary>
