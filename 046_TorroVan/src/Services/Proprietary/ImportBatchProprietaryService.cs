@@ -133,6 +133,10 @@ namespace TorroVan.Services.Proprietary
             // download document
             using (BinaryData data = this.DownloadDocument(pImportbatch, pDocument))
             {
+                // no content to save
+                if (data == null)
+                    return;
+
                 // create dir if needed
                 string dir = Path.GetDirectoryName(pDestinationFile);
                 // GetDirectoryName gives an empty string for a bare name such as "run.log", which
@@ -200,6 +204,10 @@ namespace TorroVan.Services.Proprietary
             // download log
             using (BinaryData data = this.DownloadLog(pImportbatch, pLog))
             {
+                // no content to save
+                if (data == null)
+                    return;
+
                 // create dir if needed
                 string dir = Path.GetDirectoryName(pDestinationFile);
                 // Same rule as for documents: an empty or null directory part means no folder is
