@@ -164,18 +164,16 @@ namespace IPSxRibbon
             if (!isCopy && _clipboard != null && _clipboard.Any())
             {
                 var newClipboard = new List<Node>();
-                foreach (var node in sortedNodes)
+                foreach (var node in _clipboard)
                 {
-                    if (!_clipboard.Contains(node))
+                    if (!sortedNodes.Contains(node))
                     {
-                        if (node.Type != ItemType.Image || !_clipboard.Contains(node.RealParent))
-                        {
-                            newClipboard.Add(node);
-                        }
+                        newClipboard.Add(node);
                     }
                 }
-                // ClearClipboard resets IsMoving and VariablesOnDisk on the old entries before
-                // they are replaced.
+                // ClearClipboard resets IsMoving and VariablesOnDisk on the entries being dropped
+                // before the survivors are kept.
+                _clipboard = _clipboard.Except(newClipboard).ToArray();
                 ClearClipboard();
                 _clipboard = newClipboard.ToArray();
             }
