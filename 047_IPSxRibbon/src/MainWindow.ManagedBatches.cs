@@ -399,6 +399,8 @@ namespace IPSxRibbon
                         // block still runs.
                         if (t.Result == null)
                         {
+                            if (checkoutBatch)
+                                localService.TryUnlockBatch(batch, false);
                             MenuOpenProjects(true);
                             return;
                         }
@@ -428,7 +430,8 @@ namespace IPSxRibbon
                 }
                 finally
                 {
-                    Storage.Save(root, Project.Current.Cache);
+                    if (Project.Current != null)
+                        Storage.Save(root, Project.Current.Cache);
                     BatchViewCustomItemMainApp.CloseWindow();
                     IsLoadingProject = false;
                     HideModalProgress();
@@ -602,6 +605,8 @@ namespace IPSxRibbon
                     IdrsProgressWindow.Instance.Set(progress++);
                     IdrsProgressWindow.Instance.SetMessage(tuple.Item1.RealDisplayName);
                     ItemWithFields itemWithFields = tuple.Item1.GetItemWithFields();
+                    if (itemWithFields == null)
+                        continue;
                     ManagedBatch batch = itemWithFields == null ? null : managedProject.Batches.LockedToArray().FirstOrDefault(b => b.Id == itemWithFields.Id);
                     // A batch known to the managed project is checked in with the discard flag.
                     // Otherwise the local batch is deleted by id. The user setting is removed in
@@ -738,12 +743,18 @@ namespace IPSxRibbon
                 await tContinued;
             }
             catch (Exception ex)
-            { }
-
-            await getProjectTask;
+            {
+                if (tContinued.IsFaulted)
+                {
+                    EndTask(tContinued);
+                    IsLoadingProject = false;
+                    HideModalProgress();
+                }
+            }
 
             try
             {
+                await getProjectTask;
                 await tContinued2;
             }
             catch (Exception ex)

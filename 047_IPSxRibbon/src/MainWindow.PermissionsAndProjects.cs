@@ -601,7 +601,12 @@ namespace IPSxRibbon
             }
             catch (Exception)
             {
-                // Ignored.
+                if (tContinued.IsFaulted)
+                {
+                    EndTask(tContinued);
+                    IsLoadingProject = false;
+                    HideModalProgress();
+                }
             }
 
             await getProjectTask;
