@@ -319,6 +319,15 @@ namespace IPSxRibbon
                         // get content
                         var tempPath = Path.Combine(IPSxCore.FileIO.GetTempPath(), GetAttachmentFileName(message.GetFileName(i)));
 
+                        // An attachment whose name repeats an earlier one in this drop goes to its
+                        // own folder, so both keep their content and their file name.
+                        if (files.Take(i).Any(f => string.Equals(f, tempPath, StringComparison.OrdinalIgnoreCase)))
+                        {
+                            var tempDir = Path.Combine(IPSxCore.FileIO.GetTempPath(), Path.GetRandomFileName());
+                            Directory.CreateDirectory(tempDir);
+                            tempPath = Path.Combine(tempDir, Path.GetFileName(tempPath));
+                        }
+
                         message.SaveFileContent(i, tempPath);
 
                         files[i] = tempPath;
