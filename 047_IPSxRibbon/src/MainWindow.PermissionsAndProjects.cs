@@ -361,6 +361,12 @@ namespace IPSxRibbon
             if (ManagedProjectServiceSettings.Settings.UseRemoteServer && managedProject.ShareProject)
             {
                 DesignPermission = false;
+                Dispatcher.Invoke(new Action(() =>
+                                                 {
+                                                     Fields0.HasDesignPermission = false;
+                                                     Fields1.HasDesignPermission = false;
+                                                     Fields2.HasDesignPermission = false;
+                                                 }));
             }
 
             // ProcessPermission starts true and is ANDed with each manual validation activity and
@@ -609,8 +615,6 @@ namespace IPSxRibbon
                 }
             }
 
-            await getProjectTask;
-
             try
             {
                 // Awaiting both continuations can throw because, once the load task ends, the
@@ -618,6 +622,7 @@ namespace IPSxRibbon
                 // the cancellation of the success path, and the second swallows that of the
                 // failure path.
                 await tContinued2;
+                await getProjectTask;
             }
             catch (Exception)
             {
@@ -681,11 +686,10 @@ namespace IPSxRibbon
 
             getProjectTask.Start();
 
-            await getProjectTask;
-
             try
             {
                 await tContinued;
+                await getProjectTask;
             }
             catch (Exception)
             {
