@@ -125,7 +125,7 @@ namespace IPSxRibbon
             #region ItemsView
 
             // file
-            CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ItemsCommands.Create, (o, e) => OnCreate(ItemType.BATCH), (o, e) => e.CanExecute = CanCreate(ItemType.PAGE)));
+            CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ItemsCommands.Create, (o, e) => OnCreate(ItemType.BATCH), (o, e) => e.CanExecute = CanCreate(ItemType.BATCH)));
             CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ItemsCommands.CreateBatch, (o, e) => OnCreate(ItemType.BATCH), (o, e) => e.CanExecute = CanCreate(ItemType.BATCH)));
             CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ItemsCommands.CreateDocument, (o, e) => OnCreate(ItemType.DOCUMENT), (o, e) => e.CanExecute = CanCreate(ItemType.DOCUMENT)));
 
