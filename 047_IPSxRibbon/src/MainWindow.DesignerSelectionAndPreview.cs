@@ -189,7 +189,7 @@ namespace IPSxRibbon {
                 if (((settings.Parent).DisplayName.Equals("Outputs", StringComparison.InvariantCultureIgnoreCase) == false)) {
                     // The preview is re-run only when a different Settings is selected. Coming
                     // back from one of its own zones just makes the viewer visible again.
-                    if (settings != tempItem.FindAncestorOfType<Settings>()) {
+                    if (tempItem == null || settings != tempItem.FindAncestorOfType<Settings>()) {
                         RefreshSettings(settings);
                     }
                     else {
@@ -463,9 +463,11 @@ namespace IPSxRibbon {
             stream.IdrsImage = sample.Image.IdrsImage;
             //We might stop scanning this image and go on to next without getting a new memory space (avoid further memory leaks)
             if (settings.Parent == null) {
+                this.Dispatcher.Invoke(() => { Cursor = Cursors.Arrow; HideModalProgress(); });
                 return null;
             }
             if (UserSettings.Current.EnablePreviewInDesigner == false) {
+                this.Dispatcher.Invoke(() => { Cursor = Cursors.Arrow; HideModalProgress(); });
                 return stream;
             }
             try {
