@@ -221,8 +221,8 @@ namespace IPSxRibbon
                         mngBatch.CurrentActivity?.IsCapture == true)
                     {
                         currActivity = mngBatch.NextActivity;
-                        updateLockTime = !currActivity.IsValidation ||
-                                         currActivity.IsManual && currActivity.IsAuthorized;
+                        updateLockTime = currActivity != null && (!currActivity.IsValidation ||
+                                         currActivity.IsManual && currActivity.IsAuthorized);
                     }
                 }
 
@@ -622,7 +622,7 @@ namespace IPSxRibbon
                 actualNode = ancestr;
                 ancestr = newRootholder;
 
-                ManagedProjectServiceFacade.UpdateManagedBatch(GetManagedBatch(ancestr),
+                ManagedProjectServiceFacade.UpdateManagedBatch(GetManagedBatch(actualNode),
                     ActivityStatus.Processing, ProjectManager.CurrentUser.Id, Babl.GetString("ActivityStatusInProgress"),
                     "Capture", false);
             }

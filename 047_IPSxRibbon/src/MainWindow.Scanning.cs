@@ -351,7 +351,7 @@ public partial class MainWindow : RibbonWindow, IProgressListener, IApplication,
                 {
                     mb.ImageCount = captureBatch.CountExternalFiles();
                     ManagedProjectServiceFacade.UpdateManagedBatch(mb, ActivityStatus.Completed, ProjectManager.CurrentUser.Id, Babl.GetString("Finish"), false);
-                    if (nextActivity.IsManual && nextActivity.IsAuthorized)
+                    if (nextActivity != null && nextActivity.IsManual && nextActivity.IsAuthorized)
                     {
                         ManagedProjectServiceFacade.UpdateManagedBatch(
                             mb, 
