@@ -241,7 +241,6 @@ namespace IPSxRibbon
         /// </summary>
         private void ProcessPrinting(Node root, bool showPreview)
         {
-            isPrinting = true;
             DataFlow flow = new("Printing Flow", false, IPSxCore.LogLevel.Info);
 
             PluginFactory input = PluginManager.GetFactory("InputStorage");
@@ -305,6 +304,7 @@ namespace IPSxRibbon
             flow.AddPlugin(output);
             // Error, stop and abort state are reset before the thread starts, so a cancellation
             // left from an earlier run cannot end this one at once.
+            isPrinting = true;
             hasError = false;
             isStopping = false;
             this.AbortEvent.Reset();
@@ -613,7 +613,10 @@ namespace IPSxRibbon
             {
                 IndexingDefinition definition = parameter.FindAncestorOfType<IndexingDefinition>();
                 MainWindow.GoToDesignerImage(definition, index);
-                ImageViewer.Instance.Set(definition.CurrentImage.Image.Node);
+                if (definition != null)
+                {
+                    ImageViewer.Instance.Set(definition.CurrentImage.Image.Node);
+                }
             }
         }
 
