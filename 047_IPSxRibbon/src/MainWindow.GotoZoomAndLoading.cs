@@ -227,7 +227,7 @@ namespace IPSxRibbon
                     {
                         if (target.Type == ItemType.Pages || target.Type == ItemType.Settings)
                         {
-                            if (!Node.IsVisibleInvalidNode(target.Item))
+                            if (!Node.IsVisibleBasedFilter(target.Item, Node.PageFilter))
                                 return target.RealParent;
 
                             foreach (var p in target.Children)
