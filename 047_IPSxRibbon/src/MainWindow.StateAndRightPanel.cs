@@ -392,7 +392,7 @@ namespace IPSxRibbon
                     _lastTabInDesignerMode = Ribbon.SelectedItem as RibbonTab;
                     // The designer selection is kept as a path rather than an object, so it can be
                     // found again by name when the designer is reopened.
-                    _designerPath = GetPath(lastSelectedItem);
+                    _designerPath = lastSelectedItem != null ? GetPath(lastSelectedItem) : null;
                     lastSelectedItem = null;
                     break;
             }
@@ -537,7 +537,7 @@ namespace IPSxRibbon
             // The image view decides first; if it refuses, the command stays disabled.
             ImageView.IsReady(sender, e);
             if (!e.CanExecute) return;
-            if (IsScanning || IsExporting) return;
+            if (IsScanning || IsExporting) { e.CanExecute = false; return; }
             e.CanExecute = true;
         }
 
