@@ -9,6 +9,7 @@ using LanvaLio.Connection;
 using LanvaLio.Exceptions;
 using LanvaLio.Messages;
 using LanvaLio.Services;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace Backend.Tests
@@ -126,6 +127,59 @@ namespace Backend.Tests
             anonymous.Context.Database = "DEMO";
             Assert.True(anonymous.IsAnonymous);
             Assert.Throws<SecurityServiceException>(() => new ServiceFactory(anonymous).GetService<IImportChannelService>().Search(new MImportChannelSearchCriteria()));
+        }
+
+        [Fact]
+        public void SettingAFieldsValuesReplacesItsOldValuesInThatGroupOnly()
+        {
+            var form = new MWFForm();
+            form.SetValueForField("LINE", 0, "AMOUNT", 0, "10");
+            form.SetValuesForField("LINE", 1, "AMOUNT", "20", "30");
+            Assert.Equal(new[] { "10" }, form.GetValuesForField("LINE", 0, "AMOUNT"));
+            Assert.Equal(new[] { "20", "30" }, form.GetValuesForField("LINE", 1, "AMOUNT"));
+
+            var card = new MIndexCard();
+            card.SetValueForField("G", 1, "F", 0, "10");
+            card.SetValuesForField("G", 0, "F", "a", "b", "c");
+            card.SetValuesForField("G", 0, "F", "x");
+            Assert.Equal(new[] { "x" }, card.GetValuesForField("G", 0, "F"));
+            Assert.Equal(new[] { "10" }, card.GetValuesForField("G", 1, "F"));
+        }
+
+        [Fact]
+        public void CopiedMessagesKeepTheirContent()
+        {
+            string path = Path.GetTempFileName();
+            File.WriteAllText(path, "%PDF-1.4 test");
+            using (var file = new TorroVan.Types.BinaryData(path, true))
+            {
+                var upload = new MXSAMasterDataTableUploadConfig { Data = new MXSAMasterDataTableUploadData { Binary = file } };
+                var sign = new MSignatureAddData(new MSignatureAddData { Binary = file, Certificate = file });
+                var content = new MBinaryContentCreateData { DataAsRawBinary = file };
+                foreach (var copy in new[] { new MLTABinaryData(new MLTABinaryData { Binary = file }).Binary,
+                    ((MXSAMasterDataTableUploadData)new MXSAMasterDataTableUploadConfig(upload).Data).Binary, sign.Binary, sign.Certificate,
+                    new MUserPhotoInfo(new MUserPhotoInfo { Photo = file }).Photo, new MXSAConfigurationCreateData(new MXSAConfigurationCreateData { Binary = file }).Binary,
+                    new MImportBatchDocumentCreateData(new MImportBatchDocumentCreateData { Filename = "a.pdf", Binary = file }).Binary,
+                    new MDocumentProcessingCreateData(new MDocumentProcessingCreateData { Binary = file }).Binary, new MBinaryContentCreateData(content).DataAsRawBinary })
+                    using (var reader = new StreamReader(copy.GetReadingStream()))
+                        Assert.Equal("%PDF-1.4 test", reader.ReadToEnd());
+            }
+            Assert.Null(new MLoggingDetailBaseInfo(new MLoggingDetailBaseInfo { Labels = null }).Labels);
+
+            var version = JsonConvert.DeserializeObject<MDCObjectVersionInfo>("{\"versionNumber\":\"2\",\"renditions\":null,\"versions\":[{\"versionNumber\":\"1\"}]}");
+            new MDCObjectVersionInfo(version).Versions[0].VersionNumber = "1b";
+            Assert.Equal("1", version.Versions[0].VersionNumber);
+        }
+
+        [Fact]
+        public void SigningOutAfterARefusedSignInLeavesTheConnectionAnonymous()
+        {
+            using (var connection = new Connection(server.Url))
+            {
+                Assert.ThrowsAny<Exception>(() => connection.SignInUser(null, null, "alice", "wrong"));
+                connection.SignOut();
+                Assert.True(connection.IsAnonymous);
+            }
         }
     }
 }

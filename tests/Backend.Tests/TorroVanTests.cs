@@ -9,6 +9,7 @@ using System.Threading;
 using TorroVan.Extensions;
 using TorroVan.LowLevel;
 using TorroVan.Messages;
+using TorroVan.Security;
 using TorroVan.Services;
 using TorroVan.Services.Cache;
 using TorroVan.Tools;
@@ -282,6 +283,31 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
     }
 
     [Fact]
+    public void AFolderIsLoadedAgainAfterAnObjectIsCreatedInIt()
+    {
+        int loads = 0;
+        var cached = new PresentationDCObjectService(new Backend<IDCObjectService>(m => m == "Load" && ++loads > 0 ? new MDCObjectInfo() : null).Service);
+        cached.Load(new MCode("FOLDER"));
+        cached.Load(new MCode("FOLDER"));
+        Assert.Equal(1, loads);
+        cached.Create(new MDCObjectCreateData());
+        cached.Load(new MCode("FOLDER"));
+        Assert.Equal(2, loads);
+    }
+
+    [Fact]
+    public void PluginAndAttachCallsFillEveryPlaceholderOfTheirPath()
+    {
+        IServiceFactory factory = server.Connect();
+
+        // The stand-in has no plug-in or workflow routes: its answer names the path the client built.
+        var error = Assert.Throws<TorroVanRestApiException>(() => factory.GetService<IPluginService>().Enable(new MCode("P1")));
+        Assert.EndsWith("/plugin/code(P1)/enable", error.Details);
+        error = Assert.Throws<TorroVanRestApiException>(() => factory.GetService<IWorkflowExecutionService>().AttachObjectToExecution(new MCode("E1"), new MCode("O1")));
+        Assert.EndsWith("/workflowexecution/code(E1)/attachobject/code(O1)", error.Details);
+    }
+
+    [Fact]
     public void OnlyTheDatabasesAdministratorIsLoggedOnTheAdminDatabase()
     {
         Assert.True(new SessionInformation(SessionInformation.DBSA_LOGIN, null, "dbsa", "pw", null, "EN").isLoggedOnAdminDatabase());
@@ -302,5 +328,53 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
         var session = new SessionInformation(SessionInformation.DBSA_LOGIN, null, "alice", "pw", null, "EN");
 
         Assert.True(session.Equals(new SessionInformation(session)));
+    }
+
+    // Answers every call on T with what the function gives for the method's name.
+    private class Backend<T> : System.Runtime.Remoting.Proxies.RealProxy
+    {
+        private readonly Func<string, object> answer;
+
+        public Backend(Func<string, object> answer) : base(typeof(T)) { this.answer = answer; }
+
+        public T Service => (T)GetTransparentProxy();
+
+        public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+        {
+            var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+            return new System.Runtime.Remoting.Messaging.ReturnMessage(answer(call.MethodName), null, 0, call.LogicalCallContext, call);
+        }
+    }
+
+    [Fact]
+    public void TheRolesOfTheUserActedForDecideTheRightOnAnObject()
+    {
+        var session = new SessionInformation(SessionInformation.NORMAL_LOGIN, null, "alice", "pw", "bob", "EN");
+        var bob = new MUserInfo { Code = new MCode("bob"), Data = new MUserUpdateData() };
+        var instance = new MAccessControlListInstanceInfo();
+        instance.Roles.Add(new MAccessControlListRoleInstance { Role = new MCode("READER"), User = new MCode("bob") });
+        var acl = new MAccessControlListInfo();
+        acl.Entries.Add(new MAccessControlListEntryData { Type = MAccessControlListEntryData.TYPE_ROLE, Role = new MCode("READER"), ResourceSelection = MSecurityRule.RESOURCESELECTION_ALL_RESOURCES, ReadPermission = "G" });
+        var security = new BaseSecurityServiceImpl(new Backend<Connection>(m => session).Service,
+            new Backend<IAccessControlListService>(m => m == "LoadInstance" ? (object)instance : acl).Service, null,
+            new Backend<IUserService>(m => bob).Service, null);
+
+        Assert.True(security.HasPermissionOnObject(new MDCObjectShortInfo { AclInstance = new MCode("I1") }, BaseRight.READ, BaseResource.OBJECTS, new MCode("INVOICE")));
+    }
+
+    [Fact]
+    public void SettingAFieldsValuesReplacesItsOldValuesInThatGroupOnly()
+    {
+        var form = new MWFForm();
+        form.SetValueForField("LINE", 0, "AMOUNT", 0, "10");
+        form.SetValuesForField("LINE", 1, "AMOUNT", "a", "b", "c");
+        form.SetValuesForField("LINE", 1, "AMOUNT", "x");
+        var card = new MIndexCard();
+        card.SetValueForField("LINE", 0, "AMOUNT", 0, "10");
+        card.SetValuesForField("LINE", 1, "AMOUNT", "20");
+
+        Assert.Equal(new[] { "x" }, form.GetValuesForField("LINE", 1, "AMOUNT"));
+        Assert.Equal(new[] { "10" }, form.GetValuesForField("LINE", 0, "AMOUNT"));
+        Assert.Equal(new[] { "10" }, card.GetValuesForField("LINE", 0, "AMOUNT"));
     }
 }
