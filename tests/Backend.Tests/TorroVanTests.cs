@@ -228,65 +228,59 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
         Assert.Throws<IOException>(() => new ChunkedInputStream(cut, 4).CopyTo(new MemoryStream()));
     }
 
-    // The backend answers each table load with a new info.
-    private class XServiceApplicationBackend : System.Runtime.Remoting.Proxies.RealProxy
+    // Answers every call on T with what the function gives for the method's name.
+    private class Backend<T> : System.Runtime.Remoting.Proxies.RealProxy
     {
-        public XServiceApplicationBackend() : base(typeof(IXServiceApplicationService)) { }
+        private readonly Func<string, object> answer;
+
+        public Backend(Func<string, object> answer) : base(typeof(T)) { this.answer = answer; }
+
+        public T Service => (T)GetTransparentProxy();
 
         public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
         {
             var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
-            return new System.Runtime.Remoting.Messaging.ReturnMessage(new MXSAMasterDataTableInfo(), null, 0, call.LogicalCallContext, call);
+            return new System.Runtime.Remoting.Messaging.ReturnMessage(answer(call.MethodName), null, 0, call.LogicalCallContext, call);
         }
     }
 
     [Fact]
     public void CachedTablesOfApplicationsWhoseJoinedCodesMatchStayApart()
     {
-        var cached = new PresentationXServiceApplicationService((IXServiceApplicationService)new XServiceApplicationBackend().GetTransparentProxy());
+        var cached = new PresentationXServiceApplicationService(new Backend<IXServiceApplicationService>(m => new MXSAMasterDataTableInfo()).Service);
         MXSAMasterDataTableInfo first = cached.LoadMasterDataTable(new MCode("AB"), new MCode("C"));
         Assert.Same(first, cached.LoadMasterDataTable(new MCode("AB"), new MCode("C")));
         Assert.NotSame(first, cached.LoadMasterDataTable(new MCode("A"), new MCode("BC")));
     }
 
-    // The backend counts the instance loads it answers; other calls return nothing.
-    private class AccessControlListBackend : System.Runtime.Remoting.Proxies.RealProxy
-    {
-        public int InstanceLoads;
-
-        public AccessControlListBackend() : base(typeof(IAccessControlListService)) { }
-
-        public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-        {
-            var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
-            object result = null;
-            if (call.MethodName == "LoadInstance")
-            {
-                InstanceLoads++;
-                result = new MAccessControlListInstanceInfo();
-            }
-            return new System.Runtime.Remoting.Messaging.ReturnMessage(result, null, 0, call.LogicalCallContext, call);
-        }
-    }
-
     [Fact]
     public void AnAccessControlListInstanceIsLoadedAgainAfterItsUpdate()
     {
-        var backend = new AccessControlListBackend();
-        var cached = new PresentationAccessControlListService((IAccessControlListService)backend.GetTransparentProxy());
+        int loads = 0;
+        var cached = new PresentationAccessControlListService(new Backend<IAccessControlListService>(m =>
+        {
+            if (m != "LoadInstance") return null;
+            loads++;
+            return new MAccessControlListInstanceInfo();
+        }).Service);
         cached.LoadInstance(new MCode("ACL"));
         cached.LoadInstance(new MCode("ACL"));
-        Assert.Equal(1, backend.InstanceLoads);
+        Assert.Equal(1, loads);
         cached.Update(new MCode("ACL"), new MAccessControlListData());
         cached.LoadInstance(new MCode("ACL"));
-        Assert.Equal(2, backend.InstanceLoads);
+        Assert.Equal(2, loads);
     }
 
     [Fact]
     public void AFolderIsLoadedAgainAfterAnObjectIsCreatedInIt()
     {
         int loads = 0;
-        var cached = new PresentationDCObjectService(new Backend<IDCObjectService>(m => m == "Load" && ++loads > 0 ? new MDCObjectInfo() : null).Service);
+        var cached = new PresentationDCObjectService(new Backend<IDCObjectService>(m =>
+        {
+            if (m != "Load") return null;
+            loads++;
+            return new MDCObjectInfo();
+        }).Service);
         cached.Load(new MCode("FOLDER"));
         cached.Load(new MCode("FOLDER"));
         Assert.Equal(1, loads);
@@ -328,22 +322,6 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
         var session = new SessionInformation(SessionInformation.DBSA_LOGIN, null, "alice", "pw", null, "EN");
 
         Assert.True(session.Equals(new SessionInformation(session)));
-    }
-
-    // Answers every call on T with what the function gives for the method's name.
-    private class Backend<T> : System.Runtime.Remoting.Proxies.RealProxy
-    {
-        private readonly Func<string, object> answer;
-
-        public Backend(Func<string, object> answer) : base(typeof(T)) { this.answer = answer; }
-
-        public T Service => (T)GetTransparentProxy();
-
-        public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
-        {
-            var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
-            return new System.Runtime.Remoting.Messaging.ReturnMessage(answer(call.MethodName), null, 0, call.LogicalCallContext, call);
-        }
     }
 
     [Fact]
