@@ -52,12 +52,12 @@ namespace TorroVan.Services.Cache
 		void ITaskCommentService.Update(MCode thisinstance, MTaskCommentData data)
 		{
 			this.taskCommentService.Update(thisinstance, data);
-			this.cache.Put(thisinstance, null);
+			this.cache.Remove(thisinstance);
 		}
 		void ITaskCommentService.Delete(MCode thisinstance)
 		{
 			this.taskCommentService.Delete(thisinstance);
-			this.cache.Put(thisinstance, null);
+			this.cache.Remove(thisinstance);
 		}
 	}
 }
