@@ -607,7 +607,7 @@ namespace IPSxRibbon
                     ItemWithFields itemWithFields = tuple.Item1.GetItemWithFields();
                     if (itemWithFields == null)
                         continue;
-                    ManagedBatch batch = itemWithFields == null ? null : managedProject.Batches.LockedToArray().FirstOrDefault(b => b.Id == itemWithFields.Id);
+                    ManagedBatch batch = managedProject.Batches.LockedToArray().FirstOrDefault(b => b.Id == itemWithFields.Id);
                     // A batch known to the managed project is checked in with the discard flag.
                     // Otherwise the local batch is deleted by id. The user setting is removed in
                     // both cases.
