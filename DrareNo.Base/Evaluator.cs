@@ -297,11 +297,12 @@ namespace DrareNo.Base
             return Parse(newValue).Tokens.Where(t => t.StartIndex + t.Length > first).ToList();
         }
 
-        public static string Evaluate(string text, Evaluator evaluator, Dictionary<string, string> fields)
+        /// <summary>Fills in the expressions; each value is passed through escape when one is given.</summary>
+        public static string Evaluate(string text, Evaluator evaluator, Dictionary<string, string> fields, Func<string, string> escape = null)
         {
             if (String.IsNullOrEmpty(text))
                 return "";
-            return Expression.Replace(text, m => evaluator.Evaluate(m.Groups["e"].Value, fields));
+            return Expression.Replace(text, m => (escape ?? (v => v))(evaluator.Evaluate(m.Groups["e"].Value, fields)));
         }
 
         /// <summary>

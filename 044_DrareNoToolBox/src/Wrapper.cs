@@ -5,6 +5,7 @@ namespace DrareNo.ToolBox {
     using System.Diagnostics;
     using System.Linq;
     using System.Text;
+    using System.Text.RegularExpressions;
     using System.Threading;
     using System.Net;
     using DrareNo.Base;
@@ -329,27 +330,27 @@ namespace DrareNo.ToolBox {
         }
 
         static void ExecuteCommand(Config.Rule rule, DrareNo.Base.Evaluator evaluator, Dictionary<string, string> fields) {
-            const string dot = "\"";
             var filename = evaluator.Evaluate(rule.Path ?? "", fields);
             var command = evaluator.Evaluate(rule.Name ?? "", fields);
-            var path = dot + Path.Combine(filename, command) + dot;
-            var args = Parser.Evaluate(rule.Command ?? "", evaluator, fields);
-            if (!string.IsNullOrEmpty(args)) {
-                path = dot + path + " " + args + dot;
-            }
+            var path = Path.Combine(filename, command);
+            // The program starts without a shell; each ${...} value has its quotes (and the backslashes before them
+            // or at its end) escaped, so that it cannot end or open a quoted argument.
+            var args = Parser.Evaluate(rule.Command ?? "", evaluator, fields,
+                value => Regex.Replace(Regex.Replace(value, @"(\\*)""", @"$1$1\"""), @"(\\+)$", "$1$1"));
             if (string.IsNullOrEmpty(path)) {
                 return;
             }
             if (rule.Synchronous) {
-                ExecuteCommandSync(path);
+                ExecuteCommandSync(new[] { path, args });
             }
             else {
-                ExecuteCommandAsync(path);
+                ExecuteCommandAsync(new[] { path, args });
             }
         }
 
         private static void ExecuteCommandSync(object command) {
-            var procStartInfo = new ProcessStartInfo("cmd", string.Format("/c {0}", command)) {
+            var line = (string[])command;
+            var procStartInfo = new ProcessStartInfo(line[0], line[1]) {
                 RedirectStandardOutput = true,
                 UseShellExecute = false,
                 CreateNoWindow = true
@@ -362,7 +363,7 @@ namespace DrareNo.ToolBox {
             Logger.TraceVerbose(result);
         }
 
-        private static void ExecuteCommandAsync(string command) {
+        private static void ExecuteCommandAsync(string[] command) {
             var thread = new Thread(ExecuteCommandSync) {
                 IsBackground = true,
                 Priority = ThreadPriority.AboveNormal

@@ -105,19 +105,19 @@ public class ToolBoxConnectorTests : IDisposable
         Assert.True(Directory.Exists(Out("after-StartDocument")));
     }
 
-    [Fact]
-    public void CommandRuleRunsTheCommand()
+    [Theory]
+    [InlineData("D1")]
+    [InlineData("Smith & Sons")]
+    public void CommandRuleRunsTheCommand(string name)
     {
-        // cmd stands in beside the tests (stubs/cmd): "cmd /c line" runs the line through sh.
+        // The program runs without a shell: a document name holding "&" stays inside its quoted argument.
         // The rule has no overwrite attribute (it has no use for one): the default mode stands.
-        var bin = Path.GetDirectoryName(typeof(ToolBoxConnectorTests).Assembly.Location);
-        Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
         var output = Open(WriteConfig("c.xml",
-            "<rule type='command' path='\"/usr/bin\"' name='\"touch\"' synchronous='true' command='" + Out() + "/${name}.done'/>"));
+            "<rule type='command' path='\"/usr/bin\"' name='\"touch\"' synchronous='true' command='\"" + Out() + "/${name}.done\"'/>"));
 
-        Run(output, "Invoice", "D1", _a);
+        Run(output, "Invoice", name, _a);
 
-        Assert.True(File.Exists(Out("D1.done")));
+        Assert.True(File.Exists(Out(name + ".done")));
     }
 
     [Fact]
