@@ -414,6 +414,7 @@ namespace CyvaTixApi
 
 		public DownloadData Download(DownloadParameters parameters)
 		{
+			CheckToken(parameters.token);
 			if (string.IsNullOrEmpty(parameters.path)) throw new FaultException(Engine.Babl.GetString("FileRequestedError"));
 			if (parameters.path.Split('\\').Contains("..")) throw new FaultException(Engine.Babl.GetString("FileRequestedError"));
 			if (parameters.path.Split('/').Contains("..")) throw new FaultException(Engine.Babl.GetString("FileRequestedError"));
@@ -439,6 +440,7 @@ namespace CyvaTixApi
 
 		public void Upload(UploadData data)
 		{
+			CheckToken(data.token);
 			if (!data.stream.CanRead) throw new FaultException(Engine.Babl.GetString("ReadStreamDataError"));
 			if (string.IsNullOrEmpty(data.path)) throw new FaultException(Engine.Babl.GetString("PathError"));
 			if (data.path.Split('\\').Contains("..")) throw new FaultException(Engine.Babl.GetString("PathError"));

@@ -308,6 +308,7 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
     }
 
     // 020's host downloads through the asynchronous pattern: the result carries the call's state and gives the file.
+    // A call without a signed-in user's token is refused, download or upload.
     [Fact]
     public void AFileIsDownloadedThroughTheAsynchronousPattern()
     {
@@ -316,9 +317,12 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         File.WriteAllText(Path.Combine(repository, "a.txt"), "abc");
         var server = new ProjectManagerService(repository);
 
-        var result = server.BeginDownload(new DownloadParameters { path = "a.txt" }, r => { }, "call");
+        var result = server.BeginDownload(new DownloadParameters { token = User.AutomaticUserId, path = "a.txt" }, r => { }, "call");
         Assert.Equal("call", result.AsyncState);
         Assert.Equal(3, server.EndDownload(result).size);
+        Assert.Throws<System.ServiceModel.FaultException>(() => server.Download(new DownloadParameters { path = "a.txt" }));
+        Assert.Throws<System.ServiceModel.FaultException>(() => server.Upload(new UploadData(Guid.Empty, "b.txt", new MemoryStream(new byte[] { 1 }))));
+        Assert.False(File.Exists(Path.Combine(repository, "b.txt")));
     }
 
     // Recipients written on one line (as by hand) are all read.
