@@ -469,7 +469,7 @@ namespace DrareNo.Laserfiche
 
                 _session = new RepositoryAccess.Session
                 {
-                    IsSecure = false
+                    IsSecure = true
                 };
 
                 if (!string.IsNullOrEmpty(_username))
