@@ -290,6 +290,15 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
     }
 
     [Fact]
+    public void ATaskTypeDeletedThroughTheCacheIsDeleted()
+    {
+        var calls = new System.Collections.Generic.List<string>();
+        var cached = new PresentationTaskTypeService(new Backend<ITaskTypeService>(m => { calls.Add(m); return null; }).Service);
+        cached.Delete(new MCode("REVIEW"));
+        Assert.Equal(new[] { "Delete" }, calls);
+    }
+
+    [Fact]
     public void PluginAndAttachCallsFillEveryPlaceholderOfTheirPath()
     {
         IServiceFactory factory = server.Connect();

@@ -64,12 +64,11 @@ namespace TorroVan.Services.Cache
 			this.cache.Remove(thisinstance);
 		}
 		/// <summary>
-		/// The wrapped call here is Desactivate, not Delete. The entry is removed afterwards, as in
-		/// the other changes.
+		/// The entry is removed afterwards, as in the other changes.
 		/// </summary>
 		public void Delete(MCode thisinstance)
 		{
-			this.taskTypeService.Desactivate(thisinstance);
+			this.taskTypeService.Delete(thisinstance);
 			this.cache.Remove(thisinstance);
 		}
 	}
