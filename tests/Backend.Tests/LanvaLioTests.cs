@@ -169,6 +169,11 @@ namespace Backend.Tests
             var version = JsonConvert.DeserializeObject<MDCObjectVersionInfo>("{\"versionNumber\":\"2\",\"renditions\":null,\"versions\":[{\"versionNumber\":\"1\"}]}");
             new MDCObjectVersionInfo(version).Versions[0].VersionNumber = "1b";
             Assert.Equal("1", version.Versions[0].VersionNumber);
+
+            var rule = new MWFRoutingCondition { Groups = { new MWFRoutingGroupCondition { Fields = { new MWFRoutingFieldCondition { Operand = "eq" } } } } };
+            new MActionRouting(new MActionRouting { Conditions = { rule } }).Conditions[0].Groups[0].Fields[0].Operand = "ne";
+            new MWFRouting(new MWFRouting { Conditions = { rule } }).Conditions[0].Groups[0].Fields[0].Operand = "ne";
+            Assert.Equal("eq", rule.Groups[0].Fields[0].Operand);
         }
 
         [Fact]

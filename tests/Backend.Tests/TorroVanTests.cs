@@ -350,6 +350,18 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
     }
 
     [Fact]
+    public void ACopiedMessageLeavesItsSourceAlone()
+    {
+        var condition = new MActionRoutingCondition { Operand = MActionRoutingCondition.OPERAND_EQUALS };
+        var copy = new MActionRouting(new MActionRouting { Conditions = { condition } });
+        copy.Conditions[0].Operand = MActionRoutingCondition.OPERAND_NOT_EQUALS;
+        copy.Conditions[0].Values.Add("B");
+
+        Assert.Equal(MActionRoutingCondition.OPERAND_EQUALS, condition.Operand);
+        Assert.Empty(condition.Values);
+    }
+
+    [Fact]
     public void SettingAFieldsValuesReplacesItsOldValuesInThatGroupOnly()
     {
         var form = new MWFForm();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -43,9 +44,9 @@ namespace TorroVan.Messages
         public MActionRouting(MActionRouting toCopy)
             : base(toCopy)
         {
-            // Builds a separate list, so adding or removing conditions on the copy leaves the
-            // source list unchanged.
-            Conditions = new List<MActionRoutingCondition>(toCopy.Conditions);
+            // Builds a separate list of copied conditions, each by its runtime type, so editing,
+            // adding or removing conditions on the copy leaves the source unchanged.
+            Conditions = toCopy.Conditions.Select(c => (MActionRoutingCondition)Activator.CreateInstance(c.GetType(), c)).ToList();
             // Copied by its runtime type; the type must have a constructor that accepts this
             // value.
             ElseStatement = toCopy.ElseStatement != null ? (MActionRoutingElseCondition)Activator.CreateInstance(toCopy.ElseStatement.GetType(), new object[] { toCopy.ElseStatement }) : null;

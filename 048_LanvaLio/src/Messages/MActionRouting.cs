@@ -1,6 +1,7 @@
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace LanvaLio.Messages
 {
@@ -18,9 +19,9 @@ namespace LanvaLio.Messages
 		public MActionRouting(MActionRouting toCopy)
 			: base(toCopy)
 		{
-			// Conditions are shared with the source although ElseStatement is cloned; a null
+			// Each condition is cloned through its runtime type, as ElseStatement is; a null
 			// Conditions list throws.
-			Conditions = new List<MWFRoutingCondition>(toCopy.Conditions);
+			Conditions = toCopy.Conditions.Select(c => (MWFRoutingCondition)Activator.CreateInstance(c.GetType(), c)).ToList();
 			ElseStatement = toCopy.ElseStatement != null ? System.Activator.CreateInstance(toCopy.ElseStatement.GetType(), new Object[] { toCopy.ElseStatement }) as MWFRoutingElseCondition : null;
 		}
 

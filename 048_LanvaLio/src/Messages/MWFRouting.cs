@@ -2,6 +2,7 @@ using LanvaLio.Enums;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace LanvaLio.Messages
 {
@@ -24,8 +25,8 @@ namespace LanvaLio.Messages
 
 
         public MWFRouting(MWFRouting toCopy) {
-            // Conditions are shared with the source; only the list holding them is new.
-            this.Conditions = new List<MWFRoutingCondition>(toCopy.Conditions);
+            // Each condition is cloned through its runtime type, so the copy shares none with the source.
+            this.Conditions = toCopy.Conditions.Select(c => (MWFRoutingCondition)Activator.CreateInstance(c.GetType(), c)).ToList();
             this.ElseStatement = toCopy.ElseStatement != null ? (MWFRoutingElseCondition)Activator.CreateInstance(toCopy.ElseStatement.GetType(), new object[] { toCopy.ElseStatement }) : null;
         }
 

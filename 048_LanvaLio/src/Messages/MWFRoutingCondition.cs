@@ -2,6 +2,7 @@ using LanvaLio.Enums;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace LanvaLio.Messages
 {
@@ -27,8 +28,8 @@ namespace LanvaLio.Messages
 
 
         public MWFRoutingCondition(MWFRoutingCondition toCopy) {
-            // The groups are shared with the source; only the list holding them is new.
-            this.Groups = new List<MWFRoutingGroupCondition>(toCopy.Groups);
+            // Each group is cloned through its runtime type, so the copy shares none with the source.
+            this.Groups = toCopy.Groups.Select(g => (MWFRoutingGroupCondition)Activator.CreateInstance(g.GetType(), g)).ToList();
             this.ArcName = toCopy.ArcName;
             this.Order = toCopy.Order;
         }

@@ -2,6 +2,7 @@ using LanvaLio.Enums;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace LanvaLio.Messages
 {
@@ -30,9 +31,9 @@ namespace LanvaLio.Messages
             // The copy constructor skips InitializeSpecificFields, so a null operator stays null
             // instead of becoming Or.
             Operator = toCopy.Operator;
-            // A shallow copy: the list is new, but the condition objects inside are shared with
-            // the source, so editing one changes both.
-            Fields = new List<MWFRoutingFieldCondition>(toCopy.Fields);
+            // Each field condition is cloned through its runtime type, so editing one on the copy
+            // leaves the source alone.
+            Fields = toCopy.Fields.Select(f => (MWFRoutingFieldCondition)Activator.CreateInstance(f.GetType(), f)).ToList();
         }
 
         /// <summary>
