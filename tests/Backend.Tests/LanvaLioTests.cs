@@ -174,6 +174,12 @@ namespace Backend.Tests
             new MActionRouting(new MActionRouting { Conditions = { rule } }).Conditions[0].Groups[0].Fields[0].Operand = "ne";
             new MWFRouting(new MWFRouting { Conditions = { rule } }).Conditions[0].Groups[0].Fields[0].Operand = "ne";
             Assert.Equal("eq", rule.Groups[0].Fields[0].Operand);
+
+            var list = new MAuthorityListData { Labels = { new MLocalizedLabel { Value = "Colours" } }, Descriptions = { new MLocalizedDescription { Value = "Paint" } } };
+            var listCopy = new MAuthorityListData(list);
+            listCopy.Labels[0].Value = "Colors";
+            listCopy.Descriptions[0].Value = "Ink";
+            Assert.Equal(new[] { "Colours", "Paint" }, new[] { list.Labels[0].Value, list.Descriptions[0].Value });
         }
 
         [Fact]

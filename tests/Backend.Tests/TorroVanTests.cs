@@ -356,9 +356,14 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
         var copy = new MActionRouting(new MActionRouting { Conditions = { condition } });
         copy.Conditions[0].Operand = MActionRoutingCondition.OPERAND_NOT_EQUALS;
         copy.Conditions[0].Values.Add("B");
+        var list = new MAuthorityListData { Labels = { new MLocalizedLabel("EN", "Colours") }, Descriptions = { new MLocalizedDescription("EN", "Paint") } };
+        var listCopy = new MAuthorityListData(list);
+        listCopy.Labels[0].Value = "Colors";
+        listCopy.Descriptions[0].Value = "Ink";
 
         Assert.Equal(MActionRoutingCondition.OPERAND_EQUALS, condition.Operand);
         Assert.Empty(condition.Values);
+        Assert.Equal(new[] { "Colours", "Paint" }, new[] { list.Labels[0].Value, list.Descriptions[0].Value });
     }
 
     [Fact]

@@ -4,6 +4,7 @@ namespace TorroVan.Messages {
     using Newtonsoft.Json;
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     
     
     /// <summary>
@@ -142,12 +143,12 @@ namespace TorroVan.Messages {
             // Languages is copied without checking it against ALL_LANGUAGES, so the copy keeps
             // whatever codes the source held.
             this.Languages = new List<string>(toCopy.Languages);
-            // The list is new but the MLocalizedLabel items are the same objects. Editing a label
-            // through the copy also changes the source. A null list in the source throws
+            // Each MLocalizedLabel is cloned through its runtime type, so editing a label through
+            // the copy leaves the source alone. A null list in the source throws
             // ArgumentNullException.
-            this.Labels = new List<MLocalizedLabel>(toCopy.Labels);
-            // Same shallow copy: a new list that holds the same description objects.
-            this.Descriptions = new List<MLocalizedDescription>(toCopy.Descriptions);
+            this.Labels = toCopy.Labels.Select(l => (MLocalizedLabel)Activator.CreateInstance(l.GetType(), l)).ToList();
+            // Same for the description objects.
+            this.Descriptions = toCopy.Descriptions.Select(d => (MLocalizedDescription)Activator.CreateInstance(d.GetType(), d)).ToList();
         }
 
         /// <summary>

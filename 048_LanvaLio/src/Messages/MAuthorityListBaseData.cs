@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Newtonsoft.Json;
 using LanvaLio.Enums;
 
@@ -7,9 +8,8 @@ namespace LanvaLio.Messages {
 	#region MAuthorityListBaseData
 
 	/// <summary>
-	/// Base of the authority list data messages. The copy constructor builds new lists, so adding
-	/// or removing items on a copy leaves the source alone, but the label and description objects
-	/// inside are shared.
+	/// Base of the authority list data messages. The copy constructor builds new lists and clones
+	/// the label and description objects inside, so editing a copy leaves the source alone.
 	/// </summary>
 	[System.Serializable]
 	public class MAuthorityListBaseData : IMessage {
@@ -20,15 +20,15 @@ namespace LanvaLio.Messages {
 		}
 		
 		/// <summary>
-		/// Throws if any of the source lists is null, because the List constructor does not accept
-		/// null.
+		/// Throws if any of the source lists is null, because neither the List constructor nor
+		/// Select accepts null.
 		/// </summary>
 		public MAuthorityListBaseData(MAuthorityListBaseData toCopy) {
 			
 			Autoid = toCopy.Autoid;
 			Languages = new System.Collections.Generic.List< ELanguage >(toCopy.Languages);
-			Labels = new System.Collections.Generic.List< MLocalizedLabel >(toCopy.Labels);
-			Descriptions = new System.Collections.Generic.List< MLocalizedDescription >(toCopy.Descriptions);
+			Labels = toCopy.Labels.Select(l => (MLocalizedLabel)Activator.CreateInstance(l.GetType(), l)).ToList();
+			Descriptions = toCopy.Descriptions.Select(d => (MLocalizedDescription)Activator.CreateInstance(d.GetType(), d)).ToList();
 		}
 		
 		[JsonProperty(PropertyName = "autoid")]
