@@ -674,7 +674,7 @@ namespace DraneTia
 			xml.WriteAttributeString("PDFImageAA", this.PDFConverter.ImageAntialiasing.ToString());
 			xml.WriteAttributeString("PDFTextAA", this.PDFConverter.TextAntialiasing.ToString());
 			xml.WriteAttributeString("PDFResolution", this.PDFConverter.Resolution.ToString());
-			xml.WriteAttributeString("PDFPassword", this.PDFConverter.Password);
+			xml.WriteAttributeString("PDFPassword", IPSxCore.Crypto.Encrypt(this.PDFConverter.Password));
 			xml.WriteAttributeString("PDFJPEGQuality", this.PDFConverter.JPEGQuality.ToString());
 			xml.WriteAttributeString("PDFFormat", this.PDFConverter.OutputFormat);
 
@@ -786,7 +786,7 @@ namespace DraneTia
 						this.PDFConverter.JPEGQuality = n;
 					break;
 				case "pdfpassword":
-					this.PDFConverter.Password = value;
+					this.PDFConverter.Password = IPSxCore.Crypto.Decrypt(value);
 					break;
 				case "pdfformat":
 					this.PDFConverter.OutputFormat = value;

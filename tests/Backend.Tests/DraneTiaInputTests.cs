@@ -248,6 +248,26 @@ public class DraneTiaInputTests : IDisposable
         Assert.Equal(new[] { "job2: b" }, Run(copy));
     }
 
+    // The project keeps the PDF password encrypted, as it keeps the login password, and reads it back as it was set.
+    [Fact]
+    public void ThePdfPasswordIsSavedEncryptedAndReadBack()
+    {
+        var inputs = new SettingsCollection("Inputs", null);
+        var settings = (InputFileSettings)inputs.AddPlugin("InputFile", Guid.NewGuid());
+        settings.PDFConverter.Password = "pdf-secret";
+        var text = new StringWriter();
+        using (var xml = System.Xml.XmlWriter.Create(text))
+            inputs.Write(xml);
+        Assert.DoesNotContain("pdf-secret", text.ToString());
+        var read = new SettingsCollection("Inputs", null);
+        using (var xml = System.Xml.XmlReader.Create(new StringReader(text.ToString())))
+        {
+            xml.MoveToContent();
+            read.Read(xml);
+        }
+        Assert.Equal("pdf-secret", ((InputFileSettings)Assert.Single(read)).PDFConverter.Password);
+    }
+
     // A bare star in a hot folder finds files of any extension ready.
     [Fact]
     public void ABareStarFindsFilesReady()
