@@ -21,10 +21,10 @@ namespace DrareNo.ODBC
 		public static class OdbcWrapper
 		{
 			[DllImport("odbc32.dll")]
-			public static extern int SQLDataSources(long EnvHandle, long Direction, StringBuilder ServerName, long ServerNameBufferLenIn, ref long ServerNameBufferLenOut, StringBuilder Driver, long DriverBufferLenIn, ref long DriverBufferLenOut);
+			public static extern short SQLDataSources(IntPtr EnvHandle, ushort Direction, StringBuilder ServerName, short ServerNameBufferLenIn, ref short ServerNameBufferLenOut, StringBuilder Driver, short DriverBufferLenIn, ref short DriverBufferLenOut);
 
 			[DllImport("odbc32.dll")]
-			public static extern int SQLAllocEnv(ref long EnvHandle);
+			public static extern short SQLAllocEnv(ref IntPtr EnvHandle);
 
 			[DllImport("odbc32.dll")]
 			static extern short SQLAllocHandle(short HandleType, IntPtr InputHandle, out IntPtr OutputHandle);
@@ -259,20 +259,20 @@ namespace DrareNo.ODBC
 		/// </summary>
 		private bool SetDatabases()
 		{
-			long henv = 0;
+			IntPtr henv = IntPtr.Zero;
 
 			const int bufSize = 1024;
-			const int SQL_FETCH_NEXT = 1;
-			const int SQL_FETCH_FIRST_SYSTEM = 32;
+			const ushort SQL_FETCH_NEXT = 1;
+			const ushort SQL_FETCH_FIRST_SYSTEM = 32;
 
 			if (OdbcWrapper.SQLAllocEnv(ref henv) != -1)
 			{
 				StringBuilder dsn = new StringBuilder(bufSize);
 				StringBuilder desc = new StringBuilder(bufSize);
-				long dsnLength = 0;
-				long descLength = 0;
+				short dsnLength = 0;
+				short descLength = 0;
 
-				var ret = OdbcWrapper.SQLDataSources(henv, SQL_FETCH_FIRST_SYSTEM, dsn, dsn.Capacity, ref dsnLength, desc, desc.Capacity, ref descLength);
+				var ret = OdbcWrapper.SQLDataSources(henv, SQL_FETCH_FIRST_SYSTEM, dsn, (short)dsn.Capacity, ref dsnLength, desc, (short)desc.Capacity, ref descLength);
 				while (ret == 0)
 				{
 					// The id is a ready connection-string fragment, "Dsn=<name>", and DoConnection
@@ -285,7 +285,7 @@ namespace DrareNo.ODBC
 
 					_databases.Add(db);
 
-					ret = OdbcWrapper.SQLDataSources(henv, SQL_FETCH_NEXT, dsn, dsn.Capacity, ref dsnLength, desc, desc.Capacity, ref descLength);
+					ret = OdbcWrapper.SQLDataSources(henv, SQL_FETCH_NEXT, dsn, (short)dsn.Capacity, ref dsnLength, desc, (short)desc.Capacity, ref descLength);
 				}
 
 				return true;
