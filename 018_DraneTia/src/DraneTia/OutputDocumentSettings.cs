@@ -29,6 +29,8 @@ namespace DraneTia
 
         public PdfTypeEx XpsType { get; set; }
         public bool CreateBookmark { get; set; }
+        public bool IncludeGraphics { get; set; }
+        public bool RetainColorText { get; set; }
         public OutputCommonSettings OutputCommonSettings { get; set; }
         public OutputIhqcSettings OutputIhqcSettings { get; set; }
 

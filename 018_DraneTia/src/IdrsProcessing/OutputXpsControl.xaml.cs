@@ -126,6 +126,8 @@ namespace IdrsProcessing
 		    else if (settings.XpsType.Code == "image_fast_text") Type = "ImageText";
 		    else Type = "TextImage";
 			CreateBookmarks = settings.CreateBookmark;
+			IncludeGraphics = settings.IncludeGraphics;
+			RetainColorText = settings.RetainColorText;
 			JpegQuality = settings.OutputCommonSettings.JpegQualityFactor;
 			ExportFullOCR = settings.ExportOcr;
 			Refresh();
@@ -144,6 +146,8 @@ namespace IdrsProcessing
 			// FirstOrDefault gives null when no XpsType has the code t.
 			settings.XpsType = XpsType.All.FirstOrDefault(x => x.Code == t);
 			settings.CreateBookmark = CreateBookmarks;
+			settings.IncludeGraphics = IncludeGraphics;
+			settings.RetainColorText = RetainColorText;
 			// The slider is bounded to 0 to 255, so the cast to byte keeps the value; 128 stays
 			// 128.
 			settings.OutputCommonSettings.JpegQualityFactor = (byte)JpegQuality;
