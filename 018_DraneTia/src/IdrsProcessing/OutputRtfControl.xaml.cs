@@ -140,6 +140,9 @@ namespace IdrsProcessing
 			// same slots in EndEdit.
 			ctrlLanguages.SetLanguages(new int[] { settings.PrimaryLanguage, settings.SecondaryLanguage, settings.ThirdLanguage, settings.FourthLanguage });
 			AddImage = settings.OutputCommonSettings.AddImageAsPageBackground;
+			// The RTF settings hold no layout choice: the output recreates the source document, the
+			// layout on which the page image can be its background.
+			RecreateSource = true;
 			ExportFullOCR = settings.ExportOcr;
 			// Refresh runs after loading so the enable rules apply to the loaded values before the
 			// user touches anything.
