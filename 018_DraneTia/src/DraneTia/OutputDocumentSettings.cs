@@ -83,6 +83,10 @@ namespace DraneTia
         }
 
         public OutputCommonSettings OutputCommonSettings { get; set; }
+        public bool MergeLines { get; set; }
+        public bool IncludeGraphics { get; set; }
+        public bool RetainColorText { get; set; }
+        public bool RetainColorBack { get; set; }
 
         public override COutputParams GetOutputParameters() => outputParameters;
 

@@ -143,6 +143,10 @@ namespace IdrsProcessing
 			// The RTF settings hold no layout choice: the output recreates the source document, the
 			// layout on which the page image can be its background.
 			RecreateSource = true;
+			MergeLines = settings.MergeLines;
+			IncludeGraphics = settings.IncludeGraphics;
+			RetainColorText = settings.RetainColorText;
+			RetainColorBack = settings.RetainColorBack;
 			ExportFullOCR = settings.ExportOcr;
 			// Refresh runs after loading so the enable rules apply to the loaded values before the
 			// user touches anything.
@@ -151,9 +155,13 @@ namespace IdrsProcessing
 
 		public override void EndEdit()
 		{
-			// Only AddImage comes from the user here; the other two flags are always passed as
-			// true and false.
+			// Of the filter's flags only AddImage comes from the user; the other two are always
+			// passed as true and false.
 			settings.OutputCommonSettings.SetAddImageFilter(true, AddImage, false);
+			settings.MergeLines = MergeLines;
+			settings.IncludeGraphics = IncludeGraphics;
+			settings.RetainColorText = RetainColorText;
+			settings.RetainColorBack = RetainColorBack;
 			settings.PrimaryLanguage = ctrlLanguages.PrimaryLanguage;
 			settings.SecondaryLanguage = ctrlLanguages.SecondaryLanguage;
 			settings.ThirdLanguage = ctrlLanguages.ThirdLanguage;
