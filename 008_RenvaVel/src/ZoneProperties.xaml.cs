@@ -92,6 +92,9 @@ namespace RenvaVel
         public void Set(Zone zone, bool create)
         {
             _create = create;
+            // The backup follows the zone, so a cancel restores this zone, not the one set before.
+            _backup?.Dispose();
+            _backup = zone?.Clone() as Zone;
             Zone = zone;
         }
 
