@@ -97,6 +97,8 @@ namespace IPSxDesigner
             // Description is copied by hand from the text box before Update, so it is saved even
             // if its binding has not pushed the value yet.
             lineDef.Description = txtDescription.Text;
+            // The name box writes its value first, so a renamed page is compared and updated with its new name.
+            txtName.ForceSave();
 
             // if displayname or fp were changed, reset the FP
             if (displayName != this.Page.DisplayName || hasFingerprint != this.Page.HasFingerprint)
@@ -105,10 +107,7 @@ namespace IPSxDesigner
                     Project.Current.ResetFingerPrint();
             }
 
-            // Update runs before ForceSave, so the name box writes its value after the page has
-            // been updated.
             lineDef.Update();
-            txtName.ForceSave();
         }
 
         private void btnVariablesUp(object sender, System.Windows.Input.MouseButtonEventArgs e)
