@@ -96,8 +96,8 @@ namespace IPSxManager
             _managedProject.Touch();
             projectManager.SaveManagedProject(_managedProject);
 
-            // If either counter changed, both are written back, using different keys from those
-            // used when reading.
+            // If either counter changed, both are written back, under the sections ReadCounter
+            // reads for "batch" and "document" (it adds ".counter").
             if ((BatchCounter.Value != batchCounterValue) || (DocumentCounter.Value != documentCounterValue))
             {
                 managedProjectService.WriteCounter(_managedProject, "batch.counter", (int)BatchCounter.Value);
