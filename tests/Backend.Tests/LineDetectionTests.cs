@@ -110,6 +110,18 @@ namespace Backend.Tests
             Assert.Empty(config.AnchorPointList);
         }
 
+        // A copy of a page's anchor points has a list of its own: a point taken out of the copy stays on the page.
+        [Fact]
+        public void CopiedPageAnchorPointsKeepTheirOwnList()
+        {
+            var page = new PageAnchorPoints { XResolution = 300, YResolution = 300, ImageWidth = 1200, ImageHeight = 1000 };
+            page.AnchorPointList.AddRange(new AnchorPointDetection().SearchAnchorPoints(DrawFramePage(1200, 1000), 1200, 1000, 300, 300, new LineDetectionParameters()));
+            PageAnchorPoints copy = page.Copy();
+            copy.AnchorPointList.RemoveAt(0);
+            Assert.Equal(9, page.AnchorPointList.Count);
+            Assert.Equal(8, copy.AnchorPointList.Count);
+        }
+
         // A set holding a stored combination's one corner and a further corner is not that combination
         // (whose other entries are placeholders).
         [Fact]

@@ -86,7 +86,7 @@ namespace BRAROZO.ALRITO.Design2.Utilities
                 PageAnchorPoints temp = new PageAnchorPoints();
 
                 // copy list
-                temp._AnchorPointList = _AnchorPointList;
+                temp._AnchorPointList = _AnchorPointList.Copy();
 
 
                 temp._XResolution = _XResolution;
