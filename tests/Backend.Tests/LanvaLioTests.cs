@@ -192,5 +192,12 @@ namespace Backend.Tests
                 Assert.True(connection.IsAnonymous);
             }
         }
+
+        [Fact]
+        public void DeletionCriteriaSearchTheLogicallyDeletedObjects()
+        {
+            Assert.Equal(LanvaLio.Enums.EDCObjectDeletedFilter.NotLogicallyDeletedOnly, new LanvaLio.Tools.DCObjectQueryBuilder().SearchCriteria.DeletedObjects);
+            Assert.Equal(LanvaLio.Enums.EDCObjectDeletedFilter.LogicallyDeletedOnly, new LanvaLio.Tools.DCObjectQueryBuilder().AddMinimumDeletionDateCriteria(new DateTime(2024, 1, 1)).SearchCriteria.DeletedObjects);
+        }
     }
 }

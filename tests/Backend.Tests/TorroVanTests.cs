@@ -381,4 +381,11 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
         Assert.Equal(new[] { "10" }, form.GetValuesForField("LINE", 0, "AMOUNT"));
         Assert.Equal(new[] { "10" }, card.GetValuesForField("LINE", 0, "AMOUNT"));
     }
+
+    [Fact]
+    public void DeletionCriteriaSearchTheLogicallyDeletedObjects()
+    {
+        Assert.Equal(MDCObjectUnifiedSearchCriteria.DELETEDOBJECTS_NOT_LOGICALLY_DELETED_ONLY, new DCObjectQueryBuilder().SearchCriteria.DeletedObjects);
+        Assert.Equal(MDCObjectUnifiedSearchCriteria.DELETEDOBJECTS_LOGICALLY_DELETED_ONLY, new DCObjectQueryBuilder().AddDeletionUserCriteria(new MCode("bob")).SearchCriteria.DeletedObjects);
+    }
 }

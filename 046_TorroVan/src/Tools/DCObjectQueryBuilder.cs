@@ -23,6 +23,12 @@ namespace TorroVan.Tools
         internal Stack<MDCObjectSearchFilterGroup> groupStack;
 
         /// <summary>
+        /// Deleted objects filter sent by SearchCriteria. A deletion user or deletion date criterion
+        /// switches it to logically deleted objects only.
+        /// </summary>
+        internal int deletedObjects = MDCObjectUnifiedSearchCriteria.DELETEDOBJECTS_NOT_LOGICALLY_DELETED_ONLY;
+
+        /// <summary>
         /// Initialize a new DC Object query builder with none criteria
         /// </summary>
         public DCObjectQueryBuilder()
@@ -56,6 +62,7 @@ namespace TorroVan.Tools
             // matches the source. Skipping the reverse would turn the stack upside down and make
             // the innermost group the root.
             groupStack = new Stack<MDCObjectSearchFilterGroup>(tempArray);
+            deletedObjects = builderToCopy.deletedObjects;
         }
 
         /// <summary>
@@ -75,10 +82,9 @@ namespace TorroVan.Tools
                 queryCriteria.Counting.CountMode = MSearchCounting.COUNTMODE_NONE;
                 queryCriteria.Counting.CountLimit = 0;
                 queryCriteria.Counting.CountHint = 200;
-                // Logically deleted objects are excluded on every request built by this property.
-                // The deletion user and deletion date criteria are still added as ordinary field
-                // filters inside the root group.
-                queryCriteria.DeletedObjects = MDCObjectUnifiedSearchCriteria.DELETEDOBJECTS_NOT_LOGICALLY_DELETED_ONLY;
+                // Logically deleted objects are excluded, unless a deletion user or deletion date
+                // criterion was added: then only logically deleted objects are searched.
+                queryCriteria.DeletedObjects = deletedObjects;
                 // The filter is the bottom of the stack, not the current group. Groups that are
                 // still open are therefore already inside the tree and are sent as well.
                 queryCriteria.Filter = First(groupStack);
@@ -604,8 +610,8 @@ namespace TorroVan.Tools
 		    MCode user
 	    )
         {
-            // Because SearchCriteria always excludes logically deleted objects, this filter runs
-            // on top of that exclusion.
+            // SearchCriteria then searches logically deleted objects only.
+            deletedObjects = MDCObjectUnifiedSearchCriteria.DELETEDOBJECTS_LOGICALLY_DELETED_ONLY;
             return AddMCodeEqualCriteria(ReservedObjects.RESERVED_OBJECT_FIELD_DELETION_USER, user);
         }
 
@@ -619,6 +625,7 @@ namespace TorroVan.Tools
 	    )
         {
             // Inclusive lower bound on the deletion date.
+            deletedObjects = MDCObjectUnifiedSearchCriteria.DELETEDOBJECTS_LOGICALLY_DELETED_ONLY;
             return AddDateGreaterOrEqualsCriteria(ReservedObjects.RESERVED_OBJECT_FIELD_DELETION_DATE, date);
         }
 
@@ -632,6 +639,7 @@ namespace TorroVan.Tools
 	    )
         {
             // Inclusive upper bound on the deletion date.
+            deletedObjects = MDCObjectUnifiedSearchCriteria.DELETEDOBJECTS_LOGICALLY_DELETED_ONLY;
             return AddDateLowerOrEqualsCriteria(ReservedObjects.RESERVED_OBJECT_FIELD_DELETION_DATE, date);
         }
 

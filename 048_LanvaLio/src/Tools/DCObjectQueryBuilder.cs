@@ -23,6 +23,10 @@ namespace LanvaLio.Tools
 
         private Stack<MDCObjectSearchFilterGroup> groupStack;
 
+        // Deleted objects filter sent by SearchCriteria. A deletion user or deletion date criterion
+        // switches it to logically deleted objects only.
+        private EDCObjectDeletedFilter deletedObjects = EDCObjectDeletedFilter.NotLogicallyDeletedOnly;
+
         public DCObjectQueryBuilder()
         {
             this.groupStack = new Stack<MDCObjectSearchFilterGroup>();
@@ -44,6 +48,7 @@ namespace LanvaLio.Tools
             // instances as in the source builder, so filters added through either builder land in
             // the same tree.
             this.groupStack = new Stack<MDCObjectSearchFilterGroup>(groups);
+            this.deletedObjects = builderToCopy.deletedObjects;
         }
 
         #region Properties
@@ -65,9 +70,9 @@ namespace LanvaLio.Tools
                     CountLimit = 0,
                     CountHint = 200
                 };
-                // Every request built here leaves out logically deleted objects. Callers wanting
-                // deleted items must change the returned object.
-                criteria.DeletedObjects = EDCObjectDeletedFilter.NotLogicallyDeletedOnly;
+                // Every request built here leaves out logically deleted objects, unless a deletion
+                // user or deletion date criterion was added: then it searches only those.
+                criteria.DeletedObjects = this.deletedObjects;
                 criteria.Filter = DCObjectQueryBuilder.First(this.groupStack);
                 return criteria;
             }
@@ -353,16 +358,19 @@ namespace LanvaLio.Tools
 
         public DCObjectQueryBuilder AddDeletionUserCriteria(MCode user)
         {
+            this.deletedObjects = EDCObjectDeletedFilter.LogicallyDeletedOnly;
             return this.AddMCodeEqualCriteria(ReservedObjects.ReservedObjectFieldDeletionUser, user);
         }
 
         public DCObjectQueryBuilder AddMinimumDeletionDateCriteria(DateTime date)
         {
+            this.deletedObjects = EDCObjectDeletedFilter.LogicallyDeletedOnly;
             return this.AddDateGreaterOrEqualsCriteria(ReservedObjects.ReservedObjectFieldDeletionDate, date);
         }
 
         public DCObjectQueryBuilder AddMaximumDeletionDateCriteria(DateTime date)
         {
+            this.deletedObjects = EDCObjectDeletedFilter.LogicallyDeletedOnly;
             return this.AddDateLowerOrEqualsCriteria(ReservedObjects.ReservedObjectFieldDeletionDate, date);
         }
 
