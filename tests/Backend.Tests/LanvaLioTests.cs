@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Threading;
 using LanvaLio.Connection;
 using LanvaLio.Exceptions;
+using LanvaLio.FiniteStateMachines;
 using LanvaLio.Messages;
 using LanvaLio.Services;
 using Newtonsoft.Json;
@@ -180,6 +181,17 @@ namespace Backend.Tests
             listCopy.Labels[0].Value = "Colors";
             listCopy.Descriptions[0].Value = "Ink";
             Assert.Equal(new[] { "Colours", "Paint" }, new[] { list.Labels[0].Value, list.Descriptions[0].Value });
+        }
+
+        [Fact]
+        public void TheStartEventGivesARecordWithNoStatusItsFirstState()
+        {
+            var fsm = new ExternalTableListFSM();
+            Assert.Equal(ExternalTableListFSM.EventEnum.Create, Assert.Single(fsm.GetAvailableEvents(null)));
+            Assert.True(fsm.TryGetNextState(null, ExternalTableListFSM.EventEnum.Create, out var state));
+            Assert.Equal(ExternalTableListFSM.StateEnum.Active, state);
+            Assert.True(fsm.TryGetNextState(state, ExternalTableListFSM.EventEnum.Desactivate, out state));
+            Assert.Equal(ExternalTableListFSM.StateEnum.Inactive, state);
         }
 
         [Fact]

@@ -91,7 +91,7 @@ namespace LanvaLio.FiniteStateMachines
     /// Transition tables are built by subclass constructors through the protected Add* methods and
     /// only read afterwards.
     /// </summary>
-    public class FSM<TS, TE> where TS : Enum where TE : Enum
+    public class FSM<TS, TE> where TS : struct, Enum where TE : Enum
     {
         private readonly Dictionary<TS, FSMSimpleState<TS, TE>> stateValueToSimpleState;
         private readonly LinkedList<FSMTransition<TS, TE>> startTransitions;
@@ -126,7 +126,7 @@ namespace LanvaLio.FiniteStateMachines
         /// default; callers read this as "record ends". A disallowed event throws instead of
         /// returning false.
         /// </summary>
-        public bool TryGetNextState(TS currentState, TE eventValue, out TS nextState)
+        public bool TryGetNextState(TS? currentState, TE eventValue, out TS nextState)
         {
             FSMSimpleState<TS, TE> simpleNextState;
             if (currentState == null)
@@ -142,7 +142,7 @@ namespace LanvaLio.FiniteStateMachines
             {
                 // For a duplicated event, the transition registered first on the nearest state
                 // wins, ahead of any parent meta state.
-                FSMSimpleState<TS, TE> fsmSimpleState = GetSimpleState(currentState);
+                FSMSimpleState<TS, TE> fsmSimpleState = GetSimpleState(currentState.Value);
                 FSMTransition<TS, TE> transition = FindMatchingTransition(fsmSimpleState, eventValue);
                 if (transition == null)
                 {
@@ -192,7 +192,7 @@ namespace LanvaLio.FiniteStateMachines
         /// Events come in registration order, nearest state first. An event repeated in a parent is
         /// listed once.
         /// </summary>
-        public LinkedList<TE> GetAvailableEvents(TS currentState)
+        public LinkedList<TE> GetAvailableEvents(TS? currentState)
         {
             LinkedList<TE> eventsList = new LinkedList<TE>();
             if (currentState == null)
@@ -204,7 +204,7 @@ namespace LanvaLio.FiniteStateMachines
             }
             else
             {
-                FSMState<TS, TE> fsmState = GetSimpleState(currentState);
+                FSMState<TS, TE> fsmState = GetSimpleState(currentState.Value);
                 while (fsmState != null)
                 {
                     foreach (FSMTransition<TS, TE> transition in fsmState.OutgoingTransitions)
