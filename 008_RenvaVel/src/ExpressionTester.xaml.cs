@@ -106,11 +106,11 @@ namespace RenvaVel
                 if (!vars.ContainsKey(Var.FullName))
                     vars.Add(Var.FullName, "");
             }
-            // The formula's own variables are then set to null, replacing any context entry with
-            // the same full name.
+            // The formula's own variables are then set to the values entered in the list, replacing
+            // any context entry with the same full name.
             foreach (Variable Var in Variables)
             {
-                object value = null;
+                object value = Var.Value;
                 vars[Var.FullName] = value;
             }
             object result = Expression.Evaluate(Core.Context, vars, false);

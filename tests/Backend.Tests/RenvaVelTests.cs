@@ -1,8 +1,11 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text.RegularExpressions;
 using System.Xml.Linq;
+using IPSxCore;
+using IPSxCore.Expression;
 using RenvaVel;
 using Xunit;
 
@@ -50,6 +53,24 @@ public class RenvaVelTests
             var found = Directory.GetFiles(src, "*.cs", SearchOption.AllDirectories)
                 .SelectMany(f => Regex.Matches(File.ReadAllText(f), @"FindResource\s*\(\s*""([^""]+)""").Cast<Match>().Select(m => m.Groups[1].Value));
             Assert.Empty(found.Except(dictionaries).Except(own));
+        }
+    }
+
+    [Fact]
+    public void ExpressionTesterEvaluatesTheFormulaWithTheValuesEntered()
+    {
+        // The test button evaluates the formula with the value entered for each of its variables.
+        Core.Context = new Context();
+        try
+        {
+            var tester = new ExpressionTester(new StringExpression("Document.Name + \"!\""));
+            tester.Variables.Single().Value = "Invoice";
+            typeof(ExpressionTester).GetMethod("TestButton_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tester, new object[] { null, null });
+            Assert.Equal("Invoice!", tester.Result);
+        }
+        finally
+        {
+            Core.Context = null;
         }
     }
 
