@@ -283,9 +283,9 @@ namespace RenvaVel
 				// Decoding at 256 pixels wide keeps memory small for thumbnails, and the height
 				// scales to keep the aspect ratio.
 				img.DecodePixelWidth = 256;
-				// The string has already passed File.Exists, so it is a path that Uri can take as
-				// an absolute file URI.
-				img.UriSource = new Uri(value.ToString());
+				// The string has already passed File.Exists; a path relative to the working
+				// directory is made full, as Uri takes only an absolute file path.
+				img.UriSource = new Uri(Path.GetFullPath(uri));
 				// OnLoad reads the whole file during EndInit and releases it, so the file on disk
 				// is not held open and can be edited or replaced.
 				img.CacheOption = BitmapCacheOption.OnLoad;
