@@ -513,18 +513,17 @@ namespace RenvaVel
 
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			// The brushes are static and are set from the parameter of the first call only. Later
-			// bindings with a different parameter still get the first brush. A parameter that is
-			// not a Brush makes Clone throw here.
-			if (parameterBrush == null)
+			// The brushes are static and are set again from each call whose parameter is another
+			// Brush; a parameter that is not a Brush leaves them as they are.
+			if (parameter is Brush && parameter != parameterBrush)
 			{
 				parameterBrush = parameter as Brush;
 				transparentBrush = parameterBrush.Clone();
 				transparentBrush.Opacity = 0;
 			}
-			// True gives the parameter brush. Anything else gives null, which leaves the target
-			// unpainted.
-			return value is bool && (bool)value ? parameterBrush : null;
+			// True gives the call's own parameter brush (null when it is not a Brush). Anything
+			// else gives null, which leaves the target unpainted.
+			return value is bool && (bool)value ? parameter as Brush : null;
 		}
 
 		public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => null;
