@@ -147,11 +147,11 @@ namespace IPSxRibbon
             CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ItemsCommands.MergePrev, OnMergePrev, CanMergePrev));
             CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ItemsCommands.MergeNext, OnMergeNext, CanMergeNext));
             CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ItemsCommands.Reorder, OnReorder, CanReorder));
-            // SwapSides and Sort are instance bindings, unlike their neighbours. They work only
+            // SwapSides, Sort and Delete are instance bindings, unlike their neighbours. They work only
             // when the command is routed through this window, not through another Window.
             CommandBindings.Add(new CommandBinding(ItemsCommands.SwapSides, OnSwap, CanSwap));
             CommandBindings.Add(new CommandBinding(ItemsCommands.Sort, OnSort, CanSort));
-            CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ItemsCommands.Delete, OnDelete, CanDelete));
+            CommandBindings.Add(new CommandBinding(ItemsCommands.Delete, OnDelete, CanDelete));
 
             CommandManager.RegisterClassCommandBinding(typeof(Window), new CommandBinding(ItemsCommands.CancelCut, OnCancelCut, HasClipboard));
             // These are class bindings, but a focused TextBox handles Cut, Copy, Paste and
