@@ -18,6 +18,9 @@ namespace RenvaVel
             get => _zone;
             set
             {
+                // The zone left is detached first, so it no longer keeps this page's change
+                // handlers and auto-update.
+                RemoveCallback();
                 _zone = value;
                 if (_zone == null)
                     return;
