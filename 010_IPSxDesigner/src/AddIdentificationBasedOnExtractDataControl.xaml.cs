@@ -194,15 +194,19 @@ namespace IPSxDesigner
                 else
                 {
                     // With match case on, the operator is written inline, as in Field < "abc".
-                    // With it off, every comparison operator, including <, <= and >, collapses to
-                    // a case-insensitive Equals call.
+                    // With it off, == and != become a case-insensitive Equals call, and <, <=, >
+                    // and >= compare both sides in upper case, as in UpperCase(Field) < UpperCase("abc").
                     if (this.cbxMatchCase.IsChecked == true)
                     {
                         strExpression = strExpression + " " + selectedOperator.Code + " \"" + this.StringValue + "\"";
                     }
-                    else
+                    else if (selectedOperator.Code.Equals("==") || selectedOperator.Code.Equals("!="))
                     {
                         strExpression = "Equals(" + strExpression + ",\"" + this.StringValue + "\", true)";
+                    }
+                    else
+                    {
+                        strExpression = "UpperCase(" + strExpression + ") " + selectedOperator.Code + " UpperCase(\"" + this.StringValue + "\")";
                     }
 
                     // With match case off, "!=" is written as the Equals form with a leading "!",

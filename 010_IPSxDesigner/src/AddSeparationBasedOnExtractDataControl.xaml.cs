@@ -173,11 +173,14 @@ namespace IPSxDesigner
                 else
                 {
                     // With match case on, the operator is written inline, as in X == "ab"; with it
-                    // off, Equals(X,"ab", true) is used whatever ordering operator was chosen.
+                    // off, == and != give Equals(X,"ab", true) and the ordering operators compare
+                    // both sides in upper case, as in UpperCase(X) < UpperCase("ab").
                     if (cbxMatchCase.IsChecked.Value)
                         condition += " " + o.Code + " \"" + StringValue + "\"";
-                    else
+                    else if (o.Code.Equals("==") || o.Code.Equals("!="))
                         condition = "Equals(" + condition + ",\"" + StringValue + "\", true)";
+                    else
+                        condition = "UpperCase(" + condition + ") " + o.Code + " UpperCase(\"" + StringValue + "\")";
                     // For "!=" the Equals form is negated; the inline form already carries the
                     // operator.
                     if (o.Code.Equals("!=") && !cbxMatchCase.IsChecked.Value)

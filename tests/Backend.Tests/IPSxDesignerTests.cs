@@ -267,6 +267,34 @@ public class IPSxDesignerTests : IDisposable
     }
 
     [Fact]
+    public void TheExtractedDataPagesLessThanWithoutMatchCaseOrdersTheValues()
+    {
+        // The identification and separation pages on a zone's value, "<" without match case, their work run without
+        // their views: the condition holds for a value before "abc" in any case, not for "abc" nor one after it.
+        Project.Current = new Project();
+        try
+        {
+            foreach (var (type, field) in new[] { (typeof(AddIdentificationBasedOnExtractDataControl), "_wizard"), (typeof(AddSeparationBasedOnExtractDataControl), "wizard") })
+            {
+                var wizard = (WizardControl)FormatterServices.GetUninitializedObject(typeof(WizardControl));
+                wizard.ExpressionBase = new BooleanExpression();
+                var page = (RenvaVel.WizardPageControl)FormatterServices.GetUninitializedObject(type);
+                Set(page, field, wizard);
+                Set(page, "lstZones", new System.Windows.Controls.ListView { SelectedItem = new RenvaVel.ExpressionItem(new Variable("Image.Total")) });
+                Set(page, "cbxStringOperator", new System.Windows.Controls.ComboBox { SelectedItem = new RenvaVel.ExpressionItem("<", "") });
+                Set(page, "cbxMatchCase", new System.Windows.Controls.CheckBox { IsChecked = false });
+                type.GetProperty("StringValue").SetValue(page, "abc");
+                page.Validate();
+                Assert.Equal(new object[] { true, false, false }, new[] { "ABA", "abc", "ABD" }.Select(value => wizard.Condition.Evaluate(new VariableCollection { ["Image.Total"] = value })));
+            }
+        }
+        finally
+        {
+            Project.Current = null;
+        }
+    }
+
+    [Fact]
     public void ThePageTypeChosenAgainReplacesTheOneChosenBefore()
     {
         // Back on the page-type page of an output type's condition and Next again with another type: the condition tests
