@@ -681,9 +681,8 @@ namespace IPSxManager
             // is dropped without any message.
             if (!_localService.TryLockBatch(batch))
                 return;
-            // ContentState is set before UpdateManagedBatch, so the changed state travels with
-            // that update.
-            batch.ContentState = ContentState.Error;
+            // Only the activity changes: the batch keeps its content state, as the other moves
+            // of a batch (022's Switch, the resend) keep it.
             _localService.UpdateManagedBatch(batch, ActivityStatus.Ready, ProjectManager.CurrentUser.Id, comment, activity, false);
             // The message uses SelectedBatch, not the batch parameter, so the name shown comes
             // from the current selection.
