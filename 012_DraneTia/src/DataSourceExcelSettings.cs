@@ -1054,10 +1054,15 @@ namespace DraneTia
         /// <summary>
         /// Drops the cached key list for this parameter and the cached provider list after a write.
         /// The prefixes must match the "#V:" and "#P:" key layouts built in GetValues and
-        /// GetValuesProvider. "#D:" entries are not touched.
+        /// GetValuesProvider, so an empty parameter is "0" here as there. "#D:" entries are not
+        /// touched.
         /// </summary>
         private void ClearCache(string parameter)
         {
+            if (string.IsNullOrEmpty(parameter))
+            {
+                parameter = "0";
+            }
             KeyValuePair<string, object> keyValuePair = _cache.FirstOrDefault((KeyValuePair<string, object> i) => i.Key.StartsWith("#V:" + parameter + ":" + _file + ":" + _delimiter + ":" + _firstLineIsHeader.ToString() + ":" + _sheet + ":" + _column1 + ":" + _column2));
             if (keyValuePair.Key != null)
             {

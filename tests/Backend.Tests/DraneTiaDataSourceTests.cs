@@ -85,6 +85,12 @@ public class DraneTiaDataSourceTests : IDisposable
         Assert.Equal(new[] { "FR", "IT", "US", "ES" }, (List<string>)sheet.GetValues(""));
         Assert.Equal(new[] { "Code;Name;Region;Id", "IT;Italia;;" }, sheet.GetRow("countries", "IT"));
         Assert.Equal(new[] { "Code;Name;Region;Id", "ES;Spain;EU;4" }, sheet.GetRow("countries", "ES"));
+
+        // A write with an empty parameter drops the list cached for it.
+        SystemVariables.CacheDataSource = true;
+        Assert.Equal(new[] { "FR", "IT", "US", "ES" }, (List<string>)sheet.GetValues(""));
+        Assert.True(sheet.RemoveItem("", "US"));
+        Assert.Equal(new[] { "FR", "IT", "ES" }, (List<string>)sheet.GetValues(""));
     }
 
     [Fact]
