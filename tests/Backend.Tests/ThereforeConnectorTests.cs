@@ -100,6 +100,22 @@ public class ThereforeConnectorTests : IDisposable
         Assert.Equal(new[] {"a.txt", "c.txt"}, api.GetNodes(documentIds[0]).Select(n => n.Name));
     }
 
+    // A case definition with a sub-case field: the permission is asked of the case definition.
+    [Fact]
+    public void ArchivesIntoACaseWhoseDefinitionHasASubCaseField()
+    {
+        var archive = Archive();
+        var customers = archive.Elements("casedefinition").Single();
+        customers.SetAttributeValue("subfield", "3");
+        customers.Add(XElement.Parse("<field no=\"3\" col=\"Region\" caption=\"Region\" type=\"IntField\" />"));
+        archive.Elements("category").First().Add(XElement.Parse("<field no=\"8\" col=\"Region\" caption=\"Region\" type=\"IntField\" belongsto=\"4\" foreigncol=\"Region\" />"));
+        archive.Document.Save(Path.Combine(_archive, "archive.xml"));
+
+        Assert.Equal(0, Execute(WriteConfig("5@@9", "secret", "1", "Invoice.Number", "3", "Invoice.Kind", "5", "Invoice.Customer", "6", "Invoice.Name", "8", "Invoice.Region"),
+            InvoiceFields.Concat(new[] {"Invoice.Region"}).ToArray(), new[] {"INV-1", "Invoice", "C-100", "ACME", "2", "a.txt"}));
+        Assert.Equal("2", Value(Assert.Single(Archive().Elements("case")), 3));
+    }
+
     DrareNo.Therefore.ConfigApi Connect()
     {
         var api = new DrareNo.Therefore.ConfigApi();

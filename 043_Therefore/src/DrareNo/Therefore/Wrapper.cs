@@ -2864,7 +2864,7 @@ namespace DrareNo.Therefore
                         if (theSubCaseDefinitionKeyword != null)
                             theSubCaseDefinitionId = theSubCaseDefinitionKeyword.ID;
                     }
-                    if (theSubCaseDefinitionId >= 0 && !_theServer.HasPermission(TheObjectType.CategoryObject, theCaseDefinitionId, theSubCaseDefinitionId, ThePermissionType.CategoryArchivePermission))
+                    if (theSubCaseDefinitionId >= 0 && !_theServer.HasPermission(TheObjectType.CaseDefinition, theCaseDefinitionId, theSubCaseDefinitionId, ThePermissionType.CategoryArchivePermission))
                     {
                         Config.Err(ErrorCode.PermissionDenied, "Access denied", $"CreateCaseIndexCard()::access denied to sub-case {subCaseFieldNo} in category {theCaseDefinition.Name}", null);
                         return false;
