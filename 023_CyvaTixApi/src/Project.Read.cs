@@ -782,10 +782,9 @@ namespace CyvaTixApi
                 Parameters.AddParameter("ExportValueNotKey", "No", values, true);
             SystemVariables.ExportValueNotKey = Parameters.FindParameter("ExportValueNotKey", "Yes");
 
-            // This assignment runs only when the parameter is missing, so the flag is then always
-            // set to false.
             if (!Parameters.FindParameter("DateVariablesAsString"))
-                SystemVariables.DateVariablesAsString = Parameters.FindParameter("DateVariablesAsString", "Yes");
+                Parameters.AddParameter("DateVariablesAsString", "No", values, true);
+            SystemVariables.DateVariablesAsString = Parameters.FindParameter("DateVariablesAsString", "Yes");
 
             // These two parameters are removed in this assembly even though they were just added
             // above.

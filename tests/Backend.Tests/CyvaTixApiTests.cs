@@ -291,6 +291,20 @@ public class CyvaTixApiTests : IClassFixture<CyvaTixApiFixture>
         Assert.Equal("Options", loaded.DisplayName);
     }
 
+    // A project's DateVariablesAsString parameter, added as No to a project without it, is applied when the project is read.
+    [Fact]
+    public void TheDateVariablesAsStringParameterIsAppliedWhenTheProjectIsRead()
+    {
+        var project = fixture.NewProject("Dates");
+        var parameter = project.Parameters.GetParameter("DateVariablesAsString");
+        Assert.Equal("No", parameter?.Value);
+        parameter.Value = "Yes";
+        project.Save(null, null, true);
+
+        new Project(null, true) { FilePath = project.FilePath }.Load(true);
+        Assert.True(SystemVariables.DateVariablesAsString);
+    }
+
     // A batch's description (the machine that made it) is kept in its batch file.
     [Fact]
     public void ABatchKeepsItsDescriptionInTheRepository()
