@@ -694,10 +694,11 @@ namespace IPSxCore.Expression
 
         #region Persistence
 
-        /// <summary>Reads the text from the current element and moves past its end.</summary>
+        /// <summary>Reads the text from the current element and stops on its end tag, so a reader's next
+        /// Read reaches an element written right after it.</summary>
         public void Read(XmlReader xml)
         {
-            Expression = xml.ReadElementContentAsString();
+            Expression = xml.ReadString();
         }
 
         /// <summary>Writes the text as element &lt;name&gt;.</summary>

@@ -125,6 +125,23 @@ public class DraneTiaMailTests : IDisposable
         Assert.Equal("InvalidMapi", Assert.Throws<Exception>(() => plugin.End(context)).Message);
     }
 
+    // Settings written by their own writer into a <Plugin> element with no whitespace between its elements (an XmlWriter
+    // that does not indent) read back whole: recipients, subject, body, HTML flag and encoding.
+    [Fact]
+    public void SettingsReadBackWhatTheyWrite()
+    {
+        var settings = Settings("<Plugin protocol='smtp' isBodyHtml='True' bodyEncoding='utf-16' />");
+        settings.To.Expression = "\"ann@example.com\"";
+        settings.Cc.Expression = "\"bob@example.com\"";
+        settings.Body.Expression = "\"<b>done</b>\"";
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text))
+            settings.WriteSettings(xml);
+        var read = Settings(text.ToString());
+        Assert.Equal(("\"ann@example.com\"", "\"bob@example.com\"", "Document.Name", "\"<b>done</b>\"", true, "utf-16"),
+            (read.To.Expression, read.Cc.Expression, read.Subject.Expression, read.Body.Expression, read.IsBodyHtml, read.BodyEncoding.WebName));
+    }
+
     [Fact]
     public void AddressBookProvidersAreReadFromSettingsFile()
     {

@@ -271,6 +271,29 @@ public class DraneTiaOutputTests : IDisposable
         Assert.Equal("\"done.sig\"", read.Signal.Expression);
     }
 
+    // An output type whose destinations, a BOF export then a copy-files, are written back to back (no whitespace
+    // between the elements) reads each of them again.
+    [Fact]
+    public void OutputTypeReadsEveryDestinationBack()
+    {
+        var text = new StringWriter();
+        using (var xml = XmlWriter.Create(text))
+        {
+            xml.WriteStartElement("OutputType");
+            foreach (var name in new[] { "ConnectorBOF", "ConnectorCopyFile" })
+            {
+                var destination = new CyvaTixApi.OutputDestination(name, name);
+                _ = destination.Settings;
+                destination.Write(xml);
+            }
+        }
+        using (var xml = XmlReader.Create(new StringReader(text.ToString())))
+        {
+            xml.MoveToContent();
+            Assert.Equal(new[] { "ConnectorBOF", "ConnectorCopyFile" }, new CyvaTixApi.OutputType(xml).Destinations.Select(d => d.Name));
+        }
+    }
+
     // In an export flow the PDF output writes one PDF per document: at the document's last image its pages go with
     // config.xml to IPSxConsole.exe -exec, which writes it, each page of its image's size (80 x 60 pixels at 200 dpi). That console starts behind the OCR licence gate: the export
     // runs from a folder of links to the program's files whose IPSxConsole.exe is the gates host.

@@ -193,7 +193,7 @@ namespace DraneTia
 				{
 					if (xml.NodeType == XmlNodeType.Element && xml.Name.Equals("Filepath", StringComparison.InvariantCultureIgnoreCase))
 					{
-						Filepath = new StringExpression(xml.ReadElementContentAsString());
+						Filepath = new StringExpression(xml.ReadString());
 					}
 				}
 			}
