@@ -188,7 +188,7 @@ namespace DraneTia
 
         /// <summary>
         /// Subject and Body copy only the expression text into the existing objects, while To and
-        /// Cc are replaced by clones; the service provider is not copied here, Clone handles it.
+        /// Cc are replaced by clones; the service provider is not copied here, Clone and Update handle it.
         /// </summary>
         public override void Copy(Settings other)
         {
@@ -517,6 +517,9 @@ namespace DraneTia
                 Copy(clone);
                 if (!ConnectorMail.IsPegasusMode)
                 {
+                    // Copy leaves the provider out: the one chosen on the clone is taken, as the
+                    // shared provider of its Id (as SetOption finds it).
+                    EmailServiceProvider = EmailServiceProviders.FirstOrDefault(p => p.Id.Equals(clone.EmailServiceProvider.Id));
                     // Provider collections are shared instances, so changes made through the clone
                     // are merged into them.
                     EmailAddressBookProviders.UpdateFrom(clone.EmailAddressBookProviders);

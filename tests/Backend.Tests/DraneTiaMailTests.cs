@@ -142,6 +142,36 @@ public class DraneTiaMailTests : IDisposable
             (read.To.Expression, read.Cc.Expression, read.Subject.Expression, read.Body.Expression, read.IsBodyHtml, read.BodyEncoding.WebName));
     }
 
+    // The service provider chosen on the settings' copy (outside Pegasus mode: from the shared list) is kept when the
+    // edit is confirmed.
+    [Fact]
+    public void TheProviderChosenOnTheCopyIsKept()
+    {
+        Directory.CreateDirectory(Path.Combine(_dir, "Settings"));
+        File.WriteAllText(Path.Combine(_dir, "Settings", "emailserviceproviders.xml"),
+            "<EmailServiceProviders>" +
+            "<EmailServiceProvider id=\"" + Guid.NewGuid() + "\" name=\"Office\" host=\"office.example.com\" default=\"true\" />" +
+            "<EmailServiceProvider id=\"" + Guid.NewGuid() + "\" name=\"Relay\" host=\"relay.example.com\" />" +
+            "</EmailServiceProviders>");
+        File.WriteAllText(Path.Combine(_dir, "Settings", "emailaddressbookproviders.xml"), "<EmailAddressBookProviders />");
+        SystemVariables.SetDataDir(_dir);
+        ConnectorMail.IsPegasusMode = false;
+        try
+        {
+            var settings = (ConnectorMailSettings)PluginManager.CreateSettings("ConnectorMail");
+            var copy = settings.Cloned;
+            copy.EmailServiceProvider = copy.EmailServiceProviders.Single(p => p.Name == "Relay");
+            settings.Update(true);
+            Assert.Equal("Relay", settings.EmailServiceProvider.Name);
+        }
+        finally
+        {
+            SystemVariables.SetDataDir(null);
+            // The address books read here are let go, so a later test reads its own file.
+            typeof(EmailAddressBookProvidersSettings).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        }
+    }
+
     [Fact]
     public void AddressBookProvidersAreReadFromSettingsFile()
     {
