@@ -249,11 +249,12 @@ public class DraneTiaOutputTests : IDisposable
         flow.Free();
     }
 
-    // A copy-files destination written without whitespace between its elements reads its signal back.
+    // A copy-files destination written without whitespace between its elements reads its signal back, and its archive
+    // split size and archive-images choice.
     [Fact]
     public void CopyConnectorSettingsReadTheirSignalBack()
     {
-        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile");
+        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile", "archiveSplitSize", "100", "archiveImages", "True");
         copy.Filepath = new StringExpression("\"copies\"");
         copy.Signal = new StringExpression("\"done.sig\"");
         var text = new StringWriter();
@@ -269,6 +270,7 @@ public class DraneTiaOutputTests : IDisposable
             read.Read(xml);
         }
         Assert.Equal("\"done.sig\"", read.Signal.Expression);
+        Assert.Equal((100, true), (read.ArchiveSplitSize, read.ArchiveImages));
     }
 
     // An output type whose destinations, a BOF export then a copy-files, are written back to back (no whitespace

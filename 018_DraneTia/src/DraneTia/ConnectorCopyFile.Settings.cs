@@ -274,6 +274,8 @@ namespace DraneTia
       xml.WriteAttributeString("protectArchive", ProtectArchive.ToString());
       // Passwords are stored encrypted; SetOption decrypts them again when reading.
       xml.WriteAttributeString("archivePassword", Crypto.Encrypt(ArchivePassword));
+      xml.WriteAttributeString("archiveSplitSize", ArchiveSplitSize.ToString());
+      xml.WriteAttributeString("archiveImages", ArchiveImages.ToString());
       xml.WriteAttributeString("archiveIndexes", ArchiveIndexes.ToString());
       xml.WriteAttributeString("indexFormat", IndexFormat);
       xml.WriteAttributeString("showSaveAsDialog", ShowSaveAsDialog.ToString());
