@@ -513,9 +513,9 @@ namespace RenvaVel
 
 		public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
 		{
-			// The brushes are static and are set again from each call whose parameter is another
-			// Brush; a parameter that is not a Brush leaves them as they are.
-			if (parameter is Brush && parameter != parameterBrush)
+			// The brushes are static and are set from the first call whose parameter is a Brush;
+			// a parameter that is not a Brush leaves them as they are.
+			if (parameterBrush == null && parameter is Brush)
 			{
 				parameterBrush = parameter as Brush;
 				transparentBrush = parameterBrush.Clone();
