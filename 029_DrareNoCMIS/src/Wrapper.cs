@@ -352,7 +352,7 @@ namespace DrareNo.CMIS
 			return SetDatabases();
 		}
 
-		private bool SetDatabases()
+		private bool SetDatabases(bool retried = false)
 		{
 			cmisRepositoryEntryType[] result;
 
@@ -364,10 +364,11 @@ namespace DrareNo.CMIS
 			catch (FaultException ex)
 			{
 				Logger.TraceException(ex);
-				// An expired-message fault repeats the whole call; no retry count is kept.
-				if ("MessageExpired".Equals(ex.Code?.Name))
+				// An expired-message fault repeats the whole call once, with the clock offset the
+				// first reply measured; a second one is reported.
+				if ("MessageExpired".Equals(ex.Code?.Name) && !retried)
 				{
-					return SetDatabases(); //retry
+					return SetDatabases(true); //retry
 				}
 
 				// A Server fault code is taken to mean rejected credentials.

@@ -185,6 +185,50 @@ public class CMISConnectorTests : IClassFixture<CMISServerFixture>, IDisposable
         Assert.Empty(_server.Named("Initech"));
     }
 
+    // A server whose clock stays apart answers every call with an expired-message fault (here the first 100, so that a run
+    // without the bound ends too): the repositories are asked for once more, then the connection is reported as failed.
+    [Fact]
+    public void AServerThatKeepsExpiringTheMessageIsAskedOnceMore()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        var url = $"http://{IPAddress.Loopback}:{((IPEndPoint) free.LocalEndpoint).Port}/";
+        free.Stop();
+        var listener = new HttpListener();
+        listener.Prefixes.Add(url);
+        listener.Start();
+        var calls = 0;
+        new System.Threading.Thread(() =>
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext context;
+                try { context = listener.GetContext(); } catch (Exception) { return; }
+                context.Request.InputStream.CopyTo(Stream.Null);
+                var code = ++calls <= 100 ? "wsse:MessageExpired" : "s:Client";
+                var reply = System.Text.Encoding.UTF8.GetBytes("<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body><s:Fault>"
+                    + "<faultcode xmlns:wsse=\"http://docs.oasis-open.org/wss/2004/01/oasis-200401-wss-wssecurity-secext-1.0.xsd\">" + code
+                    + "</faultcode><faultstring>The message has expired</faultstring></s:Fault></s:Body></s:Envelope>");
+                context.Response.StatusCode = 500;
+                context.Response.ContentType = "text/xml; charset=utf-8";
+                context.Response.OutputStream.Write(reply, 0, reply.Length);
+                context.Response.Close();
+            }
+        }) {IsBackground = true}.Start();
+        try
+        {
+            var config = WriteConfig("1");
+            File.WriteAllText(config, File.ReadAllText(config).Replace(_server.Url, url + "cmis"));
+            Assert.Equal(-7, Execute(config, "Stark", "INV-8", "1", "x"));
+            Assert.Equal(2, calls);
+            Assert.Contains("Invalid connection", Error());
+        }
+        finally
+        {
+            listener.Close();
+        }
+    }
+
     [Fact]
     public void BrowsesTheRepositoryAndItsTypes()
     {
