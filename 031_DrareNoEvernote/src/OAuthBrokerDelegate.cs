@@ -215,6 +215,7 @@ namespace DrareNo.Evernote
                 _userStoreTransport = new THttpClient(UserStoreUrl);
                 _userStoreTransport.SetConnectTimeout(_connectTimeout);
                 _userStoreTransport.SetReadTimeout(_readTimeout);
+                _userStoreTransport.proxy = Proxy;
                 _userStoreProtocol = new TBinaryProtocol(_userStoreTransport);
                 UserStore.Client userStore = new UserStore.Client(_userStoreProtocol);
                 var evernoteUser = userStore.getUser(GetAccessToken());

@@ -239,6 +239,62 @@ namespace Backend.Tests
             Assert.DoesNotContain(service.Notes("Invoices"), n => n.Title == "E2");
         }
 
+        /// <summary>
+        /// With a proxy set, the user store is asked through it as the note store is: the service's address here is a
+        /// name only the proxy reaches, and the proxy (on the loopback) passes each request on to the stand-in.
+        /// </summary>
+        [Fact]
+        public void AsksTheUserStoreThroughTheProxy()
+        {
+            var proxy = new TcpListener(IPAddress.Loopback, 0);
+            proxy.Start();
+            var asked = new System.Collections.Concurrent.ConcurrentQueue<string>();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    TcpClient client;
+                    try { client = proxy.AcceptTcpClient(); } catch (Exception) { return; }
+                    using (client)
+                    {
+                        var stream = client.GetStream();
+                        var head = new System.Text.StringBuilder();
+                        while (!head.ToString().EndsWith("\r\n\r\n"))
+                            head.Append((char)stream.ReadByte());
+                        var lines = head.ToString().Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                        var target = new Uri(lines[0].Split(' ')[1]);
+                        asked.Enqueue(target.AbsoluteUri);
+                        var body = new byte[int.Parse(lines.First(l => l.StartsWith("Content-Length:", StringComparison.OrdinalIgnoreCase)).Split(':')[1])];
+                        for (int read = 0; read < body.Length; )
+                            read += stream.Read(body, read, body.Length - read);
+                        using (var web = new WebClient())
+                        {
+                            web.Headers[HttpRequestHeader.ContentType] = "application/x-thrift";
+                            var reply = web.UploadData(service.Url + target.PathAndQuery, body);
+                            var status = System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Type: application/x-thrift\r\nContent-Length: " + reply.Length + "\r\nConnection: close\r\n\r\n");
+                            stream.Write(status, 0, status.Length);
+                            stream.Write(reply, 0, reply.Length);
+                        }
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            try
+            {
+                var config = service.NewConfig();
+                config.SetParameter("proxyHost", IPAddress.Loopback.ToString());
+                config.SetParameter("proxyPort", ((IPEndPoint)proxy.LocalEndpoint).Port.ToString());
+                config.SetParameter("oauthUser", "7");
+                Environment.SetEnvironmentVariable("EVERNOTE_URL", "http://evernote.test");
+                Assert.Equal("dora", config.GetUser()?.UserName);
+                Assert.Equal(new[] { "http://evernote.test/edam/user" }, asked);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("EVERNOTE_URL", service.Url);
+                proxy.Stop();
+            }
+        }
+
         /// <summary>A token revoked at the service fails the token check (and so the connection) as expired.</summary>
         [Fact]
         public void ARevokedTokenFailsTheCheckAsExpired()
