@@ -250,11 +250,11 @@ public class DraneTiaOutputTests : IDisposable
     }
 
     // A copy-files destination written without whitespace between its elements reads its signal back, and its archive
-    // split size and archive-images choice.
+    // split size, archive-images choice and checksum (per batch, its algorithm).
     [Fact]
     public void CopyConnectorSettingsReadTheirSignalBack()
     {
-        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile", "archiveSplitSize", "100", "archiveImages", "True");
+        var copy = (ConnectorCopyFileSettings)New("ConnectorCopyFile", "archiveSplitSize", "100", "archiveImages", "True", "checksumPerBatch", "True", "hashAlgorithm", "Sha256");
         copy.Filepath = new StringExpression("\"copies\"");
         copy.Signal = new StringExpression("\"done.sig\"");
         var text = new StringWriter();
@@ -270,7 +270,7 @@ public class DraneTiaOutputTests : IDisposable
             read.Read(xml);
         }
         Assert.Equal("\"done.sig\"", read.Signal.Expression);
-        Assert.Equal((100, true), (read.ArchiveSplitSize, read.ArchiveImages));
+        Assert.Equal((100, true, true, HashAlgorithmType.Sha256), (read.ArchiveSplitSize, read.ArchiveImages, read.ChecksumPerBatch, read.HashAlgorithm));
     }
 
     // An output type whose destinations, a BOF export then a copy-files, are written back to back (no whitespace

@@ -276,6 +276,8 @@ namespace DraneTia
       xml.WriteAttributeString("archivePassword", Crypto.Encrypt(ArchivePassword));
       xml.WriteAttributeString("archiveSplitSize", ArchiveSplitSize.ToString());
       xml.WriteAttributeString("archiveImages", ArchiveImages.ToString());
+      xml.WriteAttributeString("checksumPerBatch", ChecksumPerBatch.ToString());
+      xml.WriteAttributeString("hashAlgorithm", HashAlgorithm.ToString());
       xml.WriteAttributeString("archiveIndexes", ArchiveIndexes.ToString());
       xml.WriteAttributeString("indexFormat", IndexFormat);
       xml.WriteAttributeString("showSaveAsDialog", ShowSaveAsDialog.ToString());
