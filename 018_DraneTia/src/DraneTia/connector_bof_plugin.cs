@@ -78,6 +78,10 @@ namespace DraneTia
             /// </summary>
             readonly string[] _pages = new string[3];
 
+            /// <summary>The page, and its side, whose images _pages holds.</summary>
+            private IPSxCore.Page _page;
+            private bool _rear;
+
             public Context(IPSxCore.Settings settings)
               : base(settings)
             {}
@@ -416,7 +420,7 @@ namespace DraneTia
                 if(settings == null)
                     return;
 
-                var field = Stream.Global.Page.Node.GetItemWithFields();
+                var field = _page.Node.GetItemWithFields();
                 if(field == null)
                     return;
 
@@ -595,6 +599,13 @@ namespace DraneTia
                         case 24: type = 2; break;
                     }
 
+                    // An image of another page or side, or of a depth already held, first sends the
+                    // images held, so the images of one page side go out together in one message.
+                    if (_pages[type] != null || Stream.Global.Page != _page || Stream.Global.Rear != _rear)
+                        TransferPages();
+
+                    _page = Stream.Global.Page;
+                    _rear = Stream.Global.Rear;
                     _pages[type] = Stream.Global.Image.PathOnDisk;
 
                     var imprinter = Stream.Global.Page.Fields.FirstOrDefault(f => f.Name == "Imprinter");
@@ -602,16 +613,15 @@ namespace DraneTia
                     {
                         _imprinter = imprinter.ValueAsString;
                     }
-
-                    // Since slot type was just set, this is true whenever the path is non-null, so
-                    // each image is sent as soon as it arrives.
-                    if (_pages[type] != null)
-                        TransferPages();
                 }
 
-                // Closes the document after its last image so the next page starts a new document.
+                // Closes the document after its last image, its last page's images sent first, so
+                // the next page starts a new document.
                 if (Stream.IsLastImage())
+                {
+                    TransferPages();
                     EndDocument();
+                }
             }
 
             public void Run(Plugin plugin)
@@ -631,6 +641,9 @@ namespace DraneTia
 
                 if(skip)
                 {
+                    // The images held for the page before it go out first, so the skip counts for
+                    // the next page.
+                    TransferPages();
                     _hasBeenSkipped = true;
                     return;
                 }
