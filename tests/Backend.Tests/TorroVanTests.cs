@@ -299,6 +299,24 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
     }
 
     [Fact]
+    public void AUserSearchForAPageIsAskedOfTheServer()
+    {
+        int searches = 0;
+        var cached = new PresentationUserService(new Backend<IUserService>(m =>
+        {
+            if (m == "SearchShortInfo") searches++;
+            return new System.Collections.Generic.List<MUserShortInfo>();
+        }).Service);
+        var all = cached.SearchShortInfo(new MUserSearchCriteria());
+        Assert.Same(all, cached.SearchShortInfo(new MUserSearchCriteria()));
+        var page = cached.SearchShortInfo(new MUserSearchCriteria { Paging = new MSearchPaging { Offset = 25 } });
+        Assert.NotSame(all, page);
+        Assert.Equal(2, searches);
+        var acls = new PresentationAccessControlListService(new Backend<IAccessControlListService>(m => new System.Collections.Generic.List<MAccessControlListInfo>()).Service);
+        Assert.NotSame(acls.Search(new MAccessControlListSearchCriteria()), acls.Search(new MAccessControlListSearchCriteria { Paging = new MSearchPaging { Offset = 25 } }));
+    }
+
+    [Fact]
     public void PluginAndAttachCallsFillEveryPlaceholderOfTheirPath()
     {
         IServiceFactory factory = server.Connect();

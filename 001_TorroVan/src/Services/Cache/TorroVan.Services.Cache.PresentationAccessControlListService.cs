@@ -72,15 +72,16 @@ namespace TorroVan.Services.Cache
 
 		public IList<MAccessControlListInfo> Search(MAccessControlListSearchCriteria criteria)
 		{
-			// Takes the cached path only when every filter is empty; any single filter sends the
-			// search to the backend.
+			// Takes the cached path only when every filter and the paging are empty; any single
+			// filter or a paging sends the search to the backend.
 			if(criteria.CodeContaining == null
 			&& criteria.LabelContaining == null
 			&& criteria.DescriptionContaining == null
 			&& criteria.Id == null
 			&& criteria.Ids.Count == 0
 			&& criteria.State == null
-			&& criteria.States.Count == 0)
+			&& criteria.States.Count == 0
+			&& criteria.Paging == null)
 			{
 				// optimize calls from GUI smart select: we cache all possible results
 				// ie. return a full list if no criteria was specified.

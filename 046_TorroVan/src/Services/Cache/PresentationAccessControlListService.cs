@@ -54,7 +54,7 @@ namespace TorroVan.Services.Cache {
 
         public IList<MAccessControlListInfo> Search(MAccessControlListSearchCriteria criteria)
         {
-            if ((criteria.CodeContaining == null) && (criteria.LabelContaining == null) && (criteria.DescriptionContaining == null) && (criteria.Id == null) && (criteria.Ids.Count == 0) && (criteria.State == null) && (criteria.States.Count == 0))
+            if ((criteria.CodeContaining == null) && (criteria.LabelContaining == null) && (criteria.DescriptionContaining == null) && (criteria.Id == null) && (criteria.Ids.Count == 0) && (criteria.State == null) && (criteria.States.Count == 0) && (criteria.Paging == null))
             {
                 return FillCacheIfRequired();
             }

@@ -58,18 +58,18 @@ namespace TorroVan.Services.Cache
         }
 
         /// <summary>
-        /// A null criteria or one with no filter set is served from the cached full list. Any
-        /// filter goes to the wrapped service.
+        /// A null criteria or one with no filter and no paging set is served from the cached full
+        /// list. Any filter or a paging goes to the wrapped service.
         /// </summary>
         public IList<MRetentionDefinitionInfo> Search(MRetentionDefinitionSearchCriteria criteria)
         {
             if (criteria == null)
                 return this.FillCacheIfRequired();
 
-            // Every filter must be unset to count as "no filter". A new criteria field not listed
-            // here would be ignored whenever the others are empty. Ids and States must not be
-            // null, since Count is read on them.
-            if (criteria.Action == null && criteria.CodeContaining == null && criteria.LabelContaining == null && criteria.DescriptionContaining == null && criteria.Id == null && criteria.Ids.Count == 0 && criteria.State == null && criteria.States.Count == 0 && criteria.RetMinMinDuration == null && !criteria.RetMinMaxDuration.HasValue && !criteria.RetVerMinDuration.HasValue && !criteria.RetVerMaxDuration.HasValue)
+            // Every filter and the paging must be unset to count as "no filter". A new criteria
+            // field not listed here would be ignored whenever the others are empty. Ids and States
+            // must not be null, since Count is read on them.
+            if (criteria.Action == null && criteria.CodeContaining == null && criteria.LabelContaining == null && criteria.DescriptionContaining == null && criteria.Id == null && criteria.Ids.Count == 0 && criteria.State == null && criteria.States.Count == 0 && criteria.RetMinMinDuration == null && !criteria.RetMinMaxDuration.HasValue && !criteria.RetVerMinDuration.HasValue && !criteria.RetVerMaxDuration.HasValue && criteria.Paging == null)
                 return this.FillCacheIfRequired();
 
             return this.retentionDefinitionService.Search(criteria);

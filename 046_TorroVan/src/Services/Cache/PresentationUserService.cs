@@ -63,21 +63,21 @@ namespace TorroVan.Services.Cache
 		}
 
 		/// <summary>
-		/// A null criteria, or one with every filter null and both Ids and States empty, is
-		/// answered from the cached full list. Any other filter goes to the wrapped service.
+		/// A null criteria, or one with every filter and the paging null and both Ids and States
+		/// empty, is answered from the cached full list. Any other filter or a paging goes to the
+		/// wrapped service.
 		/// </summary>
 		public IList<MUserShortInfo> SearchShortInfo(MUserSearchCriteria criteria)
 		{
 			if (criteria== null) return FillCacheIfRequired();
 			// The Ids and States lists are read without a null check, so criteria with either set
-			// to null throws NullReferenceException here. Paging fields are not checked, so a
-			// request that differs only in paging still gets the whole cached list.
+			// to null throws NullReferenceException here.
 			if (criteria.CodeContaining == null && criteria.LabelContaining == null && criteria.DescriptionContaining == null && criteria.Language == null
 				&& criteria.Email == null && criteria.Id == null && criteria.Ids.Count == 0 && criteria.State == null && criteria.States.Count == 0 
 				&& criteria.InGroup == null	&& criteria.BasketAllowed == null && criteria.BasketAllowedDirectly == null && criteria.BasketAllowedIndirectly == null
 				&& criteria.BasketSupervised == null && criteria.BasketSupervisedDirectly == null && criteria.BasketSupervisedIndirectly == null
 				&& criteria.BasketCreatable == null && criteria.BasketCreatableDirectly == null && criteria.BasketCreatableIndirectly == null
-				&& criteria.FilterOnIndexCard == null) return FillCacheIfRequired();
+				&& criteria.FilterOnIndexCard == null && criteria.Paging == null) return FillCacheIfRequired();
 
 			return this.userService.SearchShortInfo(criteria);
 		}
