@@ -205,6 +205,32 @@ namespace Backend.Tests
             }
         }
 
+        // Records the path of each GET sent through it and answers nothing.
+        class RecordingConnection : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public readonly System.Collections.Generic.List<string> Paths = new System.Collections.Generic.List<string>();
+
+            public RecordingConnection() : base(typeof(IConnection)) { }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                if (call.MethodName.StartsWith("SendGet")) Paths.Add((string)call.Args[0]);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void WorkflowsToSuperviseAreSearchedWhereTheyAreCounted()
+        {
+            var connection = new RecordingConnection();
+            var workflows = (IWorkflowService)Activator.CreateInstance(typeof(ServiceFactory).Assembly.GetType("LanvaLio.Services.API.WorkflowService"), connection.GetTransparentProxy());
+            workflows.CountWorkflowsToSupervise(new MWFSearchBaseData());
+            workflows.SearchWorkflowsToSupervise(new MWFSearchBaseData());
+            workflows.SearchWorkflowsToSuperviseAsync(new MWFSearchBaseData());
+            Assert.Equal(new[] { "/database/code({database})/workflow/tosupervise1" }, connection.Paths.Distinct());
+        }
+
         [Fact]
         public void DeletionCriteriaSearchTheLogicallyDeletedObjects()
         {

@@ -329,6 +329,18 @@ public class TorroVanTests : IClassFixture<TorroVanServerFixture>
     }
 
     [Fact]
+    public void WorkflowsToSuperviseAreSearchedWhereTheyAreCounted()
+    {
+        IWorkflowService workflows = server.Connect().GetService<IWorkflowService>();
+
+        // The stand-in has no workflow routes: its answer names the path the client built.
+        var counted = Assert.Throws<TorroVanRestApiException>(() => workflows.CountWorkflowsToSupervise(new MWFSearchBaseData()));
+        var searched = Assert.Throws<TorroVanRestApiException>(() => workflows.SearchWorkflowsToSupervise(new MWFSearchBaseData()));
+        Assert.EndsWith("/workflow/tosupervise1", searched.Details);
+        Assert.Equal(counted.Details, searched.Details);
+    }
+
+    [Fact]
     public void OnlyTheDatabasesAdministratorIsLoggedOnTheAdminDatabase()
     {
         Assert.True(new SessionInformation(SessionInformation.DBSA_LOGIN, null, "dbsa", "pw", null, "EN").isLoggedOnAdminDatabase());

@@ -126,8 +126,7 @@ namespace TorroVan.Services.API
             MWFSearchBaseData data_,
             Connection connection_)
         {
-            // The count uses the "tosupervise1" path while the matching search uses
-            // "workflow/workflow"; each path must stay with its method.
+            // The count and the matching search both use the "tosupervise1" path.
             return connection_.SendGet<MInteger> (
                     "/database/code({database})/workflow/tosupervise1",
                     new string[] { },
@@ -138,7 +137,7 @@ namespace TorroVan.Services.API
         }
 
         /// <summary>
-        /// Calls API /database/code({database})/workflow/workflow (GET).
+        /// Calls API /database/code({database})/workflow/tosupervise1 (GET).
         /// </summary>
         public static IList<MCode> SearchWorkflowsToSupervise (
             MWFSearchBaseData data_,
@@ -146,7 +145,7 @@ namespace TorroVan.Services.API
         {
             // The query value is named "data", not "criteria" as in the graph searches.
             return connection_.SendGet<IList<MCode>> (
-                    "/database/code({database})/workflow/workflow",
+                    "/database/code({database})/workflow/tosupervise1",
                     new string[] { },
                     new IMessage[] { },
                     new string[] { "format", "data", },

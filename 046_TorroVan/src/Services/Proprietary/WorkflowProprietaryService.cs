@@ -99,7 +99,7 @@ namespace TorroVan.Services.Proprietary
       /// <inheritdoc />
       public MInteger CountWorkflowsToSupervise(MWFSearchBaseData pData)
       {
-         // The supervision count and search use different paths and send their data under the
+         // The supervision count and search use the same path and send their data under the
          // "data" query name rather than "criteria".
          return this.Connection.SendGet<MInteger>(
             "/database/code({database})/workflow/tosupervise1",
@@ -113,7 +113,7 @@ namespace TorroVan.Services.Proprietary
       public IList<MCode> SearchWorkflowsToSupervise(MWFSearchBaseData pData)
       {
          return this.Connection.SendGet<IList<MCode>>(
-            "/database/code({database})/workflow/workflow",
+            "/database/code({database})/workflow/tosupervise1",
             new string[0],
             new IMessage[0],
             new string[] { "format", "data" },

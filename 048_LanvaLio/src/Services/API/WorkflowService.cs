@@ -121,9 +121,9 @@ namespace LanvaLio.Services.API
 
         public MInteger CountWorkflowsToSupervise(MWFSearchBaseData pData)
         {
-            // The count and the code search for supervision use different paths ("tosupervise1"
-            // and "workflow"). Both send the search data under the query name "data" rather than
-            // "criteria".
+            // The count and the code search for supervision use the same path ("tosupervise1")
+            // and differ only in "format". Both send the search data under the query name "data"
+            // rather than "criteria".
             return Connection.SendGet<MInteger>("/database/code({database})/workflow/tosupervise1", new String[0], new IMessage[0],
                 new String[] { "format", "data" },
                 new IMessage[] { new MCode("count"), pData });
@@ -138,16 +138,16 @@ namespace LanvaLio.Services.API
 
         public IList<MCode> SearchWorkflowsToSupervise(MWFSearchBaseData pData)
         {
-            // This returns codes ("format" is "code"). Its path is not the one
-            // CountWorkflowsToSupervise uses, so the count is not computed over this path.
-            return Connection.SendGet<IList<MCode>>("/database/code({database})/workflow/workflow", new String[0], new IMessage[0],
+            // This returns codes ("format" is "code"), over the path CountWorkflowsToSupervise
+            // counts.
+            return Connection.SendGet<IList<MCode>>("/database/code({database})/workflow/tosupervise1", new String[0], new IMessage[0],
                 new String[] { "format", "data" },
                 new IMessage[] { new MCode("code"), pData });
         }
 
         public Task<IList<MCode>> SearchWorkflowsToSuperviseAsync(MWFSearchBaseData pData)
         {
-            return Connection.SendGetAsync<IList<MCode>>("/database/code({database})/workflow/workflow", new String[0], new IMessage[0],
+            return Connection.SendGetAsync<IList<MCode>>("/database/code({database})/workflow/tosupervise1", new String[0], new IMessage[0],
                 new String[] { "format", "data" },
                 new IMessage[] { new MCode("code"), pData });
         }
