@@ -241,6 +241,7 @@ namespace DraneTia
                     {
                         path = documentNode.Path;
                     }
+                    Stream.Global.Variables["Document.Index"] = document.Index + 1;
                     Stream.Global.Variables["Document.Path"] = path;
                     Stream.Global.Variables["Document.Name"] = System.IO.Path.GetFileNameWithoutExtension(path);
                     Stream.Global.Variables["Document.Type"] = document.Kind;
@@ -258,12 +259,13 @@ namespace DraneTia
                 {
                     Stream.Global.ReadStorageAt(documentNode);
                     int documentPosition = document.Index + 1;
-                    // A separator at position 0 publishes its index as 2.
+                    // Document.Index is its one-based position among its parent's children; a separator at
+                    // position 0 publishes its index as 2.
                     if (document.Type == ItemType.Separator && documentPosition < 2)
                     {
                         documentPosition = 2;
-                        Stream.Global.Variables["Document.Index"] = documentPosition;
                     }
+                    Stream.Global.Variables["Document.Index"] = documentPosition;
                     string path = documentNode.Path;
                     Stream.Global.Variables["Document.Path"] = path;
                     Stream.Global.Variables["Document.Name"] = document.Name;

@@ -466,6 +466,29 @@ public class DraneTiaInputTests : IDisposable
         Assert.Equal(new[] { "D11c", "D11b", "D12c", "D12b", "D22c", "D22b" }, _handed);
     }
 
+    // Each stored document and separator read publishes its one-based place in the batch as Document.Index.
+    [Fact]
+    public void EachStoredDocumentPublishesItsIndex()
+    {
+        var batch = new Node(ItemType.Root, "Root").Add(Folder.Create(null, ItemType.Batch, false));
+        foreach (var name in new[] { "D1", "D2" })
+            batch.Add(Folder.Create(batch, ItemType.Document, true)).Add(new Page(name), ItemType.Page, name)
+                .Add(new Node(new IPSxCore.Image { Name = name + "c" }) { ImageType = ImageType.Color });
+        batch.Add(Folder.Create(batch, ItemType.Separator, false));
+        batch.Add(new Page("S"), ItemType.Page, "S").Add(new Node(new IPSxCore.Image { Name = "Sc" }) { ImageType = ImageType.Color });
+        var global = new GlobalContext { Folder = (Folder)batch.Item, IsReadingStorage = true };
+        var (plugin, context) = Begin(PluginManager.CreateSettings("InputStorage"), global);
+        var indexes = new List<string>();
+        for (int i = 0; context.Stream.Status != StreamContext.StatusStop && i < 10; i++)
+        {
+            plugin.Run(context);
+            if (context.Stream.Status != StreamContext.StatusStop)
+                indexes.Add(global.Image.Name + " " + (global.Variables.TryGetValue("Document.Index", out var index) ? index : null));
+        }
+        plugin.Free(context);
+        Assert.Equal(new[] { "D1c 1", "D2c 2", "Sc 3" }, indexes);
+    }
+
     // With all image types, a normal pass leaves a deleted image out.
     [Fact]
     public void ADeletedImageIsNotReplayed()
