@@ -621,7 +621,7 @@ namespace RenvaVel
         public override bool CanNext()
         {
             // Next is only offered for FalseOcr zones, and only when the page is valid.
-            if (Zone.Type == ZoneTypes.FalseOcr && IsValid()) {
+            if (Zone?.Type == ZoneTypes.FalseOcr && IsValid()) {
                 return true;
             }
             return false;

@@ -74,5 +74,15 @@ public class RenvaVelTests
         }
     }
 
+    [Fact]
+    public void TheZonePageWithoutAZoneOffersNoNext()
+    {
+        // The zone page without a zone (as the parameterless constructor leaves it; made here without its view) is valid,
+        // as there is nothing to check, and has no Next, as only a FalseOcr zone has one.
+        var page = (ZoneProperties)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(ZoneProperties));
+        Assert.True(page.IsValid());
+        Assert.False(page.CanNext());
+    }
+
     private static string SourceDirectory([CallerFilePath] string file = "") => Path.GetDirectoryName(file);
 }
